@@ -1,0 +1,50 @@
+using UnityEngine;
+
+public class MainBagController : MonoBehaviour
+{
+	public GameObject m_BagPrefab;
+	public UILabel m_CountRemainLbl;
+
+	/// <summary>
+	/// Closing the bag asks the server to tidy it, but only when the inventory reports a rearrange
+	/// is needed.
+	/// </summary>
+	void OnDestroy()
+	{
+		OnRefreshBtn();
+	}
+
+	private void OnRefreshBtn()
+	{
+		if (Client.Inventory.NeedRearrange(BagUIController.UIBagEnum))
+		{
+			CClientSendMessage.SendInventoryRearrange(BagUIController.UIBagEnum);
+		}
+	}
+
+	void OnEnable()
+	{
+		// A new bag instance is added every time this is enabled; nothing here removes the
+		// previous one.
+		GameObject tmpObj = NGUITools.AddChild(gameObject, m_BagPrefab);
+		tmpObj.AddComponent<MainBag>();
+		tmpObj.transform.localPosition = new Vector3(0, 5, -1);
+
+		Singleton<Client>.Instance.InventoryChange += SetCountLbl;
+	}
+
+	void OnDisable()
+	{
+		Singleton<Client>.Instance.InventoryChange -= SetCountLbl;
+	}
+
+	void SetCountLbl()
+	{
+		int curNum = 0;
+		int maxNum = 0;
+
+		Client.Inventory.GetMainBagSpace(out curNum, out maxNum);
+		// Shows used over total slots, for example 12/40.
+		m_CountRemainLbl.text = curNum + "/" + maxNum;
+	}
+}

@@ -1,0 +1,1109 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using net_protocol;
+using UnityEngine;
+
+public partial class SceneControl : MonoBehaviour
+{
+	private void InitShowScenePlayer()
+	{
+		if (Client.PlayerList != null && Client.PlayerList.Count > 0)
+		{
+			for (int i = 0; i < Client.PlayerList.Count; i++)
+			{
+				// Moves the local role to index 0 so it gets slot 0 and no x offset in the next
+				// loop; the other entries keep their relative order.
+				if (Client.PlayerList[i].role_id == Client.ClientRole.role_id && i != 0)
+				{
+					PlayerAttr playerAttr = Client.PlayerList[0];
+					Client.PlayerList[0] = Client.PlayerList[i];
+					Client.PlayerList[i] = playerAttr;
+					break;
+				}
+			}
+			for (int j = 0; j < Client.PlayerList.Count; j++)
+			{
+				PlayerAttr playerAttr2 = Client.PlayerList[j];
+				if (playerAttr2 != null)
+				{
+					// The displayed name is cleared for every member shown here.
+					playerAttr2.name = string.Empty;
+					mBattleCacheContainer.AddBattleModelsContainer(playerAttr2.role_id, playerAttr2.specialIdArray);
+					int playerByProfession = Client.GetPlayerByProfession(playerAttr2.occupation);
+					if (playerByProfession > 0)
+					{
+						ModelPlayer modelPlayer = CreatePlayerModel(playerByProfession);
+						if (modelPlayer != null)
+						{
+							if (playerAttr2.role_id == Client.ClientRole.role_id)
+							{
+								modelPlayer.ParsePlayer(Client.ClientRole);
+								modelPlayer.ParseAttribute(Client.CurPlayerBattleAttr);
+								modelPlayer.UsableSkills = Client.RoleSkills.GetUsableSkillsToGame();
+								modelPlayer.FairySkills = Client.RoleSkills.GetUsableFairySkillsToGame();
+							}
+							else
+							{
+								modelPlayer.ParsePlayer(playerAttr2);
+								modelPlayer.ParseAttribute(playerAttr2.battleAttr);
+								modelPlayer.ParseSkills(playerAttr2.skills);
+							}
+							modelPlayer.After = GetEquipName(playerAttr2.body);
+							modelPlayer.NewWeapon = GetEquipName(playerAttr2.weapon);
+							ModelGameObject modelGameObject = InitFriendGamObj(Client.PlayerList.Count, -1, playerAttr2.role_id, modelPlayer, 0, modelPlayer.After, modelPlayer.NewWeapon);
+							Vector3 position = modelGameObject.GObject.transform.position;
+							// Each member shifts left by config 180 times its index. For example,
+							// a value of 80 puts index 2 at 160 units left of the spawn point.
+							position.x -= CDataMgr.GameConfig.GetData<int>(180, WDB_GameConfig.Param) * j;
+							modelGameObject.GObject.transform.position = position;
+							modelGameObject.CAction.UpdateDepth();
+							if (playerAttr2.role_id != Client.ClientRole.role_id)
+							{
+								CreateUIPlayerInfo(UILPlayerPanel, 1, playerAttr2.role_id, modelPlayer);
+							}
+						}
+					}
+				}
+			}
+		}
+		Dictionary<long, ModelGameObject>.Enumerator modelGoDicEnumerator = ModelGoDicEnumerator;
+		while (modelGoDicEnumerator.MoveNext())
+		{
+			ModelGameObject value = modelGoDicEnumerator.Current.Value;
+			// Other party members (group 16) with AI follow the local role.
+			if (value.SessionId != Client.ClientRole.role_id && value.GroupType == 16 && value.PlayerAIController != null)
+			{
+				value.PlayerAIController.FollowedGameObject = RoleModelGo;
+			}
+		}
+	}
+
+	public void PlayFight()
+	{
+		if (mFightUIComp == null)
+		{
+			GameObject prefab = GetPrefab("Prefab/TextEffect/Fight");
+			if (prefab != null)
+			{
+				Transform transform = prefab.transform;
+				GameObject gameObject = UnityEngine.Object.Instantiate(prefab, transform.position, transform.rotation) as GameObject;
+				if (gameObject != null)
+				{
+					if (SceneCamera2D != null)
+					{
+						gameObject.transform.parent = SceneCamera2D.transform;
+						gameObject.transform.localPosition = transform.localPosition;
+						gameObject.transform.localRotation = transform.localRotation;
+						gameObject.transform.localScale = transform.transform.localScale;
+					}
+					mFightUIComp = gameObject.GetComponent<FightUI>();
+				}
+			}
+		}
+		if (mFightUIComp != null)
+		{
+			mFightUIComp.Play(PlayScene);
+		}
+	}
+
+	public void PlayReadEffect()
+	{
+		if (!IsShowScene())
+		{
+			if (mReadyEffectUIComp == null)
+			{
+				GameObject prefab = GetPrefab("Prefab/TextEffect/Ready");
+				if (prefab != null)
+				{
+					Transform transform = prefab.transform;
+					GameObject gameObject = UnityEngine.Object.Instantiate(prefab, transform.position, transform.rotation) as GameObject;
+					if (gameObject != null)
+					{
+						// Stays inactive until it is parented and the receiver is set, then it is
+						// shown just below.
+						gameObject.SetActive(false);
+						if (SceneCamera2D != null)
+						{
+							gameObject.transform.parent = SceneCamera2D.transform;
+							gameObject.transform.localPosition = transform.localPosition;
+							gameObject.transform.localRotation = transform.localRotation;
+							gameObject.transform.localScale = transform.transform.localScale;
+						}
+						mReadyEffectUIComp = gameObject.GetComponent<ReadyEffect>();
+						// Arena info is sent only when the Ready banner is first created, not on
+						// later replays.
+						Client.NetWork.SendNetMessage(NetOpcodes_C2SEnum.C2S_ARENA_INFO, GetInfo());
+					}
+				}
+			}
+			if (mReadyEffectUIComp != null)
+			{
+				mReadyEffectUIComp.receiver = base.gameObject;
+				mReadyEffectUIComp.gameObject.SetActive(true);
+				// The receiver and the name "PlayScene" are passed together, so renaming PlayScene
+				// means changing this string too.
+				mReadyEffectUIComp.Play("PlayScene");
+			}
+		}
+		else
+		{
+			PlayScene();
+		}
+	}
+
+	private void PlayFieldBossWaitingCount()
+	{
+	}
+
+	public void LoadMap(string mapName)
+	{
+		if (mapName != null && mapName != string.Empty)
+		{
+			SceneGameObject = LevelMgr.Load(mapName, null);
+		}
+	}
+
+	public void SetBulletRange()
+	{
+		foreach (BulletControl cBullet in m_lCBullets)
+		{
+			if (cBullet != null)
+			{
+				cBullet.InitRange();
+			}
+		}
+	}
+
+	public void NextSceneMsg(long session, int sceneId, Vector3 position)
+	{
+		ModelGameObject modelGo = GetModelGo(session);
+		if (modelGo != null && modelGo.Valid)
+		{
+			// Movement is not force-stopped while CurrStatus is 1.
+			if (modelGo.CAction.CurrStatus != 1)
+			{
+				modelGo.CMove.ForceStopMove();
+			}
+			modelGo.GObject.transform.position = position;
+			if (mCurrentSceneId == sceneId)
+			{
+				modelGo.Visible = true;
+			}
+			else
+			{
+				// Models in another section are hidden. The one carrying a camera loads that
+				// section and is shown again.
+				modelGo.Visible = false;
+				if (HaveCCamera(modelGo))
+				{
+					int field = 0;
+					string text = string.Empty;
+					string text2 = string.Empty;
+					WDBSheetLine data = CDataMgr.GameScene.GetData(sceneId);
+					if (data != null && CDataMgr.GameScene.GetFieldByName("UseSence", out field))
+					{
+						text2 = data.GetData(field).ToString();
+					}
+					if (data != null && CDataMgr.GameScene.GetFieldByName("Map", out field))
+					{
+						text = data.GetData(field).ToString();
+					}
+					ChuanSong(text, text2);
+					modelGo.Visible = true;
+				}
+			}
+			modelGo.CAction.SetDir(1f, 0f, true);
+			modelGo.CAction.UpdateDepth();
+			if (modelGo.CFairy != null)
+			{
+				modelGo.CFairy.FollowDirect();
+			}
+		}
+		// Only when the section changes is the local role moved to the transfer position, even if
+		// the session above was not found.
+		if (mCurrentSceneId != sceneId && RoleModelGo != null && RoleModelGo.Valid)
+		{
+			RoleMovePosition(GetChuanSongPos());
+		}
+	}
+
+	public void SetAutoFight(bool auto)
+	{
+		if (RolePlayerControl != null)
+		{
+			RolePlayerControl.SetAutoFight(auto);
+		}
+	}
+
+	public void SwitchPlayerOperator(bool bOp)
+	{
+		if (RolePlayerControl != null)
+		{
+			RolePlayerControl.enabled = bOp;
+			RolePlayerControl.DisplayOperate = bOp;
+		}
+	}
+
+	public void ChuanSong(string mapName, string sceneName)
+	{
+		m_Scenecount += 1f;
+		DestroyEnemys();
+		DestoryCross();
+		UnEnableAllTrap();
+		ClearAllBullet();
+		InitMap(mapName);
+		m_sSceneConfigName = sceneName;
+		InitSceneConfig();
+		GC.Collect();
+		// Slot index for party members. It starts at 1 and counts every group-16 model, not only
+		// the local role.
+		int num = 1;
+		Dictionary<long, ModelGameObject>.Enumerator modelGoDicEnumerator = ModelGoDicEnumerator;
+		while (modelGoDicEnumerator.MoveNext())
+		{
+			ModelGameObject value = modelGoDicEnumerator.Current.Value;
+			if (value == null || value.GroupType != 16)
+			{
+				continue;
+			}
+			CameraControl component = value.GObject.GetComponent<CameraControl>();
+			if (component != null)
+			{
+				component.InitMapDate();
+				component.InitCamera();
+			}
+			value.CAction.InitRange();
+			if (value.SessionId == Client.ClientRole.role_id)
+			{
+				int groupCount = GetGroupCount(16);
+				// SceneType 0 always lays out four slots, whatever the real group size.
+				if (SceneType == 0)
+				{
+					groupCount = 4;
+				}
+				value.GObject.transform.position = GetFriendInitPosition(groupCount, num, -1, mRoleBeginXPos);
+				if (value.Valid)
+				{
+					PlayerControl component2 = value.GObject.GetComponent<PlayerControl>();
+					if (component2 != null)
+					{
+						component2.enabled = true;
+						component2.DisplayOperate = true;
+					}
+					value.Working = true;
+					value.CAction.UpdateDepth();
+					if (SceneType == 1 && NeedSendMessageInPveMore)
+					{
+						CClientSendMessage.SendPveGameNextScene(value.SessionId, mCurrentSceneId, value.GObject.transform.position);
+					}
+				}
+			}
+			else if (value.SessionId == mMercenaryBattleMgr.MyMercenarySessionId)
+			{
+				Vector3 vector = GetFriendInitPosition(4, 0, -1, mRoleBeginXPos);
+				value.GObject.transform.position = vector;
+			}
+			else if (value.Valid)
+			{
+				value.Visible = true;
+			}
+			// Every group-16 model except the local role, mercenary included, ends at slot 0 of a
+			// four-slot layout.
+			if (value.SessionId != Client.ClientRole.role_id)
+			{
+				Vector3 vector2 = GetFriendInitPosition(4, 0, -1, mRoleBeginXPos);
+				value.GObject.transform.position = vector2;
+			}
+			num++;
+			value.CAction.UpdateDepth();
+			if (value.CFairy != null)
+			{
+				value.CFairy.FollowDirect();
+			}
+			if (component != null)
+			{
+				component.RedressCamera();
+			}
+			value.CAction.SetDir(1f, 0f, true);
+		}
+		SetBulletRange();
+		// InitBefore pauses after spawning all orders, and ResumePause then lifts that pause.
+		InitBefore();
+		ResumePause();
+		if (SceneType == 0 || SceneType == 1)
+		{
+			// InitSceneConfig has just reset m_iCurrOrder to 1, so this passes 0.
+			InitScene(m_iCurrOrder - 1);
+		}
+		IsEnd = false;
+		// In co-op with more than one player, everyone is stopped until the server sends the next
+		// order.
+		if (SceneType == 1 && GetGroupCount(16) > 1)
+		{
+			ClientStopPauseInPveMore();
+			WaitingOtherPlayer();
+			SceneStatue = 1;
+			if (NeedSendMessageInPveMore)
+			{
+				CClientSendMessage.SendPveGameSceneOrder(Client.CurrentScene.RoomId, m_iCurrOrder, mCurrentSceneId);
+			}
+		}
+		BossDeath = false;
+		mSceneConfigMonsterIndex = 0;
+		if (OnTransferToNextScene != null)
+		{
+			OnTransferToNextScene();
+		}
+		if (IsShowScene())
+		{
+			mIsPausingPlayerForShowScene = true;
+			mPausingPlayerBeginTimeForShowScene = Time.time;
+			PausePlayer();
+		}
+	}
+
+	private void InitSceneConfig()
+	{
+		if (!string.IsNullOrEmpty(m_sSceneConfigName))
+		{
+			LoadSceneConfig(m_sSceneConfigName);
+		}
+		// The order resets to 1 even when no config name is set.
+		m_iCurrOrder = 1;
+		SetRightRange(m_iCurrOrder);
+		SetLeftRange(m_iCurrOrder);
+	}
+
+	private void InitBefore()
+	{
+		// Orders run from 1 to mTotalOrderCount inclusive, and a pause follows.
+		for (int i = 1; i <= mTotalOrderCount; i++)
+		{
+			BeforeInitOrder(i);
+		}
+		Pause();
+	}
+
+	public void PlayPvp(int time)
+	{
+		// -10 means keep the current total time, as RefreshPlayerBattleAttrDone uses it.
+		if (time != -10)
+		{
+			m_fTotalTime = time;
+		}
+		// Start needs two calls: the first only arms m_bCanBegin, and the banner plays on
+		// whichever call comes second. StartPveMore, InitPVPAsyncEnd and InitPVEOneEnd follow the
+		// same two-step rule.
+		if (m_bCanBegin)
+		{
+			SceneStatue = -1;
+			if (mUISceneMessageComp != null && mUISceneMessageComp.Visible)
+			{
+				mUISceneMessageComp.Visible = false;
+			}
+			PlayFight();
+		}
+		m_bCanBegin = true;
+	}
+
+	public void StartOrderMsg(int order)
+	{
+		SceneStatue = -1;
+		if (Client.CurrentScene.PveMoreType == 4)
+		{
+			// PveMoreType 4 forces the order to 1. The chained assignment also overwrites the
+			// parameter used by SetLeftRange below.
+			CurrAttackOrder = m_iCurrOrder = order = 1;
+		}
+		else
+		{
+			CurrAttackOrder = m_iCurrOrder;
+		}
+		if (RoleModelGo != null)
+		{
+			if (!RoleModelGo.Valid)
+			{
+				SetLeftRange(order);
+			}
+			else
+			{
+				RoleModelGo.Working = true;
+				PlayerControl component = RoleModelGo.GObject.GetComponent<PlayerControl>();
+				// Operation display is turned on but input stays disabled. Input is re-enabled
+				// below only if the control is Waiting.
+				if (component != null && !component.DisplayOperate)
+				{
+					component.DisplayOperate = true;
+					component.enabled = false;
+				}
+			}
+		}
+		Dictionary<long, ModelGameObject>.Enumerator modelGoDicEnumerator = ModelGoDicEnumerator;
+		while (modelGoDicEnumerator.MoveNext())
+		{
+			ModelGameObject value = modelGoDicEnumerator.Current.Value;
+			if (value.GroupType == 1 || value.GroupType == 256)
+			{
+				if (value.Valid)
+				{
+					value.Working = true;
+				}
+			}
+		}
+		IsBegin = true;
+		if (mUISceneMessageComp != null)
+		{
+			mUISceneMessageComp.Visible = false;
+		}
+		if (RoleModelGo != null)
+		{
+			PlayerControl component2 = RoleModelGo.GObject.GetComponent<PlayerControl>();
+			if (component2 != null && component2.Waiting)
+			{
+				component2.DisplayOperate = true;
+				component2.enabled = true;
+				component2.Waiting = false;
+			}
+		}
+	}
+
+	public void ClientStopPauseInPveMore()
+	{
+		IsBegin = false;
+		Dictionary<long, ModelGameObject>.Enumerator modelGoDicEnumerator = ModelGoDicEnumerator;
+		while (modelGoDicEnumerator.MoveNext())
+		{
+			ModelGameObject value = modelGoDicEnumerator.Current.Value;
+			if (value.GroupType == 1 || value.GroupType == 256)
+			{
+				if (value.Valid)
+				{
+					// Models in status 9 are left moving; all the others are stopped.
+					if (value.CAction.CurrStatus != 9)
+					{
+						value.CMove.StopMove();
+					}
+					value.Working = false;
+				}
+			}
+		}
+		if (RoleModelGo != null)
+		{
+			if (RoleModelGo.CAction.CurrStatus != 9)
+			{
+				RoleModelGo.CMove.StopMove();
+			}
+			RoleModelGo.Working = false;
+		}
+		mIsWaitingMoveToNextOrder = false;
+	}
+
+	public void StartPveMore()
+	{
+		if (m_bCanBegin)
+		{
+			SceneStatue = -1;
+			if (mUISceneMessageComp != null && mUISceneMessageComp.Visible)
+			{
+				mUISceneMessageComp.Visible = false;
+			}
+			if (SceneType == 1 && Client.CurrentScene.PveMoreType != 3)
+			{
+				PlayReadEffect();
+			}
+			else if (SceneType == 1)
+			{
+				PlayFieldBossWaitingCount();
+			}
+		}
+		m_bCanBegin = true;
+	}
+
+	private void BeforeInitOrder(int orderId)
+	{
+		// orderId is 1-based and must be in 1..Length; anything else spawns nothing.
+		if (mSceneSegmentContentList == null || orderId <= 0 || orderId > mSceneSegmentContentList.Length)
+		{
+			return;
+		}
+		LKJsonObj lKJsonObj = mSceneSegmentContentList[orderId - 1];
+		if (lKJsonObj == null)
+		{
+			return;
+		}
+		float len = 0f;
+		// Column width is the order's length divided by column_count. For example, 1200 / 6 gives
+		// 200 per column.
+		len = Client.CurrentScene.GetCurrOrderSceneLength(orderId) / Convert.ToInt32((string)lKJsonObj["column_count"]);
+		float gridRowLen = 0f;
+		// Row height is the range height divided by row_count. For example, (400 - 100) / 3 gives
+		// 100.
+		gridRowLen = (m_Range.top - m_Range.bottom) / Convert.ToInt32((string)lKJsonObj["row_count"]);
+		LKJsonObj lKJsonObj2 = lKJsonObj["monsters"];
+		if (lKJsonObj2 == null)
+		{
+			return;
+		}
+		int length = lKJsonObj2.Length;
+		for (int i = 0; i < length; i++)
+		{
+			LKJsonObj lKJsonObj3 = lKJsonObj2[i];
+			if (lKJsonObj3 == null)
+			{
+				continue;
+			}
+			ModelSceneMonster modelSceneMonster = new ModelSceneMonster();
+			modelSceneMonster.ParseJSON(lKJsonObj3);
+			int num = 1;
+			// A count of zero or less still spawns one entry.
+			if (modelSceneMonster.num > 0)
+			{
+				num = modelSceneMonster.num;
+			}
+			for (int j = 0; j < num; j++)
+			{
+				if (modelSceneMonster.type == "cross")
+				{
+					AddBeforeCross(orderId, modelSceneMonster, len, gridRowLen);
+				}
+				else if (modelSceneMonster.type == "trap")
+				{
+					AddBeforeTrap(orderId, modelSceneMonster, len, gridRowLen);
+				}
+				else
+				{
+					AddBeforeMonster(orderId, modelSceneMonster, len, gridRowLen);
+				}
+			}
+		}
+	}
+
+	public bool EndAddCross(int orderId)
+	{
+		// Co-op that is not server-driven never adds the end cross.
+		if (SceneType == 1 && !Client.CurrentScene.IsPveMoreServer)
+		{
+			return false;
+		}
+		bool result = false;
+		if (mMonsterContentList != null && orderId > 0)
+		{
+			for (int i = 0; i < mMonsterContentList.Length; i++)
+			{
+				LKJsonObj obj = mMonsterContentList[i];
+				ModelSceneMonster modelSceneMonster = new ModelSceneMonster();
+				modelSceneMonster.ParseJSON(obj);
+				// Only the first cross with enter_scene 4 is used. The tower-pass message is sent
+				// before that cross is added.
+				if (modelSceneMonster.type == "cross" && modelSceneMonster.enter_scene == 4)
+				{
+					SendTowerScenePassed();
+					AddEndSceneCross(modelSceneMonster);
+					result = true;
+					break;
+				}
+			}
+		}
+		return result;
+	}
+
+	public bool HasChuansongExist()
+	{
+		// Only crosses in the current attack order count here. GetChuansongControl below takes the
+		// first type-5 cross in any order.
+		if (CurrAttackOrder > 0)
+		{
+			foreach (CrossControl crossControl in CrossControlList)
+			{
+				if (crossControl != null && crossControl.SceneOrderId == CurrAttackOrder && crossControl.Data.CrossType == 5)
+				{
+					return true;
+				}
+			}
+		}
+		return false;
+	}
+
+	public CrossControl GetChuansongControl()
+	{
+		for (int i = 0; i < CrossControlList.Count; i++)
+		{
+			if (CrossControlList[i].Data.CrossType == 5)
+			{
+				return CrossControlList[i];
+			}
+		}
+		return null;
+	}
+
+	public void PveEnd(int result)
+	{
+		ResultState = result;
+		SceneStatue = -1;
+		if (mUISmallReliveComp != null)
+		{
+			mUISmallReliveComp.DestroyAll();
+		}
+	}
+
+	public void PvpTimeEnd()
+	{
+		// Time used is pinned to the full limit before the detail is sent.
+		m_fUseTime = m_fTotalTime;
+		Pause();
+		BattleDetail.SendBattleDetail();
+		StartCoroutine(WaitSendPVPTimeOut());
+	}
+
+	private IEnumerator WaitSendPVPTimeOut()
+	{
+		// There is no yield before the end, so the whole body runs inside the StartCoroutine call.
+		BattleDetail.WiatState = PVPWaitState.SendtimeOut;
+		if (BattleDetail.WiatState == PVPWaitState.SendtimeOut)
+		{
+			CClientSendMessage.SendPvpBattleInfoList();
+			BattleDetail.WiatState = PVPWaitState.None;
+		}
+		yield break;
+	}
+
+	public void PveCastleEnd(int result)
+	{
+		C2SRoomScenePass c2SRoomScenePass = new C2SRoomScenePass();
+		c2SRoomScenePass.sceneId = mCurrentSceneId;
+		c2SRoomScenePass.result = result;
+		c2SRoomScenePass.combo_level = SummaryComboLevel.GetComboLevel(m_iMaxCombo);
+		C2SRoomScenePass data = c2SRoomScenePass;
+		Client.NetWork.SendNetMessage(NetOpcodes_C2SEnum.C2S_ROOOM_SCENE_PASSED, data);
+		ResultState = result;
+		// Socket no-delay is turned off once the result is sent.
+		Client.NetWork.SetSocketSendNoDeley(false);
+	}
+
+	public void ConvoyBattleEnd(int result)
+	{
+		ResultState = result;
+		Client.NetWork.SetSocketSendNoDeley(false);
+	}
+
+	public void PvpGameEnd(int winType, long prestige, long rongyu, long Jifen, long Xunzhang)
+	{
+		mShengWang = prestige;
+		mRongYu = rongyu;
+		mJiFen = Jifen;
+		mXunZhang = Xunzhang;
+		ResultState = winType;
+		Client.NetWork.SetSocketSendNoDeley(false);
+	}
+
+	public void ContinueBattle()
+	{
+		Dictionary<long, ModelGameObject>.Enumerator modelGoDicEnumerator = ModelGoDicEnumerator;
+		while (modelGoDicEnumerator.MoveNext())
+		{
+			ModelGameObject value = modelGoDicEnumerator.Current.Value;
+			value.Working = true;
+			if (value.CCamera != null)
+			{
+				value.CCamera.Working = true;
+			}
+		}
+		IsBegin = true;
+		if (SceneType == 2)
+		{
+			ResumePause();
+		}
+		if (mFightUIComp != null)
+		{
+			UnityEngine.Object.Destroy(mFightUIComp.gameObject);
+			mFightUIComp = null;
+		}
+		CanBegined = true;
+	}
+
+	public void PlayScene()
+	{
+		if (mIsFirstPlayScene)
+		{
+			// The timer is reset only on the first play, so later calls keep the elapsed time.
+			m_fUseTime = 0f;
+			mIsFirstPlayScene = false;
+		}
+		Dictionary<long, ModelGameObject>.Enumerator modelGoDicEnumerator = ModelGoDicEnumerator;
+		while (modelGoDicEnumerator.MoveNext())
+		{
+			ModelGameObject value = modelGoDicEnumerator.Current.Value;
+			value.Working = true;
+			if (value.CCamera != null)
+			{
+				value.CCamera.Working = true;
+			}
+		}
+		IsBegin = true;
+		if (SceneType == 1 || SceneType == 0)
+		{
+			// A new death list is started on every play, so counts from earlier plays are dropped.
+			mMonsterDeathInfoListForServer = new List<PBMonsterCount>();
+			mNeedCheckBrushMonster = false;
+			ResumePause();
+			InitScene();
+			// Monster-brush checks run only for solo and for server-driven co-op.
+			if ((SceneType == 1 && Client.CurrentScene.IsPveMoreServer) || SceneType == 0)
+			{
+				mNeedCheckBrushMonster = true;
+			}
+			if (SceneType == 1 && !Client.CurrentScene.IsPveMoreServer)
+			{
+				mSceneConfigMonsterIndex = 0;
+			}
+			if (SceneType == 1 && Client.CurrentScene.PveMoreType == 4)
+			{
+				Client.PveCastle.BeginBrushMonster();
+			}
+		}
+		else if (SceneType == 3 && Client.MercenaryMgr.IsInTrialScene)
+		{
+			ResumePause();
+		}
+		else if (SceneType == 3 && Client.PokerMgr.IsInPokerRob)
+		{
+			ResumePause();
+		}
+		else if (SceneType == 2)
+		{
+			ResumePause();
+		}
+		if (mFightUIComp != null)
+		{
+			// Clearing the reference makes the next PlayFight build a fresh banner.
+			UnityEngine.Object.Destroy(mFightUIComp.gameObject);
+			mFightUIComp = null;
+		}
+		CanBegined = true;
+	}
+
+	private void InitPVP()
+	{
+		// PvpType 6 and non-PvP scenes skip all PvP setup, including the Pause at the end.
+		if (SceneType != 2 || Client.CurrentScene.PvpType == 6)
+		{
+			return;
+		}
+		if (UIExitButton != null)
+		{
+			UIExitButton.SetActive(false);
+		}
+		if (mRoleBeginXPos != -1)
+		{
+			mRoleBeginXPos = -1;
+		}
+		m_fTotalTime = 0f;
+		// With fewer than two players, the method returns before Pause.
+		if (Client.PlayerList == null || Client.PlayerList.Count < 2)
+		{
+			return;
+		}
+		int num = 0;
+		int num2 = 0;
+		int num3 = 0;
+		// Counts non-null players up to and including the local role. An odd position gives (0,
+		// 1), an even one (1, 0), and if the role is absent both stay 0 and no lists are built.
+		foreach (PlayerAttr player in Client.PlayerList)
+		{
+			if (player != null)
+			{
+				num++;
+				if (player.role_id == Client.ClientRole.role_id)
+				{
+					if (num % 2 == 0)
+					{
+						num2 = 1;
+						num3 = 0;
+					}
+					else
+					{
+						num2 = 0;
+						num3 = 1;
+					}
+					break;
+				}
+			}
+		}
+		if (num2 != 0 || num3 != 0)
+		{
+			CreatPlayerListInPVP(num2);
+			CreatPlayerListInPVP(num3, 1);
+			SceneStatue = 1;
+		}
+		if (Client.PlayerList.Count == 2)
+		{
+			// Config 73 is the minimum level for a player's mercenary to join a two-player match.
+			int data = CDataMgr.GameConfig.GetData<int>(73, WDB_GameConfig.Param);
+			if (Client.PlayerList[0].role_id == Client.ClientRole.role_id)
+			{
+				if (Client.PlayerList[0].level >= data)
+				{
+					InitRoleMercenary();
+				}
+				if (Client.PlayerList[1].level >= data)
+				{
+					InitEnemyMercenary(Client.PlayerList[1]);
+				}
+			}
+			else if (Client.PlayerList[1].role_id == Client.ClientRole.role_id)
+			{
+				// When the local role is second, the mercenary session ids are swapped before
+				// either mercenary is created.
+				mMercenaryBattleMgr.SwapMercenarySessionId();
+				if (Client.PlayerList[0].level >= data)
+				{
+					InitEnemyMercenary(Client.PlayerList[0], true, true);
+				}
+				if (Client.PlayerList[1].level >= data)
+				{
+					InitRoleMercenary(true, true);
+				}
+			}
+		}
+		Pause();
+	}
+
+	public void SetBufferTips()
+	{
+		string path = "Prefab/UI/PVPSeven/BufferTips";
+		// Each call loads the prefab and adds another tips child.
+		GameObject gameObject = (GameObject)Resources.Load(path, typeof(GameObject));
+		if (gameObject != null)
+		{
+			GameObject gameObject2 = NGUITools.AddChild(CenterObj.gameObject, gameObject);
+			BufferTipsUI component = gameObject2.GetComponent<BufferTipsUI>();
+			component.Init(Client.GangGvGMgr.mBufferList);
+			component.PlayAnima();
+		}
+	}
+
+	public void BattleViewBuffer()
+	{
+		if (Client.GangGvGMgr.mBufferList != null && Client.GangGvGMgr.mBufferList.Count > 0)
+		{
+			for (int i = 0; i < Client.GangGvGMgr.mBufferList.Count; i++)
+			{
+				// Buffer ids are 1-based table rows. Index i also selects the texture slot, so
+				// UITextureList must be at least as long as mBufferList.
+				string dataByNumber = CDataMgr.GangGvGAssistItem.GetDataByNumber<string>(Client.GangGvGMgr.mBufferList[i].id - 1, WDB_GangGvGAssistItem.Icon);
+				if (!string.IsNullOrEmpty(dataByNumber) && UIRoleInfo != null)
+				{
+					Singleton<TextureMgr>.Instance.GetMaterialSkill(dataByNumber, UIRoleInfo.UITextureList[i]);
+					UIRoleInfo.UITextureList[i].gameObject.SetActive(true);
+				}
+			}
+		}
+	}
+
+	public void RefreshPlayerBattleAttrDone(PlayerBattleAttr playerBattleAttr)
+	{
+		if (SceneType == 0)
+		{
+			if (Client.CurrentScene.PveOne_Type == 18)
+			{
+				InitPVEChallenge();
+			}
+			else
+			{
+				InitPVEOneEnd();
+			}
+		}
+		else if (SceneType == 1)
+		{
+			StartPveMore();
+		}
+		else if (SceneType == 3)
+		{
+			InitPVPAsyncEnd();
+		}
+		else if (SceneType == 2 && Client.CurrentScene.PvpType == 5)
+		{
+			BattleViewBuffer();
+			SetBufferTips();
+			PlayFight();
+			m_bCanBegin = true;
+		}
+		else
+		{
+			if (SceneType == 2 && (Client.CurrentScene.PvpType == 7 || Client.CurrentScene.PvpType == 8))
+			{
+				if (mUISceneMessageComp != null)
+				{
+					mUISceneMessageComp.Visible = false;
+				}
+				if (mUIAutoFightMessageComp != null)
+				{
+					mUIAutoFightMessageComp.Visible = false;
+				}
+				if (mUICastleMsgComp != null)
+				{
+					mUICastleMsgComp.Visible = false;
+				}
+				PlayFight();
+				m_bCanBegin = true;
+			}
+			else if (SceneType == 2)
+			{
+				PlayPvp(-10);
+			}
+		}
+		if (RoleModelGo != null)
+		{
+			RoleModelGo.CUnderAttack.Data.ParseAttribute(playerBattleAttr);
+			RoleModelGo.CUnderAttack.InitLife();
+			RefreshRoleLevelUI();
+			if (Client.GangMgr.BattleState != 0 && UIRoleInfo != null)
+			{
+				PBRoomPlayer roomPlayer = Client.GangMgr.GetRoomPlayer(Client.ClientRole.role_id);
+				if (roomPlayer != null)
+				{
+					// The life ratio uses float division. For example, 300 / 1200 gives 0.25, and
+					// a maxLife of 0 yields NaN or infinity rather than an exception.
+					float num = (float)roomPlayer.life / (float)roomPlayer.maxLife;
+					UIRoleInfo.SetLife(num, num);
+					// Current life comes from the battle attr, while the maximum comes from the
+					// room player.
+					RoleModelGo.CUnderAttack.Life = playerBattleAttr.life;
+					RoleModelGo.CUnderAttack.Data.Life = (int)roomPlayer.maxLife;
+				}
+			}
+		}
+	}
+
+	public void InitPVPEnd()
+	{
+		if (Client.CurrentScene.PvpType != 6)
+		{
+			WaitingOtherPlayer();
+		}
+		CClientSendMessage.SendPvpSceneLoad();
+	}
+
+	public void InitPvsAsyncEnd()
+	{
+		CClientSendMessage.SendPvpSceneLoad();
+	}
+
+	public void InitPVPAsyncEnd()
+	{
+		if (m_bCanBegin)
+		{
+			PlayFight();
+		}
+		m_bCanBegin = true;
+	}
+
+	public void InitPVEOneEnd()
+	{
+		if (m_bCanBegin && !IsShowScene())
+		{
+			PlayReadEffect();
+		}
+		m_bCanBegin = true;
+	}
+
+	public void InitPVEChallenge()
+	{
+		PlayFight();
+		m_bCanBegin = true;
+	}
+
+	public void InitPVEMoreEnd()
+	{
+		// PveMoreType 3 neither waits for others nor reports the scene as loaded.
+		if (Client.CurrentScene.PveMoreType != 3)
+		{
+			WaitingOtherPlayer();
+			SceneStatue = 1;
+			CClientSendMessage.SendPveGameSceneLoaded(Client.CurrentScene.RoomId);
+		}
+		else
+		{
+			SceneStatue = -1;
+		}
+	}
+
+	public void WaitingOtherPlayer()
+	{
+		if (mUISceneMessageComp != null)
+		{
+			mUISceneMessageComp.Display(CDataMgr.GetText(EClientText.E_CT_6001));
+		}
+	}
+
+	public void ShowPveCastleMsg(string text, bool bActive)
+	{
+		if (mUICastleMsgComp != null)
+		{
+			mUICastleMsgComp.Visible = bActive;
+			if (bActive)
+			{
+				mUICastleMsgComp.Display(text);
+			}
+		}
+	}
+
+	private void InitPveCastle()
+	{
+		IsBegin = false;
+		mCurrentSceneId = Client.CurrentScene.ID;
+		mScenePlayType = 0;
+		// A castle scene always has a single order.
+		m_iCurrOrder = mTotalOrderCount = 1;
+		SetRightRange(m_iCurrOrder);
+		SetLeftRange(m_iCurrOrder);
+		Client.PveCastle.InitSrcPos(m_Range);
+		// A negative begin position is clamped to 0.
+		mRoleBeginXPos = ((Client.PveCastle.CurrCastleScene.BeginXPos <= 0) ? 0 : Client.PveCastle.CurrCastleScene.BeginXPos);
+		if (Client.PlayerList != null && Client.PlayerList.Count > 0)
+		{
+			int num6 = 0;
+			foreach (PlayerAttr player in Client.PlayerList)
+			{
+				if (player != null)
+				{
+					mBattleCacheContainer.AddBattleModelsContainer(player.role_id, player.specialIdArray);
+					int playerByProfession = Client.GetPlayerByProfession(player.occupation);
+					if (playerByProfession > 0)
+					{
+						ModelPlayer modelPlayer = CreatePlayerModel(playerByProfession);
+						if (modelPlayer != null)
+						{
+							if (player.role_id == Client.ClientRole.role_id)
+							{
+								modelPlayer.ParsePlayer(Client.ClientRole);
+								modelPlayer.ParseAttribute(Client.CurPlayerBattleAttr);
+								modelPlayer.UsableSkills = Client.RoleSkills.GetUsableSkillsToGame();
+								modelPlayer.FairySkills = Client.RoleSkills.GetUsableFairySkillsToGame();
+							}
+							else
+							{
+								modelPlayer.ParsePlayer(player);
+								modelPlayer.ParseAttribute(player.battleAttr);
+								modelPlayer.ParseSkills(player.skills);
+							}
+							modelPlayer.After = GetEquipName(player.body);
+							modelPlayer.NewWeapon = GetEquipName(player.weapon);
+							InitFriendGamObj(Client.PlayerList.Count, -1, player.role_id, modelPlayer, num6, modelPlayer.After, modelPlayer.NewWeapon);
+							if (player.role_id != Client.ClientRole.role_id)
+							{
+								CreateUIPlayerInfo(UILPlayerPanel, 1, player.role_id, modelPlayer);
+							}
+							// The slot index grows only when a model is created, so skipped
+							// players leave no gap.
+							num6++;
+						}
+					}
+				}
+			}
+		}
+		m_bWinEnd = false;
+		Pause();
+	}
+}

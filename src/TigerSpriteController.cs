@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class TigerSpriteController : MonoBehaviour
+{
+    public UILabel spriteLable;
+    public UISprite spriteCell;
+}
