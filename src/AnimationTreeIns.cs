@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using Assets.Script.Common;
 using EasyMotion2D;
 
 public class AnimationTreeIns

@@ -1,5 +1,4 @@
 using System;
-using CSProtocol;
 using UnityEngine;
 
 public class ArenaAwardData

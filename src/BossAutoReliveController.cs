@@ -1,5 +1,4 @@
 using UnityEngine;
-using Client;
 
 /// <summary>
 /// 镇妖界面的自动重生界面

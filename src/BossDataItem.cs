@@ -1,5 +1,4 @@
 using UnityEngine;
-using Client;
 using net_protocol;
 
 /// <summary>

@@ -1,8 +1,5 @@
 using UnityEngine;
 using net_protocol;
-using sdk;
-using ExitGames.Client.Photon;
-using Photon;
 
 
 /// <summary>

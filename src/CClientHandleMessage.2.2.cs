@@ -1,6 +1,5 @@
 using UnityEngine;
 using net_protocol;
-using sdk;
 
 /// <summary>
 /// logic处理消息

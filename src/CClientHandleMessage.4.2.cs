@@ -1,4 +1,3 @@
-using LitJson;
 using net_protocol;
 using UnityEngine;
 

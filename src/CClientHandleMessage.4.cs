@@ -5,7 +5,6 @@ using System.IO;
 
 public partial class CClientHandleMessage : ILogicHandleMessage
 {
-    private OnHandleOneMessage[] m_HandleMap;
 
     #region 竞技场消息处理
     //更新竞技场地图资源更新数据

@@ -1,5 +1,4 @@
 using System;
-using WPPluginInterface;
 using net_protocol;
 using UnityEngine;
 

@@ -1,10 +1,5 @@
 using UnityEngine;
 using net_protocol;
-using ExitGames.Client.Photon;
-using MaterialUI;
-using sdk;
-using Airfight3d.Config;
-using Photon;
 
 //物品后续 原先在另外一个文件上(后续物品相关消息处理移至该文件)
 

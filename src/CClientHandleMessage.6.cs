@@ -1,8 +1,5 @@
 using System;
 using System.Collections.Generic;
-using CLIENT.Game;
-using Utils;
-using JalvoNex;
 using net_protocol;
 using UnityEngine;
 

@@ -1,7 +1,5 @@
 using UnityEngine;
 using net_protocol;
-using WinPlugins;
-using Net;
 
 /// <summary>
 /// logic处理消息

@@ -1,14 +1,9 @@
 using System;
 using System.Collections.Generic;
-using Net;
 using System.Security.Cryptography;
-using HDF;
-using HDF.IO;
-using Common;
 using System.Security.Cryptography.X509Certificates;
 using UnityEngine;
 using net_protocol;
-using Shared;
 
 /// <summary>
 /// 执行服务器发来的协议详细内容

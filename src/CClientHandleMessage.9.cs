@@ -2,13 +2,7 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 using net_protocol;
-using Net;
-using ExitGames.Client.Photon;
-using MaterialUI;
-using sdk;
 using System.Diagnostics;
-using Airfight3d.Config;
-using Photon;
 
 /// <summary>
 /// logic处理消息

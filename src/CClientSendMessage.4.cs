@@ -1,5 +1,3 @@
-using ClientProtocol;
-using TableCsvNameSpace;
 using UnityEngine;
 
 /// <summary>

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Games.GlobeDefine;
 using net_protocol;
 using UnityEngine;
 

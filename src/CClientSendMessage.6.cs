@@ -1,5 +1,4 @@
 using net_protocol;
-using net_rpc;
 using System;
 using UnityEngine;
 

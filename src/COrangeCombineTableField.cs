@@ -1,6 +1,4 @@
 using System;
-using WDBDefine;
-using Genesis.GameClient;
 /// <summary>
 /// Column indexes for the orange-equipment combine table. It has three material slots,
 /// "NeedItemID0".."NeedItemID2", each paired with "Num0".."Num2".

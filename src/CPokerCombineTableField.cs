@@ -1,4 +1,3 @@
-using WDBDefine;
 /// <summary>
 /// Column indexes for the poker combine table. ItemNeed[i,0] is the item column "NeedItemID"+i and
 /// ItemNeed[i,1] is its count column "Num"+i, for i from 0 to 5.

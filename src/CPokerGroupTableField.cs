@@ -1,4 +1,3 @@
-using WDBDefine;
 
 
 /// <summary>

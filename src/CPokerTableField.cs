@@ -1,4 +1,3 @@
-using WDBDefine;
 
 /// <summary>
 /// Column indexes for the poker card table. The class is internal and has no access modifier.

@@ -1,4 +1,3 @@
-using WDB;
 
 /// <summary>
 /// Column positions for the star soul upgrade table. Each field holds where a column sits in a row,

@@ -1,5 +1,4 @@
 using System;
-using WPlugin.Database;
 using UnityEngine;
 /// <summary>
 ///  星座数据

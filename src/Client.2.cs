@@ -1,11 +1,7 @@
 using GEM_NET_LIB;
 using System.Collections.Generic;
-using ResourcesLib;
 using UnityEngine;
-using GEM_Serializable;
 using EasyMotion2D;
-using GEM_NET_LIB.Encrypt;
-using Communication;
 
 
 public partial class Client : Singleton<Client>

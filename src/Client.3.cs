@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
-using GNUSocket;
 using net_protocol;
 using UnityEngine;
 using Object = System.Object;

@@ -2,7 +2,6 @@ using System;
 using UnityEngine;
 using System.Collections.Generic;
 using net_protocol;
-using SGameRule;
 
 public partial class Client : Singleton<Client>
 {

@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using net_protocol;
 using System.Timers;
-using Assets.Scripts.PvPScene;
-using Assets.Scripts.Utility;
 using System.IO;
 using UnityEngine;
 

@@ -1,4 +1,3 @@
-using Engine;
 
 /// <summary>
 /// command_params arrives as a separate array, so handlers must cope with it being empty.

@@ -1,8 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using ALNOTOCodec;
-using Engine.Utility;
-using Network;
 
 public class ComAttackControl : ControlActionBase
 {

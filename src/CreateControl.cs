@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using Assets.Scripts.Common.Util;
 using net_protocol;
 
 /// <summary>

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using Data_DailyActivityQuest;
 
 /// <summary>
 /// Orders tasks by descending sort value; finished tasks report sort -1, so they fall after any

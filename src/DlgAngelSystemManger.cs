@@ -1,4 +1,3 @@
-using StructDefine;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;

@@ -1,8 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using EasyMotion2D;
-using Ninth;
-using LitJson;
 
 /// <summary>
 /// Draws the battle HUD with immediate-mode GL after the Camera2D on the same object renders:

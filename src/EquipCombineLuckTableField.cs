@@ -1,5 +1,3 @@
-using WDBDefine;
-using Genesis.GameClient;
 /// <summary>
 /// Column indexes for the equipment combine luck table.
 /// </summary>

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using Client;
 using EasyMotion2D;
 
 /// <summary>

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
-using Client;
-using Data;
+using static Client;
 
 /// <summary>
 /// Builds the current class's equipment sets, keyed by quality, then by level.

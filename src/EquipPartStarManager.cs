@@ -1,7 +1,6 @@
 using UnityEngine;
 using net_protocol;
 using System.Collections.Generic;
-using ReadTable;
 
 // 装备部位升星管理器
 public class EquipPartStarManager

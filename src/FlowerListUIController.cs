@@ -1,6 +1,5 @@
 using UnityEngine;
 using net_protocol;
-using ClientService.Protocol;
 
 /// <summary>
 /// Binds the flower message list to the table view while the panel is enabled.

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using net_protocol;
-using ClientService.Protocol;
 
 /// <summary>
 /// Client-side cache of flower gift records received from the server.

@@ -1,6 +1,5 @@
 using UnityEngine;
 using net_protocol;
-using ClientService.Protocol;
 
 /// <summary>
 /// History row with an action button: collect a received gift, or open gifting back to the friend.

@@ -1,6 +1,5 @@
 using UnityEngine;
 using net_protocol;
-using ClientService.Protocol;
 /// <summary>
 /// Gift sending panel: builds one card per cost table row and sends a gift to the stored target on
 /// confirm.

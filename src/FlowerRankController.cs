@@ -1,5 +1,4 @@
 using UnityEngine;
-using ClientService.Protocol;
 using System.Collections.Generic;
 using net_protocol;
 

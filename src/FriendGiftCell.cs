@@ -1,5 +1,4 @@
 using UnityEngine;
-using Data.Config;
 using net_protocol;
 
 /// <summary>

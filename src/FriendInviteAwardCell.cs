@@ -1,5 +1,4 @@
 using UnityEngine;
-using Data.Config;
 /// <summary>
 /// 领奖单元
 /// </summary>

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Data.Config;
 
 /// <summary>
 /// 物款物品框，会根据情况显示对应数量，和TooTips

@@ -1,7 +1,6 @@
 using UnityEngine;
 
 using net_protocol;
-using Data.Config;
 public class FriendInviteCell : FriendInfoBaseCell 
 {
 

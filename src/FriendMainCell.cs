@@ -2,7 +2,6 @@ using UnityEngine;
 using System;
 
 using net_protocol;
-using Data.Config;
 
 /// <summary>
 /// 这是点击好友后，出来的这一栏对应的类，重构为主要用来交互的选项

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Data.Config;
 
 public class FriendPresentGiftCell : MonoBehaviour
 {

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Data.Config;
 
 public class FriendPresentGiftItemCell : ItemCellData
 {

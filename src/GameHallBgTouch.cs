@@ -1,7 +1,5 @@
 using System;
 using UnityEngine;
-using SPGame;
-using Client;
 
 /// <summary>
 /// A hall hotspot. m_Collider is offset from Target in world units, and its y marks the top edge,

@@ -1,4 +1,3 @@
-using Engine;
 
 /// <summary>
 /// This is the narrower contract of IEquipPartOwner, with only the avatar set and clear members.

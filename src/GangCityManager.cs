@@ -1,9 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Module.Log;
-using WDBJavaCSTool;
-using SPELL_WDB;
 using net_protocol;
 
 public class GangCityManager

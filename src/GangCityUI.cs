@@ -2,10 +2,7 @@ using System;
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using Games.GlobeDefine;
 using net_protocol;
-using Games.Item;
-using Games;
 
 public class GangCityUI : MonoBehaviour
 {

@@ -1,11 +1,8 @@
 using UnityEngine;
-using net_http_cs;
 using net_protocol;
 using System.Net.Sockets;
 using System.Xml.Serialization;
 using System.Collections.Generic;
-using CClass;
-using pbmercenary;
 
 
 public class GangGvGMgr

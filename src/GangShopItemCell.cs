@@ -1,5 +1,4 @@
 using UnityEngine;
-using Module.Log;
 
 public class GangShopItemCell : MonoBehaviour {
 	public UILabel m_ItemName;

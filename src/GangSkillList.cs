@@ -1,5 +1,4 @@
 using UnityEngine;
-using Mono.Xml;
 
 /// <summary>
 /// Empty Unity component; Start and Update hold no logic, so attaching it changes nothing.

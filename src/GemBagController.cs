@@ -1,5 +1,4 @@
 using UnityEngine;
-using NetProto.Serialize;
 
 public class GemBagController : MonoBehaviour
 {

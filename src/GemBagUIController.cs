@@ -1,7 +1,4 @@
 using UnityEngine;
-using Games.GlobeDefine;
-using GameMain.Entities;
-using Games.Item;
 
 public class GemBagUIController : MonoBehaviour
 {

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using NetProto.Serialize;
 
 public class GemChangeBagController : EquipBaseBagController
 {

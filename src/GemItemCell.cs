@@ -1,8 +1,5 @@
 using UnityEngine;
-using Games.Item;
 using System.Collections.Generic;
-using GameMain.Entities;
-using Games.Formula;
 
 public class GemItemCell : ItemCellData
 {

@@ -1,11 +1,3 @@
-public enum GiftType
-{
-    DAILY,//每日活动
-    COMSUMPTION,//消费活动
-    EXPIRE,//过期活动
-    LIMITNUM,//数量有限
-}
-
 public class GiftCellData
 {
     public long activity_id;

@@ -4,10 +4,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Text;
 using System.Xml;
-using Assets;
-using Com.Game.Data;
-using Com.Game.Define;
-using Com.Game.Module;
 using UnityEngine;
 
 public class GmRelationUIController : MonoBehaviour

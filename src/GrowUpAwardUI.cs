@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using System;
-using Service.Table;
-using WDBDefine;
 
 
 /// <summary>

@@ -1,5 +1,4 @@
 using UnityEngine;
-using WDBDefine;
 
 /// <summary>
 /// One reward row. Every cell listens for gain replies and reacts only to its own ID.

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using EasyMotion2D;
-using Client;
 using net_protocol;
 using UnityEngine;
 /// <summary>

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Cmd;
 using System;
 using System.Text;
 

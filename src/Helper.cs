@@ -1,5 +1,3 @@
-using Mogo.Util;
-using LitJson;
 
 public class Helper
 {

@@ -1,14 +1,4 @@
 using UnityEngine;
-using net.dormera.cmd;
-using net.dormera.starlife.protocol;
-using net.protocol;
-using net.dormera.battle.proto;
-using net.dormera.starlife.command.proto;
-using net.protocol.challenge;
-using net.dormera.starlifegm.proto;
-using net.role.command;
-using net.dormera.command.proto;
-using net.dormera.battle.view;
 /// <summary>
 /// One seat in a lobby room; the parent assigns SeatID and the click callback, then fills the seat
 /// from SetRoleMaster or SetData.

@@ -1,10 +1,7 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using Assets.Script.Common;
 using net_protocol;
-using Module.Log;
-using Utils;
 
 public class HeroZodiacUI : MonoBehaviour {
 

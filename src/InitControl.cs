@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using com.obmezo.pbruntime;
 
 /// <summary>
 /// Places an enemy as it enters the stage and sets its scale, facing and first animation.

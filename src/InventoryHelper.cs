@@ -1,8 +1,6 @@
-using WELTEREN.StrengthenSystem;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
-using WDB;
 
 public static class InventoryHelper
 {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Client;
 public class LadderMainUI : MonoBehaviour {
     public PageViewController pageCtrl;
 

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Client;
 using UnityEngine;
 
 public static class MaterialRecommendManager

@@ -1,9 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using net_protocol;
-using Logic;
-using Module.Log;
-using Module.Pattern;
 
 public class MercenaryBaseUI : MonoBehaviour, IEquipPartOwner
 {

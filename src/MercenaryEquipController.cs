@@ -1,5 +1,3 @@
-using Engine;
-using Engine.Utility;
 using UnityEngine;
 
 //装备穿戴的逻辑

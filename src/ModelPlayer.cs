@@ -1,6 +1,5 @@
 using System.Collections;
 using System.Collections.Generic;
-using Code.UI;
 using net_protocol;
 
 /// <summary>

@@ -1,5 +1,4 @@
 using System;
-using GCGame;
 
 /// <summary>
 /// Per-item soul state parsed from '#'-separated text with keys "val=", "lvl=", "e=" and "r=".

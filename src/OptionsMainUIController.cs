@@ -1,11 +1,6 @@
 using System;
 using UnityEngine;
-using Ace;
-using LitJson;
 using EasyMotion2D;
-using SYVOLIADataMgr;
-using Ghost.Json;
-using LevelEditor;
 
 
 //系统主选项界面逻辑

@@ -1,5 +1,3 @@
-using Data;
-using Client;
 using UnityEngine;
 
 /// <summary>

@@ -1,7 +1,5 @@
-using NetWork;
 using UnityEngine;
 using System.Collections.Generic;
-using XUtliPoolLib;
 using System;
 
 /// <summary>

@@ -1,6 +1,4 @@
-using NetWork;
 using UnityEngine;
-using XUtliPoolLib;
 
 /// <summary>
 /// One seat in the room. A null m_Attr means the seat is empty.

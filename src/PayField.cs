@@ -1,6 +1,4 @@
 using System;
-using WDBDefine;
-using Genesis.GameClient;
 /// <summary>
 /// Column indexes for the payment table. The column is named "Id" while the field is named ID;
 /// lookups go by the exact column string.

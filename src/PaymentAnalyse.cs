@@ -6,7 +6,6 @@ using System.Text;
 using System.Xml;
 using System.Xml.Serialization;
 using UnityEngine;
-using Util;
 
 public class PaymentAnalyse
 {

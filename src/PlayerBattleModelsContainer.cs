@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using GameLoadData;
 /// <summary>
 /// 玩家战斗时技能数据的保存空间
 /// </summary>

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using EasyMotion2D;
-using FighterModel;
 
 /// <summary>
 /// 遥杆,攻击键。角色控制

@@ -1,9 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using Mono.Xml;
 using net_protocol;
-using wProject;
 
 /// <summary>
 /// Lays the player's cards on an arc under PokerParent and turns that parent to bring a card to the

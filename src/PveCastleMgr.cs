@@ -2,7 +2,6 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 using net_protocol;
-using ReadTable;
 
 public class PveCastleMgr
 {

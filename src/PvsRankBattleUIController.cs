@@ -1,12 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using net.phoenix.core;
-using net.phoenix.core.protocol;
-using net.phoenix.core.log;
-using net.phoenix.db;
-using net.phoenix.db.entity;
-using TableName;
 /// <summary>
 /// Screen with four group brackets for the cross-server ranked tournament. Each page gets its own
 /// copy of every bracket node, and the slots, paths, flags and countdown are refreshed from

@@ -1,7 +1,4 @@
 using UnityEngine;
-using Holoville.HOTween;
-using Holoville.HOTween.Core;
-using Holoville.HOTween.Core.Easing;
 
 public class QuestList : MonoBehaviour 
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using net_protocol;
 using UnityEngine;
-using obj_ui_battle;
 
 /// <summary>
 /// Non-daily quest ids are sorted into per-state sets that OnUpdateQuestState keeps in step with

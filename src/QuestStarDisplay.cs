@@ -1,5 +1,4 @@
 using UnityEngine;
-using cb.protocol;
 
 public class QuestStarDisplay : MonoBehaviour
 {

@@ -1,6 +1,5 @@
 using net_protocol;
 using UnityEngine;
-using CClass;
 
 public class RewardGetUIController : MonoBehaviour
 {

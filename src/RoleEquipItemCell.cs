@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Apollo.Datas;
 using UnityEngine;
 
     class RoleEquipItemCell : EquipBaseItemCell

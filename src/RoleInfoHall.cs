@@ -1,6 +1,5 @@
 using UnityEngine;
 
-using ResTable;
 
 public class RoleInfoHall : MonoBehaviour
 {

@@ -2,11 +2,8 @@ using UnityEngine;
 using System.Collections;
 using System;
 using System.Collections.Generic;
-using EggTime = Network.EggTime;
 using net_protocol;
 
-using AttributeType = Client.MagicRingMgr.AttributeType;
-using CompositorType = Client.MagicRingMgr.CompositorType;
 
 
 public class RotateAnimateController : MonoBehaviour

@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using LibEmbattledef;
-using Seven7zip;
 using UnityEngine;
 
 public partial class SceneControl : MonoBehaviour

@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using net_protocol;
 using EasyMotion2D;
 using UnityEngine;
 using Object = UnityEngine.Object;

@@ -1,16 +1,9 @@
-using Battle;
 
-using Battle.PAI;
-using GameEngine.Utility;
 using UnityEngine;
 using System;
 using System.Collections.Generic;
 using net_protocol;
-using protocol;
-using protocol.game;
 
-using Battle.Component_MessageHandleType;
-using Battle.Component_Input;
 
 public partial class SceneControl : MonoBehaviour
 {

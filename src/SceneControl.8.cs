@@ -2,10 +2,7 @@ using System;
 using System.IO;
 using UnityEngine;
 using System.Collections.Generic;
-using GameStructType;
 using net_protocol;
-using TableSystem;
-using LitJson;
 
 public partial class SceneControl : MonoBehaviour
 {

@@ -1,16 +1,6 @@
 using UnityEngine;
 using net_protocol;
-using Battle;
-using Battle.PAI;
-using Battle.MessageHandleType;
-using GameEngine.Utility;
-using protocol;
-using Battle.Config;
 using EasyMotion2D;
-using GameEngine.Database;
-using MotionFramework.Resource;
-using protocol.pbsce;
-using protocol.game;
 
 public partial class SceneControl : MonoBehaviour
 {

@@ -1,9 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System;
-using qualerex.utils;
 using net_protocol;
-using CodeStage.AdvancedFPSCounter;
 
 public partial class SceneControl : MonoBehaviour
 {

@@ -1,8 +1,5 @@
 using UnityEngine;
 using System;
-using Seven7;
-using Seven7Client;
-using Pathfinding;
 
 /// <summary>
 /// Campaign-map flag for one stage. Init must run before any tap, because OnClick and InitGuide

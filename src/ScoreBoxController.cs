@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using Util;
 
 public class ScoreBoxController : MonoBehaviour
 {

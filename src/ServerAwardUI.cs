@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using net_protocol;
-using Mono;
 
 /// <summary>
 /// Lists active launch-event rewards as rows spaced 108 units apart and drops a row once its reward

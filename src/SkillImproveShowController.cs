@@ -1,6 +1,5 @@
 using UnityEngine;
 using ProtoBuf;
-using com.u9;
 
 /// <summary>
 /// 技能提示

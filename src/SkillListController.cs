@@ -1,8 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using com.u9.entity;
-using Protocol;
-using com.u9;
 
 /// <summary>
 /// 技能列表

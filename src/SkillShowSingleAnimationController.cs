@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using EasyMotion2D;
-using DataCenter;
 
 public class SkillShowSingleAnimationController : MonoBehaviour
 {

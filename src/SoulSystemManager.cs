@@ -4,14 +4,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using net_protocol;
 
-public enum EnumSoulSneakState
-{
-    Default = 0,
-    BattleType = 1,
-    FriendType = 2,
-    AcceptType = 3,
-};
-
 public class CColorInfo
 {
     public string strColorName;
@@ -126,7 +118,7 @@ public class SoulSystemManager
         }
     }
 
-    public EnumSoulSneakState CurrenSneakState = EnumSoulSneakState.Default;
+    public EnumSoulSneakState CurrenSneakState = EnumSoulSneakState.None;
 
     S2CSoulContract mSoulContract = null;
     public S2CSoulContract SoulContract

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Assets.Scripts.Common.Util;
 
 /// <summary>
 /// Copies SystemConfig and the performance level into the settings widgets each time the panel is

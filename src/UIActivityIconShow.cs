@@ -1,7 +1,5 @@
 using UnityEngine;
-using Module.Log;
 using ProtoBuf;
-using GameSystem.Common;
 
 public class UIActivityIconShow : MonoBehaviour
 {

@@ -1,4 +1,3 @@
-using DataCenter;
 using UnityEngine;
 
 public class UIBalanceTowerAddCount : MonoBehaviour

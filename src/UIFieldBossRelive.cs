@@ -1,4 +1,3 @@
-using Network.SendHelp;
 using UnityEngine;
 
 public class UIFieldBossRelive : MonoBehaviour

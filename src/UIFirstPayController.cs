@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using ClientDataBase;
 
 /// <summary>
 /// 首冲界面

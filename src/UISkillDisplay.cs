@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 
-using DataCenter;
 
 /// <summary>
 /// 技能展示类

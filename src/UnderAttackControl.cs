@@ -1,8 +1,6 @@
-using Client;
 using net_protocol;
 using System.Collections;
 using System.Collections.Generic;
-using Template;
 using UnityEngine;
 
 public class UnderAttackControl : ControlActionBase

@@ -1,4 +1,3 @@
-using Module.Log;
 
 /// <summary>
 /// 一夫当关（必杀技）使用次数管理

@@ -1,6 +1,5 @@
 using System;
 using System.Runtime.InteropServices;
-using Engine.Utility;
 
 /// <summary>
 /// Pack = 1 with sequential layout leaves no padding, so field order and widths must match the

@@ -1,5 +1,3 @@
-using ClientConfig;
-using netsocket.common;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

@@ -1,4 +1,3 @@
-using Wk;
 
 /// <summary>
 /// 转职装备数值,44

@@ -1,4 +1,3 @@
-using Wk;
 
 /// <summary>
 /// 转职伴侣,45

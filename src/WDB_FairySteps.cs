@@ -1,4 +1,3 @@
-using Wk;
 
 /// <summary>
 /// 转职阶数,46

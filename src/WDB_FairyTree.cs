@@ -1,4 +1,3 @@
-using Wk;
 
 /// <summary>
 /// 仙葫系统,47

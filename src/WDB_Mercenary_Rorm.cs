@@ -1,4 +1,3 @@
-using WDBDefine;
 /// <summary>
 /// Holds the column indexes of the Mercenary_Rorm table, looked up by name once in the static
 /// constructor. Records are read elsewhere by passing these indexes to the sheet lines.

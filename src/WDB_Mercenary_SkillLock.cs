@@ -1,4 +1,3 @@
-using WDBDefine;
 /// <summary>
 /// Column indexes for the mercenary skill-lock cost table; they stay 0 when the table is absent.
 /// </summary>

@@ -1,4 +1,3 @@
-using WDBDefine;
 /// <summary>
 /// Column indexes for the mercenary fight table. Effect and num hold five slots each, filled from
 /// columns "Effect0".."Effect4" and "num0".."num4".

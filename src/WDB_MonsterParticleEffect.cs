@@ -1,4 +1,3 @@
-using WDBDefine;
 using UnityEngine;
 
 /// <summary>

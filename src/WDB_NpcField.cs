@@ -1,6 +1,4 @@
 using System;
-using WDBDefine;
-using Genesis.GameClient;
 /// <summary>
 /// Column indexes for the NPC table, read from CDataMgr.NPC.
 /// </summary>

@@ -1,5 +1,3 @@
-using WDBDefine;
-using Genesis.GameClient;
 /// <summary>
 /// Column indexes for the pre-battle map table, with one index per column. The existing summaries
 /// give each column's meaning.

@@ -1,5 +1,3 @@
-using WDBDefine;
-using Genesis.GameClient;
 /// <summary>
 /// Column indexes for the pop-up table. The column is named "ID" while the field is named Id.
 /// </summary>

@@ -1,6 +1,5 @@
 using System;
-using WDBDefine;
-using Client;
+using static Client;
 /// <summary>
 /// Column indexes for the privilege table. PrivilegeLineData reads rows through these indexes.
 /// </summary>

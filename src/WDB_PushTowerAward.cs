@@ -1,4 +1,3 @@
-using WDBDefine;
 /// <summary>
 /// Column indexes for the tower award table. When the table is absent, each index stays 0.
 /// </summary>

@@ -1,5 +1,4 @@
 using System;
-using WDBDefine;
 /// <summary>
 /// Column indexes for the tower configuration table, read from CDataMgr.PushTowerConfig. When the
 /// table is null, each index stays 0.

@@ -1,5 +1,3 @@
-using GameClient;
-using WDBDefine;
 
 /// <summary>
 /// Column indexes for the arena extra-attempt price table.

@@ -1,4 +1,3 @@
-using WDBDefine;
 
 /// <summary>
 /// Column indexes for the arena model table. The names are used as they appear in the header,

@@ -1,4 +1,3 @@
-using WDBDefine;
 /// <summary>
 /// Column indexes for the arena rank table. The lowercase column names must match the header
 /// exactly.

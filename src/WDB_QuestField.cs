@@ -1,6 +1,4 @@
 using System;
-using WDBDefine;
-using Genesis.GameClient;
 /// <summary>
 /// Column indexes for quest records. They are read from CDataMgr.Battle rather than a table named
 /// after quests.

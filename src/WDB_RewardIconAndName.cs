@@ -1,4 +1,3 @@
-using WDBDefine;
 /// <summary>
 /// Column indexes for the poker reward icon table. These fields are not readonly, so other code can
 /// overwrite them after initialization.

@@ -1,5 +1,4 @@
 using UnityEngine;
-using WDB;
 
 public static class WDB_SoulPower
 {

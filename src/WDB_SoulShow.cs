@@ -1,4 +1,3 @@
-using WDB;
 
 
 public class WDB_SoulShow

@@ -1,5 +1,4 @@
 using System;
-using WPlugin.Database;
 
 /// <summary>
 /// 总表配置文件

@@ -1,4 +1,3 @@
-using WPlugin.Database;
 
 /// <summary>
 /// Title表格

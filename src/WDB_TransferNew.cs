@@ -1,4 +1,3 @@
-using WPlugin.Database;
 
 public class WDB_TransferActivate
 {

@@ -1,4 +1,3 @@
-using WPlugin.Database;
 using UnityEngine;
 
 /// <summary>

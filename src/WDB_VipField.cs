@@ -1,4 +1,3 @@
-using WDB;
 
 /// <summary>
 /// Column positions for the VIP privilege table. Each field holds where a column sits in a row, not

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using WPlugin.Database;
 /// <summary>
 /// 阎罗殿表格
 /// </summary>

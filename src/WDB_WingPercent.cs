@@ -1,4 +1,3 @@
-using WPlugin.Database;
 
 /// <summary>
 /// 升级百分比

@@ -1,5 +1,4 @@
 using UnityEngine;
-using WDBRuntime;
 
 /// <summary>
 /// Column indexes are resolved once by the static constructor; if the table is not loaded then,

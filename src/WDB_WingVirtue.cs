@@ -1,5 +1,4 @@
 using UnityEngine;
-using WDBRuntime;
 
 public class WDB_WingVirtue
 {

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using WDBRuntime;
 
 public class WDB_WingWing
 {

@@ -1,8 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using net_protocol;
-using Mars7DB;
-using Ghost.Utility;
 
 public class WingLightUIController : MonoBehaviour {
 

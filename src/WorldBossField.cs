@@ -1,5 +1,4 @@
 using UnityEngine;
-using WDBRuntime;
 
 /// <summary>
 /// Column indexes for the world boss table, filled once on first use; all stay 0 if the table is

@@ -1,5 +1,4 @@
 using UnityEngine;
-using WDBRuntime;
 
 /// <summary>
 /// Only the first reward slot is mapped; the table column names are "Item_0" and "Num_0".

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Assets.Script.Common;
 using System.Collections.Generic;
 using net_protocol;
 

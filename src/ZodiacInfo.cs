@@ -1,5 +1,4 @@
 using UnityEngine;
-using net.dormera.command.proto;
 
 
 /// <summary>

@@ -1,6 +1,6 @@
 using System;
 using UnityEngine;
-using Client;
+using static Client;
 
 namespace UnityEngine
 {
