@@ -80,7 +80,7 @@ public class AreaMath
 
             switch (area.Type)
             {
-                case (int)AreaType.Rectangle:
+                case EAreaType.E_RECTANGLE:
                     if (areaDir >= 0)
                     {
                         // A rectangle starts at the attacker and reaches forward by its full
@@ -94,10 +94,10 @@ public class AreaMath
                     }
                     lbAreaRet = JudgeRectangleIntersect(areaPos, area.Width, area.Height, targetPos, tarWidth, tarDeep);
                     break;
-                case (int)AreaType.Sector:
+                case EAreaType.E_SECTOR:
                     lbAreaRet = JudgeSectorRectangleIntersect(areaDir, areaPos, area.Radius, area.Angle, targetPos, tarWidth, tarDeep);
                     break;
-                case (int)AreaType.Cube:
+                case EAreaType.E_CENTER_RECTANGLE:
                     // Cube width and height count as half extents, so the box tested is twice the
                     // configured size.
                     lbAreaRet = JudgeRectangleIntersect(areaPos, area.Width * 2, area.Height * 2, targetPos, tarWidth, tarDeep);
@@ -125,7 +125,7 @@ public class AreaMath
         {
             switch (modle.Type)
             {
-                case (int)AreaType.Rectangle:
+                case EAreaType.E_RECTANGLE:
                     if (dir >= 0)
                     {
                         center.x += modle.Width / 2;
@@ -135,9 +135,9 @@ public class AreaMath
                         center.x -= modle.Width / 2;
                     }
                     return JudgeRectangleIntersect(center, modle.Width, modle.Height, target, targetWidth, targetHeight);
-                case (int)AreaType.Sector:
+                case EAreaType.E_SECTOR:
                     return JudgeSectorRectangleIntersect(dir, center, modle.Radius, modle.Angle, target, targetWidth, targetHeight);
-                case (int)AreaType.Cube:
+                case EAreaType.E_CENTER_RECTANGLE:
                     return JudgeRectangleIntersect(center, modle.Width * 2, modle.Height * 2, target, targetWidth, targetHeight);
                 default:
                     break;
@@ -148,7 +148,7 @@ public class AreaMath
 
     public bool JudgeRectangle(ModelArea modle, int dir, Vector3 center, Vector3 target)
     {
-        if (modle != null && modle.Type == (int)AreaType.Rectangle)
+        if (modle != null && modle.Type == EAreaType.E_RECTANGLE)
         {
             return JudgeRectangle(modle.Width, modle.Height, dir, center, target);
         }
@@ -188,7 +188,7 @@ public class AreaMath
         ModelArea modle = GetModel(modelId);
         if (modle != null)
         {
-            if (modle.Type == (int) AreaType.Rectangle)
+            if (modle.Type == EAreaType.E_RECTANGLE)
             {
                 if (dir >= 0)
                 {
@@ -270,7 +270,7 @@ public class AreaMath
 
     public bool JudgeInSector(ModelArea modle, float dir, Vector3 center, Vector3 target)
     {
-        if (modle != null && modle.Type == (int)AreaType.Sector)
+        if (modle != null && modle.Type == EAreaType.E_SECTOR)
         {
             float targetX = target.x - center.x;
             float targetY = target.y - center.y;

@@ -1058,11 +1058,11 @@ public class BulletControl : ControlActionBase
 
             switch (model.RenderMode)
             {
-                case (int)eSpriteRenderMode.Additive:
+                case (int)EasyMotion2D.SpriteRenderMode.Additive:
                     m_sRender.renderMode = RRenderModelAsset.RenderMode.m_Additive;
                     break;
 
-                case (int)eSpriteRenderMode.AlphaBlend:
+                case (int)EasyMotion2D.SpriteRenderMode.AlphaBlend:
                     m_sRender.renderMode = RRenderModelAsset.RenderMode.m_AlphaBlend;
                     break;
             }

@@ -810,7 +810,7 @@ public class ClientInitController : MonoBehaviour
 
         StartCoroutine(EasyDownload(versionFileWWW, delegate (WWW www)
         {
-            if (Singleton<Client>.Instance.SecurityMgr.cheatType == SecurityCheatType.None)
+            if (Singleton<Client>.Instance.SecurityMgr.cheatType == ClientCheatType.None)
             {
                 Singleton<Client>.Instance.SecurityMgr.CheckVersionMd5(www.bytes);
             }

@@ -128,10 +128,10 @@ public class EffectControl : ControlActionBase
                 // Any other renderMode value keeps whatever render mode the previous effect left.
                 switch (renderMode)
                 {
-                    case (int)RenderMode.Additive:
+                    case (int)EasyMotion2D.SpriteRenderMode.Additive:
                         m_sRender.renderMode = RRenderModelAsset.RenderMode.m_Additive;
                         break;
-                    case (int)RenderMode.AlphaBlend:
+                    case (int)EasyMotion2D.SpriteRenderMode.AlphaBlend:
                         m_sRender.renderMode = RRenderModelAsset.RenderMode.m_AlphaBlend;
                         break;
                 }

@@ -936,6 +936,7 @@ public enum RouletteGridType
 
 public enum SDKPayType
 {
+    ThirdPartyFixed = 0,
     SDK_PAY_Type_Lk = 1,
     SDK_PAY_Type_Normal = 2,
     SDK_PAY_Type_Mi = 3,
@@ -944,6 +945,7 @@ public enum SDKPayType
 
 public enum SDKUpdateMode
 {
+    DownloadFromServer = 0,
     SDK_Update_Lk = 1,
     SDK_Update_Self = 2,
 }

@@ -24,7 +24,7 @@ public class GemBagUIController : MonoBehaviour
     {
         // The batch-embed request is sent only from the delegate passed to the GemEmbedBatch
         // privilege action.
-        Client.VipMgr.DoPrivilegeAction(Games.VipSys.WDB_VipField.GemEmbedBatch , delegate
+        Client.VipMgr.DoPrivilegeAction(WDB_VipField.GemEmbedBatch , delegate
         {
             CClientSendMessage.SendGemEmbedBatch(Client.GemStoneMgr.CurSelectMerSlot);
         });

@@ -9,7 +9,7 @@ public class GemItemCell : ItemCellData
 	}
     public CItem GetItem()
     {
-        return mData as CItem;
+        return wk as CItem;
     }
 
     public void SetItem(CItem item)

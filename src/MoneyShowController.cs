@@ -135,7 +135,7 @@ public class BlueDiamond : MoneyBehavior
     void OnDiamondChanged(int type)
     {
         // The diamond event fires for both colours, so each handler ignores the other type.
-        if (type == (int)DIAMOND_TYPE.DIAMOND_BLUE)
+        if (type == (int)EDiamondTypes.E_DIAMOND_BLUE)
         {
             ChangeMoneyNum(Client.BlueDiamond, 9999999);
         }
@@ -162,7 +162,7 @@ public class RedDiamond : MoneyBehavior
     }
     void OnDiamondChanged(int type)
     {
-        if (type == (int)DIAMOND_TYPE.DIAMOND_RED)
+        if (type == (int)EDiamondTypes.E_DIAMOND_RED)
         {
             ChangeMoneyNum(Client.RedDiamond, 9999999);
         }

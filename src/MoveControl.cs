@@ -512,7 +512,7 @@ public class MoveControl : ControlActionBase
         }
 
         // A move of type NONE means the object cannot move, and nothing changes.
-        if (move != null && move.Type!= (int)MOVETYPE.NONE)
+        if (move != null && move.Type!= EMoveModeType.E_NOTMOVE)
         {
             m_currMoveId = move.Id;
 
@@ -538,17 +538,17 @@ public class MoveControl : ControlActionBase
 
             switch (move.Type)
             {
-                case (int)MOVETYPE.AVERAGE:
+                case EMoveModeType.E_AVERAGE_MOVE:
                     AverageMove();
                     break;
-                case (int)MOVETYPE.INTERMISSION:
+                case EMoveModeType.E_INTERMISSION:
                     m_lMinTime = move.Min_Time;
                     m_lMaxTime = move.Max_Time;
                     m_fMinIntermissionTime = move.Wait_Min_Time;
                     m_fMaxIntermissionTime = move.Wait_Max_Time;
                     IntermissionMove();
                     break;
-                case (int)MOVETYPE.FLASH:
+                case EMoveModeType.E_FLASH:
                     FlashMove();
                     break;
             }
@@ -613,7 +613,7 @@ public class MoveControl : ControlActionBase
     public void AdsorbMove(float speed, Vector3 destination, bool needSendMsg)
     {
         var move = GetCurrentMoveModel();
-        if (!Working || move == null || move.Type == (int)MOVETYPE.NONE)
+        if (!Working || move == null || move.Type == EMoveModeType.E_NOTMOVE)
             return;
 
         if (!Mathf.Approximately(speed, 0))
@@ -922,7 +922,7 @@ public class MoveControl : ControlActionBase
             }
         }
 
-        if (moveType == (int)MOVETYPE.FLASH)
+        if (moveType == EMoveModeType.E_FLASH)
         {
             flashMoveMsg();
         }
@@ -1057,7 +1057,7 @@ public class MoveControl : ControlActionBase
     /// </summary>
     /// <param name="vLocation"></param>
     /// <returns></returns>
-    public bool SetLocation(Vector3 vLocation, Vector3 dir, int moveType = (int)MOVETYPE.AVERAGE)
+    public bool SetLocation(Vector3 vLocation, Vector3 dir, int moveType = EMoveModeType.E_AVERAGE_MOVE)
     {
         // An all-zero location means "no location": nothing moves and the method returns false.
         if (vLocation.x != 0 || vLocation.y != 0 || vLocation.z != 0)

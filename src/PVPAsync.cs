@@ -155,7 +155,7 @@ public class PVPAsync : MonoBehaviour
 				GameObject battleInfo = battleInfos[i];
 				battleInfo.SetActive(true);
 				UILabel desLbl = battleInfo.GetComponentInChildren<UILabel>();
-				if(record.type == (int)ARENARECORD.ARENARECORD_UP)
+				if(record.type == EArenaRecord.E_Win)
 				{
                     // A rank-up record whose order did not change uses a separate text without a
                     // rank.
@@ -166,15 +166,15 @@ public class PVPAsync : MonoBehaviour
                                                     record.adversary, 
                                                     record.order);
 				}
-				else if(record.type == (int)ARENARECORD.ARENARECORD_WIN)
+				else if(record.type == EArenaRecord.E_HitWin)
 				{
                     desLbl.text = string.Format(CDataMgr.GetText(EClientText.E_CT_4023), record.adversary);
 				}
-				else if(record.type == (int)ARENARECORD.ARENARECORD_LOSE)
+				else if(record.type == EArenaRecord.E_Lost)
 				{
 					desLbl.text = string.Format(CDataMgr.GetText(EClientText.E_CT_4024), record.adversary);
 				}
-                else if (record.type == (int)ARENARECORD.ARENARECORD_WIN_RANKING)
+                else if (record.type == EArenaRecord.E_HitLost)
 				{
                     // A negative order means no rank, so a text replaces the number.
                     if (record.order < 0)

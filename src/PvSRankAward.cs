@@ -251,7 +251,7 @@ public class PvSRankAward : MonoBehaviour {
         // monster id.
         CItem item = new CItem();
         item.Init(m_SoulID, 0, 0, string.Empty, null);
-        string color = ColorOperation.GetColorNameByQuality(item.ConstGhost.GetQualityLevel());
+        string color = ColorOperation.GetNameColorStrByQuality(item.ConstGhost.GetQualityLevel());
         // The name is wrapped in NGUI colour tags, where [-] ends the colour.
         m_GhostName.text = string.Format("[{0}]{1}[-]", color, item.ConstGhost.GetName(item.MutableGhost.BreakLevel));
 

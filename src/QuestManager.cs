@@ -15,7 +15,7 @@ public class QuestManager
     }
 
     private List<PBTaskInfo> everydayInfo = new List<PBTaskInfo>();
-    private QuestEverydayItem curClickItem = new QuestEverydayItem();
+    private QuestDailyItem curClickItem = new QuestDailyItem();
 
     public List<PBTaskInfo> EverydayInfo
     {
@@ -23,7 +23,7 @@ public class QuestManager
         set { everydayInfo = value; }
     }
 
-    public QuestEverydayItem CurClickItem
+    public QuestDailyItem CurClickItem
     {
         get { return curClickItem; }
         set { curClickItem = value; }

@@ -199,7 +199,7 @@ public class RoleEquipController : MonoBehaviour, IEquipPartOwner
 
     void RedEquipChangeEve()
     {
-		Avatar.PlayFashion(new ResTable.FashionData(Client.ClientRole), true, -1);
+		Avatar.PlayFashion(new FashionData(Client.ClientRole), true, -1);
     }
 
 	void OnDestroy()

@@ -50,11 +50,11 @@ public class RuneItemCell : EquipBaseItemCell
     /// </summary>
    private void OnRuneUpdate(int flag)
     {
-       if(m_EquipData != null)
+       if(wk != null)
        {
            // The item is looked up again by id, so the stars follow the collector's entry rather
            // than the data this cell was given.
-           CItem item = m_EquipData as CItem;
+           CItem item = wk as CItem;
 
            CItem fatherItem = null;
            Client.ItemCollector.FindItem(item.m_lItemID, out fatherItem);
@@ -87,7 +87,7 @@ public class RuneItemCell : EquipBaseItemCell
     /// <returns>对应符文</returns>
     public CItem GetItem()
     {
-        return m_EquipData as CItem;
+        return wk as CItem;
     }
 
     /// <summary>

@@ -22,7 +22,7 @@ public class RuneLayInItemCell : EquipBaseItemCell
     /// <returns>对应符文</returns>
     public CItem GetItem()
     {
-        return m_EquipData as CItem;
+        return wk as CItem;
     }
 
 
@@ -209,7 +209,7 @@ public class RuneLayInItemCell : EquipBaseItemCell
         mConId = consId;
         // Each entry is one star's value. Sprites past stars.Count are hidden, and values past
         // sprites.Length are ignored.
-        List<int> stars = Client.RuneMgr.GetEquipRuneStarNum(m_EquipData, consId, slot);
+        List<int> stars = Client.RuneMgr.GetEquipRuneStarNum(wk, consId, slot);
         for (int i = 0; i < sprites.Length; i++)
         {
             UISprite sprite = sprites[i];

@@ -156,11 +156,11 @@ public partial class SceneControl : MonoBehaviour
         /// </summary>
         public virtual void DoHandle(int resultState)
         {
-            if (resultState == (int)ResultType.Failed)
+            if (resultState == SceneResultState.Failed)
             {
                 DoFailed();
             }
-            else if (resultState == (int)ResultType.Win)
+            else if (resultState == SceneResultState.Win)
             {
                 DoWin();
             }
@@ -169,12 +169,12 @@ public partial class SceneControl : MonoBehaviour
         {
             BattleDetail.SendBattleDetail();
             // The result state goes back to Default once the outcome is handled.
-            mSceneControl.ResultState = (int)ResultType.Default;
+            mSceneControl.ResultState = SceneResultState.Undefined;
         }
         protected virtual void DoFailed()
         {
             BattleDetail.SendBattleDetail();
-            mSceneControl.ResultState = (int)ResultType.Default;
+            mSceneControl.ResultState = SceneResultState.Undefined;
             // Derived DoHandle overrides start the win track before calling into this. On a loss,
             // the failed track is therefore started after the win track.
             BackMusic.Instance.Play(BattleFailedAudioPath, false);
@@ -266,7 +266,7 @@ public partial class SceneControl : MonoBehaviour
         /// </summary>
         public override void DoHandle(int resultState)
         {
-            if (resultState == (int)ResultType.Failed || resultState == (int)ResultType.Win)
+            if (resultState == SceneResultState.Failed || resultState == SceneResultState.Win)
             {
                 mSceneControl.IsEnd = true;
                 mSceneControl.DestroyComboEffect();
@@ -458,7 +458,7 @@ public partial class SceneControl : MonoBehaviour
         /// </summary>
         public override void DoHandle(int resultState)
         {
-            if (resultState == (int)ResultType.Failed || resultState == (int)ResultType.Win)
+            if (resultState == SceneResultState.Failed || resultState == SceneResultState.Win)
             {
                 mSceneControl.Pause();
                 mSceneControl.SceneStatue = (int)SceneStatu.Normal;
@@ -551,7 +551,7 @@ public partial class SceneControl : MonoBehaviour
         /// </summary>
         public override void DoHandle(int resultState)
         {
-            if (resultState == (int)ResultType.Failed || resultState == (int)ResultType.Win)
+            if (resultState == SceneResultState.Failed || resultState == SceneResultState.Win)
             {
                 BackMusic.Instance.Play(BattleWinAudioPath, false);
                 mSceneControl.DestroyComboEffect();
@@ -573,7 +573,7 @@ public partial class SceneControl : MonoBehaviour
         }
         public override void DoHandle(int resultState)
         {
-            if (resultState == (int)ResultType.Failed || resultState == (int)ResultType.Win)
+            if (resultState == SceneResultState.Failed || resultState == SceneResultState.Win)
             {
                 mSceneControl.Pause();
                 mSceneControl.SceneStatue = (int)SceneStatu.Normal;
@@ -616,7 +616,7 @@ public partial class SceneControl : MonoBehaviour
         }
         public override void DoHandle(int resultState)
         {
-            if (resultState == (int)ResultType.Failed || resultState == (int)ResultType.Win)
+            if (resultState == SceneResultState.Failed || resultState == SceneResultState.Win)
             {
                 mSceneControl.Pause();
                 mSceneControl.SceneStatue = (int)SceneStatu.Normal;
@@ -655,7 +655,7 @@ public partial class SceneControl : MonoBehaviour
         }
         public override void DoHandle(int resultState)
         {
-            if (resultState == (int)ResultType.Failed || resultState == (int)ResultType.Win)
+            if (resultState == SceneResultState.Failed || resultState == SceneResultState.Win)
             {
                 mSceneControl.Pause();
                 mSceneControl.SceneStatue = (int)SceneStatu.Normal;
@@ -690,7 +690,7 @@ public partial class SceneControl : MonoBehaviour
         }
         public override void DoHandle(int resultState)
         {
-            if (resultState == (int)ResultType.Failed || resultState == (int)ResultType.Win)
+            if (resultState == SceneResultState.Failed || resultState == SceneResultState.Win)
             {
                 mSceneControl.Pause();
                 mSceneControl.SceneStatue = (int)SceneStatu.Normal;
@@ -726,7 +726,7 @@ public partial class SceneControl : MonoBehaviour
         }
         public override void DoHandle(int resultState)
         {
-            if (resultState == (int)ResultType.Failed || resultState == (int)ResultType.Win)
+            if (resultState == SceneResultState.Failed || resultState == SceneResultState.Win)
             {
                 mSceneControl.Pause();
                 mSceneControl.SceneStatue = (int)SceneStatu.Normal;
@@ -763,7 +763,7 @@ public partial class SceneControl : MonoBehaviour
 
         public override void DoHandle(int resultState)
         {
-            if (resultState == (int)ResultType.Failed || resultState == (int)ResultType.Win)
+            if (resultState == SceneResultState.Failed || resultState == SceneResultState.Win)
             {
                 mSceneControl.Pause();
                 mSceneControl.SceneStatue = (int)SceneStatu.Normal;
@@ -801,7 +801,7 @@ public partial class SceneControl : MonoBehaviour
 
         public override void DoHandle(int resultState)
         {
-            if (resultState == (int)ResultType.Failed || resultState == (int)ResultType.Win)
+            if (resultState == SceneResultState.Failed || resultState == SceneResultState.Win)
             {
                 mSceneControl.Pause();
                 mSceneControl.SceneStatue = (int)SceneStatu.Normal;

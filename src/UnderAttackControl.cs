@@ -756,7 +756,7 @@ public class UnderAttackControl : ControlActionBase
                     }
                 }
                 //gang gvg
-                if (Client.GangMgr.BattleState != Template.GangStatus.GANG_STATUS.END)
+                if (Client.GangMgr.BattleState != ENUM_BATTLE_STATE.ENUM_BATTLE_STATE_END)
                 {
                     // Mirrors the role's life into GangMgr whenever a gang battle is not over.
                     Client.GangMgr.Life = m_lLife;
