@@ -267,7 +267,7 @@ public class AttackControl : ControlActionBase
 	{
 		int dmg = 0;
 		// Any type other than PHYSICS uses MagicAttack.
-		if (m_iCurrAttackType == (int)Config_Data.AttackType.PHYSICS)
+		if (m_iCurrAttackType == EAttackType.E_PHYSICS)
 		{
 			dmg = (int)m_mData.PhysicsAttack;
 		}

@@ -582,7 +582,7 @@ public class BulletControl : ControlActionBase
 
         int damage = 0;
 
-        if (m_iAttackType == (int)EEquipMentType.EET_PHYSICAL)
+        if (m_iAttackType == EAttackType.E_PHYSICS)
         {
             damage = (int)(attack * mAttackGamObj.CAttack.Data.PhysicalAttackMultiple - denence * underAttackModelGo.CAttack.Data.PhysicalDefMultiple);
         }
@@ -595,7 +595,7 @@ public class BulletControl : ControlActionBase
 
         if (broken)
         {
-            if (m_iAttackType == (int)EEquipMentType.EET_PHYSICAL)
+            if (m_iAttackType == EAttackType.E_PHYSICS)
             {
                 damageOfBroken = (int)(attack * mAttackGamObj.CAttack.Data.PhysicalAttackMultiple - denenceOfBreak * underAttackModelGo.CAttack.Data.PhysicalDefMultiple);
             }
@@ -608,7 +608,7 @@ public class BulletControl : ControlActionBase
 
         // The Str or Int floor is applied before the bullet coefficient, so the coefficient still
         // scales the floored value.
-        if (m_iAttackType == (int)EEquipMentType.EET_PHYSICAL)
+        if (m_iAttackType == EAttackType.E_PHYSICS)
         {
             if (damage < (int)mAttackGamObj.CAttack.Data.Str)
             {
@@ -671,7 +671,7 @@ public class BulletControl : ControlActionBase
         }
 
         // Floors again after the block, so a block can never push damage below Str or Int.
-        if (m_iAttackType == (int)EEquipMentType.EET_PHYSICAL)
+        if (m_iAttackType == EAttackType.E_PHYSICS)
         {
             if (damage < (int)mAttackGamObj.CAttack.Data.Str)
             {

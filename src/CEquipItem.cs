@@ -445,7 +445,7 @@ public class CEquipItem : CItem
     {
         // Items whose function is not equipment keep null Mutable and Const.
         int iFunc = GetFunction();
-        if (iFunc != (int)EItemFunc.E_Equip && iFunc != (int)EItemFunc.E_EquipBoth)
+        if (iFunc != (int)ItemFunctionType.IFT_EQUIP && iFunc != (int)ItemFunctionType.IFT_PETEQUIP)
         {
             return;
         }
@@ -478,7 +478,7 @@ public class CEquipItem : CItem
     public bool CanStrEquip()
     {
         int iFunc = GetFunction();
-        if (iFunc == (int)EItemFunc.E_Equip || iFunc == (int)EItemFunc.E_EquipBoth)
+        if (iFunc == (int)ItemFunctionType.IFT_EQUIP || iFunc == (int)ItemFunctionType.IFT_PETEQUIP)
         {
             return (Mutable != null ? Mutable.CanStrEquip() : false);
         }

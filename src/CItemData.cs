@@ -646,7 +646,7 @@ public class CItemData : CItemProto
 
         // A chest shows, after a separator, the tooltip of the equipment whose id is in its first
         // parameter.
-        if (GetFunction() == (int)ITEM_FUNCTION.CHEST)
+        if (GetFunction() == (int)ItemFunctionType.IFT_GIFT)
         {
             int chest_id = GetPara1();
             returnValue += MakeXMLSeparator();

@@ -824,7 +824,7 @@ public partial class Client : Singleton<Client>
     /// </summary>
     public bool IsThereAwardCanBeDraw()
     {
-        DiamondLotteryRequestResult drawLotteryQueryResult = DiamondLotteryQueryResult;
+        net_protocol.S2CTimeDiamond drawLotteryQueryResult = DiamondLotteryQueryResult;
         if (null == drawLotteryQueryResult) return false;
 
         if (drawLotteryQueryResult.left_second > 0) return false;

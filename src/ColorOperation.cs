@@ -4,8 +4,7 @@ using UnityEngine;
 
 /// <summary>
 /// Colours of the UI: NGUI colour tags ("[rrggbb]text[-]") and label colours, by name and by
-/// quality. Qualities 1 to 9 are gray, white, green, blue, purple, orange, red, gold and pink;
-/// 10 is red too.
+/// quality (the quality colours of CItemProto).
 /// </summary>
 public static class ColorOperation
 {
@@ -15,14 +14,12 @@ public static class ColorOperation
     private const string Yellow = "ffff00";
     private const string White = "ffffff";
     private const string DarkPurple = "9932cc";
-    private const string Purple = "cc00ff";
+    private const string Purple = "a335ee";
     private const string Orange = "ff9b00";
-    private const string Blue = "00a2ff";
-    private const string Gray = "686868";
-    private const string Pink = "ff69b4";
+    private const string Blue = "0070dd";
+    private const string Gray = "a9a9a9";
+    private const string Pink = "ff00d8";
     private const string RoleNameYellow = "e3bf8f";
-
-    private static readonly string[] QualityColors = { White, Gray, White, Green, Blue, DarkPurple, Orange, Red, Gold, Pink, Red };
 
     // Text ids of the quality names follow this one, one per quality.
     private const int QualityNameText = 10300;
@@ -94,12 +91,14 @@ public static class ColorOperation
 
     public static string GetNameColorStrByQuality(int quality)
     {
-        return quality >= 0 && quality < QualityColors.Length ? QualityColors[quality] : White;
+        string[] colors = CItemProto.QuanlityColorString;
+        return quality >= 0 && quality < colors.Length ? colors[quality] : White;
     }
 
     public static Color GetNameColorByQuality(int quality)
     {
-        return GetColorFromStr(GetNameColorStrByQuality(quality));
+        Color[] colors = CItemProto.QualityColor;
+        return quality >= 0 && quality < colors.Length ? colors[quality] : Color.white;
     }
 
     public static Color GetColorByQuality(int quality)

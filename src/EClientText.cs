@@ -508,4 +508,7 @@ public enum EClientText
     E_CT_FAIRY_WU_SHENG_DU = 900010,
     E_CT_FAIRY_SHENG_JI_YI_DAO_ZHUI_DING = 900011,
     E_CT_FESTIVAL_REWARD = 900020,
+
+    // Chat channel names: STR_CHAT_CHANNEL plus the channel number (0 system to 5 room).
+    STR_CHAT_CHANNEL = 900100,
 }

@@ -225,7 +225,7 @@ public class FairyUpdateUI : MonoBehaviour
 		// At max star a tip is shown and the upgrade popup never opens.
 		if(mFairyInfo.IsMaxStar)
 		{
-			Client.DoTishiCentreSimple(EClientText.E_CT_FAIRY_WU_SHENG_DU, 1);
+			Client.DoTishiCentreSimple((int)EClientText.E_CT_FAIRY_WU_SHENG_DU, 1);
 			return;
 		}
 
@@ -263,7 +263,7 @@ public class FairyUpdateUI : MonoBehaviour
 		// fairy-info events once the server answers.
 		if(mFairyInfo.IsMaxLevel)
 		{
-			Client.DoTishiCentreSimple(EClientText.E_CT_FAIRY_SHENG_JI_YI_DAO_ZHUI_DING, 1);
+			Client.DoTishiCentreSimple((int)EClientText.E_CT_FAIRY_SHENG_JI_YI_DAO_ZHUI_DING, 1);
 			return;
 		}
 

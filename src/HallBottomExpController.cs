@@ -150,7 +150,7 @@ private void DoSearchImproveEquip()
         }
 
 		CItem item = mainBag.Items[index] as CItem;
-		if (item.GetFunction() != (int)CItem.FUNCTION.EQUIP || !item.FitRole()) 
+		if (item.GetFunction() != (int)ItemFunctionType.IFT_EQUIP || !item.FitRole()) 
 		{
             continue;
 		}

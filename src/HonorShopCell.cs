@@ -66,7 +66,7 @@ public class HonorShopCell : MonoBehaviour {
         m_ChargeTime = chargeTime;
         m_itemID = itemId;
         CItem tmpItem = new CItem(itemId);
-        if (tmpItem.GetFunction() == (int)ITEM_FUNC.IF_EQUIPMENT)
+        if (tmpItem.GetFunction() == (int)ItemFunctionType.IFT_EQUIP)
         {
             itemcell.SetItem(new CEquipItem(itemId));
         }

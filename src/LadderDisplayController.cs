@@ -41,19 +41,19 @@ public class LadderDisplayController : MonoBehaviour {
     /// </summary>
     void CalculateHeadupYOffset()
     {
-        if (Client.ClientRole.occupation == (byte)EClass.EClass_Warrior)
+        if (Client.ClientRole.occupation == EPlayerProfession.E_WARRIOR)
         {
             mYOffset = 0;
         }
-        else if (Client.ClientRole.occupation == (byte)EClass.EClass_Scout)
+        else if (Client.ClientRole.occupation == EPlayerProfession.E_ROBBER)
         {
             mYOffset = -40;
         }
-        else if (Client.ClientRole.occupation == (byte)EClass.EClass_Magician)
+        else if (Client.ClientRole.occupation == EPlayerProfession.E_GUNNER)
         {
             mYOffset = -20;
         }
-        else if (Client.ClientRole.occupation == (byte)EClass.EClass_Knight)
+        else if (Client.ClientRole.occupation == EPlayerProfession.E_RABBI)
         {
             mYOffset = 10;
         }

@@ -115,7 +115,7 @@ public class OrangeCombineRightUIController : MonoBehaviour
         {
 #region 一键放入
             // The first bag formula that belongs to the selected type is placed.
-            List<CItem> itemList = Client.Inventory.GetMainBag().GetItemListByFunction((int)BaseProperty.FORMULA);
+            List<CItem> itemList = Client.Inventory.GetMainBag().GetItemListByFunction(EquipFunctionType.ItemSecondLvTypeOrangeFormula);
             List<int> formulaIdList = new List<int>(mCombineMgr.GetFormulaIdListByType(mCombineTypeId));
             for (int i = 0; i < itemList.Count; i++)
             {
@@ -134,7 +134,7 @@ public class OrangeCombineRightUIController : MonoBehaviour
             }
 
             //1.找装备栏
-            List<CItem> itemEquipList = Client.Inventory.GetEquipBag().GetItemListByFunction((int)BaseProperty.EQUIP_MATERAIL);
+            List<CItem> itemEquipList = Client.Inventory.GetEquipBag().GetItemListByFunction(EquipFunctionType.EquipSecondLvTypeWarrior);
             //2.找佣兵栏
             List<CItem> mercenaryItemList = new List<CItem>();
             // Candidates come from the equip bag, then quality-2 gear from the mercenary bags,
@@ -149,7 +149,7 @@ public class OrangeCombineRightUIController : MonoBehaviour
 
             itemEquipList = EquipBaseBagController.ItemListCombine(itemEquipList, mercenaryItemList);
             //3.找背包
-            itemEquipList = EquipBaseBagController.ItemListCombine(itemEquipList, Client.Inventory.GetMainBag().GetItemListByFunction((int)BaseProperty.EQUIP_MATERAIL));
+            itemEquipList = EquipBaseBagController.ItemListCombine(itemEquipList, Client.Inventory.GetMainBag().GetItemListByFunction(EquipFunctionType.EquipSecondLvTypeWarrior));
             for (int i = 0; i < itemEquipList.Count; i++)
             {
                 if (itemEquipList[i].GetID() == mNeedEquipID)

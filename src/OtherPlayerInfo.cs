@@ -60,7 +60,7 @@ public class OtherPlayerInfo
             eItem.Init(item.item_data, item.item_id);
             if (info.battleAttr.level >= CDataMgr.GetGameConfigByIndex(235))
             {
-                if (eItem.GetFunction() == (int)ItemType.EQUIP)//屏蔽背部装备显示等级
+                if (eItem.GetFunction() == (int)ItemFunctionType.IFT_EQUIP)//屏蔽背部装备显示等级
                 {
                     eItem.OtherUserEquipLevel = GetEquipPartStarLevel(info.equip_star_list, eItem.GetPartId());
                 }

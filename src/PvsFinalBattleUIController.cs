@@ -323,7 +323,7 @@ public class PvsFinalBattleUIController : MonoBehaviour
     void OnHonorBtn()
     {
         Client.DoUINodeShow("ShopUI", true);
-        Client.DoOpenShop(ShopTypeEnum.BUST_STORE);
+        Client.DoOpenShop((int)ShopTypes.ST_PVPStride);
 
     }
     void OnRuleBtn()

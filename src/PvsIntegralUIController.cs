@@ -188,7 +188,7 @@ public class PvsIntegralUIController : MonoBehaviour
     void OnHonorBtn()
     {
         Client.DoUINodeShow("ShopUI", true);
-        Client.DoOpenShop(ShopTypeEnum.BUST_STORE);
+        Client.DoOpenShop((int)ShopTypes.ST_PVPStride);
     }
 
     void OnRankBtn()

@@ -263,7 +263,7 @@ public class PvsNobattleUIController : MonoBehaviour
     void OnOpenPVSShop()
     {
         Client.DoUINodeShow("ShopUI", true);
-        Client.DoOpenShop(ShopTypeEnum.BUST_STORE);
+        Client.DoOpenShop((int)ShopTypes.ST_PVPStride);
     }
     void OnOpenRule()
     {

@@ -560,7 +560,7 @@ public partial class SceneControl : MonoBehaviour
                     }
                 }
                 // CheckRange is true only when the model's Is_Out is Ignore.
-                monsterModelGo.CMove.CheckRange = (monsterModelGo.CMove.Data.Is_Out == (int)EBoundState.Ignore);
+                monsterModelGo.CMove.CheckRange = (monsterModelGo.CMove.Data.Is_Out == (int)isOut.No);
                 monsterModelGo.SceneOrderId = orderId;
                 if (!mAllModelGoDic.ContainsKey(monsterModelGo.SessionId))
                 {
@@ -649,7 +649,7 @@ public partial class SceneControl : MonoBehaviour
                     monsterAI.Working = true;
                     monsterAI.SessionId = monsterModelGo.SessionId;
                 }
-                monsterModelGo.CMove.CheckRange = (monsterModelGo.CMove.Data.Is_Out == (int)EBoundState.Ignore);
+                monsterModelGo.CMove.CheckRange = (monsterModelGo.CMove.Data.Is_Out == (int)isOut.No);
                 monsterModelGo.SceneOrderId = orderId;
                 // If the session is already taken, the old object is destroyed and replaced, so
                 // one session maps to exactly one monster.
@@ -822,7 +822,7 @@ public partial class SceneControl : MonoBehaviour
                         monsterAI.m_bStartSpeek = true;
                         monsterAI.InitEvent();
                     }
-                    monsterModelGo.CMove.CheckRange = (monsterModelGo.CMove.Data.Is_Out == (int)EBoundState.Ignore);
+                    monsterModelGo.CMove.CheckRange = (monsterModelGo.CMove.Data.Is_Out == (int)isOut.No);
                     mAllModelGoDic.Add(monsterModelGo.SessionId, monsterModelGo);
 
                     // Every spawn updates the shown count, the pending request and the entry's

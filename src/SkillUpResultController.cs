@@ -320,7 +320,7 @@ public class SkillUpResultController : MonoBehaviour {
     private bool HasSkillBook()
     {
         bool has = false;
-        ArrayList list = Client.Inventory.FindItemFunction((int)EItemFunction.EIF_SkillBook);
+        ArrayList list = Client.Inventory.FindItemFunction((int)ItemFunctionType.IFT_SKILLBOOK);
         // A book matches when its Para1 equals this skill's id.
         foreach (CItem it in list)
         {
@@ -336,7 +336,7 @@ public class SkillUpResultController : MonoBehaviour {
 
     private void UseExistSkillBook()
     {
-        ArrayList list = Client.Inventory.FindItemFunction((int)EItemFunction.EIF_SkillBook);
+        ArrayList list = Client.Inventory.FindItemFunction((int)ItemFunctionType.IFT_SKILLBOOK);
         foreach (CItem it in list)
         {
             int stdID = (int)it.GetData(CItemTableField.Para1);

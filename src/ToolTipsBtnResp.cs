@@ -64,7 +64,7 @@ public class ToolTipsBtnResp : MonoBehaviour
         }
         else
         {
-            if (m_Item.GetFunction() == FUNCTION.Magic && m_nOrder == 207 /*卖出*/)
+            if (m_Item.GetFunction() == (int)ItemFunctionType.IFT_EQUIP && m_nOrder == 207 /*卖出*/)
             {
                 // Without an active CloseExpectTouchThis on the control, this click does nothing.
                 // It is switched off while the dialog is open and back on after either answer.
@@ -94,7 +94,7 @@ public class ToolTipsBtnResp : MonoBehaviour
                         });
                 }
             }
-            else if (m_Item.GetFunction() == FUNCTION.Magic && m_nOrder == 242 /*熔炼*/)
+            else if (m_Item.GetFunction() == (int)ItemFunctionType.IFT_EQUIP && m_nOrder == 242 /*熔炼*/)
             {
                 // Unlike the general branch, a failed order 242 leaves the button enabled.
                 if (ItemOperator.UseOrder(m_Item, m_nOrder))

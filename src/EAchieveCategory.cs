@@ -1,0 +1,36 @@
+/// <summary>
+/// Achievement categories and their sub-categories, in the order the achievement window lists them.
+/// </summary>
+public enum EAchieveCategory
+{
+    E_WAC_ARMS_STAR = 1,
+    E_WAC_STAR_SMALL = 2,
+    E_WAC_STAR_MEDIUM = 3,
+    E_WAC_STAR_BIG = 4,
+    E_WAC_STAR_EQUIP = 5,
+    E_WAC_GEM_NUM = 6,
+    E_WAC_GEM_NUM_NORMAL = 7,
+    E_WAC_GEM_NUM_SPECIAL = 8,
+    E_WAC_EQUIP_LEVELUP = 9,
+    E_WAC_EQUIP_LEVELUP_ONE = 10,
+    E_WAC_EQUIP_LEVELUP_MORE = 11,
+    E_WAC_GEM_LEVELUP = 12,
+    E_WAC_GEM_LEVELUP_SINGLE = 13,
+    E_WAC_GEM_LEVELUP_MULITY = 14,
+    E_WAC_GEM_LEVELUP_ALL = 15,
+    E_WAC_GEM_LEVELUP_SUPER = 16,
+    E_WAC_GEM_LEVELUP_MAX = 17,
+    E_WAC_PVE = 18,
+    E_WAC_PVE_WIN = 19,
+    E_WAC_PVE_OPERATIONALL = 20,
+    E_WAC_PVE_SCORE = 21,
+    E_WAC_PVE_REVIVE = 22,
+    E_WAC_PVE_BREAK = 23,
+    E_WAC_PVE_BOATTLE = 24,
+    E_WAC_PVE_BOATTLE_WIN = 25,
+    E_WAC_PVE_BOATTLE_OPERATIONALL = 26,
+    E_WAC_PVE_ARENASCORE = 27,
+    E_WAC_PVE_ARENASCORE_MEDal = 28,
+    E_WAC_PVE_ARENASCORE_HERO = 29,
+    E_WAC_PVE_ARENASCORE_GOD = 30,
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Bag number of CInventory of the worn equipment.
+/// </summary>
+public enum EInventoryIndicies
+{
+    EII_Equip = 8,
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Indexes of the quick buy entries.
+/// </summary>
+public enum OpenIndex
+{
+    openHonorBuy = 1,
+}

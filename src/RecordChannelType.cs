@@ -1,0 +1,7 @@
+/// <summary>
+/// Voice chat record channels.
+/// </summary>
+public enum RecordChannelType
+{
+    NewRole = 1,
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Model type (ModelPlayer.Type) of a sprite.
+/// </summary>
+public enum RoleType
+{
+    Sprites = 3,
+}
