@@ -1,0 +1,40 @@
+// Stands in for the Unity engine: what the host drives it with (paths, scenes, frames).
+using System;
+using System.IO;
+
+namespace UnityEngine
+{
+    public static class EngineHost
+    {
+        public static void SetPaths(string assetsRoot, string writableRoot)
+        {
+            Application.s_DataPath = Path.GetFullPath(assetsRoot).Replace('\\', '/').TrimEnd('/');
+            string writable = Path.GetFullPath(writableRoot).Replace('\\', '/').TrimEnd('/');
+            Application.s_PersistentDataPath = writable + "/PersistentData";
+            Application.s_TemporaryCachePath = writable + "/Cache";
+            Directory.CreateDirectory(Application.s_PersistentDataPath);
+            Directory.CreateDirectory(Application.s_TemporaryCachePath);
+            PlayerPrefs.s_File = writable + "/PlayerPrefs.json";
+            PlayerPrefs.Reload();
+        }
+
+        public static void RegisterScene(string name, Action build)
+        {
+            if (!Engine.s_SceneOrder.Contains(name)) Engine.s_SceneOrder.Add(name);
+            Engine.s_Scenes[name] = build;
+        }
+
+        public static void LoadFirstScene(string name) { Engine.LoadScene(name); }
+
+        public static void Step(float deltaSeconds) { Engine.Step(deltaSeconds); }
+
+        public static void RunFor(float seconds, float dt = 1f / 30f)
+        {
+            for (float t = 0f; t < seconds && !QuitRequested; t += dt) Engine.Step(dt);
+        }
+
+        public static void Reset() { Engine.Reset(); }
+
+        public static bool QuitRequested { get { return Engine.s_QuitRequested; } }
+    }
+}

@@ -1,0 +1,41 @@
+// Stands in for the Unity engine: blank objects for the scenes and prefabs that no file holds.
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+
+namespace UnityEngine
+{
+    internal static class Placeholders
+    {
+        static readonly List<Type> s_Filling = new List<Type>();
+
+        internal static GameObject MakeChild(GameObject parent, string name)
+        {
+            GameObject go = new GameObject(name, parent.m_InScene, true) { layer = parent.layer };
+            go.transform.SetParent(parent.transform, false);
+            return go;
+        }
+
+        // A script added to a placeholder gets each of its empty inspector fields of GameObject or Component type
+        // filled with a blank child named after the field.
+        internal static void FillFields(Component c)
+        {
+            Type type = c.GetType();
+            if (s_Filling.Contains(type) || s_Filling.Count > 4) return;
+            s_Filling.Add(type);
+            try
+            {
+                foreach (FieldInfo f in Serialization.Fields(type))
+                {
+                    Type ft = f.FieldType;
+                    bool wanted = ft == typeof(GameObject) || (typeof(Component).IsAssignableFrom(ft) && (ft.IsAssignableFrom(typeof(Transform)) || !ft.IsAbstract));
+                    if (!wanted || f.GetValue(c) as Object != null || s_Filling.Contains(ft)) continue;
+                    Transform t = c.transform.m_Children.Find(x => x.m_GameObject.name == f.Name);
+                    GameObject child = t != null ? t.m_GameObject : MakeChild(c.m_GameObject, f.Name);
+                    f.SetValue(c, ft == typeof(GameObject) ? child : ft.IsAssignableFrom(typeof(Transform)) ? child.transform : child.GetComponent(ft));
+                }
+            }
+            finally { s_Filling.Remove(type); }
+        }
+    }
+}
