@@ -8,6 +8,13 @@ namespace UnityEngine
     internal static class Placeholders
     {
         static readonly List<Type> s_Filling = new List<Type>();
+        static readonly Type[] s_Bases = { typeof(Component), typeof(Behaviour), typeof(MonoBehaviour), typeof(Collider), typeof(Renderer) };
+
+        // Whether a missing component of this type is added to a placeholder: a concrete script or engine component.
+        internal static bool CanAdd(Type t)
+        {
+            return typeof(Component).IsAssignableFrom(t) && !t.IsAbstract && Array.IndexOf(s_Bases, t) < 0;
+        }
 
         internal static GameObject MakeChild(GameObject parent, string name)
         {
@@ -28,11 +35,12 @@ namespace UnityEngine
                 foreach (FieldInfo f in Serialization.Fields(type))
                 {
                     Type ft = f.FieldType;
-                    bool wanted = ft == typeof(GameObject) || (typeof(Component).IsAssignableFrom(ft) && (ft.IsAssignableFrom(typeof(Transform)) || !ft.IsAbstract));
+                    bool transform = ft == typeof(Component) || ft == typeof(Transform);
+                    bool wanted = ft == typeof(GameObject) || transform || CanAdd(ft);
                     if (!wanted || f.GetValue(c) as Object != null || s_Filling.Contains(ft)) continue;
                     Transform t = c.transform.m_Children.Find(x => x.m_GameObject.name == f.Name);
                     GameObject child = t != null ? t.m_GameObject : MakeChild(c.m_GameObject, f.Name);
-                    f.SetValue(c, ft == typeof(GameObject) ? child : ft.IsAssignableFrom(typeof(Transform)) ? child.transform : child.GetComponent(ft));
+                    f.SetValue(c, ft == typeof(GameObject) ? child : transform ? child.transform : child.GetComponent(ft));
                 }
             }
             finally { s_Filling.Remove(type); }
