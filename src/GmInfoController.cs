@@ -90,7 +90,7 @@ public class GmInfoController : MonoBehaviour
         else
         {
             // Keep the reference so Update can close the page with the Android back key.
-            mWebView = WebViewObject.CreateWebViewAndJumpToURL(this.gameObject, Url);
+            mWebView = GmInfoController.CreateWebViewAndJumpToURL(this.gameObject, Url);
         }
     }
 

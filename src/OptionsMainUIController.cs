@@ -126,7 +126,7 @@ public class OptionsMainUIController : MonoBehaviour {
     }
     void JumpTo()
     {        
-        mWebView = WebViewObject.CreateWebViewAndJumpToURL (this.gameObject,GameDefine.GuideURL);
+        mWebView = GmInfoController.CreateWebViewAndJumpToURL (this.gameObject,GameDefine.GuideURL);
     }
 
     void GoLogin()

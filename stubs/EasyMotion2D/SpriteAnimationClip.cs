@@ -1,0 +1,32 @@
+// Stand-in for the EasyMotion2D plug-in's SpriteAnimationClip: bones, key frames and events over a length.
+using UnityEngine;
+
+namespace EasyMotion2D
+{
+    public class SpriteAnimationClip : ScriptableObject
+    {
+        public float length;
+        public WrapMode wrapMode = WrapMode.Once;
+        public SpriteAnimationComponent root = new SpriteAnimationComponent();
+        public SpriteAnimationComponent[] subComponents = new SpriteAnimationComponent[0];
+        public SpriteAnimationEvent[] events = new SpriteAnimationEvent[0];
+        public SpriteAnimationParticleKeyFrame[] particleKeyFrames = new SpriteAnimationParticleKeyFrame[0];
+
+        public static SpriteAnimationClip Duplicate(SpriteAnimationClip clip)
+        {
+            SpriteAnimationClip ret = ScriptableObject.CreateInstance<SpriteAnimationClip>();
+            ret.name = clip.name;
+            ret.length = clip.length;
+            ret.wrapMode = clip.wrapMode;
+            ret.root = clip.root.Copy();
+            ret.subComponents = new SpriteAnimationComponent[clip.subComponents.Length];
+            for (int i = 0; i < clip.subComponents.Length; i++)
+            {
+                ret.subComponents[i] = clip.subComponents[i].Copy();
+            }
+            ret.events = (SpriteAnimationEvent[])clip.events.Clone();
+            ret.particleKeyFrames = (SpriteAnimationParticleKeyFrame[])clip.particleKeyFrames.Clone();
+            return ret;
+        }
+    }
+}
