@@ -77,6 +77,7 @@ namespace UnityEngine
                 bool moved;
                 try { moved = top.MoveNext(); }
                 catch (Exception e) { Debug.LogException(e); Finish(co); return; }
+                if (co.m_Done) return;
                 if (!moved)
                 {
                     co.m_Stack.Pop();

@@ -100,7 +100,7 @@ namespace UnityEngine
         {
             foreach (Component c in m_Components)
                 if (type.IsInstanceOfType(c) && !c.m_Destroyed) return c;
-            if (m_Placeholder && Placeholders.CanAdd(type)) return AddComponent(type);
+            if (m_Placeholder && Placeholders.Concrete(type) != null) return AddComponent(Placeholders.Concrete(type));
             return null;
         }
 
@@ -126,7 +126,7 @@ namespace UnityEngine
         public Component GetComponentInChildren(Type type, bool includeInactive)
         {
             Component found = Engine.FindInChildren(this, type, includeInactive);
-            if (found == null && m_Placeholder && Placeholders.CanAdd(type)) return AddComponent(type);
+            if (found == null && m_Placeholder && Placeholders.Concrete(type) != null) return AddComponent(Placeholders.Concrete(type));
             return found;
         }
 

@@ -8,12 +8,15 @@ namespace UnityEngine
     internal static class Placeholders
     {
         static readonly List<Type> s_Filling = new List<Type>();
-        static readonly Type[] s_Bases = { typeof(Component), typeof(Behaviour), typeof(MonoBehaviour), typeof(Collider), typeof(Renderer) };
+        static readonly Type[] s_Bases = { typeof(Component), typeof(Behaviour), typeof(MonoBehaviour) };
 
-        // Whether a missing component of this type is added to a placeholder: a concrete script or engine component.
-        internal static bool CanAdd(Type t)
+        // The component added to a placeholder for a missing one of this type: a concrete script or engine component,
+        // a box for a collider and a mesh renderer for a renderer; null for the bare bases.
+        internal static Type Concrete(Type t)
         {
-            return typeof(Component).IsAssignableFrom(t) && !t.IsAbstract && Array.IndexOf(s_Bases, t) < 0;
+            if (t == typeof(Collider)) return typeof(BoxCollider);
+            if (t == typeof(Renderer)) return typeof(MeshRenderer);
+            return typeof(Component).IsAssignableFrom(t) && !t.IsAbstract && Array.IndexOf(s_Bases, t) < 0 ? t : null;
         }
 
         internal static GameObject MakeChild(GameObject parent, string name)
@@ -36,7 +39,7 @@ namespace UnityEngine
                 {
                     Type ft = f.FieldType;
                     bool transform = ft == typeof(Component) || ft == typeof(Transform);
-                    bool wanted = ft == typeof(GameObject) || transform || CanAdd(ft);
+                    bool wanted = ft == typeof(GameObject) || transform || Concrete(ft) != null;
                     if (!wanted || f.GetValue(c) as Object != null || s_Filling.Contains(ft)) continue;
                     Transform t = c.transform.m_Children.Find(x => x.m_GameObject.name == f.Name);
                     GameObject child = t != null ? t.m_GameObject : MakeChild(c.m_GameObject, f.Name);
