@@ -14,6 +14,13 @@ namespace EasyMotion2D
 
         public static SpriteAnimationClip Duplicate(SpriteAnimationClip clip)
         {
+            return Duplicate(clip, false);
+        }
+
+        // A copy whose key frames can be changed without touching the original; with
+        // includeRefClips the clips the key frames refer to are copied too.
+        public static SpriteAnimationClip Duplicate(SpriteAnimationClip clip, bool includeRefClips)
+        {
             SpriteAnimationClip ret = ScriptableObject.CreateInstance<SpriteAnimationClip>();
             ret.name = clip.name;
             ret.length = clip.length;
@@ -23,6 +30,20 @@ namespace EasyMotion2D
             for (int i = 0; i < clip.subComponents.Length; i++)
             {
                 ret.subComponents[i] = clip.subComponents[i].Copy();
+            }
+            if (includeRefClips)
+            {
+                SpriteAnimationClipUtility.EnumComponent(ret, com =>
+                {
+                    foreach (SpriteAnimationKeyFrame kf in com.keyFrames)
+                    {
+                        if (kf.refClip != null)
+                        {
+                            kf.refClip = Duplicate(kf.refClip, true);
+                        }
+                    }
+                    return true;
+                }, false);
             }
             ret.events = (SpriteAnimationEvent[])clip.events.Clone();
             ret.particleKeyFrames = (SpriteAnimationParticleKeyFrame[])clip.particleKeyFrames.Clone();
