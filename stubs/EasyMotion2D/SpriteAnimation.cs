@@ -16,6 +16,7 @@ namespace EasyMotion2D
         public bool autoApplyAfterUpdate = true;
         public SpriteRendererUpdateMode updateMode = SpriteRendererUpdateMode.Auto;
 
+        [SerializeField]
         private List<SpriteAnimationState> mStates = new List<SpriteAnimationState>();
         private SpriteAnimationState mCurrent;
         private Dictionary<SpriteAnimationComponentUpdateType, SpriteAnimationComponentUpdateDelegate> mHandlers =
@@ -271,6 +272,10 @@ namespace EasyMotion2D
         public void CalculateData()
         {
             SpriteRenderer r = spriteRenderer;
+            if (mCurrent == null || !mStates.Contains(mCurrent))
+            {
+                mCurrent = mStates.Find(s => s.enabled);
+            }
             if (r != null && mCurrent != null && mCurrent.clip != null)
             {
                 SpriteAnimationClip c = mCurrent.clip;

@@ -4,6 +4,7 @@ using UnityEngine;
 
 namespace EasyMotion2D
 {
+    [System.Serializable]
     public class SpriteAnimationState
     {
         public string name;

@@ -21,6 +21,7 @@ namespace EasyMotion2D
         protected Color __colorLB = Color.white;
         protected Color __colorRB = Color.white;
 
+        [SerializeField]
         private List<SpriteTransform> mTransforms = new List<SpriteTransform>();
 
         public bool IsCulled

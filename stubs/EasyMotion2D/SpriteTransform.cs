@@ -3,6 +3,7 @@ using UnityEngine;
 
 namespace EasyMotion2D
 {
+    [System.Serializable]
     public class SpriteTransform
     {
         public string name = string.Empty;
