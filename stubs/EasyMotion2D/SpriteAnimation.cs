@@ -129,7 +129,7 @@ namespace EasyMotion2D
         {
             if (clip == null)
             {
-                return mStates.Count > 0 && Play(mStates[0].name);
+                return false;
             }
             if (this[clip.name] == null)
             {
@@ -167,16 +167,6 @@ namespace EasyMotion2D
         public void Stop()
         {
             StopAll();
-        }
-
-        public void Stop(string name)
-        {
-            SpriteAnimationState state = this[name];
-            if (state != null)
-            {
-                state.enabled = false;
-                state.time = 0f;
-            }
         }
 
         public void StopAll()
