@@ -1,5 +1,4 @@
-// Stand-in for the EasyMotion2D plug-in's SpriteAnimation: plays clips over the frame loop's time,
-// poses the renderer's sprites and sends the clips' events to its GameObject.
+// Stand-in for the EasyMotion2D plug-in's SpriteAnimation: plays clips over the loop's time, poses the sprites, sends the events.
 using System.Collections.Generic;
 using UnityEngine;
 

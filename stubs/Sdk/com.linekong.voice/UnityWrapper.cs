@@ -1,5 +1,4 @@
-// Stand-in for the Java class com.linekong.voice.UnityWrapper: there is no microphone or speaker here, so it
-// records and plays nothing and says so through the game's voice callbacks.
+// Stand-in for the Java class com.linekong.voice.UnityWrapper: no microphone here, so it records nothing and says so.
 using com.unity3d.player;
 
 namespace com.linekong.voice

@@ -1,5 +1,4 @@
-// Stand-in for the Java class com.lk.sdk.PluginInterface: the channel SDK, signed in with the device's own
-// account; it answers through UnitySendMessage and pay always answers unpaid.
+// Stand-in for the Java class com.lk.sdk.PluginInterface: the channel SDK on the device's own account; pay answers unpaid.
 using UnityEngine;
 using com.unity3d.player;
 

@@ -1,5 +1,4 @@
-// Stand-in for the Java class com.oksdk.helper.UnityPluginInterface: the newer channel SDK (same answers as
-// com.lk.sdk.PluginInterface, the callback object passed with each call) and its unzip helper.
+// Stand-in for the Java class com.oksdk.helper.UnityPluginInterface: the newer channel SDK calls and the unzip helper.
 using System.IO;
 using System.IO.Compression;
 using UnityEngine;
