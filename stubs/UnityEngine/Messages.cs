@@ -25,6 +25,16 @@ namespace UnityEngine
 
         internal static bool Has(object target, string name) { return Find(target.GetType(), name).Length > 0; }
 
+        // A script callback of the loop (Awake, Update, ...): only a method without parameters counts.
+        internal static object Callback(object target, string name)
+        {
+            MethodInfo m = Array.Find(Find(target.GetType(), name), x => x.GetParameters().Length == 0);
+            if (m == null) return null;
+            try { return m.Invoke(target, null); }
+            catch (TargetInvocationException e) { Debug.LogException(e.InnerException ?? e); }
+            return null;
+        }
+
         // Calls the method of that name on one script, with the value when it takes one; an IEnumerator result
         // starts as a coroutine unless the caller wants it back.
         internal static object Call(object target, string name, object value, bool hasValue)

@@ -8,7 +8,7 @@ namespace UnityEngine
         public static ScriptableObject CreateInstance(Type type)
         {
             ScriptableObject so = (ScriptableObject)Activator.CreateInstance(type, true);
-            if (Messages.Has(so, "OnEnable")) Messages.Call(so, "OnEnable", null, false);
+            Messages.Callback(so, "OnEnable");
             return so;
         }
 
