@@ -30,6 +30,17 @@ namespace UnityEngine
         public float pixelHeight { get { return targetTexture != null ? targetTexture.height : pixelRect.height; } }
         public float aspect { get { return pixelHeight > 0f ? pixelWidth / pixelHeight : 1f; } }
 
+        // World to camera space, which looks down -z as OpenGL does.
+        public Matrix4x4 worldToCameraMatrix
+        {
+            get
+            {
+                Matrix4x4 m = Matrix4x4.TRS(transform.position, transform.rotation, Vector3.one).inverse;
+                m.m20 = -m.m20; m.m21 = -m.m21; m.m22 = -m.m22; m.m23 = -m.m23;
+                return m;
+            }
+        }
+
         public static Camera main
         {
             get
