@@ -17,13 +17,11 @@ namespace UnityEngine
         public static string persistentDataPath { get { return s_PersistentDataPath; } }
         public static string temporaryCachePath { get { return s_TemporaryCachePath; } }
         public static string loadedLevelName { get { return s_LoadedLevelName; } }
-        public static int loadedLevel { get { return s_LoadedLevel; } }
         public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
         public static bool isEditor { get { return false; } }
         public static bool isPlaying { get { return true; } }
         public static NetworkReachability internetReachability { get { return NetworkReachability.ReachableViaLocalAreaNetwork; } }
         public static int targetFrameRate { get; set; } = -1;
-        public static bool runInBackground { get; set; }
 
         public static void LoadLevel(string name) { Engine.RequestLevel(name); }
         public static AsyncOperation LoadLevelAsync(string levelName) { return Engine.RequestLevel(levelName); }
@@ -35,7 +33,6 @@ namespace UnityEngine
     {
         public static int width { get { return 960; } }
         public static int height { get { return 640; } }
-        public static float dpi { get { return 160f; } }
         public static int sleepTimeout { get; set; } = SleepTimeout.SystemSetting;
     }
 
@@ -48,17 +45,12 @@ namespace UnityEngine
     public sealed class SystemInfo
     {
         public static string deviceUniqueIdentifier { get { return "stand-in-" + Environment.MachineName.ToLowerInvariant(); } }
-        public static string deviceModel { get { return "stand-in device"; } }
-        public static string deviceName { get { return Environment.MachineName; } }
-        public static string operatingSystem { get { return Environment.OSVersion.ToString(); } }
         public static string graphicsDeviceName { get { return "none"; } }
         public static string graphicsDeviceVendor { get { return "none"; } }
-        public static int systemMemorySize { get { return 2048; } }
     }
 
     public static class Debug
     {
-        public static bool isDebugBuild { get { return true; } }
 
         public static void Log(object message) { Console.Error.WriteLine(message); }
         public static void Log(object message, Object context) { Log(message); }
@@ -68,11 +60,6 @@ namespace UnityEngine
         public static void LogError(object message, Object context) { LogError(message); }
         public static void LogException(Exception exception) { Console.Error.WriteLine("Exception: " + exception); }
         public static void LogException(Exception exception, Object context) { LogException(exception); }
-        public static void DrawLine(Vector3 start, Vector3 end) { }
-        public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
-        public static void DrawRay(Vector3 start, Vector3 dir) { }
-        public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
-        public static void Break() { }
     }
 
     public class UnityException : Exception

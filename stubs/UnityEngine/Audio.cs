@@ -6,10 +6,6 @@ namespace UnityEngine
     public sealed class AudioClip : Object
     {
         public float length { get; set; }
-        public int samples { get; set; }
-        public int channels { get; set; } = 1;
-        public int frequency { get; set; } = 44100;
-        public bool isReadyToPlay { get { return true; } }
     }
 
     public sealed class AudioListener : Behaviour
@@ -28,8 +24,6 @@ namespace UnityEngine
         public float pitch { get; set; } = 1f;
         public bool loop { get; set; }
         public bool mute { get; set; }
-        public bool playOnAwake { get; set; } = true;
-        public bool ignoreListenerVolume { get; set; }
         public float time { get { return isPlaying ? Time.time - m_PlayStart : 0f; } set { } }
 
         public bool isPlaying

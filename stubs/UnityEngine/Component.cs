@@ -20,7 +20,6 @@ namespace UnityEngine
         public AudioSource audio { get { return m_GameObject.audio; } }
         public ParticleSystem particleSystem { get { return m_GameObject.particleSystem; } }
 
-        public bool CompareTag(string tag) { return m_GameObject.tag == tag; }
 
         public T GetComponent<T>() { return m_GameObject.GetComponent<T>(); }
         public Component GetComponent(Type type) { return m_GameObject.GetComponent(type); }
@@ -34,7 +33,6 @@ namespace UnityEngine
         public T[] GetComponentsInChildren<T>(bool includeInactive) { return m_GameObject.GetComponentsInChildren<T>(includeInactive); }
         public Component[] GetComponentsInChildren(Type type) { return m_GameObject.GetComponentsInChildren(type); }
         public Component[] GetComponentsInChildren(Type type, bool includeInactive) { return m_GameObject.GetComponentsInChildren(type, includeInactive); }
-        public T GetComponentInParent<T>() { return m_GameObject.GetComponentInParent<T>(); }
 
         public void SendMessage(string methodName) { m_GameObject.SendMessage(methodName); }
         public void SendMessage(string methodName, object value) { m_GameObject.SendMessage(methodName, value); }
@@ -61,6 +59,5 @@ namespace UnityEngine
             set { if (m_Enabled == value) return; m_Enabled = value; Engine.UpdateEnabled(this); }
         }
 
-        public bool isActiveAndEnabled { get { return m_Running; } }
     }
 }

@@ -14,7 +14,6 @@ namespace UnityEngine
     }
 
     public sealed class WaitForEndOfFrame : YieldInstruction { }
-    public sealed class WaitForFixedUpdate : YieldInstruction { }
 
     public class AsyncOperation : YieldInstruction
     {
@@ -22,7 +21,6 @@ namespace UnityEngine
         public bool isDone { get { return m_Done; } }
         public float progress { get { return m_Done ? 1f : 0f; } }
         public int priority { get; set; }
-        public bool allowSceneActivation { get; set; } = true;
     }
 
     public sealed class Coroutine : YieldInstruction
@@ -39,7 +37,7 @@ namespace UnityEngine
 
     internal static class Coroutines
     {
-        internal enum Phase { Update, FixedUpdate, EndOfFrame }
+        internal enum Phase { Update, EndOfFrame }
 
         sealed class Invocation
         {
@@ -99,7 +97,6 @@ namespace UnityEngine
         {
             object w = co.m_Wait;
             if (w is WaitForEndOfFrame) return phase == Phase.EndOfFrame;
-            if (w is WaitForFixedUpdate) return phase == Phase.FixedUpdate;
             if (phase != Phase.Update) return false;
             if (w is Coroutine other) return other.m_Done;
             if (w is WWW www) return www.isDone;

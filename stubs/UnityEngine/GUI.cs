@@ -17,8 +17,6 @@ namespace UnityEngine
     {
         public Font font { get; set; }
         public int fontSize { get; set; }
-        public bool wordWrap { get; set; }
-        public Vector2 CalcSize(GUIContent content) { return new Vector2((content.text ?? string.Empty).Length * 8f, 16f); }
     }
 
     public sealed class GUISkin : ScriptableObject
@@ -60,7 +58,6 @@ namespace UnityEngine
 
     public sealed class GL
     {
-        public const int TRIANGLES = 4, TRIANGLE_STRIP = 5, QUADS = 7, LINES = 1;
         public static void Begin(int mode) { }
         public static void End() { }
         public static void Color(Color c) { }
@@ -69,7 +66,6 @@ namespace UnityEngine
         public static void PushMatrix() { }
         public static void PopMatrix() { }
         public static void LoadIdentity() { }
-        public static void LoadOrtho() { }
         public static void MultMatrix(Matrix4x4 mat) { }
     }
 
@@ -78,7 +74,6 @@ namespace UnityEngine
         public static Color color { get; set; }
         public static void DrawGUITexture(Rect screenRect, Texture texture) { }
         public static void DrawGUITexture(Rect screenRect, Texture texture, Material mat) { }
-        public static void DrawLine(Vector3 from, Vector3 to) { }
     }
 
     public sealed class GUITexture : Behaviour

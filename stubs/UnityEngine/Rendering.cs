@@ -7,20 +7,16 @@ namespace UnityEngine
     public enum HideFlags { None = 0, HideInHierarchy = 1, HideInInspector = 2, DontSaveInEditor = 4, NotEditable = 8, DontSaveInBuild = 16, DontUnloadUnusedAsset = 32, DontSave = 52, HideAndDontSave = 61 }
     public enum TextureFormat { Alpha8 = 1, ARGB4444 = 2, RGB24 = 3, RGBA32 = 4, ARGB32 = 5, RGB565 = 7, DXT1 = 10, DXT5 = 12, RGBA4444 = 13 }
     public enum TextureWrapMode { Repeat = 0, Clamp = 1 }
-    public enum FilterMode { Point = 0, Bilinear = 1, Trilinear = 2 }
     public enum RenderTextureFormat { ARGB32 = 0, Depth = 1, ARGBHalf = 2, RGB565 = 4, ARGB4444 = 5, ARGB1555 = 6, Default = 7 }
     public enum RenderTextureReadWrite { Default = 0, Linear = 1, sRGB = 2 }
     public enum FontStyle { Normal = 0, Bold = 1, Italic = 2, BoldAndItalic = 3 }
     public enum TextAlignment { Left = 0, Center = 1, Right = 2 }
-    public enum TextAnchor { UpperLeft = 0, UpperCenter = 1, UpperRight = 2, MiddleLeft = 3, MiddleCenter = 4, MiddleRight = 5, LowerLeft = 6, LowerCenter = 7, LowerRight = 8 }
 
     public class Texture : Object
     {
         public virtual int width { get; set; }
         public virtual int height { get; set; }
         public TextureWrapMode wrapMode { get; set; }
-        public FilterMode filterMode { get; set; } = FilterMode.Bilinear;
-        public int anisoLevel { get; set; } = 1;
     }
 
     public sealed class Texture2D : Texture
@@ -40,9 +36,6 @@ namespace UnityEngine
         Color[] Pixels { get { return m_Pixels ?? (m_Pixels = new Color[Math.Max(0, width * height)]); } }
 
         public void SetPixel(int x, int y, Color color) { if (x >= 0 && y >= 0 && x < width && y < height) Pixels[y * width + x] = color; }
-        public Color GetPixel(int x, int y) { return x >= 0 && y >= 0 && x < width && y < height ? Pixels[y * width + x] : Color.clear; }
-        public Color[] GetPixels() { return (Color[])Pixels.Clone(); }
-        public void SetPixels(Color[] colors) { Array.Copy(colors, Pixels, Math.Min(colors.Length, Pixels.Length)); }
         public void Apply() { }
         public void Apply(bool updateMipmaps) { }
         public bool Resize(int width, int height) { this.width = width; this.height = height; m_Pixels = null; return true; }
@@ -82,9 +75,7 @@ namespace UnityEngine
         public static RenderTexture active { get; set; }
         public int depth { get; set; }
         public RenderTextureFormat format { get; set; }
-        public bool isCreated { get; private set; }
-        public bool Create() { return isCreated = true; }
-        public void Release() { isCreated = false; }
+        public void Release() { }
     }
 
     public sealed class Shader : Object
@@ -116,7 +107,6 @@ namespace UnityEngine
         public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
         public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
 
-        public bool HasProperty(string propertyName) { return m_Properties.ContainsKey(propertyName); }
         public void SetFloat(string propertyName, float value) { m_Properties[propertyName] = value; }
         public float GetFloat(string propertyName) { return m_Properties.TryGetValue(propertyName, out object v) ? (float)v : 0f; }
         public void SetColor(string propertyName, Color value) { m_Properties[propertyName] = value; }
@@ -124,7 +114,6 @@ namespace UnityEngine
         public void SetTexture(string propertyName, Texture value) { m_Properties[propertyName] = value; }
         public Texture GetTexture(string propertyName) { return m_Properties.TryGetValue(propertyName, out object v) ? (Texture)v : null; }
         public bool SetPass(int pass) { return true; }
-        public void CopyPropertiesFromMaterial(Material mat) { foreach (var p in mat.m_Properties) m_Properties[p.Key] = p.Value; }
     }
 
     public struct CharacterInfo
@@ -147,12 +136,10 @@ namespace UnityEngine
 
         public FontTextureRebuildCallback textureRebuildCallback { get; set; }
         public Material material { get; set; } = new Material((Shader)null);
-        public CharacterInfo[] characterInfo { get; set; } = new CharacterInfo[0];
 
         public void RequestCharactersInTexture(string characters) { }
         public void RequestCharactersInTexture(string characters, int size) { }
         public void RequestCharactersInTexture(string characters, int size, FontStyle style) { }
-        public bool HasCharacter(char c) { return true; }
 
         // Glyph metrics of a plain monospaced face: half the size wide below U+0080, the full size above.
         public bool GetCharacterInfo(char ch, out CharacterInfo info) { return GetCharacterInfo(ch, out info, 0, FontStyle.Normal); }
@@ -166,16 +153,7 @@ namespace UnityEngine
         }
     }
 
-    public sealed class Mesh : Object
-    {
-        public Vector3[] vertices { get; set; } = new Vector3[0];
-        public Vector2[] uv { get; set; } = new Vector2[0];
-        public Color[] colors { get; set; } = new Color[0];
-        public int[] triangles { get; set; } = new int[0];
-        public Bounds bounds { get; set; }
-        public void Clear() { vertices = new Vector3[0]; uv = new Vector2[0]; colors = new Color[0]; triangles = new int[0]; }
-        public void RecalculateBounds() { }
-    }
+    public sealed class Mesh : Object { }
 
     public class Renderer : Component
     {
@@ -183,24 +161,13 @@ namespace UnityEngine
 
         public bool enabled { get; set; } = true;
         public bool isVisible { get { return enabled && gameObject.activeInHierarchy; } }
-        public bool castShadows { get; set; }
-        public bool receiveShadows { get; set; }
-        public int sortingOrder { get; set; }
-        public string sortingLayerName { get; set; } = "Default";
         public Material material { get { return sharedMaterial; } set { sharedMaterial = value; } }
         public Material sharedMaterial { get { return m_Materials.Length > 0 ? m_Materials[0] : null; } set { m_Materials = new[] { value }; } }
         public Material[] materials { get { return m_Materials; } set { m_Materials = value ?? new Material[0]; } }
-        public Material[] sharedMaterials { get { return m_Materials; } set { m_Materials = value ?? new Material[0]; } }
         public Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
     }
 
     public class MeshRenderer : Renderer { }
-
-    public sealed class MeshFilter : Component
-    {
-        public Mesh mesh { get; set; }
-        public Mesh sharedMesh { get { return mesh; } set { mesh = value; } }
-    }
 
     public struct LayerMask
     {
@@ -222,7 +189,6 @@ namespace UnityEngine
             return s_Names.Count - 1;
         }
 
-        public static string LayerToName(int layer) { return layer >= 0 && layer < s_Names.Count ? s_Names[layer] ?? string.Empty : string.Empty; }
     }
 
     public sealed class Profiler

@@ -30,7 +30,6 @@ namespace UnityEngine
                 case ".png": case ".jpg": case ".jpeg": case ".tga": case ".psd": return typeof(Texture2D);
                 case ".mp3": case ".ogg": case ".wav": return typeof(AudioClip);
                 case ".mat": return typeof(Material);
-                case ".anim": return typeof(AnimationClip);
                 default: return typeof(TextAsset);
             }
         }

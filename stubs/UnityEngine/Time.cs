@@ -11,11 +11,8 @@ namespace UnityEngine
         public static float time { get { return s_InFixed ? s_FixedTime : s_Time; } }
         public static float deltaTime { get { return s_InFixed ? fixedDeltaTime : s_DeltaTime; } }
         public static float smoothDeltaTime { get { return s_DeltaTime; } }
-        public static float unscaledDeltaTime { get { return s_UnscaledDelta; } }
-        public static float unscaledTime { get { return s_Unscaled; } }
         public static float realtimeSinceStartup { get { return s_Unscaled; } }
         public static float timeSinceLevelLoad { get { return s_Time - s_LevelLoadTime; } }
-        public static float fixedTime { get { return s_FixedTime; } }
         public static float fixedDeltaTime { get; set; } = 0.02f;
         public static float maximumDeltaTime { get; set; } = 0.3333333f;
         public static float timeScale { get; set; } = 1f;

@@ -29,7 +29,6 @@ namespace UnityEngine
         public string url { get; private set; }
         public bool isDone { get { return m_Done; } }
         public float progress { get { return m_Done ? 1f : 0f; } }
-        public float uploadProgress { get { return m_Done ? 1f : 0f; } }
         public string error { get { return m_Error; } }
         public byte[] bytes { get { return m_Bytes; } }
         public int size { get { return m_Bytes.Length; } }
@@ -60,8 +59,6 @@ namespace UnityEngine
 
         public void Dispose() { s_Pending.Remove(this); }
 
-        public static string EscapeURL(string s) { return Uri.EscapeDataString(s); }
-        public static string UnEscapeURL(string s) { return Uri.UnescapeDataString(s); }
 
         static byte[] Fetch(string url)
         {
