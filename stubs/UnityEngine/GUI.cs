@@ -58,6 +58,7 @@ namespace UnityEngine
 
     public sealed class GL
     {
+        public const int QUADS = 7;
         public static void Begin(int mode) { }
         public static void End() { }
         public static void Color(Color c) { }
