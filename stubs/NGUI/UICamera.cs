@@ -1,0 +1,97 @@
+// A small replacement of the NGUI toolkit, written from its callers.
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Sends touches to the UI objects under a UI camera: OnPress(true), OnPress(false), then
+/// OnClick. The touch screen here is the host, which taps an object through SimulateClick.
+/// </summary>
+public class UICamera : MonoBehaviour
+{
+	/// <summary>
+	/// Where a touch hit the UI (the engine stand-in has no physics raycasts).
+	/// </summary>
+	public struct RaycastHit
+	{
+		public Vector3 point;
+	}
+
+	static List<UICamera> mList = new List<UICamera>();
+
+	/// <summary>
+	/// The UI camera sending the current event (null outside events).
+	/// </summary>
+	static public UICamera current;
+	static public Camera lastCamera;
+	static public RaycastHit lastHit;
+	static public Vector2 lastTouchPosition = Vector2.zero;
+
+	/// <summary>
+	/// The UI object being pressed, or null while no touch is on the UI.
+	/// </summary>
+	static public GameObject TouchPressObject;
+
+	Camera mCam;
+
+	public Camera cachedCamera
+	{
+		get { if (mCam == null) mCam = GetComponent<Camera>(); return mCam; }
+	}
+
+	/// <summary>
+	/// The camera of the first UI camera.
+	/// </summary>
+	static public Camera mainCamera
+	{
+		get
+		{
+			mList.RemoveAll(delegate(UICamera c) { return c == null; });
+			return mList.Count > 0 ? mList[0].cachedCamera : null;
+		}
+	}
+
+	void Awake () { mList.Add(this); }
+
+	void OnDestroy () { mList.Remove(this); }
+
+	/// <summary>
+	/// The UI camera that sees the given layer; the first one when none does.
+	/// </summary>
+	static UICamera FindCameraFor (int layer)
+	{
+		mList.RemoveAll(delegate(UICamera c) { return c == null; });
+		foreach (UICamera uc in mList)
+		{
+			Camera cam = uc.cachedCamera;
+			if (cam != null && (cam.cullingMask & (1 << layer)) != 0) return uc;
+		}
+		return mList.Count > 0 ? mList[0] : null;
+	}
+
+	/// <summary>
+	/// A tap on target, as a touch on it would give: nothing when it is inactive or its collider
+	/// is off.
+	/// </summary>
+	static public void SimulateClick (GameObject target)
+	{
+		if (target == null || !target.activeInHierarchy) return;
+		Collider col = target.GetComponent<Collider>();
+		if (col != null && !col.enabled) return;
+
+		current = FindCameraFor(target.layer);
+		lastCamera = current != null ? current.cachedCamera : null;
+
+		Vector3 pos = target.transform.position;
+		RaycastHit hit = new RaycastHit();
+		hit.point = pos;
+		lastHit = hit;
+		lastTouchPosition = lastCamera != null ? (Vector2)lastCamera.WorldToScreenPoint(pos) : Vector2.zero;
+
+		TouchPressObject = target;
+		target.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
+		target.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
+		target.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+		TouchPressObject = null;
+		current = null;
+	}
+}

@@ -1,0 +1,53 @@
+// A small replacement of the NGUI toolkit, written from its callers.
+using UnityEngine;
+
+/// <summary>
+/// A box that a click checks or unchecks. Until it starts, isChecked is startsChecked; after
+/// that, each change calls functionName on eventReceiver with the new state.
+/// </summary>
+public class UICheckbox : MonoBehaviour
+{
+	static public UICheckbox current;
+
+	public bool startsChecked = true;
+	public GameObject eventReceiver;
+	public string functionName = "OnActivate";
+
+	bool mChecked = true;
+	bool mStarted = false;
+
+	public bool isChecked
+	{
+		get { return mStarted ? mChecked : startsChecked; }
+		set { Set(value); }
+	}
+
+	void Start ()
+	{
+		mChecked = startsChecked;
+		mStarted = true;
+	}
+
+	void OnClick ()
+	{
+		if (enabled) isChecked = !isChecked;
+	}
+
+	void Set (bool state)
+	{
+		if (!mStarted)
+		{
+			startsChecked = state;
+			return;
+		}
+		if (mChecked == state) return;
+		mChecked = state;
+
+		if (eventReceiver != null && !string.IsNullOrEmpty(functionName))
+		{
+			current = this;
+			eventReceiver.SendMessage(functionName, mChecked, SendMessageOptions.DontRequireReceiver);
+			current = null;
+		}
+	}
+}

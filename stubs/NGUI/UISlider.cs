@@ -1,0 +1,101 @@
+// A small replacement of the NGUI toolkit, written from its callers.
+using UnityEngine;
+
+/// <summary>
+/// A progress bar: the value (0..1) fills the foreground and is sent to eventReceiver.
+/// </summary>
+public class UISlider : MonoBehaviour
+{
+	public enum Direction
+	{
+		Horizontal,
+		Vertical,
+	}
+
+	public Transform foreground;
+	public Direction direction = Direction.Horizontal;
+	public GameObject eventReceiver;
+	public string functionName = "OnSliderChange";
+	public int numberOfSteps = 0;
+
+	/// <summary>
+	/// The value before numberOfSteps rounds it; set directly, the bar follows on the next frame.
+	/// </summary>
+	public float rawValue = 1f;
+
+	[SerializeField] Vector2 mSize = Vector2.zero;
+	float mShown = -1f;
+	bool mInit;
+
+	public Vector2 fullSize
+	{
+		get { Init(); return mSize; }
+		set { if (mSize != value) { mSize = value; mInit = true; ForceUpdate(); } }
+	}
+
+	public float sliderValue
+	{
+		get
+		{
+			float val = rawValue;
+			if (numberOfSteps > 1) val = Mathf.Round(val * (numberOfSteps - 1)) / (numberOfSteps - 1);
+			return val;
+		}
+		set { Set(value); }
+	}
+
+	void Init ()
+	{
+		if (mInit) return;
+		mInit = true;
+		if (foreground != null && mSize == Vector2.zero) mSize = foreground.localScale;
+	}
+
+	void Start () { Init(); ForceUpdate(); }
+
+	void Update ()
+	{
+		if (mShown != rawValue) ForceUpdate();
+	}
+
+	public void ShowBar () { if (foreground != null) foreground.gameObject.SetActive(true); }
+
+	public void HideBar () { if (foreground != null) foreground.gameObject.SetActive(false); }
+
+	void Set (float input)
+	{
+		Init();
+		float val = Mathf.Clamp01(input);
+		if (rawValue == val) return;
+		rawValue = val;
+		ForceUpdate();
+
+		if (eventReceiver != null && !string.IsNullOrEmpty(functionName))
+		{
+			eventReceiver.SendMessage(functionName, sliderValue, SendMessageOptions.DontRequireReceiver);
+		}
+	}
+
+	/// <summary>
+	/// A filled sprite takes the value as its fill amount; anything else is scaled.
+	/// </summary>
+	public void ForceUpdate ()
+	{
+		mShown = rawValue;
+		if (foreground == null) return;
+		float val = sliderValue;
+		UIFilledSprite filled = foreground.GetComponent<UIFilledSprite>();
+
+		if (filled != null)
+		{
+			filled.fillAmount = val;
+		}
+		else
+		{
+			Vector3 scale = foreground.localScale;
+			if (direction == Direction.Horizontal) scale.x = mSize.x * val;
+			else scale.y = mSize.y * val;
+			foreground.localScale = scale;
+		}
+	}
+}

@@ -1,0 +1,33 @@
+// A small replacement of the NGUI toolkit, written from its callers.
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Keeps the last maxEntries lines and shows them in its label, one a line.
+/// </summary>
+public class UITextList : MonoBehaviour
+{
+	public UILabel textLabel;
+	public int maxEntries = 50;
+
+	List<string> mLines = new List<string>();
+
+	public void Clear ()
+	{
+		mLines.Clear();
+		UpdateLabel();
+	}
+
+	public void Add (string text)
+	{
+		mLines.Add(text);
+		while (mLines.Count > maxEntries && maxEntries > 0) mLines.RemoveAt(0);
+		UpdateLabel();
+	}
+
+	void UpdateLabel ()
+	{
+		if (textLabel == null) textLabel = GetComponent<UILabel>();
+		if (textLabel != null) textLabel.text = string.Join("\n", mLines.ToArray());
+	}
+}
