@@ -11,7 +11,7 @@ public class TweenPosition : UITweener
 
 	Transform mTrans;
 
-	public Transform cachedTransform { get { if (mTrans == null) mTrans = transform; return mTrans; } }
+	Transform cachedTransform { get { if (mTrans == null) mTrans = transform; return mTrans; } }
 
 	public Vector3 position { get { return cachedTransform.localPosition; } set { cachedTransform.localPosition = value; } }
 

@@ -11,7 +11,7 @@ public class TweenRotation : UITweener
 
 	Transform mTrans;
 
-	public Transform cachedTransform { get { if (mTrans == null) mTrans = transform; return mTrans; } }
+	Transform cachedTransform { get { if (mTrans == null) mTrans = transform; return mTrans; } }
 
 	public Quaternion rotation { get { return cachedTransform.localRotation; } set { cachedTransform.localRotation = value; } }
 

@@ -11,7 +11,7 @@ public class TweenScale : UITweener
 
 	Transform mTrans;
 
-	public Transform cachedTransform { get { if (mTrans == null) mTrans = transform; return mTrans; } }
+	Transform cachedTransform { get { if (mTrans == null) mTrans = transform; return mTrans; } }
 
 	public Vector3 scale { get { return cachedTransform.localScale; } set { cachedTransform.localScale = value; } }
 

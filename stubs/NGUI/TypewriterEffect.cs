@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class TypewriterEffect : MonoBehaviour
 {
-	public int charsPerSecond = 40;
+	[SerializeField] int charsPerSecond = 40;
 
 	UILabel mLabel;
 	string mText;

@@ -45,9 +45,7 @@ public class UIAtlas : MonoBehaviour
 		set { mCoordinates = value; }
 	}
 
-	public Texture texture { get { return material != null ? material.mainTexture : null; } }
-
-	public Sprite GetSprite (string name)
+	internal Sprite GetSprite (string name)
 	{
 		if (string.IsNullOrEmpty(name)) return null;
 		foreach (Sprite s in sprites) if (s.name == name) return s;

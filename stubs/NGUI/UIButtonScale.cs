@@ -2,14 +2,12 @@
 using UnityEngine;
 
 /// <summary>
-/// Scales the tween target up while the button is hovered or pressed.
+/// Scales the button up while it is pressed.
 /// </summary>
 public class UIButtonScale : MonoBehaviour
 {
-	public Transform tweenTarget;
-	public Vector3 hover = new Vector3(1.1f, 1.1f, 1.1f);
-	public Vector3 pressed = new Vector3(1.05f, 1.05f, 1.05f);
-	public float duration = 0.2f;
+	[SerializeField] Vector3 pressed = new Vector3(1.05f, 1.05f, 1.05f);
+	[SerializeField] float duration = 0.2f;
 
 	Vector3 mScale;
 	bool mStarted = false;
@@ -18,15 +16,14 @@ public class UIButtonScale : MonoBehaviour
 	{
 		if (mStarted) return;
 		mStarted = true;
-		if (tweenTarget == null) tweenTarget = transform;
-		mScale = tweenTarget.localScale;
+		mScale = transform.localScale;
 	}
 
 	void OnDisable ()
 	{
-		if (mStarted && tweenTarget != null)
+		if (mStarted)
 		{
-			TweenScale tc = tweenTarget.GetComponent<TweenScale>();
+			TweenScale tc = GetComponent<TweenScale>();
 			if (tc != null)
 			{
 				tc.scale = mScale;
@@ -39,13 +36,6 @@ public class UIButtonScale : MonoBehaviour
 	{
 		if (!enabled) return;
 		Start();
-		TweenScale.Begin(tweenTarget.gameObject, duration, isPressed ? Vector3.Scale(mScale, pressed) : mScale).method = UITweener.Method.EaseInOut;
-	}
-
-	void OnHover (bool isOver)
-	{
-		if (!enabled) return;
-		Start();
-		TweenScale.Begin(tweenTarget.gameObject, duration, isOver ? Vector3.Scale(mScale, hover) : mScale).method = UITweener.Method.EaseInOut;
+		TweenScale.Begin(gameObject, duration, isPressed ? Vector3.Scale(mScale, pressed) : mScale).method = UITweener.Method.EaseInOut;
 	}
 }

@@ -7,7 +7,7 @@ using UnityEngine;
 public class UIButtonSound : MonoBehaviour
 {
 	public AudioClip audioClip;
-	public float volume = 1f;
+	[SerializeField] float volume = 1f;
 
 	void OnClick ()
 	{

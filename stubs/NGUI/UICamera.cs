@@ -33,7 +33,7 @@ public class UICamera : MonoBehaviour
 
 	Camera mCam;
 
-	public Camera cachedCamera
+	Camera cachedCamera
 	{
 		get { if (mCam == null) mCam = GetComponent<Camera>(); return mCam; }
 	}

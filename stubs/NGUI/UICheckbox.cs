@@ -7,8 +7,6 @@ using UnityEngine;
 /// </summary>
 public class UICheckbox : MonoBehaviour
 {
-	static public UICheckbox current;
-
 	public bool startsChecked = true;
 	public GameObject eventReceiver;
 	public string functionName = "OnActivate";
@@ -45,9 +43,7 @@ public class UICheckbox : MonoBehaviour
 
 		if (eventReceiver != null && !string.IsNullOrEmpty(functionName))
 		{
-			current = this;
 			eventReceiver.SendMessage(functionName, mChecked, SendMessageOptions.DontRequireReceiver);
-			current = null;
 		}
 	}
 }

@@ -3,22 +3,13 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Lays its children out in cells, row by row (or column by column), maxPerLine to a line.
+/// Lays its active children out in cells, row by row, maxPerLine to a row (0: one row).
 /// </summary>
 public class UIGrid : MonoBehaviour
 {
-	public enum Arrangement
-	{
-		Horizontal,
-		Vertical,
-	}
-
-	public Arrangement arrangement = Arrangement.Horizontal;
 	public int maxPerLine = 0;
 	public float cellWidth = 200f;
 	public float cellHeight = 200f;
-	public bool sorted = false;
-	public bool hideInactive = true;
 	public bool repositionNow = false;
 
 	bool mStarted = false;
@@ -51,18 +42,15 @@ public class UIGrid : MonoBehaviour
 		for (int i = 0; i < myTrans.childCount; ++i)
 		{
 			Transform t = myTrans.GetChild(i);
-			if (t != null && (!hideInactive || t.gameObject.activeSelf)) list.Add(t);
+			if (t.gameObject.activeSelf) list.Add(t);
 		}
-		if (sorted) list.Sort(delegate(Transform a, Transform b) { return string.CompareOrdinal(a.name, b.name); });
 
 		int x = 0;
 		int y = 0;
 		foreach (Transform t in list)
 		{
 			float depth = t.localPosition.z;
-			t.localPosition = (arrangement == Arrangement.Horizontal) ?
-				new Vector3(cellWidth * x, -cellHeight * y, depth) :
-				new Vector3(cellWidth * y, -cellHeight * x, depth);
+			t.localPosition = new Vector3(cellWidth * x, -cellHeight * y, depth);
 
 			if (++x >= maxPerLine && maxPerLine > 0)
 			{

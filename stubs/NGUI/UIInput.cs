@@ -7,8 +7,6 @@ using UnityEngine;
 /// </summary>
 public class UIInput : MonoBehaviour
 {
-	static public UIInput current;
-
 	public UILabel label;
 	public GameObject eventReceiver;
 	public string functionName = "OnSubmit";
@@ -51,9 +49,7 @@ public class UIInput : MonoBehaviour
 	public void SimulateSubmit (string text)
 	{
 		this.text = text;
-		current = this;
 		GameObject go = eventReceiver != null ? eventReceiver : gameObject;
 		go.SendMessage(functionName, mText, SendMessageOptions.DontRequireReceiver);
-		current = null;
 	}
 }

@@ -76,12 +76,6 @@ public class UILabel : UIWidget
 		set { if (mLineWidth != value) { mLineWidth = value; MarkAsChanged(); } }
 	}
 
-	public bool multiLine
-	{
-		get { return mMultiline; }
-		set { if (mMultiline != value) { mMultiline = value; MarkAsChanged(); } }
-	}
-
 	public bool supportEncoding
 	{
 		get { return mEncoding; }

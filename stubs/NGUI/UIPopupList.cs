@@ -7,8 +7,6 @@ using UnityEngine;
 /// </summary>
 public class UIPopupList : MonoBehaviour
 {
-	static public UIPopupList current;
-
 	public List<string> items = new List<string>();
 	public GameObject eventReceiver;
 	public string functionName = "OnSelectionChange";
@@ -25,9 +23,7 @@ public class UIPopupList : MonoBehaviour
 
 			if (eventReceiver != null && !string.IsNullOrEmpty(functionName))
 			{
-				current = this;
 				eventReceiver.SendMessage(functionName, mSelectedItem, SendMessageOptions.DontRequireReceiver);
-				current = null;
 			}
 		}
 	}

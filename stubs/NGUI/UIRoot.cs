@@ -21,6 +21,11 @@ public class UIRoot : MonoBehaviour
 		if (mCamera == null) mCamera = GetComponentInChildren<Camera>();
 	}
 
+	void Start ()
+	{
+		if (mCamera == null) mCamera = GetComponentInChildren<Camera>();
+	}
+
 	void Update () { mUpdated = true; }
 
 	void OnDestroy ()

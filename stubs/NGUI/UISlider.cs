@@ -16,7 +16,6 @@ public class UISlider : MonoBehaviour
 	public Direction direction = Direction.Horizontal;
 	public GameObject eventReceiver;
 	public string functionName = "OnSliderChange";
-	public int numberOfSteps = 0;
 
 	/// <summary>
 	/// The value before numberOfSteps rounds it; set directly, the bar follows on the next frame.
@@ -35,12 +34,7 @@ public class UISlider : MonoBehaviour
 
 	public float sliderValue
 	{
-		get
-		{
-			float val = rawValue;
-			if (numberOfSteps > 1) val = Mathf.Round(val * (numberOfSteps - 1)) / (numberOfSteps - 1);
-			return val;
-		}
+		get { return rawValue; }
 		set { Set(value); }
 	}
 
@@ -79,7 +73,7 @@ public class UISlider : MonoBehaviour
 	/// <summary>
 	/// A filled sprite takes the value as its fill amount; anything else is scaled.
 	/// </summary>
-	public void ForceUpdate ()
+	void ForceUpdate ()
 	{
 		mShown = rawValue;
 		if (foreground == null) return;

@@ -3,13 +3,12 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Plays the atlas sprites whose names start with namePrefix, in name order, framesPerSecond a
-/// second. Each frame is sized to its pixels times Scale.
+/// Plays the atlas sprites whose names start with namePrefix, in name order, over and over. Each
+/// frame is sized to its pixels times Scale.
 /// </summary>
 public class UISpriteAnimation : MonoBehaviour
 {
-	public int framesPerSecond = 30;
-	public bool loop = true;
+	[SerializeField] int framesPerSecond = 30;
 	public Vector3 Scale = Vector3.one;
 
 	[SerializeField] string mPrefix = "";
@@ -35,11 +34,7 @@ public class UISpriteAnimation : MonoBehaviour
 		if (rate >= mDelta) return;
 
 		mDelta = rate > 0f ? mDelta - rate : 0f;
-		if (++mIndex >= mSpriteNames.Count)
-		{
-			mIndex = 0;
-			if (!loop) { enabled = false; return; }
-		}
+		if (++mIndex >= mSpriteNames.Count) mIndex = 0;
 		mSprite.spriteName = mSpriteNames[mIndex];
 		mSprite.MakePixelPerfect();
 		mSprite.cachedTransform.localScale = Vector3.Scale(mSprite.cachedTransform.localScale, Scale);

@@ -8,7 +8,7 @@ using UnityEngine;
 public class UITextList : MonoBehaviour
 {
 	public UILabel textLabel;
-	public int maxEntries = 50;
+	[SerializeField] int maxEntries = 50;
 
 	List<string> mLines = new List<string>();
 

@@ -45,12 +45,10 @@ public abstract class UITweener : IgnoreTimeScale
 	bool mTurned = false;
 	bool mDestroyAfterTween = false;
 
-	public float amountPerDelta
+	float amountPerDelta
 	{
 		get { return (duration > 0f ? 1f / duration : 1000f) * Mathf.Sign(mAmountPerDelta); }
 	}
-
-	public float tweenFactor { get { return mFactor; } }
 
 	void Start () { Sample(mFactor); }
 
@@ -120,7 +118,7 @@ public abstract class UITweener : IgnoreTimeScale
 	/// <summary>
 	/// Shapes the factor by method and applies it.
 	/// </summary>
-	public void Sample (float factor)
+	void Sample (float factor)
 	{
 		float val = Mathf.Clamp01(factor);
 

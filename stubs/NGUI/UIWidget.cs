@@ -36,12 +36,6 @@ public abstract class UIWidget : MonoBehaviour
 		set { if (mColor != value) { mColor = value; mChanged = true; } }
 	}
 
-	public float alpha
-	{
-		get { return mColor.a; }
-		set { Color c = mColor; c.a = value; color = c; }
-	}
-
 	public Pivot pivot
 	{
 		get { return mPivot; }
@@ -57,7 +51,7 @@ public abstract class UIWidget : MonoBehaviour
 	/// <summary>
 	/// Where the pivot puts the geometry: TopLeft (0, 0), Center (-0.5, 0.5), BottomRight (-1, 1).
 	/// </summary>
-	public Vector2 pivotOffset
+	internal Vector2 pivotOffset
 	{
 		get
 		{
