@@ -2,16 +2,17 @@
 using UnityEngine;
 
 /// <summary>
-/// A text field: its text is shown by its label (DefaultText while empty); a submit calls
-/// functionName on eventReceiver (this object when none is set) with the text.
+/// A text field: its text is shown by its label (the first one on it or under it), DefaultText
+/// while empty; a submit calls functionName on eventReceiver (this object when none is set) with
+/// the text.
 /// </summary>
 public class UIInput : MonoBehaviour
 {
-	public UILabel label;
 	public GameObject eventReceiver;
 	public string functionName = "OnSubmit";
 
 	[SerializeField] string mDefaultText;
+	UILabel mLabel;
 	string mText = "";
 	bool mDoInit = true;
 
@@ -34,13 +35,13 @@ public class UIInput : MonoBehaviour
 	{
 		if (!mDoInit) return;
 		mDoInit = false;
-		if (label == null) label = GetComponentInChildren<UILabel>();
-		if (mDefaultText == null) mDefaultText = label != null ? label.text : "";
+		mLabel = GetComponentInChildren<UILabel>();
+		if (mDefaultText == null) mDefaultText = mLabel != null ? mLabel.text : "";
 	}
 
 	void UpdateLabel ()
 	{
-		if (label != null) label.text = mText.Length > 0 ? mText : mDefaultText;
+		if (mLabel != null) mLabel.text = mText.Length > 0 ? mText : mDefaultText;
 	}
 
 	/// <summary>

@@ -13,7 +13,6 @@ public class UILabel : UIWidget
 		Outline,
 	}
 
-	[SerializeField] UIFont mFont;
 	[SerializeField] string mText = "";
 	[SerializeField] int mFontSize = 20;
 	[SerializeField] int mLineWidth = 0;
@@ -25,6 +24,7 @@ public class UILabel : UIWidget
 	[SerializeField] Color mBottomColor = Color.white;
 	[SerializeField] int mLineSpacingY = 0;
 	[SerializeField] int mFontSpacingX = 0;
+	UIFont mFont;
 	Font mTrueTypeFont;
 
 	public string text

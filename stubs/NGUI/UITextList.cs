@@ -3,13 +3,13 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Keeps the last maxEntries lines and shows them in its label, one a line.
+/// Keeps the last maxEntries lines and shows them in the label on it, one a line.
 /// </summary>
 public class UITextList : MonoBehaviour
 {
-	public UILabel textLabel;
 	[SerializeField] int maxEntries = 50;
 
+	UILabel mLabel;
 	List<string> mLines = new List<string>();
 
 	public void Clear ()
@@ -27,7 +27,7 @@ public class UITextList : MonoBehaviour
 
 	void UpdateLabel ()
 	{
-		if (textLabel == null) textLabel = GetComponent<UILabel>();
-		if (textLabel != null) textLabel.text = string.Join("\n", mLines.ToArray());
+		if (mLabel == null) mLabel = GetComponent<UILabel>();
+		if (mLabel != null) mLabel.text = string.Join("\n", mLines.ToArray());
 	}
 }
