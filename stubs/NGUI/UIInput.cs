@@ -22,7 +22,6 @@ public class UIInput : MonoBehaviour
 	public string DefaultText
 	{
 		get { Init(); return mDefaultText; }
-		set { Init(); mDefaultText = value; UpdateLabel(); }
 	}
 
 	public string text

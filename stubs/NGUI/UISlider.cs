@@ -18,7 +18,7 @@ public class UISlider : MonoBehaviour
 	public string functionName = "OnSliderChange";
 
 	/// <summary>
-	/// The value before numberOfSteps rounds it; set directly, the bar follows on the next frame.
+	/// The value; set directly, the bar follows on the next frame and nothing is sent.
 	/// </summary>
 	public float rawValue = 1f;
 
