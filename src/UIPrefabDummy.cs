@@ -476,6 +476,68 @@ public class MutileLocalizationLabelText : MonoBehaviour
     }
 }
 
+/// <summary>
+/// Stands in a screen for a UI prefab (WidgetName under Prefab/UI/) that is made under it when it
+/// is first shown or opened.
+/// </summary>
+public class UIPrefabDummy : MonoBehaviour
+{
+    public string WidgetName;
+    public Vector3 Position = Vector3.zero;
+
+    private GameObject mWidget;
+
+    public static string GetUIPrefabPath(string name)
+    {
+        return "Prefab/UI/" + name;
+    }
+
+    public static string GetNewUIPrefabPath(string name)
+    {
+        return "NewUI/NewUIPrefabs/" + name;
+    }
+
+    void OnEnable()
+    {
+        InitPrefab();
+    }
+
+    private void InitPrefab()
+    {
+        if (mWidget != null || string.IsNullOrEmpty(WidgetName))
+        {
+            return;
+        }
+
+        GameObject widgetPrefab = Resources.Load(GetUIPrefabPath(WidgetName), typeof(GameObject)) as GameObject;
+        mWidget = NGUITools.AddChildNotLoseScale(gameObject, widgetPrefab);
+        mWidget.transform.localPosition = Position;
+    }
+
+    /// <summary>
+    /// Shows the screen and hands its T to onOpen.
+    /// </summary>
+    public void Open<T>(Action<T> onOpen) where T : Component
+    {
+        gameObject.SetActive(true);
+        InitPrefab();
+        if (mWidget == null)
+        {
+            return;
+        }
+        mWidget.SetActive(true);
+        if (onOpen != null)
+        {
+            onOpen(mWidget.GetComponent<T>());
+        }
+    }
+
+    public void OpenNPC<T>(Action<T> onOpen) where T : Component
+    {
+        Open<T>(onOpen);
+    }
+}
+
 public class NewUIPrefabDummy : MonoBehaviour
 {   
     public bool DestroyWhenDisable = true;
