@@ -277,7 +277,7 @@ public class AngelBlessItemCell : MonoBehaviour
         {
             BlessUI.SetAngelBlessItemCell(this);
             BlessUI.m_uicursor.gameObject.SetActive(true);
-            BlessUI.m_uicursor.SetAnimation(m_Item.GodPowerData.GetEffectName(), m_Item.GodPowerData.GetColorSeq(), m_Item.GodPowerData.GetSpeed());
+            BlessUI.m_uicursor.SetAnim(m_Item.GodPowerData.GetEffectName(), m_Item.GodPowerData.GetColorSeq(), m_Item.GodPowerData.GetSpeed());
 		} // if.
     } // OnDrag
 
