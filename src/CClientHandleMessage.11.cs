@@ -10,7 +10,7 @@ public partial class CClientHandleMessage : ILogicHandleMessage
     /// 推塔战中推塔伤害
     /// </summary>
     /// <param name="msg"></param>
-    private void HandlePushTowerDamage(net_game.CNetRecvMsg msg)
+    private void HandlePushTowerDamage(CNetRecvMsg msg)
     {
         // Without a scene the damage is dropped, not queued.
         if (GetSceneControl() == null)
@@ -38,7 +38,7 @@ public partial class CClientHandleMessage : ILogicHandleMessage
     /// 推塔战评价
     /// </summary>
     /// <param name="msg"></param>
-    private void HandlePushTowerGrade(net_game.CNetRecvMsg msg)
+    private void HandlePushTowerGrade(CNetRecvMsg msg)
     {
         if (SceneControl.mSelf == null || SceneControl.mSelf.PushTowerBattleControl == null)
         {
@@ -49,7 +49,7 @@ public partial class CClientHandleMessage : ILogicHandleMessage
         SceneControl.mSelf.PushTowerBattleControl.RefreshGrade(killInfo.kill_count, killInfo.dead_count);
     }
 
-    private void HandlePushTowerCanAttack(net_game.CNetRecvMsg msg)
+    private void HandlePushTowerCanAttack(CNetRecvMsg msg)
     {
         if (GetSceneControl() == null)
         {
@@ -76,7 +76,7 @@ public partial class CClientHandleMessage : ILogicHandleMessage
     /// 推塔战结算最终信息
     /// </summary>
     /// <param name="msg"></param>
-    private void HandlePushTowerEndBattle(net_game.CNetRecvMsg msg)
+    private void HandlePushTowerEndBattle(CNetRecvMsg msg)
     {
         if (SceneControl.mSelf == null || SceneControl.mSelf.PushTowerBattleControl == null)
         {
@@ -94,7 +94,7 @@ public partial class CClientHandleMessage : ILogicHandleMessage
         SceneControl.mSelf.ResultState = pvp.result;
     }
 
-    private void HandlePushTowerKillHint(net_game.CNetRecvMsg msg)
+    private void HandlePushTowerKillHint(CNetRecvMsg msg)
     {
         if (SceneControl.mSelf == null || SceneControl.mSelf.PushTowerBattleControl == null)
         {
@@ -109,7 +109,7 @@ public partial class CClientHandleMessage : ILogicHandleMessage
     /// 处理推塔战端游复活时间提示
     /// </summary>
     /// <param name="msg"></param>
-    private void HandleGroupGameReliveTimeHint(net_game.CNetRecvMsg msg)
+    private void HandleGroupGameReliveTimeHint(CNetRecvMsg msg)
     {
         if (SceneControl.mSelf == null)
         {
@@ -151,7 +151,7 @@ public partial class CClientHandleMessage : ILogicHandleMessage
     /// 收到帮派GVG复活时间
     /// </summary>
     /// <param name="msg"></param>
-    private void HandleGangGvGReliveTime(net_game.CNetRecvMsg msg)
+    private void HandleGangGvGReliveTime(CNetRecvMsg msg)
     {
         // Stored without a scene check, so it applies even before the GvG scene exists.
         net_protocol.PBInt reliveTimeInfo = msg.DeSerializeProtocol<net_protocol.PBInt>();
@@ -162,7 +162,7 @@ public partial class CClientHandleMessage : ILogicHandleMessage
     /// 镖车打胜利进入结算
     /// </summary>
     /// <param name="msg"></param>
-    private void HandleConvoyBattleEnd(net_game.CNetRecvMsg msg)
+    private void HandleConvoyBattleEnd(CNetRecvMsg msg)
     {
         net_protocol.PBInt int32Msg = msg.DeSerializeProtocol<net_protocol.PBInt>();
         // The message carries only the experience gained. The result passed on comes from
@@ -180,7 +180,7 @@ public partial class CClientHandleMessage : ILogicHandleMessage
     /// 镖车品阶，镖车开始
     /// </summary>
     /// <param name="msg"></param>
-    private void HandleConvoyStart(net_game.CNetRecvMsg msg)
+    private void HandleConvoyStart(CNetRecvMsg msg)
     {
         net_protocol.S2CConvoyInfo startMsg = msg.DeSerializeProtocol<net_protocol.S2CConvoyInfo>();
         // The star is stored before the events are raised, so listeners reading ConvoyMgr see the
@@ -195,7 +195,7 @@ public partial class CClientHandleMessage : ILogicHandleMessage
     /// 镖车进入地图
     /// </summary>
     /// <param name="msg"></param>
-    private void HandleConvoyBattleBegin(net_game.CNetRecvMsg msg)
+    private void HandleConvoyBattleBegin(CNetRecvMsg msg)
     {
         net_protocol.PlayerAttr player = msg.DeSerializeProtocol<net_protocol.PlayerAttr>();
         List<net_protocol.PlayerAttr> playerList = new List<net_protocol.PlayerAttr>();
@@ -216,7 +216,7 @@ public partial class CClientHandleMessage : ILogicHandleMessage
     /// 镖车升品
     /// </summary>
     /// <param name="msg"></param>
-    private void HandleConvoyStarUp(net_game.CNetRecvMsg msg)
+    private void HandleConvoyStarUp(CNetRecvMsg msg)
     {
         net_protocol.PBInt startMsg = msg.DeSerializeProtocol<net_protocol.PBInt>();
         // The stored star is updated before the refresh event for the same reason.
@@ -228,7 +228,7 @@ public partial class CClientHandleMessage : ILogicHandleMessage
     /// 镖车查看收获
     /// </summary>
     /// <param name="msg"></param>
-    private void HandleConvoyRewards(net_game.CNetRecvMsg msg)
+    private void HandleConvoyRewards(CNetRecvMsg msg)
     {
         net_protocol.S2CConvoyInfo pack = msg.DeSerializeProtocol<net_protocol.S2CConvoyInfo>();
         Client.DoConvoyRewards(pack);
@@ -238,7 +238,7 @@ public partial class CClientHandleMessage : ILogicHandleMessage
     /// 镖车查看复仇
     /// </summary>
     /// <param name="msg"></param>
-    private void HandleConvoyBattleInfo(net_game.CNetRecvMsg msg)
+    private void HandleConvoyBattleInfo(CNetRecvMsg msg)
     {
         net_protocol.S2CConvoyBattleResult pack = msg.DeSerializeProtocol<net_protocol.S2CConvoyBattleResult>();
         Client.DoConvoyRevengeData(pack.battleResults);
@@ -248,7 +248,7 @@ public partial class CClientHandleMessage : ILogicHandleMessage
     /// 镖车同步可复仇玩家信息
     /// </summary>
     /// <param name="msg"></param>
-    private void HandleConvoyRefreshMap(net_game.CNetRecvMsg msg)
+    private void HandleConvoyRefreshMap(CNetRecvMsg msg)
     {
         net_protocol.S2CPBConvoyPlayers pack = msg.DeSerializeProtocol<net_protocol.S2CPBConvoyPlayers>();
         Client.DoConvoyRefreshMap(pack.players);
@@ -258,7 +258,7 @@ public partial class CClientHandleMessage : ILogicHandleMessage
     /// 镖车镖车信息-请求
     /// </summary>
     /// <param name="msg"></param>
-    private void HandleConvoyMainInfo(net_game.CNetRecvMsg msg)
+    private void HandleConvoyMainInfo(CNetRecvMsg msg)
     {
         net_protocol.S2CConvoyInfo pack = msg.DeSerializeProtocol<net_protocol.S2CConvoyInfo>();
         Client.ConvoyMgr.CurConvoyStar = pack.star;
@@ -269,7 +269,7 @@ public partial class CClientHandleMessage : ILogicHandleMessage
     /// 镖车打劫数请求
     /// </summary>
     /// <param name="msg"></param>
-    private void HandleConvoySneakedCount(net_game.CNetRecvMsg msg)
+    private void HandleConvoySneakedCount(CNetRecvMsg msg)
     {
         net_protocol.S2CConvoyInfo pack = msg.DeSerializeProtocol<net_protocol.S2CConvoyInfo>();
         Client.DoConvoySneakedCount(pack);
@@ -279,7 +279,7 @@ public partial class CClientHandleMessage : ILogicHandleMessage
     /// 玩家退出多人战斗
     /// </summary>
     /// <param name="msg"></param>
-    public void HandleGroupGameBattleQuit(net_game.CNetRecvMsg msg)
+    public void HandleGroupGameBattleQuit(CNetRecvMsg msg)
     {
         net_protocol.PBLong quitMsg = msg.DeSerializeProtocol<net_protocol.PBLong>();
         long roleId = quitMsg.long_value;
@@ -418,7 +418,7 @@ public partial class CClientHandleMessage : ILogicHandleMessage
     /// 星灵主人更改
     /// </summary>
     /// <param name="msg"></param>
-    private void HandleStarFairyUpdate(net_game.CNetRecvMsg msg)
+    private void HandleStarFairyUpdate(CNetRecvMsg msg)
     {
     }
 
@@ -426,7 +426,7 @@ public partial class CClientHandleMessage : ILogicHandleMessage
     /// 装备洗练
     /// </summary>
     /// <param name="msg"></param>
-    public void HandleEquipRefactorResult(net_game.CNetRecvMsg msg)
+    public void HandleEquipRefactorResult(CNetRecvMsg msg)
     {
         net_protocol.S2CEquipWashAddEffect equipW = msg.DeSerializeProtocol<net_protocol.S2CEquipWashAddEffect>();
 
@@ -437,7 +437,7 @@ public partial class CClientHandleMessage : ILogicHandleMessage
     /// 装备洗练更改保存
     /// </summary>
     /// <param name="msg"></param>
-    public void HandleEquipRefactorSave(net_game.CNetRecvMsg msg)
+    public void HandleEquipRefactorSave(CNetRecvMsg msg)
     {
         net_protocol.S2CEquipWashAddEffect equipW = msg.DeSerializeProtocol<net_protocol.S2CEquipWashAddEffect>();
 
@@ -457,7 +457,7 @@ public partial class CClientHandleMessage : ILogicHandleMessage
 
 
     //抽奖
-    public void HandleOpenCardGetAllAward(net_game.CNetRecvMsg msg)
+    public void HandleOpenCardGetAllAward(CNetRecvMsg msg)
     {
         // Card draw results are dropped when no scene is loaded.
         if (SceneControl.mSelf == null)
@@ -468,7 +468,7 @@ public partial class CClientHandleMessage : ILogicHandleMessage
         Client.DoOpenCardGetAllAward(cardAward);
     }
 
-    public void HandleOpenCardGetAward(net_game.CNetRecvMsg msg)
+    public void HandleOpenCardGetAward(CNetRecvMsg msg)
     {
         if (SceneControl.mSelf == null)
         {
@@ -479,13 +479,13 @@ public partial class CClientHandleMessage : ILogicHandleMessage
     }
 
     //主界面大礼包图标显示
-    public void HandleGiftPkgIcon(net_game.CNetRecvMsg msg)
+    public void HandleGiftPkgIcon(CNetRecvMsg msg)
     {
         Client.DoOnBigGiftIconShow();
     }
 
     //新增VIP弹框
-    public void HandleVipNotifyContent(net_game.CNetRecvMsg msg)
+    public void HandleVipNotifyContent(CNetRecvMsg msg)
     {
         net_protocol.PBString getString = msg.DeSerializeProtocol<net_protocol.PBString>();
         Client.DoGetVipNotifyContent(getString.str_value);
@@ -493,13 +493,13 @@ public partial class CClientHandleMessage : ILogicHandleMessage
     }
 
     //竞技场排行相关
-    public void HandleLadderLeftTime(net_game.CNetRecvMsg msg)
+    public void HandleLadderLeftTime(CNetRecvMsg msg)
     {
         net_protocol.PBInt getInt = msg.DeSerializeProtocol<net_protocol.PBInt>();
         Client.DoOnLadderLeftTime(getInt.int_value);
     }
 
-    public void HandlCurrentGradePlayer(net_game.CNetRecvMsg msg)
+    public void HandlCurrentGradePlayer(CNetRecvMsg msg)
     {
         net_protocol.PBLadderDisplayList getPlayer = msg.DeSerializeProtocol<net_protocol.PBLadderDisplayList>();
         Client.DoCurrentGradePlayer(getPlayer.items);
@@ -510,7 +510,7 @@ public partial class CClientHandleMessage : ILogicHandleMessage
     /// 鲜化存报成功
     /// </summary>
     /// <param name="msg"></param>
-    private void HandleFlower(net_game.CNetRecvMsg msg)
+    private void HandleFlower(CNetRecvMsg msg)
     {
         net_protocol.S2CGrantFlowerList itemList = msg.DeSerializeProtocol<net_protocol.S2CGrantFlowerList>();
         Client.FriendMgr.FlowerMgr.FlowerList = itemList.item;
@@ -521,12 +521,12 @@ public partial class CClientHandleMessage : ILogicHandleMessage
     /// 领取鲜花成功
     /// </summary>
     /// <param name="msg"></param>
-    private void HandleFlowerCheck(net_game.CNetRecvMsg msg)
+    private void HandleFlowerCheck(CNetRecvMsg msg)
     {
         Client.DoFlowerPresentCheck();
     }
 
-    private void HandleRefreshTotleFlower(net_game.CNetRecvMsg msg)
+    private void HandleRefreshTotleFlower(CNetRecvMsg msg)
     {
         net_protocol.PBLong getMsg = msg.DeSerializeProtocol<net_protocol.PBLong>();
         // The cast keeps only the low 32 bits. A total above int.MaxValue would come out as a
@@ -535,22 +535,22 @@ public partial class CClientHandleMessage : ILogicHandleMessage
         Client.DoRefreshTotleFlower(flowerCount);
     }
 
-    private void HandleRefreshFlowerSel(net_game.CNetRecvMsg msg)
+    private void HandleRefreshFlowerSel(CNetRecvMsg msg)
     {
         net_protocol.PBInt getMsg = msg.DeSerializeProtocol<net_protocol.PBInt>();
         Client.DoRefreshFlowerSel(getMsg.int_value);
     }
 
-    private void HandlePressentFlower(net_game.CNetRecvMsg msg)
+    private void HandlePressentFlower(CNetRecvMsg msg)
     {
         Client.DoPresentFlower();
     }
 
-    public void HandleObtainFlowerAwardSucc(net_game.CNetRecvMsg msg)
+    public void HandleObtainFlowerAwardSucc(CNetRecvMsg msg)
     {
     }
 
-    public void HandleFlowerGet(net_game.CNetRecvMsg msg)
+    public void HandleFlowerGet(CNetRecvMsg msg)
     {
         net_protocol.S2CGrantFlowerItem flow = msg.DeSerializeProtocol<net_protocol.S2CGrantFlowerItem>();
         Client.FriendMgr.FlowerMgr.AddOrUpdateFlowerItem(flow);
@@ -558,12 +558,12 @@ public partial class CClientHandleMessage : ILogicHandleMessage
     }
 
     //浮动文字
-    private void HandleFlowerEffect(net_game.CNetRecvMsg msg)
+    private void HandleFlowerEffect(CNetRecvMsg msg)
     {
         Client.DoFlowerEffectDel();
     }
 
-    private void HandleServerDoTishiCenter(net_game.CNetRecvMsg msg)
+    private void HandleServerDoTishiCenter(CNetRecvMsg msg)
     {
         net_protocol.S2CNotice notice = msg.DeSerializeProtocol<net_protocol.S2CNotice>();
         if (notice != null)
@@ -595,7 +595,7 @@ public partial class CClientHandleMessage : ILogicHandleMessage
         }
     }
 
-    private void HandleTransferActive(net_game.CNetRecvMsg msg)
+    private void HandleTransferActive(CNetRecvMsg msg)
     {
 
         net_protocol.PBInt notice = msg.DeSerializeProtocol<net_protocol.PBInt>();
@@ -605,7 +605,7 @@ public partial class CClientHandleMessage : ILogicHandleMessage
         }
     }
 
-    private void HandleTransferAction(net_game.CNetRecvMsg msg)
+    private void HandleTransferAction(CNetRecvMsg msg)
     {
         net_protocol.PBInt notice = msg.DeSerializeProtocol<net_protocol.PBInt>();
         if (notice != null)
@@ -617,7 +617,7 @@ public partial class CClientHandleMessage : ILogicHandleMessage
         }
     }
 
-    private void HandleTransferInfo(net_game.CNetRecvMsg msg)
+    private void HandleTransferInfo(CNetRecvMsg msg)
     {
         net_protocol.S2CTransferGoInto notice = msg.DeSerializeProtocol<net_protocol.S2CTransferGoInto>();
         if (notice != null)
@@ -626,27 +626,27 @@ public partial class CClientHandleMessage : ILogicHandleMessage
         }
     }
 
-    public void HandleRenameSuccess(net_game.CNetRecvMsg msg)
+    public void HandleRenameSuccess(CNetRecvMsg msg)
     {
         // The local quit happens first, then the platform layer gets its own quit call.
         Singleton<Client>.Instance.QuitGame();
         Singleton<PlatformCall>.Instance.Call("U3dQuitGame");
     }
 
-    public void HandleRenameFirendList(net_game.CNetRecvMsg msg)
+    public void HandleRenameFirendList(CNetRecvMsg msg)
     {
         net_protocol.S2CRenameRoleNotify notice = msg.DeSerializeProtocol<net_protocol.S2CRenameRoleNotify>();
         Client.FriendMgr.RenameFriend(notice.role_id, notice.new_name);
     }
 
-    private void HandlePvsOpen(net_game.CNetRecvMsg msg)
+    private void HandlePvsOpen(CNetRecvMsg msg)
     {
         net_protocol.PBBool notice = msg.DeSerializeProtocol<net_protocol.PBBool>();
         Singleton<Client>.Instance.IsPvsOpen = notice.bool_value;
         Client.DoRefreshPvsOpen();
     }
 
-    private void HandleWinPhoneComment(net_game.CNetRecvMsg msg)
+    private void HandleWinPhoneComment(CNetRecvMsg msg)
     {
     }
 
@@ -654,7 +654,7 @@ public partial class CClientHandleMessage : ILogicHandleMessage
     /// 处理下载大礼包说明信息
     /// </summary>
     /// <param name="msg"></param>
-    private void HandleDownPKGContent(net_game.CNetRecvMsg msg)
+    private void HandleDownPKGContent(CNetRecvMsg msg)
     {
         net_protocol.PBString text = msg.DeSerializeProtocol<net_protocol.PBString>();
         if (text != null)
@@ -667,7 +667,7 @@ public partial class CClientHandleMessage : ILogicHandleMessage
     /// 处理微信大礼包说明信息
     /// </summary>
     /// <param name="msg"></param>
-    private void HandleChargeWxContent(net_game.CNetRecvMsg msg)
+    private void HandleChargeWxContent(CNetRecvMsg msg)
     {
         net_protocol.S2ChargeGetWXGiftContent text = msg.DeSerializeProtocol<net_protocol.S2ChargeGetWXGiftContent>();
         if (text != null)
@@ -676,7 +676,7 @@ public partial class CClientHandleMessage : ILogicHandleMessage
         }
     }
     //领取下载大礼包成功
-    private void HandleDownPkgUpInfoCallback(net_game.CNetRecvMsg msg)
+    private void HandleDownPkgUpInfoCallback(CNetRecvMsg msg)
     {
         Client.DoDownPkgUpInfoCallback();
     }
@@ -684,12 +684,12 @@ public partial class CClientHandleMessage : ILogicHandleMessage
     /// 领取充值微信公众账号大礼包成功
     /// </summary>
     /// <param name="msg"></param>
-    private void HnadleChargeWxUpInfoCallback(net_game.CNetRecvMsg msg)
+    private void HnadleChargeWxUpInfoCallback(CNetRecvMsg msg)
     {
         Client.DoChargeWxUpInfoCallback();
     }
 
-    private void HandleCheckQuickBuyOpen(net_game.CNetRecvMsg msg)
+    private void HandleCheckQuickBuyOpen(CNetRecvMsg msg)
     {
         net_protocol.S2CItemBuy getInfo = msg.DeSerializeProtocol<net_protocol.S2CItemBuy>();
         // The same id opens the quick-buy screen when buying is open. Otherwise it shows where the
@@ -704,7 +704,7 @@ public partial class CClientHandleMessage : ILogicHandleMessage
         }
     }
 
-    private void HandleFairyInfo(net_game.CNetRecvMsg msg)
+    private void HandleFairyInfo(CNetRecvMsg msg)
     {
         net_protocol.S2CFairy fairyMsg = msg.DeSerializeProtocol<net_protocol.S2CFairy>();
         Singleton<Client>.Instance.FairyMgr.SetFairyInfo(fairyMsg);
@@ -712,7 +712,7 @@ public partial class CClientHandleMessage : ILogicHandleMessage
         Client.DoGetAllFairyInfo();
     }
 
-    public void HandleFairyTreeAddExp(net_game.CNetRecvMsg msg)
+    public void HandleFairyTreeAddExp(CNetRecvMsg msg)
     {
         net_protocol.S2CTreeExp treeMsg = msg.DeSerializeProtocol<net_protocol.S2CTreeExp>();
 
@@ -721,14 +721,14 @@ public partial class CClientHandleMessage : ILogicHandleMessage
         Client.DoFairyTreeAddExpEve(treeMsg);
     }
 
-    public void HandleFairyEquipCraft(net_game.CNetRecvMsg msg)
+    public void HandleFairyEquipCraft(CNetRecvMsg msg)
     {
         net_protocol.PBInt id = msg.DeSerializeProtocol<net_protocol.PBInt>();
 
         Client.DoFairyEquipCraftEve(id.int_value);
     }
 
-    public void HandleFairyEquipLevelUp(net_game.CNetRecvMsg msg)
+    public void HandleFairyEquipLevelUp(CNetRecvMsg msg)
     {
         net_protocol.PBFairy fairy = msg.DeSerializeProtocol<net_protocol.PBFairy>();
 
@@ -741,7 +741,7 @@ public partial class CClientHandleMessage : ILogicHandleMessage
         Client.DoFairyEquipLevelUp(fairy);
     }
 
-    public void HandleFairyEquipPutOn(net_game.CNetRecvMsg msg)
+    public void HandleFairyEquipPutOn(CNetRecvMsg msg)
     {
         //装备穿戴
         net_protocol.PBFairyEquipPutOn putOn = msg.DeSerializeProtocol<net_protocol.PBFairyEquipPutOn>();
@@ -751,7 +751,7 @@ public partial class CClientHandleMessage : ILogicHandleMessage
         Client.DoFairyEquipPutOnEve(putOn);
     }
 
-    public void HandleFairyStarUp(net_game.CNetRecvMsg msg)
+    public void HandleFairyStarUp(CNetRecvMsg msg)
     {
         net_protocol.PBFairy fairy = msg.DeSerializeProtocol<net_protocol.PBFairy>();
 
@@ -763,7 +763,7 @@ public partial class CClientHandleMessage : ILogicHandleMessage
         Client.DoFairyStarUpEve(fairy);
     }
 
-    public void HandleFairyDisplay(net_game.CNetRecvMsg msg)//更改其他人的星灵
+    public void HandleFairyDisplay(CNetRecvMsg msg)//更改其他人的星灵
     {
         net_protocol.PlayerAttr player = msg.DeSerializeProtocol<net_protocol.PlayerAttr>();
 
@@ -790,14 +790,14 @@ public partial class CClientHandleMessage : ILogicHandleMessage
         Client.DoFairyDisplayEve(player.role_id, player.fairy_display_id);
     }
 
-    public void HandleFairySkillEquip(net_game.CNetRecvMsg msg)
+    public void HandleFairySkillEquip(CNetRecvMsg msg)
     {
         net_protocol.S2CSkills skills = msg.DeSerializeProtocol<net_protocol.S2CSkills>();
 
         Client.DoFairySkillEquipEve(skills);   //替换星灵技能
     }
 
-    public void HandleFairyAdd(net_game.CNetRecvMsg msg)
+    public void HandleFairyAdd(CNetRecvMsg msg)
     {
         net_protocol.PBFairy fairy = msg.DeSerializeProtocol<net_protocol.PBFairy>();
 
@@ -807,7 +807,7 @@ public partial class CClientHandleMessage : ILogicHandleMessage
         Client.DoGetAllFairyInfo();
     }
 
-    public void HandleFairySkillList(net_game.CNetRecvMsg msg)
+    public void HandleFairySkillList(CNetRecvMsg msg)
     {
         net_protocol.PBIntList skillList = msg.DeSerializeProtocol<net_protocol.PBIntList>();
         Singleton<Client>.Instance.FairyMgr.FairySkillList = skillList.item;
@@ -816,7 +816,7 @@ public partial class CClientHandleMessage : ILogicHandleMessage
         Client.DoFairySkillEquipEve(null);
     }
 
-    public void HandleFairyRank(net_game.CNetRecvMsg msg)
+    public void HandleFairyRank(CNetRecvMsg msg)
     {
         net_protocol.S2CFairyRank list = msg.DeSerializeProtocol<net_protocol.S2CFairyRank>();
         Singleton<Client>.Instance.FairyMgr.FairyRankList = list.fairyRank;
@@ -824,7 +824,7 @@ public partial class CClientHandleMessage : ILogicHandleMessage
         Client.DoFairyRank();
     }
 
-    public void HandleFairyCoin(net_game.CNetRecvMsg msg)
+    public void HandleFairyCoin(CNetRecvMsg msg)
     {
         net_protocol.PBLong coin = msg.DeSerializeProtocol<net_protocol.PBLong>();
         Client.ClientRole.fairy_coin = coin.long_value;
@@ -836,7 +836,7 @@ public partial class CClientHandleMessage : ILogicHandleMessage
     /// 进入野外BOSS场景
     /// </summary>
     /// <param name="msg"></param>
-    private void HandleFieldBossEnter(net_game.CNetRecvMsg msg)
+    private void HandleFieldBossEnter(CNetRecvMsg msg)
     {
         net_protocol.S2CFieldBossEnter enter = msg.DeSerializeProtocol<net_protocol.S2CFieldBossEnter>();
         // Old field boss state is cleared before the new room is written. Players from a previous
@@ -864,7 +864,7 @@ public partial class CClientHandleMessage : ILogicHandleMessage
     /// 推塔战玩家信息
     /// </summary>
     /// <param name="msg"></param>
-    private void HandleGroupGameEnterNotify(net_game.CNetRecvMsg msg)
+    private void HandleGroupGameEnterNotify(CNetRecvMsg msg)
     {
         net_protocol.S2CGroupGameEnterNotify enter = msg.DeSerializeProtocol<net_protocol.S2CGroupGameEnterNotify>();
         // GvG players go to the GvG roster and the shared player list. Every other mode is treated
@@ -902,7 +902,7 @@ public partial class CClientHandleMessage : ILogicHandleMessage
     /// 收到野外BOSS信息
     /// </summary>
     /// <param name="msg"></param>
-    private void HandleFieldBossInfo(net_game.CNetRecvMsg msg)
+    private void HandleFieldBossInfo(CNetRecvMsg msg)
     {
         if (SceneControl.mSelf == null)
         {
@@ -917,7 +917,7 @@ public partial class CClientHandleMessage : ILogicHandleMessage
     /// 野外BOSS转发其他客户端玩家信息
     /// </summary>
     /// <param name="msg"></param>
-    private void HandleGroupRequestSyncPlayer(net_game.CNetRecvMsg msg)
+    private void HandleGroupRequestSyncPlayer(CNetRecvMsg msg)
     {
         if (SceneControl.mSelf == null)
         {
@@ -966,7 +966,7 @@ public partial class CClientHandleMessage : ILogicHandleMessage
     /// 客户端之间同步玩家信息
     /// </summary>
     /// <param name="msg"></param>
-    private void HandleGruopSyncPlayer(net_game.CNetRecvMsg msg)
+    private void HandleGruopSyncPlayer(CNetRecvMsg msg)
     {
         if (SceneControl.mSelf == null)
         {
@@ -1014,7 +1014,7 @@ public partial class CClientHandleMessage : ILogicHandleMessage
     /// 野外BOSS房间列表
     /// </summary>
     /// <param name="msg"></param>
-    private void HandleFieldBossRoomList(net_game.CNetRecvMsg msg)
+    private void HandleFieldBossRoomList(CNetRecvMsg msg)
     {
         net_protocol.S2CFieldBossRoomList list = msg.DeSerializeProtocol<net_protocol.S2CFieldBossRoomList>();
         Client.DoFieldBossRoomList(list);
@@ -1024,7 +1024,7 @@ public partial class CClientHandleMessage : ILogicHandleMessage
     /// 野外BOSS受到攻击
     /// </summary>
     /// <param name="msg"></param>
-    private void HandleFieldBossUnderAttack(net_game.CNetRecvMsg msg)
+    private void HandleFieldBossUnderAttack(CNetRecvMsg msg)
     {
         if (SceneControl.mSelf == null)
         {
@@ -1047,7 +1047,7 @@ public partial class CClientHandleMessage : ILogicHandleMessage
     /// 野外BOSS结束
     /// </summary>
     /// <param name="msg"></param>
-    private void HandleFieldBossEnd(net_game.CNetRecvMsg msg)
+    private void HandleFieldBossEnd(CNetRecvMsg msg)
     {
         // With no scene loaded, the end message is not read. The client tells the server it has
         // quit and goes back to the hall, unless it is already there.
@@ -1075,7 +1075,7 @@ public partial class CClientHandleMessage : ILogicHandleMessage
     /// 野外BOSS死亡
     /// </summary>
     /// <param name="msg"></param>
-    private void HandleFieldBossDie(net_game.CNetRecvMsg msg)
+    private void HandleFieldBossDie(CNetRecvMsg msg)
     {
         if (SceneControl.mSelf == null)
         {
@@ -1095,7 +1095,7 @@ public partial class CClientHandleMessage : ILogicHandleMessage
     /// 野外BOSS房间切换CD
     /// </summary>
     /// <param name="msg"></param>
-    private void HandleFieldBossSwitchCD(net_game.CNetRecvMsg msg)
+    private void HandleFieldBossSwitchCD(CNetRecvMsg msg)
     {
         net_protocol.PBInt cd = msg.DeSerializeProtocol<net_protocol.PBInt>();
         // Stored only. Nothing here refreshes the UI.
@@ -1106,7 +1106,7 @@ public partial class CClientHandleMessage : ILogicHandleMessage
     /// 野外BOSS伤害自己的排名信息
     /// </summary>
     /// <param name="msg"></param>
-    private void HandleFieldBossRankSelf(net_game.CNetRecvMsg msg)
+    private void HandleFieldBossRankSelf(CNetRecvMsg msg)
     {
         net_protocol.PBDamageRank begSetInfo = msg.DeSerializeProtocol<net_protocol.PBDamageRank>();
         Client.DoFieldBossDamageSelf(begSetInfo);

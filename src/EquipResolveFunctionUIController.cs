@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
+using net_protocol;
 
 /// <summary>
 /// 装备分解Controller

@@ -33,7 +33,7 @@ public class HallControl : MonoBehaviour, ILKUITableViewDataSourceInterface
 
     public PVEMoreRoomTableView roomTableView;
 
-    private List<PBPveRoom> mRoomDataList = new List<PBPveRoom>();
+    private List<PBRooom> mRoomDataList = new List<PBRooom>();
 
     void OnDestroy()
     {
@@ -128,7 +128,7 @@ public class HallControl : MonoBehaviour, ILKUITableViewDataSourceInterface
         GetRoomList();
     }
 
-    public void SetRoomList(List<PBPveRoom> roomList)
+    public void SetRoomList(List<PBRooom> roomList)
     {
         if (roomList != null)
         {
@@ -152,7 +152,7 @@ public class HallControl : MonoBehaviour, ILKUITableViewDataSourceInterface
         }
     }
 
-    public void AddRoom(PBPveRoom room)
+    public void AddRoom(PBRooom room)
     {
         if (room != null)
         {
@@ -176,7 +176,7 @@ public class HallControl : MonoBehaviour, ILKUITableViewDataSourceInterface
         int index = -1;
         for (int i = 0, count = mRoomDataList.Count; i < count; i++)
         {
-            PBPveRoom room = mRoomDataList[i];
+            PBRooom room = mRoomDataList[i];
             if (room.id == id)
             {
                 index = i;

@@ -23,7 +23,7 @@ public class OtherPlayerInfo
     public OtherPlayerInfo( PlayerAttr playerAttr, int dir = 1 ,bool showAddFriendBtn = true )
     {
         ItemList = new List<CEquipItem>();
-        foreach (InventoryAddItem item in playerAttr.items)
+        foreach (S2CInventoryAddItem item in playerAttr.items)
         {
             CEquipItem eItem = new CEquipItem();
             eItem.Init(item.item_data, item.item_id);

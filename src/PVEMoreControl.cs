@@ -179,7 +179,7 @@ public class PVEMoreControl : MonoBehaviour
             {
                 // The create reply carries only the id, name and scene, so the hall entry is built
                 // here with fixed values for the other fields.
-                net_protocol.PBPveRoom room = new net_protocol.PBPveRoom();
+                net_protocol.PBRooom room = new net_protocol.PBRooom();
                 room.id = createRoom.room_id;
                 room.name = createRoom.room_name;
                 room.secen_id = createRoom.scene_id;

@@ -36,7 +36,7 @@ public class RoomItemControl : MonoBehaviour
 		cPveMore = null;
 	}
 
-	public void DisplayItem(PBPveRoom room, DHandler onClickHandler)
+	public void DisplayItem(PBRooom room, DHandler onClickHandler)
 	{
 		if (room != null)
 		{

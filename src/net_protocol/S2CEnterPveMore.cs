@@ -18,11 +18,11 @@ namespace net_protocol {
 
         /// <summary>
         /// Same tags 1 and 2 as index and rooms in S2CRoomList, but the elements here are
-        /// PBPveRoom. The list is never null and decoding appends to it.
+        /// PBRooom. The list is never null and decoding appends to it.
         /// </summary>
-        private readonly global::System.Collections.Generic.List<global::net_protocol.PBPveRoom> _rooms = new global::System.Collections.Generic.List<global::net_protocol.PBPveRoom>();
+        private readonly global::System.Collections.Generic.List<global::net_protocol.PBRooom> _rooms = new global::System.Collections.Generic.List<global::net_protocol.PBRooom>();
         [global::ProtoBuf.ProtoMember(2, Name=@"rooms", DataFormat = global::ProtoBuf.DataFormat.Default)]
-        public global::System.Collections.Generic.List<global::net_protocol.PBPveRoom> rooms
+        public global::System.Collections.Generic.List<global::net_protocol.PBRooom> rooms
         {
             get { return _rooms; }
         }

@@ -17,13 +17,13 @@ namespace net_protocol {
             get { return _players; }
         }
 
-        private global::net_protocol.PBRoom _room;
+        private global::net_protocol.PBPvpRoom _room;
         /// <summary>
         /// Optional. When tag 2 is absent, room stays null and must be checked before use.
         /// </summary>
         [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"room", DataFormat = global::ProtoBuf.DataFormat.Default)]
         [global::System.ComponentModel.DefaultValue(null)]
-        public global::net_protocol.PBRoom room {
+        public global::net_protocol.PBPvpRoom room {
             get { return _room; }
             set { _room = value; }
         }

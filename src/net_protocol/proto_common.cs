@@ -368,9 +368,9 @@ namespace net_protocol
         /// equipment set. Each element follows the ItemData contract, including its required
         /// fields.
         /// </summary>
-        private readonly global::System.Collections.Generic.List<InventoryAddItem> _items = new global::System.Collections.Generic.List<InventoryAddItem>();
+        private readonly global::System.Collections.Generic.List<S2CInventoryAddItem> _items = new global::System.Collections.Generic.List<S2CInventoryAddItem>();
         [global::ProtoBuf.ProtoMember(42, Name = @"items", DataFormat = global::ProtoBuf.DataFormat.Default)]
-        public global::System.Collections.Generic.List<InventoryAddItem> items
+        public global::System.Collections.Generic.List<S2CInventoryAddItem> items
         {
             get { return _items; }
         }

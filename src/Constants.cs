@@ -1,0 +1,6 @@
+using ProtoBuf;
+
+[ProtoContract(Name=@"Constants")]
+public enum Constants
+{
+}

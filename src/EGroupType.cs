@@ -1,0 +1,8 @@
+using ProtoBuf;
+
+[ProtoContract(Name=@"EGroupType")]
+public enum EGroupType
+{
+    [ProtoEnum(Name=@"E_Group_Enemy", Value=3)]
+    E_Group_Enemy = 3
+}

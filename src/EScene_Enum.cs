@@ -1,0 +1,14 @@
+using ProtoBuf;
+
+[ProtoContract(Name=@"EScene_Enum")]
+public enum EScene_Enum
+{
+    [ProtoEnum(Name=@"E_Core_Pvp", Value=3)]
+    E_Core_Pvp = 3,
+
+    [ProtoEnum(Name=@"E_Core_Field", Value=4)]
+    E_Core_Field = 4,
+
+    [ProtoEnum(Name=@"E_Scene_Convoy", Value=9001)]
+    E_Scene_Convoy = 9001
+}

@@ -1,0 +1,44 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using ProtoBuf;
+
+namespace net_protocol
+{
+    [Serializable, ProtoContract(Name=@"C2SGodPowerBreak")]
+    public partial class C2SGodPowerBreak : global::ProtoBuf.IExtensible
+    {
+        public C2SGodPowerBreak() {}
+
+        private bool _equip = default(bool);
+        [ProtoMember(1, IsRequired = false, Name=@"equip", DataFormat = DataFormat.Default)]
+        [DefaultValue(default(bool))]
+        public bool equip
+        {
+            get { return _equip; }
+            set { _equip = value; }
+        }
+
+        private int _group = default(int);
+        [ProtoMember(2, IsRequired = false, Name=@"group", DataFormat = DataFormat.TwosComplement)]
+        [DefaultValue(default(int))]
+        public int group
+        {
+            get { return _group; }
+            set { _group = value; }
+        }
+
+        private int _pos = default(int);
+        [ProtoMember(3, IsRequired = false, Name=@"pos", DataFormat = DataFormat.TwosComplement)]
+        [DefaultValue(default(int))]
+        public int pos
+        {
+            get { return _pos; }
+            set { _pos = value; }
+        }
+
+        private global::ProtoBuf.IExtension extensionObject;
+        global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+        { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+    }
+}

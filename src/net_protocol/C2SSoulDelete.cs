@@ -1,0 +1,35 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using ProtoBuf;
+
+namespace net_protocol
+{
+    [Serializable, ProtoContract(Name=@"C2SSoulDelete")]
+    public partial class C2SSoulDelete : global::ProtoBuf.IExtensible
+    {
+        public C2SSoulDelete() {}
+
+        private long _itemId = default(long);
+        [ProtoMember(1, IsRequired = false, Name=@"itemId", DataFormat = DataFormat.TwosComplement)]
+        [DefaultValue(default(long))]
+        public long itemId
+        {
+            get { return _itemId; }
+            set { _itemId = value; }
+        }
+
+        private int _type = default(int);
+        [ProtoMember(2, IsRequired = false, Name=@"type", DataFormat = DataFormat.TwosComplement)]
+        [DefaultValue(default(int))]
+        public int type
+        {
+            get { return _type; }
+            set { _type = value; }
+        }
+
+        private global::ProtoBuf.IExtension extensionObject;
+        global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+        { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+    }
+}

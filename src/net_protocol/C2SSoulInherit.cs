@@ -1,0 +1,35 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using ProtoBuf;
+
+namespace net_protocol
+{
+    [Serializable, ProtoContract(Name=@"C2SSoulInherit")]
+    public partial class C2SSoulInherit : global::ProtoBuf.IExtensible
+    {
+        public C2SSoulInherit() {}
+
+        private long _dest_item_id = default(long);
+        [ProtoMember(1, IsRequired = false, Name=@"dest_item_id", DataFormat = DataFormat.TwosComplement)]
+        [DefaultValue(default(long))]
+        public long dest_item_id
+        {
+            get { return _dest_item_id; }
+            set { _dest_item_id = value; }
+        }
+
+        private long _src_item_id = default(long);
+        [ProtoMember(2, IsRequired = false, Name=@"src_item_id", DataFormat = DataFormat.TwosComplement)]
+        [DefaultValue(default(long))]
+        public long src_item_id
+        {
+            get { return _src_item_id; }
+            set { _src_item_id = value; }
+        }
+
+        private global::ProtoBuf.IExtension extensionObject;
+        global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+        { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+    }
+}

@@ -1,0 +1,33 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using ProtoBuf;
+
+namespace net_protocol
+{
+    [Serializable, ProtoContract(Name=@"C2SSoulMelt")]
+    public partial class C2SSoulMelt : global::ProtoBuf.IExtensible
+    {
+        public C2SSoulMelt() {}
+
+        private readonly List<long> _item_ids = new List<long>();
+        [ProtoMember(1, Name=@"item_ids", DataFormat = DataFormat.TwosComplement)]
+        public List<long> item_ids
+        {
+            get { return _item_ids; }
+        }
+
+        private int _type = default(int);
+        [ProtoMember(2, IsRequired = false, Name=@"type", DataFormat = DataFormat.TwosComplement)]
+        [DefaultValue(default(int))]
+        public int type
+        {
+            get { return _type; }
+            set { _type = value; }
+        }
+
+        private global::ProtoBuf.IExtension extensionObject;
+        global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+        { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+    }
+}

@@ -1,0 +1,35 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using ProtoBuf;
+
+namespace net_protocol
+{
+    [Serializable, ProtoContract(Name=@"C2SUpgradeVirtue")]
+    public partial class C2SUpgradeVirtue : global::ProtoBuf.IExtensible
+    {
+        public C2SUpgradeVirtue() {}
+
+        private int _id = default(int);
+        [ProtoMember(1, IsRequired = false, Name=@"id", DataFormat = DataFormat.TwosComplement)]
+        [DefaultValue(default(int))]
+        public int id
+        {
+            get { return _id; }
+            set { _id = value; }
+        }
+
+        private bool _isUseDiamond = default(bool);
+        [ProtoMember(2, IsRequired = false, Name=@"isUseDiamond", DataFormat = DataFormat.Default)]
+        [DefaultValue(default(bool))]
+        public bool isUseDiamond
+        {
+            get { return _isUseDiamond; }
+            set { _isUseDiamond = value; }
+        }
+
+        private global::ProtoBuf.IExtension extensionObject;
+        global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+        { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+    }
+}

@@ -1,0 +1,11 @@
+using ProtoBuf;
+
+namespace net_protocol
+{
+    [ProtoContract(Name=@"EPVPTYPE")]
+    public enum EPVPTYPE
+    {
+        [ProtoEnum(Name=@"EPVP_GVG", Value=3)]
+        EPVP_GVG = 3
+    }
+}

@@ -1,0 +1,35 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using ProtoBuf;
+
+namespace net_protocol
+{
+    [Serializable, ProtoContract(Name=@"PBFairyCall")]
+    public partial class PBFairyCall : global::ProtoBuf.IExtensible
+    {
+        public PBFairyCall() {}
+
+        private int _fairy_id = default(int);
+        [ProtoMember(1, IsRequired = false, Name=@"fairy_id", DataFormat = DataFormat.TwosComplement)]
+        [DefaultValue(default(int))]
+        public int fairy_id
+        {
+            get { return _fairy_id; }
+            set { _fairy_id = value; }
+        }
+
+        private int _pos = default(int);
+        [ProtoMember(2, IsRequired = false, Name=@"pos", DataFormat = DataFormat.TwosComplement)]
+        [DefaultValue(default(int))]
+        public int pos
+        {
+            get { return _pos; }
+            set { _pos = value; }
+        }
+
+        private global::ProtoBuf.IExtension extensionObject;
+        global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+        { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+    }
+}

@@ -1,0 +1,26 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using ProtoBuf;
+
+namespace net_protocol
+{
+    [Serializable, ProtoContract(Name=@"S2CCityQuitNotify")]
+    public partial class S2CCityQuitNotify : global::ProtoBuf.IExtensible
+    {
+        public S2CCityQuitNotify() {}
+
+        private long _role_id = default(long);
+        [ProtoMember(1, IsRequired = false, Name=@"role_id", DataFormat = DataFormat.TwosComplement)]
+        [DefaultValue(default(long))]
+        public long role_id
+        {
+            get { return _role_id; }
+            set { _role_id = value; }
+        }
+
+        private global::ProtoBuf.IExtension extensionObject;
+        global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+        { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+    }
+}

@@ -1,0 +1,24 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using ProtoBuf;
+
+namespace net_protocol
+{
+    [Serializable, ProtoContract(Name=@"S2CEquipResolve")]
+    public partial class S2CEquipResolve : global::ProtoBuf.IExtensible
+    {
+        public S2CEquipResolve() {}
+
+        private readonly List<PBAward> _awards = new List<PBAward>();
+        [ProtoMember(1, Name=@"awards", DataFormat = DataFormat.Default)]
+        public List<PBAward> awards
+        {
+            get { return _awards; }
+        }
+
+        private global::ProtoBuf.IExtension extensionObject;
+        global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+        { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+    }
+}

@@ -1,0 +1,44 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using ProtoBuf;
+
+namespace net_protocol
+{
+    [Serializable, ProtoContract(Name=@"S2CMercenaryPotentialUp")]
+    public partial class S2CMercenaryPotentialUp : global::ProtoBuf.IExtensible
+    {
+        public S2CMercenaryPotentialUp() {}
+
+        private int _potential = default(int);
+        [ProtoMember(1, IsRequired = false, Name=@"potential", DataFormat = DataFormat.TwosComplement)]
+        [DefaultValue(default(int))]
+        public int potential
+        {
+            get { return _potential; }
+            set { _potential = value; }
+        }
+
+        private int _slot = default(int);
+        [ProtoMember(2, IsRequired = false, Name=@"slot", DataFormat = DataFormat.TwosComplement)]
+        [DefaultValue(default(int))]
+        public int slot
+        {
+            get { return _slot; }
+            set { _slot = value; }
+        }
+
+        private int _type = default(int);
+        [ProtoMember(3, IsRequired = false, Name=@"type", DataFormat = DataFormat.TwosComplement)]
+        [DefaultValue(default(int))]
+        public int type
+        {
+            get { return _type; }
+            set { _type = value; }
+        }
+
+        private global::ProtoBuf.IExtension extensionObject;
+        global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+        { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+    }
+}

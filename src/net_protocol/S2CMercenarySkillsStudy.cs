@@ -1,0 +1,42 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using ProtoBuf;
+
+namespace net_protocol
+{
+    [Serializable, ProtoContract(Name=@"S2CMercenarySkillsStudy")]
+    public partial class S2CMercenarySkillsStudy : global::ProtoBuf.IExtensible
+    {
+        public S2CMercenarySkillsStudy() {}
+
+        private int _skill_id = default(int);
+        [ProtoMember(1, IsRequired = false, Name=@"skill_id", DataFormat = DataFormat.TwosComplement)]
+        [DefaultValue(default(int))]
+        public int skill_id
+        {
+            get { return _skill_id; }
+            set { _skill_id = value; }
+        }
+
+        private readonly List<PBMercenarySkill> _skillIds = new List<PBMercenarySkill>();
+        [ProtoMember(2, Name=@"skillIds", DataFormat = DataFormat.Default)]
+        public List<PBMercenarySkill> skillIds
+        {
+            get { return _skillIds; }
+        }
+
+        private int _slot = default(int);
+        [ProtoMember(3, IsRequired = false, Name=@"slot", DataFormat = DataFormat.TwosComplement)]
+        [DefaultValue(default(int))]
+        public int slot
+        {
+            get { return _slot; }
+            set { _slot = value; }
+        }
+
+        private global::ProtoBuf.IExtension extensionObject;
+        global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+        { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+    }
+}

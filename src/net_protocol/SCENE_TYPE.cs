@@ -1,0 +1,20 @@
+using ProtoBuf;
+
+namespace net_protocol
+{
+    [ProtoContract(Name=@"SCENE_TYPE")]
+    public enum SCENE_TYPE
+    {
+        [ProtoEnum(Name=@"SEVEN_PVP", Value=4)]
+        SEVEN_PVP = 4,
+
+        [ProtoEnum(Name=@"SOUL_PVP", Value=5)]
+        SOUL_PVP = 5,
+
+        [ProtoEnum(Name=@"SOUL_MATH", Value=6)]
+        SOUL_MATH = 6,
+
+        [ProtoEnum(Name=@"GHOST_BATTLE", Value=9002)]
+        GHOST_BATTLE = 9002
+    }
+}
