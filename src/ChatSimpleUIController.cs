@@ -292,7 +292,7 @@ public class ChatSimpleUIController : MonoBehaviour
 	/// Builds a line that scrolls across the screen for channel-1 chat, in the hall or gang battle
 	/// only, and only while ShowDialog is on.
 	/// </summary>
-	void PlayDialogShow(int channel, string str, int color, net_protocol.CItem itemShow)
+	void PlayDialogShow(int channel, string str, int color, CItem itemShow)
 	{
 		if (Client.Chats.Count > 0)
 		{
@@ -369,7 +369,7 @@ public class ChatSimpleUIController : MonoBehaviour
 	/// effects for the channel. Channels 2 and 3 pulse the main chat button while its page is
 	/// closed. Channel 4 is GM chat.
 	/// </summary>
-	void OnChatString(int channel, string str, int color, net_protocol.CItem itemShow)
+	void OnChatString(int channel, string str, int color, CItem itemShow)
 	{
 		// This shift assumes exactly two preview lines.
 		ChatList[0].SetShowItem(ChatList[1].text, ChatList[1].ShowItem);

@@ -685,6 +685,14 @@ public partial class Client : Singleton<Client>
     public event OnDoCityEquip CityEquip;
 
     public event OnOpenTextTips OpenTextTips;
+
+    public event OnOpenQuestionTips OpenQuestionTips;
+
+    public event OnOpenDiamondToMoney OpenDiamondToMoney;
+
+    public event OnOpenExchangeUI OpenExchangeUI;
+
+    public event OnPayment Payment;
     #endregion
 
 

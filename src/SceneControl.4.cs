@@ -786,6 +786,8 @@ public partial class SceneControl : MonoBehaviour
 
     #region dialog
 
+    public delegate void EnableCallback(GameObject dialog);
+
     /// <summary>
     /// When CenterObj is null, no dialog is created and the callback is not called.
     /// </summary>

@@ -120,7 +120,7 @@ public class SimpleButtonController : MonoBehaviour
         {
             if (obj.btn.name == strBtn)
             {
-                if (obj.ActivityType != Client.ActivityType.E_ActivityInvalid)
+                if (obj.ActivityType != ENUM_ACTIVITY.ENUM_ACTIVITY_NONE)
                 {
                     Activity activity = Client.ActivityMgr.GetActivity((int)obj.ActivityType);
                     // Activity-bound buttons stay disabled until the role reaches the activity's
