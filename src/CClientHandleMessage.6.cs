@@ -773,7 +773,7 @@ public partial class CClientHandleMessage : ILogicHandleMessage
     {
         PBInt timeStamp = msg.DeSerializeProtocol<PBInt>();
 
-        this.Client.DoGetServerTimeStamp(timeStamp.int_value);
+        Client.DoGetServerTimeStamp(timeStamp.int_value);
     }
     #endregion
 

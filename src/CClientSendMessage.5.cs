@@ -784,18 +784,18 @@ public partial class CClientSendMessage
     public static bool SendFieldBossEnter(int lineId)
     {
         // Two checks run in order before anything is sent: device capability first, then network
-        // type. Each failure shows a centre tip for one second and returns false, which the caller
+        // type. Each failure shows a centre tip and returns false, which the caller
         // cannot tell apart from a failed send.
         if (!Client.PerformanceManager.CanEnterFieldBoss)
         {
             //设备版不支持
-            Client.DoTishiCentreSimple(47136, 1f);
+            Client.DoTishiCentreSimple(47136, 1);
             return false;            
         }
         else if (GameDefine.IsLimitNetwork && Application.internetReachability != NetworkReachability.ReachableViaLocalAreaNetwork)
         {
             //WIFI功能禁止进入
-            Client.DoTishiCentreSimple(47134, 1f);
+            Client.DoTishiCentreSimple(47134, 1);
             // This branch only applies when GameDefine.IsLimitNetwork is set. Any reachability
             // other than local area network, including no connection at all, is refused.
             return false;

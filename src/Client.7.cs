@@ -93,6 +93,11 @@ public partial class Client : Singleton<Client>
         DoTishiCentre(textid, text, 1);
     }
 
+    public static void DoTishiCentreSimple(EClientText textId, int color = 0x1)
+    {
+        DoTishiCentreSimple((int)textId, color);
+    }
+
     public static void DoUINodeShow(string nodeName)
     {
         DoUINodeShow(nodeName, true);

@@ -48,7 +48,7 @@ public class UICreateRoleName : MonoBehaviour
         if (string.IsNullOrEmpty(name) || name.Equals(mDefaultInputStr))
         {
             string strTip = CDataMgr.GetText(7007);
-            Client.DoTishiCentre(0, strTip, 2f);
+            Client.DoTishiCentre(0, strTip, 2);
         }
         else
         {
