@@ -171,4 +171,10 @@ public class CNetRecvMsg
         m_DataMsg.Position = 0;
         return ProtoBuf.Serializer.Deserialize<T>(m_DataMsg);
     }
+
+    public object DeSerializeProtocol(System.Type type)
+    {
+        m_DataMsg.Position = 0;
+        return ProtoBuf.Serializer.NonGeneric.Deserialize(type, m_DataMsg);
+    }
 }

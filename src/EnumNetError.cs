@@ -1,0 +1,7 @@
+/// <summary>
+/// Results of a request, passed on as the colour of the centre tip.
+/// </summary>
+public enum EnumNetError
+{
+    RequestSucc = 1,
+}
