@@ -1,0 +1,136 @@
+// A plain stand-in for the game's servers: the HTTP downloads of the client's start.
+using System;
+using System.Net;
+using System.Security;
+using System.Text;
+using System.Threading;
+
+namespace GameServer
+{
+    /// <summary>
+    /// Serves the server list (in the form ServerlistAnalyse reads, naming this server's game
+    /// port), the notice document, the update info and the update folder's apk list. Anything else
+    /// is 404.
+    /// </summary>
+    public class HttpFileService
+    {
+        private ServerSettings m_Settings;
+        private ServerState m_State;
+        private HttpListener m_Listener;
+        private Thread m_Thread;
+
+        public HttpFileService(ServerSettings settings, ServerState state)
+        {
+            m_Settings = settings;
+            m_State = state;
+        }
+
+        public string BaseUrl
+        {
+            get { return "http://" + ServerSettings.Host + ":" + m_Settings.HttpPort; }
+        }
+
+        public void Start()
+        {
+            m_Listener = new HttpListener();
+            m_Listener.Prefixes.Add(BaseUrl + "/");
+            m_Listener.Start();
+            m_Thread = new Thread(Serve);
+            m_Thread.IsBackground = true;
+            m_Thread.Start();
+        }
+
+        public void Stop()
+        {
+            if (m_Listener != null)
+            {
+                m_Listener.Close();
+            }
+        }
+
+        private void Serve()
+        {
+            while (m_Listener.IsListening)
+            {
+                HttpListenerContext context;
+                try
+                {
+                    context = m_Listener.GetContext();
+                }
+                catch (Exception)
+                {
+                    return;
+                }
+                try
+                {
+                    Answer(context);
+                }
+                catch (Exception e)
+                {
+                    Console.WriteLine("http: " + e.Message);
+                }
+            }
+        }
+
+        private void Answer(HttpListenerContext context)
+        {
+            string path = context.Request.Url.AbsolutePath;
+            string body = null;
+            string type = "text/plain; charset=utf-8";
+            if (path == m_Settings.ServerListPath)
+            {
+                body = ServerList();
+                type = "text/xml; charset=utf-8";
+            }
+            else if (path == "/notice")
+            {
+                body = Notice();
+                type = "text/xml; charset=utf-8";
+            }
+            else if (path == "/updateinfo")
+            {
+                body = "Version " + m_Settings.Version;
+            }
+            else if (path == "/update/apklist.txt")
+            {
+                body = string.Empty;
+            }
+            Console.WriteLine("http: GET " + path + (body == null ? " 404" : " 200"));
+
+            HttpListenerResponse response = context.Response;
+            byte[] bytes = Encoding.UTF8.GetBytes(body ?? "not found");
+            response.StatusCode = body == null ? 404 : 200;
+            response.ContentType = type;
+            response.ContentLength64 = bytes.Length;
+            response.OutputStream.Write(bytes, 0, bytes.Length);
+            response.Close();
+        }
+
+        /// <summary>
+        /// One server, this one: new while it holds no role, hot once it does.
+        /// </summary>
+        private string ServerList()
+        {
+            string name = SecurityElement.Escape(m_Settings.ServerName);
+            StringBuilder sb = new StringBuilder();
+            sb.Append("<?xml version=\"1.0\" encoding=\"utf-8\"?>\n<serverlist>\n");
+            sb.AppendFormat("  <gameversion>{0}</gameversion>\n", m_Settings.Version);
+            sb.AppendFormat("  <updatepath>{0}/update/</updatepath>\n", BaseUrl);
+            sb.AppendFormat("  <updateinfo>{0}/updateinfo</updateinfo>\n", BaseUrl);
+            sb.AppendFormat("  <noticeurl>{0}/notice</noticeurl>\n", BaseUrl);
+            sb.AppendFormat("  <server num=\"1\" id=\"1\" name=\"{0}\" ip=\"{1}:{2}\" new=\"{3}\" recom=\"0\"/>\n",
+                name, ServerSettings.Host, m_Settings.GamePort, m_State.RoleCount() == 0 ? 0 : 2);
+            sb.AppendFormat("  <subserver name=\"{0}\" start=\"0\" end=\"1\"/>\n", name);
+            sb.Append("</serverlist>\n");
+            return sb.ToString();
+        }
+
+        /// <summary>
+        /// No maintenance and no notice: the client connects at once.
+        /// </summary>
+        private string Notice()
+        {
+            return "<?xml version=\"1.0\" encoding=\"utf-8\"?>\n<serverlist>\n</serverlist>\n";
+        }
+    }
+}

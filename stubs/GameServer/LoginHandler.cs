@@ -1,0 +1,236 @@
+// A plain stand-in for the game's servers: the answers to the client's start.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using net_protocol;
+using ProtoBuf;
+
+namespace GameServer
+{
+    /// <summary>
+    /// Session created on connect; then server time, device passport, auth, role summary, random
+    /// name, create role, enter (the arena-info list first, then the enter data), city enter and
+    /// ping, each read with the client's own message classes and answered from the request and the
+    /// server's state. Other requests are logged and left unanswered.
+    /// </summary>
+    public class LoginHandler
+    {
+        private ServerSettings m_Settings;
+        private ServerState m_State;
+
+        public LoginHandler(ServerSettings settings, ServerState state)
+        {
+            m_Settings = settings;
+            m_State = state;
+        }
+
+        public void OnConnected(GameSession session)
+        {
+            PBLong created = new PBLong();
+            created.long_value = session.SessionId;
+            session.Send(NetOpcodes_S2CEnum.S2C_SESSION_CREATED, created);
+        }
+
+        public void OnClosed(GameSession session)
+        {
+            if (session.OfferedName != null)
+            {
+                m_State.ReleaseName(session.OfferedName);
+                session.OfferedName = null;
+            }
+        }
+
+        public void Handle(GameSession session, int msgID, MemoryStream body)
+        {
+            switch (msgID)
+            {
+                case NetOpcodes_C2SEnum.C2S_GET_SERVER_TIME:
+                    GetServerTime(session, Serializer.Deserialize<PBLong>(body));
+                    break;
+                case NetOpcodes_C2SEnum.C2S_CREATE_DEVICE_PASSPORT:
+                    CreateDevicePassport(session, Serializer.Deserialize<C2SCreateDevicePassport>(body));
+                    break;
+                case NetOpcodes_C2SEnum.C2S_AUTH:
+                    Auth(session, Serializer.Deserialize<C2SAuth>(body));
+                    break;
+                case NetOpcodes_C2SEnum.C2S_ROLE_SUMMARY:
+                    RoleSummary(session);
+                    break;
+                case NetOpcodes_C2SEnum.C2S_GET_RANDOM_ROLE:
+                    RandomName(session);
+                    break;
+                case NetOpcodes_C2SEnum.C2S_CREATE_ROLE:
+                    CreateRole(session, Serializer.Deserialize<C2SCreateRole>(body));
+                    break;
+                case NetOpcodes_C2SEnum.C2S_ENTER:
+                    Enter(session, Serializer.Deserialize<C2SEnter>(body));
+                    break;
+                case NetOpcodes_C2SEnum.C2S_CITY_ENTER:
+                    CityEnter(session, Serializer.Deserialize<PBInt>(body).int_value);
+                    break;
+                case NetOpcodes_C2SEnum.C2S_PING_TIME:
+                    session.SendEmpty(NetOpcodes_S2CEnum.S2C_PING_TIME);
+                    break;
+                default:
+                    Console.WriteLine("game: session " + session.SessionId + ": message " + msgID + " (" + body.Length + " bytes) not answered");
+                    break;
+            }
+        }
+
+        private void GetServerTime(GameSession session, PBLong req)
+        {
+            S2CGetServerTimeResp resp = new S2CGetServerTimeResp();
+            resp.server_time = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
+            resp.client_time = req.long_value;
+            session.Send(NetOpcodes_S2CEnum.S2C_GET_SERVER_TIME_RESP, resp);
+        }
+
+        private void CreateDevicePassport(GameSession session, C2SCreateDevicePassport req)
+        {
+            Account account = m_State.CreateDeviceAccount(req.user_type);
+            session.Send(NetOpcodes_S2CEnum.S2C_PASSPORT, Passport(account));
+        }
+
+        private void Auth(GameSession session, C2SAuth req)
+        {
+            Account account = m_State.Auth(req.user_name, req.password);
+            if (account == null)
+            {
+                Error(session, ErrorAuthFailed);
+                return;
+            }
+            session.Account = account;
+            session.Role = null;
+            session.Send(NetOpcodes_S2CEnum.S2C_AUTH_SUCCESS, Passport(account));
+        }
+
+        private void RoleSummary(GameSession session)
+        {
+            if (!LoggedIn(session))
+            {
+                return;
+            }
+            S2CRoleSummary resp = new S2CRoleSummary();
+            foreach (Role role in m_State.RolesOf(session.Account))
+            {
+                resp.roles.Add(Summary(role));
+            }
+            session.Send(NetOpcodes_S2CEnum.S2C_ROLE_SUMMARY, resp);
+        }
+
+        private void RandomName(GameSession session)
+        {
+            if (!LoggedIn(session))
+            {
+                return;
+            }
+            if (session.OfferedName != null)
+            {
+                m_State.ReleaseName(session.OfferedName);
+            }
+            session.OfferedName = m_State.ReserveRandomName();
+            PBString resp = new PBString();
+            resp.str_value = session.OfferedName;
+            session.Send(NetOpcodes_S2CEnum.S2C_GET_RANDOM_NAME, resp);
+        }
+
+        /// <summary>
+        /// The request holds no name: the role takes the name last offered on this connection,
+        /// or a new random one. When another role took the offered name meanwhile, the client is
+        /// told and asks again, and gets a new name.
+        /// </summary>
+        private void CreateRole(GameSession session, C2SCreateRole req)
+        {
+            if (!LoggedIn(session))
+            {
+                return;
+            }
+            string name = session.OfferedName ?? m_State.ReserveRandomName();
+            session.OfferedName = null;
+            Role role = m_State.CreateRole(session.Account, name, req.occupation, (int)req.gatewayid_born, m_Settings.CityId, m_Settings.NewRolePassedScenes);
+            if (role == null)
+            {
+                session.SendEmpty(NetOpcodes_S2CEnum.S2C_CREATE_ROLE_NAME_EXIST);
+                return;
+            }
+            session.Send(NetOpcodes_S2CEnum.S2C_CREATE_ROLE_RESP, Summary(role));
+        }
+
+        private void Enter(GameSession session, C2SEnter req)
+        {
+            if (!LoggedIn(session))
+            {
+                return;
+            }
+            Role role = m_State.FindRole(session.Account, req.role_id);
+            if (role == null)
+            {
+                Error(session, ErrorNoRole);
+                return;
+            }
+            session.Role = role;
+
+            PBString arena = new PBString();
+            arena.str_value = string.Join(",", m_Settings.ArenaFiles);
+            session.Send(NetOpcodes_S2CEnum.S2C_ARENA_INFO, arena);
+
+            S2CEnterResp resp = new S2CEnterResp();
+            resp.data = EnterData.Make(role);
+            session.Send(NetOpcodes_S2CEnum.S2C_ENTER_RESP, resp);
+
+            CityEnter(session, role.CityId);
+        }
+
+        private void CityEnter(GameSession session, int cityId)
+        {
+            if (session.Role == null)
+            {
+                return;
+            }
+            session.Role.CityId = cityId;
+            S2CCityEnter resp = new S2CCityEnter();
+            resp.city_id = cityId;
+            resp.position = new PBVector3();
+            session.Send(NetOpcodes_S2CEnum.S2C_CITY_ENTER, resp);
+        }
+
+        private bool LoggedIn(GameSession session)
+        {
+            if (session.Account == null)
+            {
+                Error(session, ErrorNotLoggedIn);
+                return false;
+            }
+            return true;
+        }
+
+        private void Error(GameSession session, int code)
+        {
+            S2CErrorCode resp = new S2CErrorCode();
+            resp.error_code = code;
+            session.Send(NetOpcodes_S2CEnum.S2C_ERROR_CODE, resp);
+        }
+
+        private static S2CPassport Passport(Account account)
+        {
+            S2CPassport passport = new S2CPassport();
+            passport.user_name = account.UserName;
+            passport.password = account.Password;
+            passport.user_type = account.UserType;
+            passport.user_id = account.UserId;
+            passport.bind = account.Bind;
+            return passport;
+        }
+
+        private static PBRoleSummary Summary(Role role)
+        {
+            PBRoleSummary summary = new PBRoleSummary();
+            summary.role_id = role.RoleId;
+            summary.role_name = role.Name;
+            summary.occupation = role.Occupation;
+            summary.level = role.Level;
+            summary.create_time = role.CreateTime;
+            return summary;
+        }
+    }
+}

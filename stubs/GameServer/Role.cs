@@ -1,0 +1,18 @@
+// A plain stand-in for the game's servers: one role, kept in memory.
+using System.Collections.Generic;
+
+namespace GameServer
+{
+    public class Role
+    {
+        public long RoleId;
+        public long UserId;
+        public string Name;
+        public int Occupation;
+        public int Level = 1;
+        public long CreateTime;
+        public int GatewayBorn;
+        public int CityId;
+        public List<int> PassedScenes = new List<int>();
+    }
+}

@@ -1,0 +1,168 @@
+// A plain stand-in for the game's servers: the accounts and roles, kept in memory.
+using System;
+using System.Collections.Generic;
+
+namespace GameServer
+{
+    /// <summary>
+    /// Every member may be called from any session's thread.
+    /// </summary>
+    public class ServerState
+    {
+        private static readonly string[] NameHeads = { "Ar", "Bel", "Cor", "Dal", "Ed", "Fen", "Gal", "Hal", "Ir", "Jor", "Kel", "Lor", "Mar", "Nel", "Or", "Per", "Ril", "Sel", "Tor", "Val" };
+        private static readonly string[] NameTails = { "an", "dor", "en", "ia", "in", "is", "on", "or", "ra", "wen" };
+
+        private object m_Lock = new object();
+        private List<Account> m_Accounts = new List<Account>();
+        private HashSet<string> m_ReservedNames = new HashSet<string>();
+        private Random m_Random = new Random();
+        private long m_NextSessionId = 1;
+        private long m_NextUserId = 10001;
+        private long m_NextRoleId = 1000001;
+
+        public long NewSessionId()
+        {
+            lock (m_Lock)
+            {
+                return m_NextSessionId++;
+            }
+        }
+
+        /// <summary>
+        /// A new account for a device that has none: a name and password of the server's making.
+        /// </summary>
+        public Account CreateDeviceAccount(int userType)
+        {
+            lock (m_Lock)
+            {
+                Account account = new Account();
+                account.UserId = m_NextUserId++;
+                account.UserName = "device" + account.UserId;
+                account.Password = m_Random.Next(0x10000000, int.MaxValue).ToString("x8");
+                account.UserType = userType;
+                m_Accounts.Add(account);
+                return account;
+            }
+        }
+
+        /// <summary>
+        /// The account with this name and password, or null.
+        /// </summary>
+        public Account Auth(string userName, string password)
+        {
+            lock (m_Lock)
+            {
+                foreach (Account account in m_Accounts)
+                {
+                    if (account.UserName == userName)
+                    {
+                        return account.Password == password ? account : null;
+                    }
+                }
+                return null;
+            }
+        }
+
+        public List<Role> RolesOf(Account account)
+        {
+            lock (m_Lock)
+            {
+                return new List<Role>(account.Roles);
+            }
+        }
+
+        public int RoleCount()
+        {
+            lock (m_Lock)
+            {
+                int count = 0;
+                foreach (Account account in m_Accounts)
+                {
+                    count += account.Roles.Count;
+                }
+                return count;
+            }
+        }
+
+        /// <summary>
+        /// A name no role holds and no other session has been offered; it stays reserved until
+        /// released.
+        /// </summary>
+        public string ReserveRandomName()
+        {
+            lock (m_Lock)
+            {
+                while (true)
+                {
+                    string name = NameHeads[m_Random.Next(NameHeads.Length)] + NameTails[m_Random.Next(NameTails.Length)];
+                    if (m_Random.Next(2) == 1)
+                    {
+                        name += m_Random.Next(10, 100);
+                    }
+                    if (!m_ReservedNames.Contains(name) && !NameTaken(name))
+                    {
+                        m_ReservedNames.Add(name);
+                        return name;
+                    }
+                }
+            }
+        }
+
+        public void ReleaseName(string name)
+        {
+            lock (m_Lock)
+            {
+                m_ReservedNames.Remove(name);
+            }
+        }
+
+        /// <summary>
+        /// Null when another role already holds the name.
+        /// </summary>
+        public Role CreateRole(Account account, string name, int occupation, int gatewayBorn, int cityId, IList<int> passedScenes)
+        {
+            lock (m_Lock)
+            {
+                if (NameTaken(name))
+                {
+                    return null;
+                }
+                m_ReservedNames.Remove(name);
+                Role role = new Role();
+                role.RoleId = m_NextRoleId++;
+                role.UserId = account.UserId;
+                role.Name = name;
+                role.Occupation = occupation;
+                role.GatewayBorn = gatewayBorn;
+                role.CityId = cityId;
+                role.CreateTime = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+                role.PassedScenes.AddRange(passedScenes);
+                account.Roles.Add(role);
+                return role;
+            }
+        }
+
+        public Role FindRole(Account account, long roleId)
+        {
+            lock (m_Lock)
+            {
+                return account.Roles.Find(r => r.RoleId == roleId);
+            }
+        }
+
+        private bool NameTaken(string name)
+        {
+            foreach (Account account in m_Accounts)
+            {
+                foreach (Role role in account.Roles)
+                {
+                    if (role.Name == name)
+                    {
+                        return true;
+                    }
+                }
+            }
+            return false;
+        }
+    }
+}
