@@ -161,12 +161,12 @@ public class AwardGuide : MonoBehaviour {
             {
                 int minType = CDataMgr.DB_Award.GetData<int>(item.ID, WDB_AwardTableField.MinRewardType);
                 // For these two reward types the client flags replace the result of SetDataWithID.
-                if (minType == (int)WDB_Enum.RewardType.Exten)
+                if (minType == (int)AwardMinType.Award_Type_Growup)
                 {
                     mTarget = item.gameObject;
                     show = Client.Instance.isShowGrowUp;
                 }
-                if (minType == (int)WDB_Enum.RewardType.OpenSerAward)
+                if (minType == (int)AwardMinType.Award_Type_OpenServer)
                 {
                     show = Client.Instance.isShowOpenServer;
                 }

@@ -322,7 +322,7 @@ public class CityControl : MonoBehaviour
                 WDBSheetLine line = CDataMgr.Effects.GetData((int)effectId);
                 if (line != null)
                 {
-                    string effectClip = line.GetData<string>(WDB_EffectField.Prefab);
+                    string effectClip = line.GetData<string>(WDB_Effects.Name);
                     effectClip = BundleManager.GetDownLoadAssetPath(effectClip);
                     effectClips.Add(effectClip);
                 }

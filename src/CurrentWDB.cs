@@ -225,6 +225,18 @@ public class WDB_GameConfig
 	public static readonly int Name;
 	public static readonly int Param;
 	public static readonly int Param2;
+	public enum Key
+	{
+		EquipFurbishQuestId = 407,
+		EquipResolveLevel = 408,
+		ItemMergeLevel = 409,
+	}
+	public enum eExpression
+	{
+		SceneThroughExtend = 410,
+		SceneThroughResetMinCost = 411,
+		SceneThroughResetAddCost = 412,
+	}
 	static WDB_GameConfig()
 	{
 		WDBData wDBData = CDataMgr.GameConfig;

@@ -232,39 +232,39 @@ public class Helper
         {
             case AwardType.AT_EXP:
                 // 经验
-                icon = CDataMgr.RewardTypeIcon.GetDataByNumber<string>(0, (int)WDB_RewardTypeIconField.ResourcePath);
+                icon = CDataMgr.RewardTypeIcon.GetDataByNumber<string>(0, CRewardTypeIconField.I_Icon);
                 break;
             case AwardType.AT_Money:
                 // 金币s
-                icon = CDataMgr.RewardTypeIcon.GetDataByNumber<string>(1, (int)WDB_RewardTypeIconField.ResourcePath);
+                icon = CDataMgr.RewardTypeIcon.GetDataByNumber<string>(1, CRewardTypeIconField.I_Icon);
                 break;
             case AwardType.AT_Item:
                 // 物品
-                icon = CDataMgr.RewardTypeIcon.GetDataByNumber<string>(7, (int)WDB_RewardTypeIconField.ResourcePath);
+                icon = CDataMgr.RewardTypeIcon.GetDataByNumber<string>(7, CRewardTypeIconField.I_Icon);
                 break;
             case AwardType.AT_Honour:
                 // 荣誉
-                icon = CDataMgr.RewardTypeIcon.GetDataByNumber<string>(2, (int)WDB_RewardTypeIconField.ResourcePath);
+                icon = CDataMgr.RewardTypeIcon.GetDataByNumber<string>(2, CRewardTypeIconField.I_Icon);
                 break;
             case AwardType.AT_DragonStone:
                 // 龙石
-                icon = CDataMgr.RewardTypeIcon.GetDataByNumber<string>(3, (int)WDB_RewardTypeIconField.ResourcePath);
+                icon = CDataMgr.RewardTypeIcon.GetDataByNumber<string>(3, CRewardTypeIconField.I_Icon);
                 break;
             case AwardType.AT_Diamond:
                 // 钻石
-                icon = CDataMgr.RewardTypeIcon.GetDataByNumber<string>(4, (int)WDB_RewardTypeIconField.ResourcePath);
+                icon = CDataMgr.RewardTypeIcon.GetDataByNumber<string>(4, CRewardTypeIconField.I_Icon);
                 break;
             case AwardType.AT_Prestige:
                 // 声望
-                icon = CDataMgr.RewardTypeIcon.GetDataByNumber<string>(5, (int)WDB_RewardTypeIconField.ResourcePath);
+                icon = CDataMgr.RewardTypeIcon.GetDataByNumber<string>(5, CRewardTypeIconField.I_Icon);
                 break;
             case AwardType.AT_Tili:
                 // 体力
-                icon = CDataMgr.RewardTypeIcon.GetDataByNumber<string>(6, (int)WDB_RewardTypeIconField.ResourcePath);
+                icon = CDataMgr.RewardTypeIcon.GetDataByNumber<string>(6, CRewardTypeIconField.I_Icon);
                 break;
             case AwardType.AT_Luck:
                 // 运气
-                icon = CDataMgr.RewardTypeIcon.GetDataByNumber<string>(7, (int)WDB_RewardTypeIconField.ResourcePath);
+                icon = CDataMgr.RewardTypeIcon.GetDataByNumber<string>(7, CRewardTypeIconField.I_Icon);
                 break;
         }
 

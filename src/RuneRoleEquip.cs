@@ -162,7 +162,7 @@ public class RuneRoleEquip : MonoBehaviour
             {
                 string tex_path = null;
 
-                TableDataBase itemtb = CDataMgr.Equip;
+                WDBData itemtb = CDataMgr.Equip;
                 int tid = weapon.GetID();
                 WDBSheetLine line = itemtb.GetData(tid);
                 if (line != null)

@@ -178,6 +178,13 @@ public class WDBData
         return line.GetData(field);
     }
 
+    public object GetData(int id, string fieldName)
+    {
+        int field;
+        GetFieldByName(fieldName, out field);
+        return GetData(id, field);
+    }
+
     public T GetData<T>(int id, int field)
     {
         WDBSheetLine line = GetData(id);
@@ -187,6 +194,13 @@ public class WDBData
             return createInstance<T>();
         }
         return line.GetData<T>(field);
+    }
+
+    public T GetData<T>(int id, string fieldName)
+    {
+        int field;
+        GetFieldByName(fieldName, out field);
+        return GetData<T>(id, field);
     }
 
     public WDBSheetLine GetDataByNumber(int number)

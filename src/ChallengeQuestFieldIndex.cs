@@ -1,0 +1,42 @@
+/// <summary>
+/// Column positions of the ChallengeQuest table, which is read by position. Each condition takes
+/// five columns and each award three.
+/// </summary>
+public enum ChallengeQuestFieldIndex
+{
+    ID,
+    QuestTitle,
+    QuestDesc,
+    NeedLevel,
+    NeedOccupation,
+    PreQuest,
+    Condition1_Type,
+    Condition1_Value1,
+    Condition1_Value2,
+    Condition1_Value3,
+    Condition1_Desc,
+    Condition2_Type,
+    Condition2_Value1,
+    Condition2_Value2,
+    Condition2_Value3,
+    Condition2_Desc,
+    Condition3_Type,
+    Condition3_Value1,
+    Condition3_Value2,
+    Condition3_Value3,
+    Condition3_Desc,
+    Condition4_Type,
+    Condition4_Value1,
+    Condition4_Value2,
+    Condition4_Value3,
+    Condition4_Desc,
+    Award1_HaveAward,
+    Award1_ItemID,
+    Award1_Count,
+    Award2_HaveAward,
+    Award2_ItemID,
+    Award2_Count,
+    Award3_HaveAward,
+    Award3_ItemID,
+    Award3_Count,
+}
