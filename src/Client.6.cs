@@ -620,7 +620,7 @@ public partial class Client : Singleton<Client>
     public delegate void OnTimeOver(float time);
     public delegate void OnRevengeBuyCount();
     public delegate void OnAwardDailyStamina(int stamina);
-    public delegate void OnConvoyRevengeData(List<PBConvoyBattleResult> battleResults);
+    public delegate void OnConvoyRevengeData(List<PBBattleResult> battleResults);
     public delegate void OnConvoyRefreshMap(List<PBConvoyPlayer> players);
     public delegate void OnConvoyMainInfo(S2CConvoyInfo info);
     public delegate void OnConvoyRewards(S2CConvoyInfo pack);
@@ -643,7 +643,7 @@ public partial class Client : Singleton<Client>
     public delegate void OnConstellationUp(PBConstellationLevel data);
     public delegate void OnBalanceShop(NewShopData newData);
     public delegate void OnBalanceShopBuy(int id);
-    public delegate void OnLoginAwardsUpdate(List<PBLoginDay> items);
+    public delegate void OnLoginAwardsUpdate(List<PBLoginDaysXml> items);
     public delegate void OnLoginAwardGainSucc(int gainDays);
     public delegate void OnMercenarySoulOpen(int slotId);
     public delegate void OnMercenarySoulAttr(PlayerBattleAttr attr);

@@ -512,7 +512,7 @@ public partial class Client : Singleton<Client>
         }
     }
 
-    public static void DoConvoyRevengeData(List<PBConvoyBattleResult> battleResults)
+    public static void DoConvoyRevengeData(List<PBBattleResult> battleResults)
     {
         if (Client.Instance.ConvoyRevengeData != null)
         {
@@ -744,10 +744,18 @@ public partial class Client : Singleton<Client>
         }
     }
 
-    public static void DoEquipMasterShow(int resonanceLevel, List<MasterData> data)
+    public static void DoEquipMasterShow(int resonanceLevel, List<S2CEquipMasterItem> items)
     {
         if (Client.Instance.EquipMasterShow != null)
         {
+            List<MasterData> data = new List<MasterData>();
+            foreach (S2CEquipMasterItem item in items)
+            {
+                MasterData master = new MasterData();
+                master.Pos = item.pos;
+                master.Level = item.level;
+                data.Add(master);
+            }
             Client.Instance.EquipMasterShow(resonanceLevel, data);
         }
     }
@@ -1680,7 +1688,7 @@ public partial class Client : Singleton<Client>
         }
     }
 
-    public static void DoLoginAwardsUpdate(List<PBLoginDay> items)
+    public static void DoLoginAwardsUpdate(List<PBLoginDaysXml> items)
     {
         if (Client.Instance.LoginAwardsUpdate != null)
         {

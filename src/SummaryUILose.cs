@@ -1,4 +1,5 @@
 using UnityEngine;
+using net_protocol;
 
 public class SummaryUILose : MonoBehaviour
 {

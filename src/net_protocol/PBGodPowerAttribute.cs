@@ -46,10 +46,10 @@ namespace net_protocol
             set { _pos = value; }
         }
 
-        private string _powerId = "";
-        [ProtoMember(5, IsRequired = false, Name=@"powerId", DataFormat = DataFormat.Default)]
-        [DefaultValue("")]
-        public string powerId
+        private int _powerId = default(int);
+        [ProtoMember(5, IsRequired = false, Name=@"powerId", DataFormat = DataFormat.TwosComplement)]
+        [DefaultValue(default(int))]
+        public int powerId
         {
             get { return _powerId; }
             set { _powerId = value; }

@@ -28,10 +28,10 @@ namespace net_protocol
             set { _order = value; }
         }
 
-        private int _tower_id = default(int);
+        private long _tower_id = default(long);
         [ProtoMember(3, IsRequired = false, Name=@"tower_id", DataFormat = DataFormat.TwosComplement)]
-        [DefaultValue(default(int))]
-        public int tower_id
+        [DefaultValue(default(long))]
+        public long tower_id
         {
             get { return _tower_id; }
             set { _tower_id = value; }

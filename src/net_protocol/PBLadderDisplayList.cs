@@ -10,9 +10,9 @@ namespace net_protocol
     {
         public PBLadderDisplayList() {}
 
-        private readonly List<PlayerAttr> _items = new List<PlayerAttr>();
+        private readonly List<PBLadderDisplay> _items = new List<PBLadderDisplay>();
         [ProtoMember(1, Name=@"items", DataFormat = DataFormat.Default)]
-        public List<PlayerAttr> items
+        public List<PBLadderDisplay> items
         {
             get { return _items; }
         }

@@ -50,8 +50,26 @@ namespace net_protocol
             set { _duration = value; }
         }
 
+        private ItemData _item_data = null;
+        [ProtoMember(3, IsRequired = false, Name=@"item_data", DataFormat = DataFormat.Default)]
+        [DefaultValue(null)]
+        public ItemData item_data
+        {
+            get { return _item_data; }
+            set { _item_data = value; }
+        }
+
+        private long _item_id = default(long);
+        [ProtoMember(4, IsRequired = false, Name=@"item_id", DataFormat = DataFormat.TwosComplement)]
+        [DefaultValue(default(long))]
+        public long item_id
+        {
+            get { return _item_id; }
+            set { _item_id = value; }
+        }
+
         private string _message = "";
-        [ProtoMember(3, IsRequired = false, Name=@"message", DataFormat = DataFormat.Default)]
+        [ProtoMember(5, IsRequired = false, Name=@"message", DataFormat = DataFormat.Default)]
         [DefaultValue("")]
         public string message
         {
@@ -60,7 +78,7 @@ namespace net_protocol
         }
 
         private ChatMessageType _message_type = ChatMessageType.System;
-        [ProtoMember(4, IsRequired = false, Name=@"message_type", DataFormat = DataFormat.TwosComplement)]
+        [ProtoMember(6, IsRequired = false, Name=@"message_type", DataFormat = DataFormat.TwosComplement)]
         [DefaultValue(ChatMessageType.System)]
         public ChatMessageType message_type
         {
@@ -69,7 +87,7 @@ namespace net_protocol
         }
 
         private string _receive_role_name = "";
-        [ProtoMember(5, IsRequired = false, Name=@"receive_role_name", DataFormat = DataFormat.Default)]
+        [ProtoMember(7, IsRequired = false, Name=@"receive_role_name", DataFormat = DataFormat.Default)]
         [DefaultValue("")]
         public string receive_role_name
         {
@@ -78,7 +96,7 @@ namespace net_protocol
         }
 
         private int _room_id = default(int);
-        [ProtoMember(6, IsRequired = false, Name=@"room_id", DataFormat = DataFormat.TwosComplement)]
+        [ProtoMember(8, IsRequired = false, Name=@"room_id", DataFormat = DataFormat.TwosComplement)]
         [DefaultValue(default(int))]
         public int room_id
         {
@@ -87,7 +105,7 @@ namespace net_protocol
         }
 
         private int _room_type = default(int);
-        [ProtoMember(7, IsRequired = false, Name=@"room_type", DataFormat = DataFormat.TwosComplement)]
+        [ProtoMember(9, IsRequired = false, Name=@"room_type", DataFormat = DataFormat.TwosComplement)]
         [DefaultValue(default(int))]
         public int room_type
         {
@@ -95,8 +113,17 @@ namespace net_protocol
             set { _room_type = value; }
         }
 
+        private int _scene_id = default(int);
+        [ProtoMember(10, IsRequired = false, Name=@"scene_id", DataFormat = DataFormat.TwosComplement)]
+        [DefaultValue(default(int))]
+        public int scene_id
+        {
+            get { return _scene_id; }
+            set { _scene_id = value; }
+        }
+
         private long _send_role_id = default(long);
-        [ProtoMember(8, IsRequired = false, Name=@"send_role_id", DataFormat = DataFormat.TwosComplement)]
+        [ProtoMember(11, IsRequired = false, Name=@"send_role_id", DataFormat = DataFormat.TwosComplement)]
         [DefaultValue(default(long))]
         public long send_role_id
         {
@@ -105,7 +132,7 @@ namespace net_protocol
         }
 
         private string _send_role_name = "";
-        [ProtoMember(9, IsRequired = false, Name=@"send_role_name", DataFormat = DataFormat.Default)]
+        [ProtoMember(12, IsRequired = false, Name=@"send_role_name", DataFormat = DataFormat.Default)]
         [DefaultValue("")]
         public string send_role_name
         {
@@ -114,7 +141,7 @@ namespace net_protocol
         }
 
         private int _send_role_vip = default(int);
-        [ProtoMember(10, IsRequired = false, Name=@"send_role_vip", DataFormat = DataFormat.TwosComplement)]
+        [ProtoMember(13, IsRequired = false, Name=@"send_role_vip", DataFormat = DataFormat.TwosComplement)]
         [DefaultValue(default(int))]
         public int send_role_vip
         {

@@ -10,19 +10,19 @@ namespace net_protocol
     {
         public S2CHeroTowerKillMessage() {}
 
-        private int _dead_id = default(int);
+        private long _dead_id = default(long);
         [ProtoMember(1, IsRequired = false, Name=@"dead_id", DataFormat = DataFormat.TwosComplement)]
-        [DefaultValue(default(int))]
-        public int dead_id
+        [DefaultValue(default(long))]
+        public long dead_id
         {
             get { return _dead_id; }
             set { _dead_id = value; }
         }
 
-        private int _killer_id = default(int);
+        private long _killer_id = default(long);
         [ProtoMember(2, IsRequired = false, Name=@"killer_id", DataFormat = DataFormat.TwosComplement)]
-        [DefaultValue(default(int))]
-        public int killer_id
+        [DefaultValue(default(long))]
+        public long killer_id
         {
             get { return _killer_id; }
             set { _killer_id = value; }

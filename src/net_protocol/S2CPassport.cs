@@ -10,19 +10,19 @@ namespace net_protocol
     {
         public S2CPassport() {}
 
-        private bool _bind = default(bool);
-        [ProtoMember(1, IsRequired = false, Name=@"bind", DataFormat = DataFormat.Default)]
-        [DefaultValue(default(bool))]
-        public bool bind
+        private int _bind = default(int);
+        [ProtoMember(1, IsRequired = false, Name=@"bind", DataFormat = DataFormat.TwosComplement)]
+        [DefaultValue(default(int))]
+        public int bind
         {
             get { return _bind; }
             set { _bind = value; }
         }
 
-        private bool _isGM = default(bool);
-        [ProtoMember(2, IsRequired = false, Name=@"isGM", DataFormat = DataFormat.Default)]
-        [DefaultValue(default(bool))]
-        public bool isGM
+        private int _isGM = default(int);
+        [ProtoMember(2, IsRequired = false, Name=@"isGM", DataFormat = DataFormat.TwosComplement)]
+        [DefaultValue(default(int))]
+        public int isGM
         {
             get { return _isGM; }
             set { _isGM = value; }

@@ -10,6 +10,13 @@ namespace net_protocol
     {
         public S2CRingInfo() {}
 
+        private readonly List<PBRing> _ring_list = new List<PBRing>();
+        [ProtoMember(1, Name=@"ring_list", DataFormat = DataFormat.Default)]
+        public List<PBRing> ring_list
+        {
+            get { return _ring_list; }
+        }
+
         private global::ProtoBuf.IExtension extensionObject;
         global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
         { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }

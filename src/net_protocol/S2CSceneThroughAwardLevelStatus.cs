@@ -10,10 +10,10 @@ namespace net_protocol
     {
         public S2CSceneThroughAwardLevelStatus() {}
 
-        private bool _isAward = default(bool);
-        [ProtoMember(1, IsRequired = false, Name=@"isAward", DataFormat = DataFormat.Default)]
-        [DefaultValue(default(bool))]
-        public bool isAward
+        private int _isAward = default(int);
+        [ProtoMember(1, IsRequired = false, Name=@"isAward", DataFormat = DataFormat.TwosComplement)]
+        [DefaultValue(default(int))]
+        public int isAward
         {
             get { return _isAward; }
             set { _isAward = value; }
