@@ -19,10 +19,10 @@ namespace net_protocol
             set { _bind_name_flag = value; }
         }
 
-        private int _create_time = default(int);
+        private long _create_time = default(long);
         [ProtoMember(2, IsRequired = false, Name=@"create_time", DataFormat = DataFormat.TwosComplement)]
-        [DefaultValue(default(int))]
-        public int create_time
+        [DefaultValue(default(long))]
+        public long create_time
         {
             get { return _create_time; }
             set { _create_time = value; }
