@@ -3,7 +3,6 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum CameraClearFlags { Skybox = 1, SolidColor = 2, Depth = 3, Nothing = 4 }
 
     public sealed class Camera : Behaviour
     {
@@ -14,9 +13,6 @@ namespace UnityEngine
         public float farClipPlane { get; set; } = 1000f;
         public float depth { get; set; }
         public int cullingMask { get; set; } = -1;
-        public int eventMask { get; set; } = -1;
-        public CameraClearFlags clearFlags { get; set; } = CameraClearFlags.Skybox;
-        public Color backgroundColor { get; set; } = new Color(0.19f, 0.3f, 0.47f, 0f);
         public RenderTexture targetTexture { get; set; }
         public Rect rect { get; set; } = new Rect(0f, 0f, 1f, 1f);
 
@@ -30,12 +26,23 @@ namespace UnityEngine
         public float pixelHeight { get { return targetTexture != null ? targetTexture.height : pixelRect.height; } }
         public float aspect { get { return pixelHeight > 0f ? pixelWidth / pixelHeight : 1f; } }
 
+        // World to camera space, which looks down -z as OpenGL does.
+        public Matrix4x4 worldToCameraMatrix
+        {
+            get
+            {
+                Matrix4x4 m = Matrix4x4.TRS(transform.position, transform.rotation, Vector3.one).inverse;
+                m.m20 = -m.m20; m.m21 = -m.m21; m.m22 = -m.m22; m.m23 = -m.m23;
+                return m;
+            }
+        }
+
         public static Camera main
         {
             get
             {
                 foreach (Camera c in allCameras)
-                    if (c.CompareTag("MainCamera")) return c;
+                    if (c.tag == "MainCamera") return c;
                 return null;
             }
         }
@@ -93,7 +100,6 @@ namespace UnityEngine
             return new Ray(transform.position, ScreenToWorldPoint(new Vector3(position.x, position.y, 1f)) - transform.position);
         }
 
-        public Ray ViewportPointToRay(Vector3 position) { return ScreenPointToRay(ViewportToScreenPoint(position)); }
 
         public void Render() { }
     }
