@@ -79,7 +79,7 @@ namespace UnityEngine
 
         internal static void Send(GameObject go, string name, object value, SendMessageOptions options)
         {
-            NoReceiver(go, name, options, SendTo(go, name, value, value != null));
+            NoReceiver(go, name, options, go.activeInHierarchy && SendTo(go, name, value, value != null));
         }
 
         internal static void Upwards(GameObject go, string name, object value, SendMessageOptions options)
