@@ -14,7 +14,6 @@ namespace UnityEngine
         public static float realtimeSinceStartup { get { return s_Unscaled; } }
         public static float timeSinceLevelLoad { get { return s_Time - s_LevelLoadTime; } }
         public static float fixedDeltaTime { get; set; } = 0.02f;
-        public static float maximumDeltaTime { get; set; } = 0.3333333f;
         public static float timeScale { get; set; } = 1f;
         public static int frameCount { get { return s_FrameCount; } }
 
@@ -23,7 +22,7 @@ namespace UnityEngine
             s_FrameCount++;
             s_UnscaledDelta = dt;
             s_Unscaled += dt;
-            s_DeltaTime = Mathf.Min(dt, maximumDeltaTime) * timeScale;
+            s_DeltaTime = dt * timeScale;
             s_Time += s_DeltaTime;
         }
 
