@@ -3,7 +3,7 @@ namespace UnityEngine
 {
     public static class Time
     {
-        static float s_Time, s_Unscaled, s_DeltaTime, s_UnscaledDelta;
+        static float s_Time, s_Unscaled, s_DeltaTime;
         internal static float s_FixedTime, s_LevelLoadTime;
         internal static bool s_InFixed;
         static int s_FrameCount;
@@ -20,7 +20,6 @@ namespace UnityEngine
         internal static void Advance(float dt)
         {
             s_FrameCount++;
-            s_UnscaledDelta = dt;
             s_Unscaled += dt;
             s_DeltaTime = dt * timeScale;
             s_Time += s_DeltaTime;
@@ -28,7 +27,7 @@ namespace UnityEngine
 
         internal static void Reset()
         {
-            s_Time = s_Unscaled = s_DeltaTime = s_UnscaledDelta = s_FixedTime = s_LevelLoadTime = 0f;
+            s_Time = s_Unscaled = s_DeltaTime = s_FixedTime = s_LevelLoadTime = 0f;
             s_FrameCount = 0;
             timeScale = 1f;
         }
