@@ -1,0 +1,55 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+public class DataTests
+{
+    static string AssetsRoot()
+    {
+        string dir = AppContext.BaseDirectory;
+        while (!Directory.Exists(Path.Combine(dir, "assets", "StreamingAssets")))
+        {
+            dir = Path.GetDirectoryName(dir);
+        }
+        return Path.Combine(dir, "assets");
+    }
+
+    static WDBData LoadShippedTable(string name)
+    {
+        string cache = Path.Combine(Path.GetTempPath(), "data-tests-" + Guid.NewGuid().ToString("N"));
+        AssetPacker.Pack(AssetsRoot(), cache);
+
+        string dataUrl = Path.Combine(cache, "data.as");
+        Seven7z.DeCompressLzmaFile(dataUrl, dataUrl + ".as", false);
+        Singleton<DataLoader>.Instance.InitData(AssetBundle.CreateFromFile(dataUrl + ".as"));
+        Directory.Delete(cache, true);
+
+        TextAsset ndb = Singleton<DataLoader>.Instance.LoadData("Data/" + name + ".ndb") as TextAsset;
+        WDBData table = new WDBData();
+        Assert.True(table.LoadNDB(ndb.bytes, null));
+        return table;
+    }
+
+    [Fact]
+    public void ShippedTextsGiveTheProfessionNameTheCreateRoleScreenShows()
+    {
+        WDBData texts = LoadShippedTable("Texts");
+
+        int text;
+        Assert.True(texts.GetFieldByName("Text", out text));
+        Assert.Equal("Boxer", texts.GetData<string>(2 + 1030, text));
+    }
+
+    [Fact]
+    public void AColumnATableLacksReadsAsTheDefault()
+    {
+        WDBData players = LoadShippedTable("Players");
+
+        int missing;
+        Assert.False(players.GetFieldByName("NoSuchColumn", out missing));
+        Assert.Null(players.GetData(1, missing));
+        Assert.Equal(0, players.GetData<int>(1, missing));
+        Assert.Equal(string.Empty, players.GetData<string>(99, 1));
+    }
+}
