@@ -36,6 +36,11 @@ public partial class Client : Singleton<Client>
         set { Singleton<Client>.Instance.m_AwardBtnsVisiableStatus = value; }
     }
 
+    private static void print(object message)
+    {
+        Debug.Log(message);
+    }
+
     public static bool BroadCastMessage(int s2cId, byte[] data)
     {
         return NetWork.SendNetMessage(NetOpcodes_C2SEnum.C2S_ROOM_BROADCAST, s2cId, data);
@@ -98,9 +103,14 @@ public partial class Client : Singleton<Client>
         DoTishiCentreSimple((int)textId, color);
     }
 
-    public static void DoUINodeShow(string nodeName)
+    public static GameObject DoUINodeShow(string nodeName)
     {
-        DoUINodeShow(nodeName, true);
+        return DoUINodeShow(nodeName, true);
+    }
+
+    public static void DoLoginAwardToolTips(string content, Vector3 postion)
+    {
+        DoLoginAwardToolTips(content, postion, 0);
     }
 
     public void DoEquipImproveHint(CEquipItem equip)
