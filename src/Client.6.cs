@@ -12,7 +12,7 @@ public partial class Client : Singleton<Client>
     public delegate void OnLoginSuccess();
     public delegate void OnShowDailyQuest();
     public delegate void OnAwardLoginGain(int index);
-    public delegate void OnUINodeShow(string nodeName, bool openFlag);
+    public delegate GameObject OnUINodeShow(string nodeName, bool openFlag);
     public delegate void OnRoleListUpdate(bool init);
     public delegate void OnPingTimeResp(long time, long serverTime);
     public delegate void OnChatString(int channal, string str, int color);
