@@ -3,7 +3,7 @@ namespace UnityEngine
 {
     public static class Time
     {
-        static float s_Time, s_Unscaled, s_DeltaTime, s_UnscaledDelta;
+        static float s_Time, s_Unscaled, s_DeltaTime;
         internal static float s_FixedTime, s_LevelLoadTime;
         internal static bool s_InFixed;
         static int s_FrameCount;
@@ -14,22 +14,20 @@ namespace UnityEngine
         public static float realtimeSinceStartup { get { return s_Unscaled; } }
         public static float timeSinceLevelLoad { get { return s_Time - s_LevelLoadTime; } }
         public static float fixedDeltaTime { get; set; } = 0.02f;
-        public static float maximumDeltaTime { get; set; } = 0.3333333f;
         public static float timeScale { get; set; } = 1f;
         public static int frameCount { get { return s_FrameCount; } }
 
         internal static void Advance(float dt)
         {
             s_FrameCount++;
-            s_UnscaledDelta = dt;
             s_Unscaled += dt;
-            s_DeltaTime = Mathf.Min(dt, maximumDeltaTime) * timeScale;
+            s_DeltaTime = dt * timeScale;
             s_Time += s_DeltaTime;
         }
 
         internal static void Reset()
         {
-            s_Time = s_Unscaled = s_DeltaTime = s_UnscaledDelta = s_FixedTime = s_LevelLoadTime = 0f;
+            s_Time = s_Unscaled = s_DeltaTime = s_FixedTime = s_LevelLoadTime = 0f;
             s_FrameCount = 0;
             timeScale = 1f;
         }
