@@ -9,8 +9,8 @@ namespace GameServer
 {
     /// <summary>
     /// Serves the server list (in the form ServerlistAnalyse reads, naming this server's game
-    /// port), the notice document, the update info and the update folder's apk list. Anything else
-    /// is 404.
+    /// port), the notice document, the update info, the update folder's apk list and the pay
+    /// config (no product on sale). Anything else is 404.
     /// </summary>
     public class HttpFileService
     {
@@ -95,6 +95,11 @@ namespace GameServer
             {
                 body = string.Empty;
             }
+            else if (path == "/payconfig")
+            {
+                body = PayConfig();
+                type = "text/xml; charset=utf-8";
+            }
             Console.WriteLine("http: GET " + path + (body == null ? " 404" : " 200"));
 
             HttpListenerResponse response = context.Response;
@@ -123,6 +128,14 @@ namespace GameServer
             sb.AppendFormat("  <subserver name=\"{0}\" start=\"0\" end=\"1\"/>\n", name);
             sb.Append("</serverlist>\n");
             return sb.ToString();
+        }
+
+        /// <summary>
+        /// No product is on sale: nothing can be bought from the stand-in.
+        /// </summary>
+        private string PayConfig()
+        {
+            return "<?xml version=\"1.0\" encoding=\"utf-8\"?>\n<payconfig>\n</payconfig>\n";
         }
 
         /// <summary>

@@ -15,6 +15,11 @@ namespace GameServer
     /// </summary>
     public class LoginHandler
     {
+        //--- error codes, shown by the client as the Texts line of that id
+        public const int ErrorAuthFailed = -100101;
+        public const int ErrorNotLoggedIn = -100102;
+        public const int ErrorNoRole = -100103;
+
         private ServerSettings m_Settings;
         private ServerState m_State;
 

@@ -10,7 +10,9 @@ namespace GameServer
         public string Name;
         public int Occupation;
         public int Level = 1;
-        public long CreateTime;
+        public int Stamina = 100;
+        public int BagSize = 40;
+        public int CreateTime;
         public int GatewayBorn;
         public int CityId;
         public List<int> PassedScenes = new List<int>();

@@ -19,7 +19,7 @@ namespace GameServer
         public int GamePort = 18081;
         public string ServerListPath = "/serverlist";
         public string Version = "0.0.0";
-        public string ServerName = "127.0.0.1";
+        public string ServerName = "Local";
         //--- files under the client's persistentDataPath that the arena-info check may name
         public string[] ArenaFiles = new string[] { "/gameDefine.txt" };
         //--- the city a new role stands in (a row of the City table)

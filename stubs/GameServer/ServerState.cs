@@ -135,7 +135,7 @@ namespace GameServer
                 role.Occupation = occupation;
                 role.GatewayBorn = gatewayBorn;
                 role.CityId = cityId;
-                role.CreateTime = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+                role.CreateTime = (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
                 role.PassedScenes.AddRange(passedScenes);
                 account.Roles.Add(role);
                 return role;
