@@ -1,0 +1,57 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using GEM_NET_LIB;
+using net_protocol;
+using ProtoBuf;
+using Xunit;
+
+public class NetworkTests
+{
+    private class Frames : IReaderHandleMessage
+    {
+        public List<int> Ids = new List<int>();
+        public List<int> Types = new List<int>();
+        public List<byte[]> Bodies = new List<byte[]>();
+
+        public void HandleMessage(int msgID, int data_type, MemoryStream data)
+        {
+            Ids.Add(msgID);
+            Types.Add(data_type);
+            // The struct handlers read the body from the stream's buffer.
+            Bodies.Add(data.GetBuffer().AsSpan(0, (int)data.Length).ToArray());
+        }
+    }
+
+    [Fact]
+    public void ReaderRebuildsEachFrameHoweverTheSocketSplitsThem()
+    {
+        CNetMessageWriter writer = new CNetMessageWriter();
+        MemoryStream proto = new CNetSendMsgBuilder().Serialize(new PBString { str_value = "hi" });
+        byte[] protoBody = proto.ToArray();
+        List<byte> wire = new List<byte>();
+        wire.AddRange(writer.MakeStream(NetOpcodes_S2CEnum.S2C_ARENA_INFO, proto));
+        wire.AddRange(writer.MakeDataStream(NetOpcodes_S2CEnum.S2C_BUFFERS, new byte[] { 1, 2, 3 }));
+        wire.AddRange(writer.MakeStream(NetOpcodes_S2CEnum.S2C_PING_TIME, new MemoryStream()));
+        byte[] all = wire.ToArray();
+
+        for (int split = 1; split < all.Length; split++)
+        {
+            Frames frames = new Frames();
+            CNetMessageReader reader = new CNetMessageReader(frames);
+            // A receive buffer is longer than what it holds: only size bytes count.
+            byte[] chunk = new byte[all.Length + 16];
+            Array.Copy(all, chunk, split);
+            reader.DidReadData(chunk, split);
+            Array.Copy(all, split, chunk, 0, all.Length - split);
+            reader.DidReadData(chunk, all.Length - split);
+
+            Assert.Equal(new[] { NetOpcodes_S2CEnum.S2C_ARENA_INFO, NetOpcodes_S2CEnum.S2C_BUFFERS, NetOpcodes_S2CEnum.S2C_PING_TIME }, frames.Ids);
+            Assert.Equal(new[] { CNetMessageWriter.DATA_TYPE_PROTOBUF, CNetMessageWriter.DATA_TYPE_BYTES, CNetMessageWriter.DATA_TYPE_PROTOBUF }, frames.Types);
+            Assert.Equal(protoBody, frames.Bodies[0]);
+            Assert.Equal(new byte[] { 1, 2, 3 }, frames.Bodies[1]);
+            Assert.Empty(frames.Bodies[2]);
+        }
+        Assert.Equal("hi", Serializer.Deserialize<PBString>(new MemoryStream(protoBody)).str_value);
+    }
+}
