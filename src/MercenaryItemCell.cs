@@ -1,0 +1,6 @@
+/// <summary>
+/// A slot of the mercenary hire list's bag.
+/// </summary>
+public class MercenaryItemCell : EquipBaseItemCell
+{
+}
