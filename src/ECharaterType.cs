@@ -14,11 +14,12 @@ public class ECharaterType
         ET_BOOM_STARS = 10,
     }
 
+    // Scene groups: monsters and the other enemies are 1, the players' side 16.
     public enum EnumCharaterGroup
     {
         Passer_by = 0,
-        Angle = Define.BATTLE_GROUP.ENUM_BATTLE_GROUP_ANGLE,
-        Demon = Define.BATTLE_GROUP.ENUM_BATTLE_GROUP_DEMON,
+        Demon = 1,
+        Angle = 16,
     }
 
     public enum EnumCharacterUnderAttackType

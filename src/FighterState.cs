@@ -1,0 +1,7 @@
+/// <summary>
+/// ActionControl states as the player control compares them.
+/// </summary>
+public enum FighterState
+{
+    Watting = ActionControl.STATE_SCENE_PLAY,
+}
