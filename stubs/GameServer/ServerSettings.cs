@@ -9,7 +9,7 @@ namespace GameServer
     /// client and this server share: the server-list URL there gives the HTTP port and path, and its
     /// version is the one the list announces. The game port is the server's own choice, announced
     /// in the list. Command-line options override: --define FILE, --http-port N, --game-port N,
-    /// --name TEXT.
+    /// --name TEXT; and set what a new role starts with: --city ID, --new-role-scenes ID,ID.
     /// </summary>
     public class ServerSettings
     {
@@ -49,6 +49,16 @@ namespace GameServer
             if (value != null)
             {
                 settings.ServerName = value;
+            }
+            value = Option(args, "--city");
+            if (value != null)
+            {
+                settings.CityId = int.Parse(value);
+            }
+            value = Option(args, "--new-role-scenes");
+            if (value != null)
+            {
+                settings.NewRolePassedScenes = Array.ConvertAll(value.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries), int.Parse);
             }
             return settings;
         }
