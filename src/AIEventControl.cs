@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using ActionStatus = ActionControl.ActionStatus;
 
 public class AIEventControl : MonoBehaviour
 {

@@ -27,6 +27,18 @@ public class ActionControl : MonoBehaviour
 	public const int STATE_INTERMISSION = 11;
 	public const int STATE_DIZZY = 12;
 
+	// The action states under the names the hit handling and the AI use.
+	public static class ActionStatus
+	{
+		public const int Normal = STATE_STAND;
+		public const int ATTACK = STATE_ATTACK;
+		public const int SHOOT = STATE_SKILL;
+		public const int Skill = STATE_SKILL;
+		public const int Flying = STATE_DROPMOVE;
+		public const int Death = STATE_DEAD;
+		public const int Squat = STATE_DIZZY;
+	}
+
 	public const int Command_Stand = 1;
 	public const int Command_Move = 2;
 	public const int Command_Attack = 4;

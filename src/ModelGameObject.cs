@@ -37,6 +37,7 @@ public class ModelGameObject
     public string Name;
     public int Batch;
     public int SceneOrderId;
+    public int GainedDropMoney;
     public bool Valid;
     public bool Disappear;
     public bool CanAttack = true;

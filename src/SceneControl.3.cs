@@ -50,7 +50,7 @@ public partial class SceneControl : MonoBehaviour {
                     if (model.GroupType == Groups.GRoup_Monster && model.ActorType != 3)
                     {
                         model.CUnderAttack.IsAnyProtecting = false;
-                        model.CUnderAttack.AddLifePercent(-100, 0, false);
+                        model.CUnderAttack.AddLifePercent(-100, 0, false, 0);
                     }
                 }
             }
@@ -494,7 +494,7 @@ public partial class SceneControl : MonoBehaviour {
         mIsShowingDialog = true;
     }
     // 显示聊天对话
-    private bool ShowChatDialog(int id, int type, CrossControl ccross)
+    private bool ShowChatDialog(int id, int type, CrossControl ccross = null)
     {
         // Dialogs only appear in PVE, and only while the player holds the quest tied to this
         // scene.

@@ -706,7 +706,7 @@ public partial class SceneControl : MonoBehaviour
 
         // An active gang battle takes precedence over all PvP routing below; a QuitGangGvG invoke
         // scheduled above is still pending.
-        if (SceneType == (int)Scene.Pvp && Client.GangMgr.BattleState != BattleState.None)
+        if (SceneType == (int)Scene.Pvp && Client.GangMgr.BattleState != ENUM_BATTLE_STATE.ENUM_BATTLE_STATE_NONE)
         {
             Client.GangMgr.EnterGangBattleType = ENUM_ENTERGANGBATTLE.ENUM_ENTERGANGBATTLE_PVP;
             Client.NextScene = "GangBattle";

@@ -1038,7 +1038,7 @@ public partial class SceneControl : MonoBehaviour
         {
             mGangGvGControl.HasBeenQuit = true;
             Client.CurrentScene.Type = -1; //用于跳过主角城scene的各种处理(跳过了playScenceInfo函数)
-            Client.CurrentScene.PvpType = (int)EPVPType.E_PVP_null; //用于跳过主角城scene的各种处理(跳过了showppvptwo函数)
+            Client.CurrentScene.PvpType = (int)PVP_TYPE.PVP_NONE; //用于跳过主角城scene的各种处理(跳过了showppvptwo函数)
             Singleton<Client>.Instance.AsyncLoadLevel("GangGvG", EClientState.E_CS_GangGvG);
             Client.GangGvGMgr.Clear();
         }

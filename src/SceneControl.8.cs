@@ -184,7 +184,7 @@ public partial class SceneControl : MonoBehaviour
             mSceneControl.SetLeftRange(mSceneControl.m_iCurrOrder);
             mSceneControl.IsBegin = false;
 
-            int roleBattleGroup = (int)BattleGroup.FirstGroup;
+            int roleBattleGroup = (int)GlobeVar.BattleGroup.FirstGroup;
             // With no players the method returns before base.DoInit runs.
             if (Client.PlayerList == null || Client.PlayerList.Count == 0)
             {
@@ -263,7 +263,7 @@ public partial class SceneControl : MonoBehaviour
             }
             // FirstGroup is always the left side and faces -1, and every other group is on the
             // right and faces 1.
-            bool leftGroup = (player.battle_group == (int)BattleGroup.FirstGroup) ? true : false;
+            bool leftGroup = (player.battle_group == (int)GlobeVar.BattleGroup.FirstGroup) ? true : false;
             int direction = leftGroup ? -1 : 1;
             // Order is the player's position within its own side, counted only over players that
             // reached this method. Players skipped for a bad profession or a missing model take no
@@ -337,7 +337,7 @@ public partial class SceneControl : MonoBehaviour
             mSceneControl.SetLeftRange(mSceneControl.m_iCurrOrder);
             mSceneControl.IsBegin = false;
 
-            int roleBattleGroup = (int)BattleGroup.FirstGroup;
+            int roleBattleGroup = (int)GlobeVar.BattleGroup.FirstGroup;
             if (Client.PlayerList == null || Client.PlayerList.Count == 0)
             {
                 Debug.Log("Client.PlayerList == null");
@@ -408,7 +408,7 @@ public partial class SceneControl : MonoBehaviour
             {
                 offset = 1;
             }
-            bool leftGroup = (player.battle_group == (int)BattleGroup.FirstGroup) ? true : false;
+            bool leftGroup = (player.battle_group == (int)GlobeVar.BattleGroup.FirstGroup) ? true : false;
             int direction = leftGroup ? -1 : 1;
             int order = leftGroup ? leftIndex : rightIndex;
 
@@ -473,7 +473,7 @@ public partial class SceneControl : MonoBehaviour
                     {
                         // Each spirit that is created starts standing, faces right and uses the
                         // Root talk-bubble type.
-                        modelGameObject.CInit.Init((uint)ActionState.Stand, (int)Dir.Right, (int)BornType.None, (int)TalkBubbleType.Root, 1f);
+                        modelGameObject.CInit.Init((int)ActionState.Stand, (int)Dir.Right, (int)BornType.None, (int)TalkBubbleType.Root, 1f);
                     }
                 }
             }
@@ -578,7 +578,7 @@ public partial class SceneControl : MonoBehaviour
                 PlayerAttr player = Client.PlayerList[i];
                 if (player != null)
                 {
-                    bool leftGroup = (player.battle_group == (int)BattleGroup.FirstGroup) ? true : false;
+                    bool leftGroup = (player.battle_group == (int)GlobeVar.BattleGroup.FirstGroup) ? true : false;
                     mSceneControl.mBattleCacheContainer.AddBattleModelsContainer(player.role_id, player.specialIdArray);
 
                     if (mSceneControl.ExitDic == null) { mSceneControl.ExitDic = new Dictionary<long, bool>();}
@@ -632,7 +632,7 @@ public partial class SceneControl : MonoBehaviour
                                 mSceneControl.CreateUIPlayerInfo(mSceneControl.UIRPlayerPanel, offset, player.role_id, monster, count++, false);
                             }
 
-                            int camId = (player.battle_group == (int)BattleGroup.FirstGroup) ? (int)PVPCamID.UserLeft : (int)PVPCamID.UserRight;
+                            int camId = (player.battle_group == (int)GlobeVar.BattleGroup.FirstGroup) ? (int)PVPCamID.UserLeft : (int)PVPCamID.UserRight;
                             // Param2 is a semicolon list, and only its first "x,y" entry is used.
                             List<string> campStrList = StringParser.ParseSemicolonSymbol(CDataMgr.GameConfig.GetData<string>(camId, WDB_GameConfig.Param2));
                             List<string> campPos = StringParser.ParseCommaSymbol(campStrList[0]);
@@ -736,7 +736,7 @@ public partial class SceneControl : MonoBehaviour
                 PlayerAttr player = Client.PlayerList[i];
                 if (player != null)
                 {
-                    bool leftGroup = (player.battle_group == (int)BattleGroup.FirstGroup) ? true : false;
+                    bool leftGroup = (player.battle_group == (int)GlobeVar.BattleGroup.FirstGroup) ? true : false;
                     mSceneControl.mBattleCacheContainer.AddBattleModelsContainer(player.role_id, player.specialIdArray);
 
                     int roleId = Client.GetPlayerByProfession(player.occupation);
@@ -941,7 +941,7 @@ public partial class SceneControl : MonoBehaviour
         /// </summary>
         private Vector3 GetBornPoint(int battleGroup)
         {
-            int camId = (battleGroup == (int)BattleGroup.FirstGroup) ? (int)PVPCamID.UserLeft : (int)PVPCamID.UserRight;
+            int camId = (battleGroup == (int)GlobeVar.BattleGroup.FirstGroup) ? (int)PVPCamID.UserLeft : (int)PVPCamID.UserRight;
             List<string> campStrList = StringParser.ParseSemicolonSymbol(CDataMgr.GameConfig.GetData<string>(camId, WDB_GameConfig.Param2));
 
             // This only logs. Parsing still goes ahead with the first entry.

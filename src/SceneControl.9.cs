@@ -280,6 +280,7 @@ public partial class SceneControl : MonoBehaviour
 
     public Camera2D SceneCamera2D;
     public Camera SceneUICamera;
+    public Camera SceneMainCamera;
     public Transform RootTrans;
     public GameObject CenterObj;
     public GameObject LeftBottom;
@@ -346,7 +347,7 @@ public partial class SceneControl : MonoBehaviour
     private List<AttackEffect> m_lAttackEffects = new List<AttackEffect>();
     private List<ParticleSystem> mTimeScaleNotEffectParticleSystemList = new List<ParticleSystem>();
     private Queue<Vector3> mDropMoneyStructQueue = new Queue<Vector3>();
-    private Dictionary<long, GameObject> PlayerBloodDic;
+    public Dictionary<long, GameObject> PlayerBloodDic;
     public Dictionary<long, bool> ExitDic;
 
     public BattleCacheContainer mBattleCacheContainer = new BattleCacheContainer();

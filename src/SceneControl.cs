@@ -747,7 +747,7 @@ public partial class SceneControl : MonoBehaviour
 			mMonsterDeathInfoListForServer = new List<PBMonsterCount>();
 			mNeedCheckBrushMonster = false;
 			ResumePause();
-			InitScene();
+			InitScene(m_iCurrOrder - 1);
 			// Monster-brush checks run only for solo and for server-driven co-op.
 			if ((SceneType == 1 && Client.CurrentScene.IsPveMoreServer) || SceneType == 0)
 			{
@@ -844,11 +844,11 @@ public partial class SceneControl : MonoBehaviour
 			{
 				if (Client.PlayerList[0].level >= data)
 				{
-					InitRoleMercenary();
+					InitRoleMercenary(true, false);
 				}
 				if (Client.PlayerList[1].level >= data)
 				{
-					InitEnemyMercenary(Client.PlayerList[1]);
+					InitEnemyMercenary(Client.PlayerList[1], true, false);
 				}
 			}
 			else if (Client.PlayerList[1].role_id == Client.ClientRole.role_id)

@@ -117,7 +117,7 @@ public partial class SceneControl : MonoBehaviour
                 int reqLv = CDataMgr.GameConfig.GetData<int>((int)GameConfigDef.CAN_TRANSFORM_PLAYERLV, WDB_GameConfig.Param);
                 if (Client.PlayerList.Count == 1 && Client.PlayerList[0].level >= reqLv)
                 {
-                    InitEnemyMercenary(Client.PlayerList[0]);
+                    InitEnemyMercenary(Client.PlayerList[0], false, false);
                 }
             }
 
@@ -139,7 +139,7 @@ public partial class SceneControl : MonoBehaviour
     /// sized Count / 2 = 2. beginIndex 0 places the side with dir -1 (the left edge); any other
     /// value uses dir 1 (the right edge).
     /// </summary>
-    private void CreatPlayerListInPVP(int beginIndex, int type)
+    private void CreatPlayerListInPVP(int beginIndex, int type = 0)
     {
         if (beginIndex >= 0 && beginIndex < Client.PlayerList.Count)
         {
@@ -155,7 +155,7 @@ public partial class SceneControl : MonoBehaviour
                 if (player != null)
                 {
                     mBattleCacheContainer.AddBattleModelsContainer(player.role_id, player.specialIdArray);
-                    CClientSendMessage.SendBodyInfo(EMoveType.Battle_KING);
+                    CClientSendMessage.SendBodyInfo((int)EArenaInfoType.EU_ARENA_INFO_FILENAME);
                     int playerId = Client.GetPlayerByProfession(player.occupation);
                     if (playerId > 0)
                     {
@@ -206,7 +206,7 @@ public partial class SceneControl : MonoBehaviour
                             // instead of full. Example: life 300 of maxLife 1200 gives a bar at
                             // 0.25. The component gets 300 as current life and 1200 as its
                             // maximum.
-                            if (Client.GangMgr.BattleState != BattleStep.PrepareAttack
+                            if (Client.GangMgr.BattleState != ENUM_BATTLE_STATE.ENUM_BATTLE_STATE_READY
                                 && playerInfo != null)
                             {
                                 PBRoomPlayer rooler = Client.GangMgr.GetRoomPlayer(player.role_id);
@@ -680,7 +680,7 @@ public partial class SceneControl : MonoBehaviour
                 #endregion
                 // Models face away from their dir. One placed at the left edge (dir -1) faces
                 // direction 1.
-                go.CMove.ActionControl.SetDir(dir * -1); //反方向
+                go.CMove.ActionControl.SetDir(dir * -1, 1f); //反方向
                 go.CMove.ActionControl.UpdateDepth();
                 if (HaveCCamera(go))
                 {
@@ -721,7 +721,7 @@ public partial class SceneControl : MonoBehaviour
                         SceneType == (int)FightType.PVE_More ||
                         (SceneType == (int)FightType.PVE && Client.CurrentScene.PveOne_Type == (int)PveOne_BossSceneType.PVE13_Feixian) ||
                         (SceneType == (int)FightType.PVE && Client.CurrentScene.PveOne_Type == (int)PveOne_BossSceneType.PVE08_Dangeon) ||
-                        SceneControl.IsShowScene())
+                        IsShowScene())
                     {
                         Color color = Color.white;
                         PlayerName(go, color);
@@ -730,7 +730,7 @@ public partial class SceneControl : MonoBehaviour
 
                 // In show scenes, friendly players other than the local one are driven by
                 // PlayerAIControl.
-                if (SceneControl.IsShowScene())
+                if (IsShowScene())
                 {
                     if (go.SessionId != Client.ClientRole.role_id)
                     {
@@ -780,7 +780,7 @@ public partial class SceneControl : MonoBehaviour
                 }
                 go.GObject.transform.position = pos;
                 #endregion
-                go.CMove.ActionControl.SetDir(dir * -1); //反方向
+                go.CMove.ActionControl.SetDir(dir * -1, 1f); //反方向
                 go.CMove.ActionControl.UpdateDepth();
                 AddWing(go, sessionId);
                 if (SceneType == (int)FightType.PVE || SceneType == (int)FightType.PVP_MercenaryTrial)

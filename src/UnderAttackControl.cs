@@ -2,6 +2,7 @@ using net_protocol;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
+using ActionStatus = ActionControl.ActionStatus;
 
 public class UnderAttackControl : ControlActionBase
 {
@@ -369,11 +370,11 @@ public class UnderAttackControl : ControlActionBase
             {
                 if (Client.MercenaryMgr.GetBattleMercenaryNum() == 2)
                 {
-                    if (AttackGamObj.SessionId == global::SceneControl._mSelf.MercenaryBattleMgr.MyMercenarySessionId)
+                    if (AttackGamObj.SessionId == global::SceneControl.mSelf.MercenaryBattleMgr.MyMercenarySessionId)
                     {
                         mercenary_slot_id = 0;
                     }
-                    if (AttackGamObj.SessionId == global::SceneControl._mSelf.MercenaryBattleMgr.MyMercenarySessionId2)
+                    if (AttackGamObj.SessionId == global::SceneControl.mSelf.MercenaryBattleMgr.MyMercenarySessionId2)
                     {
                         mercenary_slot_id = 1;
                     }
@@ -420,11 +421,11 @@ public class UnderAttackControl : ControlActionBase
                         {
                             if (Client.MercenaryMgr.GetBattleMercenaryNum() == 2)
                             {
-                                if (AttackGamObj.SessionId == global::SceneControl._mSelf.MercenaryBattleMgr.MyMercenarySessionId)
+                                if (AttackGamObj.SessionId == global::SceneControl.mSelf.MercenaryBattleMgr.MyMercenarySessionId)
                                 {
                                     mercenary_slot_id = 0;
                                 }
-                                if (AttackGamObj.SessionId == global::SceneControl._mSelf.MercenaryBattleMgr.MyMercenarySessionId2)
+                                if (AttackGamObj.SessionId == global::SceneControl.mSelf.MercenaryBattleMgr.MyMercenarySessionId2)
                                 {
                                     mercenary_slot_id = 1;
                                 }
