@@ -114,7 +114,7 @@ public class AIEventControl : MonoBehaviour
                 ModelGameObject model = enume.Current.Value;
                 if (SceneControl.IsHostility(model.GroupType, m_underAttack.GroupType) && model.Valid)
                 {
-                    int dis = AreaMath.GetDis(model.GObject.transform.position, transform.position);
+                    int dis = (int)AreaMath.GetDis(model.GObject.transform.position, transform.position);
                     if (dis <= view)
                     {
                         return true;

@@ -480,7 +480,7 @@ public class BufferControl : ControlActionBase
                 // Flat amount scaled by level. Param_1 100, Param_2 20 and Level 3 give 100 + 2 *
                 // 20 = 140.
                 int result = mModelBuffer.Param_1 + (mModelBuffer.Level - 1) * mModelBuffer.Param_2;
-                mBufferControl.mUnderAttackControl.AddLife(result, 0);
+                mBufferControl.mUnderAttackControl.AddLife(result, 0, true, AddLifeType.FromBuffer);
             }
             mBufferControl.mBufferEffectManager.PlayBufferEffect(mModelBuffer.Param_5, mModelBuffer.Time);
         }
@@ -512,7 +512,7 @@ public class BufferControl : ControlActionBase
                 // zero, so -139.9 becomes -139.
                 int result = (int)((int)mBufferControl.mUnderAttackControl.Data.Life *
                                         ((mModelBuffer.Param_1 + (mModelBuffer.Level - 1) * mModelBuffer.Param_2) / 10000f));
-                mBufferControl.mUnderAttackControl.AddLife(result, 0);
+                mBufferControl.mUnderAttackControl.AddLife(result, 0, true, AddLifeType.FromBuffer);
             }
             mBufferControl.mBufferEffectManager.PlayBufferEffect(mModelBuffer.Param_5, mModelBuffer.Time);
         }
@@ -814,7 +814,7 @@ public class BufferControl : ControlActionBase
                 {
                     ModelGameObject mgo = em.Current.Value;
                     // Only enemy-group objects carrying this buffer's batch number are killed.
-                    if (mgo.GroupType == (int)SceneGroupType.SceneGroupType_Enemy
+                    if (mgo.GroupType == (int)SceneGroupType.EnemyGroup
                         && mgo.Batch == mBatchId)
                     {
                         mgo.CUnderAttack.KillBatchEnemy();
@@ -1097,7 +1097,7 @@ public class BufferControl : ControlActionBase
                     {
                         // Protection is dropped first so the -100% life hit is not blocked.
                         go.CUnderAttack.IsAnyProtecting = false;    // 不能防御任何攻击
-                        go.CUnderAttack.AddLifePercent(-100, 0);    // 造成-100% 伤害
+                        go.CUnderAttack.AddLifePercent(-100, 0, false, AddLifeType.FromBuffer);    // 造成-100% 伤害
                     }
                 }
             }

@@ -309,7 +309,7 @@ public class BulletControl : ControlActionBase
     {
         //只检查同一关卡内的怪物被击
         if (modelGo != null && modelGo.Valid &&
-            m_sSceneControl.IsBelongToCurrentOrder(modelGo) && modelGo.CAction.CurrStatus != BattleState.AIDModelsCreating
+            m_sSceneControl.IsBelongToCurrentOrder(modelGo) && modelGo.CAction.CurrStatus != ActionControl.STATE_SCENE_PLAY
             && !modelGo.CUnderAttack.IsAnyProtecting && m_sSceneControl.AreaMathControl.IsTargetInArea(m_iAreaId,
             dir, mCachedTrans.position, BulletHeight,modelGo))
         {
@@ -475,16 +475,16 @@ public class BulletControl : ControlActionBase
 			
 	        ModelBullet modelBullet = m_sSceneControl.BattleCacheContainer.GetModelBullet(mBulletId, m_CAttack.SessionId);
 			
-	        if (modelBullet.AttackType == (int)BulletAttackType.BuffsAndDamage)
+	        if (modelBullet.AttackType == BulletAttackType.Common)
 	        {
 	            ProcessBuffers(underGamObj);
 	            ProcessDamage(underGamObj, modelBullet, attackArea);
 	        }
-	        else if (modelBullet.AttackType == (int)BulletAttackType.Buffs)
+	        else if (modelBullet.AttackType == BulletAttackType.OnlyBuffers)
 	        {
 	            ProcessBuffers(underGamObj);
 	        }
-	        else if (modelBullet.AttackType == (int)BulletAttackType.Damage)
+	        else if (modelBullet.AttackType == BulletAttackType.OnlyDamage)
 	        {
 	            ProcessDamage(underGamObj, modelBullet, attackArea);
 	        }
@@ -826,7 +826,7 @@ public class BulletControl : ControlActionBase
 			
 
         // 被击飞
-        if (underAttackModelGo.CAction.CurrStatus == BattleState.DeadFly)
+        if (underAttackModelGo.CAction.CurrStatus == ActionControl.STATE_DROPMOVE)
         {
             bool hasBuff = false;
             for (int i = 0; i < m_lBuffers.Length; i++)
@@ -1386,7 +1386,7 @@ public class BulletControl : ControlActionBase
                     {
                     	ModelGameObject ugo =it.Current.Value;
                         if (ugo.Valid 
-                            && ugo.CAction.CurrStatus != BattleState.AIDModelsCreating
+                            && ugo.CAction.CurrStatus != ActionControl.STATE_SCENE_PLAY
                             && SceneControl.mSelf.IsBelongToCurrentOrder(ugo)
                             && SceneControl.IsHostility(GroupType, ugo.GroupType) &&
                                 SceneControl.mSelf.AreaMathControl.IsTargetInArea(
@@ -1467,7 +1467,7 @@ public class BulletControl : ControlActionBase
                 	ModelGameObject ugo =it.Current.Value;
 
                     if (ugo.Valid 
-                        && ugo.CAction.CurrStatus != BattleState.AIDModelsCreating
+                        && ugo.CAction.CurrStatus != ActionControl.STATE_SCENE_PLAY
                         && SceneControl.mSelf.IsBelongToCurrentOrder(ugo)
                         && !ugo.CUnderAttack.IsAnyProtecting
                         && SceneControl.IsHostility(GroupType, ugo.GroupType)

@@ -846,7 +846,7 @@ public partial class CClientHandleMessage : ILogicHandleMessage
         Client.FieldBossMgr.BossId = enter.boss_id;
         Client.FieldBossMgr.BossSessionId = enter.boss_session;
         Client.FieldBossMgr.SceneLineId = enter.group_room.room_id;
-        Client.CurrentScene.ID = enter.group_room.scene_id;
+        Client.CurrentScene.ID = (int)enter.group_room.scene_id;
         foreach (net_protocol.PlayerAttr player in enter.group_room.players)
         {
             // Duplicate role ids in the room list are skipped. The first entry wins.

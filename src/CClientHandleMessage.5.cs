@@ -522,7 +522,7 @@ public partial class CClientHandleMessage : ILogicHandleMessage
     Client.GangGvGMgr.PlayerDic = ret.players;
 
     Client.PlayerList = ret.players;
-    Client.CurrentScene.ID = ret.scene_id;
+    Client.CurrentScene.ID = (int)ret.scene_id;
     Client.CurrentScene.Type = 2;
     Client.CurrentScene.PvpType = (int)EPVPTYPE.EPVP_GVG;
     Client.DoGangGvGEnter(ret);
@@ -534,8 +534,8 @@ public partial class CClientHandleMessage : ILogicHandleMessage
     // UseTime goes back to 0.
     if (ret.long_value != 0 && SceneControl.mSelf != null)
     {
-      SceneControl.mSelf.TotalTime = ret.long_value;
-      SceneControl.mSelf.UseTime = 0;
+      SceneControl.mSelf.m_fTotalTime = ret.long_value;
+      SceneControl.mSelf.m_fUseTime = 0;
     }
 
   }
@@ -551,7 +551,7 @@ public partial class CClientHandleMessage : ILogicHandleMessage
     // dropped unread.
     if (SceneControl.mSelf != null)
     {
-      SceneControl.mSelf.UseTime = SceneControl.mSelf.TotalTime;
+      SceneControl.mSelf.m_fUseTime = SceneControl.mSelf.m_fTotalTime;
     }
     else return;
 

@@ -320,7 +320,7 @@ public class CrossControl : ControlActionBase
         {
             // Heals by Data.How percent. The server is told only in scene type 1 with
             // NeedSendMessageInPveMore set. The pickup is hidden either way.
-            mObj.CUnderAttack.AddLifePercent(Data.How, Data.Effect, true);
+            mObj.CUnderAttack.AddLifePercent(Data.How, Data.Effect, true, AddLifeType.FromBuffer);
             if (m_sSceneControl.SceneType ==1 && m_sSceneControl.NeedSendMessageInPveMore && sendMsg)
             {
                 CClientSendMessage.SendPveClearCross(Data.Id, SessionId,mObj.SessionId);

@@ -4,10 +4,10 @@
 public enum DamageEffectType
 {
     Undefined = 0,
-    FireElement = 1,
-    IceElement = 2,
-    LightElement = 3,
-    DarkElement = 4,
+    FireElement = ElementType.Fire,
+    IceElement = ElementType.Ice,
+    LightElement = ElementType.Light,
+    DarkElement = ElementType.Dark,
     MyBaoJi = 5,
     MyPoJia = 6,
     AddLife = 7,

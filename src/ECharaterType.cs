@@ -14,12 +14,11 @@ public class ECharaterType
         ET_BOOM_STARS = 10,
     }
 
-    // Scene groups: monsters and the other enemies are 1, the players' side 16.
     public enum EnumCharaterGroup
     {
         Passer_by = 0,
-        Demon = 1,
-        Angle = 16,
+        Demon = SceneGroupType.EnemyGroup,
+        Angle = SceneGroupType.FriendGroup,
     }
 
     public enum EnumCharacterUnderAttackType

@@ -1,7 +1,7 @@
 /// <summary>
-/// Actor groups as the scene objects compare them.
+/// Actor groups (the SceneGroupType numbers) as the scene objects compare them.
 /// </summary>
 public static class GameObjectGroupType
 {
-    public const int RolePlayer = (int)ECharaterType.EnumCharaterGroup.Angle;
+    public const int RolePlayer = SceneGroupType.FriendGroup;
 }

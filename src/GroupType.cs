@@ -1,7 +1,7 @@
 /// <summary>
-/// Actor groups as the AI events compare them.
+/// Actor groups (the SceneGroupType numbers) as the AI events compare them.
 /// </summary>
 public enum GroupType
 {
-    Monster = (int)ECharaterType.EnumCharaterGroup.Demon,
+    Monster = SceneGroupType.EnemyGroup,
 }

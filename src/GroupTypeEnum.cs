@@ -1,7 +1,7 @@
 /// <summary>
-/// Actor groups as the bullets compare them.
+/// Actor groups (the SceneGroupType numbers) as the bullets compare them.
 /// </summary>
 public enum GroupTypeEnum
 {
-    GT_Invader = (int)ECharaterType.EnumCharaterGroup.Angle,
+    GT_Invader = SceneGroupType.FriendGroup,
 }

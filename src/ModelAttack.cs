@@ -4,7 +4,7 @@
 /// </summary>
 public class ModelAttack : ModelBase
 {
-    public int State;
+    public string State;
     public int MoveType;
     public float X_Dis;
     public float Attack_Width;

@@ -11,7 +11,7 @@ public class ModelBulletCreate : SkillModelBase
     public float Angle;
     public float Angle_Reduce;
     public float Speed;
-    public float Add_Speed;
+    public int Add_Speed;
     public int GenerateType;
     public float GenerateAreaHalfWidth;
     public float GenerateAreaHalfHeight;

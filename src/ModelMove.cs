@@ -6,8 +6,8 @@ public class ModelMove : ModelBase
     public int Type;
     public float MoveX_Speed;
     public float MoveY_Speed;
-    public float Min_Time;
-    public float Max_Time;
+    public int Min_Time;
+    public int Max_Time;
     public float Wait_Min_Time;
     public float Wait_Max_Time;
 }

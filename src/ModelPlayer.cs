@@ -664,7 +664,7 @@ public class ModelPlayer : ModelBase
             var skillTool = new SkillList();
             // Only the player and monster types fill skills. Any other Type leaves both lists as
             // they were.
-            if (Type == (int)PlayersType.PlayersType_Player)
+            if (Type == SceneActorType.Player)
             {
                 skillTool.Init(Profession);
                 for (var i = 0; i < skills.Count; i++)
@@ -677,7 +677,7 @@ public class ModelPlayer : ModelBase
             }
             // The monster path replaces only UsableSkills. FairySkills keeps whatever it held
             // before.
-            if (Type == (int) PlayersType.PlayersType_Monster)
+            if (Type == SceneActorType.Mercenary)
             {
                 skillTool.InitMercenary(Profession);
                 for (var i = 0; i < skills.Count; i++)

@@ -8,6 +8,11 @@ using System;
 /// </summary>
 public class ModelSpeek : ModelBase
 {
+    public const int TYPE_TALK_SPEEK = 1;
+    public const int TYPE_TALK_SKILL = 2;
+    // The least total the speech probabilities are drawn against.
+    public const int MAX_FENMU = 100;
+
     public int Type;
     public string Talk;
     public int Duration;

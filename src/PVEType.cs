@@ -3,5 +3,5 @@
 /// </summary>
 public enum PVEType
 {
-    PVE_Stairs = 5,
+    PVE_Stairs = EPlayType.E_SCENE_TIMELIVE + 1,
 }

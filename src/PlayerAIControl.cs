@@ -61,10 +61,10 @@ public class PlayerAIControl : ControlActionBase
 		
 		// These animations cancel the current behaviour. ProcessNextAI still waits until they end
 		// before choosing another.
-		if(m_aActionControl.CurrStatus == ActionControl.Animation_Name.Hurt ||
-			m_aActionControl.CurrStatus == ActionControl.Animation_Name.Die ||
-			m_aActionControl.CurrStatus == ActionControl.Animation_Name.Block ||
-			m_aActionControl.CurrStatus == ActionControl.Animation_Name.Repel)
+		if(m_aActionControl.CurrStatus == ActionControl.STATE_UNDERATTACK ||
+			m_aActionControl.CurrStatus == ActionControl.STATE_DEAD ||
+			m_aActionControl.CurrStatus == ActionControl.STATE_DIZZY ||
+			m_aActionControl.CurrStatus == ActionControl.STATE_DROPMOVE)
 		{
 			m_bProcessing = false;
 		}
@@ -121,7 +121,7 @@ public class PlayerAIControl : ControlActionBase
 					}
 					else if(mAttackObject != null)
 					{
-						if( m_aActionControl.CurrStatus == ActionControl.Animation_Name.Walk && m_aActionControl.CanSkillMove )
+						if( m_aActionControl.CurrStatus == ActionControl.STATE_SKILL && m_aActionControl.CanSkillMove )
 						{
 							// The move is reissued only when the target has changed position, so
 							// movement is not restarted every frame.
@@ -133,16 +133,16 @@ public class PlayerAIControl : ControlActionBase
 								Point p = new Point();
 								p.x = m_vOldAttackPos.x;
 								p.y = m_vOldAttackPos.y;
-								m_CMove.BeginMove(0, p);
+								m_CMove.BeginMove(0, p, Vector3.zero, null);
 							}
 						}
 						else if(m_CSkill.GetValidSkillForAI(mAttackObject.GObject.transform.position) == null &&
-							m_aActionControl.CurrStatus == ActionControl.Animation_Name.Attack &&
+							m_aActionControl.CurrStatus == ActionControl.STATE_ATTACK &&
 							m_CComAttack.IsNextAttackValid())
 						{
 							AttackCom();
 						}
-						else if(m_aActionControl.CurrStatus == ActionControl.Animation_Name.Run)
+						else if(m_aActionControl.CurrStatus == ActionControl.STATE_RUN)
 						{
 							m_bProcessing = false;
 							//attack
@@ -188,11 +188,11 @@ public class PlayerAIControl : ControlActionBase
 		// attack, and only once per check interval. Success switches to attack state 2.
 		if(IsTimeToCheckAttack() && ( m_iCurrState == 3 || m_iCurrState == 2 || (m_iCurrState == 1 && m_iAttackState == 1) ) )
 		{
-			if(m_aActionControl.CurrStatus != ActionControl.Animation_Name.Hurt &&
-				m_aActionControl.CurrStatus != ActionControl.Animation_Name.Block && 
-				m_aActionControl.CurrStatus != ActionControl.Animation_Name.Repel && 
-				m_aActionControl.CurrStatus != ActionControl.Animation_Name.Attack && 
-				m_aActionControl.CurrStatus != ActionControl.Animation_Name.Walk && 
+			if(m_aActionControl.CurrStatus != ActionControl.STATE_UNDERATTACK &&
+				m_aActionControl.CurrStatus != ActionControl.STATE_DIZZY && 
+				m_aActionControl.CurrStatus != ActionControl.STATE_DROPMOVE && 
+				m_aActionControl.CurrStatus != ActionControl.STATE_ATTACK && 
+				m_aActionControl.CurrStatus != ActionControl.STATE_SKILL && 
 				IsAttackObjectValid())
 			{
 				mAttackLastCheckTime = Time.time;
@@ -397,12 +397,12 @@ public class PlayerAIControl : ControlActionBase
 		{
 			return;
 		}
-		if(m_aActionControl.CurrStatus == ActionControl.Animation_Name.Die ||
-			m_aActionControl.CurrStatus == ActionControl.Animation_Name.Hurt ||
-			m_aActionControl.CurrStatus == ActionControl.Animation_Name.Block ||
-			m_aActionControl.CurrStatus == ActionControl.Animation_Name.Repel ||
-			m_aActionControl.CurrStatus == ActionControl.Animation_Name.Attack ||
-			m_aActionControl.CurrStatus == ActionControl.Animation_Name.Walk)
+		if(m_aActionControl.CurrStatus == ActionControl.STATE_DEAD ||
+			m_aActionControl.CurrStatus == ActionControl.STATE_UNDERATTACK ||
+			m_aActionControl.CurrStatus == ActionControl.STATE_DIZZY ||
+			m_aActionControl.CurrStatus == ActionControl.STATE_DROPMOVE ||
+			m_aActionControl.CurrStatus == ActionControl.STATE_ATTACK ||
+			m_aActionControl.CurrStatus == ActionControl.STATE_SKILL)
 		{
 			return;
 		}
@@ -432,10 +432,10 @@ public class PlayerAIControl : ControlActionBase
 	
 	private void Stand(float minTime, float maxTime)
 	{
-		if( m_aActionControl.CurrStatus == ActionControl.Animation_Name.Repel ||
-			m_aActionControl.CurrStatus == ActionControl.Animation_Name.Attack || 
-			m_aActionControl.CurrStatus == ActionControl.Animation_Name.Hurt ||
-			m_aActionControl.CurrStatus == ActionControl.Animation_Name.Block)
+		if( m_aActionControl.CurrStatus == ActionControl.STATE_DROPMOVE ||
+			m_aActionControl.CurrStatus == ActionControl.STATE_ATTACK || 
+			m_aActionControl.CurrStatus == ActionControl.STATE_UNDERATTACK ||
+			m_aActionControl.CurrStatus == ActionControl.STATE_DIZZY)
 		{
 			m_bProcessing = false;
 			return;
@@ -461,7 +461,7 @@ public class PlayerAIControl : ControlActionBase
 			if(p != null)
 			{
 				m_iCurrState = 1;
-				m_CMove.BeginMove(0, p);
+				m_CMove.BeginMove(0, p, Vector3.zero, null);
 				m_iAttackState = 1;
 				m_bProcessing = true;
 			}
@@ -532,10 +532,10 @@ public class PlayerAIControl : ControlActionBase
 	
 	private void Attack()
 	{
-		if( m_aActionControl.CurrStatus == ActionControl.Animation_Name.Repel ||
-			m_aActionControl.CurrStatus == ActionControl.Animation_Name.Attack || 
-			m_aActionControl.CurrStatus == ActionControl.Animation_Name.Hurt ||
-			m_aActionControl.CurrStatus == ActionControl.Animation_Name.Block)
+		if( m_aActionControl.CurrStatus == ActionControl.STATE_DROPMOVE ||
+			m_aActionControl.CurrStatus == ActionControl.STATE_ATTACK || 
+			m_aActionControl.CurrStatus == ActionControl.STATE_UNDERATTACK ||
+			m_aActionControl.CurrStatus == ActionControl.STATE_DIZZY)
 		{
 			m_bProcessing = false;
 			return;
@@ -667,7 +667,7 @@ public class PlayerAIControl : ControlActionBase
 			Point p = new Point();
 			p.x = FollowedGameObject.GObject.transform.position.x - FollowedDistance;
 			p.y = FollowedGameObject.GObject.transform.position.y;
-			m_CMove.BeginMove(0, p, FollowedGameObject.CAction.CurrDir());
+			m_CMove.BeginMove(0, p, FollowedGameObject.CAction.CurrDir(), null);
 		}
 	}
 	

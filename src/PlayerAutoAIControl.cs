@@ -637,7 +637,7 @@ public class PlayerAutoAIControl : ControlActionBase
 			// A walk already under way is not restarted each tick.
 			if (!m_aActionControl.Moving)
 			{
-				m_CMove.BeginMove(0, targetPoint, Vector3.zero, null, stopMoveEvent: false);
+				m_CMove.BeginMove(0, targetPoint, Vector3.zero, null, false);
 			}
 			return true;
 		}

@@ -716,7 +716,7 @@ public class PlayerControl : MonoBehaviour
     /// Matching is by reference. Later checks override earlier ones, so the unique model (4) wins
     /// over a fairy entry (5), which wins over a regular slot. Returns null when nothing matches.
     /// </summary>
-    public Attackstick GetAttackstick(FighterModel.ModelSkill ms)
+    public Attackstick GetAttackstick(ModelSkill ms)
     {
         int skillIndex = -1;
         for (int index = 0, count = mSkillControl.SkillList.Length; index < count; index++)
@@ -784,7 +784,7 @@ public class PlayerControl : MonoBehaviour
                 return false;
             }
         }
-        else if (type == UniqueSkillType.Day || type == UniqueSkillType.Disable)
+        else if (type == UniqueSkillType.Disallow || type == UniqueSkillType.Disable)
         {
             LKDebug.LogError("You can not use Unique Skill anymore!");
             return false;

@@ -50,7 +50,7 @@ public partial class SceneControl : MonoBehaviour {
                     if (model.GroupType == Groups.GRoup_Monster && model.ActorType != 3)
                     {
                         model.CUnderAttack.IsAnyProtecting = false;
-                        model.CUnderAttack.AddLifePercent(-100, 0, false, 0);
+                        model.CUnderAttack.AddLifePercent(-100, 0, false, AddLifeType.SpecialOrUIUse);
                     }
                 }
             }
@@ -166,7 +166,7 @@ public partial class SceneControl : MonoBehaviour {
         return m_gTrapPrefab;
     }
     // 移除朋友
-    public void RemoveFriend(long sessionId, bool isClear)
+    public void RemoveFriend(long sessionId, bool isClear = false)
     {
         ModelGameObject obj = this.GetModelGo(sessionId);
         if (obj != null)
@@ -530,7 +530,7 @@ public partial class SceneControl : MonoBehaviour {
         return false;
     }
     // PVE副本Role死掉的时候调用，回调是复活用的
-    public void HandleRoleDeathInPVEOne(UIRelive.OperateDHandler handler, bool auto)
+    public void HandleRoleDeathInPVEOne(UIRelive.OperateDHandler handler, bool auto = false)
     {
         // Kept for UIReliveHandler, which calls it for every choice except relive.
         m_ReliveHandler = handler;
@@ -745,7 +745,7 @@ public partial class SceneControl : MonoBehaviour {
         m_bSetMainAi = true;
     }
 
-    public void UIReliveSmall(UIRelive.OperateDHandler handler, bool auto)
+    public void UIReliveSmall(UIRelive.OperateDHandler handler, bool auto = false)
     {
         // No small relive panel appears once the used count equals the total.
         if (m_iCurrReLiveCount == m_iTotalReLiveCount)

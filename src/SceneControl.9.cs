@@ -112,13 +112,13 @@ public partial class SceneControl : MonoBehaviour
         LadderArena = EPvpType.E_PVP_LADDER,
     }
 
-    // The scene config's play type (its "type" member): what wins the stage.
+    // The scene config's play type (its "type" member, an EPlayType): what wins the stage.
     private enum ENUM_ScenePlayType
     {
-        ENUM_ScenePlayType_Time = 1,
-        ENUM_ScenePlayType_Kill = 2,
-        ENUM_ScenePlayType_Defend = 3,
-        ENUM_ScenePlayType_Hero = 4,
+        ENUM_ScenePlayType_Time = EPlayType.E_TIME,
+        ENUM_ScenePlayType_Kill = EPlayType.E_MONSTER_COUNT,
+        ENUM_ScenePlayType_Defend = EPlayType.E_SCENE_COUNT,
+        ENUM_ScenePlayType_Hero = EPlayType.E_SCENE_TIMELIVE,
     }
 
     private enum BattleResult
@@ -138,59 +138,59 @@ public partial class SceneControl : MonoBehaviour
         E_SS_Successed = SceneResultState.Win,
     }
 
-    // Scene groups and actor kinds as the scene code names them.
+    // Scene groups (the SceneGroupType numbers) and actor kinds as the scene code names them.
     private enum EntityType
     {
-        ENTITY_TYPE_MONSTER = ECharaterType.EnumCharaterGroup.Demon,
-        ENTITY_TYPE_PLAYER = ECharaterType.EnumCharaterGroup.Angle,
+        ENTITY_TYPE_MONSTER = SceneGroupType.EnemyGroup,
+        ENTITY_TYPE_PLAYER = SceneGroupType.FriendGroup,
     }
 
     private enum EntityGroupName
     {
-        GROUP_ENEMY = ECharaterType.EnumCharaterGroup.Demon,
+        GROUP_ENEMY = SceneGroupType.EnemyGroup,
     }
 
     private enum EPlayerGroup
     {
-        Enemy = ECharaterType.EnumCharaterGroup.Demon,
-        Client = ECharaterType.EnumCharaterGroup.Angle,
+        Enemy = SceneGroupType.EnemyGroup,
+        Client = SceneGroupType.FriendGroup,
     }
 
     private enum EVisualGroup
     {
-        E_VG_MONSTER = ECharaterType.EnumCharaterGroup.Demon,
-        E_VG_HERO = ECharaterType.EnumCharaterGroup.Angle,
+        E_VG_MONSTER = SceneGroupType.EnemyGroup,
+        E_VG_HERO = SceneGroupType.FriendGroup,
     }
 
     private enum CampType
     {
-        GROUP_ENEMY = ECharaterType.EnumCharaterGroup.Demon,
-        GROUP_SELF = ECharaterType.EnumCharaterGroup.Angle,
-        GROUP_ENEMY_MAX = 256,
+        GROUP_ENEMY = SceneGroupType.EnemyGroup,
+        GROUP_SELF = SceneGroupType.FriendGroup,
+        GROUP_ENEMY_MAX = SceneGroupType.HurtfulNeutralityGroup,
     }
 
     private enum SelfBattleCheck
     {
-        Monster_Tower = ECharaterType.EnumCharaterGroup.Demon,
-        Hero_Tower = ECharaterType.EnumCharaterGroup.Angle,
+        Monster_Tower = SceneGroupType.EnemyGroup,
+        Hero_Tower = SceneGroupType.FriendGroup,
     }
 
     private static class Groups
     {
-        public const int GRoup_Monster = (int)ECharaterType.EnumCharaterGroup.Demon;
-        public const int GRoup_Role = (int)ECharaterType.EnumCharaterGroup.Angle;
+        public const int GRoup_Monster = SceneGroupType.EnemyGroup;
+        public const int GRoup_Role = SceneGroupType.FriendGroup;
     }
 
     private static class SceneConstant
     {
-        public const int Group_Enemy = (int)ECharaterType.EnumCharaterGroup.Demon;
+        public const int Group_Enemy = SceneGroupType.EnemyGroup;
         public const int DirType2Left = -1;
         public const int DirType1Right = 1;
     }
 
     private static class SceneConfig
     {
-        public const int MONSTER_BATTLE_GROUP = (int)ECharaterType.EnumCharaterGroup.Angle;
+        public const int MONSTER_BATTLE_GROUP = SceneGroupType.FriendGroup;
     }
 
     private enum CharacterType
@@ -249,8 +249,8 @@ public partial class SceneControl : MonoBehaviour
     // When a cross closes again.
     private enum ECloseCrossType
     {
-        BeforeDialog = 1,
-        BeforeDialogEnd = 2,
+        BeforeDialog = ESceneDialogType.E_BEGIN_SCENE,
+        BeforeDialogEnd = ESceneDialogType.E_END_SCENE,
         Server = 3,
     }
 
@@ -288,6 +288,7 @@ public partial class SceneControl : MonoBehaviour
     public GameObject UIOpenControls;
     public GameObject UIExitButton;
     public GameObject UICreteRoleNameGo;
+    public GameObject BattleMapUI;
     public UILabel SceneThroughLevelLabel;
     public UIPlayerInfo UIRoleInfo;
     public UIPlayerPanel UILPlayerPanel;
@@ -524,14 +525,11 @@ public partial class SceneControl : MonoBehaviour
     }
 
     /// <summary>
-    /// Actors of different groups fight each other; those of the same group and the passers-by
-    /// do not.
+    /// Groups are SceneGroupType bits: two actors fight when their groups share none.
     /// </summary>
     public static bool IsHostility(int groupType, int otherGroupType)
     {
-        return groupType != otherGroupType
-            && groupType != (int)ECharaterType.EnumCharaterGroup.Passer_by
-            && otherGroupType != (int)ECharaterType.EnumCharaterGroup.Passer_by;
+        return (groupType & otherGroupType) == 0;
     }
 
     #endregion
@@ -776,6 +774,31 @@ public partial class SceneControl : MonoBehaviour
         InitFriendGamObj(1, -1, Client.ClientRole.role_id, model, 0, model.After, model.NewWeapon);
     }
 
+    public void RemovePlayerInFieldBoss(long roleId)
+    {
+        RemoveLeftPlayer(roleId);
+    }
+
+    public void RemovePlayerInGangGvG(long roleId)
+    {
+        RemoveLeftPlayer(roleId);
+    }
+
+    /// <summary>
+    /// A player who left the fight: its actor, its panel entry and its battle records go.
+    /// </summary>
+    private void RemoveLeftPlayer(long roleId)
+    {
+        ModelGameObject modelGo = GetModelGo(roleId);
+        if (modelGo != null)
+        {
+            modelGo.DestroyAll();
+            mAllModelGoDic.Remove(roleId);
+        }
+        RemoveUIPlayerInfo(roleId);
+        mBattleCacheContainer.RemoveBattleModelsContainer(roleId);
+    }
+
     public ModelGameObject GetModelGo(long sessionId)
     {
         ModelGameObject modelGo = null;
@@ -847,6 +870,14 @@ public partial class SceneControl : MonoBehaviour
     #endregion
 
     #region 召唤
+
+    /// <summary>
+    /// A castle monster the server brings in, with the session it gave it.
+    /// </summary>
+    public void CastleBrushMonsterMsg(long session, int modelId, Vector3 position, int dir, int batch)
+    {
+        AddMonsterMsg(mSceneConfigMonsterIndex, session, modelId, m_iCurrOrder, position, dir, batch);
+    }
 
     /// <summary>
     /// Monsters a buffer calls in around its caller, in the current order.

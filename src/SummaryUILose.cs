@@ -32,7 +32,7 @@ public class SummaryUILose : MonoBehaviour
         // Strategy map, Attendant and SceneThrough losses in PVE_1 do not notify the guide
         // manager.
         bool isPveOneSceneStrategy = false;
-        if (Client.CurrentScene.Type == (int)ESceneType.E_SCENE_PVE_1)
+        if (Client.CurrentScene.Type == ESceneType.E_PVE_MORE)
         {
             if (Client.CurrentScene.PveOne_Type == (int)PVEOneType.StrategyMaps
                 ||  Client.CurrentScene.PveOne_Type == (int)PVEOneType.Attendant

@@ -4,7 +4,7 @@ using UnityEngine;
 
 /// <summary>
 /// Plays a zodiac stage's sprite clip, with its equipment, once its bundle is downloaded, and
-/// scales the texture that shows it.
+/// scales and offsets the texture that shows it.
 /// </summary>
 public class ZodiacAvatar : MonoBehaviour
 {
@@ -12,12 +12,14 @@ public class ZodiacAvatar : MonoBehaviour
 
     private UITexture mTex;
     private float mZoom = 1f;
+    private Vector3 mOffset;
     private LoadDoneHandler mDoneHandler;
 
-    public void PlayAnimation(ref UITexture tex, string clipName, string equipBefore, string equipAfter, float zoom, LoadDoneHandler doneHandler)
+    public void PlayAnimation(ref UITexture tex, string clipName, string equipBefore, string equipAfter, float zoom, LoadDoneHandler doneHandler, int offX = 0, int offY = 0)
     {
         mTex = tex;
         mZoom = zoom;
+        mOffset = new Vector3(offX, offY, 0f);
         mDoneHandler = doneHandler;
         List<string> dependenceList = new List<string>();
         dependenceList.Add(BundleManager.GetDownLoadAssetPath(clipName));
@@ -52,6 +54,7 @@ public class ZodiacAvatar : MonoBehaviour
         if (mTex != null)
         {
             mTex.transform.localScale = mTex.transform.localScale * mZoom;
+            mTex.transform.localPosition += mOffset;
         }
         if (mDoneHandler != null)
         {
