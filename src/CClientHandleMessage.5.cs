@@ -534,8 +534,8 @@ public partial class CClientHandleMessage : ILogicHandleMessage
     // UseTime goes back to 0.
     if (ret.long_value != 0 && SceneControl.mSelf != null)
     {
-      SceneControl.mSelf.m_fTotalTime = ret.long_value;
-      SceneControl.mSelf.m_fUseTime = 0;
+      SceneControl.mSelf.TotalTime = ret.long_value;
+      SceneControl.mSelf.UseTime = 0;
     }
 
   }
@@ -551,7 +551,7 @@ public partial class CClientHandleMessage : ILogicHandleMessage
     // dropped unread.
     if (SceneControl.mSelf != null)
     {
-      SceneControl.mSelf.m_fUseTime = SceneControl.mSelf.m_fTotalTime;
+      SceneControl.mSelf.UseTime = SceneControl.mSelf.TotalTime;
     }
     else return;
 

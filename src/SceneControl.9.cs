@@ -358,6 +358,7 @@ public partial class SceneControl : MonoBehaviour
     public GangGvGControl mGangGvGControl;
     public PVPSevenControl mPvpSevenControl;
     public SceneThroughBuyTimeController SceneThroughBuyTimeController = new SceneThroughBuyTimeController();
+    public BattleAudioShotManager BattleAudioShotManager = new BattleAudioShotManager();
     private SceneOperatorContainer mSceneOperatorContainer;
 
     public bool IsBegin;
@@ -454,7 +455,7 @@ public partial class SceneControl : MonoBehaviour
     private long mBulletSessionIdBase = 100000;
     public long CurBulletSessionID;
 
-    public event Action OnTransferToNextScene;
+    public Action OnTransferToNextScene;
 
     #endregion
 
@@ -471,6 +472,23 @@ public partial class SceneControl : MonoBehaviour
     public int ScenePlayType
     {
         get { return mScenePlayType; }
+    }
+
+    public float TotalTime
+    {
+        get { return m_fTotalTime; }
+        set { m_fTotalTime = value; }
+    }
+
+    public float UseTime
+    {
+        get { return m_fUseTime; }
+        set { m_fUseTime = value; }
+    }
+
+    public int TotalMonsterCurScene
+    {
+        get { return m_iTotalMonster; }
     }
 
     public Dictionary<long, ModelGameObject> ModelGoDic
@@ -668,6 +686,7 @@ public partial class SceneControl : MonoBehaviour
         }
 
         UpdateCombo();
+        BattleAudioShotManager.Update(Time.deltaTime);
 
         if (mIsWaitingMoveToNextOrder)
         {
@@ -874,6 +893,11 @@ public partial class SceneControl : MonoBehaviour
     /// <summary>
     /// A castle monster the server brings in, with the session it gave it.
     /// </summary>
+    public void CastleBrushMonster(int modelId, int orderId, Vector3 position, Vector3 vdir, int batch)
+    {
+        AddMonster(modelId, position, vdir, orderId, true, batch);
+    }
+
     public void CastleBrushMonsterMsg(long session, int modelId, Vector3 position, int dir, int batch)
     {
         AddMonsterMsg(mSceneConfigMonsterIndex, session, modelId, m_iCurrOrder, position, dir, batch);
