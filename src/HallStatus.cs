@@ -1,7 +1,7 @@
 /// <summary>
-/// Pages of the co-op hall.
+/// Pages of the co-op hall (the EPVEMoreUIStatus numbers).
 /// </summary>
 public enum HallStatus
 {
-    Hall_GamePage = 1,
+    Hall_GamePage = EPVEMoreUIStatus.E_DA_TING,
 }

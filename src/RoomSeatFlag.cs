@@ -1,10 +1,10 @@
 /// <summary>
-/// States of a room seat.
+/// States of a room seat (the ERoomSeatStatus numbers).
 /// </summary>
 public enum RoomSeatFlag
 {
-    ROOMSEAT_CAN_INVITE = 0,
-    ROOMSEAT_CLOSED = 1,
-    ROOMSEAT_NONREADY = 2,
-    ROOMSEAT_READY = 3,
+    ROOMSEAT_NONREADY = ERoomSeatStatus.E_UNREADY,
+    ROOMSEAT_READY = ERoomSeatStatus.E_READY,
+    ROOMSEAT_CAN_INVITE = ERoomSeatStatus.E_OPEN,
+    ROOMSEAT_CLOSED = ERoomSeatStatus.E_CLOSE,
 }
