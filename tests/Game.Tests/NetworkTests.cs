@@ -54,4 +54,18 @@ public class NetworkTests
         }
         Assert.Equal("hi", Serializer.Deserialize<PBString>(new MemoryStream(protoBody)).str_value);
     }
+
+    [Fact]
+    public void VersionsCompareByNumberAndOnlyANewerProgramAsksForAnUpdate()
+    {
+        GameVersion server = GameVersion.AnalyseVersion("1.2.10");
+        GameVersion local = GameVersion.AnalyseVersion("1.2.9\n");
+
+        // Resources newer by their third number: downloaded, no new program.
+        Assert.True(server > local);
+        Assert.False(server.IsClientVersionLarger(local));
+        Assert.True(GameVersion.AnalyseVersion("1.3.0").IsClientVersionLarger(server));
+        Assert.True(GameVersion.AnalyseVersion("1.2.9") == local);
+        Assert.Equal("1.2.9", local.ToString());
+    }
 }
