@@ -527,7 +527,7 @@ public class AttackControl : ControlActionBase
             // Bullets are reported only when m_bAttackCheck is set. Outside Information_sync they
             // are sent in PVP, or in PVE when NeedSendMessageInPveMore is set. Under
             // Information_sync only PVP sends.
-            if (Client.CurrentScene.PvpType != (int)PvpType.Information_sync)
+            if (Client.CurrentScene.PvpType != EPvpType.E_PVP_PRACTICE)
             {
                 if ((m_sSceneControl.SceneType == (int)SceneType.PVE && m_sSceneControl.NeedSendMessageInPveMore) || 
                     m_sSceneControl.SceneType == (int)SceneType.PVP)
