@@ -11,7 +11,7 @@ public class AnimationStatusIns
 
     public Color m_FadeColor = Color.white;
 
-    public FadeColorMode m_eFadeColorMode = FadeColorMode.E_FCM_None;
+    public FadeColorMode m_eFadeColorMode = FadeColorMode.E_FCM_Default;
 
     //我们只为前三个留出CreateEffectClip接口
     private List<EffectClip> m_EffectClips = new List<EffectClip>();
@@ -399,7 +399,7 @@ public class AnimationStatusIns
                 if (!string.IsNullOrEmpty(assetpath1))
                 {
                     // 加载AnimationClip
-                    EasyMotion2D.SpriteAnimationClip clip = Singleton<Client>.Instance.BundleManager.LoadBundleResource(assetpath1, string.Empty) as EasyMotion2D.SpriteAnimationClip;
+                    EasyMotion2D.SpriteAnimationClip clip = Singleton<Client>.Instance.BundleManager.LoadBundleResource(assetpath1, string.Empty, true, typeof(UnityEngine.Object)) as EasyMotion2D.SpriteAnimationClip;
                     // The dependency lookup uses the asset path with "/Resources/" replaced by
                     // "/". Each referenced clip in the keyframes is swapped through Equip.Change
                     // before the main clip is.

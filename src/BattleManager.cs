@@ -39,7 +39,7 @@ public class BattleManager {
 		get { return m_GuideScene; }
 		set { m_GuideScene = value; }
 	}
-	private SceneGuideType m_SceneGuideType = SceneGuideType.None;
+	private SceneGuideType m_SceneGuideType = SceneGuideType.SGT_None;
 	public SceneGuideType GuideType {
 		get { return m_SceneGuideType; }
 		set { m_SceneGuideType = value; }

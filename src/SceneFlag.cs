@@ -306,7 +306,7 @@ public class SceneFlag : MonoBehaviour
     /// </summary>
     void OnClick()
     {
-        CContainer container = Client.Inventory.GetContainerEx();
+        CContainer container = Client.Inventory.GetContainerEx(ContainerDef.imnormal);
 
         if (container.GetFreeCount() == 0)
         {
@@ -469,7 +469,7 @@ public class SceneFlag : MonoBehaviour
                         }
                     }
                     
-                    CContainer container = Client.Inventory.GetContainerEx();
+                    CContainer container = Client.Inventory.GetContainerEx(ContainerDef.imnormal);
                     
                     if (container != null && container.GetFreeCount() == 0)
                     {

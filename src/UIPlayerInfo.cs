@@ -125,7 +125,7 @@ public class UIPlayerInfo : MonoBehaviour
 	{
 		if (HeadImg != null)
 		{
-			TextureMgr.TextureResizeType type = NeedResizeHeadIconAsOriginPic ? TextureMgr.TextureResizeType.ResizeByOriginPic : TextureMgr.TextureResizeType.ResizeByOriginTextureSize;
+			TextureMgr.TextureResizeType type = NeedResizeHeadIconAsOriginPic ? TextureMgr.TextureResizeType.ResizeBasedOnOrigin : TextureMgr.TextureResizeType.NotResize;
             HeadImg.material = Singleton<TextureMgr>.Instance.GetMaterialPath(name, HeadImg, type, false, ".png", null);
             HeadImg.depth = 600;
             HeadImg.pivot = UIWidget.Pivot.Bottom;

@@ -73,9 +73,9 @@ namespace UnityEngine
                     string playerLadderName = string.Empty;
                     if (target.SessionId == ClientRole.role_id)
                     {
-                        if (LadderManager.CurLadder != 0)
+                        if (Client.LadderManager.CurLadder != 0)
                         {
-                            playerLadderName = string.Format(CDataMgr.GetText(45211), LadderManager.CurLadderName, LadderManager.CurLevel);
+                            playerLadderName = string.Format(CDataMgr.GetText(45211), Client.LadderManager.CurLadderName, Client.LadderManager.CurLevel);
                         }
                         name = string.Format("{0} {1}", playerLadderName, target.CMove.Data.Name);
                     }
