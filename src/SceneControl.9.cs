@@ -1029,16 +1029,13 @@ public partial class SceneControl : MonoBehaviour
     {
         if (mSceneFieldBossControl != null)
         {
-            mSceneFieldBossControl.ReliveTime = time;
+            mSceneFieldBossControl.WaitReliveTime = time;
         }
     }
 
     public void SetReliveTimeInGangGvG(int time)
     {
-        if (mGangGvGControl != null)
-        {
-            mGangGvGControl.ReliveTime = time;
-        }
+        Client.GangGvGMgr.ReliveTimes = time;
     }
 
     #endregion
