@@ -13,7 +13,7 @@ public class AutoClose : MonoBehaviour
     /// A call made while a close is pending is ignored, so the first time and destroy flag stay in
     /// force.
     /// </summary>
-    public void EnableClose(float time, bool destroy)
+    public void EnableClose(float time, bool destroy = false)
     {
         if (!mClosing)
         {

@@ -24,7 +24,7 @@ public class FriendInfoBaseCell : BaseTableViewCell
     /// A null friend leaves the cell unchanged. The drag setup runs only when a scroll button is
     /// given.
     /// </summary>
-    public virtual void SetPlayerInfo(PBFriend friendInfo, GameObject dragPanelObject, GameObject scrollBtn)
+    public virtual void SetPlayerInfo(PBFriend friendInfo, GameObject dragPanelObject, GameObject scrollBtn = null)
     {
         if (friendInfo == null)
         {

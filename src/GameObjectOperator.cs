@@ -7,7 +7,7 @@ using System;
 /// </summary>
 public static class GameObjectOperator
 {
-    public static void SetGameObjectActive(GameObject go)
+    public static void SetGameObjectActive(this GameObject go)
     {
         if (go != null && !go.activeSelf)
         {
@@ -15,7 +15,7 @@ public static class GameObjectOperator
         }
     }
 
-    public static void SetGameObjectActive(Component comp)
+    public static void SetGameObjectActive(this Component comp)
     {
         if (comp != null)
         {
@@ -23,7 +23,7 @@ public static class GameObjectOperator
         }
     }
 
-    public static void SetGameObjectUnActive(GameObject go)
+    public static void SetGameObjectUnActive(this GameObject go)
     {
         if (go != null && go.activeSelf)
         {
@@ -31,7 +31,7 @@ public static class GameObjectOperator
         }
     }
 
-    public static void SetGameObjectUnActive(Component comp)
+    public static void SetGameObjectUnActive(this Component comp)
     {
         if (comp != null)
         {

@@ -20,7 +20,7 @@ public class MessageBox
         mb.Show(showMsg, parrentGo, ok, null, checkBox);
     }
  
-    public static void JustShow(string msg, MessageBox.OnOK ok, MessageBox.OnCancel cancel)
+    public static void JustShow(string msg, MessageBox.OnOK ok, MessageBox.OnCancel cancel = null)
     {
         MessageBox mb = new MessageBox();
         mb.Show(msg, null, ok, cancel);
@@ -82,7 +82,7 @@ public class MessageBox
         return Show(message, parentGO, cbgo, false, null, null, null, null, boxDepth);
     }
 
-    public GameObject Show(string message, GameObject parent, MessageBox.OnOK ok, MessageBox.OnCancel cancel)
+    public GameObject Show(string message, GameObject parent, MessageBox.OnOK ok, MessageBox.OnCancel cancel = null)
     {
         return Show(message, parent, ok, cancel, null, null);
     }
@@ -92,7 +92,7 @@ public class MessageBox
         return Show(message, parent, null, false, okStr, ok, cancelStr, cancel, DefaultMessageBoxUIDepth, labelPivot, okStyle, cancelStyle, null);
     }
 
-    public GameObject ShowSingleBtn(string message, GameObject parent)
+    public GameObject ShowSingleBtn(string message, GameObject parent = null)
     {
         return ShowSingleBtn(message, parent, null);
     }

@@ -111,7 +111,7 @@ public class RoomSeatController : MonoBehaviour {
     /// <param name="croom"></param>
     /// <param name="operate"></param>
     /// <param name="bClose"></param>
-    public void DisplayPlayerOperate(RoomController croom, bool operate, bool bClose)
+    public void DisplayPlayerOperate(RoomController croom, bool operate, bool bClose = false)
     {
         m_cRoom = croom;
         Visible = true;

@@ -93,7 +93,7 @@ public class TextTip : MonoBehaviour {
         tt.BeginTween();
     }
 
-    public static void Add(string strPrefab, GameObject parent, string text, Color color, Vector3 offset)
+    public static void Add(string strPrefab, GameObject parent, string text, Color color, Vector3 offset = default(Vector3))
     {
         GameObject go = NGUITools.AddChild(parent, Resources.Load(strPrefab) as GameObject);
 

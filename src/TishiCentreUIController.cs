@@ -40,7 +40,7 @@ using UnityEngine;
             SetText(text_id, text, color, false);
         }
         
-        public void SetTextDisplayForEver(int text_id, string text, int color)
+        public void SetTextDisplayForEver(int text_id, string text, int color = 0)
         {
             // The colour is kept only while this same id is already fading; a new id or an idle
             // box takes the new colour.

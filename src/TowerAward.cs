@@ -25,7 +25,7 @@ public class TowerAward : MonoBehaviour {
 
     UILabel[,] mAwardInfos = new UILabel[2, 3];
     
-	public void ShowButton(bool bShow, Button.OnClick okclick)
+	public void ShowButton(bool bShow, Button.OnClick okclick = null)
 	{
 		exitButton.SetActive(bShow);
 	}

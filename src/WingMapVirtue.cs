@@ -19,7 +19,7 @@ public class WingMapVirtue : MonoBehaviour {
     St_WingMapLight mCurLight;
 
     bool bEffect = false;
-    public void SetData(St_WingMapLight virtue, OnMapVirtueHandle handle)
+    public void SetData(St_WingMapLight virtue, OnMapVirtueHandle handle = null)
     {
         MapVirtueHandle = handle;
         RefreshData(virtue);
