@@ -61,7 +61,12 @@ public class UILineFlowLayout : MonoBehaviour
 
     public void AddChild(GameObject go, bool isFixed = false)
     {
-        childrens.Add(new UILineFlowLayoutChild(go.transform, isFixed));
+        AddChild(go.transform, isFixed);
+    }
+
+    public void AddChild(Transform tran, bool isFixed = false)
+    {
+        childrens.Add(new UILineFlowLayoutChild(tran, isFixed));
     }
 
     public void InsertChild(int index, Transform tran)
