@@ -158,7 +158,7 @@ public class PlayerControl : MonoBehaviour
                 // only during a PvS battle.
                 if (sc.SceneType == 2)
                 {
-                    if (Client.CurrentScene.PvpType != PVPType.ArenaSevenPK)
+                    if (Client.CurrentScene.PvpType != EPvpType.E_PVP_SEVENPK)
                     {
                         sc.InitPVPEnd();
                     }

@@ -20,7 +20,7 @@ public partial class SceneControl : MonoBehaviour
 
             //Pvp
             //七皇战
-            if (Client.CurrentScene.Type == (int)ESceneType.E_PVP && Client.CurrentScene.PvpType == (int)PVPType.SevenPK)
+            if (Client.CurrentScene.Type == (int)ESceneType.E_PVP && Client.CurrentScene.PvpType == EPvpType.E_PVP_SEVENPK)
             {
                 comp_container_.IniterComp = new SceneControl.SevenPVPSceneOperatorIniterComp();
                 comp_container_.CheckResultComp = new SceneControl.PVPSceneOperatorCheckResultComp();
@@ -110,21 +110,21 @@ public partial class SceneControl : MonoBehaviour
             }
             //Pvp
             //家族占领战
-            else if (Client.CurrentScene.Type == (int)ESceneType.E_PVP && Client.CurrentScene.PvpType == (int)PVPType.FamilyConquerWar)
+            else if (Client.CurrentScene.Type == (int)ESceneType.E_PVP && Client.CurrentScene.PvpType == EPvpType.E_PVP_GANG_GVGPK)
             {
                 comp_container_.IniterComp = new SceneControl.GangGvGSceneOperatorIniterComp();
                 comp_container_.CheckResultComp = new SceneControl.GangGvGSceneOperatorCheckResultComp();
                 comp_container_.ResultHandlerComp = new SceneControl.GangGvGSceneOperatorResultHandlerComp();
             }
             //幽灵战场
-            else if (Client.CurrentScene.Type == (int)ESceneType.E_PVP && Client.CurrentScene.PvpType == (int)PVPType.GhostPvp)
+            else if (Client.CurrentScene.Type == (int)ESceneType.E_PVP && Client.CurrentScene.PvpType == EPvpType.E_PVP_GHOST)
             {
                 comp_container_.IniterComp = new SceneControl.GhostPVPSceneOperatorIniterComp();
                 comp_container_.CheckResultComp = new SceneControl.GhostPVPSceneOperatorCheckResultComp();
                 comp_container_.ResultHandlerComp = new SceneControl.GhostPVPResultHandler();
             }
             //护送妲姬
-            else if (Client.CurrentScene.Type == (int)ESceneType.E_PVP && Client.CurrentScene.PvpType == (int)PVPType.Convoy)
+            else if (Client.CurrentScene.Type == (int)ESceneType.E_PVP && Client.CurrentScene.PvpType == EPvpType.E_PVP_CONVOY)
             {
                 comp_container_.IniterComp = new SceneControl.ConvoySceneOperatorIniterComp();
                 comp_container_.CheckResultComp = new SceneControl.ConvoyPVPSceneOperatorCheckResultComp();
@@ -527,7 +527,7 @@ public partial class SceneControl : MonoBehaviour
 
             // Ladder opens the standard PvP summary and then the ladder panel with game config
             // entry 165.
-            if (Client.CurrentScene.Type == (int)ESceneType.E_PVP && Client.CurrentScene.PvpType == (int)PVPType.Ladder) //天梯
+            if (Client.CurrentScene.Type == (int)ESceneType.E_PVP && Client.CurrentScene.PvpType == EPvpType.E_PVP_LADDER) //天梯
             {
                 float num = CDataMgr.GetGameConfig(165);
                 mSceneControl.mPVPSummaryUIComp.PvpOpen(bWin, mSceneControl.mShengWang, mSceneControl.mRongYu, mSceneControl.mJiFen, mSceneControl.mXunZhang);
