@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using ActionStatus = ActionControl.ActionStatus;
 
 public class AIEventControl : MonoBehaviour
 {
@@ -113,7 +114,7 @@ public class AIEventControl : MonoBehaviour
                 ModelGameObject model = enume.Current.Value;
                 if (SceneControl.IsHostility(model.GroupType, m_underAttack.GroupType) && model.Valid)
                 {
-                    int dis = AreaMath.GetDis(model.GObject.transform.position, transform.position);
+                    int dis = (int)AreaMath.GetDis(model.GObject.transform.position, transform.position);
                     if (dis <= view)
                     {
                         return true;

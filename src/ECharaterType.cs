@@ -17,8 +17,8 @@ public class ECharaterType
     public enum EnumCharaterGroup
     {
         Passer_by = 0,
-        Angle = Define.BATTLE_GROUP.ENUM_BATTLE_GROUP_ANGLE,
-        Demon = Define.BATTLE_GROUP.ENUM_BATTLE_GROUP_DEMON,
+        Demon = SceneGroupType.EnemyGroup,
+        Angle = SceneGroupType.FriendGroup,
     }
 
     public enum EnumCharacterUnderAttackType
