@@ -30,15 +30,13 @@ namespace Host
         }
 
         /// <summary>
-        /// Packs the data, points the engine at assets/ and a fresh writable folder (the game's
-        /// device storage: the server stand-in keeps its accounts only while it runs), puts the
-        /// scenes and prefabs in place and loads the first scene, LoginUI.
+        /// Packs the data, points the engine at assets/ and the writable folder (the device's
+        /// storage), puts the scenes and prefabs in place and loads the first scene, LoginUI.
         /// </summary>
         public static void Start(string root, string writable)
         {
             string assets = Path.Combine(root, "assets");
             AssetPacker.Pack(assets);
-            if (Directory.Exists(writable)) Directory.Delete(writable, true);
             EngineHost.SetPaths(assets, writable);
             if (!s_Registered) SceneFile.Load(Path.Combine(root, "host", "Scenes.txt"));
             s_Registered = true;

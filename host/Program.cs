@@ -11,8 +11,7 @@ namespace Host
     {
         /// <summary>
         /// Host [--script FILE]: the game runs at 30 frames a second; commands come from stdin
-        /// as they are typed, or from FILE, after which the host ends. The writable folder is
-        /// run/game under the checkout.
+        /// as they are typed, or from FILE, after which the host ends.
         /// </summary>
         public static int Main(string[] args)
         {
@@ -22,8 +21,11 @@ namespace Host
                 Console.Error.WriteLine("usage: Host [--script FILE]");
                 return 2;
             }
+            // A fresh device each run: the server stand-in keeps its accounts only while it runs.
             string root = GameHost.FindRoot();
-            GameHost.Start(root, Path.Combine(root, "run", "game"));
+            string writable = Path.Combine(root, "run", "game");
+            if (Directory.Exists(writable)) Directory.Delete(writable, true);
+            GameHost.Start(root, writable);
 
             if (script != null)
             {
