@@ -39,6 +39,9 @@ public class ActionControl : MonoBehaviour
 		public const int Squat = STATE_DIZZY;
 	}
 
+	// The city's name for the idle (stand) state.
+	public static class EAnimationState { public const int PLAY_IDEL = STATE_STAND; }
+
 	public const int Command_Stand = 1;
 	public const int Command_Move = 2;
 	public const int Command_Attack = 4;

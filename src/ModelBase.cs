@@ -23,6 +23,11 @@ public class ModelBase
                     SetValue(info, line.GetData(field));
                 }
             }
+            // The first column is the record key, whatever the table calls it (ID, SceneID, ...).
+            if (!data.GetFieldByName("Id", out field))
+            {
+                SetValue(GetType().GetField("Id"), line.GetData(0));
+            }
         }
     }
 

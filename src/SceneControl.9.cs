@@ -300,15 +300,15 @@ public partial class SceneControl : MonoBehaviour
     public AddMoneyEffect addMoneyEffect;
     public DamageEffect DamageEffect;
     public GreetingUIInBattle HeroBalanceMsgGo;
-    public GameObject mPlayersContainerGo;
+    [System.NonSerialized] public GameObject mPlayersContainerGo;
     public string DialogPrefabName = "Dialog";
     public int DropMoneyEffectId;
     public int PreCreateBulletNum = 10;
     public int PreCreateEffectNum = 10;
     public int AttackEffectNum = 5;
 
-    public GameObject SceneGameObject;
-    public MoveRange m_Range;
+    [System.NonSerialized] public GameObject SceneGameObject;
+    [System.NonSerialized] public MoveRange m_Range;
     private int m_RangeInitLeft;
     private AreaMath m_aAreaMath = new AreaMath();
 
@@ -327,16 +327,16 @@ public partial class SceneControl : MonoBehaviour
     private CastleNumEffect mCastleEffect;
     private UISmallRelive mUISmallReliveComp;
     private SpeekPanel mUISpeekPanelComp;
-    public SummaryUI SummaryResultUI;
-    public PVPSummary mPVPSummaryUIComp;
+    [System.NonSerialized] public SummaryUI SummaryResultUI;
+    [System.NonSerialized] public PVPSummary mPVPSummaryUIComp;
 
     #endregion
 
     #region 战斗数据
 
     public ModelGameObject RoleModelGo;
-    public PlayerControl RolePlayerControl;
-    public CameraControl SceneCameraControl;
+    [System.NonSerialized] public PlayerControl RolePlayerControl;
+    [System.NonSerialized] public CameraControl SceneCameraControl;
 
     public Dictionary<long, ModelGameObject> mAllModelGoDic = new Dictionary<long, ModelGameObject>();
     private Dictionary<long, ModelGameObject> mTrapModelGoDic = new Dictionary<long, ModelGameObject>();
@@ -356,7 +356,7 @@ public partial class SceneControl : MonoBehaviour
     public PushTowerBattleControl mPushTowerBattleControl;
     public SceneFieldBossControl mSceneFieldBossControl;
     public GangGvGControl mGangGvGControl;
-    public PVPSevenControl mPvpSevenControl;
+    [System.NonSerialized] public PVPSevenControl mPvpSevenControl;
     public SceneThroughBuyTimeController SceneThroughBuyTimeController = new SceneThroughBuyTimeController();
     public BattleAudioShotManager BattleAudioShotManager = new BattleAudioShotManager();
     private SceneOperatorContainer mSceneOperatorContainer;
@@ -593,6 +593,7 @@ public partial class SceneControl : MonoBehaviour
             mSceneOperatorContainer.IniterComp.DoInit();
         }
 
+        InitSceneUI();
         if (SceneType == (int)Scene.Single)
         {
             InitPVEOne();
@@ -631,6 +632,45 @@ public partial class SceneControl : MonoBehaviour
         }
         SendRefreshRoleBattleAttr();
         NotifySceneStart();
+    }
+
+    /// <summary>
+    /// The scene's message lines (one for the scene, one for auto fight and, in the castle, one in
+    /// red), the monsters' speech panel and the castle's pass and group counter.
+    /// </summary>
+    private void InitSceneUI()
+    {
+        bool castle = SceneType == (int)Scene.More && Client.CurrentScene.PveMoreType == (int)MorenPveType.PVECastle;
+        GameObject msgPrefab = GetPrefab("Prefab/Scene/SceneMessage");
+        if (msgPrefab != null && CenterObj != null)
+        {
+            mUISceneMessageComp = AddSceneMsg(msgPrefab);
+            mUIAutoFightMessageComp = AddSceneMsg(msgPrefab);
+            if (castle)
+            {
+                AddCastleMsg(msgPrefab);
+            }
+        }
+        GameObject speekPrefab = GetPrefab("Prefab/Scene/SpeekPanel");
+        if (speekPrefab != null && CenterObj != null)
+        {
+            mUISpeekPanelComp = NGUITools.AddChild(CenterObj, speekPrefab).GetComponent<SpeekPanel>();
+        }
+        GameObject castlePrefab = castle ? GetPrefab("Prefab/Scene/CastleNumEffect") : null;
+        if (castlePrefab != null && SceneCamera2D != null)
+        {
+            mCastleEffect = NGUITools.AddChild(SceneCamera2D.gameObject, castlePrefab).GetComponent<CastleNumEffect>();
+        }
+    }
+
+    private SceneMessage AddSceneMsg(GameObject sceneMessagePrefab)
+    {
+        SceneMessage msg = NGUITools.AddChild(CenterObj, sceneMessagePrefab).GetComponent<SceneMessage>();
+        if (msg != null)
+        {
+            msg.Init(sceneMessagePrefab.transform);
+        }
+        return msg;
     }
 
     /// <summary>

@@ -861,16 +861,16 @@ public partial class SceneControl : MonoBehaviour
                 {
                     m_bSceneBegin = true;
                 }
-                mMaxExistMonsterCount = System.Convert.ToInt32(mCurSceneSegmentContent["max_num"]);
-                m_iMonsterTotalNum = System.Convert.ToInt32(mCurSceneSegmentContent["monster_num"]);
-                int monster_count = System.Convert.ToInt32(mCurSceneSegmentContent["first_num"]);
+                mMaxExistMonsterCount = System.Convert.ToInt32((string)mCurSceneSegmentContent["max_num"]);
+                m_iMonsterTotalNum = System.Convert.ToInt32((string)mCurSceneSegmentContent["monster_num"]);
+                int monster_count = System.Convert.ToInt32((string)mCurSceneSegmentContent["first_num"]);
                 // check_time is stored in milliseconds; 2500 becomes 2.5 seconds.
-                mCheckBrushMonsterIntervalTime = System.Convert.ToSingle(mCurSceneSegmentContent["check_time"]) / 1000f;
+                mCheckBrushMonsterIntervalTime = System.Convert.ToSingle((string)mCurSceneSegmentContent["check_time"]) / 1000f;
                 mMonsterContentList = mCurSceneSegmentContent["monsters"];
-                m_iDialogEndId = System.Convert.ToInt32(mCurSceneSegmentContent["end_dialog"]);
+                m_iDialogEndId = System.Convert.ToInt32((string)mCurSceneSegmentContent["end_dialog"]);
                 mSceneConfigMonsterIndex = 0;
-                m_fCellWidth = (m_Range.right - m_Range.left) / System.Convert.ToInt32(mCurSceneSegmentContent["column_count"]);
-                m_fCellHeight = (m_Range.top - m_Range.bottom) / System.Convert.ToInt32(mCurSceneSegmentContent["row_count"]);
+                m_fCellWidth = (m_Range.right - m_Range.left) / System.Convert.ToInt32((string)mCurSceneSegmentContent["column_count"]);
+                m_fCellHeight = (m_Range.top - m_Range.bottom) / System.Convert.ToInt32((string)mCurSceneSegmentContent["row_count"]);
                 UpdateCurrSceneModel();
                 // Handles reconnecting into a stage that already has monsters. If any exist, the
                 // target becomes max_num instead of first_num, minus those already shown. Example:
@@ -886,7 +886,7 @@ public partial class SceneControl : MonoBehaviour
                 {
                     m_iReqAddMonster = monster_count;
                 }
-                int dialog_id = System.Convert.ToInt32(mCurSceneSegmentContent["begin_dialog"]);
+                int dialog_id = System.Convert.ToInt32((string)mCurSceneSegmentContent["begin_dialog"]);
                 // A stage with no monsters holds the scene, with m_bSceneBegin false, and shows
                 // the begin dialog in mode 2. A stage with monsters shows it in mode 1 after the
                 // skill flash.
