@@ -13,7 +13,7 @@ namespace Host
     /// A block starts with "scene NAME" or "prefab RESOURCE-PATH"; each line after it is
     /// "PATH: ITEM ...". PATH names an object from a scene's roots, or under a prefab's root ("."). An
     /// ITEM is a component, named by its type as a scene file names its scripts, or "field=VALUE"
-    /// for the component before it: a number or word, a path under the same root ("." the root), or "[N]" for an
+    /// for the component before it: a number or word, a path under the same root ("." the root, "null" none), or "[N]" for an
     /// array of N blank entries. A type that is not built yet is reported and left out.
     /// </summary>
     public static class SceneFile
@@ -130,20 +130,18 @@ namespace Host
                 Type e = type.GetElementType();
                 Array a = Array.CreateInstance(e, n);
                 for (int i = 0; i < n; i++)
-                    a.SetValue(e == typeof(string) ? "" : Blank(owner.transform.Find(name + i).gameObject, e), i);
+                    a.SetValue(e == typeof(string) ? "" : e.IsValueType ? Activator.CreateInstance(e) : Blank(owner.transform.Find(name + i).gameObject, e), i);
                 return a;
             }
             if (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type))
-                return Blank(At(root, value), type);
+                return value == "null" ? null : Blank(At(root, value), type);
             if (type.IsEnum) return Enum.Parse(type, value);
             return Convert.ChangeType(value, type, CultureInfo.InvariantCulture);
         }
 
         static object Blank(GameObject go, Type type)
         {
-            if (type == typeof(GameObject)) return go;
-            if (typeof(Component).IsAssignableFrom(type)) return go.GetComponent(type);
-            return type.IsValueType ? Activator.CreateInstance(type) : null;
+            return type == typeof(GameObject) ? go : (object)go.GetComponent(type);
         }
     }
 }

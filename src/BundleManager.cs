@@ -20,6 +20,14 @@ public class BundleManager : MonoBehaviour
         Init = 3,
     };
 
+    /// <summary>
+    /// The errorType a fail callback gets: WWWDownLoad reports a download that failed with ErrorTryTime.
+    /// </summary>
+    public enum EFailCallBackError
+    {
+        E_RESOURCE_NOT_FOUND = ErrorTryTime,
+    }
+
     public delegate void WWWDataCallBack(WWW www, float progress);
     public delegate void MissionFinishedCallBack(List<string> dependyList, Dictionary<string, AssetBundle> dic);
     public delegate void DownLoadCallBack(System.Object userData);
@@ -346,7 +354,7 @@ public class BundleManager : MonoBehaviour
         return SyncLoadTexStatic(path, transparent);
     }
 
-    public void DestroyBundle(string bundleName, bool unloadAllLoadObjects, bool unloadDependency, bool unloadAllLoadDependencyObjects)
+    public void DestroyBundle(string bundleName, bool unloadAllLoadObjects = false, bool unloadDependency = false, bool unloadAllLoadDependencyObjects = false)
     {
     }
 
@@ -576,7 +584,7 @@ public class BundleManager : MonoBehaviour
     /// Only bundleName is used. The cached object comes back as stored, so a caller's "as" cast
     /// yields null on a type mismatch.
     /// </summary>
-    public UnityEngine.Object LoadBundleResource(string bundleName, string resName, bool isMainAsset, Type type)
+    public UnityEngine.Object LoadBundleResource(string bundleName, string resName = null, bool isMainAsset = false, Type type = null)
     {
         return GetAsset(bundleName);
     }
@@ -637,7 +645,7 @@ public class BundleManager : MonoBehaviour
             mMissionUrlList.Remove(val);
         }
     }
-    public bool DownLoadBundlesAndDependency(string path,DownLoadCallBack callback,System.Object userData)
+    public bool DownLoadBundlesAndDependency(string path,DownLoadCallBack callback,System.Object userData = null)
     {
         List<string> pathList = new List<string>();
         pathList.Add(path);
@@ -1191,7 +1199,7 @@ public class BundleManager : MonoBehaviour
     /// .ogg names are loaded as .mp3. The file is written to the cache only when it came from the
     /// server, and the callback receives a streamed MPEG clip.
     /// </summary>
-    public void DownLoadMp3(string bundleName, LoaderCallback callback, object userData, BeginCallBack bc)
+    public void DownLoadMp3(string bundleName, LoaderCallback callback, object userData = null, BeginCallBack bc = null)
     {
         AudioType audiotype = AudioType.MPEG;
         bool stream = true;

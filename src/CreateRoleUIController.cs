@@ -128,6 +128,7 @@ public class CreateRoleUIController : MonoBehaviour {
 		// duplicates.
 		Singleton<Client>.Instance.RoleListUpdate += OnRoleListUpdate;
         Singleton<Client>.Instance.RoleNameExist += RoleNameExist;
+        Singleton<Client>.Instance.GetRandomName += OnRandomName;
 	}
     void InitAudioClip(string str)
     {
@@ -147,6 +148,7 @@ public class CreateRoleUIController : MonoBehaviour {
 	void OnDisable () {
         Singleton<Client>.Instance.RoleListUpdate -= OnRoleListUpdate;
         Singleton<Client>.Instance.RoleNameExist -= RoleNameExist;
+        Singleton<Client>.Instance.GetRandomName -= OnRandomName;
 
         if (speak != null)
         {
