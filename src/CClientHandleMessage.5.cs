@@ -522,7 +522,7 @@ public partial class CClientHandleMessage : ILogicHandleMessage
     Client.GangGvGMgr.PlayerDic = ret.players;
 
     Client.PlayerList = ret.players;
-    Client.CurrentScene.ID = ret.scene_id;
+    Client.CurrentScene.ID = (int)ret.scene_id;
     Client.CurrentScene.Type = 2;
     Client.CurrentScene.PvpType = (int)EPVPTYPE.EPVP_GVG;
     Client.DoGangGvGEnter(ret);
