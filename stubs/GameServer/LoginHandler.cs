@@ -2,6 +2,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using net_protocol;
 using ProtoBuf;
 
@@ -47,6 +48,7 @@ namespace GameServer
 
         public void Handle(GameSession session, int msgID, MemoryStream body)
         {
+            Console.WriteLine("game: session " + session.SessionId + ": " + OpcodeName(msgID) + " (" + body.Length + " bytes)");
             switch (msgID)
             {
                 case NetOpcodes_C2SEnum.C2S_GET_SERVER_TIME:
@@ -77,9 +79,32 @@ namespace GameServer
                     session.SendEmpty(NetOpcodes_S2CEnum.S2C_PING_TIME);
                     break;
                 default:
-                    Console.WriteLine("game: session " + session.SessionId + ": message " + msgID + " (" + body.Length + " bytes) not answered");
+                    Console.WriteLine("game: session " + session.SessionId + ": not answered");
                     break;
             }
+        }
+
+        private static Dictionary<int, string> s_OpcodeNames;
+
+        /// <summary>
+        /// The name the client's opcode class gives the number, for the log.
+        /// </summary>
+        private static string OpcodeName(int msgID)
+        {
+            if (s_OpcodeNames == null)
+            {
+                Dictionary<int, string> names = new Dictionary<int, string>();
+                foreach (FieldInfo field in typeof(NetOpcodes_C2SEnum).GetFields(BindingFlags.Public | BindingFlags.Static))
+                {
+                    if (field.IsLiteral && field.FieldType == typeof(int))
+                    {
+                        names[(int)field.GetRawConstantValue()] = field.Name;
+                    }
+                }
+                s_OpcodeNames = names;
+            }
+            string name;
+            return s_OpcodeNames.TryGetValue(msgID, out name) ? name : msgID.ToString();
         }
 
         private void GetServerTime(GameSession session, PBLong req)
