@@ -12,6 +12,7 @@ namespace UnityEngine
 
         public byte[] bytes { get { return m_Bytes; } }
         public string text { get { return Assets.Text(m_Bytes); } }
+        public override string ToString() { return text; }
     }
 
     internal static class Assets
