@@ -614,7 +614,7 @@ public class BundleManager : MonoBehaviour
 
     public bool DownLoadBundlesAndDependency(List<string> bundleList,
                                           DownLoadCallBack callback,
-                                          System.Object userData)
+                                          System.Object userData = null)
     {
         DownLoadBundlesAndDependencyPerCallback(bundleList, callback, null, userData, null, null);
         return true;
