@@ -11,10 +11,11 @@ namespace Host
 {
     /// <summary>
     /// A block starts with "scene NAME" or "prefab RESOURCE-PATH"; each line after it is
-    /// "PATH: ITEM ...". PATH names an object from a scene's roots, or under a prefab's root ("."). An
-    /// ITEM is a component, named by its type as a scene file names its scripts, or "field=VALUE"
-    /// for the component before it: a number or word, a path under the same root ("." the root, "null" none), or "[N]" for an
-    /// array of N blank entries. A type that is not built yet is reported and left out.
+    /// "PATH: ITEM ...". PATH names an object from a scene's roots, or under a prefab's root (".").
+    /// An ITEM is a component, named by its type as a scene file names its scripts, or
+    /// "field=VALUE" for the component before it: a number or word, a path under the same root
+    /// ("." the root, "null" none), or "[N]" for an array of N blank entries. A type that is not
+    /// built yet is reported and left out.
     /// </summary>
     public static class SceneFile
     {
