@@ -2602,7 +2602,7 @@ public class CityControl : MonoBehaviour
             // any other state gets the run action.
             if (change)
             {
-                if (mo.CAction != null && mo.CAction.m_iCurrStatus == ActionControl.STATE_STAND)
+                if (mo.CAction != null && mo.CAction.m_iCurrStatus == ActionControl.EAnimationState.PLAY_IDEL)
                 {
 					mo.CAction.PlayAction(mo.CMove.ActionControl.CityDefaultAction, null, null, 0f);
                 }
@@ -2964,7 +2964,7 @@ public class CityControl : MonoBehaviour
                 mo.CMove.ActionControl.CityDefaultAction = "stand2";
                 mo.CMove.m_sRunAction = "run2";
 
-				if (mo.CAction != null && mo.CAction.m_iCurrStatus == ActionControl.STATE_STAND)
+				if (mo.CAction != null && mo.CAction.m_iCurrStatus == ActionControl.EAnimationState.PLAY_IDEL)
 				{
 					mo.CAction.PlayAction(mo.CMove.ActionControl.CityDefaultAction, null, null, 0f);
 				}
