@@ -176,7 +176,7 @@ public class ActivityItemCell : MonoBehaviour
         }
 
         //设置活动目前是否开启
-        if (mAc.EOpenType != Activity.EActivityOpenType.NeverOpen)
+        if (mAc.EOpenType != Activity.EActivityOpenType.ExpectToOpen)
         {
             if (Client.ClientRole.level < mAc.Lv)
             {

@@ -20,6 +20,11 @@ public class BundleManager : MonoBehaviour
         Init = 3,
     };
 
+    public enum EFailCallBackError
+    {
+        E_RESOURCE_NOT_FOUND = 3,
+    };
+
     public delegate void WWWDataCallBack(WWW www, float progress);
     public delegate void MissionFinishedCallBack(List<string> dependyList, Dictionary<string, AssetBundle> dic);
     public delegate void DownLoadCallBack(System.Object userData);
@@ -346,7 +351,7 @@ public class BundleManager : MonoBehaviour
         return SyncLoadTexStatic(path, transparent);
     }
 
-    public void DestroyBundle(string bundleName, bool unloadAllLoadObjects, bool unloadDependency, bool unloadAllLoadDependencyObjects)
+    public void DestroyBundle(string bundleName, bool unloadAllLoadObjects = false, bool unloadDependency = false, bool unloadAllLoadDependencyObjects = false)
     {
     }
 
@@ -576,7 +581,7 @@ public class BundleManager : MonoBehaviour
     /// Only bundleName is used. The cached object comes back as stored, so a caller's "as" cast
     /// yields null on a type mismatch.
     /// </summary>
-    public UnityEngine.Object LoadBundleResource(string bundleName, string resName, bool isMainAsset, Type type)
+    public UnityEngine.Object LoadBundleResource(string bundleName, string resName = "", bool isMainAsset = true, Type type = null)
     {
         return GetAsset(bundleName);
     }
@@ -606,7 +611,7 @@ public class BundleManager : MonoBehaviour
 
     public bool DownLoadBundlesAndDependency(List<string> bundleList,
                                           DownLoadCallBack callback,
-                                          System.Object userData)
+                                          System.Object userData = null)
     {
         DownLoadBundlesAndDependencyPerCallback(bundleList, callback, null, userData, null, null);
         return true;
@@ -637,7 +642,7 @@ public class BundleManager : MonoBehaviour
             mMissionUrlList.Remove(val);
         }
     }
-    public bool DownLoadBundlesAndDependency(string path,DownLoadCallBack callback,System.Object userData)
+    public bool DownLoadBundlesAndDependency(string path,DownLoadCallBack callback,System.Object userData = null)
     {
         List<string> pathList = new List<string>();
         pathList.Add(path);
@@ -1191,7 +1196,7 @@ public class BundleManager : MonoBehaviour
     /// .ogg names are loaded as .mp3. The file is written to the cache only when it came from the
     /// server, and the callback receives a streamed MPEG clip.
     /// </summary>
-    public void DownLoadMp3(string bundleName, LoaderCallback callback, object userData, BeginCallBack bc)
+    public void DownLoadMp3(string bundleName, LoaderCallback callback, object userData = null, BeginCallBack bc = null)
     {
         AudioType audiotype = AudioType.MPEG;
         bool stream = true;

@@ -43,7 +43,7 @@ public class ButtonEnableController : MonoBehaviour {
             {
                 btnList[j].btn.SetActive(true);
                 Vector3 tmp = btnList[j].btn.transform.localPosition;
-                if (layout == LayoutStyle.HORIZONTAL)
+                if (layout == LayoutStyle.Horizontal)
                 {
                     // Steps toward negative x: with the defaults, the third enabled button sits at
                     // 0 - 154 * 2 = -308.

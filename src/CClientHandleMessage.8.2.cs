@@ -36,7 +36,7 @@ public partial class CClientHandleMessage : ILogicHandleMessage
         {
             return;
         }
-        Activity curBossActivity = Client.ActivityMgr.GetActivity((int)ActivityType.WorldBoss); //当前玩家对应世界时间信息
+        Activity curBossActivity = Client.ActivityMgr.GetActivity((int)ENUM_ACTIVITY.ENUM_ACTIVITY_WORLD_BOSS); //当前玩家对应世界时间信息
         // The icon and running flags are set only when the activity is open and the player's level
         // reaches its minimum.
         if (curBossActivity.Show == (int)ActivityConst.ACTIVITY_OPEN &&

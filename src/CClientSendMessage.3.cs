@@ -665,7 +665,7 @@ public partial class CClientSendMessage
     /// <summary>
     /// 装备升星
     /// </summary>
-    public static bool SendEquipUpStar(long itemId, int luckItemId)
+    public static bool SendEquipUpStar(long itemId, int luckItemId = 0)
     {
         C2SEquipUpStar msg = new C2SEquipUpStar();
         msg.itemId = new PBLong();

@@ -298,7 +298,7 @@ public partial class CClientSendMessage
         return Client.NetWork.SendNetMessage<PBInt>(NetOpcodes_C2SEnum.C2S_BUY_TREASURE_MARKET, msg);
     }
 
-    public static bool SendUnfreezeSysCD(int type, int slot)
+    public static bool SendUnfreezeSysCD(int type, int slot = 0)
     {
         C2SUnfreezeSysCD msg = new C2SUnfreezeSysCD();
         msg.type = type;

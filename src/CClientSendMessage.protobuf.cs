@@ -456,7 +456,7 @@ public partial class CClientSendMessage
         return Client.NetWork.SendNetEmptyMessage(NetOpcodes_C2SEnum.C2S_SCENE_THROUGH_RESET);
     }
 
-    public static bool SendGetRoomList(int id, int roomType)
+    public static bool SendGetRoomList(int id, int roomType = EPveMoreType.E_PVE_MORE_DEFAULT)
     {
         C2SRooomList info = new C2SRooomList();
         info.dest_id = id;

@@ -11,6 +11,12 @@ public class CContainer
     private ArrayList m_Container = new ArrayList();
     static public readonly int INVAILD_SLOT = -1;
 
+    public enum Index
+    {
+        NORMAL = 0,
+        GEM = 2,
+    }
+
     public CContainer()
     {
 

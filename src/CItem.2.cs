@@ -18,6 +18,16 @@ public class CItem : CItemData
 
 	public bool m_IsSellingItem = false;
 
+    public static class EquipQuality
+    {
+        public const int Blue = 4;
+    }
+
+    public enum EnmQuality
+    {
+        ItemColor_Red = 7,
+    }
+
     public CItem(int itemId, int quantity = 0)
     {
         Init(itemId, quantity, 0, string.Empty, null);
@@ -174,7 +184,7 @@ public class CItem : CItemData
             //合成界面中的
             returnStr = GetBtnStr(WDB_ItemFunction.GemLayin);
         }
-        else if(GemMutable != null && GemMutable.ToolTipType == EnmGem_ToolTip.EnmGem_ToolTip_NULL)
+        else if(GemMutable != null && GemMutable.ToolTipType == EnmGem_ToolTip.EnmGem_ToolTip_None)
         {
             // This gem tooltip type gets no buttons, and the later rune and material checks are
             // skipped.

@@ -157,7 +157,7 @@ public class CItemData : CItemProto
 	/// UnInit runs first, so a reused object loses its previous quantity, data, ghost and god-gold
 	/// state. If the table lookup fails, false is returned before quantity, expiry or data are set.
 	/// </summary>
-	public bool Init(int index, int quantity, int dietime, string data, net_protocol.ItemData itemData = null)
+	public bool Init(int index, int quantity, int dietime = 0, string data = "", net_protocol.ItemData itemData = null)
 	{
 		UnInit();
 

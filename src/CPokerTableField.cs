@@ -17,6 +17,8 @@ class CPokerTableField
     public static readonly int PokerBigFlower;
     public static readonly int PokerNumber;
     public static readonly int PokerSuperiorId;
+    public static readonly int PokerMaxRare;
+    public static readonly int PokerNowRare;
 
     static CPokerTableField()
     {
@@ -39,6 +41,8 @@ class CPokerTableField
             data.GetFieldByName("PokerBigFlower", out PokerBigFlower);
             data.GetFieldByName("PokerNumber", out PokerNumber);
             data.GetFieldByName("PokerSuperiorId", out PokerSuperiorId);
+            data.GetFieldByName("PokerMaxRare", out PokerMaxRare);
+            data.GetFieldByName("PokerNowRare", out PokerNowRare);
         }
     }
 }

@@ -2980,13 +2980,13 @@ public class CityControl : MonoBehaviour
 	{
 		// Game config row 267 is used for gang PK and 269 otherwise; its Param names the Activity
 		// row whose Lv gates the prompt.
-		int activityid = (type == PvPGangOrSevenType.GangPK) ? 267 : 269;
+		int activityid = (type == PvPGangOrSevenType.GangGvG) ? 267 : 269;
 
 		int paramValue = CDataMgr.GameConfig.GetData<int>(activityid, WDB_GameConfig.Param);
 		int levelLimit = CDataMgr.Activity.GetData<int>(paramValue, CActivityTableField.Lv);
 		if (Client.ClientRole.level >= levelLimit)
 		{
-            int id = (type == PvPGangOrSevenType.GangPK) ? 47347 : 47348;
+            int id = (type == PvPGangOrSevenType.GangGvG) ? 47347 : 47348;
             // Stored for OnConfirmJoin, which takes no arguments.
             curType = type;
             MessageBox.JustShow(CDataMgr.GetText(id),new MessageBox.OnOK(OnConfirmJoin), null);
@@ -2995,7 +2995,7 @@ public class CityControl : MonoBehaviour
 	
 	void OnConfirmJoin()
 	{
-		if(curType == PvPGangOrSevenType.GangPK)
+		if(curType == PvPGangOrSevenType.GangGvG)
 		{
 			Singleton<Client>.Instance.openPvpType = ENUM_OPENPVP_TYPE.ENUM_OPENPVP_GANGGVG_PK;
             Singleton<Client>.Instance.AsyncLoadLevel("GangGvG", EClientState.E_CS_GangGvG);

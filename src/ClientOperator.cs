@@ -126,7 +126,7 @@ public static class ClientOperator {
 	/// <summary>
 	/// check if the item is enough
 	/// </summary>
-	public static bool CheckItemIsEnough(int itemId, int needCount, bool showItemGainHint, CContainer customContanier = null)
+	public static bool CheckItemIsEnough(int itemId, int needCount, bool showItemGainHint = false, CContainer customContanier = null)
 	{
 		// A null container means the main bag.
 		if (customContanier == null)

@@ -5,7 +5,7 @@ public class EquipOperator
 {
     public EquipOperatorType OperatorType;
     public CItem Equip;
-    public EquipOperator(EquipOperatorType type, CItem equip)
+    public EquipOperator(EquipOperatorType type, CItem equip = null)
     {
         OperatorType = type;
         Equip = equip;

@@ -23,7 +23,7 @@ public class EquipWashBagController : EquipBaseBagController
         }
         washList = ItemListCombine(washList, swl);
         // 加上洗炼符
-        washList = ItemListCombine(washList, Client.Inventory.GetMainBag().GetItemListByFunction((int)CItemProto.Function.eFunctionEquipWashRefresh));
+        washList = ItemListCombine(washList, Client.Inventory.GetMainBag().GetItemListByFunction((int)CItemType.CITEM_FUNC_WASH_ZIZHI));
         washList = ItemListCombine(washList, Client.Inventory.GetMainBag().GetEquipByQuality(3));
         // Non-equip entries such as the refresh items are kept. Equips without random attributes
         // are removed, and --i re-checks the entry that shifts into the freed index.

@@ -438,6 +438,7 @@ public enum GemEquipType
     Role = 1,
     Mercenary = 2,
     Compose = 3,
+    MercCompose = 5,
 }
 
 public enum GhostOperateType

@@ -110,7 +110,7 @@ public class GangBattleControl : CityControl
 		mMoveRange.left   = Client.GangMgr.OldRange.left;
 		mMoveRange.right  = Client.GangMgr.OldRange.right;
 
-		if (Client.GangMgr.EnterGangBattleType == ENUM_ENTERGANGBATTLE.ENUM_ENTERGANGBATTLE_GANGWAR)
+		if (Client.GangMgr.EnterGangBattleType == ENUM_ENTERGANGBATTLE.ENUM_ENTERGANGBATTLE_CITY)
 		{
 			// In a guild war the narrower range only applies before the fight starts, during
 			// countdown or ready.
@@ -216,7 +216,7 @@ public class GangBattleControl : CityControl
 				RemindLblTitle.text = CDataMgr.GetText (10203);
 			}
 		}
-		else if (Client.GangMgr.BattleState == ENUM_BATTLE_STATE.ENUM_BATTLE_STATE_INIT || Client.GangMgr.BattleState == ENUM_BATTLE_STATE.ENUM_BATTLE_STATE_READY)
+		else if (Client.GangMgr.BattleState == ENUM_BATTLE_STATE.ENUM_BATTLE_STATE_NONE || Client.GangMgr.BattleState == ENUM_BATTLE_STATE.ENUM_BATTLE_STATE_READY)
 		{
 			RemindLbl.transform.parent.gameObject.SetActive (true);
 			RemindLblTitle.gameObject.SetActive (false);
@@ -310,7 +310,7 @@ public class GangBattleControl : CityControl
 	void SetMemberState()
 	{
 		MemeberBtn.SetActive(false);
-		if (Client.GangMgr.BattleState == ENUM_BATTLE_STATE.ENUM_BATTLE_STATE_INIT || Client.GangMgr.BattleState == ENUM_BATTLE_STATE.ENUM_BATTLE_STATE_READY)
+		if (Client.GangMgr.BattleState == ENUM_BATTLE_STATE.ENUM_BATTLE_STATE_NONE || Client.GangMgr.BattleState == ENUM_BATTLE_STATE.ENUM_BATTLE_STATE_READY)
 		{
 			if (Client.GangCityMgr.Gang.IsLeader(Client.ClientRole.role_id))	
 			{

@@ -456,7 +456,7 @@ public class GangCityManager
             for (int i = 0; i < mTerritoryList.territory.Count; i++)
             {
                 // Both CB and CZ count as a city in auction.
-                if (mTerritoryList.territory[i].territory_state == (int)GangCityState.TERRITORY_STATE_CB || mTerritoryList.territory[i].territory_state == (int)GangCityState.TERRITORY_STATE_CZ)
+                if (mTerritoryList.territory[i].territory_state == (int)GangCityState.TERRITORY_STATE_BIDDING_OR_SIGNING || mTerritoryList.territory[i].territory_state == (int)GangCityState.TERRITORY_STATE_READY_FOR_BATTLE)
                     return true;
             }
         }
@@ -475,7 +475,7 @@ public class GangCityManager
         {
             for (int i = 0; i < mTerritoryList.territory.Count; i++)
             {
-                if (mTerritoryList.territory[i].territory_state == (int)GangCityState.TERRITORY_STATE_CB || mTerritoryList.territory[i].territory_state == (int)GangCityState.TERRITORY_STATE_CZ)
+                if (mTerritoryList.territory[i].territory_state == (int)GangCityState.TERRITORY_STATE_BIDDING_OR_SIGNING || mTerritoryList.territory[i].territory_state == (int)GangCityState.TERRITORY_STATE_READY_FOR_BATTLE)
                     return mTerritoryList.territory[i].territory_id;
             }
         }

@@ -175,7 +175,7 @@ public class GangGvGConroller : MonoBehaviour
         }
 
         mJoinOrTakePrizeBtnLbl.text =  req.award? CDataMgr.GetText(69) : CDataMgr.GetText(10804);
-        mBtnState = req.award ? BtnState.AwardState : BtnState.JoinState;
+        mBtnState = req.award ? BtnState.AwardState : BtnState.JoingState;
     }
 
     void RefreshMemberList(S2CMsg.S2CGvGGangOpen req)
@@ -221,10 +221,10 @@ public class GangGvGConroller : MonoBehaviour
             {
                 // The button is disabled only when the player's own row says Kickout. If the
                 // player is not in the list, the button stays as it was.
-                mJoinOrTakePrizeBtn.enable = (member.status == (int)MemberState.Kickout) ? false : true;
+                mJoinOrTakePrizeBtn.enable = (member.status == (int)MemberState.Death) ? false : true;
                 mRoleState = (MemberState)member.status;
 
-                if (member.status == (int)MemberState.Kickout)
+                if (member.status == (int)MemberState.Death)
                 {
                     mJoinOrTakePrizeBtnLbl.text = CDataMgr.GetText(47323);
                 }
@@ -252,8 +252,8 @@ public class GangGvGConroller : MonoBehaviour
             GameObjectOperator.SetGameObjectActive(mMemberList[i * mTitleNum + 2]);
 
             // Normal and Kickout have their own texts. Any other status uses 47322.
-            mMemberList[i * mTitleNum + 2].text = member.status == (int)MemberState.Normal ? CDataMgr.GetText(47320) :
-                             member.status == (int)MemberState.Kickout ? CDataMgr.GetText(47321) : CDataMgr.GetText(47322);
+            mMemberList[i * mTitleNum + 2].text = member.status == (int)MemberState.Default ? CDataMgr.GetText(47320) :
+                             member.status == (int)MemberState.Death ? CDataMgr.GetText(47321) : CDataMgr.GetText(47322);
         }
 
         // Rows left over from a longer list are hidden, not destroyed, so they can be used again.

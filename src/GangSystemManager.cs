@@ -158,13 +158,13 @@ public class GangSystemManager
         }
 
         mBattleState = (ENUM_BATTLE_STATE)mGangBattle.state;
-        if (mGangBattle.state == (int)ENUM_BATTLE_STATE.ENUM_BATTLE_STATE_ENROLCON)
+        if (mGangBattle.state == (int)ENUM_BATTLE_STATE.ENUM_BATTLE_STATE_FIGHT_COUNTDOWN)
         {
             // Only the enrol-countdown and battling states start the timer. Any other state keeps
             // the previous BeginTime and EndTime.
             StartTime(battle.fightCountDownTime);
         }
-        if (mGangBattle.state == (int)ENUM_BATTLE_STATE.ENUM_BATTLE_STATE_BATTLING)
+        if (mGangBattle.state == (int)ENUM_BATTLE_STATE.ENUM_BATTLE_STATE_START)
         {
             StartTime(battle.fightTime);
         }

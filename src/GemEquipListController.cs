@@ -79,7 +79,7 @@ public class GemEquipListController : MonoBehaviour
 
 	void OnListLoaded()
 	{
-		if (type == (int)GemEquipType.GemCompose)
+		if (type == (int)GemEquipType.Compose)
 		{
 			SetGemComposeCellList();
 		}
@@ -93,7 +93,7 @@ public class GemEquipListController : MonoBehaviour
 	void SetGemComposeCellList()
 	{
 		CContainer container = new CContainer();
-		if (type == (int)GemEquipType.GemCompose)
+		if (type == (int)GemEquipType.Compose)
 		{
 			container = Client.Inventory.GetContainerEx((int)CContainer.Index.GEM);
 		}

@@ -63,7 +63,7 @@ public struct EffectAndNum
     /// <summary>
     /// 计算效果区总的战力
     /// </summary>
-    public static int GetEffectsCombat(List<EffectAndNum> effects,bool checkPro)
+    public static int GetEffectsCombat(List<EffectAndNum> effects,bool checkPro = true)
     {
         float combat = 0;
         for (int i = 0; i < effects.Count; i++)

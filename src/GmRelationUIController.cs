@@ -17,7 +17,7 @@ public class GmRelationUIController : MonoBehaviour
     public GameObject QuestList;
     public GameObject QuestCellPrefab;
     public UILineFlowLayout mQuestLayout;
-    private EGM_QuestType mCurQuestType = EGM_QuestType.NONE;
+    private EGM_QuestType mCurQuestType = EGM_QuestType.QuestDefault;
     private int mCurPage = 0;
     private struct St_GmMsg
     {
@@ -295,7 +295,7 @@ public class GmRelationUIController : MonoBehaviour
 
     void OnSendBtn()
     {
-        if (mCurQuestType == EGM_QuestType.NONE)
+        if (mCurQuestType == EGM_QuestType.QuestDefault)
         {
             Client.DoTishiCentre(0, CDataMgr.GetText(EClientText.E_CT_7253));
             return;

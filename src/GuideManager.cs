@@ -472,7 +472,7 @@ public class GuideManager
             int trigger = CDataMgr.Guide.GetDataByNumber<int>( i, WDB_GuideField.Trigger );
             int extra = CDataMgr.Guide.GetDataByNumber<int>( i, WDB_GuideField.TriggerParam );
             int nextquest = CDataMgr.Guide.GetDataByNumber<int>( i, WDB_GuideField.FinishableQuest );
-            if ( trigger == (int)GuideTrigger.GT_QuestAccepted && extra == questId )
+            if ( trigger == (int)GuideTrigger.GT_AcceptQuest && extra == questId )
             {
                 if ( nextquest == -1 ||  Client.QuestMgr.FinishableQuests.Contains( nextquest ) )
                 {
@@ -490,7 +490,7 @@ public class GuideManager
             int trigger = CDataMgr.Guide.GetDataByNumber<int>( i, WDB_GuideField.Trigger );
             int extra = CDataMgr.Guide.GetDataByNumber<int>( i, WDB_GuideField.TriggerParam );
             int nextquest = CDataMgr.Guide.GetDataByNumber<int>( i, WDB_GuideField.FinishableQuest );
-            if (trigger == (int)GuideTrigger.GT_QuestFinished && extra == questId)
+            if (trigger == (int)GuideTrigger.GT_FinishQuest && extra == questId)
             {
                 if ( nextquest == -1 || Client.QuestMgr.FinishableQuests.Contains( nextquest ) )
                 {

@@ -46,7 +46,7 @@ public class InnerLocalization : Singleton<InnerLocalization>
     /// <summary>
     /// Returns defaultValue for any key the current language file lacks.
     /// </summary>
-    public string GetLocalizationText(string textKey, string defaultValue)
+    public string GetLocalizationText(string textKey, string defaultValue = "")
     {
         string temp = null;
         if (mLocalizationTextsDic != null)

@@ -1,5 +1,6 @@
 public class InventoryFormula {
 	public InventoryFormula() {} 
+	public const int BAG_GODPOWER = 4;
 	/// <summary>
 	/// Packs bag into bits above 12 and bagSlot into the low 12 bits; bagSlot must be 0..4095, e.g.
 	/// bag 2, slot 5 gives 8197.

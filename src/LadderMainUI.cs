@@ -17,7 +17,7 @@ public class LadderMainUI : MonoBehaviour {
     void Start()
     {
         // Opens on the page of the player's current ladder, or on page 0 when none matches.
-        pageCtrl.SetDataSources<LadderLineData>(LadderManager.LadderPageDatas, GetRightPageIndex());
+        pageCtrl.SetDataSources<LadderLineData>(Client.LadderManager.LadderPageDatas, GetRightPageIndex());
 
         //从Container上获取模型的控制器
         UIParentMessageContainer container = this.transform.parent.GetComponent<UIParentMessageContainer>();
@@ -45,14 +45,14 @@ public class LadderMainUI : MonoBehaviour {
         }
         // The left-bottom info always starts from page 0, even when the pager opened on another
         // page.
-        RefreshLeftBottomInfo(LadderManager.LadderPageDatas[0]);
+        RefreshLeftBottomInfo(Client.LadderManager.LadderPageDatas[0]);
     }
     int GetRightPageIndex()
     {
         int rightIndex = 0;
-        for (int i = 0; i < LadderManager.LadderPageDatas.Count; i++)
+        for (int i = 0; i < Client.LadderManager.LadderPageDatas.Count; i++)
         {
-            if (LadderManager.LadderPageDatas[i].Ladder == LadderManager.CurLadder)
+            if (Client.LadderManager.LadderPageDatas[i].Ladder == Client.LadderManager.CurLadder)
             {
                 rightIndex = i;
             }
@@ -71,24 +71,24 @@ public class LadderMainUI : MonoBehaviour {
     /// <param name="data"></param>
     void RefreshLeftBottomInfo(LadderLineData data)
     {
-        if (LadderManager.IsArrichSpecificLadder(data.Ladder))
+        if (Client.LadderManager.IsArrichSpecificLadder(data.Ladder))
         {
 
             SwitchRightBottomInfo(true);
-            if (LadderManager.CurLadder == data.Ladder)
+            if (Client.LadderManager.CurLadder == data.Ladder)
             {
-                CurLadderName.text = string.Format(CDataMgr.GetText(45211), LadderManager.CurLadderName, LadderManager.CurLevel);
-                CurLadderPoint.text = string.Format(CDataMgr.GetText(45213), LadderManager.CurPoint, LadderManager.CurLevelMaxPoint);
+                CurLadderName.text = string.Format(CDataMgr.GetText(45211), Client.LadderManager.CurLadderName, Client.LadderManager.CurLevel);
+                CurLadderPoint.text = string.Format(CDataMgr.GetText(45213), Client.LadderManager.CurPoint, Client.LadderManager.CurLevelMaxPoint);
                 // Assumes CurLevelMaxPoint is nonzero. For example, 30 points out of 120 puts the
                 // slider at 0.25.
-                CurLadderProcess.sliderValue = (float)LadderManager.CurPoint / (float)LadderManager.CurLevelMaxPoint;
+                CurLadderProcess.sliderValue = (float)Client.LadderManager.CurPoint / (float)Client.LadderManager.CurLevelMaxPoint;
             }
             else
             {
                 //暂定设置
                 CurLadderName.text = string.Format(CDataMgr.GetText(45211), data.LadderName, 9);
                 int maxPoints = LadderManager.GetFieldInfoFromSpecificLadderLine<int>(data.Ladder,9,WDB_Ladders.MaxNeedPoints);
-                CurLadderPoint.text = string.Format(CDataMgr.GetText(45213), LadderManager.CurPoint, maxPoints);
+                CurLadderPoint.text = string.Format(CDataMgr.GetText(45213), Client.LadderManager.CurPoint, maxPoints);
                 CurLadderProcess.sliderValue = 1.0f;
             }
         }
@@ -96,8 +96,8 @@ public class LadderMainUI : MonoBehaviour {
         {
             SwitchRightBottomInfo(false);
             ConditionLabel.text = CDataMgr.GetText(45215);
-            PointCondition.text = string.Format(CDataMgr.GetText(45213), LadderManager.CurPoint, data.MinNeedPoints - 1);
-            WinCondition.text = string.Format(CDataMgr.GetText(45214),LadderManager.WinSteakCount, data.WinningStreak_1);
+            PointCondition.text = string.Format(CDataMgr.GetText(45213), Client.LadderManager.CurPoint, data.MinNeedPoints - 1);
+            WinCondition.text = string.Format(CDataMgr.GetText(45214),Client.LadderManager.WinSteakCount, data.WinningStreak_1);
         }
     }
 

@@ -56,7 +56,7 @@ public class LoginAwardCell : MonoBehaviour
                     go.transform.localPosition = new Vector3(((width + offset) * count), 0, 0);
                     UILabel l = go.GetComponentInChildren<UILabel>();
                     string param = string.Format("{0}", wSheet.GetData(i + 1));
-                    if (type == (int)AwardType.equip)
+                    if (type == (int)AwardType.AT_Item)
                     {
                         int type_id = int.Parse(param);
                         ItemCellData icd = go.GetComponent<ItemCellData>();
@@ -127,7 +127,7 @@ public class LoginAwardCell : MonoBehaviour
                 go.transform.localPosition = new Vector3(((width + offset) * count), 0, 0);
                 UILabel l = go.GetComponentInChildren<UILabel>();
                 string param = string.Format("{0}", wSheet.GetData(i + 1));
-                if (type == (int)AwardType.equip)
+                if (type == (int)AwardType.AT_Item)
                 {
                     int type_id = int.Parse(param);
                     ItemCellData icd = go.GetComponent<ItemCellData>();

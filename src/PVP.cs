@@ -87,7 +87,7 @@ public class PVP
     /// </summary>
     private int m_Prestige = -1;
     // 记录擂台赛战场类型
-    public PVP_RoomType RoomTP = PVP_RoomType.Default;
+    public PVP_RoomType RoomTP = PVP_RoomType.TP_Pvp;
     /// <summary>
     /// Needs data.pvp_info to be non-null. Prestige, records and awards are not reset here.
     /// </summary>

@@ -76,7 +76,7 @@ public class PVPRoomPlayer : MonoBehaviour
 				m_LabelPoint.gameObject.SetActive(bVisible);
 				m_LabelBattleFlag.gameObject.SetActive(bVisible);
 			}
-			else if (Singleton<Client>.Instance.openPvpType == ENUM_OPENPVP_TYPE.ENUM_OPENPVP_BATTLE || Singleton<Client>.Instance.openPvpType == ENUM_OPENPVP_TYPE.ENUM_OPENPVP_ZSDT)
+			else if (Singleton<Client>.Instance.openPvpType == ENUM_OPENPVP_TYPE.ENUM_OPENPVP_PRACTICE || Singleton<Client>.Instance.openPvpType == ENUM_OPENPVP_TYPE.ENUM_OPENPVP_ZSDT)
 			{
 				m_LabelWinPercent.gameObject.SetActive(bVisible);
 			}

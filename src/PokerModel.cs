@@ -203,4 +203,14 @@ public class PokerModel : DBProtoBase
     {
         get { return GetPokerData<int>(CPokerTableField.PokerSuperiorId); }
     }
+
+    public int PokerMaxRare
+    {
+        get { return GetPokerData<int>(CPokerTableField.PokerMaxRare); }
+    }
+
+    public int PokerNowRare
+    {
+        get { return GetPokerData<int>(CPokerTableField.PokerNowRare); }
+    }
 }

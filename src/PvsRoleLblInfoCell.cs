@@ -6,6 +6,11 @@ public class PvsRoleLblInfoCell : MonoBehaviour
     public UILabel Lbl_name;
     public UISprite MarkSprite;
 
+    public static class EPvsModel
+    {
+        public const int WarLbl = 0;
+    }
+
     private int mCurGroup = 0;
     private int mCurPos = 0;
     private net_protocol.PlayerAttr mRoleaAttr;

@@ -263,7 +263,7 @@ public class RoomSceneController : MonoBehaviour
                 // dropped and Status is left unchanged.
                 Status = Client.ROOM_STATUS_START;
                 tmpItem.Selected = true;
-                tmpItem.SetStatus(RoomItemController.STATUS_ROOM_START);
+                tmpItem.SetStatus(EStatus.E_STATUS_ROOM_FIGHT);
                 Client.PlayerList = roomStart.player_attrs;
                 Client.CurrentScene.EnterPveMoreGame(roomStart.room_id, roomStart.scene_id);
             }

@@ -234,7 +234,7 @@ public class SoulCollectPointController : MonoBehaviour
     {
         // Doors react only in the Normal state. The door's item ids are copied into the shared
         // selection before the list panel opens.
-        if (Client.GhostMar.mSoulCollectState == CollectState.Normal)
+        if (Client.GhostMar.mSoulCollectState == CollectState.NotStart)
         {
             int num = 0;
             Client.GhostMar.CurSelectItemIdList.Clear();

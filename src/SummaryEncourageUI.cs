@@ -262,15 +262,15 @@ public class SummaryEncourageUI : MonoBehaviour
                 int type = CDataMgr.CardCost.GetData<int>(mDocId, costStr);
                 // Only cost types at or above AT_BlueDiamond show the diamond icon. Blue and red
                 // also set the currency for the charge check.
-                if (type >= (int)AwardType.AT_BlueDiamond)
+                if (type >= (int)MoneyCostType.BlueDiamond)
                 {
                     card.DiamondSprite.gameObject.SetActive(true);
-                    if ((int)AwardType.AT_BlueDiamond == type)
+                    if ((int)MoneyCostType.BlueDiamond == type)
                     {
                         card.DiamondSprite.spriteName = "diamond";
                         mDiamondCost.DiamondType = DiamondType.BlueDiamond;
                     }
-                    else if ((int)AwardType.AT_RedDiamond == type)
+                    else if ((int)MoneyCostType.RedDiamond == type)
                     {
                         card.DiamondSprite.spriteName = "diamond_red";
                         mDiamondCost.DiamondType = DiamondType.RedDiamond;

@@ -93,7 +93,7 @@ public class WingLightUIController : MonoBehaviour {
 
             // Finished lights get no entry. Lights in any other state get an entry even if they
             // are not Active, and stay hidden so a later RefreshUI can show them.
-            if (light.State == WingMapLightState.Finish)
+            if (light.State == WingMapLightState.UnActive)
                 continue;
 
             GameObject objPrefab = (GameObject)Resources.Load("Prefab/UI/Wing/WingMapVirtue");

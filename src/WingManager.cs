@@ -260,7 +260,7 @@ public class WingManager
                                 map.Name = line.GetData<string>(WDB_WingHell.HeavenName);
                             }
 
-                            if (map.state != WingMapType.UnActive)
+                            if (map.state != WingMapType.Map_Hide)
                             {
                                 // Stages are attached only to maps still in Map_Evil; a Map_Virtue
                                 // map is kept with an empty stage list.
@@ -281,7 +281,7 @@ public class WingManager
                         }
                     }
 
-                    if (map.state != WingMapType.UnActive)
+                    if (map.state != WingMapType.Map_Hide)
                     {
                         mWingMapList.Add(map);
                     }
@@ -450,7 +450,7 @@ public class WingManager
                 virtue.GodPoint = data.virtue.godPoint;
                 virtue.Level = data.virtue.level;
                 virtue.SpName = WDB_VirtueLevel.GetIconName(virtue.Level);
-                DoRefreshWingVirtueUI(virtue, data.isSuc ? UpgreadeType.Success : UpgreadeType.Fail);
+                DoRefreshWingVirtueUI(virtue, data.isSuc ? UpgreadeType.Success : UpgreadeType.Lost);
                 DoRefreshRedemptionUI();
                 break;
             }

@@ -96,7 +96,7 @@ public class WingMapPageController : MonoBehaviour {
             }
             // NeverOpen monsters are still added to mEvilList so a later RefreshUI can match them
             // by BattId.
-            if (batt.State == WingMapBattState.NeverOpen)
+            if (batt.State == WingMapBattState.Hide)
             {
                 evilobj.SetActive(false);
             }
@@ -138,7 +138,7 @@ public class WingMapPageController : MonoBehaviour {
                         evil.RefresfData(mw.MapBattList[i]);
                         // Only hides or disables, never re-enables, so a state change back cannot
                         // show a hidden node again.
-                        if (mw.MapBattList[i].State == WingMapBattState.NeverOpen) {
+                        if (mw.MapBattList[i].State == WingMapBattState.Hide) {
                             evil.gameObject.SetActive(false);
                         }
                         if (mw.MapBattList[i].State == WingMapBattState.Pass)

@@ -42,7 +42,7 @@ public class WingMapUIController : MonoBehaviour {
             St_WingMap map = Client.WingMgr.WingMapList[i] as St_WingMap;
             // Maps of type Null get no page, so page indices only match MapId-1 while no earlier
             // map is skipped.
-            if (map.state != WingMapType.Null)
+            if (map.state != WingMapType.Map_Hide)
             {
                 //先创建页
                 GameObject curPage = UIAddPage.AddOnePageEx(PageContro, PagePrafab);

@@ -25,7 +25,7 @@ public class WingVirtueCell : MonoBehaviour {
     {
         mCurVirtue = vir;
         PicSprite.spriteName = mCurVirtue.SpName;
-        if (vir.Type == VirtueType.Mask)
+        if (vir.Type == VirtueType.Evil)
         {
             // Mask sprites use a wider 96x78 size; all other types are 60x60.
             PicSprite.transform.localScale = new Vector3(96, 78, 1);   
@@ -40,7 +40,7 @@ public class WingVirtueCell : MonoBehaviour {
         }
 
         // Mask entries always get grey text whatever nameColor holds.
-        Lbl_lb.text = string.Format("[{0:s}]{1:s}{2:s}", vir.Type == VirtueType.Mask ? "686868" : mCurVirtue.nameColor, mCurVirtue.ViName, "[-]");
+        Lbl_lb.text = string.Format("[{0:s}]{1:s}{2:s}", vir.Type == VirtueType.Evil ? "686868" : mCurVirtue.nameColor, mCurVirtue.ViName, "[-]");
 
     }
 

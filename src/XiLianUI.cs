@@ -106,21 +106,21 @@ public class XiLianUI : MonoBehaviour
 
             // Every entry writes the same label, so only the last attribute of each tier stays
             // visible.
-            foreach (var attArg in mItem.ConstRune.Attribute2)
+            foreach (ConstantEquipAttribOne attArg in mItem.ConstRune.Attribute2)
             {
                 UILabel label = RuneEffects[0].GetComponentInChildren<UILabel>();
                 label.text = attArg.PackDisplayString() + " (2/6)";
                 label.color = Effect2Color;
             }
 
-            foreach (var attArg in mItem.ConstRune.Attribute4)
+            foreach (ConstantEquipAttribOne attArg in mItem.ConstRune.Attribute4)
             {
                 UILabel label = RuneEffects[1].GetComponentInChildren<UILabel>();
                 label.text = attArg.PackDisplayString() + " (4/6)";
                 label.color = Effect4Color;
             }
 
-            foreach (var attArg in mItem.ConstRune.Attribute6)
+            foreach (ConstantEquipAttribOne attArg in mItem.ConstRune.Attribute6)
             {
                 UILabel label = RuneEffects[2].GetComponentInChildren<UILabel>();
                 label.text = attArg.PackDisplayString() + " (6/6)";

@@ -37,6 +37,15 @@ namespace net_protocol
             set { _time_up = value; }
         }
 
+        private int _define_times = default(int);
+        [ProtoMember(4, IsRequired = false, Name=@"define_times", DataFormat = DataFormat.TwosComplement)]
+        [DefaultValue(default(int))]
+        public int define_times
+        {
+            get { return _define_times; }
+            set { _define_times = value; }
+        }
+
         private global::ProtoBuf.IExtension extensionObject;
         global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
         { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }

@@ -24,6 +24,7 @@ namespace UnityEngine
         public static int targetFrameRate { get; set; } = -1;
 
         public static void LoadLevel(string name) { Engine.RequestLevel(name); }
+        public static void LoadLevel(int index) { Engine.RequestLevel(index >= 0 && index < Engine.s_SceneOrder.Count ? Engine.s_SceneOrder[index] : "#" + index); }
         public static AsyncOperation LoadLevelAsync(string levelName) { return Engine.RequestLevel(levelName); }
         public static void Quit() { Engine.s_QuitRequested = true; }
         public static void OpenURL(string url) { Console.WriteLine("OpenURL: " + url); }
