@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
+[Collection("Engine")]
 public class UiTests
 {
     private class TurnReceiver : MonoBehaviour
