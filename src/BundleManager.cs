@@ -20,10 +20,13 @@ public class BundleManager : MonoBehaviour
         Init = 3,
     };
 
+    /// <summary>
+    /// The errorType a fail callback gets: WWWDownLoad reports a download that failed with ErrorTryTime.
+    /// </summary>
     public enum EFailCallBackError
     {
-        E_RESOURCE_NOT_FOUND = 3,
-    };
+        E_RESOURCE_NOT_FOUND = ErrorTryTime,
+    }
 
     public delegate void WWWDataCallBack(WWW www, float progress);
     public delegate void MissionFinishedCallBack(List<string> dependyList, Dictionary<string, AssetBundle> dic);
@@ -581,7 +584,7 @@ public class BundleManager : MonoBehaviour
     /// Only bundleName is used. The cached object comes back as stored, so a caller's "as" cast
     /// yields null on a type mismatch.
     /// </summary>
-    public UnityEngine.Object LoadBundleResource(string bundleName, string resName = "", bool isMainAsset = true, Type type = null)
+    public UnityEngine.Object LoadBundleResource(string bundleName, string resName = null, bool isMainAsset = false, Type type = null)
     {
         return GetAsset(bundleName);
     }
