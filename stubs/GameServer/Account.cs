@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace GameServer
 {
-    public class Account
+    public partial class Account
     {
         public long UserId;
         public string UserName;

@@ -23,11 +23,18 @@ namespace GameServer
 
         private ServerSettings m_Settings;
         private ServerState m_State;
+        private List<RequestArea> m_Areas;
+        private Dictionary<int, Action<GameSession, MemoryStream>> m_Routes = new Dictionary<int, Action<GameSession, MemoryStream>>();
 
         public LoginHandler(ServerSettings settings, ServerState state)
         {
             m_Settings = settings;
             m_State = state;
+            m_Areas = RequestArea.MakeAll(settings, state);
+            foreach (RequestArea area in m_Areas)
+            {
+                area.Register(m_Routes);
+            }
         }
 
         public void OnConnected(GameSession session)
@@ -79,7 +86,15 @@ namespace GameServer
                     session.SendEmpty(NetOpcodes_S2CEnum.S2C_PING_TIME);
                     break;
                 default:
-                    Console.WriteLine("game: session " + session.SessionId + ": not answered");
+                    Action<GameSession, MemoryStream> route;
+                    if (m_Routes.TryGetValue(msgID, out route))
+                    {
+                        route(session, body);
+                    }
+                    else
+                    {
+                        Console.WriteLine("game: session " + session.SessionId + ": not answered");
+                    }
                     break;
             }
         }
@@ -206,6 +221,10 @@ namespace GameServer
 
             S2CEnterResp resp = new S2CEnterResp();
             resp.data = EnterData.Make(role);
+            foreach (RequestArea area in m_Areas)
+            {
+                area.FillEnter(role, resp.data);
+            }
             session.Send(NetOpcodes_S2CEnum.S2C_ENTER_RESP, resp);
 
             CityEnter(session, role.CityId);

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace GameServer
 {
-    public class Role
+    public partial class Role
     {
         public long RoleId;
         public long UserId;

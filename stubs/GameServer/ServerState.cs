@@ -7,7 +7,7 @@ namespace GameServer
     /// <summary>
     /// Every member may be called from any session's thread.
     /// </summary>
-    public class ServerState
+    public partial class ServerState
     {
         private static readonly string[] NameHeads = { "Ar", "Bel", "Cor", "Dal", "Ed", "Fen", "Gal", "Hal", "Ir", "Jor", "Kel", "Lor", "Mar", "Nel", "Or", "Per", "Ril", "Sel", "Tor", "Val" };
         private static readonly string[] NameTails = { "an", "dor", "en", "ia", "in", "is", "on", "or", "ra", "wen" };

@@ -1,0 +1,46 @@
+// A plain stand-in for the game's servers: the requests beyond the start, one area of the game a class.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using net_protocol;
+
+namespace GameServer
+{
+    /// <summary>
+    /// A group of requests the stand-in answers beyond the start. Each non-abstract subclass in this
+    /// assembly is made once per server and registers its opcodes; it may also fill its part of a
+    /// role's enter data. Answers come from the request and the server's state, never fixed replies.
+    /// </summary>
+    public abstract class RequestArea
+    {
+        protected ServerSettings Settings;
+        protected ServerState State;
+
+        public void Init(ServerSettings settings, ServerState state)
+        {
+            Settings = settings;
+            State = state;
+        }
+
+        public abstract void Register(Dictionary<int, Action<GameSession, MemoryStream>> routes);
+
+        public virtual void FillEnter(Role role, S2CEnterData data)
+        {
+        }
+
+        public static List<RequestArea> MakeAll(ServerSettings settings, ServerState state)
+        {
+            List<RequestArea> areas = new List<RequestArea>();
+            foreach (Type type in typeof(RequestArea).Assembly.GetTypes())
+            {
+                if (type.IsSubclassOf(typeof(RequestArea)) && !type.IsAbstract)
+                {
+                    RequestArea area = (RequestArea)Activator.CreateInstance(type);
+                    area.Init(settings, state);
+                    areas.Add(area);
+                }
+            }
+            return areas;
+        }
+    }
+}
