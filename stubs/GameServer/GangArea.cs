@@ -1,0 +1,1197 @@
+// A plain stand-in for the game's servers: the gangs (list, create, apply, members and their ranks, donations, prayers, buildings and skills, shop, boss).
+using System;
+using System.Collections.Generic;
+using System.IO;
+using net_protocol;
+using ProtoBuf;
+
+namespace GameServer
+{
+    /// <summary>
+    /// Answers the gang screens from the gangs kept in ServerState, by the rules the client's gang
+    /// code and its tables imply: positions 9 (leader) and 8 (assistant) manage, the Union table
+    /// gives each level's experience and member cap, Build_Cont the donations, Build the buildings'
+    /// costs, GameConfig 57 what a prayer adds. Online members hear what changes their gang.
+    /// </summary>
+    public class GangArea : RequestArea
+    {
+        //--- error codes, shown by the client as the Texts line of that id
+        public const int ErrorGangNameTaken = -101001;
+        public const int ErrorInGang = -101002;
+        public const int ErrorNoGang = -101003;
+        public const int ErrorGangPosition = -101004;
+        public const int ErrorGangExp = -101005;
+        public const int ErrorContribution = -101006;
+        public const int ErrorGangFull = -101007;
+        public const int ErrorMoney = -101008;
+        public const int ErrorDonateTimes = -101009;
+        public const int ErrorPrayed = -101010;
+        public const int ErrorBuildingLevel = -101011;
+
+        public const int PositionMember = 0;
+        public const int PositionAssistant = 8;
+        public const int PositionLeader = 9;
+        public const int PageSize = 10;
+        const string NameTail = "$@concat@$";
+
+        public override void Register(Dictionary<int, Action<GameSession, MemoryStream>> routes)
+        {
+            routes[NetOpcodes_C2SEnum.C2S_GANG_ENTER] = (s, b) => Enter(s);
+            routes[NetOpcodes_C2SEnum.C2S_GANG_LIST] = (s, b) => List(s, Serializer.Deserialize<PBInt>(b).int_value, string.Empty);
+            routes[NetOpcodes_C2SEnum.C2S_GANG_SEARCH] = (s, b) => { S2CGangSearch req = Serializer.Deserialize<S2CGangSearch>(b); List(s, req.page, req.name ?? string.Empty); };
+            routes[NetOpcodes_C2SEnum.C2S_GANG_CREATE] = (s, b) => Create(s, Serializer.Deserialize<PBString>(b).str_value ?? string.Empty);
+            routes[NetOpcodes_C2SEnum.C2S_GANG_APPLY] = (s, b) => Apply(s, Serializer.Deserialize<PBLong>(b).long_value);
+            routes[NetOpcodes_C2SEnum.C2S_GANG_GET_MEMBER_DATA] = (s, b) => Members(s, Serializer.Deserialize<PBLong>(b).long_value);
+            routes[NetOpcodes_C2SEnum.C2S_GANG_APPLY_LIST] = (s, b) => ApplyList(s);
+            routes[NetOpcodes_C2SEnum.C2S_GANG_APPROVE] = (s, b) => Approve(s, Serializer.Deserialize<PBLong>(b).long_value);
+            routes[NetOpcodes_C2SEnum.C2S_GANG_REJECT] = (s, b) => Reject(s, Serializer.Deserialize<PBLong>(b).long_value);
+            routes[NetOpcodes_C2SEnum.C2S_GANG_APPOINT] = (s, b) => Appoint(s, Serializer.Deserialize<C2SGangAppoint>(b));
+            routes[NetOpcodes_C2SEnum.C2S_GANG_DISMISS] = (s, b) => Dismiss(s, Serializer.Deserialize<PBLong>(b).long_value);
+            routes[NetOpcodes_C2SEnum.C2S_GANG_CHANGE_LEADER] = (s, b) => ChangeLeader(s, Serializer.Deserialize<PBLong>(b).long_value);
+            routes[NetOpcodes_C2SEnum.C2S_GANG_INTRO_MODIFY] = (s, b) => Intro(s, Serializer.Deserialize<PBString>(b).str_value ?? string.Empty);
+            routes[NetOpcodes_C2SEnum.C2S_GANG_LEVELUP] = (s, b) => LevelUp(s);
+            routes[NetOpcodes_C2SEnum.C2S_GANG_DISBAND] = (s, b) => Disband(s);
+            routes[NetOpcodes_C2SEnum.C2S_GANG_QUIT] = (s, b) => Quit(s);
+            routes[NetOpcodes_C2SEnum.C2S_GANG_AUTO_APPROVE] = (s, b) => AutoApprove(s, Serializer.Deserialize<PBGangAutoApprove>(b));
+            routes[NetOpcodes_C2SEnum.C2S_GANG_DONATE] = (s, b) => Donate(s, Serializer.Deserialize<PBGangDonate>(b).id);
+            routes[NetOpcodes_C2SEnum.C2S_GANG_DONATE_LIST] = (s, b) => DonateList(s);
+            routes[NetOpcodes_C2SEnum.C2S_GANG_PRAY] = (s, b) => Pray(s);
+            routes[NetOpcodes_C2SEnum.C2S_GANG_PRAY_LIST] = (s, b) => PrayList(s);
+            routes[NetOpcodes_C2SEnum.C2S_GANG_BUILD_GET_BASE_DATA] = (s, b) => Buildings(s);
+            routes[NetOpcodes_C2SEnum.C2S_GANG_BUILD_UPGRADE_BUILDING] = (s, b) => UpgradeBuilding(s, Serializer.Deserialize<PBInt>(b).int_value);
+            routes[NetOpcodes_C2SEnum.C2S_GANG_BUILD_UPGRADE_SKILL] = (s, b) => UpgradeSkill(s, Serializer.Deserialize<PBInt>(b).int_value);
+            routes[NetOpcodes_C2SEnum.C2S_GANG_BOSS_OPEN] = (s, b) => BossOpen(s);
+            routes[NetOpcodes_C2SEnum.C2S_GANG_BOSS_CALL] = (s, b) => BossCall(s, Serializer.Deserialize<PBInt>(b).int_value);
+        }
+
+        public override void FillEnter(Role role, S2CEnterData data)
+        {
+            lock (State.GangLock)
+            {
+                Gang gang = State.GangOf(role);
+                data.role_attr.gang_id = gang == null ? 0 : gang.Id;
+                data.role_attr.money = role.Money;
+                AddDayCount(data, DayCountEnum.DAY_PRAY_COUNT, role.PrayedToday ? 1 : 0);
+                foreach (Dictionary<string, string> row in AreaTables.Rows("Build_Cont"))
+                {
+                    int type = AreaTables.Int(row, "Type");
+                    AddDayCount(data, DonateTimesType(type), DonatesLeft(role, type));
+                }
+            }
+        }
+
+        static void AddDayCount(S2CEnterData data, DayCountEnum type, int count)
+        {
+            PBDayCount dc = new PBDayCount();
+            dc.type = (int)type;
+            dc.count = count;
+            data.day_count.day_count.Add(dc);
+        }
+
+        /// <summary>
+        /// The client's day counter of each donation kind (GangContributeCell's G_MoneyType).
+        /// </summary>
+        static DayCountEnum DonateTimesType(int type)
+        {
+            return type == 2 ? DayCountEnum.GANG_DONATE_BLUE_TIMES : type == 3 ? DayCountEnum.GANG_DONATE_RED_TIMES : DayCountEnum.GANG_DONATE_MONEY_TIMES;
+        }
+
+        static int DonatesLeft(Role role, int type)
+        {
+            int done;
+            role.GangDonates.TryGetValue(type, out done);
+            Dictionary<string, string> row = AreaTables.Find("Build_Cont", "Type", type);
+            return Math.Max(0, (row == null ? 0 : AreaTables.Int(row, "Times")) - done);
+        }
+
+        //--- the gang's state as the client's messages carry it
+
+        public static PBGang Message(Gang gang)
+        {
+            PBGang msg = new PBGang();
+            msg.gang_id = gang.Id;
+            msg.gang_name = gang.Name;
+            GangMember leader = gang.Members.Find(m => m.Position == PositionLeader);
+            msg.leader_id = leader == null ? 0 : leader.Role.RoleId;
+            msg.leader_name = leader == null ? string.Empty : leader.Role.Name;
+            msg.gang_exp = gang.Exp;
+            msg.gang_level = gang.Level;
+            msg.add_time = gang.AddTime;
+            msg.member_num = gang.Members.Count;
+            msg.member_total = MemberCap(gang.Level);
+            msg.intro = gang.Intro;
+            msg.min_level = gang.MinLevel;
+            msg.min_combat_power = gang.MinPower;
+            msg.auto_approve = gang.AutoApprove;
+            return msg;
+        }
+
+        public static PBGangMember Message(Gang gang, GangMember member)
+        {
+            PBGangMember msg = new PBGangMember();
+            msg.gang_id = gang == null ? 0 : gang.Id;
+            msg.gang_position = member.Position;
+            msg.gang_contribution = member.Contribution;
+            msg.gang_contribution_aggregate = member.ContributionAggregate;
+            msg.member_role_id = member.Role.RoleId;
+            msg.member_role_name = member.Role.Name;
+            msg.member_level = member.Role.Level;
+            msg.online = Online(member.Role) ? 1 : 0;
+            return msg;
+        }
+
+        public static PBGangMember Applicant(Gang gang, Role role)
+        {
+            return Message(gang, new GangMember(role, PositionMember));
+        }
+
+        public static int MemberCap(int level)
+        {
+            Dictionary<string, string> row = AreaTables.Find("Union", "ID", level);
+            return row == null ? 0 : AreaTables.Int(row, "Member");
+        }
+
+        //--- who hears what
+
+        /// <summary>
+        /// The session a role last sent a request on, while it is still open.
+        /// </summary>
+        public static bool Online(Role role)
+        {
+            return role.LastSession != null && role.LastSession.Role == role;
+        }
+
+        public static void SendTo<T>(Role role, int msgID, T msg)
+        {
+            GameSession session = role.LastSession;
+            if (session == null || session.Role != role)
+            {
+                return;
+            }
+            try
+            {
+                session.Send(msgID, msg);
+            }
+            catch (Exception)
+            {
+                role.LastSession = null;
+            }
+        }
+
+        public static void SendToGang<T>(Gang gang, int msgID, T msg)
+        {
+            foreach (GangMember member in gang.Members.ToArray())
+            {
+                SendTo(member.Role, msgID, msg);
+            }
+        }
+
+        public static void Error(GameSession session, int code)
+        {
+            S2CErrorCode resp = new S2CErrorCode();
+            resp.error_code = code;
+            session.Send(NetOpcodes_S2CEnum.S2C_ERROR_CODE, resp);
+        }
+
+        static void DayCount(Role role, DayCountEnum type, int count)
+        {
+            PBDayCount dc = new PBDayCount();
+            dc.type = (int)type;
+            dc.count = count;
+            SendTo(role, NetOpcodes_S2CEnum.S2C_DAY_COUNT_UPDATE, dc);
+        }
+
+        /// <summary>
+        /// The requesting role with its gang and its member record (both null without a gang), or
+        /// false when no role has entered on this connection.
+        /// </summary>
+        bool Caller(GameSession session, out Role role, out Gang gang, out GangMember me)
+        {
+            role = session.Role;
+            gang = null;
+            me = null;
+            if (role == null)
+            {
+                return false;
+            }
+            role.LastSession = session;
+            gang = State.GangOf(role);
+            me = gang == null ? null : gang.Find(role.RoleId);
+            return true;
+        }
+
+        /// <summary>
+        /// The caller's gang and record when the caller holds at least this position; else an
+        /// error is sent and false returned.
+        /// </summary>
+        bool Manager(GameSession session, int position, out Role role, out Gang gang, out GangMember me)
+        {
+            if (!Caller(session, out role, out gang, out me))
+            {
+                return false;
+            }
+            if (gang == null)
+            {
+                Error(session, ErrorNoGang);
+                return false;
+            }
+            if (me.Position < position)
+            {
+                Error(session, ErrorGangPosition);
+                return false;
+            }
+            return true;
+        }
+
+        //--- J01: enter, list, search, create, apply
+
+        void Enter(GameSession session)
+        {
+            lock (State.GangLock)
+            {
+                Role role; Gang gang; GangMember me;
+                if (!Caller(session, out role, out gang, out me))
+                {
+                    return;
+                }
+                if (gang != null)
+                {
+                    session.Send(NetOpcodes_S2CEnum.S2C_GET_CURRENT_GANG, Message(gang));
+                    return;
+                }
+                S2CAppliedGangDataList applied = new S2CAppliedGangDataList();
+                foreach (Gang other in State.Gangs)
+                {
+                    if (other.Applicants.Contains(role))
+                    {
+                        S2CAppliedGangDataRow row = new S2CAppliedGangDataRow();
+                        row.gang_id = other.Id;
+                        applied.gangData.Add(row);
+                    }
+                }
+                session.Send(NetOpcodes_S2CEnum.S2C_GANG_APPLIED_LIST, applied);
+                List(session, 1, string.Empty);
+            }
+        }
+
+        /// <summary>
+        /// One page (from 1) of the gangs whose name holds the text, highest level first.
+        /// </summary>
+        void List(GameSession session, int page, string name)
+        {
+            lock (State.GangLock)
+            {
+                List<Gang> gangs = State.Gangs.FindAll(g => g.Name.Contains(name));
+                gangs.Sort((a, b) => a.Level != b.Level ? b.Level.CompareTo(a.Level) : a.Id.CompareTo(b.Id));
+                S2CGangList resp = new S2CGangList();
+                for (int i = Math.Max(0, page - 1) * PageSize; i < gangs.Count && i < Math.Max(1, page) * PageSize; i++)
+                {
+                    resp.gang.Add(Message(gangs[i]));
+                }
+                session.Send(NetOpcodes_S2CEnum.S2C_GANG_LIST, resp);
+            }
+        }
+
+        /// <summary>
+        /// The client sends the name with a marker and its own texts after it: the name is what
+        /// stands before the marker.
+        /// </summary>
+        void Create(GameSession session, string text)
+        {
+            lock (State.GangLock)
+            {
+                Role role; Gang gang; GangMember me;
+                if (!Caller(session, out role, out gang, out me))
+                {
+                    return;
+                }
+                int tail = text.IndexOf(NameTail);
+                string name = (tail < 0 ? text : text.Substring(0, tail)).Trim();
+                if (gang != null)
+                {
+                    Error(session, ErrorInGang);
+                    return;
+                }
+                if (name.Length == 0 || State.Gangs.Exists(g => g.Name == name))
+                {
+                    Error(session, ErrorGangNameTaken);
+                    return;
+                }
+                gang = State.CreateGang(role, name);
+                session.Send(NetOpcodes_S2CEnum.S2C_GANG_CREATE, Message(gang));
+            }
+        }
+
+        /// <summary>
+        /// The applicant hears that it applied; the gang's online managers hear of the applicant.
+        /// A gang that approves on its own takes an applicant who meets its level at once.
+        /// </summary>
+        void Apply(GameSession session, long gangId)
+        {
+            lock (State.GangLock)
+            {
+                Role role; Gang gang; GangMember me;
+                if (!Caller(session, out role, out gang, out me))
+                {
+                    return;
+                }
+                if (gang != null)
+                {
+                    Error(session, ErrorInGang);
+                    return;
+                }
+                Gang target = State.FindGang(gangId);
+                if (target == null)
+                {
+                    Error(session, ErrorNoGang);
+                    return;
+                }
+                State.GangApply(target, role);
+            }
+        }
+
+        //--- J02: members, applicants, ranks, intro, level, disband, quit
+
+        void Members(GameSession session, long gangId)
+        {
+            lock (State.GangLock)
+            {
+                Role role; Gang gang; GangMember me;
+                if (!Caller(session, out role, out gang, out me))
+                {
+                    return;
+                }
+                Gang target = State.FindGang(gangId);
+                S2CGangMemberList resp = new S2CGangMemberList();
+                if (target != null)
+                {
+                    foreach (GangMember member in target.Members)
+                    {
+                        resp.member.Add(Message(target, member));
+                    }
+                }
+                session.Send(NetOpcodes_S2CEnum.S2C_GANG_MEMBER_LIST, resp);
+            }
+        }
+
+        void ApplyList(GameSession session)
+        {
+            lock (State.GangLock)
+            {
+                Role role; Gang gang; GangMember me;
+                if (!Manager(session, PositionAssistant, out role, out gang, out me))
+                {
+                    return;
+                }
+                S2CGangMemberList resp = new S2CGangMemberList();
+                foreach (Role applicant in gang.Applicants)
+                {
+                    resp.member.Add(Applicant(gang, applicant));
+                }
+                session.Send(NetOpcodes_S2CEnum.S2C_GANG_APPLY_LIST, resp);
+            }
+        }
+
+        void Approve(GameSession session, long roleId)
+        {
+            lock (State.GangLock)
+            {
+                Role role; Gang gang; GangMember me;
+                if (!Manager(session, PositionAssistant, out role, out gang, out me))
+                {
+                    return;
+                }
+                Role applicant = gang.Applicants.Find(r => r.RoleId == roleId);
+                if (applicant == null)
+                {
+                    Error(session, ErrorNoGang);
+                    return;
+                }
+                if (gang.Members.Count >= MemberCap(gang.Level))
+                {
+                    Error(session, ErrorGangFull);
+                    return;
+                }
+                if (State.GangOf(applicant) != null)
+                {
+                    gang.Applicants.Remove(applicant);
+                    Error(session, ErrorInGang);
+                    return;
+                }
+                State.GangJoin(gang, applicant);
+            }
+        }
+
+        void Reject(GameSession session, long roleId)
+        {
+            lock (State.GangLock)
+            {
+                Role role; Gang gang; GangMember me;
+                if (!Manager(session, PositionAssistant, out role, out gang, out me))
+                {
+                    return;
+                }
+                gang.Applicants.RemoveAll(r => r.RoleId == roleId);
+                PBLong resp = new PBLong();
+                resp.long_value = roleId;
+                foreach (GangMember member in gang.Members.ToArray())
+                {
+                    if (member.Position >= PositionAssistant)
+                    {
+                        SendTo(member.Role, NetOpcodes_S2CEnum.S2C_GANG_REJECT, resp);
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// The leader makes a member assistant (8) or member (0); the leader's own post passes only
+        /// through a change of leader.
+        /// </summary>
+        void Appoint(GameSession session, C2SGangAppoint req)
+        {
+            lock (State.GangLock)
+            {
+                Role role; Gang gang; GangMember me;
+                if (!Manager(session, PositionLeader, out role, out gang, out me))
+                {
+                    return;
+                }
+                GangMember target = gang.Find(req.role_id);
+                if (target == null || target == me || req.position >= PositionLeader || req.position < PositionMember)
+                {
+                    Error(session, ErrorGangPosition);
+                    return;
+                }
+                target.Position = req.position;
+                SendToGang(gang, NetOpcodes_S2CEnum.S2C_GANG_APPOINT, Message(gang, target));
+            }
+        }
+
+        /// <summary>
+        /// A manager puts out a member of a lower position.
+        /// </summary>
+        void Dismiss(GameSession session, long roleId)
+        {
+            lock (State.GangLock)
+            {
+                Role role; Gang gang; GangMember me;
+                if (!Manager(session, PositionAssistant, out role, out gang, out me))
+                {
+                    return;
+                }
+                GangMember target = gang.Find(roleId);
+                if (target == null || target.Position >= me.Position)
+                {
+                    Error(session, ErrorGangPosition);
+                    return;
+                }
+                PBLong resp = new PBLong();
+                resp.long_value = roleId;
+                SendToGang(gang, NetOpcodes_S2CEnum.S2C_GANG_DISMISS, resp);
+                gang.Members.Remove(target);
+            }
+        }
+
+        void ChangeLeader(GameSession session, long roleId)
+        {
+            lock (State.GangLock)
+            {
+                Role role; Gang gang; GangMember me;
+                if (!Manager(session, PositionLeader, out role, out gang, out me))
+                {
+                    return;
+                }
+                GangMember target = gang.Find(roleId);
+                if (target == null || target == me)
+                {
+                    Error(session, ErrorGangPosition);
+                    return;
+                }
+                target.Position = PositionLeader;
+                me.Position = PositionMember;
+                S2CGangMakeOver resp = new S2CGangMakeOver();
+                resp.curr_leader_id = target.Role.RoleId;
+                resp.curr_leader_name = target.Role.Name;
+                resp.ex_leader_id = role.RoleId;
+                SendToGang(gang, NetOpcodes_S2CEnum.S2C_CHANGE_GANG_LEADER_SUCCESS, resp);
+            }
+        }
+
+        void Intro(GameSession session, string intro)
+        {
+            lock (State.GangLock)
+            {
+                Role role; Gang gang; GangMember me;
+                if (!Manager(session, PositionLeader, out role, out gang, out me))
+                {
+                    return;
+                }
+                gang.Intro = intro;
+                PBString resp = new PBString();
+                resp.str_value = intro;
+                SendToGang(gang, NetOpcodes_S2CEnum.S2C_GANG_CHANGE_INTRO, resp);
+            }
+        }
+
+        /// <summary>
+        /// The Union row of the gang's level names the experience the next level takes (-1 at the
+        /// top); it is spent.
+        /// </summary>
+        void LevelUp(GameSession session)
+        {
+            lock (State.GangLock)
+            {
+                Role role; Gang gang; GangMember me;
+                if (!Manager(session, PositionLeader, out role, out gang, out me))
+                {
+                    return;
+                }
+                Dictionary<string, string> row = AreaTables.Find("Union", "ID", gang.Level);
+                int need = row == null ? -1 : AreaTables.Int(row, "Exp");
+                if (need < 0 || AreaTables.Find("Union", "ID", gang.Level + 1) == null)
+                {
+                    Error(session, ErrorBuildingLevel);
+                    return;
+                }
+                if (gang.Exp < need)
+                {
+                    Error(session, ErrorGangExp);
+                    return;
+                }
+                gang.Exp -= need;
+                gang.Level++;
+                SendToGang(gang, NetOpcodes_S2CEnum.S2C_GANG_LEVEL_UP, Message(gang));
+            }
+        }
+
+        void Disband(GameSession session)
+        {
+            lock (State.GangLock)
+            {
+                Role role; Gang gang; GangMember me;
+                if (!Manager(session, PositionLeader, out role, out gang, out me))
+                {
+                    return;
+                }
+                State.Gangs.Remove(gang);
+                foreach (GangMember member in gang.Members)
+                {
+                    SendTo(member.Role, NetOpcodes_S2CEnum.S2C_GANG_DISBAND, new PBInt());
+                }
+            }
+        }
+
+        /// <summary>
+        /// A leader disbands rather than quits.
+        /// </summary>
+        void Quit(GameSession session)
+        {
+            lock (State.GangLock)
+            {
+                Role role; Gang gang; GangMember me;
+                if (!Caller(session, out role, out gang, out me))
+                {
+                    return;
+                }
+                if (gang == null)
+                {
+                    Error(session, ErrorNoGang);
+                    return;
+                }
+                if (me.Position == PositionLeader)
+                {
+                    Error(session, ErrorGangPosition);
+                    return;
+                }
+                PBLong resp = new PBLong();
+                resp.long_value = role.RoleId;
+                SendToGang(gang, NetOpcodes_S2CEnum.S2C_GANG_QUIT, resp);
+                gang.Members.Remove(me);
+            }
+        }
+
+        void AutoApprove(GameSession session, PBGangAutoApprove req)
+        {
+            lock (State.GangLock)
+            {
+                Role role; Gang gang; GangMember me;
+                if (!Manager(session, PositionAssistant, out role, out gang, out me))
+                {
+                    return;
+                }
+                gang.AutoApprove = req.isAuto;
+                gang.MinLevel = req.min_level;
+                gang.MinPower = req.min_combat_power;
+                session.Send(NetOpcodes_S2CEnum.S2C_GANG_AUTO_APPROVE, req);
+            }
+        }
+
+        //--- J03: donations
+
+        /// <summary>
+        /// The Build_Cont row of that type: Num of its money (1 money, 2 and 3 diamonds, which the
+        /// stand-in does not keep) for Cont contribution and gang experience, Times a day.
+        /// </summary>
+        void Donate(GameSession session, int type)
+        {
+            lock (State.GangLock)
+            {
+                Role role; Gang gang; GangMember me;
+                if (!Caller(session, out role, out gang, out me))
+                {
+                    return;
+                }
+                Dictionary<string, string> row = AreaTables.Find("Build_Cont", "Type", type);
+                if (gang == null || row == null)
+                {
+                    Error(session, ErrorNoGang);
+                    return;
+                }
+                if (DonatesLeft(role, type) <= 0)
+                {
+                    Error(session, ErrorDonateTimes);
+                    return;
+                }
+                int cost = AreaTables.Int(row, "Num");
+                if (type != 1 || role.Money < cost)
+                {
+                    Error(session, ErrorMoney);
+                    return;
+                }
+                role.Money -= cost;
+                PBLong money = new PBLong();
+                money.long_value = role.Money;
+                session.Send(NetOpcodes_S2CEnum.S2C_ROLE_MONEY, money);
+                int done;
+                role.GangDonates.TryGetValue(type, out done);
+                role.GangDonates[type] = done + 1;
+                DayCount(role, DonateTimesType(type), DonatesLeft(role, type));
+
+                int cont = AreaTables.Int(row, "Cont");
+                me.Contribution += cont;
+                me.ContributionAggregate += cont;
+                gang.Exp += cont;
+                S2CDonateData log = new S2CDonateData();
+                log.role_id = role.RoleId;
+                log.role_name = role.Name;
+                log.gang_id = gang.Id;
+                log.add_exp = cont;
+                log.addTime = (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+                gang.DonateLog.Insert(0, log);
+
+                S2CGangMemberDonateData resp = new S2CGangMemberDonateData();
+                resp.role_id = role.RoleId;
+                resp.role_name = role.Name;
+                resp.offset = cont;
+                resp.gang_exp = gang.Exp;
+                resp.member_contribute = me.Contribution;
+                resp.member_contribute_aggregate = me.ContributionAggregate;
+                SendToGang(gang, NetOpcodes_S2CEnum.S2C_GANG_DONATE, resp);
+            }
+        }
+
+        void DonateList(GameSession session)
+        {
+            lock (State.GangLock)
+            {
+                Role role; Gang gang; GangMember me;
+                if (!Caller(session, out role, out gang, out me))
+                {
+                    return;
+                }
+                S2CGangDonateList resp = new S2CGangDonateList();
+                if (gang != null)
+                {
+                    resp.data.AddRange(gang.DonateLog);
+                }
+                session.Send(NetOpcodes_S2CEnum.S2C_GANG_DONATE_LIST, resp);
+            }
+        }
+
+        //--- J04: prayers
+
+        /// <summary>
+        /// Once a day; adds GameConfig 57 to the member's contribution and the gang's experience,
+        /// as the client adds it on its side.
+        /// </summary>
+        void Pray(GameSession session)
+        {
+            lock (State.GangLock)
+            {
+                Role role; Gang gang; GangMember me;
+                if (!Caller(session, out role, out gang, out me))
+                {
+                    return;
+                }
+                if (gang == null)
+                {
+                    Error(session, ErrorNoGang);
+                    return;
+                }
+                if (role.PrayedToday)
+                {
+                    Error(session, ErrorPrayed);
+                    return;
+                }
+                role.PrayedToday = true;
+                DayCount(role, DayCountEnum.DAY_PRAY_COUNT, 1);
+                Dictionary<string, string> config = AreaTables.Find("GameConfig", "Id", 57);
+                int add = config == null ? 0 : AreaTables.Int(config, "Param");
+                me.Contribution += add;
+                me.ContributionAggregate += add;
+                gang.Exp += add;
+                S2CPrayData pray = new S2CPrayData();
+                pray.role_id = role.RoleId;
+                pray.role_name = role.Name;
+                pray.gang_id = gang.Id;
+                pray.addTime = (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+                gang.PrayLog.Insert(0, pray);
+                SendToGang(gang, NetOpcodes_S2CEnum.S2C_GANG_PRAY, pray);
+            }
+        }
+
+        void PrayList(GameSession session)
+        {
+            lock (State.GangLock)
+            {
+                Role role; Gang gang; GangMember me;
+                if (!Caller(session, out role, out gang, out me))
+                {
+                    return;
+                }
+                S2CGangPrayList resp = new S2CGangPrayList();
+                if (gang != null)
+                {
+                    resp.data.AddRange(gang.PrayLog);
+                }
+                session.Send(NetOpcodes_S2CEnum.S2C_GANG_PRAY_LIST, resp);
+            }
+        }
+
+        //--- J05: buildings and skills
+
+        void Buildings(GameSession session)
+        {
+            lock (State.GangLock)
+            {
+                Role role; Gang gang; GangMember me;
+                if (!Caller(session, out role, out gang, out me))
+                {
+                    return;
+                }
+                S2CGangBuildingInitData resp = new S2CGangBuildingInitData();
+                if (gang != null)
+                {
+                    foreach (Dictionary<string, string> row in AreaTables.Rows("BuildDesc"))
+                    {
+                        resp.building.Add(Building(gang, AreaTables.Int(row, "ID")));
+                    }
+                    foreach (KeyValuePair<int, int> skill in role.GangSkills)
+                    {
+                        Skill msg = new Skill();
+                        msg.skill_id = skill.Key;
+                        msg.level = skill.Value;
+                        resp.skills.Add(msg);
+                    }
+                }
+                session.Send(NetOpcodes_S2CEnum.S2C_GANG_BUILDING_LIST, resp);
+            }
+        }
+
+        static S2CGangBuilding Building(Gang gang, int category)
+        {
+            int level;
+            gang.Buildings.TryGetValue(category, out level);
+            S2CGangBuilding msg = new S2CGangBuilding();
+            msg.gang_id = gang.Id;
+            msg.building_category = category;
+            msg.building_level = level;
+            return msg;
+        }
+
+        /// <summary>
+        /// The leader builds up to the gang's level, paying the next level's Build money out of the
+        /// gang's experience.
+        /// </summary>
+        void UpgradeBuilding(GameSession session, int category)
+        {
+            lock (State.GangLock)
+            {
+                Role role; Gang gang; GangMember me;
+                if (!Manager(session, PositionLeader, out role, out gang, out me))
+                {
+                    return;
+                }
+                int level;
+                gang.Buildings.TryGetValue(category, out level);
+                Dictionary<string, string> next = AreaTables.Find("Build", "ID", level + 1);
+                if (AreaTables.Find("BuildDesc", "ID", category) == null || next == null || level >= gang.Level)
+                {
+                    Error(session, ErrorBuildingLevel);
+                    return;
+                }
+                int cost = AreaTables.Int(next, "money");
+                if (gang.Exp < cost)
+                {
+                    Error(session, ErrorGangExp);
+                    return;
+                }
+                gang.Exp -= cost;
+                gang.Buildings[category] = level + 1;
+                S2CGangBuildingUpgrade resp = new S2CGangBuildingUpgrade();
+                resp.building = Building(gang, category);
+                resp.gang_exp = gang.Exp;
+                SendToGang(gang, NetOpcodes_S2CEnum.S2C_GANG_BUILDING_UPGRADE, resp);
+            }
+        }
+
+        /// <summary>
+        /// A skill of a building (BuildDesc's Skill columns) rises to ten levels a building level,
+        /// for the Cost table's Contribution_N of the next level out of the member's contribution.
+        /// </summary>
+        void UpgradeSkill(GameSession session, int skillId)
+        {
+            lock (State.GangLock)
+            {
+                Role role; Gang gang; GangMember me;
+                if (!Caller(session, out role, out gang, out me))
+                {
+                    return;
+                }
+                if (gang == null)
+                {
+                    Error(session, ErrorNoGang);
+                    return;
+                }
+                int category = 0;
+                foreach (Dictionary<string, string> row in AreaTables.Rows("BuildDesc"))
+                {
+                    foreach (KeyValuePair<string, string> cell in row)
+                    {
+                        if (cell.Key.StartsWith("Skill") && cell.Value == skillId.ToString())
+                        {
+                            category = AreaTables.Int(row, "ID");
+                        }
+                    }
+                }
+                int buildingLevel;
+                gang.Buildings.TryGetValue(category, out buildingLevel);
+                int level;
+                role.GangSkills.TryGetValue(skillId, out level);
+                Dictionary<string, string> skill = AreaTables.Find("Skills", "ID", skillId);
+                Dictionary<string, string> cost = AreaTables.Find("Cost", "ID", level + 1);
+                if (category == 0 || skill == null || cost == null || level >= buildingLevel * 10)
+                {
+                    Error(session, ErrorBuildingLevel);
+                    return;
+                }
+                int need = AreaTables.Int(cost, "Contribution_" + AreaTables.Int(skill, "Contribution"));
+                if (me.Contribution < need)
+                {
+                    Error(session, ErrorContribution);
+                    return;
+                }
+                me.Contribution -= need;
+                role.GangSkills[skillId] = level + 1;
+                S2CGangMemberAttr attr = new S2CGangMemberAttr();
+                attr.role_id = role.RoleId;
+                attr.contribution = me.Contribution;
+                attr.contribution_aggregate = me.ContributionAggregate;
+                SendToGang(gang, NetOpcodes_S2CEnum.S2C_GANG_CON_LOSE, attr);
+                Skill resp = new Skill();
+                resp.skill_id = skillId;
+                resp.level = level + 1;
+                session.Send(NetOpcodes_S2CEnum.S2C_GANG_SKILL_UPGRADE, resp);
+            }
+        }
+
+        //--- J07: the gang boss
+
+        /// <summary>
+        /// The boss panel: the Build_Boss row now called (none until one is), and the times each
+        /// boss scene was called.
+        /// </summary>
+        void BossOpen(GameSession session)
+        {
+            lock (State.GangLock)
+            {
+                Role role; Gang gang; GangMember me;
+                if (!Caller(session, out role, out gang, out me))
+                {
+                    return;
+                }
+                if (gang == null)
+                {
+                    Error(session, ErrorNoGang);
+                    return;
+                }
+                session.Send(NetOpcodes_S2CEnum.S2C_GANG_BOSS_OPEN, BossStatus(gang, 0));
+            }
+        }
+
+        S2CBossStatus BossStatus(Gang gang, int open)
+        {
+            S2CBossStatus msg = new S2CBossStatus();
+            msg.open = open;
+            msg.ndb_id = gang.BossId;
+            msg.call_role_name = gang.BossCaller ?? string.Empty;
+            foreach (KeyValuePair<int, int> called in gang.BossCalls)
+            {
+                PBBossHistory history = new PBBossHistory();
+                history.sence_id = called.Key;
+                history.times = called.Value;
+                msg.history.Add(history);
+            }
+            return msg;
+        }
+
+        /// <summary>
+        /// A manager calls the Build_Boss row of that scene, up to its Times a day; the members
+        /// online hear of it.
+        /// </summary>
+        void BossCall(GameSession session, int sceneId)
+        {
+            lock (State.GangLock)
+            {
+                Role role; Gang gang; GangMember me;
+                if (!Manager(session, PositionAssistant, out role, out gang, out me))
+                {
+                    return;
+                }
+                Dictionary<string, string> boss = AreaTables.Find("Build_Boss", "SenceId", sceneId);
+                int times;
+                gang.BossCalls.TryGetValue(sceneId, out times);
+                if (boss == null || times >= AreaTables.Int(boss, "Times"))
+                {
+                    Error(session, ErrorBuildingLevel);
+                    return;
+                }
+                gang.BossId = AreaTables.Int(boss, "ID");
+                gang.BossCaller = role.Name;
+                gang.BossCalls[sceneId] = times + 1;
+                SendToGang(gang, NetOpcodes_S2CEnum.S2C_GANG_BOSS_OPEN, BossStatus(gang, 1));
+            }
+        }
+    }
+
+    public class Gang
+    {
+        public long Id;
+        public string Name;
+        public int Level = 1;
+        public int Exp;
+        public int AddTime;
+        public string Intro = string.Empty;
+        public bool AutoApprove;
+        public int MinLevel;
+        public int MinPower;
+        public List<GangMember> Members = new List<GangMember>();
+        public List<Role> Applicants = new List<Role>();
+        public List<S2CDonateData> DonateLog = new List<S2CDonateData>();
+        public List<S2CPrayData> PrayLog = new List<S2CPrayData>();
+        //--- building category -> level
+        public Dictionary<int, int> Buildings = new Dictionary<int, int>();
+        public int BossId;
+        public string BossCaller;
+        //--- boss scene -> times called
+        public Dictionary<int, int> BossCalls = new Dictionary<int, int>();
+
+        public GangMember Find(long roleId)
+        {
+            return Members.Find(m => m.Role.RoleId == roleId);
+        }
+    }
+
+    public class GangMember
+    {
+        public Role Role;
+        public int Position;
+        public int Contribution;
+        public int ContributionAggregate;
+
+        public GangMember(Role role, int position)
+        {
+            Role = role;
+            Position = position;
+        }
+    }
+
+    public partial class Role
+    {
+        public GameSession LastSession;
+        public long Money;
+        public bool PrayedToday;
+        //--- donation type -> times today
+        public Dictionary<int, int> GangDonates = new Dictionary<int, int>();
+        //--- gang skill -> level
+        public Dictionary<int, int> GangSkills = new Dictionary<int, int>();
+    }
+
+    public partial class ServerState
+    {
+        public readonly object GangLock = new object();
+        public List<Gang> Gangs = new List<Gang>();
+        private long m_NextGangId = 1;
+
+        public Gang FindGang(long gangId)
+        {
+            lock (GangLock)
+            {
+                return Gangs.Find(g => g.Id == gangId);
+            }
+        }
+
+        public Gang GangOf(Role role)
+        {
+            lock (GangLock)
+            {
+                return Gangs.Find(g => g.Find(role.RoleId) != null);
+            }
+        }
+
+        public Gang CreateGang(Role leader, string name)
+        {
+            lock (GangLock)
+            {
+                Gang gang = new Gang();
+                gang.Id = m_NextGangId++;
+                gang.Name = name;
+                gang.AddTime = (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+                gang.Members.Add(new GangMember(leader, GangArea.PositionLeader));
+                foreach (Gang other in Gangs)
+                {
+                    other.Applicants.Remove(leader);
+                }
+                Gangs.Add(gang);
+                return gang;
+            }
+        }
+
+        /// <summary>
+        /// The applicant hears that it applied; the gang's online managers hear of the applicant.
+        /// A gang that approves on its own takes an applicant who meets its level at once.
+        /// </summary>
+        public void GangApply(Gang gang, Role role)
+        {
+            lock (GangLock)
+            {
+                if (!gang.Applicants.Contains(role))
+                {
+                    gang.Applicants.Add(role);
+                }
+                PBGangMember applicant = GangArea.Applicant(gang, role);
+                GangArea.SendTo(role, NetOpcodes_S2CEnum.S2C_GANG_APPLY, applicant);
+                if (gang.AutoApprove && role.Level >= gang.MinLevel && gang.Members.Count < GangArea.MemberCap(gang.Level))
+                {
+                    GangJoin(gang, role);
+                    return;
+                }
+                foreach (GangMember member in gang.Members.ToArray())
+                {
+                    if (member.Position >= GangArea.PositionAssistant)
+                    {
+                        GangArea.SendTo(member.Role, NetOpcodes_S2CEnum.S2C_GANG_APPLY, applicant);
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// The role leaves every other gang's applicants and joins; it and the members hear of it.
+        /// </summary>
+        public void GangJoin(Gang gang, Role role)
+        {
+            lock (GangLock)
+            {
+                foreach (Gang other in Gangs)
+                {
+                    other.Applicants.Remove(role);
+                }
+                GangMember member = new GangMember(role, GangArea.PositionMember);
+                gang.Members.Add(member);
+                GangArea.SendToGang(gang, NetOpcodes_S2CEnum.S2C_GANG_APPROVE, GangArea.Message(gang, member));
+            }
+        }
+
+        /// <summary>
+        /// A role of the server's own that no one plays: another player for a gang.
+        /// </summary>
+        public Role CreateOtherRole(string name, int level)
+        {
+            lock (m_Lock)
+            {
+                Role role = new Role();
+                role.RoleId = m_NextRoleId++;
+                role.Name = name;
+                role.Level = level;
+                return role;
+            }
+        }
+    }
+
+    /// <summary>
+    /// The client's tables as shipped (assets/data/Data/NAME.txt: names line, types line, rows),
+    /// read once each.
+    /// </summary>
+    public static class AreaTables
+    {
+        private static Dictionary<string, List<Dictionary<string, string>>> s_Tables = new Dictionary<string, List<Dictionary<string, string>>>();
+
+        public static List<Dictionary<string, string>> Rows(string name)
+        {
+            lock (s_Tables)
+            {
+                List<Dictionary<string, string>> rows;
+                if (!s_Tables.TryGetValue(name, out rows))
+                {
+                    rows = new List<Dictionary<string, string>>();
+                    string path = Path.Combine(DataFolder(), name + ".txt");
+                    if (File.Exists(path))
+                    {
+                        string[] lines = File.ReadAllLines(path);
+                        string[] names = lines.Length > 0 ? lines[0].Split('\t') : new string[0];
+                        for (int i = 2; i < lines.Length; i++)
+                        {
+                            if (lines[i].Length == 0)
+                            {
+                                continue;
+                            }
+                            string[] cells = lines[i].Split('\t');
+                            Dictionary<string, string> row = new Dictionary<string, string>();
+                            for (int j = 0; j < names.Length; j++)
+                            {
+                                row[names[j]] = j < cells.Length ? cells[j] : string.Empty;
+                            }
+                            rows.Add(row);
+                        }
+                    }
+                    s_Tables[name] = rows;
+                }
+                return rows;
+            }
+        }
+
+        public static Dictionary<string, string> Find(string name, string column, int value)
+        {
+            return Rows(name).Find(r => Int(r, column) == value && r.ContainsKey(column));
+        }
+
+        public static int Int(Dictionary<string, string> row, string column)
+        {
+            string text;
+            int value;
+            return row.TryGetValue(column, out text) && int.TryParse(text, out value) ? value : 0;
+        }
+
+        private static string DataFolder()
+        {
+            string dir = AppContext.BaseDirectory;
+            while (dir != null && !Directory.Exists(Path.Combine(dir, "assets", "data", "Data")))
+            {
+                dir = Path.GetDirectoryName(dir);
+            }
+            return Path.Combine(dir ?? Directory.GetCurrentDirectory(), "assets", "data", "Data");
+        }
+    }
+}
