@@ -10,8 +10,8 @@ namespace GameServer
 {
     /// <summary>
     /// Session created on connect; then server time, device passport, auth, role summary, random
-    /// name, create role, enter (the arena-info list first, then the enter data), city enter and
-    /// ping, each read with the client's own message classes and answered from the request and the
+    /// name, create role, enter (the arena-info list first, then the enter data), the role's
+    /// skills, city enter, ping and the keep-alive and file reports of the loading, each read with the client's own message classes and answered from the request and the
     /// server's state. Other requests are logged and left unanswered.
     /// </summary>
     public class LoginHandler
@@ -84,6 +84,14 @@ namespace GameServer
                     break;
                 case NetOpcodes_C2SEnum.C2S_PING_TIME:
                     session.SendEmpty(NetOpcodes_S2CEnum.S2C_PING_TIME);
+                    break;
+                case NetOpcodes_C2SEnum.C2S_SKILL_GET:
+                    Skills(session);
+                    break;
+                case NetOpcodes_C2SEnum.C2S_ARENA_INFO:
+                    ArenaInfo(session, Serializer.Deserialize<C2SArenaInfo>(body));
+                    break;
+                case NetOpcodes_C2SEnum.C2S_MONITOR_ALIVE:
                     break;
                 default:
                     Action<GameSession, MemoryStream> route;
@@ -241,6 +249,25 @@ namespace GameServer
             resp.city_id = cityId;
             resp.position = new PBVector3();
             session.Send(NetOpcodes_S2CEnum.S2C_CITY_ENTER, resp);
+        }
+
+        private void Skills(GameSession session)
+        {
+            if (session.Role == null)
+            {
+                return;
+            }
+            S2CSkills resp = new S2CSkills();
+            resp.skills.AddRange(session.Role.Skills);
+            session.Send(NetOpcodes_S2CEnum.S2C_SKILLS, resp);
+        }
+
+        /// <summary>
+        /// The size or hash of a file that the enter named: the client expects no answer.
+        /// </summary>
+        private void ArenaInfo(GameSession session, C2SArenaInfo req)
+        {
+            Console.WriteLine("game: session " + session.SessionId + ": " + req.name + " type " + req.type + ": " + req.value);
         }
 
         private bool LoggedIn(GameSession session)

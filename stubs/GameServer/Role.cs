@@ -1,5 +1,6 @@
 // A plain stand-in for the game's servers: one role, kept in memory.
 using System.Collections.Generic;
+using net_protocol;
 
 namespace GameServer
 {
@@ -16,5 +17,7 @@ namespace GameServer
         public int GatewayBorn;
         public int CityId;
         public List<int> PassedScenes = new List<int>();
+        //--- the skills learned, with their level and slot
+        public List<Skill> Skills = new List<Skill>();
     }
 }
