@@ -36,10 +36,10 @@ namespace GameServer
 
         public void Run()
         {
-            Console.WriteLine("game: session " + SessionId + " from " + m_Socket.RemoteEndPoint);
             byte[] buff = new byte[64 * 1024];
             try
             {
+                Console.WriteLine("game: session " + SessionId + " from " + m_Socket.RemoteEndPoint);
                 m_Handler.OnConnected(this);
                 while (true)
                 {
