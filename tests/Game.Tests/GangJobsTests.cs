@@ -1,0 +1,252 @@
+using System.Collections.Generic;
+using GameServer;
+using net_protocol;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The gang jobs (J01-J07) as the gang scene's controllers run them against the server stand-in.
+/// A body that needs another player gets the server's state and plays that player there.
+/// </summary>
+public class GangJobsTests
+{
+    [Fact]
+    public void APlayerBrowsesTheGangsAppliesToOneAndThenFoundsHisOwn()
+    {
+        using (GameRun run = new GameRun())
+        {
+            Gang oaks = run.Server.State.CreateGang(run.Server.State.CreateOtherRole("Brom", 12), "Old Oaks");
+            run.Run(typeof(GangJobsTests), nameof(BrowseApplyFound), run.ServerListUrl, run.Device, oaks.Id);
+            Assert.Empty(oaks.Applicants);
+            Gang wolves = run.Server.State.Gangs.Find(g => g.Name == "Wolves");
+            Assert.Equal(GangArea.PositionLeader, wolves.Members[0].Position);
+        }
+    }
+
+    static void BrowseApplyFound(string url, string device, long oaksId)
+    {
+        Player.EnterNewRole(url, device);
+        List<string> tips = Tips();
+        GangSenceController gang = OpenGangScene();
+        Player.Pump(() => gang.GangMgr.GangListInited);
+        Assert.True(gang.m_GangUIs[(int)GangSenceController.eGangUI.GangEnter].activeSelf);
+        Assert.Equal("Old Oaks", gang.GangMgr.GlobalGangList[0].gang_name);
+
+        CClientSendMessage.SendGangApply(oaksId);
+        Player.Pump(() => tips.Contains(CDataMgr.GetText(9009)));
+
+        Found(gang, "Wolves");
+        Assert.Equal(9, gang.GangMgr.Me.gang_position);
+        Assert.Equal("Wolves", gang.GangMgr.CurGang.gang_name);
+        Assert.True(gang.m_GangUIs[(int)GangSenceController.eGangUI.GangMain].activeSelf);
+    }
+
+    [Fact]
+    public void ALeaderApprovesAnApplicantAndMakesHimAssistant()
+    {
+        using (GameRun run = new GameRun())
+        {
+            Role brom = run.Server.State.CreateOtherRole("Brom", 12);
+            run.Run(typeof(GangJobsTests), nameof(ApproveAndAppoint), run.ServerListUrl, run.Device, run.Server.State, brom);
+            Gang wolves = run.Server.State.GangOf(brom);
+            Assert.Equal(GangArea.PositionAssistant, wolves.Find(brom.RoleId).Position);
+        }
+    }
+
+    static void ApproveAndAppoint(string url, string device, ServerState state, Role brom)
+    {
+        Player.EnterNewRole(url, device);
+        GangSenceController gang = OpenGangScene();
+        Player.Pump(() => gang.GangMgr.GangListInited);
+        Found(gang, "Wolves");
+        state.GangApply(state.FindGang(gang.GangMgr.CurGang.gang_id), brom);
+        Player.Pump(() => gang.GangMgr.GangMessageList != null && gang.GangMgr.GangMessageList.member.Count == 1);
+
+        CClientSendMessage.SendGangApprove(brom.RoleId);
+        Player.Pump(() => gang.GangMgr.GangMemberList.member.Count == 2 && gang.GangMgr.GangMessageList.member.Count == 0);
+        CClientSendMessage.SendGangApoint(new C2SGangAppoint() { position = 8, role_id = brom.RoleId, gang_id = gang.GangMgr.CurGang.gang_id });
+        Player.Pump(() => gang.GangMgr.FindMemberById(brom.RoleId).gang_position == 8);
+        Assert.Equal(CDataMgr.GetText(9014), gang.GangMgr.GetJob(gang.GangMgr.FindMemberById(brom.RoleId).gang_position));
+    }
+
+    [Fact]
+    public void AMemberDonatesCoinsAndHisContributionAndTheGangsExperienceRise()
+    {
+        using (GameRun run = new GameRun())
+        {
+            run.Run(typeof(GangJobsTests), nameof(DonateCoins), run.ServerListUrl, run.Device, run.Server.State);
+        }
+    }
+
+    static void DonateCoins(string url, string device, ServerState state)
+    {
+        Player.EnterNewRole(url, device);
+        List<string> tips = Tips();
+        GangSenceController gang = OpenGangScene();
+        Player.Pump(() => gang.GangMgr.GangListInited);
+        Found(gang, "Wolves");
+        // what the coin cell's button sends (the cell's icon needs the bundles, which the run has not)
+        int type = CDataMgr.GangContribute.GetDataByNumber(0).GetData<int>(WDB_GangContribute.Type);
+        CClientSendMessage.SendGangDonate(type, gang.GangMgr.CurGang.gang_id);
+        Player.Pump(() => tips.Contains(CDataMgr.GetText(-101008)));
+        Assert.Equal(0, gang.GangMgr.CurGang.gang_exp);
+
+        state.FindGang(gang.GangMgr.CurGang.gang_id).Members[0].Role.Money = 2500;
+        CClientSendMessage.SendGangDonate(type, gang.GangMgr.CurGang.gang_id);
+        Player.Pump(() => gang.GangMgr.CurGang.gang_exp == 10);
+        Assert.Equal(10, gang.GangMgr.Me.gang_contribution);
+        Assert.Equal(1500, Client.ClientRole.money);
+        Assert.Equal(2, Client.QueryDayCountByType(DayCountEnum.GANG_DONATE_MONEY_TIMES));
+    }
+
+    [Fact]
+    public void AMemberPraysOnceADayAndIsToldSoTheSecondTime()
+    {
+        using (GameRun run = new GameRun())
+        {
+            run.Run(typeof(GangJobsTests), nameof(PrayTwice), run.ServerListUrl, run.Device);
+        }
+    }
+
+    static void PrayTwice(string url, string device)
+    {
+        Player.EnterNewRole(url, device);
+        List<string> tips = Tips();
+        GangSenceController gang = OpenGangScene();
+        Player.Pump(() => gang.GangMgr.GangListInited);
+        Found(gang, "Wolves");
+        GameObject page = Screen("GangPray");
+        page.SetActive(false);
+        GangPrayUIController pray = page.AddComponent<GangPrayUIController>();
+        pray.lblPrayInfos = new GangPrayInfoController[7];
+        for (int i = 0; i < pray.lblPrayInfos.Length; i++)
+        {
+            pray.lblPrayInfos[i] = Child(Child(page, "Row" + i), Screen("Info")).AddComponent<GangPrayInfoController>();
+        }
+        page.SetActive(true);
+        Player.Pump(() => gang.GangMgr.HaveInitCurGangPrayList);
+
+        UICamera.SimulateClick(pray.BtnPray);
+        Player.Pump(() => pray.Mycon.text == "20");
+        Assert.Equal(20, gang.GangMgr.CurGang.gang_exp);
+        Assert.Equal(Client.ClientRole.name, gang.GangMgr.PrayList.data[0].role_name);
+
+        UICamera.SimulateClick(pray.BtnPray);
+        Assert.Contains(CDataMgr.GetText(9044), tips);
+    }
+
+    [Fact]
+    public void TheLeaderBuildsWithTheGangsExperienceUpToTheGangsLevel()
+    {
+        using (GameRun run = new GameRun())
+        {
+            run.Run(typeof(GangJobsTests), nameof(BuildTheHall), run.ServerListUrl, run.Device, run.Server.State);
+        }
+    }
+
+    static void BuildTheHall(string url, string device, ServerState state)
+    {
+        Player.EnterNewRole(url, device);
+        List<string> tips = Tips();
+        GangSenceController gang = OpenGangScene();
+        Player.Pump(() => gang.GangMgr.GangListInited);
+        Found(gang, "Wolves");
+        state.FindGang(gang.GangMgr.CurGang.gang_id).Exp = 150;
+        gang.GangMgr.CurGang.gang_exp = 150;
+        Screen("GangBuilding").AddComponent<GangSkillController>();
+        Player.Pump(() => gang.GangMgr.HaveInitCurBuildingList);
+        Assert.Equal(0, gang.GangMgr.GetBuildingByCategory(1).building_level);
+
+        CClientSendMessage.SendGangBuildingUpgrade(1, gang.GangMgr);
+        Player.Pump(() => gang.GangMgr.GetBuildingByCategory(1).building_level == 1);
+        Assert.Equal(50, gang.GangMgr.CurGang.gang_exp);
+
+        CClientSendMessage.SendGangBuildingUpgrade(1, gang.GangMgr);
+        Player.Pump(() => tips.Contains(CDataMgr.GetText(-101011)));
+        Assert.Equal(1, gang.GangMgr.GetBuildingByCategory(1).building_level);
+    }
+
+    [Fact]
+    public void TheLeaderCallsTheGangBossAndTheMembersHearWhoCalledIt()
+    {
+        using (GameRun run = new GameRun())
+        {
+            run.Run(typeof(GangJobsTests), nameof(CallTheBoss), run.ServerListUrl, run.Device);
+        }
+    }
+
+    static void CallTheBoss(string url, string device)
+    {
+        Player.EnterNewRole(url, device);
+        GangSenceController gang = OpenGangScene();
+        Player.Pump(() => gang.GangMgr.GangListInited);
+        Found(gang, "Wolves");
+        List<string> callers = new List<string>();
+        List<int> opens = new List<int>();
+        Singleton<Client>.Instance.GangBossOpen += (open, id, fight, call, awards, history, caller) => { opens.Add(open); callers.Add(caller); };
+
+        CClientSendMessage.SendOpenGangBoss();
+        Player.Pump(() => opens.Count == 1);
+        Assert.Equal(0, opens[0]);
+        CClientSendMessage.SendGangBossCall(CDataMgr.BuildBoss.GetData<int>(1, BuildBossTable.SceneId));
+        Player.Pump(() => opens.Count == 2);
+        Assert.Equal(1, opens[1]);
+        Assert.Equal(Client.ClientRole.name, callers[1]);
+        Assert.NotNull(Object.FindObjectOfType<UIMessageBoxController>());
+    }
+
+    /// <summary>
+    /// The gang scene's controller with its panels, started: it asks whether the role has a gang.
+    /// </summary>
+    static GangSenceController OpenGangScene()
+    {
+        Screen("UI Root").AddComponent<UIRoot>();
+        GangSenceController gang = Screen("GangScene").AddComponent<GangSenceController>();
+        gang.m_GangUIs = new GameObject[7];
+        for (int i = 0; i < gang.m_GangUIs.Length; i++)
+        {
+            gang.m_GangUIs[i] = Child(gang.gameObject, ((GangSenceController.eGangUI)i).ToString());
+            gang.m_GangUIs[i].SetActive(false);
+        }
+        return gang;
+    }
+
+    /// <summary>
+    /// Founds a gang as the create panel's button does; returns when its members are known.
+    /// </summary>
+    static void Found(GangSenceController gang, string name)
+    {
+        CreatGangUIController create = Screen("CreateGangUI").AddComponent<CreatGangUIController>();
+        create.Inputtext.GetComponent<UILabel>().text = name;
+        UICamera.SimulateClick(create.BtnCreate);
+        Player.Pump(() => gang.GangMgr.Me != null);
+    }
+
+    static GameObject Child(GameObject parent, string name)
+    {
+        return Child(parent, new GameObject(name));
+    }
+
+    static GameObject Child(GameObject parent, GameObject child)
+    {
+        child.transform.parent = parent.transform;
+        return child;
+    }
+
+    /// <summary>
+    /// A screen whose prefab no file holds: a blank object that fills a script's empty fields.
+    /// </summary>
+    static GameObject Screen(string name)
+    {
+        GameObject screen = (GameObject)Object.Instantiate(Resources.Load("Prefab/UI/HeroGang/" + name) as GameObject);
+        screen.name = name;
+        return screen;
+    }
+
+    static List<string> Tips()
+    {
+        List<string> tips = new List<string>();
+        Singleton<Client>.Instance.TishiCentreDisplay += (id, text, color) => tips.Add(text);
+        return tips;
+    }
+}

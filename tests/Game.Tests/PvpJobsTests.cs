@@ -1,0 +1,74 @@
+using System.Collections.Generic;
+using GameServer;
+using net_protocol;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The PvP jobs (K01, K03) as the PvP panels send them, against the server stand-in.
+/// </summary>
+public class PvpJobsTests
+{
+    [Fact]
+    public void TheArenaShowsTheRoleItsPlaceAndTheCopiesRankedJustAboveIt()
+    {
+        using (GameRun run = new GameRun())
+        {
+            foreach (string name in new string[] { "Ard", "Bel", "Cor", "Dal" })
+            {
+                run.Server.State.ArenaRanking.Add(run.Server.State.CreateOtherRole(name, 10));
+            }
+            run.Run(typeof(PvpJobsTests), nameof(OpenTheArena), run.ServerListUrl, run.Device);
+            Assert.Equal(5, run.Server.State.ArenaRanking.Count);
+        }
+    }
+
+    static void OpenTheArena(string url, string device)
+    {
+        Player.EnterNewRole(url, device);
+        List<PBArenaPlayer> shown = null;
+        List<PBArenaRecord> records = null;
+        Client.Pvp.ArenaOpened += (players) => shown = players;
+        Client.Pvp.ArenaRecord += (list) => records = list;
+        Assert.Equal(PvpArea.ArenaFights, Client.Pvp.ArenaCount);
+
+        // as the arena panel asks on its first Awake and on each OnEnable
+        CClientSendMessage.SendArenaRecord();
+        CClientSendMessage.SendArenaOpen();
+        Player.Pump(() => shown != null && records != null);
+        Assert.Empty(Client.Pvp.Records);
+        Assert.Equal(4, shown.Count);
+        PBArenaPlayer me = shown.Find(p => p.player.role_id == Client.ClientRole.role_id);
+        Assert.Equal(5, me.order);
+        Assert.Equal(new string[] { "Bel", "Cor", "Dal" }, shown.FindAll(p => p != me).ConvertAll(p => p.player.name).ToArray());
+    }
+
+    [Fact]
+    public void APlayerQueuesForTheMatchedModeOnceAndLeavesTheQueue()
+    {
+        using (GameRun run = new GameRun())
+        {
+            run.Run(typeof(PvpJobsTests), nameof(QueueAndLeave), run.ServerListUrl, run.Device);
+        }
+    }
+
+    static void QueueAndLeave(string url, string device)
+    {
+        Player.EnterNewRole(url, device);
+        List<string> tips = new List<string>();
+        Singleton<Client>.Instance.TishiCentreDisplay += (id, text, color) => tips.Add(text);
+        int entered = 0;
+        int left = 0;
+        Client.Pvp.ZSZZEnterMatch += () => entered++;
+        Client.Pvp.ZSZZQuitMatch += () => left++;
+
+        // the match button's send while its activity runs, then the close button's
+        CClientSendMessage.SendZSZZEnterMatch();
+        Player.Pump(() => entered == 1);
+        CClientSendMessage.SendZSZZEnterMatch();
+        Player.Pump(() => tips.Contains(CDataMgr.GetText(-102001)));
+        CClientSendMessage.SendZSZZQuitMatch();
+        Player.Pump(() => left == 1);
+        Assert.Equal(1, entered);
+    }
+}
