@@ -1,5 +1,7 @@
 // A plain stand-in for the game's servers: the HTTP downloads of the client's start.
 using System;
+using System.IO;
+using System.IO.Compression;
 using System.Net;
 using System.Security;
 using System.Text;
@@ -9,8 +11,8 @@ namespace GameServer
 {
     /// <summary>
     /// Serves the server list (in the form ServerlistAnalyse reads, naming this server's game
-    /// port), the notice document, the update info, the update folder's apk list and the pay
-    /// config (no product on sale). Anything else is 404.
+    /// port), the notice document, the update info, the update folder's apk list and bundles, and
+    /// the pay config (no product on sale). Anything else is 404.
     /// </summary>
     public class HttpFileService
     {
@@ -76,6 +78,7 @@ namespace GameServer
         {
             string path = context.Request.Url.AbsolutePath;
             string body = null;
+            byte[] bytes = null;
             string type = "text/plain; charset=utf-8";
             if (path == m_Settings.ServerListPath)
             {
@@ -95,16 +98,22 @@ namespace GameServer
             {
                 body = string.Empty;
             }
+            else if (path.StartsWith(BundlePath))
+            {
+                bytes = Bundle(path.Substring(BundlePath.Length));
+                type = "application/octet-stream";
+            }
             else if (path == "/payconfig")
             {
                 body = PayConfig();
                 type = "text/xml; charset=utf-8";
             }
-            Console.WriteLine("http: GET " + path + (body == null ? " 404" : " 200"));
+            bool found = body != null || bytes != null;
+            Console.WriteLine("http: GET " + path + (found ? " 200" : " 404"));
 
             HttpListenerResponse response = context.Response;
-            byte[] bytes = Encoding.UTF8.GetBytes(body ?? "not found");
-            response.StatusCode = body == null ? 404 : 200;
+            bytes = bytes ?? Encoding.UTF8.GetBytes(body ?? "not found");
+            response.StatusCode = found ? 200 : 404;
             response.ContentType = type;
             response.ContentLength64 = bytes.Length;
             response.OutputStream.Write(bytes, 0, bytes.Length);
@@ -128,6 +137,35 @@ namespace GameServer
             sb.AppendFormat("  <subserver name=\"{0}\" start=\"0\" end=\"1\"/>\n", name);
             sb.Append("</serverlist>\n");
             return sb.ToString();
+        }
+
+        private const string BundlePath = "/update/android/assetbundles/";
+
+        /// <summary>
+        /// The bundle's file under assets/bundles when there is one. Art that has no file gets a
+        /// blank one: a bundle (a zip of named assets) holding one empty asset under the bundle's
+        /// name, which loads as a blank object of its kind; a sound, which is no bundle, is an
+        /// empty file.
+        /// </summary>
+        private byte[] Bundle(string file)
+        {
+            string name = Uri.UnescapeDataString(file);
+            string path = Path.Combine(m_Settings.AssetsRoot, "bundles", name);
+            if (File.Exists(path))
+            {
+                return File.ReadAllBytes(path);
+            }
+            if (!name.EndsWith(".as"))
+            {
+                return new byte[0];
+            }
+            string asset = name.Substring(0, name.Length - ".as".Length);
+            MemoryStream zip = new MemoryStream();
+            using (ZipArchive archive = new ZipArchive(zip, ZipArchiveMode.Create, true))
+            {
+                archive.CreateEntry(asset + Path.GetExtension(asset));
+            }
+            return zip.ToArray();
         }
 
         /// <summary>

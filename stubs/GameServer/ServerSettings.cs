@@ -20,6 +20,8 @@ namespace GameServer
         public string ServerListPath = "/serverlist";
         public string Version = "0.0.0";
         public string ServerName = "Local";
+        //--- the client's assets folder, the one holding the setting file
+        public string AssetsRoot = "assets";
         //--- files under the client's persistentDataPath that the arena-info check may name
         public string[] ArenaFiles = new string[] { "/gameDefine.txt" };
         //--- the city a new role stands in (a row of the City table)
@@ -34,6 +36,7 @@ namespace GameServer
             if (definePath != null && File.Exists(definePath))
             {
                 settings.ReadDefine(File.ReadAllText(definePath));
+                settings.AssetsRoot = Path.GetDirectoryName(Path.GetDirectoryName(Path.GetFullPath(definePath)));
             }
             string value = Option(args, "--http-port");
             if (value != null)

@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Reflection;
 using System.Runtime.Loader;
 using GameServer;
@@ -34,14 +36,36 @@ public class StartCollection : ICollectionFixture<StartTests.Server>
 [Collection("Start")]
 public class StartTests
 {
+    /// <summary>
+    /// The server stand-in on free ports, and a view of the checkout for the host whose
+    /// gameDefine.txt names them (the rest of it linked to the checkout's own files), so runs of
+    /// the tests and ./start don't meet on the fixed ports.
+    /// </summary>
     public class Server : IDisposable
     {
         public StandInServer Stand;
-        ServerSettings m_Settings = ServerSettings.Load(new[] { "--define", Path.Combine(Root, "assets", "StreamingAssets", "gameDefine.txt"),
-            "--name", "Stand-in One", "--new-role-scenes", "1,2" });
+        public readonly string Checkout = Path.Combine(Path.GetTempPath(), "StartTests", "checkout" + Guid.NewGuid().ToString("N"));
+        ServerSettings m_Settings;
 
         public Server()
         {
+            string streaming = Path.Combine(Checkout, "assets", "StreamingAssets");
+            Directory.CreateDirectory(streaming);
+            foreach (string dir in new[] { "assets/Resources", "assets/data", "assets/bundles", "host" })
+            {
+                Directory.CreateSymbolicLink(Path.Combine(Checkout, dir), Path.Combine(Root, dir));
+            }
+            foreach (string file in Directory.GetFiles(Path.Combine(Root, "assets", "StreamingAssets")))
+            {
+                File.Copy(file, Path.Combine(streaming, Path.GetFileName(file)));
+            }
+            TcpListener free = new TcpListener(IPAddress.Loopback, 0);
+            free.Start();
+            int port = ((IPEndPoint)free.LocalEndpoint).Port;
+            free.Stop();
+            string define = Path.Combine(streaming, "gameDefine.txt");
+            File.WriteAllText(define, File.ReadAllText(define).Replace(":18080/", ":" + port + "/"));
+            m_Settings = ServerSettings.Load(new[] { "--define", define, "--game-port", "0", "--name", "Stand-in One", "--new-role-scenes", "1,2" });
             Start();
         }
 
@@ -54,6 +78,7 @@ public class StartTests
         public void Dispose()
         {
             Stand.Stop();
+            try { Directory.Delete(Checkout, true); } catch (IOException) { }
         }
     }
 
@@ -81,11 +106,11 @@ public class StartTests
             }
         }
 
-        public Game(string device)
+        public Game(string checkout, string device)
         {
             m_Context = new Context();
             m_Context.LoadFromAssemblyName(new AssemblyName("Host"));
-            Call("Host.GameHost", "Start", Root, device);
+            Call("Host.GameHost", "Start", checkout, device);
         }
 
         public object Call(string type, string method, params object[] args)
@@ -185,9 +210,9 @@ public class StartTests
             .First(p => p[0].Trim() == key)[1].Trim();
     }
 
-    static Game LogIn(string device)
+    Game LogIn(string device)
     {
-        Game game = new Game(device);
+        Game game = new Game(m_Server.Checkout, device);
         game.Until(() => (game.Label("serverlist") ?? "").Contains("Stand-in One") && game.Pref("arther_user") != "");
         game.Do("wait 1");
         if (game.Shows("SureBtn"))
@@ -214,7 +239,7 @@ public class StartTests
     [StartFact]
     public void LoginScreenShowsTheServerFromTheStandInsList()
     {
-        using (Game game = new Game(NewDevice()))
+        using (Game game = new Game(m_Server.Checkout, NewDevice()))
         {
             game.Until(() => (game.Label("LoginUI/serverlist") ?? "").Contains("Stand-in One"));
         }
@@ -246,7 +271,7 @@ public class StartTests
         }
     }
 
-    [StartFact(Skip = "the city needs the tables and server answers still being added")]
+    [StartFact]
     public void StartGameGoesThroughTheLoadingScreenToTheCityWithTheRolesNameAndLevel()
     {
         string device = NewDevice();
@@ -274,7 +299,7 @@ public class StartTests
     public void AStartWithoutTheServerGetsTheCodesOwnMessageAndRetryGoesOn()
     {
         m_Server.Stand.Stop();
-        Game game = new Game(NewDevice());
+        Game game = new Game(m_Server.Checkout, NewDevice());
         try
         {
             string message = Line("StreamingAssets/InnerText.txt", "UpdateError", '=');
