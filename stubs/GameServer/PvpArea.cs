@@ -1,4 +1,4 @@
-// A plain stand-in for the game's servers: the arena against copies of other players, and the queue of the matched PvP mode.
+// A plain stand-in for the game's servers: the arena against copies of other players, the PvP rooms, and the queue of the matched PvP mode.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -16,6 +16,12 @@ namespace GameServer
     {
         public const int ErrorInQueue = -102001;
         public const int ErrorNotInQueue = -102002;
+        public const int ErrorInRoom = -102003;
+        public const int ErrorRoomFull = -102004;
+        public const int ErrorNoRoom = -102005;
+
+        //--- rooms a page of the room list
+        public const int RoomsAPage = 8;
 
         //--- opponents shown above the role's place
         public const int Opponents = 3;
@@ -26,6 +32,11 @@ namespace GameServer
         {
             routes[NetOpcodes_C2SEnum.C2S_ARENA_OPEN] = (s, b) => ArenaOpen(s);
             routes[NetOpcodes_C2SEnum.C2S_ARENA_RECORD] = (s, b) => ArenaRecord(s);
+            routes[NetOpcodes_C2SEnum.C2S_ROOM_LIST] = (s, b) => RoomList(s, Serializer.Deserialize<C2SRoomList>(b));
+            routes[NetOpcodes_C2SEnum.C2S_ROOM_PVP_OPEN_ROOM] = (s, b) => OpenRoom(s, Serializer.Deserialize<C2SPvpOpenRoom>(b));
+            routes[NetOpcodes_C2SEnum.C2S_ROOM_ENTER_ROOM] = (s, b) => EnterRoom(s, Serializer.Deserialize<C2SEnterRoom>(b));
+            routes[NetOpcodes_C2SEnum.C2S_ROOM_PLAYER_READY] = (s, b) => Ready(s);
+            routes[NetOpcodes_C2SEnum.C2S_ROOM_OUT_ROOM] = (s, b) => OutRoom(s);
             routes[NetOpcodes_C2SEnum.C2S_ROOM_PVP_ENTER_MATCH] = (s, b) => EnterQueue(s, PvpQueue.Zszz, NetOpcodes_S2CEnum.S2C_ENTER_PVP_ZSZZ);
             routes[NetOpcodes_C2SEnum.C2S_ROOM_PVP_QUIT_MATCH] = (s, b) => QuitQueue(s, PvpQueue.Zszz, NetOpcodes_S2CEnum.S2C_QUIT_PVP_ZSZZ);
         }
@@ -93,6 +104,168 @@ namespace GameServer
             session.Send(NetOpcodes_S2CEnum.S2C_ARENA_RECORD, resp);
         }
 
+        //--- K02: the rooms
+
+        /// <summary>
+        /// A page (from 0) of the open rooms of that kind, newest first.
+        /// </summary>
+        void RoomList(GameSession session, C2SRoomList req)
+        {
+            S2CRoomList resp = new S2CRoomList();
+            resp.index = req.index;
+            resp.room_type = req.room_type;
+            lock (State.PvpLock)
+            {
+                List<PvpRoom> rooms = State.Rooms.FindAll(r => r.RoomType == req.room_type);
+                rooms.Reverse();
+                for (int i = req.index * RoomsAPage; i >= 0 && i < rooms.Count && i < (req.index + 1) * RoomsAPage; i++)
+                {
+                    resp.rooms.Add(rooms[i].Message());
+                }
+            }
+            session.Send(NetOpcodes_S2CEnum.S2C_PVP_ROOM_LIST, resp);
+        }
+
+        /// <summary>
+        /// The opener is the room's master in seat 0; a room of pvp_type N seats N a side.
+        /// </summary>
+        void OpenRoom(GameSession session, C2SPvpOpenRoom req)
+        {
+            Role role = session.Role;
+            if (role == null)
+            {
+                return;
+            }
+            role.LastSession = session;
+            lock (State.PvpLock)
+            {
+                if (State.RoomOf(role) != null)
+                {
+                    GangArea.Error(session, ErrorInRoom);
+                    return;
+                }
+                PvpRoom room = new PvpRoom();
+                room.Id = ++State.LastRoomId;
+                room.Name = req.room_name ?? string.Empty;
+                room.Level = req.level;
+                room.RoomType = req.room_type;
+                room.Size = Math.Max(1, req.pvp_type) * 2;
+                room.Players.Add(new PvpRoomSeat(role, 0));
+                State.Rooms.Add(room);
+                PBInt created = new PBInt();
+                created.int_value = room.Id;
+                session.Send(NetOpcodes_S2CEnum.S2C_PVP_ROOM_OPENED, created);
+                SendPlayers(room);
+            }
+        }
+
+        void EnterRoom(GameSession session, C2SEnterRoom req)
+        {
+            Role role = session.Role;
+            if (role == null)
+            {
+                return;
+            }
+            role.LastSession = session;
+            lock (State.PvpLock)
+            {
+                PvpRoom room = State.Rooms.Find(r => r.Id == req.room_id);
+                if (room == null)
+                {
+                    GangArea.Error(session, ErrorNoRoom);
+                    return;
+                }
+                if (State.RoomOf(role) != null)
+                {
+                    GangArea.Error(session, ErrorInRoom);
+                    return;
+                }
+                int seat = 0;
+                while (room.Players.Exists(p => p.Seat == seat))
+                {
+                    seat++;
+                }
+                if (seat >= room.Size)
+                {
+                    GangArea.Error(session, ErrorRoomFull);
+                    return;
+                }
+                room.Players.Add(new PvpRoomSeat(role, seat));
+                SendPlayers(room);
+            }
+        }
+
+        void Ready(GameSession session)
+        {
+            Role role = session.Role;
+            PvpRoom room;
+            lock (State.PvpLock)
+            {
+                room = role == null ? null : State.RoomOf(role);
+                if (room == null)
+                {
+                    GangArea.Error(session, ErrorNoRoom);
+                    return;
+                }
+                room.Players.Find(p => p.Role == role).Ready = true;
+                PBLong resp = new PBLong();
+                resp.long_value = role.RoleId;
+                foreach (PvpRoomSeat player in room.Players.ToArray())
+                {
+                    GangArea.SendTo(player.Role, NetOpcodes_S2CEnum.S2C_PVP_PLAYER_READYED, resp);
+                }
+            }
+        }
+
+        /// <summary>
+        /// The one who leaves and those who stay hear who left and who is master now (the next in
+        /// the room); an empty room closes.
+        /// </summary>
+        void OutRoom(GameSession session)
+        {
+            Role role = session.Role;
+            lock (State.PvpLock)
+            {
+                PvpRoom room = role == null ? null : State.RoomOf(role);
+                if (room == null)
+                {
+                    GangArea.Error(session, ErrorNoRoom);
+                    return;
+                }
+                room.Players.RemoveAll(p => p.Role == role);
+                if (room.Players.Count == 0)
+                {
+                    State.Rooms.Remove(room);
+                }
+                S2CRoomOuted resp = new S2CRoomOuted();
+                resp.role_id = role.RoleId;
+                resp.master_id = room.Players.Count == 0 ? 0 : room.Players[0].Role.RoleId;
+                session.Send(NetOpcodes_S2CEnum.S2C_PVP_ROOM_OUTED, resp);
+                foreach (PvpRoomSeat player in room.Players.ToArray())
+                {
+                    GangArea.SendTo(player.Role, NetOpcodes_S2CEnum.S2C_PVP_ROOM_OUTED, resp);
+                }
+            }
+        }
+
+        static void SendPlayers(PvpRoom room)
+        {
+            S2CRoomPlayers resp = new S2CRoomPlayers();
+            foreach (PvpRoomSeat player in room.Players)
+            {
+                PBRoomPlayer msg = new PBRoomPlayer();
+                msg.player = Attr(player.Role);
+                msg.seat = player.Seat;
+                msg.isMaster = player == room.Players[0] ? 1 : 0;
+                msg.isReday = player.Ready ? 1 : 0;
+                resp.players.Add(msg);
+            }
+            foreach (PvpRoomSeat player in room.Players.ToArray())
+            {
+                GangArea.SendTo(player.Role, NetOpcodes_S2CEnum.S2C_PVP_ROOM_PLAYERS, resp);
+            }
+        }
+
         void EnterQueue(GameSession session, PvpQueue queue, int answer)
         {
             Role role = session.Role;
@@ -133,6 +306,41 @@ namespace GameServer
 
     }
 
+    public class PvpRoom
+    {
+        public int Id;
+        public string Name;
+        public int Level;
+        public int RoomType;
+        public int Size;
+        //--- the master first
+        public List<PvpRoomSeat> Players = new List<PvpRoomSeat>();
+
+        public PBPvpRoom Message()
+        {
+            PBPvpRoom msg = new PBPvpRoom();
+            msg.id = Id;
+            msg.name = Name;
+            msg.level = Level;
+            msg.playerCount = Players.Count;
+            msg.size = Size;
+            return msg;
+        }
+    }
+
+    public class PvpRoomSeat
+    {
+        public Role Role;
+        public int Seat;
+        public bool Ready;
+
+        public PvpRoomSeat(Role role, int seat)
+        {
+            Role = role;
+            Seat = seat;
+        }
+    }
+
     public enum PvpQueue
     {
         None,
@@ -151,5 +359,15 @@ namespace GameServer
         public readonly object PvpLock = new object();
         //--- first place first
         public List<Role> ArenaRanking = new List<Role>();
+        public List<PvpRoom> Rooms = new List<PvpRoom>();
+        public int LastRoomId;
+
+        public PvpRoom RoomOf(Role role)
+        {
+            lock (PvpLock)
+            {
+                return Rooms.Find(r => r.Players.Exists(p => p.Role == role));
+            }
+        }
     }
 }

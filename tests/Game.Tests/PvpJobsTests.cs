@@ -5,7 +5,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The PvP jobs (K01, K03) as the PvP panels send them, against the server stand-in.
+/// The PvP jobs (K01, K02, K03) as the PvP panels send them, against the server stand-in.
 /// </summary>
 public class PvpJobsTests
 {
@@ -70,5 +70,49 @@ public class PvpJobsTests
         CClientSendMessage.SendZSZZQuitMatch();
         Player.Pump(() => left == 1);
         Assert.Equal(1, entered);
+    }
+
+    [Fact]
+    public void APlayerOpensARoomFindsItListedGetsReadyAndLeavesIt()
+    {
+        using (GameRun run = new GameRun())
+        {
+            run.Run(typeof(PvpJobsTests), nameof(OpenReadyLeave), run.ServerListUrl, run.Device);
+            Assert.Empty(run.Server.State.Rooms);
+        }
+    }
+
+    static void OpenReadyLeave(string url, string device)
+    {
+        Player.EnterNewRole(url, device);
+        List<string> tips = new List<string>();
+        Singleton<Client>.Instance.TishiCentreDisplay += (id, text, color) => tips.Add(text);
+        int created = 0;
+        List<PBRoomPlayer> seated = null;
+        List<PBPvpRoom> listed = null;
+        long readied = 0;
+        long outed = 0;
+        Client.Pvp.RoomCreated += (id) => created = id;
+        Client.Pvp.RoomPlayers += (players) => seated = players;
+        Client.Pvp.RoomList += (index, rooms, type) => listed = rooms;
+        Client.Pvp.PlayerReadyed += (ready, roleId) => readied = roleId;
+        Client.Pvp.RoomOuted += (roleId, masterId) => outed = roleId;
+
+        // the create panel's send for a 1v1 room open to every level, then the hall's list
+        CClientSendMessage.SendPvpOpenRoom(Client.ClientRole.name, 1001, 1, 0, 0, PVP_RoomType.TP_Pvp);
+        Player.Pump(() => created > 0 && seated != null);
+        Assert.Equal(1, seated[0].isMaster);
+        Assert.Equal(Client.ClientRole.role_id, seated[0].player.role_id);
+        CClientSendMessage.SendPvpRoomList(0, PVP_RoomType.TP_Pvp);
+        Player.Pump(() => listed != null);
+        Assert.Equal(created, listed[0].id);
+        Assert.Equal(2, listed[0].size);
+
+        CClientSendMessage.SendPvpOpenRoom(Client.ClientRole.name, 1001, 1, 0, 0, PVP_RoomType.TP_Pvp);
+        Player.Pump(() => tips.Contains(CDataMgr.GetText(-102003)));
+        CClientSendMessage.SendPvpPlayerReady();
+        Player.Pump(() => readied == Client.ClientRole.role_id);
+        CClientSendMessage.SendPvpOutRoom();
+        Player.Pump(() => outed == Client.ClientRole.role_id);
     }
 }
