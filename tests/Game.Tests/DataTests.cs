@@ -34,11 +34,10 @@ public class DataTests
     [Fact]
     public void ShippedTextsGiveTheProfessionNameTheCreateRoleScreenShows()
     {
-        WDBData texts = LoadShippedTable("Texts");
+        LoadShippedTable("Texts");
+        Singleton<CDataMgr>.Instance.InitText();
 
-        int text;
-        Assert.True(texts.GetFieldByName("Text", out text));
-        Assert.Equal("Boxer", texts.GetData<string>(2 + 1030, text));
+        Assert.Equal("Boxer", CDataMgr.GetText(2 + 1030));
     }
 
     [Fact]
