@@ -78,4 +78,114 @@ public class BagJobsTests
         Assert.Contains("Lost Healing Potion x3.", shown);
         Assert.Contains("Gold +15", shown);
     }
+
+    [Fact]
+    public void SortingTheBagMergesStacksAndLaysItemsInIndexOrder()
+    {
+        using (GameRun run = RunWith(new[] { OldKey, 1, 0 }, new[] { Potion, 3, 2 }, new[] { Potion, 5, 4 }))
+        {
+            run.Run(typeof(BagJobsTests), nameof(SortBag), run.ServerListUrl, run.Device);
+        }
+    }
+
+    static void SortBag(string url, string device)
+    {
+        Player.EnterNewRole(url, device);
+        Assert.True(Client.Inventory.NeedRearrange(BagUIController.UIBagEnum));
+        UICamera.SimulateClick(new GameObject("RearrangeBtn").AddComponent<BagRearrangeBtn>().gameObject);
+        Player.Pump(() => !Client.Inventory.NeedRearrange(BagUIController.UIBagEnum));
+        Assert.Equal(Potion, InBag(0).GetID());
+        Assert.Equal(8, InBag(0).m_nQuantity);
+        Assert.Equal(OldKey, InBag(1).GetID());
+        Assert.Null(InBag(2));
+    }
+
+    [Fact]
+    public void DiscardingFromTheTooltipDestroysTheStack()
+    {
+        using (GameRun run = RunWith(new[] { Potion, 2 }))
+        {
+            run.Run(typeof(BagJobsTests), nameof(DiscardPotions), run.ServerListUrl, run.Device);
+        }
+    }
+
+    static void DiscardPotions(string url, string device)
+    {
+        Player.EnterNewRole(url, device);
+        List<string> shown = Shown();
+        TapTooltipButton(InBag(0), ItemOperCode.E_IOC_Desert);
+        Player.Pump(() => InBag(0) == null);
+        Assert.Contains("Destroyed Healing Potion x2.", shown);
+    }
+
+    [Fact]
+    public void WearingFromTheBagSwapsWithThePieceWornAndTakingOffPutsItBack()
+    {
+        using (GameRun run = RunWith(new[] { SteelSword, 1 }, new[] { IronSword, 1, InventoryFormula.MakeSlot((int)EInventoryIndicies.EII_Equip, EquipSlot.WEAPON) }))
+        {
+            run.Run(typeof(BagJobsTests), nameof(WearAndTakeOff), run.ServerListUrl, run.Device);
+        }
+    }
+
+    static void WearAndTakeOff(string url, string device)
+    {
+        Player.EnterNewRole(url, device);
+        CContainer worn = Client.Inventory.GetEquipBag();
+        Assert.Equal(IronSword, worn.LookItem(EquipSlot.WEAPON).GetID());
+        TapTooltipButton(InBag(0), ItemOperCode.E_IOC_Equip);
+        Player.Pump(() => worn.LookItem(EquipSlot.WEAPON).GetID() == SteelSword && InBag(0) != null);
+        Assert.Equal(IronSword, InBag(0).GetID());
+        TapTooltipButton(worn.LookItem(EquipSlot.WEAPON), ItemOperCode.E_IOC_UnEquip);
+        Player.Pump(() => worn.LookItem(EquipSlot.WEAPON) == null);
+        Assert.Equal(SteelSword, InBag(1).GetID());
+    }
+
+    [Fact]
+    public void OpeningAChestGivesWhatItsTooltipShowsAndSaysSo()
+    {
+        using (GameRun run = RunWith(new[] { WeaponChest, 2 }))
+        {
+            run.Run(typeof(BagJobsTests), nameof(OpenChest), run.ServerListUrl, run.Device);
+        }
+    }
+
+    static void OpenChest(string url, string device)
+    {
+        Player.EnterNewRole(url, device);
+        List<string> shown = Shown();
+        TapTooltipButton(InBag(0), ItemOperCode.E_IOC_Open);
+        Player.Pump(() => InBag(1) != null && InBag(0).m_nQuantity == 1);
+        Assert.Equal(SteelSword, InBag(1).GetID());
+        Player.Pump(() => shown.Exists(t => t.StartsWith("You opened it:")));
+        Assert.Contains("Steel Sword", shown.Find(t => t.StartsWith("You opened it:")));
+    }
+
+    /// <summary>
+    /// A bag cell's icons load through the bundle downloads, which the run lacks, so the cell's
+    /// tap is left out: its confirm sends what is sent here.
+    /// </summary>
+    [Fact]
+    public void EachBagOpeningCostsMoreDiamondsUntilTheyFallShort()
+    {
+        using (GameRun run = RunWith())
+        {
+            run.Server.State.NewRoleDiamond = 15;
+            run.Run(typeof(BagJobsTests), nameof(OpenSlotsUntilShort), run.ServerListUrl, run.Device);
+        }
+    }
+
+    static void OpenSlotsUntilShort(string url, string device)
+    {
+        Player.EnterNewRole(url, device);
+        int size = Client.Inventory.GetMainBag().GetCapability();
+        List<string> shown = Shown();
+        Assert.Equal(10, ItemCell.CostNumber(Singleton<Client>.Instance.QueryDataCountByEnum(DataCountEnum.OPEN_INVENTORY_BAG)));
+        CClientSendMessage.SendIncreaseBag();
+        Player.Pump(() => Client.Inventory.GetMainBag().GetCapability() == size + 1);
+        Assert.Equal(5, Client.RedDiamond + Client.BlueDiamond);
+        Assert.Equal(20, ItemCell.CostNumber(Singleton<Client>.Instance.QueryDataCountByEnum(DataCountEnum.OPEN_INVENTORY_BAG)));
+        CClientSendMessage.SendIncreaseBag();
+        Player.Pump(() => shown.Contains("Not enough diamonds."));
+        Assert.Equal(size + 1, Client.ClientRole.inventory_bag_size);
+    }
 }
