@@ -23,7 +23,6 @@ namespace GameServer
         public const int ErrorGangExp = -101005;
         public const int ErrorContribution = -101006;
         public const int ErrorGangFull = -101007;
-        public const int ErrorMoney = -101008;
         public const int ErrorDonateTimes = -101009;
         public const int ErrorPrayed = -101010;
         public const int ErrorBuildingLevel = -101011;
@@ -70,7 +69,6 @@ namespace GameServer
             {
                 Gang gang = State.GangOf(role);
                 data.role_attr.gang_id = gang == null ? 0 : gang.Id;
-                data.role_attr.money = role.Money;
                 AddDayCount(data, DayCountEnum.DAY_PRAY_COUNT, role.PrayedToday ? 1 : 0);
                 foreach (Dictionary<string, string> row in AreaTables.Rows("Build_Cont"))
                 {
@@ -630,8 +628,8 @@ namespace GameServer
         //--- J03: donations
 
         /// <summary>
-        /// The Build_Cont row of that type: Num of its money (1 money, 2 and 3 diamonds, which the
-        /// stand-in does not keep) for Cont contribution and gang experience, Times a day.
+        /// The Build_Cont row of that type: Num of its money (1 money, 2 and 3 diamonds) for Cont
+        /// contribution and gang experience, Times a day.
         /// </summary>
         void Donate(GameSession session, int type)
         {
@@ -654,15 +652,10 @@ namespace GameServer
                     return;
                 }
                 int cost = AreaTables.Int(row, "Num");
-                if (type != 1 || role.Money < cost)
+                if (!(type == 1 ? BagArea.PayMoney(session, cost) : BagArea.PayDiamond(session, cost)))
                 {
-                    Error(session, ErrorMoney);
                     return;
                 }
-                role.Money -= cost;
-                PBLong money = new PBLong();
-                money.long_value = role.Money;
-                session.Send(NetOpcodes_S2CEnum.S2C_ROLE_MONEY, money);
                 int done;
                 role.GangDonates.TryGetValue(type, out done);
                 role.GangDonates[type] = done + 1;
@@ -1020,7 +1013,6 @@ namespace GameServer
     public partial class Role
     {
         public GameSession LastSession;
-        public long Money;
         public bool PrayedToday;
         //--- donation type -> times today
         public Dictionary<int, int> GangDonates = new Dictionary<int, int>();

@@ -88,7 +88,7 @@ public class GangJobsTests
         // what the coin cell's button sends (the cell's icon needs the bundles, which the run has not)
         int type = CDataMgr.GangContribute.GetDataByNumber(0).GetData<int>(WDB_GangContribute.Type);
         CClientSendMessage.SendGangDonate(type, gang.GangMgr.CurGang.gang_id);
-        Player.Pump(() => tips.Contains(CDataMgr.GetText(-101008)));
+        Player.Pump(() => tips.Contains(CDataMgr.GetText(BagArea.ErrorNoMoney)));
         Assert.Equal(0, gang.GangMgr.CurGang.gang_exp);
 
         state.FindGang(gang.GangMgr.CurGang.gang_id).Members[0].Role.Money = 2500;
