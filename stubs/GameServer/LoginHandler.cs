@@ -20,11 +20,15 @@ namespace GameServer
         public const int ErrorAuthFailed = -100101;
         public const int ErrorNotLoggedIn = -100102;
         public const int ErrorNoRole = -100103;
+        public const int ErrorAccountNameTaken = -100104;
+        public const int ErrorRoleNameTaken = -100105;
 
         private ServerSettings m_Settings;
         private ServerState m_State;
         private List<RequestArea> m_Areas;
         private Dictionary<int, Action<GameSession, MemoryStream>> m_Routes = new Dictionary<int, Action<GameSession, MemoryStream>>();
+        //--- the session each logged-in account plays on
+        private Dictionary<long, GameSession> m_Online = new Dictionary<long, GameSession>();
 
         public LoginHandler(ServerSettings settings, ServerState state)
         {
@@ -46,6 +50,14 @@ namespace GameServer
 
         public void OnClosed(GameSession session)
         {
+            lock (m_Online)
+            {
+                GameSession online;
+                if (session.Account != null && m_Online.TryGetValue(session.Account.UserId, out online) && online == session)
+                {
+                    m_Online.Remove(session.Account.UserId);
+                }
+            }
             if (session.OfferedName != null)
             {
                 m_State.ReleaseName(session.OfferedName);
@@ -154,7 +166,26 @@ namespace GameServer
             }
             session.Account = account;
             session.Role = null;
+            LogOutElsewhere(session);
             session.Send(NetOpcodes_S2CEnum.S2C_AUTH_SUCCESS, Passport(account));
+        }
+
+        /// <summary>
+        /// An account plays on one connection: the one it played on before is told and closed.
+        /// </summary>
+        private void LogOutElsewhere(GameSession session)
+        {
+            GameSession before;
+            lock (m_Online)
+            {
+                m_Online.TryGetValue(session.Account.UserId, out before);
+                m_Online[session.Account.UserId] = session;
+            }
+            if (before != null && before != session)
+            {
+                before.SendEmpty(NetOpcodes_S2CEnum.S2C_LOGIN_IN_OTHER_PLACE);
+                before.Close();
+            }
         }
 
         private void RoleSummary(GameSession session)
@@ -270,7 +301,7 @@ namespace GameServer
             Console.WriteLine("game: session " + session.SessionId + ": " + req.name + " type " + req.type + ": " + req.value);
         }
 
-        private bool LoggedIn(GameSession session)
+        internal static bool LoggedIn(GameSession session)
         {
             if (session.Account == null)
             {
@@ -280,14 +311,14 @@ namespace GameServer
             return true;
         }
 
-        private void Error(GameSession session, int code)
+        internal static void Error(GameSession session, int code)
         {
             S2CErrorCode resp = new S2CErrorCode();
             resp.error_code = code;
             session.Send(NetOpcodes_S2CEnum.S2C_ERROR_CODE, resp);
         }
 
-        private static S2CPassport Passport(Account account)
+        internal static S2CPassport Passport(Account account)
         {
             S2CPassport passport = new S2CPassport();
             passport.user_name = account.UserName;
@@ -298,7 +329,7 @@ namespace GameServer
             return passport;
         }
 
-        private static PBRoleSummary Summary(Role role)
+        internal static PBRoleSummary Summary(Role role)
         {
             PBRoleSummary summary = new PBRoleSummary();
             summary.role_id = role.RoleId;
@@ -306,6 +337,7 @@ namespace GameServer
             summary.occupation = role.Occupation;
             summary.level = role.Level;
             summary.create_time = role.CreateTime;
+            summary.bind_name_flag = role.NameBound ? 1 : 0;
             return summary;
         }
     }

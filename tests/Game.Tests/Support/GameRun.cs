@@ -99,7 +99,8 @@ public static class Player
     }
 
     /// <summary>
-    /// The device's folders, the music object, the bundle manager and the data the start unpacks.
+    /// The device's folders, the music object, the bundle manager, the channel's settings and the
+    /// data the start unpacks.
     /// </summary>
     public static Client StartProgram(string device)
     {
@@ -110,6 +111,7 @@ public static class Player
         PluginTool.persistentDataPath = Application.persistentDataPath;
         Directory.CreateDirectory(PluginTool.persistentDataPath);
         File.Copy(Path.Combine(AssetsRoot(), "StreamingAssets", "gameDefine.txt"), Path.Combine(PluginTool.persistentDataPath, "gameDefine.txt"));
+        new PlatformAnalyse().Analyse(File.ReadAllBytes(Path.Combine(AssetsRoot(), "StreamingAssets", "platformConfig.xml")));
         string cache = Path.Combine(device, "cache");
         AssetPacker.Pack(AssetsRoot(), cache);
         Seven7z.DeCompressLzmaFile(Path.Combine(cache, "data.as"), Path.Combine(cache, "data.as.as"), false);
