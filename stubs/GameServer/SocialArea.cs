@@ -1,0 +1,575 @@
+// A plain stand-in for the game's servers: chat, friends, friend stamina gifts and the flower list.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using net_protocol;
+using ProtoBuf;
+
+namespace GameServer
+{
+    /// <summary>
+    /// Friends are kept on both roles; an application waits on the role applied to until it
+    /// passes or refuses it. A role is online while the session it last used is open; chat goes
+    /// to the online roles. Stamina is sent once a friend and waits on the friend as a present
+    /// until collected.
+    /// </summary>
+    public class SocialArea : RequestArea
+    {
+        //--- error codes, shown by the client as the Texts line of that id
+        public const int ErrorNoSuchRole = -100201;
+        public const int ErrorAlreadyFriend = -100202;
+        public const int ErrorAlreadyApplied = -100203;
+        public const int ErrorNoApplication = -100204;
+        public const int ErrorNotFriend = -100205;
+        public const int ErrorStaminaSent = -100206;
+        public const int ErrorNoPresent = -100207;
+
+        public const int PresentStamina = 1;
+        public const int PresentWaiting = 1;
+        public const int PresentCollected = 2;
+
+        public override void Register(Dictionary<int, Action<GameSession, MemoryStream>> routes)
+        {
+            routes[NetOpcodes_C2SEnum.C2S_FRIEND_LIST] = (s, b) => FriendList(s);
+            routes[NetOpcodes_C2SEnum.C2S_FRIEND_SEARCH] = (s, b) => Search(s, Serializer.Deserialize<PBString>(b).str_value);
+            routes[NetOpcodes_C2SEnum.C2S_FRIEND_APPLY] = (s, b) => Apply(s, Serializer.Deserialize<PBLong>(b).long_value);
+            routes[NetOpcodes_C2SEnum.C2S_FRIEND_APPLY_LIST] = (s, b) => ApplyList(s);
+            routes[NetOpcodes_C2SEnum.C2S_FRIEND_APPLY_PASS] = (s, b) => Pass(s, Serializer.Deserialize<PBLong>(b).long_value);
+            routes[NetOpcodes_C2SEnum.C2S_FRIEND_APPLY_REFUSE] = (s, b) => Refuse(s, Serializer.Deserialize<PBLong>(b).long_value);
+            routes[NetOpcodes_C2SEnum.C2S_FRIEND_REMOVE] = (s, b) => Remove(s, Serializer.Deserialize<PBLong>(b).long_value);
+            routes[NetOpcodes_C2SEnum.C2S_FRIEND_NEAR_PLAYER_LIST] = (s, b) => NearPlayers(s);
+            routes[NetOpcodes_C2SEnum.C2S_FRIEND_QUERY_PRESENT] = (s, b) => QueryPresent(s);
+            routes[NetOpcodes_C2SEnum.C2S_FRIEND_SEND_STAMINA] = (s, b) => SendStamina(s, Serializer.Deserialize<PBLong>(b).long_value);
+            routes[NetOpcodes_C2SEnum.C2S_FRIEND_GET_PRESENT] = (s, b) => GetPresent(s, Serializer.Deserialize<C2SFriendGetPresent>(b));
+            routes[NetOpcodes_C2SEnum.C2S_FLOWER_LIST] = (s, b) => FlowerList(s);
+            routes[NetOpcodes_C2SEnum.C2S_WORLD_CHAT_MESSAGE] = (s, b) => WorldChat(s, Serializer.Deserialize<C2SWorldChatMessage>(b));
+            routes[NetOpcodes_C2SEnum.C2S_PRIVATE_CHAT_MESSAGE] = (s, b) => PrivateChat(s, Serializer.Deserialize<C2SPrivateChatMessage>(b));
+        }
+
+        /// <summary>
+        /// The role of the session, now known to be online there; null before enter.
+        /// </summary>
+        private Role Online(GameSession session)
+        {
+            if (session.Role != null)
+            {
+                State.SetOnline(session.Role, session);
+            }
+            return session.Role;
+        }
+
+        private void FriendList(GameSession session)
+        {
+            Role role = Online(session);
+            if (role == null)
+            {
+                return;
+            }
+            session.Send(NetOpcodes_S2CEnum.S2C_FRIEND_LIST, State.FriendList(role, role.FriendIds));
+        }
+
+        private void Search(GameSession session, string name)
+        {
+            Role role = Online(session);
+            if (role == null)
+            {
+                return;
+            }
+            Role found = State.FindRoleByName(name);
+            if (found == null || found == role)
+            {
+                Error(session, ErrorNoSuchRole);
+                return;
+            }
+            session.Send(NetOpcodes_S2CEnum.S2C_FRIEND_SEARCH_RESULT, State.Friend(role, found));
+        }
+
+        private void Apply(GameSession session, long roleId)
+        {
+            Role role = Online(session);
+            if (role == null)
+            {
+                return;
+            }
+            int error = State.Apply(role, roleId);
+            if (error != 0)
+            {
+                Error(session, error);
+                return;
+            }
+            PBLong resp = new PBLong();
+            resp.long_value = roleId;
+            session.Send(NetOpcodes_S2CEnum.S2C_FRIEND_APPLY_SEND_RESULT, resp);
+        }
+
+        private void ApplyList(GameSession session)
+        {
+            Role role = Online(session);
+            if (role == null)
+            {
+                return;
+            }
+            session.Send(NetOpcodes_S2CEnum.S2C_FRIEND_APPLY_QUERY_RESULT, State.FriendList(role, role.ApplicantIds));
+        }
+
+        private void Pass(GameSession session, long roleId)
+        {
+            Role role = Online(session);
+            if (role == null)
+            {
+                return;
+            }
+            Role applicant;
+            int error = State.PassApplication(role, roleId, out applicant);
+            if (error != 0)
+            {
+                Error(session, error);
+                return;
+            }
+            session.Send(NetOpcodes_S2CEnum.S2C_FRIEND_APPLY_PASS, State.Friend(role, applicant));
+        }
+
+        private void Refuse(GameSession session, long roleId)
+        {
+            Role role = Online(session);
+            if (role == null)
+            {
+                return;
+            }
+            if (!State.RefuseApplication(role, roleId))
+            {
+                Error(session, ErrorNoApplication);
+                return;
+            }
+            PBLong resp = new PBLong();
+            resp.long_value = roleId;
+            session.Send(NetOpcodes_S2CEnum.S2C_FRIEND_APPLY_REFUSE, resp);
+        }
+
+        private void Remove(GameSession session, long roleId)
+        {
+            Role role = Online(session);
+            if (role == null)
+            {
+                return;
+            }
+            if (!State.RemoveFriend(role, roleId))
+            {
+                Error(session, ErrorNotFriend);
+                return;
+            }
+            PBLong resp = new PBLong();
+            resp.long_value = roleId;
+            session.Send(NetOpcodes_S2CEnum.S2C_REMOVE_FRIEND, resp);
+        }
+
+        private void NearPlayers(GameSession session)
+        {
+            Role role = Online(session);
+            if (role == null)
+            {
+                return;
+            }
+            session.Send(NetOpcodes_S2CEnum.S2C_NEAR_PLAYER_QUERY_RESULT, State.NearPlayers(role));
+        }
+
+        private void QueryPresent(GameSession session)
+        {
+            Role role = Online(session);
+            if (role == null)
+            {
+                return;
+            }
+            session.Send(NetOpcodes_S2CEnum.S2C_QUERY_FRIEND_GIFT, State.Presents(role));
+        }
+
+        private void SendStamina(GameSession session, long friendId)
+        {
+            Role role = Online(session);
+            if (role == null)
+            {
+                return;
+            }
+            int error = State.SendStamina(role, friendId);
+            if (error != 0)
+            {
+                Error(session, error);
+                return;
+            }
+            PBLong resp = new PBLong();
+            resp.long_value = friendId;
+            session.Send(NetOpcodes_S2CEnum.S2C_PRESENT_STAMINA, resp);
+        }
+
+        private void GetPresent(GameSession session, C2SFriendGetPresent req)
+        {
+            Role role = Online(session);
+            if (role == null)
+            {
+                return;
+            }
+            if (!State.CollectPresent(role, req.friend_Role_Id, req.present_Id))
+            {
+                Error(session, ErrorNoPresent);
+                return;
+            }
+            PBLong resp = new PBLong();
+            resp.long_value = req.present_Id;
+            session.Send(NetOpcodes_S2CEnum.S2C_GET_GIFT, resp);
+        }
+
+        private void FlowerList(GameSession session)
+        {
+            Role role = Online(session);
+            if (role == null)
+            {
+                return;
+            }
+            S2CGrantFlowerList resp = new S2CGrantFlowerList();
+            resp.forbid_flag = role.FlowerForbid;
+            session.Send(NetOpcodes_S2CEnum.S2C_FLOWER, resp);
+        }
+
+        private void WorldChat(GameSession session, C2SWorldChatMessage req)
+        {
+            Role role = Online(session);
+            if (role == null)
+            {
+                return;
+            }
+            S2CChatMessage chat = Chat(role, S2CChatMessage.ChatMessageType.WORLD, req.message, req.chat_type, req.duration, req.item_id);
+            chat.room_type = req.room_type;
+            chat.room_id = req.room_id;
+            chat.scene_id = req.scene_id;
+            foreach (GameSession other in State.OnlineSessions())
+            {
+                Deliver(other, chat);
+            }
+        }
+
+        /// <summary>
+        /// Both the receiver and the sender get the line; a receiver that is not online is an error.
+        /// </summary>
+        private void PrivateChat(GameSession session, C2SPrivateChatMessage req)
+        {
+            Role role = Online(session);
+            if (role == null)
+            {
+                return;
+            }
+            Role to = State.FindRoleById(req.receive_role_id);
+            GameSession toSession = to == null ? null : State.SessionOf(to);
+            if (toSession == null)
+            {
+                Error(session, ErrorNoSuchRole);
+                return;
+            }
+            S2CChatMessage chat = Chat(role, S2CChatMessage.ChatMessageType.PRIVATE, req.message, req.chat_type, req.duration, req.item_id);
+            chat.receive_role_name = to.Name;
+            Deliver(toSession, chat);
+            if (toSession != session)
+            {
+                Deliver(session, chat);
+            }
+        }
+
+        private static S2CChatMessage Chat(Role from, S2CChatMessage.ChatMessageType type, string message, int chatType, int duration, long itemId)
+        {
+            S2CChatMessage chat = new S2CChatMessage();
+            chat.message_type = type;
+            chat.message = message;
+            chat.chat_type = chatType;
+            chat.duration = duration;
+            chat.item_id = itemId;
+            chat.send_role_id = from.RoleId;
+            chat.send_role_name = from.Name;
+            return chat;
+        }
+
+        private void Deliver(GameSession session, S2CChatMessage chat)
+        {
+            try
+            {
+                session.Send(NetOpcodes_S2CEnum.S2C_CHAT_MESSAGE, chat);
+            }
+            catch (Exception)
+            {
+                State.SetOffline(session);
+            }
+        }
+
+        private static void Error(GameSession session, int code)
+        {
+            S2CErrorCode resp = new S2CErrorCode();
+            resp.error_code = code;
+            session.Send(NetOpcodes_S2CEnum.S2C_ERROR_CODE, resp);
+        }
+    }
+
+    public partial class Role
+    {
+        public List<long> FriendIds = new List<long>();
+        //--- the roles that applied to this one and wait for its answer
+        public List<long> ApplicantIds = new List<long>();
+        //--- the friends this role has sent stamina
+        public List<long> StaminaSentTo = new List<long>();
+        public List<PBFriendPresent> FriendPresents = new List<PBFriendPresent>();
+        public int FlowerForbid;
+    }
+
+    public partial class ServerState
+    {
+        private Dictionary<long, GameSession> m_OnlineSessions = new Dictionary<long, GameSession>();
+        private long m_NextPresentId = 1;
+
+        public void SetOnline(Role role, GameSession session)
+        {
+            lock (m_Lock)
+            {
+                m_OnlineSessions[role.RoleId] = session;
+            }
+        }
+
+        public void SetOffline(GameSession session)
+        {
+            lock (m_Lock)
+            {
+                foreach (KeyValuePair<long, GameSession> pair in new List<KeyValuePair<long, GameSession>>(m_OnlineSessions))
+                {
+                    if (pair.Value == session)
+                    {
+                        m_OnlineSessions.Remove(pair.Key);
+                    }
+                }
+            }
+        }
+
+        public GameSession SessionOf(Role role)
+        {
+            lock (m_Lock)
+            {
+                GameSession session;
+                return m_OnlineSessions.TryGetValue(role.RoleId, out session) ? session : null;
+            }
+        }
+
+        public List<GameSession> OnlineSessions()
+        {
+            lock (m_Lock)
+            {
+                return new List<GameSession>(m_OnlineSessions.Values);
+            }
+        }
+
+        public Role FindRoleById(long roleId)
+        {
+            lock (m_Lock)
+            {
+                foreach (Account account in m_Accounts)
+                {
+                    Role role = account.Roles.Find(r => r.RoleId == roleId);
+                    if (role != null)
+                    {
+                        return role;
+                    }
+                }
+                return null;
+            }
+        }
+
+        public Role FindRoleByName(string name)
+        {
+            lock (m_Lock)
+            {
+                foreach (Account account in m_Accounts)
+                {
+                    Role role = account.Roles.Find(r => r.Name == name);
+                    if (role != null)
+                    {
+                        return role;
+                    }
+                }
+                return null;
+            }
+        }
+
+        /// <summary>
+        /// The other role as the viewer sees it: online, and whether the viewer may still send it
+        /// stamina.
+        /// </summary>
+        public PBFriend Friend(Role viewer, Role other)
+        {
+            lock (m_Lock)
+            {
+                PBFriend friend = new PBFriend();
+                friend.roleId = other.RoleId;
+                friend.role_name = other.Name;
+                friend.level = other.Level;
+                friend.occupation = other.Occupation;
+                friend.upgraded_occupation = -1;
+                friend.is_online = m_OnlineSessions.ContainsKey(other.RoleId) ? 1 : 0;
+                friend.is_send = viewer.StaminaSentTo.Contains(other.RoleId) ? 0 : 1;
+                return friend;
+            }
+        }
+
+        public S2CFriendList FriendList(Role viewer, List<long> roleIds)
+        {
+            S2CFriendList list = new S2CFriendList();
+            foreach (long roleId in roleIds.ToArray())
+            {
+                Role other = FindRoleById(roleId);
+                if (other != null)
+                {
+                    list.friends.Add(Friend(viewer, other));
+                }
+            }
+            return list;
+        }
+
+        /// <summary>
+        /// The online roles that are neither the viewer nor its friends.
+        /// </summary>
+        public S2CFriendList NearPlayers(Role viewer)
+        {
+            List<long> near = new List<long>();
+            lock (m_Lock)
+            {
+                foreach (long roleId in m_OnlineSessions.Keys)
+                {
+                    if (roleId != viewer.RoleId && !viewer.FriendIds.Contains(roleId))
+                    {
+                        near.Add(roleId);
+                    }
+                }
+            }
+            return FriendList(viewer, near);
+        }
+
+        /// <summary>
+        /// 0, or the error code: no such role, already friends, already applied.
+        /// </summary>
+        public int Apply(Role applicant, long roleId)
+        {
+            Role target = FindRoleById(roleId);
+            lock (m_Lock)
+            {
+                if (target == null || target == applicant)
+                {
+                    return SocialArea.ErrorNoSuchRole;
+                }
+                if (applicant.FriendIds.Contains(roleId))
+                {
+                    return SocialArea.ErrorAlreadyFriend;
+                }
+                if (target.ApplicantIds.Contains(applicant.RoleId))
+                {
+                    return SocialArea.ErrorAlreadyApplied;
+                }
+                target.ApplicantIds.Add(applicant.RoleId);
+                return 0;
+            }
+        }
+
+        /// <summary>
+        /// The two roles become friends; 0, or the error code when there is no such application.
+        /// </summary>
+        public int PassApplication(Role role, long applicantId, out Role applicant)
+        {
+            applicant = FindRoleById(applicantId);
+            lock (m_Lock)
+            {
+                if (applicant == null || !role.ApplicantIds.Remove(applicantId))
+                {
+                    return SocialArea.ErrorNoApplication;
+                }
+                applicant.ApplicantIds.Remove(role.RoleId);
+                if (!role.FriendIds.Contains(applicantId))
+                {
+                    role.FriendIds.Add(applicantId);
+                    applicant.FriendIds.Add(role.RoleId);
+                }
+                return 0;
+            }
+        }
+
+        public bool RefuseApplication(Role role, long applicantId)
+        {
+            lock (m_Lock)
+            {
+                return role.ApplicantIds.Remove(applicantId);
+            }
+        }
+
+        public bool RemoveFriend(Role role, long friendId)
+        {
+            Role friend = FindRoleById(friendId);
+            lock (m_Lock)
+            {
+                if (!role.FriendIds.Remove(friendId))
+                {
+                    return false;
+                }
+                if (friend != null)
+                {
+                    friend.FriendIds.Remove(role.RoleId);
+                }
+                return true;
+            }
+        }
+
+        public S2CFriendQueryPresent Presents(Role role)
+        {
+            lock (m_Lock)
+            {
+                S2CFriendQueryPresent resp = new S2CFriendQueryPresent();
+                resp.presents.AddRange(role.FriendPresents);
+                return resp;
+            }
+        }
+
+        /// <summary>
+        /// 0, or the error code: not a friend, or stamina already sent to it.
+        /// </summary>
+        public int SendStamina(Role role, long friendId)
+        {
+            Role friend = FindRoleById(friendId);
+            lock (m_Lock)
+            {
+                if (friend == null || !role.FriendIds.Contains(friendId))
+                {
+                    return SocialArea.ErrorNotFriend;
+                }
+                if (role.StaminaSentTo.Contains(friendId))
+                {
+                    return SocialArea.ErrorStaminaSent;
+                }
+                role.StaminaSentTo.Add(friendId);
+                PBFriendPresent present = new PBFriendPresent();
+                present.presentId = m_NextPresentId++;
+                present.fromRoleId = role.RoleId;
+                present.valueType = SocialArea.PresentStamina;
+                present.status = SocialArea.PresentWaiting;
+                friend.FriendPresents.Add(present);
+                return 0;
+            }
+        }
+
+        /// <summary>
+        /// A waiting present from that friend is marked collected.
+        /// </summary>
+        public bool CollectPresent(Role role, long friendId, long presentId)
+        {
+            lock (m_Lock)
+            {
+                PBFriendPresent present = role.FriendPresents.Find(p => p.presentId == presentId && p.fromRoleId == friendId);
+                if (present == null || present.status != SocialArea.PresentWaiting)
+                {
+                    return false;
+                }
+                present.status = SocialArea.PresentCollected;
+                return true;
+            }
+        }
+    }
+}

@@ -1,0 +1,89 @@
+using System;
+using GameServer;
+using net_protocol;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The social jobs (chat, friends, friend gifts) through the client's own screens, the network and
+/// the server stand-in.
+/// </summary>
+public class SocialJobsTests
+{
+    /// <summary>
+    /// Another player on the server, as its own client would have made it.
+    /// </summary>
+    static Role OtherPlayer(GameRun run, string name, int level)
+    {
+        Role role = run.Server.State.CreateRole(run.Server.State.CreateDeviceAccount(0), name, 2, 0, 1, new int[0]);
+        role.Level = level;
+        return role;
+    }
+
+    /// <summary>
+    /// The cell prefab a table view makes its cells from: a blank one with the cell's script on it.
+    /// </summary>
+    static GameObject CellPrefab<T>(string path) where T : Component
+    {
+        GameObject prefab = (GameObject)Resources.Load(path);
+        prefab.AddComponent<T>();
+        return prefab;
+    }
+
+    /// <summary>
+    /// What the start's InitGameDefine and InitBundleManager do beyond the harness: the cells' head
+    /// images load through the bundle manager.
+    /// </summary>
+    static void StartBundles()
+    {
+        new GameDefine(System.IO.File.ReadAllText(System.IO.Path.Combine(PluginTool.persistentDataPath, "gameDefine.txt")));
+        Singleton<Client>.Instance.BundleManager.DoInit();
+    }
+
+    [Fact]
+    public void FriendApplicationPassedShowsTheFriendInTheFriendList()
+    {
+        using (GameRun run = new GameRun())
+        {
+            Role bob = OtherPlayer(run, "Bob", 12);
+            Action<long> bobApplies = roleId => Assert.Equal(0, run.Server.State.Apply(bob, roleId));
+            run.Run(typeof(SocialJobsTests), nameof(FriendListBody), run.ServerListUrl, run.Device, bobApplies);
+            Assert.Single(bob.FriendIds);
+        }
+    }
+
+    static void FriendListBody(string url, string device, Action<long> bobApplies)
+    {
+        Player.EnterNewRole(url, device);
+        StartBundles();
+        bobApplies(Client.ClientRole.role_id);
+
+        // The requests page lists the application in a cell of its table
+        GameObject screen = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("Friends"));
+        FriendInviteUIController invite = screen.AddComponent<FriendInviteUIController>();
+        invite.mTableViewCtrl.CellPrefab = CellPrefab<FriendInviteCell>("HeroFriends/FriendInviteCell");
+        Player.Pump(() => invite.mTableViewCtrl.GetComponentsInChildren<FriendInviteCell>().Length == 1);
+        FriendInviteCell request = invite.mTableViewCtrl.GetComponentsInChildren<FriendInviteCell>()[0];
+        Assert.Equal("Bob", request.RoleName.text);
+
+        request.SendMessage("OnReceiveBtn");
+        Player.Pump(() => Client.FriendMgr.FriendApplyList.Count == 0);
+
+        // The friends screen asks for the list as it opens, on its first page, which fills its cells
+        GameObject screen2 = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("Friends"));
+        screen2.SetActive(false);
+        GameObject page = screen2.transform.Find("MyFriends").gameObject;
+        page.SetActive(false);
+        MyFriendsUIController friends = page.AddComponent<MyFriendsUIController>();
+        friends.mTableViewCtrl.CellPrefab = CellPrefab<FriendMainCell>("HeroFriends/FriendMainCell");
+        FriendsMainUIController main = screen2.AddComponent<FriendsMainUIController>();
+        main.UIPages = new GameObject[] { page };
+        main.UIChangeTaps = new UIRadioButton[0];
+        screen2.SetActive(true);
+        Player.Pump(() => friends.mTableViewCtrl.GetComponentsInChildren<FriendMainCell>().Length == 1);
+        FriendMainCell cell = friends.mTableViewCtrl.GetComponentsInChildren<FriendMainCell>()[0];
+        Assert.Equal("Bob", cell.RoleName.text);
+        Assert.Equal("12", cell.RoleLevel.text);
+        Assert.Equal(1, friends.mTableViewCtrl.CellCount);
+    }
+}
