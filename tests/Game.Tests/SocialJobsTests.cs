@@ -86,4 +86,35 @@ public class SocialJobsTests
         Assert.Equal("12", cell.RoleLevel.text);
         Assert.Equal(1, friends.mTableViewCtrl.CellCount);
     }
+
+    [Fact]
+    public void RoomTalkButtonShoutsToTheWorldChatPreview()
+    {
+        using (GameRun run = new GameRun())
+        {
+            run.Run(typeof(SocialJobsTests), nameof(WorldChatBody), run.ServerListUrl, run.Device);
+        }
+    }
+
+    static void WorldChatBody(string url, string device)
+    {
+        Player.EnterNewRole(url, device);
+        // The preview's button opens the main chat page
+        GameObject hud = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("ChatSimpleUI"));
+        hud.SetActive(false);
+        ChatSimpleUIController preview = hud.AddComponent<ChatSimpleUIController>();
+        OpenMultiUI open = preview.mTweenScale.AddComponent<OpenMultiUI>();
+        open.m_Reverses = new GameObject[] { new GameObject("ChatMainPage") };
+        open.m_Actives = new GameObject[0];
+        hud.SetActive(true);
+
+        UITalkButton talk = ((GameObject)UnityEngine.Object.Instantiate(Resources.Load("TalkButton"))).AddComponent<UITalkButton>();
+        talk.InitTalkInfo(1, 1, 7);
+        talk.SendMessage("OnClick");
+        Player.Pump(() => Client.Chats.Count > 0);
+
+        string line = Client.ClientRole.name + ": Level 0 Newbie 1, room 7: come and join me!";
+        Assert.Equal(line, ((ChatCellData)Client.Chats[0]).chat.send_role_name + ": " + ((ChatCellData)Client.Chats[0]).chat.message);
+        Assert.Equal("[World]" + line, preview.ChatList[1].text);
+    }
 }
