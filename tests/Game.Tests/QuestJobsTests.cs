@@ -1,0 +1,51 @@
+using System;
+using GameServer;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The quest jobs through the client's own screens, the network and the server stand-in.
+/// </summary>
+public class QuestJobsTests
+{
+    /// <summary>
+    /// What the start's InitGameDefine and InitBundleManager do beyond the harness: the dialog's
+    /// portrait loads through the bundle manager.
+    /// </summary>
+    static void StartBundles()
+    {
+        new GameDefine(System.IO.File.ReadAllText(System.IO.Path.Combine(PluginTool.persistentDataPath, "gameDefine.txt")));
+        Singleton<Client>.Instance.BundleManager.DoInit();
+    }
+
+    [Fact]
+    public void QuestAcceptedAndHandedInAtTheNpcUnlocksTheNext()
+    {
+        using (GameRun run = new GameRun())
+        {
+            run.Run(typeof(QuestJobsTests), nameof(NpcQuestBody), run.ServerListUrl, run.Device);
+        }
+    }
+
+    static void NpcQuestBody(string url, string device)
+    {
+        Player.EnterNewRole(url, device);
+        StartBundles();
+        Assert.Contains(1, Client.QuestMgr.AcceptableQuests);
+
+        NpcDialog dialog = ((GameObject)UnityEngine.Object.Instantiate(Resources.Load("NpcDialog"))).AddComponent<NpcDialog>();
+        dialog.OnOpen(1);
+        Assert.Equal("Welcome, " + Client.ClientRole.name + ". The road to the city is yours to walk.", dialog.npcDialogLabel.text);
+        Assert.True(dialog.m_AcceptBtn.activeSelf);
+        dialog.SendMessage("OkBtnQuestMgr");
+        Player.Pump(() => Client.QuestMgr.FinishableQuests.Contains(1));
+
+        dialog.gameObject.SetActive(true);
+        dialog.OnOpen(1);
+        Assert.Equal("Well done, " + Client.ClientRole.name + ". The city is yours.", dialog.npcDialogLabel.text);
+        Assert.True(dialog.m_OKBtn.activeSelf);
+        dialog.SendMessage("OkBtnQuestMgr");
+        Player.Pump(() => Client.QuestMgr.FinishedQuests.Contains(1));
+        Assert.Contains(2, Client.QuestMgr.AcceptableQuests);
+    }
+}
