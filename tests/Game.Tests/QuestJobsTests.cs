@@ -19,7 +19,7 @@ public class QuestJobsTests
     }
 
     [Fact]
-    public void QuestAcceptedAndHandedInAtTheNpcUnlocksTheNext()
+    public void QuestHandedInAtTheNpcUnlocksTheNextWhichWaitsForItsLevel()
     {
         using (GameRun run = new GameRun())
         {
@@ -47,5 +47,15 @@ public class QuestJobsTests
         dialog.SendMessage("OkBtnQuestMgr");
         Player.Pump(() => Client.QuestMgr.FinishedQuests.Contains(1));
         Assert.Contains(2, Client.QuestMgr.AcceptableQuests);
+
+        // The next one's level condition is not met: taken, it stays unfinished
+        Assert.True(dialog.gameObject.activeSelf);
+        dialog.SendMessage("OkBtnQuestMgr");
+        Player.Pump(() => Client.QuestMgr.AcceptedQuests.Contains(2));
+        dialog.gameObject.SetActive(true);
+        dialog.OnOpen(1);
+        Assert.Equal("The road is still ahead of you.", dialog.npcDialogLabel.text);
+        Assert.False(dialog.m_OKBtn.activeSelf);
+        Assert.DoesNotContain(2, Client.QuestMgr.FinishableQuests);
     }
 }

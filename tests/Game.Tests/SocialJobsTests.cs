@@ -117,4 +117,40 @@ public class SocialJobsTests
         Assert.Equal(line, ((ChatCellData)Client.Chats[0]).chat.send_role_name + ": " + ((ChatCellData)Client.Chats[0]).chat.message);
         Assert.Equal("[World]" + line, preview.ChatList[1].text);
     }
+
+    [Fact]
+    public void FoundPlayerTakesOneApplicationAndASecondGetsTheServersMessage()
+    {
+        using (GameRun run = new GameRun())
+        {
+            Role bob = OtherPlayer(run, "Bob", 12);
+            long me = (long)run.Run(typeof(SocialJobsTests), nameof(ApplyTwiceBody), run.ServerListUrl, run.Device);
+            Assert.Equal(new long[] { me }, bob.ApplicantIds.ToArray());
+        }
+    }
+
+    static long ApplyTwiceBody(string url, string device)
+    {
+        Player.EnterNewRole(url, device);
+        StartBundles();
+        System.Collections.Generic.List<string> lines = new System.Collections.Generic.List<string>();
+        Singleton<Client>.Instance.Chat += (channel, text, color) => lines.Add(text);
+
+        // The friends page's search finds Bob and shows him in the search cell
+        MyFriendsUIController friends = ((GameObject)UnityEngine.Object.Instantiate(Resources.Load("Friends"))).AddComponent<MyFriendsUIController>();
+        Player.Frames(1);
+        friends.SearchInputLbl.gameObject.AddComponent<UIInput>().text = "Bob";
+        friends.SendMessage("OnSearchBtn");
+        Player.Pump(() => friends.CellPanel.transform.parent.GetComponentsInChildren<FriendInfoBaseCell>().Length == 1);
+        FriendInfoBaseCell found = friends.CellPanel.transform.parent.GetComponentsInChildren<FriendInfoBaseCell>()[0];
+        Assert.Equal("Bob", found.RoleName.text);
+
+        // The search cell's invite button, pressed twice
+        FriendSearchCell invite = ((GameObject)UnityEngine.Object.Instantiate(CellPrefab<FriendSearchCell>("HeroFriends/SearchFriendCell"))).GetComponent<FriendSearchCell>();
+        invite.SetCellData(found.mFriend);
+        invite.SendMessage("OnInviteBtn");
+        invite.SendMessage("OnInviteBtn");
+        Player.Pump(() => lines.Contains("You have applied already."));
+        return Client.ClientRole.role_id;
+    }
 }
