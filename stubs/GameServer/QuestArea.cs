@@ -17,8 +17,8 @@ namespace GameServer
     public class QuestArea : RequestArea
     {
         //--- error codes, shown by the client as the Texts line of that id
-        public const int ErrorQuestNotAcceptable = -100301;
-        public const int ErrorQuestNotFinishable = -100302;
+        public const int ErrorQuestNotAcceptable = -108101;
+        public const int ErrorQuestNotFinishable = -108102;
 
         public const int StateCannotAccept = 1;
         public const int StateAcceptable = 2;

@@ -16,13 +16,13 @@ namespace GameServer
     public class SocialArea : RequestArea
     {
         //--- error codes, shown by the client as the Texts line of that id
-        public const int ErrorNoSuchRole = -100201;
-        public const int ErrorAlreadyFriend = -100202;
-        public const int ErrorAlreadyApplied = -100203;
-        public const int ErrorNoApplication = -100204;
-        public const int ErrorNotFriend = -100205;
-        public const int ErrorStaminaSent = -100206;
-        public const int ErrorNoPresent = -100207;
+        public const int ErrorNoSuchRole = -108001;
+        public const int ErrorAlreadyFriend = -108002;
+        public const int ErrorAlreadyApplied = -108003;
+        public const int ErrorNoApplication = -108004;
+        public const int ErrorNotFriend = -108005;
+        public const int ErrorStaminaSent = -108006;
+        public const int ErrorNoPresent = -108007;
 
         public const int PresentStamina = 1;
         public const int PresentWaiting = 1;
