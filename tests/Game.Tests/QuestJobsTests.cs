@@ -8,16 +8,6 @@ using Xunit;
 /// </summary>
 public class QuestJobsTests
 {
-    /// <summary>
-    /// What the start's InitGameDefine and InitBundleManager do beyond the harness: the dialog's
-    /// portrait loads through the bundle manager.
-    /// </summary>
-    static void StartBundles()
-    {
-        new GameDefine(System.IO.File.ReadAllText(System.IO.Path.Combine(PluginTool.persistentDataPath, "gameDefine.txt")));
-        Singleton<Client>.Instance.BundleManager.DoInit();
-    }
-
     [Fact]
     public void QuestHandedInAtTheNpcUnlocksTheNextWhichWaitsForItsLevel()
     {
@@ -30,7 +20,6 @@ public class QuestJobsTests
     static void NpcQuestBody(string url, string device)
     {
         Player.EnterNewRole(url, device);
-        StartBundles();
         Assert.Contains(1, Client.QuestMgr.AcceptableQuests);
 
         NpcDialog dialog = ((GameObject)UnityEngine.Object.Instantiate(Resources.Load("NpcDialog"))).AddComponent<NpcDialog>();

@@ -30,16 +30,6 @@ public class SocialJobsTests
         return prefab;
     }
 
-    /// <summary>
-    /// What the start's InitGameDefine and InitBundleManager do beyond the harness: the cells' head
-    /// images load through the bundle manager.
-    /// </summary>
-    static void StartBundles()
-    {
-        new GameDefine(System.IO.File.ReadAllText(System.IO.Path.Combine(PluginTool.persistentDataPath, "gameDefine.txt")));
-        Singleton<Client>.Instance.BundleManager.DoInit();
-    }
-
     [Fact]
     public void FriendApplicationPassedShowsTheFriendInTheFriendList()
     {
@@ -55,7 +45,6 @@ public class SocialJobsTests
     static void FriendListBody(string url, string device, Action<long> bobApplies)
     {
         Player.EnterNewRole(url, device);
-        StartBundles();
         bobApplies(Client.ClientRole.role_id);
 
         // The requests page lists the application in a cell of its table
@@ -132,7 +121,6 @@ public class SocialJobsTests
     static long ApplyTwiceBody(string url, string device)
     {
         Player.EnterNewRole(url, device);
-        StartBundles();
         System.Collections.Generic.List<string> lines = new System.Collections.Generic.List<string>();
         Singleton<Client>.Instance.Chat += (channel, text, color) => lines.Add(text);
 
