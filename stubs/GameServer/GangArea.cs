@@ -70,9 +70,9 @@ namespace GameServer
                 Gang gang = State.GangOf(role);
                 data.role_attr.gang_id = gang == null ? 0 : gang.Id;
                 AddDayCount(data, DayCountEnum.DAY_PRAY_COUNT, role.PrayedToday ? 1 : 0);
-                foreach (Dictionary<string, string> row in AreaTables.Rows("Build_Cont"))
+                foreach (int row in Tables.Get("Build_Cont").Ids)
                 {
-                    int type = AreaTables.Int(row, "Type");
+                    int type = Tables.Get("Build_Cont").Int(row, "Type");
                     AddDayCount(data, DonateTimesType(type), DonatesLeft(role, type));
                 }
             }
@@ -98,8 +98,8 @@ namespace GameServer
         {
             int done;
             role.GangDonates.TryGetValue(type, out done);
-            Dictionary<string, string> row = AreaTables.Find("Build_Cont", "Type", type);
-            return Math.Max(0, (row == null ? 0 : AreaTables.Int(row, "Times")) - done);
+            Tables table = Tables.Get("Build_Cont");
+            return Math.Max(0, table.Int(table.Find("Type", type), "Times") - done);
         }
 
         //--- the gang's state as the client's messages carry it
@@ -145,8 +145,7 @@ namespace GameServer
 
         public static int MemberCap(int level)
         {
-            Dictionary<string, string> row = AreaTables.Find("Union", "ID", level);
-            return row == null ? 0 : AreaTables.Int(row, "Member");
+            return Tables.Get("Union").Int(level, "Member");
         }
 
         //--- who hears what
@@ -545,9 +544,9 @@ namespace GameServer
                 {
                     return;
                 }
-                Dictionary<string, string> row = AreaTables.Find("Union", "ID", gang.Level);
-                int need = row == null ? -1 : AreaTables.Int(row, "Exp");
-                if (need < 0 || AreaTables.Find("Union", "ID", gang.Level + 1) == null)
+                Tables union = Tables.Get("Union");
+                int need = union.Has(gang.Level) ? union.Int(gang.Level, "Exp") : -1;
+                if (need < 0 || !union.Has(gang.Level + 1))
                 {
                     Error(session, ErrorBuildingLevel);
                     return;
@@ -640,8 +639,9 @@ namespace GameServer
                 {
                     return;
                 }
-                Dictionary<string, string> row = AreaTables.Find("Build_Cont", "Type", type);
-                if (gang == null || row == null)
+                Tables table = Tables.Get("Build_Cont");
+                int row = table.Find("Type", type);
+                if (gang == null || row < 0)
                 {
                     Error(session, ErrorNoGang);
                     return;
@@ -651,7 +651,7 @@ namespace GameServer
                     Error(session, ErrorDonateTimes);
                     return;
                 }
-                int cost = AreaTables.Int(row, "Num");
+                int cost = table.Int(row, "Num");
                 if (!(type == 1 ? BagArea.PayMoney(session, cost) : BagArea.PayDiamond(session, cost)))
                 {
                     return;
@@ -661,7 +661,7 @@ namespace GameServer
                 role.GangDonates[type] = done + 1;
                 DayCount(role, DonateTimesType(type), DonatesLeft(role, type));
 
-                int cont = AreaTables.Int(row, "Cont");
+                int cont = table.Int(row, "Cont");
                 me.Contribution += cont;
                 me.ContributionAggregate += cont;
                 gang.Exp += cont;
@@ -729,8 +729,7 @@ namespace GameServer
                 }
                 role.PrayedToday = true;
                 DayCount(role, DayCountEnum.DAY_PRAY_COUNT, 1);
-                Dictionary<string, string> config = AreaTables.Find("GameConfig", "Id", 57);
-                int add = config == null ? 0 : AreaTables.Int(config, "Param");
+                int add = Tables.GameConfig.Int(57, "Param");
                 me.Contribution += add;
                 me.ContributionAggregate += add;
                 gang.Exp += add;
@@ -776,9 +775,9 @@ namespace GameServer
                 S2CGangBuildingInitData resp = new S2CGangBuildingInitData();
                 if (gang != null)
                 {
-                    foreach (Dictionary<string, string> row in AreaTables.Rows("BuildDesc"))
+                    foreach (int row in Tables.Get("BuildDesc").Ids)
                     {
-                        resp.building.Add(Building(gang, AreaTables.Int(row, "ID")));
+                        resp.building.Add(Building(gang, row));
                     }
                     foreach (KeyValuePair<int, int> skill in role.GangSkills)
                     {
@@ -818,13 +817,12 @@ namespace GameServer
                 }
                 int level;
                 gang.Buildings.TryGetValue(category, out level);
-                Dictionary<string, string> next = AreaTables.Find("Build", "ID", level + 1);
-                if (AreaTables.Find("BuildDesc", "ID", category) == null || next == null || level >= gang.Level)
+                if (!Tables.Get("BuildDesc").Has(category) || !Tables.Get("Build").Has(level + 1) || level >= gang.Level)
                 {
                     Error(session, ErrorBuildingLevel);
                     return;
                 }
-                int cost = AreaTables.Int(next, "money");
+                int cost = Tables.Get("Build").Int(level + 1, "money");
                 if (gang.Exp < cost)
                 {
                     Error(session, ErrorGangExp);
@@ -858,13 +856,14 @@ namespace GameServer
                     return;
                 }
                 int category = 0;
-                foreach (Dictionary<string, string> row in AreaTables.Rows("BuildDesc"))
+                Tables desc = Tables.Get("BuildDesc");
+                foreach (int row in desc.Ids)
                 {
-                    foreach (KeyValuePair<string, string> cell in row)
+                    foreach (string field in desc.Fields)
                     {
-                        if (cell.Key.StartsWith("Skill") && cell.Value == skillId.ToString())
+                        if (field.StartsWith("Skill") && desc.Str(row, field) == skillId.ToString())
                         {
-                            category = AreaTables.Int(row, "ID");
+                            category = row;
                         }
                     }
                 }
@@ -872,14 +871,14 @@ namespace GameServer
                 gang.Buildings.TryGetValue(category, out buildingLevel);
                 int level;
                 role.GangSkills.TryGetValue(skillId, out level);
-                Dictionary<string, string> skill = AreaTables.Find("Skills", "ID", skillId);
-                Dictionary<string, string> cost = AreaTables.Find("Cost", "ID", level + 1);
-                if (category == 0 || skill == null || cost == null || level >= buildingLevel * 10)
+                Tables skills = Tables.Get("Skills");
+                Tables costs = Tables.Get("Cost");
+                if (category == 0 || !skills.Has(skillId) || !costs.Has(level + 1) || level >= buildingLevel * 10)
                 {
                     Error(session, ErrorBuildingLevel);
                     return;
                 }
-                int need = AreaTables.Int(cost, "Contribution_" + AreaTables.Int(skill, "Contribution"));
+                int need = costs.Int(level + 1, "Contribution_" + skills.Int(skillId, "Contribution"));
                 if (me.Contribution < need)
                 {
                     Error(session, ErrorContribution);
@@ -952,15 +951,16 @@ namespace GameServer
                 {
                     return;
                 }
-                Dictionary<string, string> boss = AreaTables.Find("Build_Boss", "SenceId", sceneId);
+                Tables bosses = Tables.Get("Build_Boss");
+                int boss = bosses.Find("SenceId", sceneId);
                 int times;
                 gang.BossCalls.TryGetValue(sceneId, out times);
-                if (boss == null || times >= AreaTables.Int(boss, "Times"))
+                if (boss < 0 || times >= bosses.Int(boss, "Times"))
                 {
                     Error(session, ErrorBuildingLevel);
                     return;
                 }
-                gang.BossId = AreaTables.Int(boss, "ID");
+                gang.BossId = boss;
                 gang.BossCaller = role.Name;
                 gang.BossCalls[sceneId] = times + 1;
                 SendToGang(gang, NetOpcodes_S2CEnum.S2C_GANG_BOSS_OPEN, BossStatus(gang, 1));
@@ -1119,71 +1119,6 @@ namespace GameServer
                 role.Level = level;
                 return role;
             }
-        }
-    }
-
-    /// <summary>
-    /// The client's tables as shipped (assets/data/Data/NAME.txt: names line, types line, rows),
-    /// read once each.
-    /// </summary>
-    public static class AreaTables
-    {
-        private static Dictionary<string, List<Dictionary<string, string>>> s_Tables = new Dictionary<string, List<Dictionary<string, string>>>();
-
-        public static List<Dictionary<string, string>> Rows(string name)
-        {
-            lock (s_Tables)
-            {
-                List<Dictionary<string, string>> rows;
-                if (!s_Tables.TryGetValue(name, out rows))
-                {
-                    rows = new List<Dictionary<string, string>>();
-                    string path = Path.Combine(DataFolder(), name + ".txt");
-                    if (File.Exists(path))
-                    {
-                        string[] lines = File.ReadAllLines(path);
-                        string[] names = lines.Length > 0 ? lines[0].Split('\t') : new string[0];
-                        for (int i = 2; i < lines.Length; i++)
-                        {
-                            if (lines[i].Length == 0)
-                            {
-                                continue;
-                            }
-                            string[] cells = lines[i].Split('\t');
-                            Dictionary<string, string> row = new Dictionary<string, string>();
-                            for (int j = 0; j < names.Length; j++)
-                            {
-                                row[names[j]] = j < cells.Length ? cells[j] : string.Empty;
-                            }
-                            rows.Add(row);
-                        }
-                    }
-                    s_Tables[name] = rows;
-                }
-                return rows;
-            }
-        }
-
-        public static Dictionary<string, string> Find(string name, string column, int value)
-        {
-            return Rows(name).Find(r => Int(r, column) == value && r.ContainsKey(column));
-        }
-
-        public static int Int(Dictionary<string, string> row, string column)
-        {
-            string text;
-            int value;
-            return row.TryGetValue(column, out text) && int.TryParse(text, out value) ? value : 0;
-        }
-
-        private static string DataFolder()
-        {
-            string dir = AppContext.BaseDirectory;
-            while (dir != null && !Directory.Exists(Path.Combine(dir, "assets", "data", "Data")))
-            {
-                dir = Path.GetDirectoryName(dir);
-            }
-            return Path.Combine(dir ?? Directory.GetCurrentDirectory(), "assets", "data", "Data");
         }
     }
 }

@@ -120,7 +120,7 @@ namespace GameServer
         /// </summary>
         private static void UpdateAcceptable(Role role)
         {
-            QuestTable table = QuestTable.Get("Quest");
+            Tables table = Tables.Get("Quest");
             foreach (int questId in table.Ids)
             {
                 if (role.QuestStates.ContainsKey(questId) || table.Int(questId, "Type") == TypeEveryday)
@@ -137,7 +137,7 @@ namespace GameServer
 
         private static bool ConditionsMet(Role role, int questId, string typeColumn, string paramColumn)
         {
-            QuestTable table = QuestTable.Get("Quest");
+            Tables table = Tables.Get("Quest");
             for (int i = 1; i <= ConditionCount; i++)
             {
                 int type = table.Int(questId, typeColumn + i);
@@ -159,7 +159,7 @@ namespace GameServer
         private static List<PBCondition> Progress(Role role, int questId)
         {
             List<PBCondition> progress = new List<PBCondition>();
-            QuestTable table = QuestTable.Get("Quest");
+            Tables table = Tables.Get("Quest");
             for (int i = 1; i <= ConditionCount; i++)
             {
                 if (table.Int(questId, "Complete_" + i) == ConditionLevel)
@@ -194,89 +194,5 @@ namespace GameServer
     {
         //--- quest id to state, for the quests the role has met
         public Dictionary<int, int> QuestStates = new Dictionary<int, int>();
-    }
-
-    /// <summary>
-    /// A shipped table read as the packer reads it: the names line, the types line, then one row a
-    /// line keyed by its first column. Read once, then shared by every session's thread.
-    /// </summary>
-    public class QuestTable
-    {
-        private static Dictionary<string, QuestTable> s_Tables = new Dictionary<string, QuestTable>();
-
-        private Dictionary<string, int> m_Columns = new Dictionary<string, int>();
-        private Dictionary<int, string[]> m_Rows = new Dictionary<int, string[]>();
-        public List<int> Ids = new List<int>();
-
-        public static QuestTable Get(string name)
-        {
-            lock (s_Tables)
-            {
-                QuestTable table;
-                if (!s_Tables.TryGetValue(name, out table))
-                {
-                    table = new QuestTable(Path.Combine(DataFolder(), name + ".txt"));
-                    s_Tables[name] = table;
-                }
-                return table;
-            }
-        }
-
-        /// <summary>
-        /// assets/data/Data above the working folder or the server's own.
-        /// </summary>
-        private static string DataFolder()
-        {
-            foreach (string start in new string[] { Directory.GetCurrentDirectory(), AppContext.BaseDirectory })
-            {
-                for (string dir = start; dir != null; dir = Path.GetDirectoryName(dir))
-                {
-                    string path = Path.Combine(dir, "assets", "data", "Data");
-                    if (Directory.Exists(path))
-                    {
-                        return path;
-                    }
-                }
-            }
-            return string.Empty;
-        }
-
-        private QuestTable(string path)
-        {
-            if (!File.Exists(path))
-            {
-                return;
-            }
-            string[] lines = File.ReadAllText(path).Replace("\r", string.Empty).Split('\n');
-            string[] names = lines[0].Split('\t');
-            for (int i = 0; i < names.Length; i++)
-            {
-                m_Columns[names[i]] = i;
-            }
-            for (int i = 2; i < lines.Length; i++)
-            {
-                if (lines[i].Length > 0)
-                {
-                    string[] row = lines[i].Split('\t');
-                    int id = int.Parse(row[0]);
-                    m_Rows[id] = row;
-                    Ids.Add(id);
-                }
-            }
-        }
-
-        /// <summary>
-        /// 0 for a missing row or column, as the client's table reads it.
-        /// </summary>
-        public int Int(int id, string column)
-        {
-            string[] row;
-            int index;
-            if (!m_Rows.TryGetValue(id, out row) || !m_Columns.TryGetValue(column, out index) || index >= row.Length)
-            {
-                return 0;
-            }
-            return int.Parse(row[index]);
-        }
     }
 }
