@@ -42,7 +42,7 @@ namespace GameServer
             Account account = State.CreateUser(req.user_name, req.password, req.user_type);
             if (account == null)
             {
-                LoginHandler.Error(session, LoginHandler.ErrorAccountNameTaken);
+                Error(session, LoginHandler.ErrorAccountNameTaken);
                 return;
             }
             S2CCreateUser created = new S2CCreateUser();
@@ -64,12 +64,12 @@ namespace GameServer
             Account account = State.Auth(req.old_name, req.old_pwd);
             if (account == null || account.UserId != req.user_id)
             {
-                LoginHandler.Error(session, LoginHandler.ErrorAuthFailed);
+                Error(session, LoginHandler.ErrorAuthFailed);
                 return;
             }
             if (!State.BindAccount(account, req.passport_name, req.pwd))
             {
-                LoginHandler.Error(session, LoginHandler.ErrorAccountNameTaken);
+                Error(session, LoginHandler.ErrorAccountNameTaken);
                 return;
             }
             session.Send(NetOpcodes_S2CEnum.S2C_BIND_DEVICE_PASSPORT, LoginHandler.Passport(account));
@@ -83,7 +83,7 @@ namespace GameServer
             }
             if (session.Account.UserId != req.user_id || !State.ChangePassword(session.Account, req.old_pwd, req.new_pwd))
             {
-                LoginHandler.Error(session, LoginHandler.ErrorAuthFailed);
+                Error(session, LoginHandler.ErrorAuthFailed);
                 return;
             }
             PBString resp = new PBString();
@@ -99,7 +99,7 @@ namespace GameServer
             }
             if (!State.DeleteRole(session.Account, roleId))
             {
-                LoginHandler.Error(session, LoginHandler.ErrorNoRole);
+                Error(session, LoginHandler.ErrorNoRole);
                 return;
             }
             PBLong resp = new PBLong();
@@ -111,12 +111,12 @@ namespace GameServer
         {
             if (session.Role == null)
             {
-                LoginHandler.Error(session, LoginHandler.ErrorNoRole);
+                Error(session, LoginHandler.ErrorNoRole);
                 return;
             }
             if (!State.RenameRole(session.Role, name))
             {
-                LoginHandler.Error(session, LoginHandler.ErrorRoleNameTaken);
+                Error(session, LoginHandler.ErrorRoleNameTaken);
                 return;
             }
             session.Role.NameBound = true;

@@ -325,13 +325,6 @@ namespace GameServer
             session.Send(NetOpcodes_S2CEnum.S2C_DIAMOND_BALANCE, balance);
         }
 
-        public static void Error(GameSession session, int code)
-        {
-            S2CErrorCode resp = new S2CErrorCode();
-            resp.error_code = code;
-            session.Send(NetOpcodes_S2CEnum.S2C_ERROR_CODE, resp);
-        }
-
         /// <summary>
         /// As the client's InventoryFormula.FixStack: -1 unlimited, 0 still one.
         /// </summary>

@@ -183,13 +183,6 @@ namespace GameServer
             }
         }
 
-        public static void Error(GameSession session, int code)
-        {
-            S2CErrorCode resp = new S2CErrorCode();
-            resp.error_code = code;
-            session.Send(NetOpcodes_S2CEnum.S2C_ERROR_CODE, resp);
-        }
-
         static void DayCount(Role role, DayCountEnum type, int count)
         {
             PBDayCount dc = new PBDayCount();

@@ -161,7 +161,7 @@ namespace GameServer
             Account account = m_State.Auth(req.user_name, req.password);
             if (account == null)
             {
-                Error(session, ErrorAuthFailed);
+                RequestArea.Error(session, ErrorAuthFailed);
                 return;
             }
             session.Account = account;
@@ -249,7 +249,7 @@ namespace GameServer
             Role role = m_State.FindRole(session.Account, req.role_id);
             if (role == null)
             {
-                Error(session, ErrorNoRole);
+                RequestArea.Error(session, ErrorNoRole);
                 return;
             }
             session.Role = role;
@@ -305,17 +305,10 @@ namespace GameServer
         {
             if (session.Account == null)
             {
-                Error(session, ErrorNotLoggedIn);
+                RequestArea.Error(session, ErrorNotLoggedIn);
                 return false;
             }
             return true;
-        }
-
-        internal static void Error(GameSession session, int code)
-        {
-            S2CErrorCode resp = new S2CErrorCode();
-            resp.error_code = code;
-            session.Send(NetOpcodes_S2CEnum.S2C_ERROR_CODE, resp);
         }
 
         internal static S2CPassport Passport(Account account)

@@ -181,13 +181,6 @@ namespace GameServer
             quest.state = state;
             return quest;
         }
-
-        private static void Error(GameSession session, int code)
-        {
-            S2CErrorCode resp = new S2CErrorCode();
-            resp.error_code = code;
-            session.Send(NetOpcodes_S2CEnum.S2C_ERROR_CODE, resp);
-        }
     }
 
     public partial class Role

@@ -28,6 +28,16 @@ namespace GameServer
         {
         }
 
+        /// <summary>
+        /// The client shows the Texts line of the code.
+        /// </summary>
+        public static void Error(GameSession session, int code)
+        {
+            S2CErrorCode resp = new S2CErrorCode();
+            resp.error_code = code;
+            session.Send(NetOpcodes_S2CEnum.S2C_ERROR_CODE, resp);
+        }
+
         public static List<RequestArea> MakeAll(ServerSettings settings, ServerState state)
         {
             List<RequestArea> areas = new List<RequestArea>();
