@@ -11,7 +11,10 @@ namespace GameServer
     /// The trial tower (SceneThrough table): a role climbs from floor 1, one floor a pass; a sweep
     /// passes the floors from the current one up to the highest ever passed; a reset goes back to
     /// floor 1, as often a day as the Vip table's SceneThroughTime allows, for diamonds by the
-    /// GameConfig prices.
+    /// GameConfig prices. The zodiac scenes (GameScene rows of SceneType 8, in id order) open one
+    /// by one as each is won; a won scene can be mopped up, each fight or mop-up taking one of the
+    /// day's attempts (GameConfig 174), with its Item_1 as the reward; attempts are bought only
+    /// as far as the Vip table's Constellation allows.
     /// </summary>
     public class DungeonArea : RequestArea
     {
@@ -19,9 +22,15 @@ namespace GameServer
         public const int ErrorNoResetLeft = -105001;
         public const int ErrorNothingToSweep = -105002;
         public const int ErrorFloorClosed = -105003;
+        public const int ErrorZodiacClosed = -105011;
+        public const int ErrorNoAttemptLeft = -105012;
+        public const int ErrorNoBuyLeft = -105013;
+
+        public const int ZodiacSceneType = 8;
 
         //--- the award type the sweep dialog sums as points
         public const int AwardPoints = 18;
+        public const int AwardItem = 3;
 
         public override void Register(Dictionary<int, Action<GameSession, MemoryStream>> routes)
         {
@@ -30,11 +39,17 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_SCENE_THROUGH_PASSED] = (s, b) => ThroughPassed(s, Serializer.Deserialize<C2SSceneThroughPassed>(b));
             routes[NetOpcodes_C2SEnum.C2S_SCENE_THROUGH_QUICK_PASSING] = (s, b) => ThroughSweep(s);
             routes[NetOpcodes_C2SEnum.C2S_SCENE_THROUGH_RESET] = (s, b) => ThroughReset(s);
+            routes[NetOpcodes_C2SEnum.C2S_CONSTELLATION_ENTER] = (s, b) => ZodiacEnter(s, Serializer.Deserialize<PBInt>(b).int_value);
+            routes[NetOpcodes_C2SEnum.C2S_CONSTELLATION_PASSED] = (s, b) => ZodiacPassed(s, Serializer.Deserialize<C2SOutScene>(b));
+            routes[NetOpcodes_C2SEnum.C2S_CONSTELLATION_MOP_UP] = (s, b) => ZodiacMopUp(s, Serializer.Deserialize<C2SConstellationMopUp>(b));
+            routes[NetOpcodes_C2SEnum.C2S_CONSTELLATION_ADD_DAYCOUNT] = (s, b) => ZodiacBuy(s, Serializer.Deserialize<PBInt>(b).int_value);
         }
 
         public override void FillEnter(Role role, S2CEnterData data)
         {
             AddDayCount(data, DayCountEnum.THROUGH_RESET_TIMES, role.ThroughResets);
+            AddDayCount(data, DayCountEnum.ZODIAC_DAY_COUNT, ZodiacLeft(role));
+            AddDayCount(data, DayCountEnum.ZODIAC_BUY_DAY_COUNT, role.ZodiacBought);
         }
 
         public static void AddDayCount(S2CEnterData data, DayCountEnum type, int count)
@@ -180,6 +195,137 @@ namespace GameServer
             resp.real_historical_max_scene_no = role.ThroughMax;
             session.Send(NetOpcodes_S2CEnum.S2C_SCENE_THROUGH_RESET, resp);
         }
+
+        //--- D07: the zodiac scenes
+
+        static List<int> ZodiacScenes()
+        {
+            Tables scenes = Tables.Get("GameScene");
+            List<int> ids = scenes.Ids.FindAll(id => scenes.Int(id, "SceneType") == ZodiacSceneType);
+            ids.Sort();
+            return ids;
+        }
+
+        static int ZodiacLeft(Role role)
+        {
+            return Tables.GameConfig.Int(174, "Param") + role.ZodiacBought - role.ZodiacFought;
+        }
+
+        /// <summary>
+        /// The highest open scene: the one after the last won, the first at the start, the last
+        /// when all are won.
+        /// </summary>
+        static int ZodiacOpen(Role role)
+        {
+            List<int> scenes = ZodiacScenes();
+            return scenes[Math.Min(scenes.IndexOf(role.ZodiacWon) + 1, scenes.Count - 1)];
+        }
+
+        bool ZodiacTake(GameSession session, int sceneId, int times, int highest)
+        {
+            Role role = session.Role;
+            if (!ZodiacScenes().Contains(sceneId) || sceneId > highest)
+            {
+                Error(session, ErrorZodiacClosed);
+                return false;
+            }
+            if (times < 1 || ZodiacLeft(role) < times)
+            {
+                Error(session, ErrorNoAttemptLeft);
+                return false;
+            }
+            return true;
+        }
+
+        void ZodiacEnter(GameSession session, int sceneId)
+        {
+            Role role = session.Role;
+            if (role == null || !ZodiacTake(session, sceneId, 1, ZodiacOpen(role)))
+            {
+                return;
+            }
+            PBInt resp = new PBInt();
+            resp.int_value = sceneId;
+            session.Send(NetOpcodes_S2CEnum.S2C_SCENE_ENTERED, resp);
+        }
+
+        /// <summary>
+        /// A won fight takes an attempt and opens the next scene.
+        /// </summary>
+        void ZodiacPassed(GameSession session, C2SOutScene req)
+        {
+            Role role = session.Role;
+            if (role == null || req.is_pass == 0 || !ZodiacTake(session, req.scene_id, 1, ZodiacOpen(role)))
+            {
+                return;
+            }
+            role.ZodiacFought++;
+            role.ZodiacWon = Math.Max(role.ZodiacWon, req.scene_id);
+            DayCount(session, DayCountEnum.ZODIAC_DAY_COUNT, ZodiacLeft(role));
+            PBConstellationScene resp = new PBConstellationScene();
+            resp.scene_id = ZodiacOpen(role);
+            session.Send(NetOpcodes_S2CEnum.S2C_CONSTELLATION_PASSED, resp);
+        }
+
+        /// <summary>
+        /// Each mop-up of a won scene is a passed scene with its reward.
+        /// </summary>
+        void ZodiacMopUp(GameSession session, C2SConstellationMopUp req)
+        {
+            Role role = session.Role;
+            if (role == null || !ZodiacTake(session, req.scene_id, req.times, role.ZodiacWon))
+            {
+                return;
+            }
+            int item = Tables.Get("GameScene").Int(req.scene_id, "Item_1");
+            for (int i = 0; i < req.times; i++)
+            {
+                role.ZodiacFought++;
+                S2CScenePassed resp = new S2CScenePassed();
+                resp.pass_scene_info = new PBPassSceneInfo();
+                resp.pass_scene_info.scene_id = req.scene_id;
+                if (BagArea.GiveItem(session, item, 1))
+                {
+                    PBAward award = new PBAward();
+                    award.type = AwardItem;
+                    award.param1 = item;
+                    award.param2 = 1;
+                    resp.sceneAwards.Add(award);
+                }
+                session.Send(NetOpcodes_S2CEnum.S2C_SCENE_PASSED, resp);
+            }
+            DayCount(session, DayCountEnum.ZODIAC_DAY_COUNT, ZodiacLeft(role));
+        }
+
+        /// <summary>
+        /// Each bought attempt costs GameConfig 146 more by 147 every third one bought today; the
+        /// whole at most 200.
+        /// </summary>
+        void ZodiacBuy(GameSession session, int count)
+        {
+            Role role = session.Role;
+            if (role == null)
+            {
+                return;
+            }
+            if (count < 1 || role.ZodiacBought + count > Tables.Get("Vip").Int(0, "Constellation"))
+            {
+                Error(session, ErrorNoBuyLeft);
+                return;
+            }
+            int cost = 0;
+            for (int i = 0; i < count; i++)
+            {
+                cost += Tables.GameConfig.Int(146, "Param") + (role.ZodiacBought + i) / 3 * Tables.GameConfig.Int(147, "Param");
+            }
+            if (!BagArea.PayDiamond(session, Math.Min(cost, 200)))
+            {
+                return;
+            }
+            role.ZodiacBought += count;
+            DayCount(session, DayCountEnum.ZODIAC_BUY_DAY_COUNT, role.ZodiacBought);
+            DayCount(session, DayCountEnum.ZODIAC_DAY_COUNT, ZodiacLeft(role));
+        }
     }
 
     public partial class Role
@@ -188,5 +334,8 @@ namespace GameServer
         public int ThroughMax;
         public long ThroughPoints;
         public int ThroughResets;
+        public int ZodiacWon;
+        public int ZodiacFought;
+        public int ZodiacBought;
     }
 }

@@ -67,4 +67,44 @@ public class DungeonJobsTests
         CClientSendMessage.SendSceneThroughFastPassing();
         Player.Pump(() => tips.Contains(CDataMgr.GetText(-105002)));
     }
+
+    [Fact]
+    public void APlayerWinsAZodiacSceneMopsItUpAndIsRefusedPastTheDaysAttempts()
+    {
+        using (GameRun run = new GameRun())
+        {
+            run.Run(typeof(DungeonJobsTests), nameof(ZodiacWinMopUp), run.ServerListUrl, run.Device);
+        }
+    }
+
+    static void ZodiacWinMopUp(string url, string device)
+    {
+        Player.EnterNewRole(url, device);
+        List<string> tips = Tips();
+        List<int> swept = new List<int>();
+        Assert.Equal(3, Client.QueryDayCountByType(DayCountEnum.ZODIAC_DAY_COUNT));
+
+        // the scene panel's fight button, as ZodiacItem sends it, for a closed and the first scene
+        CClientSendMessage.SendEnterZodiacScene(2002);
+        Player.Pump(() => tips.Contains(CDataMgr.GetText(-105011)));
+        Client.CurrentScene.ID = 2001;
+        CClientSendMessage.SendEnterZodiacScene(2001);
+        Player.Pump(() => Singleton<Client>.Instance.CurrentState == EClientState.E_CS_PVP);
+
+        // the won fight's report opens the next scene
+        CClientSendMessage.SendConstellationPassed(2001, 0, 1, 30, 0, 3, null, 0, 0);
+        Player.Pump(() => Client.RuneMgr.MaxSceneId == 2002);
+        Assert.True(Client.RuneMgr.CheckSceneOpened(2002));
+        Assert.Equal(2, Client.QueryDayCountByType(DayCountEnum.ZODIAC_DAY_COUNT));
+
+        // the auto-fight panel's mop-up twice, then once more with no attempt left
+        CClientSendMessage.SendConstellationMopUp(2001, 2);
+        Player.Pump(() => Client.QueryDayCountByType(DayCountEnum.ZODIAC_DAY_COUNT) == 0);
+        Player.Pump(() => Client.Inventory.GetMainBag().GetItemCountByItemId(10001) == 2);
+        Assert.Equal(10001, Client.CurrentScene.Award[0].param1);
+        CClientSendMessage.SendConstellationMopUp(2001, 1);
+        Player.Pump(() => tips.Contains(CDataMgr.GetText(-105012)));
+        CClientSendMessage.SendAddConstollationDayCount(1);
+        Player.Pump(() => tips.Contains(CDataMgr.GetText(-105013)));
+    }
 }
