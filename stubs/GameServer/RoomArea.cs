@@ -1,0 +1,301 @@
+// A plain stand-in for the game's servers: the team dungeon rooms (Rooom) and the server-run PvE rooms.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using net_protocol;
+using ProtoBuf;
+
+namespace GameServer
+{
+    /// <summary>
+    /// A team room (Rooom) of a battle type (the dest it is made for, or that scene's BattleType
+    /// in GameScene) seats RoomSize players, the master (the
+    /// creator, then the next in the room) first. Everyone in the room hears each change with the
+    /// whole room; the master kicks and starts, once all the others are ready.
+    /// </summary>
+    public class RoomArea : RequestArea
+    {
+        public const int ErrorInRoom = -105021;
+        public const int ErrorNoRoom = -105022;
+        public const int ErrorRoomFull = -105023;
+        public const int ErrorNotMaster = -105024;
+        public const int ErrorNotReady = -105025;
+
+        public const int RoomSize = 4;
+        //--- seat states as the room screens read them
+        public const int SeatUnready = 0;
+        public const int SeatReady = 1;
+
+        public override void Register(Dictionary<int, Action<GameSession, MemoryStream>> routes)
+        {
+            routes[NetOpcodes_C2SEnum.C2S_ROOOM_LIST] = (s, b) => List(s, Serializer.Deserialize<C2SRooomList>(b));
+            routes[NetOpcodes_C2SEnum.C2S_ROOOM_CREATE] = (s, b) => Create(s, Serializer.Deserialize<C2SRooomCreate>(b));
+            routes[NetOpcodes_C2SEnum.C2S_ROOOM_ENTER] = (s, b) => Enter(s, Serializer.Deserialize<C2SRooomEnter>(b), false);
+            routes[NetOpcodes_C2SEnum.C2S_ROOOM_FAST_ENTER] = (s, b) => Enter(s, Serializer.Deserialize<C2SRooomEnter>(b), true);
+            routes[NetOpcodes_C2SEnum.C2S_ROOOM_QUIT] = (s, b) => Quit(s);
+            routes[NetOpcodes_C2SEnum.C2S_ROOOM_KICK_PLAYER] = (s, b) => Kick(s, Serializer.Deserialize<PBLong>(b).long_value);
+            routes[NetOpcodes_C2SEnum.C2S_ROOOM_PLAYER_READY] = (s, b) => Ready(s, SeatReady, NetOpcodes_S2CEnum.S2C_PLAYER_READY);
+            routes[NetOpcodes_C2SEnum.C2S_ROOOM_PLAYER_UNREADY] = (s, b) => Ready(s, SeatUnready, NetOpcodes_S2CEnum.S2C_PLAYER_UN_READY);
+            routes[NetOpcodes_C2SEnum.C2S_ROOOM_START_GAME] = (s, b) => Start(s);
+        }
+
+        static PlayerAttr Attr(Role role)
+        {
+            PlayerAttr attr = new PlayerAttr();
+            attr.role_id = role.RoleId;
+            attr.name = role.Name;
+            attr.level = role.Level;
+            attr.occupation = role.Occupation;
+            return attr;
+        }
+
+        void List(GameSession session, C2SRooomList req)
+        {
+            S2CRoooms resp = new S2CRoooms();
+            lock (State.PvpLock)
+            {
+                foreach (Rooom room in State.Roooms.FindAll(r => r.Battle == req.dest_id))
+                {
+                    resp.rooms.Add(room.Message());
+                }
+            }
+            session.Send(NetOpcodes_S2CEnum.S2C_ROOOM_LIST, resp);
+        }
+
+        void Create(GameSession session, C2SRooomCreate req)
+        {
+            Role role = session.Role;
+            if (role == null)
+            {
+                return;
+            }
+            role.LastSession = session;
+            lock (State.PvpLock)
+            {
+                if (State.RooomOf(role) != null)
+                {
+                    Error(session, ErrorInRoom);
+                    return;
+                }
+                Rooom room = new Rooom();
+                room.Id = ++State.LastRoomId;
+                room.Name = req.room_name ?? string.Empty;
+                room.SceneId = req.dest_id;
+                room.Battle = Tables.Get("GameScene").Has(req.dest_id) ? Tables.Get("GameScene").Int(req.dest_id, "BattleType") : req.dest_id;
+                room.RoomType = req.room_type;
+                room.Players.Add(new PvpRoomSeat(role, 0));
+                State.Roooms.Add(room);
+                session.Send(NetOpcodes_S2CEnum.S2C_CREATE_ROOM, room.Message());
+            }
+        }
+
+        /// <summary>
+        /// Into the room asked for, or on a fast enter (room_id: the battle type) into the first
+        /// of the battle with a free seat.
+        /// </summary>
+        void Enter(GameSession session, C2SRooomEnter req, bool fast)
+        {
+            Role role = session.Role;
+            if (role == null)
+            {
+                return;
+            }
+            role.LastSession = session;
+            lock (State.PvpLock)
+            {
+                Rooom room = fast ? State.Roooms.Find(r => r.Battle == req.room_id && r.Players.Count < RoomSize) : State.Roooms.Find(r => r.Id == req.room_id);
+                if (room == null)
+                {
+                    Error(session, ErrorNoRoom);
+                    return;
+                }
+                if (State.RooomOf(role) != null)
+                {
+                    Error(session, ErrorInRoom);
+                    return;
+                }
+                int seat = 0;
+                while (room.Players.Exists(p => p.Seat == seat))
+                {
+                    seat++;
+                }
+                if (seat >= RoomSize)
+                {
+                    Error(session, ErrorRoomFull);
+                    return;
+                }
+                room.Players.Add(new PvpRoomSeat(role, seat));
+                SendRoom(room, NetOpcodes_S2CEnum.S2C_ROOM_ENTER);
+            }
+        }
+
+        void Quit(GameSession session)
+        {
+            Rooom room = RoomOf(session);
+            if (room == null)
+            {
+                return;
+            }
+            lock (State.PvpLock)
+            {
+                Leave(room, session.Role, NetOpcodes_S2CEnum.S2C_ROOM_QUIT);
+            }
+        }
+
+        void Leave(Rooom room, Role role, int answer)
+        {
+            room.Players.RemoveAll(p => p.Role == role);
+            if (room.Players.Count == 0)
+            {
+                State.Roooms.Remove(room);
+            }
+            else
+            {
+                SendRoom(room, answer);
+            }
+        }
+
+        void Kick(GameSession session, long roleId)
+        {
+            Rooom room = RoomOf(session);
+            if (room == null || !Master(session, room))
+            {
+                return;
+            }
+            lock (State.PvpLock)
+            {
+                PvpRoomSeat kicked = room.Players.Find(p => p.Role.RoleId == roleId && p != room.Players[0]);
+                if (kicked == null)
+                {
+                    Error(session, ErrorNoRoom);
+                    return;
+                }
+                PBLong resp = new PBLong();
+                resp.long_value = roleId;
+                foreach (PvpRoomSeat player in room.Players.ToArray())
+                {
+                    GangArea.SendTo(player.Role, NetOpcodes_S2CEnum.S2C_KICK_PLAYER, resp);
+                }
+                room.Players.Remove(kicked);
+            }
+        }
+
+        void Ready(GameSession session, int state, int answer)
+        {
+            Rooom room = RoomOf(session);
+            if (room == null)
+            {
+                return;
+            }
+            lock (State.PvpLock)
+            {
+                room.Players.Find(p => p.Role == session.Role).Ready = state == SeatReady;
+                SendRoom(room, answer);
+            }
+        }
+
+        /// <summary>
+        /// The room's players, for the fight that follows.
+        /// </summary>
+        void Start(GameSession session)
+        {
+            Rooom room = RoomOf(session);
+            if (room == null || !Master(session, room))
+            {
+                return;
+            }
+            if (room.Players.Exists(p => p != room.Players[0] && !p.Ready))
+            {
+                Error(session, ErrorNotReady);
+                return;
+            }
+            S2CRooomPlayerAttr resp = new S2CRooomPlayerAttr();
+            lock (State.PvpLock)
+            {
+                foreach (PvpRoomSeat player in room.Players)
+                {
+                    resp.players.Add(Attr(player.Role));
+                }
+                foreach (PvpRoomSeat player in room.Players.ToArray())
+                {
+                    GangArea.SendTo(player.Role, NetOpcodes_S2CEnum.S2C_ROOM_PLAYER_ATTR, resp);
+                }
+            }
+        }
+
+        Rooom RoomOf(GameSession session)
+        {
+            Rooom room = session.Role == null ? null : State.RooomOf(session.Role);
+            if (room == null)
+            {
+                Error(session, ErrorNoRoom);
+            }
+            return room;
+        }
+
+        static bool Master(GameSession session, Rooom room)
+        {
+            if (room.Players[0].Role != session.Role)
+            {
+                Error(session, ErrorNotMaster);
+                return false;
+            }
+            return true;
+        }
+
+        static void SendRoom(Rooom room, int answer)
+        {
+            S2CRooomPlayers resp = new S2CRooomPlayers();
+            resp.room = room.Message();
+            foreach (PvpRoomSeat player in room.Players)
+            {
+                PBRooomPlayer msg = new PBRooomPlayer();
+                msg.player = Attr(player.Role);
+                msg.seat = player.Seat;
+                msg.isMaster = player == room.Players[0] ? 1 : 0;
+                msg.state = player.Ready ? SeatReady : SeatUnready;
+                resp.players.Add(msg);
+            }
+            foreach (PvpRoomSeat player in room.Players.ToArray())
+            {
+                GangArea.SendTo(player.Role, answer, resp);
+            }
+        }
+    }
+
+    public class Rooom
+    {
+        public int Id;
+        public string Name;
+        public int SceneId;
+        public int Battle;
+        public int RoomType;
+        //--- the master first
+        public List<PvpRoomSeat> Players = new List<PvpRoomSeat>();
+
+        public PBRooom Message()
+        {
+            PBRooom msg = new PBRooom();
+            msg.id = Id;
+            msg.name = Name;
+            msg.secen_id = SceneId;
+            msg.room_type = RoomType;
+            msg.size = RoomArea.RoomSize;
+            msg.playerCount = Players.Count;
+            return msg;
+        }
+    }
+
+    public partial class ServerState
+    {
+        public List<Rooom> Roooms = new List<Rooom>();
+
+        public Rooom RooomOf(Role role)
+        {
+            lock (PvpLock)
+            {
+                return Roooms.Find(r => r.Players.Exists(p => p.Role == role));
+            }
+        }
+    }
+}
