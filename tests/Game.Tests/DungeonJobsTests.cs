@@ -1,0 +1,180 @@
+using System.Collections.Generic;
+using GameServer;
+using net_protocol;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The dungeon jobs (D06-D12) as their screens send them, against the server stand-in, up to the
+/// fight that another part runs.
+/// </summary>
+public class DungeonJobsTests
+{
+    static List<string> Tips()
+    {
+        List<string> tips = new List<string>();
+        Singleton<Client>.Instance.TishiCentreDisplay += (id, text, color) => tips.Add(text);
+        return tips;
+    }
+
+    /// <summary>
+    /// A screen or part whose prefab no file holds: a blank object that fills a script's empty fields.
+    /// </summary>
+    static GameObject Placeholder(string prefab)
+    {
+        return (GameObject)Object.Instantiate(Resources.Load(prefab));
+    }
+
+    [Fact]
+    public void APlayerClimbsTheTrialTowerResetsItSweepsItAndIsRefusedASecondReset()
+    {
+        using (GameRun run = new GameRun())
+        {
+            run.Server.State.NewRoleDiamond = 100;
+            run.Run(typeof(DungeonJobsTests), nameof(ClimbResetSweep), run.ServerListUrl, run.Device);
+        }
+    }
+
+    static void ClimbResetSweep(string url, string device)
+    {
+        Player.EnterNewRole(url, device);
+        List<string> tips = Tips();
+        List<S2CSceneThroughPassedAward> swept = null;
+        bool reset = false;
+        Singleton<Client>.Instance.FastSceneThroughResult += (floor, awards) => swept = awards;
+        Singleton<Client>.Instance.SceneThroughReset += () => reset = true;
+
+        // the activity list's trial tower entry opens the tower's scene at floor 1
+        CClientSendMessage.SendGoIntoSceneThrough();
+        Player.Pump(() => Client.NextScene == "SceneThrough");
+        Assert.Equal(1, (int)Client.SceneThroughManager.CurrentSceneThroughIndex);
+        CClientSendMessage.SendEnterSceneThroughBattle(2);
+        Player.Pump(() => tips.Contains(CDataMgr.GetText(-105003)));
+
+        // floors 1 and 2 won, as the fight reports them
+        for (int floor = 1; floor <= 2; floor++)
+        {
+            CClientSendMessage.SendSceneThroughPassed(true, floor, 0);
+            Player.Pump(() => (int)Client.SceneThroughManager.CurrentSceneThroughIndex == floor + 1);
+        }
+        Player.Pump(() => Client.SceneThroughManager.PointsThisWeek == 30);
+
+        // the reset's confirmed send, then the sweep of the floors passed before
+        CClientSendMessage.SendSceneThroughReset();
+        Player.Pump(() => reset);
+        Assert.Equal(1, (int)Client.SceneThroughManager.CurrentSceneThroughIndex);
+        Assert.Equal(1, Client.QueryDayCountByType(DayCountEnum.THROUGH_RESET_TIMES));
+        CClientSendMessage.SendSceneThroughFastPassing();
+        Player.Pump(() => swept != null);
+        Assert.Equal(new int[] { 1, 2 }, swept.ConvertAll(a => a.level).ToArray());
+        Assert.Equal(3, (int)Client.SceneThroughManager.CurrentSceneThroughIndex);
+        Player.Pump(() => Client.SceneThroughManager.PointsThisWeek == 60);
+
+        CClientSendMessage.SendSceneThroughReset();
+        Player.Pump(() => tips.Contains(CDataMgr.GetText(-105001)));
+        CClientSendMessage.SendSceneThroughFastPassing();
+        Player.Pump(() => tips.Contains(CDataMgr.GetText(-105002)));
+    }
+
+    [Fact]
+    public void APlayerWinsAZodiacSceneMopsItUpAndIsRefusedPastTheDaysAttempts()
+    {
+        using (GameRun run = new GameRun())
+        {
+            run.Run(typeof(DungeonJobsTests), nameof(ZodiacWinMopUp), run.ServerListUrl, run.Device);
+        }
+    }
+
+    static void ZodiacWinMopUp(string url, string device)
+    {
+        Player.EnterNewRole(url, device);
+        List<string> tips = Tips();
+        List<int> swept = new List<int>();
+        Assert.Equal(3, Client.QueryDayCountByType(DayCountEnum.ZODIAC_DAY_COUNT));
+
+        // the scene panel's fight button, as ZodiacItem sends it, for a closed and the first scene
+        CClientSendMessage.SendEnterZodiacScene(2002);
+        Player.Pump(() => tips.Contains(CDataMgr.GetText(-105011)));
+        Client.CurrentScene.ID = 2001;
+        CClientSendMessage.SendEnterZodiacScene(2001);
+        Player.Pump(() => Singleton<Client>.Instance.CurrentState == EClientState.E_CS_PVP);
+
+        // the won fight's report opens the next scene
+        CClientSendMessage.SendConstellationPassed(2001, 0, 1, 30, 0, 3, null, 0, 0);
+        Player.Pump(() => Client.RuneMgr.MaxSceneId == 2002);
+        Assert.True(Client.RuneMgr.CheckSceneOpened(2002));
+        Assert.Equal(2, Client.QueryDayCountByType(DayCountEnum.ZODIAC_DAY_COUNT));
+
+        // the auto-fight panel's mop-up twice, then once more with no attempt left
+        CClientSendMessage.SendConstellationMopUp(2001, 2);
+        Player.Pump(() => Client.QueryDayCountByType(DayCountEnum.ZODIAC_DAY_COUNT) == 0);
+        Player.Pump(() => Client.Inventory.GetMainBag().GetItemCountByItemId(10001) == 2);
+        Assert.Equal(10001, Client.CurrentScene.Award[0].param1);
+        CClientSendMessage.SendConstellationMopUp(2001, 1);
+        Player.Pump(() => tips.Contains(CDataMgr.GetText(-105012)));
+        CClientSendMessage.SendAddConstollationDayCount(1);
+        Player.Pump(() => tips.Contains(CDataMgr.GetText(-105013)));
+    }
+
+    [Fact]
+    public void APlayerFindsATeamRoomJoinsItGetsReadyLeavesAndStartsHisOwn()
+    {
+        using (GameRun run = new GameRun())
+        {
+            Rooom brom = new Rooom();
+            brom.Id = ++run.Server.State.LastRoomId;
+            brom.RoomType = 3;
+            brom.SceneId = 1;
+            brom.Battle = 1;
+            brom.Players.Add(new PvpRoomSeat(run.Server.State.CreateOtherRole("Brom", 10), 0));
+            run.Server.State.Roooms.Add(brom);
+            run.Run(typeof(DungeonJobsTests), nameof(TeamRoom), run.ServerListUrl, run.Device, brom.Players[0].Role.RoleId);
+            Assert.Single(brom.Players);
+        }
+    }
+
+    static void TeamRoom(string url, string device, long brom)
+    {
+        Player.EnterNewRole(url, device);
+        List<string> tips = Tips();
+        S2CRooomPlayers entered = null;
+        Singleton<Client>.Instance.EnterPveMoreRoom += (players) => entered = players;
+
+        // the tower screen's pick opens the room screen, whose hall lists the tower's rooms
+        Client.TowerMgr.TowerEnterID = 1;
+        GameObject screen = Placeholder("Prefab/UI/Tower/Room");
+        screen.name = "Room";
+        RoomSceneController rooms = screen.AddComponent<RoomSceneController>();
+        rooms.roomControl.CRoomSeats = new RoomSeatController[RoomArea.RoomSize];
+        for (int i = 0; i < RoomArea.RoomSize; i++)
+        {
+            rooms.roomControl.CRoomSeats[i] = Placeholder("Prefab/UI/Tower/RoomSeat").AddComponent<RoomSeatController>();
+        }
+        rooms.TipsCentre.m_PrettyWidget = new GameObject[0];
+        NGUITools.AddChild(rooms.TipsCentre.gameObject).AddComponent<TweenTransform>();
+        Transform listed = rooms.hallControl.RoomListGird;
+        Player.Pump(() => listed.childCount == 1);
+        Assert.Equal("1", listed.GetChild(0).GetComponent<RoomItemController>().UIID.text);
+
+        // fast enter seats the player beside the master; ready; a kick is the master's alone
+        screen.SendMessage("OnFastEnter");
+        Player.Pump(() => entered != null);
+        Assert.Equal(Client.ROOM_STATUS_READY, rooms.Status);
+        Assert.Equal(CDataMgr.GetText(EClientText.E_CT_8715) + "1", rooms.Label.text);
+        Assert.Equal(brom, rooms.roomControl.CRoomSeats[0].RoleId);
+        Assert.Equal(Client.ClientRole.role_id, rooms.roomControl.CRoomSeats[1].RoleId);
+        rooms.roomControl.OnClickBegin();
+        Player.Pump(() => entered.players.Count == 2 && rooms.roomControl.CRoomSeats[1].Status == RoomArea.SeatReady);
+        CClientSendMessage.SendKickPlayer(brom);
+        Player.Pump(() => tips.Contains(CDataMgr.GetText(-105024)));
+
+        // out, then a room of his own, started as its master
+        screen.SendMessage("OnClose");
+        Assert.Equal(Client.ROOM_STATUS_CHOOSE_SCENE, rooms.Status);
+        screen.SendMessage("OnCreateRoom");
+        Player.Pump(() => rooms.Status == Client.ROOM_STATUS_READY);
+        Assert.Equal(Client.ClientRole.role_id, rooms.roomControl.CRoomSeats[0].RoleId);
+        rooms.roomControl.OnClickBegin();
+        Player.Pump(() => Client.PlayerList.Count == 1 && Client.PlayerList[0].role_id == Client.ClientRole.role_id);
+    }
+}
