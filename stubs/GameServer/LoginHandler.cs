@@ -275,7 +275,7 @@ namespace GameServer
             {
                 return;
             }
-            session.Role.CityId = cityId;
+            m_State.EnterCity(session.Role, cityId, session);
             S2CCityEnter resp = new S2CCityEnter();
             resp.city_id = cityId;
             resp.position = new PBVector3();

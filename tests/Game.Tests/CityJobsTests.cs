@@ -1,0 +1,72 @@
+using System;
+using System.Collections.Generic;
+using GameServer;
+using net_protocol;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The city jobs (the hall, its HUD and the screens it opens) through the client's own controllers,
+/// the network and the server stand-in. Other players are played in the server's state.
+/// </summary>
+public class CityJobsTests
+{
+    static Role OtherPlayer(GameRun run, string name, int level)
+    {
+        Role role = run.Server.State.CreateRole(run.Server.State.CreateDeviceAccount(0), name, 2, 0, 1, new int[0]);
+        role.Level = level;
+        return role;
+    }
+
+    /// <summary>
+    /// The controller on a blank object standing for its prefab or scene object.
+    /// </summary>
+    static T Panel<T>(string prefab) where T : Component
+    {
+        return ((GameObject)UnityEngine.Object.Instantiate(Resources.Load(prefab))).AddComponent<T>();
+    }
+
+    static List<string> Tips()
+    {
+        List<string> tips = new List<string>();
+        Singleton<Client>.Instance.TishiCentreDisplay += (id, text, color) => tips.Add(text);
+        return tips;
+    }
+
+    [Fact]
+    public void PlayersInTheCitySeeEachOtherEnterWalkAndHide()
+    {
+        using (GameRun run = new GameRun())
+        {
+            Role bob = OtherPlayer(run, "Bob", 12);
+            Action<int> bobEnters = city => run.Server.State.EnterCity(bob, city, null);
+            Action<float> bobWalks = x => run.Server.State.CityWalk(bob, new PBVector3() { x = x });
+            long me = (long)run.Run(typeof(CityJobsTests), nameof(CityWalkBody), run.ServerListUrl, run.Device, bob.RoleId, bobEnters, bobWalks);
+            Assert.Equal(7f, run.Server.State.FindRoleById(me).CityPosition.x);
+        }
+    }
+
+    static long CityWalkBody(string url, string device, long bob, Action<int> bobEnters, Action<float> bobWalks)
+    {
+        Player.EnterNewRole(url, device);
+        CityControl city = Panel<CityControl>("GameHall");
+        Player.Frames(3);
+        // the walkable range that the city's scene prefab, which no file holds, brings
+        LevelMgr.gMoveRange = new GameObject("Near").AddComponent<MoveRange>();
+        bobEnters(Client.CurrentMapID);
+        Player.Pump(() => city.GetGameObject(bob) != null);
+        bobWalks(3);
+        Player.Pump(() => Client.GetPlayer(bob).cityPosition.x == 3);
+        CClientSendMessage.SendCityWalk(Client.ClientRole.role_id, Vector3.zero, Vector3.right, 1, 0, new Vector3(7, 0, 0));
+
+        // the options' hide-players box hides Bob, and unticked brings him back where he walked to
+        OptionsControler options = Panel<OptionsControler>("Prefab/UI/OptionsUI");
+        options.SendMessage("OnCheckHidePlayers", true);
+        Player.Pump(() => Client.HideNetPlayer == 1 && city.GetGameObject(bob) == null);
+        options.SendMessage("OnCheckHidePlayers", false);
+        Player.Pump(() => city.GetGameObject(bob) != null);
+        Assert.Equal(3f, Client.GetPlayer(bob).cityPosition.x);
+        Assert.Equal("Bob", Client.GetPlayer(bob).name);
+        return Client.ClientRole.role_id;
+    }
+}
