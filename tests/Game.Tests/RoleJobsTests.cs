@@ -1,0 +1,56 @@
+using System;
+using System.Collections.Generic;
+using GameServer;
+using net_protocol;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The role's own jobs (rename, skills, titles, fashion) through the client's own screens, the
+/// network and the server stand-in.
+/// </summary>
+public class RoleJobsTests
+{
+    public const int RenameCard = 10003;
+
+    static T Panel<T>(string prefab) where T : Component
+    {
+        return ((GameObject)UnityEngine.Object.Instantiate(Resources.Load(prefab))).AddComponent<T>();
+    }
+
+    [Fact]
+    public void ARenameCardRenamesTheRoleAndLogsOutButATakenNameKeepsTheCard()
+    {
+        using (GameRun run = BagJobsTests.RunWith(new[] { RenameCard, 1 }))
+        {
+            run.Server.State.CreateRole(run.Server.State.CreateDeviceAccount(0), "Bob", 2, 0, 1, new int[0]);
+            long me = (long)run.Run(typeof(RoleJobsTests), nameof(RenameBody), run.ServerListUrl, run.Device);
+            Assert.Equal("Zed", run.Server.State.FindRoleById(me).Name);
+        }
+    }
+
+    static long RenameBody(string url, string device)
+    {
+        Player.EnterNewRole(url, device);
+        List<string> shown = BagJobsTests.Shown();
+        int logouts = 0;
+        Singleton<Client>.Instance.Logout += () => logouts++;
+        ChangeNameController rename = Panel<ChangeNameController>("ChangeNameUI");
+        rename.m_input.text = "Zed";
+        rename.SendMessage("OnOkBtnPress");
+        Player.Pump(() => shown.Contains(CDataMgr.GetText(RoleArea.ErrorNoRenameCard)));
+
+        BagJobsTests.TapTooltipButton(BagJobsTests.InBag(0), ItemOperCode.E_IOC_Use);
+
+        rename.m_input.text = "Bob";
+        rename.SendMessage("OnOkBtnPress");
+        Player.Pump(() => shown.Contains(CDataMgr.GetText(LoginHandler.ErrorRoleNameTaken)));
+        Assert.NotNull(BagJobsTests.InBag(0));
+
+        rename.m_input.text = "Zed";
+        rename.SendMessage("OnOkBtnPress");
+        Player.Pump(() => logouts == 1);
+        Assert.Null(BagJobsTests.InBag(0));
+        return Client.ClientRole.role_id;
+    }
+}
