@@ -14,6 +14,7 @@ namespace GameServer
         public List<int[]> NewRoleItems = new List<int[]>();
         public long NewRoleMoney;
         public int NewRoleDiamond;
+        public int NewRoleLevel = 1;
     }
 
     public partial class Role
@@ -74,6 +75,7 @@ namespace GameServer
                     role.StartItemsGiven = true;
                     role.Money = State.NewRoleMoney;
                     role.Diamond = State.NewRoleDiamond;
+                    role.Level = Math.Max(role.Level, State.NewRoleLevel);
                     foreach (int[] seed in State.NewRoleItems)
                     {
                         int slot = seed.Length > 2 ? seed[2] : FirstFreeSlot(role, MainBag);
@@ -81,6 +83,8 @@ namespace GameServer
                     }
                 }
                 data.role_attr.money = role.Money;
+                data.role_attr.coin = role.Diamond;
+                data.role_attr.level = role.Level;
                 data.role_attr.inventory_bag_size = role.BagSize;
                 data.item_attrs.items.AddRange(role.Items);
                 PBCount opens = new PBCount();

@@ -1,0 +1,253 @@
+// A plain stand-in for the game's servers: the equipment upgrades (strengthen and up-star with its cooldown), by the shipped equipment tables.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using net_protocol;
+using ProtoBuf;
+
+namespace GameServer
+{
+    public partial class Role
+    {
+        public DateTime StrCDEnd;
+        public bool StrCDForbid;
+    }
+
+    /// <summary>
+    /// An equipment's level is the "sl=" of its item data, as the client's MutableEquipAttrib
+    /// reads it.
+    /// </summary>
+    public class EquipArea : RequestArea
+    {
+        public const int ErrorMaxLevel = -106001;
+        public const int ErrorNoMaterial = -106002;
+        public const int ErrorCooling = -106003;
+
+        //--- the client's SystemCD2.equip_str
+        public const int CDEquipStr = 0;
+
+        public override void Register(Dictionary<int, Action<GameSession, MemoryStream>> routes)
+        {
+            routes[NetOpcodes_C2SEnum.C2S_EQUIP_UPSTAR] = (s, b) => UpStar(s, Serializer.Deserialize<C2SEquipUpStar>(b));
+            routes[NetOpcodes_C2SEnum.C2S_UNFREEZE_SYSCD] = (s, b) => Unfreeze(s, Serializer.Deserialize<C2SUnfreezeSysCD>(b));
+            routes[NetOpcodes_C2SEnum.C2S_EQUIP_UPSTAR_STONE] = (s, b) => Compose(s, Serializer.Deserialize<C2SEquipUpStarStone>(b));
+            routes[NetOpcodes_C2SEnum.C2S_ITEM_MERGE_ALL] = (s, b) => ComposeAll(s, Serializer.Deserialize<PBInt>(b).int_value);
+        }
+
+        public override void FillEnter(Role role, S2CEnterData data)
+        {
+            data.systemcd.str_value = CDString(role);
+        }
+
+        public static int StrLevel(S2CInventoryAddItem item)
+        {
+            foreach (string part in item.item_data.data.Split('#'))
+            {
+                if (part.StartsWith("sl="))
+                {
+                    return int.Parse(part.Substring(3));
+                }
+            }
+            return 0;
+        }
+
+        public static void SetStrLevel(GameSession session, S2CInventoryAddItem item, int level)
+        {
+            List<string> parts = new List<string>(item.item_data.data.Split(new char[] { '#' }, StringSplitOptions.RemoveEmptyEntries));
+            parts.RemoveAll(p => p.StartsWith("sl="));
+            parts.Insert(0, "sl=" + level);
+            BagArea.SetItemData(session, item, string.Join("#", parts) + "#");
+        }
+
+        /// <summary>
+        /// The three cooldowns the client's SystemCD2 reads: "left,forbid,0,full" each, in seconds.
+        /// </summary>
+        private static string CDString(Role role)
+        {
+            int left = (int)Math.Ceiling(Math.Max((role.StrCDEnd - DateTime.UtcNow).TotalSeconds, 0));
+            if (left == 0)
+            {
+                role.StrCDForbid = false;
+            }
+            return string.Format("{0},{1},0,{2};0,0,0,0;0,0,0,0", left, role.StrCDForbid ? 1 : 0, Tables.GameConfig.IntBy("Name", "EquipStrCDMax", "Param"));
+        }
+
+        /// <summary>
+        /// The next level costs Money0 of its Equip_Upstar row, times the part's and the quality's
+        /// rates (ten-thousandths), and CostItemNum of CostItem; it succeeds by UpStarPro plus the
+        /// fails so far times GameConfig 67, and a fail gives back GameConfig 66 of the gold. Each
+        /// try adds EquipStrCD seconds to the cooldown; past EquipStrCDMax it forbids until it runs
+        /// out or is bought off.
+        /// </summary>
+        private void UpStar(GameSession session, C2SEquipUpStar req)
+        {
+            Role role = session.Role;
+            if (role == null)
+            {
+                return;
+            }
+            lock (role)
+            {
+                S2CInventoryAddItem item = BagArea.FindItem(role, req.itemId.long_value);
+                if (item == null)
+                {
+                    return;
+                }
+                int index = item.item_data.item_index;
+                int level = StrLevel(item);
+                CDString(role);
+                Tables star = Tables.Get("Equip_Upstar");
+                if (level >= Tables.Equip.Int(index, "Strengthen") || !star.Has(level + 1))
+                {
+                    Error(session, ErrorMaxLevel);
+                    return;
+                }
+                if (role.StrCDForbid)
+                {
+                    Error(session, ErrorCooling);
+                    return;
+                }
+                int quality = Tables.Get("Equip_Quality").Int(Tables.Item.Int(index, "Quality"), "QualityNum");
+                int part = Tables.Get("Equip_Part").Int(Tables.Equip.Int(index, "PartID"), "PartNum");
+                long gold = (long)Math.Floor(star.Int(level + 1, "Money0") * (part / 10000f) * (quality / 10000f));
+                int costItem = star.Int(level + 1, "CostItem");
+                int costCount = (int)Math.Round(star.Int(level + 1, "CostItemNum") * quality / 10000f);
+                if (costItem > 0 && BagArea.CountItems(role, costItem) < costCount)
+                {
+                    Error(session, ErrorNoMaterial);
+                    return;
+                }
+                if (!BagArea.PayMoney(session, gold))
+                {
+                    return;
+                }
+                if (costItem > 0)
+                {
+                    BagArea.TakeItems(session, costItem, costCount);
+                }
+                int chance = star.Int(level + 1, "UpStarPro") + item.item_data.failNum * Tables.GameConfig.Int(67, "Param");
+                S2CEquipUpStar result = new S2CEquipUpStar();
+                if (new Random().Next(10000) < chance)
+                {
+                    item.item_data.failNum = 0;
+                    result.result = 1;
+                    result.upNum = 1;
+                    SetStrLevel(session, item, level + 1);
+                }
+                else
+                {
+                    result.failNum = ++item.item_data.failNum;
+                    BagArea.SetMoney(session, role.Money + (long)Math.Ceiling(gold * Tables.GameConfig.Int(66, "Param") / 10000f));
+                }
+                DateTime now = DateTime.UtcNow;
+                role.StrCDEnd = (role.StrCDEnd > now ? role.StrCDEnd : now).AddSeconds(Tables.GameConfig.IntBy("Name", "EquipStrCD", "Param"));
+                role.StrCDForbid = (role.StrCDEnd - now).TotalSeconds > Tables.GameConfig.IntBy("Name", "EquipStrCDMax", "Param");
+                session.Send(NetOpcodes_S2CEnum.S2C_EQUIP_UP_STAR_RESULT, result);
+                SendCD(session);
+            }
+        }
+
+        private static void SendCD(GameSession session)
+        {
+            PBString cd = new PBString();
+            cd.str_value = CDString(session.Role);
+            session.Send(NetOpcodes_S2CEnum.S2C_SET_SYSTEM_CD, cd);
+        }
+
+        /// <summary>
+        /// The cooldown's whole minutes left plus one, in diamonds, as the client asks them.
+        /// </summary>
+        private void Unfreeze(GameSession session, C2SUnfreezeSysCD req)
+        {
+            Role role = session.Role;
+            if (role == null || req.type != CDEquipStr)
+            {
+                return;
+            }
+            lock (role)
+            {
+                double left = Math.Ceiling((role.StrCDEnd - DateTime.UtcNow).TotalSeconds);
+                if (left <= 0 || !BagArea.PayDiamond(session, (int)(left / 60) + 1))
+                {
+                    return;
+                }
+                role.StrCDEnd = DateTime.UtcNow;
+                role.StrCDForbid = false;
+                SendCD(session);
+            }
+        }
+
+        /// <summary>
+        /// Makes count of an item that an ItemCombine row names as its DownItemId, each from the
+        /// Num (on the made item's own row) of that row's item.
+        /// </summary>
+        private void Compose(GameSession session, C2SEquipUpStarStone req)
+        {
+            Role role = session.Role;
+            if (role == null || req.itemNum <= 0)
+            {
+                return;
+            }
+            lock (role)
+            {
+                if (Combine(session, req.itemIndex, req.itemNum))
+                {
+                    session.SendEmpty(NetOpcodes_S2CEnum.S2C_ITEM_COMPOSE_RESULT);
+                }
+            }
+        }
+
+        private static bool Combine(GameSession session, int made, int count)
+        {
+            Tables combine = Tables.Get("ItemCombine");
+            int from = combine.Find("DownItemId", made);
+            int need = combine.Int(made, "Num") * count;
+            if (from < 0 || need <= 0)
+            {
+                return false;
+            }
+            if (BagArea.CountItems(session.Role, from) < need)
+            {
+                Error(session, ErrorNoMaterial);
+                return false;
+            }
+            BagArea.TakeItems(session, from, need);
+            return BagArea.GiveItem(session, made, count);
+        }
+
+        /// <summary>
+        /// Every recipe of the combine type, in the table's order, as many times as the bag holds
+        /// its cost.
+        /// </summary>
+        private void ComposeAll(GameSession session, int type)
+        {
+            Role role = session.Role;
+            if (role == null)
+            {
+                return;
+            }
+            lock (role)
+            {
+                Tables combine = Tables.Get("ItemCombine");
+                bool made = false;
+                foreach (int id in combine.Ids)
+                {
+                    int next = combine.Int(id, "DownItemId");
+                    int need = combine.Int(next, "Num");
+                    if (combine.Int(id, "Type") == type && next > 0 && need > 0 && BagArea.CountItems(role, id) >= need)
+                    {
+                        made = Combine(session, next, BagArea.CountItems(role, id) / need) || made;
+                    }
+                }
+                if (made)
+                {
+                    session.SendEmpty(NetOpcodes_S2CEnum.S2C_ITEM_COMBINE_ALL);
+                }
+                else
+                {
+                    Error(session, ErrorNoMaterial);
+                }
+            }
+        }
+    }
+}

@@ -1,0 +1,134 @@
+using System.Collections.Generic;
+using GameServer;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The equipment jobs (F02 strengthen and its cooldown, F04 up-star, ...) through their screens'
+/// controllers, the server stand-in's answers and the client's handlers.
+/// </summary>
+public class EquipJobsTests
+{
+    public const int WornCap = 30004;
+    public const int StarRune = 10003;
+    public const int GreatStarRune = 10004;
+    public const int RuneCombine = 2;
+    static readonly int Weapon = InventoryFormula.MakeSlot((int)EInventoryIndicies.EII_Equip, EquipSlot.WEAPON);
+
+    static GameRun RunWith(long money, int diamonds, int level, params int[][] items)
+    {
+        GameRun run = BagJobsTests.RunWith(items);
+        run.Server.State.NewRoleMoney = money;
+        run.Server.State.NewRoleDiamond = diamonds;
+        run.Server.State.NewRoleLevel = level;
+        return run;
+    }
+
+    static T Panel<T>(string prefab) where T : Component
+    {
+        return ((GameObject)Object.Instantiate(Resources.Load(prefab))).AddComponent<T>();
+    }
+
+    static CItem Worn(int slot)
+    {
+        return Client.Inventory.GetEquipBag().LookItem(slot);
+    }
+
+    [Fact]
+    public void StrengtheningRaisesTheLevelUntilTheCooldownForbidsAndDiamondsClearIt()
+    {
+        using (GameRun run = RunWith(100, 10, 5, new[] { BagJobsTests.IronSword, 1, Weapon }))
+        {
+            run.Run(typeof(EquipJobsTests), nameof(StrengthenAndUnfreeze), run.ServerListUrl, run.Device);
+        }
+    }
+
+    static void StrengthenAndUnfreeze(string url, string device)
+    {
+        Player.EnterNewRole(url, device);
+        Panel<UIRoot>("UI Root");
+        StrEquipResultController screen = Panel<StrEquipResultController>("Prefab/UI/StrEquipUI");
+        CItem sword = Worn(EquipSlot.WEAPON);
+        screen.SendMessage("OnChooseEquip", sword);
+        Assert.Contains("Next step costs 20 gold", screen.result_attr.text);
+        screen.SendMessage("StrEquipOK");
+        Player.Pump(() => sword.Mutable.StrLevel == 1);
+        Player.Frames(1);
+        Assert.Equal(80, Client.ClientRole.money);
+        Assert.Contains("Stage 1, step 2", screen.result_attr.text);
+        Assert.Equal("Strengthen", screen.btn.lable.text);
+        screen.SendMessage("StrEquipOK");
+        Player.Pump(() => Client.SysCDGroup.GetWaterCup(SystemCD2.equip_str).Forbid);
+        Player.Frames(1);
+        Assert.Equal(2, sword.Mutable.StrLevel);
+        Assert.Equal("Clear cooldown", screen.btn.lable.text);
+        screen.SendMessage("StrEquipOK");
+        UIMessageBoxController box = Object.FindObjectOfType<UIMessageBoxController>();
+        Assert.Equal("Clear the cooldown for 3 diamonds?", box.m_LabelMessage.text);
+        box.SendMessage("OnClickOK");
+        Player.Pump(() => Client.SysCDGroup.GetWaterCup(SystemCD2.equip_str).NowML == 0);
+        Player.Frames(1);
+        Assert.Equal(7, Client.ClientRole.coin);
+        Assert.Equal("Strengthen", screen.btn.lable.text);
+    }
+
+    [Fact]
+    public void StrengtheningIsRefusedWithoutGoldAtTheHighestLevelAndAboveTheRolesLevel()
+    {
+        using (GameRun run = RunWith(30, 0, 2, new[] { BagJobsTests.IronSword, 1, Weapon }, new[] { WornCap, 1 }))
+        {
+            run.Run(typeof(EquipJobsTests), nameof(StrengthenRefused), run.ServerListUrl, run.Device);
+        }
+    }
+
+    static void StrengthenRefused(string url, string device)
+    {
+        Player.EnterNewRole(url, device);
+        List<string> shown = BagJobsTests.Shown();
+        CClientSendMessage.SendEquipUpStar(BagJobsTests.InBag(0).m_lItemID);
+        Player.Pump(() => shown.Contains("The equipment is at its highest level."));
+        StrEquipResultController screen = Panel<StrEquipResultController>("Prefab/UI/StrEquipUI");
+        CItem sword = Worn(EquipSlot.WEAPON);
+        screen.SendMessage("OnChooseEquip", sword);
+        screen.SendMessage("StrEquipOK");
+        Player.Pump(() => sword.Mutable.StrLevel == 1);
+        screen.SendMessage("StrEquipOK");
+        Assert.Contains(CDataMgr.GetText(EClientText.E_CT_305), shown);
+        CClientSendMessage.SendEquipUpStar(sword.m_lItemID);
+        Player.Pump(() => shown.Contains("Not enough gold."));
+        Assert.Equal(10, Client.ClientRole.money);
+    }
+
+    [Fact]
+    public void CombiningMakesOneRuneFromThreeAndTheOneKeyCombineUsesAllItCan()
+    {
+        using (GameRun run = RunWith(0, 0, 1, new[] { StarRune, 10 }))
+        {
+            run.Run(typeof(EquipJobsTests), nameof(CombineRunes), run.ServerListUrl, run.Device);
+        }
+    }
+
+    static void CombineRunes(string url, string device)
+    {
+        Player.EnterNewRole(url, device);
+        Panel<UIRoot>("UI Root");
+        List<string> shown = BagJobsTests.Shown();
+        EquipCombineRightPageController screen = Panel<EquipCombineRightPageController>("Prefab/UI/EquipCombineUI");
+        Client.DoPutCombineItem(RuneCombine, new ItemCombineManager());
+        Player.Frames(2);
+        CombinePageUIController page = screen.mPageController.pages[0].GetComponent<CombinePageUIController>();
+        Assert.Equal("Great Star Rune", page.mNextName.text);
+        screen.SendMessage("OnCombineBtn");
+        Player.Pump(() => Client.Inventory.GetMainBag().GetItemCountByItemId(GreatStarRune) == 1);
+        Player.Pump(() => shown.Contains("Combined!"));
+        Assert.Contains("7/3", page.mPreNumLbl.text);
+        screen.SendMessage("OnOneKeyCombineBtn");
+        UIMessageBoxController box = Object.FindObjectOfType<UIMessageBoxController>();
+        Assert.Contains("Runes", box.m_LabelMessage.text);
+        box.SendMessage("OnClickOK");
+        Player.Pump(() => Client.Inventory.GetMainBag().GetItemCountByItemId(GreatStarRune) == 3);
+        Assert.Equal(1, Client.Inventory.GetMainBag().GetItemCountByItemId(StarRune));
+        CClientSendMessage.SendItemCombineOneKey(RuneCombine);
+        Player.Pump(() => shown.Contains("Not enough materials."));
+    }
+}
