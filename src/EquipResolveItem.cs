@@ -70,7 +70,7 @@ public class EquipResolveItem {
         int equipQua = equip.GetQuality();
         int greatestCount = data.GetRecordCount();
         for (int i = 0; i < greatestCount; i++) {
-            int tableQuality = (int)data.GetDataByNumber(i, CEquipWashTableField.Quality);
+            int tableQuality = (int)data.GetDataByNumber(i, CEquipResolveTableField.Quality);
             if (tableQuality != equipQua) {
                 continue;
             }

@@ -31,6 +31,7 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_EQUIP_UPSTAR] = (s, b) => UpStar(s, Serializer.Deserialize<C2SEquipUpStar>(b));
             routes[NetOpcodes_C2SEnum.C2S_UNFREEZE_SYSCD] = (s, b) => Unfreeze(s, Serializer.Deserialize<C2SUnfreezeSysCD>(b));
             routes[NetOpcodes_C2SEnum.C2S_EQUIP_UPSTAR_STONE] = (s, b) => Compose(s, Serializer.Deserialize<C2SEquipUpStarStone>(b));
+            routes[NetOpcodes_C2SEnum.C2S_EQUIP_RESOLVE] = (s, b) => Resolve(s, Serializer.Deserialize<C2SEquipResolve>(b));
             routes[NetOpcodes_C2SEnum.C2S_ITEM_MERGE_ALL] = (s, b) => ComposeAll(s, Serializer.Deserialize<PBInt>(b).int_value);
         }
 
@@ -107,8 +108,8 @@ namespace GameServer
                     Error(session, ErrorCooling);
                     return;
                 }
-                int quality = Tables.Get("Equip_Quality").Int(Tables.Item.Int(index, "Quality"), "QualityNum");
-                int part = Tables.Get("Equip_Part").Int(Tables.Equip.Int(index, "PartID"), "PartNum");
+                int quality = QualityRate(index);
+                int part = PartRate(index);
                 long gold = (long)Math.Floor(star.Int(level + 1, "Money0") * (part / 10000f) * (quality / 10000f));
                 int costItem = star.Int(level + 1, "CostItem");
                 int costCount = (int)Math.Round(star.Int(level + 1, "CostItemNum") * quality / 10000f);
@@ -247,6 +248,88 @@ namespace GameServer
                 {
                     Error(session, ErrorNoMaterial);
                 }
+            }
+        }
+
+        public static int QualityRate(int index)
+        {
+            return Tables.Get("Equip_Quality").Int(Tables.Item.Int(index, "Quality"), "QualityNum");
+        }
+
+        public static int PartRate(int index)
+        {
+            return Tables.Get("Equip_Part").Int(Tables.Equip.Int(index, "PartID"), "PartNum");
+        }
+
+        /// <summary>
+        /// Each piece in the bag gives its Price plus Money1 of its level's Equip_Upstar row
+        /// times its rates in gold, and the items of its Equip_Resolve row (by quality and use
+        /// level, else the last row); an item of function 518 comes ResolveNum0 times the quality
+        /// rate more.
+        /// </summary>
+        private void Resolve(GameSession session, C2SEquipResolve req)
+        {
+            Role role = session.Role;
+            if (role == null)
+            {
+                return;
+            }
+            lock (role)
+            {
+                Tables resolve = Tables.Get("Equip_Resolve");
+                Tables star = Tables.Get("Equip_Upstar");
+                S2CEquipResolve answer = new S2CEquipResolve();
+                long gold = 0;
+                foreach (PBLong id in req.itemIds)
+                {
+                    S2CInventoryAddItem item = BagArea.FindItem(role, id.long_value);
+                    if (item == null || BagArea.BagOf(item.item_slot) != BagArea.MainBag || !Tables.Equip.Has(item.item_data.item_index))
+                    {
+                        continue;
+                    }
+                    int index = item.item_data.item_index;
+                    int level = StrLevel(item);
+                    int row = resolve.Ids[resolve.Ids.Count - 1];
+                    foreach (int r in resolve.Ids)
+                    {
+                        if (resolve.Int(r, "Quality") == Tables.Item.Int(index, "Quality") && resolve.Int(r, "EquiLvMin") <= Tables.Item.Int(index, "UseLevel") && Tables.Item.Int(index, "UseLevel") <= resolve.Int(r, "EquiLvMax"))
+                        {
+                            row = r;
+                            break;
+                        }
+                    }
+                    BagArea.TakeItem(session, item, 1, true);
+                    gold += (long)Math.Floor(star.Int(level, "Money1") * (QualityRate(index) / 10000f) * (PartRate(index) / 10000f)) + Tables.Item.Int(index, "Price");
+                    for (int i = 0; i < 5; i++)
+                    {
+                        int got = resolve.Int(row, "ResolveItem" + i);
+                        int count = resolve.Int(row, "BaseNum" + i);
+                        if (got == -1 || count == -1)
+                        {
+                            continue;
+                        }
+                        if (Tables.Item.Int(got, "Function") == 518)
+                        {
+                            count += (int)Math.Floor(star.Int(level, "ResolveNum0") * (QualityRate(index) / 10000f));
+                        }
+                        BagArea.GiveItem(session, got, count);
+                        PBAward award = new PBAward();
+                        award.type = 3;
+                        award.param1 = got;
+                        award.param2 = count;
+                        answer.awards.Add(award);
+                    }
+                }
+                if (answer.awards.Count == 0 && gold == 0)
+                {
+                    return;
+                }
+                BagArea.SetMoney(session, role.Money + gold);
+                PBAward money = new PBAward();
+                money.type = 2;
+                money.param1 = gold;
+                answer.awards.Insert(0, money);
+                session.Send(NetOpcodes_S2CEnum.S2C_EQUIP_RESOLVE_RESULT, answer);
             }
         }
     }

@@ -13,6 +13,7 @@ public class EquipJobsTests
     public const int StarRune = 10003;
     public const int GreatStarRune = 10004;
     public const int RuneCombine = 2;
+    public const int StarDust = 10005;
     static readonly int Weapon = InventoryFormula.MakeSlot((int)EInventoryIndicies.EII_Equip, EquipSlot.WEAPON);
 
     static GameRun RunWith(long money, int diamonds, int level, params int[][] items)
@@ -130,5 +131,38 @@ public class EquipJobsTests
         Assert.Equal(1, Client.Inventory.GetMainBag().GetItemCountByItemId(StarRune));
         CClientSendMessage.SendItemCombineOneKey(RuneCombine);
         Player.Pump(() => shown.Contains("Not enough materials."));
+    }
+
+    [Fact]
+    public void ResolvingAPieceGivesItsGoldAndMaterialsAndSaysSo()
+    {
+        using (GameRun run = RunWith(0, 0, 1, new[] { BagJobsTests.IronSword, 1 }))
+        {
+            run.Run(typeof(EquipJobsTests), nameof(ResolveSword), run.ServerListUrl, run.Device);
+        }
+    }
+
+    static void ResolveSword(string url, string device)
+    {
+        Player.EnterNewRole(url, device);
+        List<string> shown = BagJobsTests.Shown();
+        GameObject ui = (GameObject)Object.Instantiate(Resources.Load("Prefab/UI/EquipResolveFunctionUI"));
+        ui.SetActive(false);
+        EquipResolveFunctionUIController screen = ui.AddComponent<EquipResolveFunctionUIController>();
+        screen.GetItemCells = new List<EquipBaseItemCell>();
+        for (int i = 0; i < EquipResolveFunctionUIController.MaxResolveCount; i++)
+        {
+            screen.GetItemCells.Add(ui.transform.Find("Get" + i).gameObject.AddComponent<EquipBaseItemCell>());
+            screen.GetItemCells[i].gameObject.AddComponent<UITexture>();
+        }
+        screen.ResolveCells.gameObject.AddComponent<UITexture>();
+        ui.SetActive(true);
+        screen.SendMessage("EquipSetUIOpenData", BagJobsTests.InBag(0));
+        Assert.Equal("60", screen.MoneyCostLabel.text);
+        screen.SendMessage("OnResolveBtn");
+        Player.Pump(() => Client.ClientRole.money == 60);
+        Assert.Equal(StarDust, BagJobsTests.InBag(0).GetID());
+        Assert.Equal(2, BagJobsTests.InBag(0).m_nQuantity);
+        Player.Pump(() => shown.Exists(t => t.StartsWith("You got:") && t.Contains("Star Dust") && t.Contains("*2")));
     }
 }
