@@ -113,7 +113,7 @@ namespace GameServer
                 long gold = (long)Math.Floor(star.Int(level + 1, "Money0") * (part / 10000f) * (quality / 10000f));
                 int costItem = star.Int(level + 1, "CostItem");
                 int costCount = (int)Math.Round(star.Int(level + 1, "CostItemNum") * quality / 10000f);
-                if (costItem > 0 && BagArea.CountItems(role, costItem) < costCount)
+                if (role.Money >= gold && costItem > 0 && BagArea.CountItems(role, costItem) < costCount)
                 {
                     Error(session, ErrorNoMaterial);
                     return;

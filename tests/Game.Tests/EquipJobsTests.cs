@@ -38,7 +38,7 @@ public class EquipJobsTests
     [Fact]
     public void StrengtheningRaisesTheLevelUntilTheCooldownForbidsAndDiamondsClearIt()
     {
-        using (GameRun run = RunWith(100, 10, 5, new[] { BagJobsTests.IronSword, 1, Weapon }))
+        using (GameRun run = RunWith(100, 10, 5, new[] { BagJobsTests.IronSword, 1, Weapon }, new[] { StarRune, 1 }))
         {
             run.Run(typeof(EquipJobsTests), nameof(StrengthenAndUnfreeze), run.ServerListUrl, run.Device);
         }
@@ -62,6 +62,8 @@ public class EquipJobsTests
         Player.Pump(() => Client.SysCDGroup.GetWaterCup(SystemCD2.equip_str).Forbid);
         Player.Frames(1);
         Assert.Equal(2, sword.Mutable.StrLevel);
+        Assert.Equal(50, Client.ClientRole.money);
+        Assert.Equal(0, Client.Inventory.GetMainBag().GetItemCountByItemId(StarRune));
         Assert.Equal("Clear cooldown", screen.btn.lable.text);
         screen.SendMessage("StrEquipOK");
         UIMessageBoxController box = Object.FindObjectOfType<UIMessageBoxController>();
@@ -164,5 +166,34 @@ public class EquipJobsTests
         Assert.Equal(StarDust, BagJobsTests.InBag(0).GetID());
         Assert.Equal(2, BagJobsTests.InBag(0).m_nQuantity);
         Player.Pump(() => shown.Exists(t => t.StartsWith("You got:") && t.Contains("Star Dust") && t.Contains("*2")));
+    }
+
+    [Fact]
+    public void TheTenTimesUpStarRaisesStarsUntilTheGoldRunsShortAndAFullPieceIsRefused()
+    {
+        using (GameRun run = RunWith(50, 0, 1, new[] { BagJobsTests.IronSword, 1 }, new[] { StarRune, 1 }, new[] { WornCap, 1 }))
+        {
+            run.Run(typeof(EquipJobsTests), nameof(UpStarTenTimes), run.ServerListUrl, run.Device);
+        }
+    }
+
+    static void UpStarTenTimes(string url, string device)
+    {
+        Player.EnterNewRole(url, device);
+        List<string> shown = BagJobsTests.Shown();
+        EquipUpStarFunctionUIController screen = Panel<EquipUpStarFunctionUIController>("Prefab/UI/EquipUpStarFunctionUI");
+        CItem sword = BagJobsTests.InBag(0);
+        screen.SendMessage("EquipSetUIOpenData", sword);
+        Assert.Equal("20", screen.GoldCostCountLabel.text);
+        Assert.Equal("100%", screen.UpStarRateLabel.text);
+        screen.SendMessage("OnTenTimesBtn");
+        Player.Pump(() => shown.Contains("Not enough gold."));
+        Assert.Equal(2, sword.Mutable.StrLevel);
+        Assert.Equal(0, Client.ClientRole.money);
+        Assert.Equal(0, Client.Inventory.GetMainBag().GetItemCountByItemId(StarRune));
+        Assert.Equal("40", screen.GoldCostCountLabel.text);
+        screen.SendMessage("EquipSetUIOpenData", BagJobsTests.InBag(2));
+        screen.SendMessage("OnUpStarBtn");
+        Assert.Contains("This equipment has all its stars.", shown);
     }
 }
