@@ -11,7 +11,7 @@ using Xunit;
 /// </summary>
 public class RoleJobsTests
 {
-    public const int RenameCard = 10003;
+    public const int RenameCard = 10101;
 
     static T Panel<T>(string prefab) where T : Component
     {
