@@ -1,0 +1,253 @@
+// A plain stand-in for the game's servers: gems in the equipment's slots (open a slot, embed, unload) and gem merging, by the shipped gem tables.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using net_protocol;
+using ProtoBuf;
+
+namespace GameServer
+{
+    public partial class Role
+    {
+        //--- the gem slots of the role (-1) and of each mercenary slot
+        public Dictionary<int, PBGem> Gems = new Dictionary<int, PBGem>();
+    }
+
+    /// <summary>
+    /// Each equipment part has SlotsAPart gem slots, all closed at first. Opening slot n takes
+    /// Gem_Open row n + 1's Num of its CostItem from the bag; an open slot takes a gem from the gem
+    /// bag (bag 2), and unloading gives it back. Merging makes count of an ItemCombine DownItemId
+    /// from Num (on the result's row) each of the row's own gem.
+    /// </summary>
+    public class GemArea : RequestArea
+    {
+        //--- error codes, shown by the client as the Texts line of that id
+        public const int ErrorSlotClosed = -107001;
+        public const int ErrorOpenShort = -107002;
+        public const int ErrorMergeShort = -107003;
+
+        public const int GemBag = 2;
+        public const int SlotsAPart = 4;
+        public const int FunctionGem = 507;
+
+        public override void Register(Dictionary<int, Action<GameSession, MemoryStream>> routes)
+        {
+            routes[NetOpcodes_C2SEnum.C2S_GEM_GET] = (s, b) => Get(s);
+            routes[NetOpcodes_C2SEnum.C2S_GEM_MAKE_SLOT] = (s, b) => MakeSlot(s, Serializer.Deserialize<C2SGemMakeSlot>(b));
+            routes[NetOpcodes_C2SEnum.C2S_GEM_EMBED] = (s, b) => Embed(s, Serializer.Deserialize<C2SGemEmbed>(b));
+            routes[NetOpcodes_C2SEnum.C2S_GEM_UNLOAD] = (s, b) => Unload(s, Serializer.Deserialize<C2SGemUnload>(b));
+            routes[NetOpcodes_C2SEnum.C2S_GEM_MERGE] = (s, b) => Merge(s, Serializer.Deserialize<C2SGemMerge>(b));
+        }
+
+        public static PBGem GemsOf(Role role, int mercenarySlot)
+        {
+            PBGem gem;
+            if (!role.Gems.TryGetValue(mercenarySlot, out gem))
+            {
+                gem = new PBGem();
+                gem.mercenary_slot = mercenarySlot;
+                for (int part = 0; part < BagArea.EquipSlotCount; part++)
+                {
+                    PBGemPart gemPart = new PBGemPart();
+                    gemPart.part = part;
+                    for (int i = 0; i < SlotsAPart; i++)
+                    {
+                        PBGemSlot slot = new PBGemSlot();
+                        slot.slot_gem = i;
+                        gemPart.gem_slot.Add(slot);
+                    }
+                    gem.gem_part.Add(gemPart);
+                }
+                role.Gems[mercenarySlot] = gem;
+            }
+            return gem;
+        }
+
+        private static PBGemSlot SlotOf(Role role, int mercenarySlot, int part, int slot)
+        {
+            PBGemPart gemPart = GemsOf(role, mercenarySlot).gem_part.Find(p => p.part == part);
+            return gemPart == null ? null : gemPart.gem_slot.Find(s => s.slot_gem == slot);
+        }
+
+        private static void SendSlot(GameSession session, int opcode, int mercenarySlot, int part, PBGemSlot slot)
+        {
+            S2CGemSlot msg = new S2CGemSlot();
+            msg.mercenary_slot = mercenarySlot;
+            msg.part_id = part;
+            msg.gem_slot = slot.slot_gem;
+            msg.gem_id = slot.gem_id;
+            session.Send(opcode, msg);
+        }
+
+        //--- the gem bag
+
+        public static int CountGems(Role role, int index)
+        {
+            int have = 0;
+            role.Items.FindAll(i => i.item_data.item_index == index && BagArea.BagOf(i.item_slot) == GemBag).ForEach(i => have += i.item_data.quantity);
+            return have;
+        }
+
+        public static void TakeGems(GameSession session, int index, int count)
+        {
+            foreach (S2CInventoryAddItem item in session.Role.Items.FindAll(i => i.item_data.item_index == index && BagArea.BagOf(i.item_slot) == GemBag))
+            {
+                int take = Math.Min(count, item.item_data.quantity);
+                count -= take;
+                if (take > 0)
+                {
+                    BagArea.TakeItem(session, item, take, false);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Onto a stack of the gem below StackSum, else into the gem bag's first free slot; false
+        /// with the bag's full code when there is none.
+        /// </summary>
+        public static bool GiveGem(GameSession session, int index, int count)
+        {
+            Role role = session.Role;
+            S2CInventoryAddItem stack = role.Items.Find(i => i.item_data.item_index == index && BagArea.BagOf(i.item_slot) == GemBag
+                && i.item_data.quantity + count <= BagArea.FixStack(Tables.Item.Int(index, "StackSum")));
+            if (stack != null)
+            {
+                BagArea.SetQuantity(session, stack, stack.item_data.quantity + count);
+                return true;
+            }
+            for (int i = 0; i < role.BagSize; i++)
+            {
+                if (BagArea.ItemAt(role, BagArea.Slot(GemBag, i)) == null)
+                {
+                    S2CInventoryAddItem item = BagArea.NewItem(role, index, count, BagArea.Slot(GemBag, i), string.Empty);
+                    role.Items.Add(item);
+                    session.Send(NetOpcodes_S2CEnum.S2C_INVENTORY_CREATE_ITEM, item);
+                    return true;
+                }
+            }
+            Error(session, BagArea.ErrorBagFull);
+            return false;
+        }
+
+        //--- the requests
+
+        private void Get(GameSession session)
+        {
+            Role role = session.Role;
+            if (role == null)
+            {
+                return;
+            }
+            lock (role)
+            {
+                GemsOf(role, -1);
+                S2CGem msg = new S2CGem();
+                msg.gem.AddRange(role.Gems.Values);
+                session.Send(NetOpcodes_S2CEnum.S2C_GEM_ENTER, msg);
+            }
+        }
+
+        private void MakeSlot(GameSession session, C2SGemMakeSlot req)
+        {
+            Role role = session.Role;
+            if (role == null)
+            {
+                return;
+            }
+            lock (role)
+            {
+                PBGemSlot slot = SlotOf(role, req.mercenary_slot, req.part_id, req.gem_slot);
+                if (slot == null || slot.open != 0)
+                {
+                    return;
+                }
+                Tables open = Tables.Get("Gem_Open");
+                if (!BagArea.TakeItems(session, open.Int(req.gem_slot + 1, "CostItem"), open.Int(req.gem_slot + 1, "Num")))
+                {
+                    Error(session, ErrorOpenShort);
+                    return;
+                }
+                slot.open = 1;
+                SendSlot(session, NetOpcodes_S2CEnum.S2C_GEM_MAKE_SLOT, req.mercenary_slot, req.part_id, slot);
+            }
+        }
+
+        /// <summary>
+        /// Ordinary slots only; a gem already there goes back to the gem bag.
+        /// </summary>
+        private void Embed(GameSession session, C2SGemEmbed req)
+        {
+            Role role = session.Role;
+            if (role == null || req.is_red_equip_gem)
+            {
+                return;
+            }
+            lock (role)
+            {
+                PBGemSlot slot = SlotOf(role, req.mercenary_slot, req.part_id, req.gem_slot);
+                S2CInventoryAddItem gem = BagArea.FindItem(role, req.gem_item_id);
+                if (slot == null || gem == null || BagArea.BagOf(gem.item_slot) != GemBag || Tables.Item.Int(gem.item_data.item_index, "Function") != FunctionGem)
+                {
+                    return;
+                }
+                if (slot.open == 0)
+                {
+                    Error(session, ErrorSlotClosed);
+                    return;
+                }
+                if (slot.gem_id > 0 && !GiveGem(session, slot.gem_id, 1))
+                {
+                    return;
+                }
+                slot.gem_id = gem.item_data.item_index;
+                BagArea.TakeItem(session, gem, 1, false);
+                SendSlot(session, NetOpcodes_S2CEnum.S2C_GEM_EMBED, req.mercenary_slot, req.part_id, slot);
+            }
+        }
+
+        private void Unload(GameSession session, C2SGemUnload req)
+        {
+            Role role = session.Role;
+            if (role == null || req.is_red_equip_gem)
+            {
+                return;
+            }
+            lock (role)
+            {
+                PBGemSlot slot = SlotOf(role, req.mercenary_slot, req.part_id, req.gem_slot);
+                if (slot == null || slot.gem_id <= 0 || !GiveGem(session, slot.gem_id, 1))
+                {
+                    return;
+                }
+                slot.gem_id = 0;
+                SendSlot(session, NetOpcodes_S2CEnum.S2C_GEM_UN_LOAD, req.mercenary_slot, req.part_id, slot);
+            }
+        }
+
+        private void Merge(GameSession session, C2SGemMerge req)
+        {
+            Role role = session.Role;
+            Tables combine = Tables.Get("ItemCombine");
+            int from = combine.Find("DownItemId", req.item_id);
+            if (role == null || from < 0 || req.item_count <= 0)
+            {
+                return;
+            }
+            lock (role)
+            {
+                int need = combine.Int(req.item_id, "Num") * req.item_count;
+                if (CountGems(role, from) < need)
+                {
+                    Error(session, ErrorMergeShort);
+                    return;
+                }
+                TakeGems(session, from, need);
+                GiveGem(session, req.item_id, req.item_count);
+                S2CGemMerge msg = new S2CGemMerge();
+                msg.item_id = req.item_id;
+                msg.item_count = req.item_count;
+                session.Send(NetOpcodes_S2CEnum.S2C_GEM_MERGE, msg);
+            }
+        }
+    }
+}

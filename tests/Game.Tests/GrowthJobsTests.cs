@@ -1,0 +1,141 @@
+using System.Collections.Generic;
+using GameServer;
+using net_protocol;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The growth jobs (G: gems, mercenaries, fairies, wings, ...) through their screens' handlers,
+/// the server stand-in's answers and the client's handlers.
+/// </summary>
+public class GrowthJobsTests
+{
+    public const int Ruby = 60001;
+    public const int FineRuby = 60002;
+    public const int GemDrill = 60101;
+
+    static int GemSlot(int bagSlot)
+    {
+        return InventoryFormula.MakeSlot((int)CContainer.Index.GEM, bagSlot);
+    }
+
+    static int GemsHeld(int index)
+    {
+        return Client.Inventory.GetGemBag().GetItemCountByItemId(index);
+    }
+
+    [Fact]
+    public void AGemSlotOpensWithADrillThenTakesARubyAndGivesItBack()
+    {
+        using (GameRun run = BagJobsTests.RunWith(new[] { GemDrill, 1 }, new[] { Ruby, 4, GemSlot(0) },
+            new[] { BagJobsTests.IronSword, 1, InventoryFormula.MakeSlot((int)EInventoryIndicies.EII_Equip, EquipSlot.WEAPON) }))
+        {
+            run.Run(typeof(GrowthJobsTests), nameof(OpenEmbedUnload), run.ServerListUrl, run.Device);
+        }
+    }
+
+    static void OpenEmbedUnload(string url, string device)
+    {
+        Player.EnterNewRole(url, device);
+        GemRoleUI gems = OpenGemPage();
+        GemEnchaseCell first = gems.m_EnchaseArray[0];
+        Assert.True(first.m_Lock.enabled);
+
+        UICamera.SimulateClick(first.gameObject);
+        Player.Frames(1);
+        Object.FindObjectOfType<UIMessageBoxController>().SendMessage("OnClickOK");
+        Player.Pump(() => !first.m_Lock.enabled);
+        Assert.Null(BagJobsTests.InBag(0));
+
+        // the gem bag opens on the open slot; its gem's tooltip button embeds as GemItemCell.GemInlay
+        UICamera.SimulateClick(first.gameObject);
+        CItem ruby = Client.Inventory.GetGemBag().LookItem(0);
+        CClientSendMessage.SendGemEmbed(Client.GemStoneMgr.CurSelectMerSlot, Client.GemStoneMgr.CurGemSelect.part, Client.GemStoneMgr.LayinIndex, ruby.m_lItemID, Client.GemStoneMgr.IsRedGemEmbed);
+        Player.Pump(() => first.GetItemProto() != null);
+        Assert.Equal(Ruby, first.GetItemProto().GetID());
+        Assert.Equal(3, GemsHeld(Ruby));
+
+        BagJobsTests.TapTooltipButton(first.GetItemProto(), ItemOperCode.E_IOC_GemUnLoad);
+        Player.Pump(() => first.GetItemProto() == null);
+        Assert.Equal(4, GemsHeld(Ruby));
+    }
+
+    [Fact]
+    public void ThreeRubiesMergeIntoAFineRubyAndShortMaterialsAreRefused()
+    {
+        using (GameRun run = BagJobsTests.RunWith(new[] { Ruby, 4, GemSlot(0) }))
+        {
+            run.Run(typeof(GrowthJobsTests), nameof(MergeAndRefuse), run.ServerListUrl, run.Device);
+        }
+    }
+
+    static void MergeAndRefuse(string url, string device)
+    {
+        Player.EnterNewRole(url, device);
+        Singleton<Client>.Instance.DoSomeThingAfterEnterData();
+        Player.Pump(() => Client.GemStoneMgr.GetRightGem(GemEquipType.Role) != null);
+        List<string> shown = BagJobsTests.Shown();
+        new ItemCombineData(CDataMgr.ItemCombine.GetData(Ruby)).GemCheckCost();
+        Player.Pump(() => GemsHeld(FineRuby) == 1);
+        Assert.Equal(1, GemsHeld(Ruby));
+        Assert.Contains("You got Fine Ruby x1.", shown);
+
+        CClientSendMessage.SendGemMerge(FineRuby, 1, 0);
+        Player.Pump(() => shown.Contains(CDataMgr.GetText(GemArea.ErrorMergeShort)));
+        CClientSendMessage.SendGemMakeSlot(-1, EquipSlot.WEAPON, 0);
+        Player.Pump(() => shown.Contains(CDataMgr.GetText(GemArea.ErrorOpenShort)));
+        CClientSendMessage.SendGemEmbed(-1, EquipSlot.WEAPON, 0, Client.Inventory.GetGemBag().LookItem(0).m_lItemID);
+        Player.Pump(() => shown.Contains(CDataMgr.GetText(GemArea.ErrorSlotClosed)));
+        Assert.Equal(1, GemsHeld(Ruby));
+    }
+
+    /// <summary>
+    /// The gem page of the role, as the gem screen shows it once the enter requests have their
+    /// answer: four slot cells and the two red ones, the weapon's part selected.
+    /// </summary>
+    static GemRoleUI OpenGemPage()
+    {
+        Singleton<Client>.Instance.DoSomeThingAfterEnterData();
+        Player.Pump(() => Client.GemStoneMgr.GetRightGem(GemEquipType.Role) != null);
+        GameObject page = Screen("Prefab/UI/GemStone/GemRoleUI");
+        page.transform.parent = Screen("UI Root").AddComponent<UIRoot>().transform;
+        page.SetActive(false);
+        GemRoleUI gems = page.AddComponent<GemRoleUI>();
+        gems.m_EnchaseArray = new GemEnchaseCell[4];
+        for (int i = 0; i < gems.m_EnchaseArray.Length; i++)
+        {
+            gems.m_EnchaseArray[i] = Cell(page, "Slot" + i).AddComponent<GemEnchaseCell>();
+            gems.m_EnchaseArray[i].m_Lock = Child(gems.m_EnchaseArray[i].gameObject, "Lock").AddComponent<UISprite>();
+            gems.m_EnchaseArray[i].index = i;
+        }
+        gems.mRedEquipGemCells = new RedEquipGemCell[] { Cell(page, "Red0").AddComponent<RedEquipGemCell>(), Cell(page, "Red1").AddComponent<RedEquipGemCell>() };
+        page.SetActive(true);
+        Client.DoRefreshGemEquipUI();
+        return gems;
+    }
+
+    /// <summary>
+    /// A screen whose prefab no file holds: a blank object that fills a script's empty fields.
+    /// </summary>
+    static GameObject Screen(string prefab)
+    {
+        return (GameObject)Object.Instantiate(Resources.Load(prefab) as GameObject);
+    }
+
+    /// <summary>
+    /// An item cell's object with the background sprite its OnEnable reads.
+    /// </summary>
+    static GameObject Cell(GameObject parent, string name)
+    {
+        GameObject cell = Child(parent, name);
+        Child(cell, "Background").AddComponent<UISprite>();
+        return cell;
+    }
+
+    static GameObject Child(GameObject parent, string name)
+    {
+        GameObject child = new GameObject(name);
+        child.transform.parent = parent.transform;
+        return child;
+    }
+}
