@@ -13,6 +13,9 @@ public class GrowthJobsTests
     public const int Ruby = 60001;
     public const int FineRuby = 60002;
     public const int GemDrill = 60101;
+    public const int LinasContract = 60201;
+    public const int Lina = 2001;
+    public const int Bran = 2002;
 
     static int GemSlot(int bagSlot)
     {
@@ -87,6 +90,71 @@ public class GrowthJobsTests
         CClientSendMessage.SendGemEmbed(-1, EquipSlot.WEAPON, 0, Client.Inventory.GetGemBag().LookItem(0).m_lItemID);
         Player.Pump(() => shown.Contains(CDataMgr.GetText(GemArea.ErrorSlotClosed)));
         Assert.Equal(1, GemsHeld(Ruby));
+    }
+
+    [Fact]
+    public void ATavernMercenaryJoinsForHisContractAndHisCellShowsHimRecruited()
+    {
+        using (GameRun run = BagJobsTests.RunWith(new[] { LinasContract, 1 }))
+        {
+            run.Run(typeof(GrowthJobsTests), nameof(RecruitLina), run.ServerListUrl, run.Device);
+        }
+    }
+
+    static void RecruitLina(string url, string device)
+    {
+        Player.EnterNewRole(url, device);
+        MercenaryClubCell lina = TavernCell(1, Lina);
+        Assert.True(lina.RecruitBtn.activeSelf);
+        Assert.True(lina.RecruitCondition.activeSelf);
+
+        lina.SendMessage("OnRecruit");
+        Player.Pump(() => Client.MercenaryMgr.MercenaryList.Count == 1);
+        Assert.Equal(Lina, Client.MercenaryMgr.MercenaryList[0].MercenaryID);
+        Player.Pump(() => !lina.RecruitBtn.activeSelf);
+        Assert.True(lina.Recruit.enabled);
+        Assert.Null(BagJobsTests.InBag(0));
+    }
+
+    [Fact]
+    public void AMercenaryJoinsOnceAndNotWithoutHisContract()
+    {
+        using (GameRun run = BagJobsTests.RunWith(new[] { LinasContract, 2 }))
+        {
+            run.Run(typeof(GrowthJobsTests), nameof(RecruitTwiceAndWithout), run.ServerListUrl, run.Device);
+        }
+    }
+
+    static void RecruitTwiceAndWithout(string url, string device)
+    {
+        Player.EnterNewRole(url, device);
+        List<string> shown = BagJobsTests.Shown();
+        TavernCell(1, Lina).SendMessage("OnRecruit");
+        Player.Pump(() => Client.MercenaryMgr.MercenaryList.Count == 1);
+        TavernCell(1, Lina).SendMessage("OnRecruit");
+        Player.Pump(() => shown.Contains(CDataMgr.GetText(MercenaryArea.ErrorRecruited)));
+        TavernCell(2, Bran).SendMessage("OnRecruit");
+        Player.Pump(() => shown.Contains(CDataMgr.GetText(MercenaryArea.ErrorRecruitCost)));
+        Assert.Single(Client.MercenaryMgr.MercenaryList);
+        Assert.Equal(1, BagJobsTests.InBag(0).m_nQuantity);
+    }
+
+    /// <summary>
+    /// A tavern cell as MercenaryClubUI makes it for a Mercenary_Tavern row (its skill rings
+    /// left out), started.
+    /// </summary>
+    static MercenaryClubCell TavernCell(int type, int mercenaryId)
+    {
+        GameObject obj = Screen("Prefab/UI/MercenaryClubCell");
+        obj.SetActive(false);
+        MercenaryClubCell cell = obj.AddComponent<MercenaryClubCell>();
+        cell.MercenaryTypeID = type;
+        cell.MercenaryID = mercenaryId;
+        cell.Circles = new UISprite[0];
+        cell.Texes = new UITexture[0];
+        obj.SetActive(true);
+        Player.Frames(1);
+        return cell;
     }
 
     /// <summary>
