@@ -124,7 +124,7 @@ namespace GameServer
             return msg;
         }
 
-        public static PBGangMember Message(Gang gang, GangMember member)
+        public static PBGangMember Message(ServerState state, Gang gang, GangMember member)
         {
             PBGangMember msg = new PBGangMember();
             msg.gang_id = gang == null ? 0 : gang.Id;
@@ -134,13 +134,13 @@ namespace GameServer
             msg.member_role_id = member.Role.RoleId;
             msg.member_role_name = member.Role.Name;
             msg.member_level = member.Role.Level;
-            msg.online = Online(member.Role) ? 1 : 0;
+            msg.online = state.SessionOf(member.Role) != null ? 1 : 0;
             return msg;
         }
 
-        public static PBGangMember Applicant(Gang gang, Role role)
+        public static PBGangMember Applicant(ServerState state, Gang gang, Role role)
         {
-            return Message(gang, new GangMember(role, PositionMember));
+            return Message(state, gang, new GangMember(role, PositionMember));
         }
 
         public static int MemberCap(int level)
@@ -148,47 +148,12 @@ namespace GameServer
             return Tables.Get("Union").Int(level, "Member");
         }
 
-        //--- who hears what
-
-        /// <summary>
-        /// The session a role last sent a request on, while it is still open.
-        /// </summary>
-        public static bool Online(Role role)
-        {
-            return role.LastSession != null && role.LastSession.Role == role;
-        }
-
-        public static void SendTo<T>(Role role, int msgID, T msg)
-        {
-            GameSession session = role.LastSession;
-            if (session == null || session.Role != role)
-            {
-                return;
-            }
-            try
-            {
-                session.Send(msgID, msg);
-            }
-            catch (Exception)
-            {
-                role.LastSession = null;
-            }
-        }
-
-        public static void SendToGang<T>(Gang gang, int msgID, T msg)
-        {
-            foreach (GangMember member in gang.Members.ToArray())
-            {
-                SendTo(member.Role, msgID, msg);
-            }
-        }
-
-        static void DayCount(Role role, DayCountEnum type, int count)
+        void DayCount(Role role, DayCountEnum type, int count)
         {
             PBDayCount dc = new PBDayCount();
             dc.type = (int)type;
             dc.count = count;
-            SendTo(role, NetOpcodes_S2CEnum.S2C_DAY_COUNT_UPDATE, dc);
+            State.SendTo(role, NetOpcodes_S2CEnum.S2C_DAY_COUNT_UPDATE, dc);
         }
 
         /// <summary>
@@ -204,7 +169,7 @@ namespace GameServer
             {
                 return false;
             }
-            role.LastSession = session;
+            State.SetOnline(role, session);
             gang = State.GangOf(role);
             me = gang == null ? null : gang.Find(role.RoleId);
             return true;
@@ -357,7 +322,7 @@ namespace GameServer
                 {
                     foreach (GangMember member in target.Members)
                     {
-                        resp.member.Add(Message(target, member));
+                        resp.member.Add(Message(State, target, member));
                     }
                 }
                 session.Send(NetOpcodes_S2CEnum.S2C_GANG_MEMBER_LIST, resp);
@@ -376,7 +341,7 @@ namespace GameServer
                 S2CGangMemberList resp = new S2CGangMemberList();
                 foreach (Role applicant in gang.Applicants)
                 {
-                    resp.member.Add(Applicant(gang, applicant));
+                    resp.member.Add(Applicant(State, gang, applicant));
                 }
                 session.Send(NetOpcodes_S2CEnum.S2C_GANG_APPLY_LIST, resp);
             }
@@ -428,7 +393,7 @@ namespace GameServer
                 {
                     if (member.Position >= PositionAssistant)
                     {
-                        SendTo(member.Role, NetOpcodes_S2CEnum.S2C_GANG_REJECT, resp);
+                        State.SendTo(member.Role, NetOpcodes_S2CEnum.S2C_GANG_REJECT, resp);
                     }
                 }
             }
@@ -454,7 +419,7 @@ namespace GameServer
                     return;
                 }
                 target.Position = req.position;
-                SendToGang(gang, NetOpcodes_S2CEnum.S2C_GANG_APPOINT, Message(gang, target));
+                State.SendToGang(gang, NetOpcodes_S2CEnum.S2C_GANG_APPOINT, Message(State, gang, target));
             }
         }
 
@@ -478,7 +443,7 @@ namespace GameServer
                 }
                 PBLong resp = new PBLong();
                 resp.long_value = roleId;
-                SendToGang(gang, NetOpcodes_S2CEnum.S2C_GANG_DISMISS, resp);
+                State.SendToGang(gang, NetOpcodes_S2CEnum.S2C_GANG_DISMISS, resp);
                 gang.Members.Remove(target);
             }
         }
@@ -504,7 +469,7 @@ namespace GameServer
                 resp.curr_leader_id = target.Role.RoleId;
                 resp.curr_leader_name = target.Role.Name;
                 resp.ex_leader_id = role.RoleId;
-                SendToGang(gang, NetOpcodes_S2CEnum.S2C_CHANGE_GANG_LEADER_SUCCESS, resp);
+                State.SendToGang(gang, NetOpcodes_S2CEnum.S2C_CHANGE_GANG_LEADER_SUCCESS, resp);
             }
         }
 
@@ -520,7 +485,7 @@ namespace GameServer
                 gang.Intro = intro;
                 PBString resp = new PBString();
                 resp.str_value = intro;
-                SendToGang(gang, NetOpcodes_S2CEnum.S2C_GANG_CHANGE_INTRO, resp);
+                State.SendToGang(gang, NetOpcodes_S2CEnum.S2C_GANG_CHANGE_INTRO, resp);
             }
         }
 
@@ -551,7 +516,7 @@ namespace GameServer
                 }
                 gang.Exp -= need;
                 gang.Level++;
-                SendToGang(gang, NetOpcodes_S2CEnum.S2C_GANG_LEVEL_UP, Message(gang));
+                State.SendToGang(gang, NetOpcodes_S2CEnum.S2C_GANG_LEVEL_UP, Message(gang));
             }
         }
 
@@ -567,7 +532,7 @@ namespace GameServer
                 State.Gangs.Remove(gang);
                 foreach (GangMember member in gang.Members)
                 {
-                    SendTo(member.Role, NetOpcodes_S2CEnum.S2C_GANG_DISBAND, new PBInt());
+                    State.SendTo(member.Role, NetOpcodes_S2CEnum.S2C_GANG_DISBAND, new PBInt());
                 }
             }
         }
@@ -596,7 +561,7 @@ namespace GameServer
                 }
                 PBLong resp = new PBLong();
                 resp.long_value = role.RoleId;
-                SendToGang(gang, NetOpcodes_S2CEnum.S2C_GANG_QUIT, resp);
+                State.SendToGang(gang, NetOpcodes_S2CEnum.S2C_GANG_QUIT, resp);
                 gang.Members.Remove(me);
             }
         }
@@ -673,7 +638,7 @@ namespace GameServer
                 resp.gang_exp = gang.Exp;
                 resp.member_contribute = me.Contribution;
                 resp.member_contribute_aggregate = me.ContributionAggregate;
-                SendToGang(gang, NetOpcodes_S2CEnum.S2C_GANG_DONATE, resp);
+                State.SendToGang(gang, NetOpcodes_S2CEnum.S2C_GANG_DONATE, resp);
             }
         }
 
@@ -732,7 +697,7 @@ namespace GameServer
                 pray.gang_id = gang.Id;
                 pray.addTime = (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
                 gang.PrayLog.Insert(0, pray);
-                SendToGang(gang, NetOpcodes_S2CEnum.S2C_GANG_PRAY, pray);
+                State.SendToGang(gang, NetOpcodes_S2CEnum.S2C_GANG_PRAY, pray);
             }
         }
 
@@ -826,7 +791,7 @@ namespace GameServer
                 S2CGangBuildingUpgrade resp = new S2CGangBuildingUpgrade();
                 resp.building = Building(gang, category);
                 resp.gang_exp = gang.Exp;
-                SendToGang(gang, NetOpcodes_S2CEnum.S2C_GANG_BUILDING_UPGRADE, resp);
+                State.SendToGang(gang, NetOpcodes_S2CEnum.S2C_GANG_BUILDING_UPGRADE, resp);
             }
         }
 
@@ -883,7 +848,7 @@ namespace GameServer
                 attr.role_id = role.RoleId;
                 attr.contribution = me.Contribution;
                 attr.contribution_aggregate = me.ContributionAggregate;
-                SendToGang(gang, NetOpcodes_S2CEnum.S2C_GANG_CON_LOSE, attr);
+                State.SendToGang(gang, NetOpcodes_S2CEnum.S2C_GANG_CON_LOSE, attr);
                 Skill resp = new Skill();
                 resp.skill_id = skillId;
                 resp.level = level + 1;
@@ -956,7 +921,7 @@ namespace GameServer
                 gang.BossId = boss;
                 gang.BossCaller = role.Name;
                 gang.BossCalls[sceneId] = times + 1;
-                SendToGang(gang, NetOpcodes_S2CEnum.S2C_GANG_BOSS_OPEN, BossStatus(gang, 1));
+                State.SendToGang(gang, NetOpcodes_S2CEnum.S2C_GANG_BOSS_OPEN, BossStatus(gang, 1));
             }
         }
     }
@@ -1005,7 +970,6 @@ namespace GameServer
 
     public partial class Role
     {
-        public GameSession LastSession;
         public bool PrayedToday;
         //--- donation type -> times today
         public Dictionary<int, int> GangDonates = new Dictionary<int, int>();
@@ -1024,6 +988,14 @@ namespace GameServer
             lock (GangLock)
             {
                 return Gangs.Find(g => g.Id == gangId);
+            }
+        }
+
+        public void SendToGang<T>(Gang gang, int msgID, T msg)
+        {
+            foreach (GangMember member in gang.Members.ToArray())
+            {
+                SendTo(member.Role, msgID, msg);
             }
         }
 
@@ -1065,8 +1037,8 @@ namespace GameServer
                 {
                     gang.Applicants.Add(role);
                 }
-                PBGangMember applicant = GangArea.Applicant(gang, role);
-                GangArea.SendTo(role, NetOpcodes_S2CEnum.S2C_GANG_APPLY, applicant);
+                PBGangMember applicant = GangArea.Applicant(this, gang, role);
+                SendTo(role, NetOpcodes_S2CEnum.S2C_GANG_APPLY, applicant);
                 if (gang.AutoApprove && role.Level >= gang.MinLevel && gang.Members.Count < GangArea.MemberCap(gang.Level))
                 {
                     GangJoin(gang, role);
@@ -1076,7 +1048,7 @@ namespace GameServer
                 {
                     if (member.Position >= GangArea.PositionAssistant)
                     {
-                        GangArea.SendTo(member.Role, NetOpcodes_S2CEnum.S2C_GANG_APPLY, applicant);
+                        SendTo(member.Role, NetOpcodes_S2CEnum.S2C_GANG_APPLY, applicant);
                     }
                 }
             }
@@ -1095,7 +1067,7 @@ namespace GameServer
                 }
                 GangMember member = new GangMember(role, GangArea.PositionMember);
                 gang.Members.Add(member);
-                GangArea.SendToGang(gang, NetOpcodes_S2CEnum.S2C_GANG_APPROVE, GangArea.Message(gang, member));
+                SendToGang(gang, NetOpcodes_S2CEnum.S2C_GANG_APPROVE, GangArea.Message(this, gang, member));
             }
         }
 

@@ -136,7 +136,7 @@ namespace GameServer
             {
                 return;
             }
-            role.LastSession = session;
+            State.SetOnline(role, session);
             lock (State.PvpLock)
             {
                 if (State.RoomOf(role) != null)
@@ -166,7 +166,7 @@ namespace GameServer
             {
                 return;
             }
-            role.LastSession = session;
+            State.SetOnline(role, session);
             lock (State.PvpLock)
             {
                 PvpRoom room = State.Rooms.Find(r => r.Id == req.room_id);
@@ -212,7 +212,7 @@ namespace GameServer
                 resp.long_value = role.RoleId;
                 foreach (PvpRoomSeat player in room.Players.ToArray())
                 {
-                    GangArea.SendTo(player.Role, NetOpcodes_S2CEnum.S2C_PVP_PLAYER_READYED, resp);
+                    State.SendTo(player.Role, NetOpcodes_S2CEnum.S2C_PVP_PLAYER_READYED, resp);
                 }
             }
         }
@@ -243,12 +243,12 @@ namespace GameServer
                 session.Send(NetOpcodes_S2CEnum.S2C_PVP_ROOM_OUTED, resp);
                 foreach (PvpRoomSeat player in room.Players.ToArray())
                 {
-                    GangArea.SendTo(player.Role, NetOpcodes_S2CEnum.S2C_PVP_ROOM_OUTED, resp);
+                    State.SendTo(player.Role, NetOpcodes_S2CEnum.S2C_PVP_ROOM_OUTED, resp);
                 }
             }
         }
 
-        static void SendPlayers(PvpRoom room)
+        void SendPlayers(PvpRoom room)
         {
             S2CRoomPlayers resp = new S2CRoomPlayers();
             foreach (PvpRoomSeat player in room.Players)
@@ -262,7 +262,7 @@ namespace GameServer
             }
             foreach (PvpRoomSeat player in room.Players.ToArray())
             {
-                GangArea.SendTo(player.Role, NetOpcodes_S2CEnum.S2C_PVP_ROOM_PLAYERS, resp);
+                State.SendTo(player.Role, NetOpcodes_S2CEnum.S2C_PVP_ROOM_PLAYERS, resp);
             }
         }
 

@@ -337,12 +337,32 @@ namespace GameServer
             }
         }
 
+        /// <summary>
+        /// The session the role last sent a request on, while it still plays that role; else null.
+        /// </summary>
         public GameSession SessionOf(Role role)
         {
             lock (m_Lock)
             {
                 GameSession session;
-                return m_OnlineSessions.TryGetValue(role.RoleId, out session) ? session : null;
+                return m_OnlineSessions.TryGetValue(role.RoleId, out session) && session.Role == role ? session : null;
+            }
+        }
+
+        public void SendTo<T>(Role role, int msgID, T msg)
+        {
+            GameSession session = SessionOf(role);
+            if (session == null)
+            {
+                return;
+            }
+            try
+            {
+                session.Send(msgID, msg);
+            }
+            catch (Exception)
+            {
+                SetOffline(session);
             }
         }
 
@@ -400,7 +420,7 @@ namespace GameServer
                 friend.level = other.Level;
                 friend.occupation = other.Occupation;
                 friend.upgraded_occupation = -1;
-                friend.is_online = m_OnlineSessions.ContainsKey(other.RoleId) ? 1 : 0;
+                friend.is_online = SessionOf(other) != null ? 1 : 0;
                 friend.is_send = viewer.StaminaSentTo.Contains(other.RoleId) ? 0 : 1;
                 return friend;
             }
