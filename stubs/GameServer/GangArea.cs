@@ -26,11 +26,14 @@ namespace GameServer
         public const int ErrorDonateTimes = -101009;
         public const int ErrorPrayed = -101010;
         public const int ErrorBuildingLevel = -101011;
+        public const int ErrorSoldOut = -101012;
 
         public const int PositionMember = 0;
         public const int PositionAssistant = 8;
         public const int PositionLeader = 9;
         public const int PageSize = 10;
+        //--- diamonds a refresh of the gang shop costs (the client's CPlayerConfig.GemBusinessRefreshNum)
+        public const int ShopRefreshDiamonds = 10;
         const string NameTail = "$@concat@$";
 
         public override void Register(Dictionary<int, Action<GameSession, MemoryStream>> routes)
@@ -61,6 +64,9 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_GANG_BUILD_UPGRADE_SKILL] = (s, b) => UpgradeSkill(s, Serializer.Deserialize<PBInt>(b).int_value);
             routes[NetOpcodes_C2SEnum.C2S_GANG_BOSS_OPEN] = (s, b) => BossOpen(s);
             routes[NetOpcodes_C2SEnum.C2S_GANG_BOSS_CALL] = (s, b) => BossCall(s, Serializer.Deserialize<PBInt>(b).int_value);
+            routes[NetOpcodes_C2SEnum.C2S_GANG_SHOP_DATA_GET] = (s, b) => Shop(s, false);
+            routes[NetOpcodes_C2SEnum.C2S_GANG_SHOP_DIAMOND_FLUSH] = (s, b) => Shop(s, true);
+            routes[NetOpcodes_C2SEnum.C2S_GANG_SHOP_CHARGE] = (s, b) => ShopBuy(s, Serializer.Deserialize<PBInt>(b).int_value);
         }
 
         public override void FillEnter(Role role, S2CEnterData data)
@@ -856,6 +862,98 @@ namespace GameServer
             }
         }
 
+        //--- J06: the gang shop
+
+        /// <summary>
+        /// A member's own stock: one of each item the item table prices in contribution (Expend_1),
+        /// in slots from 1; a diamond refresh restocks what was bought.
+        /// </summary>
+        void Shop(GameSession session, bool refresh)
+        {
+            lock (State.GangLock)
+            {
+                Role role; Gang gang; GangMember me;
+                if (!Caller(session, out role, out gang, out me))
+                {
+                    return;
+                }
+                if (gang == null)
+                {
+                    Error(session, ErrorNoGang);
+                    return;
+                }
+                if (refresh && !BagArea.PayDiamond(session, ShopRefreshDiamonds))
+                {
+                    return;
+                }
+                if (refresh || role.GangShop.Count == 0)
+                {
+                    role.GangShop.Clear();
+                    foreach (int id in Tables.Item.Ids)
+                    {
+                        if (Tables.Item.Int(id, "Expend_1") > 0)
+                        {
+                            PBGangShopItem item = new PBGangShopItem();
+                            item.shop_pos = role.GangShop.Count + 1;
+                            item.item_id = id;
+                            item.amount = 1;
+                            role.GangShop.Add(item);
+                        }
+                    }
+                }
+                S2CGangShopItemList resp = new S2CGangShopItemList();
+                resp.item.AddRange(role.GangShop);
+                session.Send(NetOpcodes_S2CEnum.S2C_GANG_SHOP_DATA_GET, resp);
+            }
+        }
+
+        /// <summary>
+        /// The request names the item (the tooltip's buy button sends its id); the answer names
+        /// its slot.
+        /// </summary>
+        void ShopBuy(GameSession session, int itemId)
+        {
+            lock (State.GangLock)
+            {
+                Role role; Gang gang; GangMember me;
+                if (!Caller(session, out role, out gang, out me))
+                {
+                    return;
+                }
+                if (gang == null)
+                {
+                    Error(session, ErrorNoGang);
+                    return;
+                }
+                PBGangShopItem item = role.GangShop.Find(i => i.item_id == itemId && i.chargeTime == 0);
+                if (item == null)
+                {
+                    Error(session, ErrorSoldOut);
+                    return;
+                }
+                int cost = Tables.Item.Int(itemId, "Expend_1");
+                if (me.Contribution < cost)
+                {
+                    Error(session, ErrorContribution);
+                    return;
+                }
+                if (!BagArea.GiveItem(session, itemId, item.amount))
+                {
+                    return;
+                }
+                me.Contribution -= cost;
+                item.chargeTime = 1;
+                S2CGangMemberAttr attr = new S2CGangMemberAttr();
+                attr.role_id = role.RoleId;
+                attr.contribution = me.Contribution;
+                attr.contribution_aggregate = me.ContributionAggregate;
+                State.SendToGang(gang, NetOpcodes_S2CEnum.S2C_GANG_CON_LOSE, attr);
+                PBInt resp = new PBInt();
+                resp.int_value = item.shop_pos;
+                session.Send(NetOpcodes_S2CEnum.S2C_GANG_SHOP_CHARGE, resp);
+            }
+        }
+
         //--- J07: the gang boss
 
         /// <summary>
@@ -975,6 +1073,7 @@ namespace GameServer
         public Dictionary<int, int> GangDonates = new Dictionary<int, int>();
         //--- gang skill -> level
         public Dictionary<int, int> GangSkills = new Dictionary<int, int>();
+        public List<PBGangShopItem> GangShop = new List<PBGangShopItem>();
     }
 
     public partial class ServerState

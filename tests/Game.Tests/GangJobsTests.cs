@@ -195,6 +195,52 @@ public class GangJobsTests
         Assert.NotNull(Object.FindObjectOfType<UIMessageBoxController>());
     }
 
+    [Fact]
+    public void AMemberBuysFromTheGangShopWithContributionAndRestocksItWithDiamonds()
+    {
+        using (GameRun run = new GameRun())
+        {
+            run.Run(typeof(GangJobsTests), nameof(GangShop), run.ServerListUrl, run.Device, run.Server.State);
+        }
+    }
+
+    static void GangShop(string url, string device, ServerState state)
+    {
+        Player.EnterNewRole(url, device);
+        List<string> tips = Tips();
+        GangSenceController gang = OpenGangScene();
+        Player.Pump(() => gang.GangMgr.GangListInited);
+        Found(gang, "Wolves");
+        GemBusinessUI shop = Screen("GemBusinessUI").AddComponent<GemBusinessUI>();
+        shop.m_ShopCellPrefab = Screen("GangShopItemCell");
+        shop.m_ShopCellPrefab.AddComponent<GangShopItemCell>();
+        Player.Pump(() => shop.GetComponentsInChildren<GangShopItemCell>().Length == 1);
+        GangShopItemCell cell = shop.GetComponentsInChildren<GangShopItemCell>()[0];
+        Assert.Equal("20", cell.m_ItemExpend.text);
+
+        // the cell's tooltip and its buy button
+        CItemProto item = null;
+        Singleton<Client>.Instance.ShopItemToolTips += (i, position, offset) => item = i;
+        cell.OnClick();
+        ItemOperator.UseOrder(item, (int)ItemOperCode.E_IOC_CONTRIBUTEBUY);
+        Player.Pump(() => tips.Contains(CDataMgr.GetText(GangArea.ErrorContribution)));
+
+        state.GangOf(state.FindRoleById(Client.ClientRole.role_id)).Members[0].Contribution = 25;
+        ItemOperator.UseOrder(item, (int)ItemOperCode.E_IOC_CONTRIBUTEBUY);
+        Player.Pump(() => cell.m_ItemExpend.text == CDataMgr.GetText(3039));
+        Assert.Equal(5, gang.GangMgr.Me.gang_contribution);
+        Assert.Equal(1, Client.Inventory.GetMainBag().GetItemCountByItemId(10001));
+
+        // a refresh is paid in diamonds and restocks the shop
+        CClientSendMessage.SendRefreshGangShop();
+        Player.Pump(() => tips.Contains(CDataMgr.GetText(BagArea.ErrorNoDiamond)));
+        state.FindRoleById(Client.ClientRole.role_id).Diamond = 10;
+        CClientSendMessage.SendRefreshGangShop();
+        Player.Pump(() => Client.GangShopList[0].chargeTime == 0);
+        cell = shop.GetComponentsInChildren<GangShopItemCell>()[0];
+        Assert.Equal("20", cell.m_ItemExpend.text);
+    }
+
     /// <summary>
     /// The gang scene's controller with its panels, started: it asks whether the role has a gang.
     /// </summary>
