@@ -19,6 +19,12 @@ namespace GameServer
         public const int ErrorInRoom = -102003;
         public const int ErrorRoomFull = -102004;
         public const int ErrorNoRoom = -102005;
+        public const int ErrorNoHonor = -102006;
+        public const int ErrorSoldOut = -102007;
+
+        //--- seconds a stock of the honor shop lasts
+        public const int HonorShopSeconds = 2 * 3600;
+        public const int FlushByTime = 1;
 
         //--- rooms a page of the room list
         public const int RoomsAPage = 8;
@@ -39,10 +45,14 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_ROOM_OUT_ROOM] = (s, b) => OutRoom(s);
             routes[NetOpcodes_C2SEnum.C2S_ROOM_PVP_ENTER_MATCH] = (s, b) => EnterQueue(s, PvpQueue.Zszz, NetOpcodes_S2CEnum.S2C_ENTER_PVP_ZSZZ);
             routes[NetOpcodes_C2SEnum.C2S_ROOM_PVP_QUIT_MATCH] = (s, b) => QuitQueue(s, PvpQueue.Zszz, NetOpcodes_S2CEnum.S2C_QUIT_PVP_ZSZZ);
+            routes[NetOpcodes_C2SEnum.C2S_HONOR_SHOP_DATA_GET] = (s, b) => HonorShop(s);
+            routes[NetOpcodes_C2SEnum.C2S_HONOR_SHOP_FLUSH] = (s, b) => HonorShopFlush(s, Serializer.Deserialize<PBInt>(b).int_value);
+            routes[NetOpcodes_C2SEnum.C2S_HONOR_SHOP_CHARGE] = (s, b) => HonorShopBuy(s, Serializer.Deserialize<PBInt>(b).int_value);
         }
 
         public override void FillEnter(Role role, S2CEnterData data)
         {
+            data.role_attr.honor = role.Honor;
             data.arena_count = ArenaFights - role.ArenaFought;
             PBDayCount dc = new PBDayCount();
             dc.type = (int)DayCountEnum.DC_ARENA;
@@ -304,6 +314,115 @@ namespace GameServer
             session.SendEmpty(answer);
         }
 
+        //--- K07: the honor shop
+
+        /// <summary>
+        /// A role's own stock: one of each item the item table prices (Expend_1, its honor icon), in
+        /// slots from 0, lasting HonorShopSeconds.
+        /// </summary>
+        static void Restock(Role role)
+        {
+            role.HonorShop.Clear();
+            foreach (int id in Tables.Item.Ids)
+            {
+                if (Tables.Item.Int(id, "Expend_1") > 0)
+                {
+                    PBHonorShopItem item = new PBHonorShopItem();
+                    item.pos = role.HonorShop.Count;
+                    item.item_id = id;
+                    item.item_num = 1;
+                    item.price = Tables.Item.Int(id, "Expend_1");
+                    role.HonorShop.Add(item);
+                }
+            }
+            role.HonorShopUntil = DateTime.UtcNow.AddSeconds(HonorShopSeconds);
+        }
+
+        static S2CHonorShopItemList HonorShopList(Role role)
+        {
+            S2CHonorShopItemList resp = new S2CHonorShopItemList();
+            resp.item.AddRange(role.HonorShop);
+            resp.remain_time = (int)Math.Ceiling((role.HonorShopUntil - DateTime.UtcNow).TotalSeconds);
+            return resp;
+        }
+
+        void HonorShop(GameSession session)
+        {
+            Role role = session.Role;
+            if (role == null)
+            {
+                return;
+            }
+            lock (State.PvpLock)
+            {
+                if (role.HonorShop.Count == 0)
+                {
+                    Restock(role);
+                }
+                session.Send(NetOpcodes_S2CEnum.S2C_GET_HONOR_SHOP_DATA, HonorShopList(role));
+            }
+        }
+
+        /// <summary>
+        /// A stock whose time is up is renewed free; one asked for early costs the proof item of
+        /// GameConfig 98 when held, else that item's Expend_2 in diamonds.
+        /// </summary>
+        void HonorShopFlush(GameSession session, int type)
+        {
+            Role role = session.Role;
+            if (role == null)
+            {
+                return;
+            }
+            lock (State.PvpLock)
+            {
+                if (type != FlushByTime || DateTime.UtcNow < role.HonorShopUntil)
+                {
+                    int proof = Tables.GameConfig.Int(98, "Param");
+                    if (!BagArea.TakeItems(session, proof, 1) && !BagArea.PayDiamond(session, Tables.Item.Int(proof, "Expend_2")))
+                    {
+                        return;
+                    }
+                }
+                Restock(role);
+                session.Send(NetOpcodes_S2CEnum.S2C_FLUSH_HONOR_SHOP, HonorShopList(role));
+            }
+        }
+
+        void HonorShopBuy(GameSession session, int pos)
+        {
+            Role role = session.Role;
+            if (role == null)
+            {
+                return;
+            }
+            lock (State.PvpLock)
+            {
+                PBHonorShopItem item = role.HonorShop.Find(i => i.pos == pos && i.chargeTime == 0);
+                if (item == null)
+                {
+                    Error(session, ErrorSoldOut);
+                    return;
+                }
+                if (role.Honor < item.price)
+                {
+                    Error(session, ErrorNoHonor);
+                    return;
+                }
+                if (!BagArea.GiveItem(session, item.item_id, item.item_num))
+                {
+                    return;
+                }
+                role.Honor -= item.price;
+                item.chargeTime = 1;
+                PBLong honor = new PBLong();
+                honor.long_value = role.Honor;
+                session.Send(NetOpcodes_S2CEnum.S2C_ROLE_HONOR, honor);
+                PBInt resp = new PBInt();
+                resp.int_value = pos;
+                session.Send(NetOpcodes_S2CEnum.S2C_HONOR_SHOP_CHARGE, resp);
+            }
+        }
     }
 
     public class PvpRoom
@@ -352,6 +471,9 @@ namespace GameServer
         public int ArenaFought;
         public List<PBArenaRecord> ArenaRecords = new List<PBArenaRecord>();
         public PvpQueue Queue;
+        public int Honor;
+        public List<PBHonorShopItem> HonorShop = new List<PBHonorShopItem>();
+        public DateTime HonorShopUntil;
     }
 
     public partial class ServerState

@@ -115,4 +115,45 @@ public class PvpJobsTests
         CClientSendMessage.SendPvpOutRoom();
         Player.Pump(() => outed == Client.ClientRole.role_id);
     }
+
+    [Fact]
+    public void HonorBuysAnItemOfTheHonorShopAndAHeldProofRestocksIt()
+    {
+        using (GameRun run = new GameRun())
+        {
+            run.Server.State.NewRoleItems.Add(new int[] { 10002, 1 });
+            run.Run(typeof(PvpJobsTests), nameof(HonorShop), run.ServerListUrl, run.Device, run.Server.State);
+        }
+    }
+
+    static void HonorShop(string url, string device, ServerState state)
+    {
+        Player.EnterNewRole(url, device);
+        state.FindRoleById(Client.ClientRole.role_id).Honor = 30;
+        CClientSendMessage.SendEnter(Client.ClientRole.role_id);
+        Player.Pump(() => Client.ClientRole.honor == 30);
+
+        ((GameObject)Object.Instantiate(Resources.Load("UI Root"))).AddComponent<UIRoot>();
+        PVPHonorShop shop = ((GameObject)Object.Instantiate(Resources.Load("PVPHonorShop"))).AddComponent<PVPHonorShop>();
+        HonorShopCell cell = ((GameObject)Object.Instantiate(Resources.Load("HonorShopCell"))).AddComponent<HonorShopCell>();
+        cell.transform.parent = shop.transform;
+        shop.items = new HonorShopCell[] { cell };
+        Player.Pump(() => cell.costLbl.text == "20");
+        Assert.Equal("Honor: 30", shop.m_HonorCountLbl.text);
+        Assert.Equal("Proofs held: 1", shop.m_ProofLbl.text);
+
+        cell.SendMessage("OnClick");
+        Player.Frames(1);
+        Object.FindObjectOfType<UIMessageBoxController>().SendMessage("OnClickOK");
+        Player.Pump(() => shop.m_HonorCountLbl.text == "Honor: 10");
+        Assert.Equal("[909090]Sold out[-]", cell.costLbl.text);
+        Assert.Equal(1, Client.Inventory.GetMainBag().GetItemCountByItemId(10001));
+
+        // a refresh before its time spends the held proof
+        shop.SendMessage("FlushShop");
+        Player.Frames(1);
+        Object.FindObjectOfType<UIMessageBoxController>().SendMessage("OnClickOK");
+        Player.Pump(() => cell.costLbl.text == "20");
+        Assert.Equal("Proofs held: 0", shop.m_ProofLbl.text);
+    }
 }
