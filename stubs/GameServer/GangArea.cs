@@ -26,11 +26,14 @@ namespace GameServer
         public const int ErrorDonateTimes = -101009;
         public const int ErrorPrayed = -101010;
         public const int ErrorBuildingLevel = -101011;
+        public const int ErrorSoldOut = -101012;
 
         public const int PositionMember = 0;
         public const int PositionAssistant = 8;
         public const int PositionLeader = 9;
         public const int PageSize = 10;
+        //--- diamonds a refresh of the gang shop costs (the client's CPlayerConfig.GemBusinessRefreshNum)
+        public const int ShopRefreshDiamonds = 10;
         const string NameTail = "$@concat@$";
 
         public override void Register(Dictionary<int, Action<GameSession, MemoryStream>> routes)
@@ -61,6 +64,9 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_GANG_BUILD_UPGRADE_SKILL] = (s, b) => UpgradeSkill(s, Serializer.Deserialize<PBInt>(b).int_value);
             routes[NetOpcodes_C2SEnum.C2S_GANG_BOSS_OPEN] = (s, b) => BossOpen(s);
             routes[NetOpcodes_C2SEnum.C2S_GANG_BOSS_CALL] = (s, b) => BossCall(s, Serializer.Deserialize<PBInt>(b).int_value);
+            routes[NetOpcodes_C2SEnum.C2S_GANG_SHOP_DATA_GET] = (s, b) => Shop(s, false);
+            routes[NetOpcodes_C2SEnum.C2S_GANG_SHOP_DIAMOND_FLUSH] = (s, b) => Shop(s, true);
+            routes[NetOpcodes_C2SEnum.C2S_GANG_SHOP_CHARGE] = (s, b) => ShopBuy(s, Serializer.Deserialize<PBInt>(b).int_value);
         }
 
         public override void FillEnter(Role role, S2CEnterData data)
@@ -124,7 +130,7 @@ namespace GameServer
             return msg;
         }
 
-        public static PBGangMember Message(Gang gang, GangMember member)
+        public static PBGangMember Message(ServerState state, Gang gang, GangMember member)
         {
             PBGangMember msg = new PBGangMember();
             msg.gang_id = gang == null ? 0 : gang.Id;
@@ -134,13 +140,13 @@ namespace GameServer
             msg.member_role_id = member.Role.RoleId;
             msg.member_role_name = member.Role.Name;
             msg.member_level = member.Role.Level;
-            msg.online = Online(member.Role) ? 1 : 0;
+            msg.online = state.SessionOf(member.Role) != null ? 1 : 0;
             return msg;
         }
 
-        public static PBGangMember Applicant(Gang gang, Role role)
+        public static PBGangMember Applicant(ServerState state, Gang gang, Role role)
         {
-            return Message(gang, new GangMember(role, PositionMember));
+            return Message(state, gang, new GangMember(role, PositionMember));
         }
 
         public static int MemberCap(int level)
@@ -148,47 +154,12 @@ namespace GameServer
             return Tables.Get("Union").Int(level, "Member");
         }
 
-        //--- who hears what
-
-        /// <summary>
-        /// The session a role last sent a request on, while it is still open.
-        /// </summary>
-        public static bool Online(Role role)
-        {
-            return role.LastSession != null && role.LastSession.Role == role;
-        }
-
-        public static void SendTo<T>(Role role, int msgID, T msg)
-        {
-            GameSession session = role.LastSession;
-            if (session == null || session.Role != role)
-            {
-                return;
-            }
-            try
-            {
-                session.Send(msgID, msg);
-            }
-            catch (Exception)
-            {
-                role.LastSession = null;
-            }
-        }
-
-        public static void SendToGang<T>(Gang gang, int msgID, T msg)
-        {
-            foreach (GangMember member in gang.Members.ToArray())
-            {
-                SendTo(member.Role, msgID, msg);
-            }
-        }
-
-        static void DayCount(Role role, DayCountEnum type, int count)
+        void DayCount(Role role, DayCountEnum type, int count)
         {
             PBDayCount dc = new PBDayCount();
             dc.type = (int)type;
             dc.count = count;
-            SendTo(role, NetOpcodes_S2CEnum.S2C_DAY_COUNT_UPDATE, dc);
+            State.SendTo(role, NetOpcodes_S2CEnum.S2C_DAY_COUNT_UPDATE, dc);
         }
 
         /// <summary>
@@ -204,7 +175,7 @@ namespace GameServer
             {
                 return false;
             }
-            role.LastSession = session;
+            State.SetOnline(role, session);
             gang = State.GangOf(role);
             me = gang == null ? null : gang.Find(role.RoleId);
             return true;
@@ -357,7 +328,7 @@ namespace GameServer
                 {
                     foreach (GangMember member in target.Members)
                     {
-                        resp.member.Add(Message(target, member));
+                        resp.member.Add(Message(State, target, member));
                     }
                 }
                 session.Send(NetOpcodes_S2CEnum.S2C_GANG_MEMBER_LIST, resp);
@@ -376,7 +347,7 @@ namespace GameServer
                 S2CGangMemberList resp = new S2CGangMemberList();
                 foreach (Role applicant in gang.Applicants)
                 {
-                    resp.member.Add(Applicant(gang, applicant));
+                    resp.member.Add(Applicant(State, gang, applicant));
                 }
                 session.Send(NetOpcodes_S2CEnum.S2C_GANG_APPLY_LIST, resp);
             }
@@ -428,7 +399,7 @@ namespace GameServer
                 {
                     if (member.Position >= PositionAssistant)
                     {
-                        SendTo(member.Role, NetOpcodes_S2CEnum.S2C_GANG_REJECT, resp);
+                        State.SendTo(member.Role, NetOpcodes_S2CEnum.S2C_GANG_REJECT, resp);
                     }
                 }
             }
@@ -454,7 +425,7 @@ namespace GameServer
                     return;
                 }
                 target.Position = req.position;
-                SendToGang(gang, NetOpcodes_S2CEnum.S2C_GANG_APPOINT, Message(gang, target));
+                State.SendToGang(gang, NetOpcodes_S2CEnum.S2C_GANG_APPOINT, Message(State, gang, target));
             }
         }
 
@@ -478,7 +449,7 @@ namespace GameServer
                 }
                 PBLong resp = new PBLong();
                 resp.long_value = roleId;
-                SendToGang(gang, NetOpcodes_S2CEnum.S2C_GANG_DISMISS, resp);
+                State.SendToGang(gang, NetOpcodes_S2CEnum.S2C_GANG_DISMISS, resp);
                 gang.Members.Remove(target);
             }
         }
@@ -504,7 +475,7 @@ namespace GameServer
                 resp.curr_leader_id = target.Role.RoleId;
                 resp.curr_leader_name = target.Role.Name;
                 resp.ex_leader_id = role.RoleId;
-                SendToGang(gang, NetOpcodes_S2CEnum.S2C_CHANGE_GANG_LEADER_SUCCESS, resp);
+                State.SendToGang(gang, NetOpcodes_S2CEnum.S2C_CHANGE_GANG_LEADER_SUCCESS, resp);
             }
         }
 
@@ -520,7 +491,7 @@ namespace GameServer
                 gang.Intro = intro;
                 PBString resp = new PBString();
                 resp.str_value = intro;
-                SendToGang(gang, NetOpcodes_S2CEnum.S2C_GANG_CHANGE_INTRO, resp);
+                State.SendToGang(gang, NetOpcodes_S2CEnum.S2C_GANG_CHANGE_INTRO, resp);
             }
         }
 
@@ -551,7 +522,7 @@ namespace GameServer
                 }
                 gang.Exp -= need;
                 gang.Level++;
-                SendToGang(gang, NetOpcodes_S2CEnum.S2C_GANG_LEVEL_UP, Message(gang));
+                State.SendToGang(gang, NetOpcodes_S2CEnum.S2C_GANG_LEVEL_UP, Message(gang));
             }
         }
 
@@ -567,7 +538,7 @@ namespace GameServer
                 State.Gangs.Remove(gang);
                 foreach (GangMember member in gang.Members)
                 {
-                    SendTo(member.Role, NetOpcodes_S2CEnum.S2C_GANG_DISBAND, new PBInt());
+                    State.SendTo(member.Role, NetOpcodes_S2CEnum.S2C_GANG_DISBAND, new PBInt());
                 }
             }
         }
@@ -596,7 +567,7 @@ namespace GameServer
                 }
                 PBLong resp = new PBLong();
                 resp.long_value = role.RoleId;
-                SendToGang(gang, NetOpcodes_S2CEnum.S2C_GANG_QUIT, resp);
+                State.SendToGang(gang, NetOpcodes_S2CEnum.S2C_GANG_QUIT, resp);
                 gang.Members.Remove(me);
             }
         }
@@ -673,7 +644,7 @@ namespace GameServer
                 resp.gang_exp = gang.Exp;
                 resp.member_contribute = me.Contribution;
                 resp.member_contribute_aggregate = me.ContributionAggregate;
-                SendToGang(gang, NetOpcodes_S2CEnum.S2C_GANG_DONATE, resp);
+                State.SendToGang(gang, NetOpcodes_S2CEnum.S2C_GANG_DONATE, resp);
             }
         }
 
@@ -732,7 +703,7 @@ namespace GameServer
                 pray.gang_id = gang.Id;
                 pray.addTime = (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
                 gang.PrayLog.Insert(0, pray);
-                SendToGang(gang, NetOpcodes_S2CEnum.S2C_GANG_PRAY, pray);
+                State.SendToGang(gang, NetOpcodes_S2CEnum.S2C_GANG_PRAY, pray);
             }
         }
 
@@ -826,7 +797,7 @@ namespace GameServer
                 S2CGangBuildingUpgrade resp = new S2CGangBuildingUpgrade();
                 resp.building = Building(gang, category);
                 resp.gang_exp = gang.Exp;
-                SendToGang(gang, NetOpcodes_S2CEnum.S2C_GANG_BUILDING_UPGRADE, resp);
+                State.SendToGang(gang, NetOpcodes_S2CEnum.S2C_GANG_BUILDING_UPGRADE, resp);
             }
         }
 
@@ -883,11 +854,103 @@ namespace GameServer
                 attr.role_id = role.RoleId;
                 attr.contribution = me.Contribution;
                 attr.contribution_aggregate = me.ContributionAggregate;
-                SendToGang(gang, NetOpcodes_S2CEnum.S2C_GANG_CON_LOSE, attr);
+                State.SendToGang(gang, NetOpcodes_S2CEnum.S2C_GANG_CON_LOSE, attr);
                 Skill resp = new Skill();
                 resp.skill_id = skillId;
                 resp.level = level + 1;
                 session.Send(NetOpcodes_S2CEnum.S2C_GANG_SKILL_UPGRADE, resp);
+            }
+        }
+
+        //--- J06: the gang shop
+
+        /// <summary>
+        /// A member's own stock: one of each item the item table prices in contribution (Expend_1),
+        /// in slots from 1; a diamond refresh restocks what was bought.
+        /// </summary>
+        void Shop(GameSession session, bool refresh)
+        {
+            lock (State.GangLock)
+            {
+                Role role; Gang gang; GangMember me;
+                if (!Caller(session, out role, out gang, out me))
+                {
+                    return;
+                }
+                if (gang == null)
+                {
+                    Error(session, ErrorNoGang);
+                    return;
+                }
+                if (refresh && !BagArea.PayDiamond(session, ShopRefreshDiamonds))
+                {
+                    return;
+                }
+                if (refresh || role.GangShop.Count == 0)
+                {
+                    role.GangShop.Clear();
+                    foreach (int id in Tables.Item.Ids)
+                    {
+                        if (Tables.Item.Int(id, "Expend_1") > 0)
+                        {
+                            PBGangShopItem item = new PBGangShopItem();
+                            item.shop_pos = role.GangShop.Count + 1;
+                            item.item_id = id;
+                            item.amount = 1;
+                            role.GangShop.Add(item);
+                        }
+                    }
+                }
+                S2CGangShopItemList resp = new S2CGangShopItemList();
+                resp.item.AddRange(role.GangShop);
+                session.Send(NetOpcodes_S2CEnum.S2C_GANG_SHOP_DATA_GET, resp);
+            }
+        }
+
+        /// <summary>
+        /// The request names the item (the tooltip's buy button sends its id); the answer names
+        /// its slot.
+        /// </summary>
+        void ShopBuy(GameSession session, int itemId)
+        {
+            lock (State.GangLock)
+            {
+                Role role; Gang gang; GangMember me;
+                if (!Caller(session, out role, out gang, out me))
+                {
+                    return;
+                }
+                if (gang == null)
+                {
+                    Error(session, ErrorNoGang);
+                    return;
+                }
+                PBGangShopItem item = role.GangShop.Find(i => i.item_id == itemId && i.chargeTime == 0);
+                if (item == null)
+                {
+                    Error(session, ErrorSoldOut);
+                    return;
+                }
+                int cost = Tables.Item.Int(itemId, "Expend_1");
+                if (me.Contribution < cost)
+                {
+                    Error(session, ErrorContribution);
+                    return;
+                }
+                if (!BagArea.GiveItem(session, itemId, item.amount))
+                {
+                    return;
+                }
+                me.Contribution -= cost;
+                item.chargeTime = 1;
+                S2CGangMemberAttr attr = new S2CGangMemberAttr();
+                attr.role_id = role.RoleId;
+                attr.contribution = me.Contribution;
+                attr.contribution_aggregate = me.ContributionAggregate;
+                State.SendToGang(gang, NetOpcodes_S2CEnum.S2C_GANG_CON_LOSE, attr);
+                PBInt resp = new PBInt();
+                resp.int_value = item.shop_pos;
+                session.Send(NetOpcodes_S2CEnum.S2C_GANG_SHOP_CHARGE, resp);
             }
         }
 
@@ -956,7 +1019,7 @@ namespace GameServer
                 gang.BossId = boss;
                 gang.BossCaller = role.Name;
                 gang.BossCalls[sceneId] = times + 1;
-                SendToGang(gang, NetOpcodes_S2CEnum.S2C_GANG_BOSS_OPEN, BossStatus(gang, 1));
+                State.SendToGang(gang, NetOpcodes_S2CEnum.S2C_GANG_BOSS_OPEN, BossStatus(gang, 1));
             }
         }
     }
@@ -1005,12 +1068,12 @@ namespace GameServer
 
     public partial class Role
     {
-        public GameSession LastSession;
         public bool PrayedToday;
         //--- donation type -> times today
         public Dictionary<int, int> GangDonates = new Dictionary<int, int>();
         //--- gang skill -> level
         public Dictionary<int, int> GangSkills = new Dictionary<int, int>();
+        public List<PBGangShopItem> GangShop = new List<PBGangShopItem>();
     }
 
     public partial class ServerState
@@ -1024,6 +1087,14 @@ namespace GameServer
             lock (GangLock)
             {
                 return Gangs.Find(g => g.Id == gangId);
+            }
+        }
+
+        public void SendToGang<T>(Gang gang, int msgID, T msg)
+        {
+            foreach (GangMember member in gang.Members.ToArray())
+            {
+                SendTo(member.Role, msgID, msg);
             }
         }
 
@@ -1065,8 +1136,8 @@ namespace GameServer
                 {
                     gang.Applicants.Add(role);
                 }
-                PBGangMember applicant = GangArea.Applicant(gang, role);
-                GangArea.SendTo(role, NetOpcodes_S2CEnum.S2C_GANG_APPLY, applicant);
+                PBGangMember applicant = GangArea.Applicant(this, gang, role);
+                SendTo(role, NetOpcodes_S2CEnum.S2C_GANG_APPLY, applicant);
                 if (gang.AutoApprove && role.Level >= gang.MinLevel && gang.Members.Count < GangArea.MemberCap(gang.Level))
                 {
                     GangJoin(gang, role);
@@ -1076,7 +1147,7 @@ namespace GameServer
                 {
                     if (member.Position >= GangArea.PositionAssistant)
                     {
-                        GangArea.SendTo(member.Role, NetOpcodes_S2CEnum.S2C_GANG_APPLY, applicant);
+                        SendTo(member.Role, NetOpcodes_S2CEnum.S2C_GANG_APPLY, applicant);
                     }
                 }
             }
@@ -1095,7 +1166,7 @@ namespace GameServer
                 }
                 GangMember member = new GangMember(role, GangArea.PositionMember);
                 gang.Members.Add(member);
-                GangArea.SendToGang(gang, NetOpcodes_S2CEnum.S2C_GANG_APPROVE, GangArea.Message(gang, member));
+                SendToGang(gang, NetOpcodes_S2CEnum.S2C_GANG_APPROVE, GangArea.Message(this, gang, member));
             }
         }
 
