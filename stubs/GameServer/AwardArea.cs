@@ -1,0 +1,152 @@
+// A plain stand-in for the game's servers: the award centre (login-day boxes), by the shipped award tables.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using net_protocol;
+using ProtoBuf;
+
+namespace GameServer
+{
+    /// <summary>
+    /// A role has logged in on each day since it was made; the login-day box of a day (OpenServer
+    /// table) is claimable once that many days have passed, once.
+    /// </summary>
+    public class AwardArea : RequestArea
+    {
+        //--- error codes, shown by the client as the Texts line of that id
+        public const int ErrorClaimed = -109001;
+        public const int ErrorNotReached = -109002;
+
+        //--- the client's AwardType
+        public const int AwardExp = 1;
+        public const int AwardMoney = 2;
+        public const int AwardItem = 3;
+        public const int AwardDiamond = 6;
+        public const int AwardStamina = 8;
+
+        public override void Register(Dictionary<int, Action<GameSession, MemoryStream>> routes)
+        {
+            routes[NetOpcodes_C2SEnum.C2S_AWARD_LOGIN_DAYS_STATUS] = (s, b) => LoginDaysStatus(s);
+            routes[NetOpcodes_C2SEnum.C2S_AWARD_LOGIN_DAYS_GAIN] = (s, b) => LoginDaysGain(s, Serializer.Deserialize<PBInt>(b).int_value);
+            routes[NetOpcodes_C2SEnum.C2S_AWARD_BATTLE_STATUS] = (s, b) => BattleStatus(s);
+            routes[NetOpcodes_C2SEnum.C2S_AWARD_BATTLE_GAIN] = (s, b) => BattleGain(s, Serializer.Deserialize<PBInt>(b).int_value);
+        }
+
+        public static int LoginDays(Role role)
+        {
+            return (int)(DateTimeOffset.UtcNow - DateTimeOffset.FromUnixTimeSeconds(role.CreateTime)).TotalDays + 1;
+        }
+
+        private void LoginDaysStatus(GameSession session)
+        {
+            Role role = session.Role;
+            lock (role)
+            {
+                session.Send(NetOpcodes_S2CEnum.S2C_LOGIN_DAYS_COUNT, new PBInt() { int_value = LoginDays(role) });
+                session.Send(NetOpcodes_S2CEnum.S2C_LOGIN_DAYS_AWARD, new PBInt() { int_value = role.LoginDaysClaimed });
+            }
+        }
+
+        private void LoginDaysGain(GameSession session, int day)
+        {
+            Role role = session.Role;
+            lock (role)
+            {
+                Tables table = Tables.Get("OpenServer");
+                if (!table.Has(day) || day > LoginDays(role))
+                {
+                    Error(session, ErrorNotReached);
+                    return;
+                }
+                if ((role.LoginDaysClaimed & (1 << (day - 1))) != 0)
+                {
+                    Error(session, ErrorClaimed);
+                    return;
+                }
+                role.LoginDaysClaimed |= 1 << (day - 1);
+                GiveAwards(session, table, day, "Type", "Param");
+                session.Send(NetOpcodes_S2CEnum.S2C_LOGIN_DAYS_GAIN, new PBInt() { int_value = day });
+            }
+        }
+
+        private void BattleStatus(GameSession session)
+        {
+            PBIntList claimed = new PBIntList();
+            lock (session.Role)
+            {
+                claimed.item.AddRange(session.Role.BattleAwardsClaimed);
+            }
+            session.Send(NetOpcodes_S2CEnum.S2C_AWARD_BATTLE_STATUS, claimed);
+        }
+
+        /// <summary>
+        /// The award of a battle (BattleReward row of its id) once the battle's last scene is passed.
+        /// </summary>
+        private void BattleGain(GameSession session, int battle)
+        {
+            Role role = session.Role;
+            lock (role)
+            {
+                Tables scenes = Tables.Get("GameScene");
+                if (!role.PassedScenes.Exists(s => scenes.Int(s, "Connect") == battle && scenes.Int(s, "lastness") == 1) || !Tables.Get("BattleReward").Has(battle))
+                {
+                    Error(session, ErrorNotReached);
+                    return;
+                }
+                if (role.BattleAwardsClaimed.Contains(battle))
+                {
+                    Error(session, ErrorClaimed);
+                    return;
+                }
+                role.BattleAwardsClaimed.Add(battle);
+                GiveAwards(session, Tables.Get("BattleReward"), battle, "Type", "Param");
+                session.Send(NetOpcodes_S2CEnum.S2C_AWARD_BATTLE_GAIN, new PBInt() { int_value = battle });
+            }
+        }
+
+        /// <summary>
+        /// The awards of a table row (TypeN, ParamN from N = 1, as the client's triples): money,
+        /// diamonds and stamina by amount, items as "index,count;...".
+        /// </summary>
+        public static void GiveAwards(GameSession session, Tables table, int id, string type, string param)
+        {
+            for (int n = 1; table.Str(id, type + n) != string.Empty; n++)
+            {
+                GiveAward(session, table.Int(id, type + n), table.Str(id, param + n));
+            }
+        }
+
+        public static void GiveAward(GameSession session, int type, string param)
+        {
+            Role role = session.Role;
+            switch (type)
+            {
+                case AwardMoney:
+                    BagArea.SetMoney(session, role.Money + int.Parse(param));
+                    break;
+                case AwardDiamond:
+                    role.Diamond += int.Parse(param);
+                    BagArea.SendBalance(session);
+                    break;
+                case AwardItem:
+                    foreach (string pair in param.Split(';'))
+                    {
+                        string[] item = pair.Split(',');
+                        if (item.Length == 2)
+                        {
+                            BagArea.GiveItem(session, int.Parse(item[0]), int.Parse(item[1]));
+                        }
+                    }
+                    break;
+            }
+        }
+    }
+
+    public partial class Role
+    {
+        //--- bit n: the login-day box of day n + 1 is claimed
+        public int LoginDaysClaimed;
+        //--- the battles whose award is claimed
+        public List<int> BattleAwardsClaimed = new List<int>();
+    }
+}

@@ -1,0 +1,135 @@
+using System.Collections.Generic;
+using GameServer;
+using net_protocol;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The activity and award jobs (L01-L14) through their screens' controllers, the network and the
+/// server stand-in.
+/// </summary>
+public class ActivityJobsTests
+{
+    [Fact]
+    public void TheFirstDaysLoginBoxIsClaimedOnceAndTheSecondWaitsForItsDay()
+    {
+        using (GameRun run = new GameRun())
+        {
+            run.Run(typeof(ActivityJobsTests), nameof(LoginDayBoxes), run.ServerListUrl, run.Device);
+        }
+    }
+
+    static void LoginDayBoxes(string url, string device)
+    {
+        Player.EnterNewRole(url, device);
+        List<string> tips = Tips();
+        AwardUI(AwardMinType.Award_Type_OpenServer);
+        GameObject cell = Prefab("HeroAward/AwardCell");
+        AwardItemCtrl ctrl = cell.AddComponent<AwardItemCtrl>();
+        ctrl.items = new[] { Find(cell, "item0"), Find(cell, "item1"), Find(cell, "item2") };
+        GameObject root = new GameObject("UI Root");
+        root.AddComponent<UIRoot>();
+        AwardController award = Screen("HeroAward/AwardCtrl", Child(Child(root, "panel"), "list")).AddComponent<AwardController>();
+        Player.Pump(() => award.mTableViewController.CellCount == 2);
+        AwardItemCtrl[] cells = award.mTableViewController.GetComponentsInChildren<AwardItemCtrl>();
+        Assert.Equal("First Day Box", cells[0].title.text);
+        Assert.Equal(CDataMgr.GetText(30062), cells[0].btn.GetComponentInChildren<UILabel>().text);
+        Assert.Equal(CDataMgr.GetText(3030), cells[1].btn.GetComponentInChildren<UILabel>().text);
+
+        UICamera.SimulateClick(cells[0].btn);
+        Player.Pump(() => cells[0].btn.GetComponentInChildren<UILabel>().text == CDataMgr.GetText(3029));
+        Assert.Equal(2, Client.Inventory.GetMainBag().LookItem(0).m_nQuantity);
+
+        Client.NetWork.SendNetMessage(NetOpcodes_C2SEnum.C2S_AWARD_LOGIN_DAYS_GAIN, new PBInt() { int_value = 1 });
+        Player.Pump(() => tips.Contains(CDataMgr.GetText(AwardArea.ErrorClaimed)));
+        Client.NetWork.SendNetMessage(NetOpcodes_C2SEnum.C2S_AWARD_LOGIN_DAYS_GAIN, new PBInt() { int_value = 2 });
+        Player.Pump(() => tips.Contains(CDataMgr.GetText(AwardArea.ErrorNotReached)));
+        Assert.Null(Client.Inventory.GetMainBag().LookItem(1));
+    }
+
+    [Fact]
+    public void TheAwardOfAPassedBattleIsClaimedAndOneNotPassedIsRefused()
+    {
+        using (GameRun run = new GameRun())
+        {
+            run.Run(typeof(ActivityJobsTests), nameof(BattleAwards), run.ServerListUrl, run.Device);
+        }
+    }
+
+    static void BattleAwards(string url, string device)
+    {
+        Player.EnterNewRole(url, device);
+        List<string> tips = Tips();
+        AwardUI(AwardMinType.Award_Type_Growup);
+        GameObject cell = Prefab("HeroAward/GrowUpCell");
+        cell.AddComponent<GrowUpCell>().items = new[] { Find(cell, "item0"), Find(cell, "item1"), Find(cell, "item2") };
+        GameObject root = new GameObject("UI Root");
+        root.AddComponent<UIRoot>();
+        GrowUpAwardUI page = Screen("HeroAward/GroupUpAwardUI", Child(Child(root, "panel"), "list")).AddComponent<GrowUpAwardUI>();
+        page.itemPrefab = cell;
+        Player.Pump(() => page.itemlist.GetComponentsInChildren<GrowUpCell>().Length == 2);
+        GrowUpCell[] cells = page.itemlist.GetComponentsInChildren<GrowUpCell>();
+        Assert.Equal("Clear the newbie battle", cells[0].desc.text);
+        Assert.Equal(CDataMgr.GetText(30062), cells[0].btnLabel.text);
+        Assert.Equal(CDataMgr.GetText(3030), cells[1].btnLabel.text);
+
+        cells[0].SendMessage("OnObtainAward");
+        Player.Pump(() => cells[0].btnLabel.text == CDataMgr.GetText(3029));
+        Assert.Equal(BagJobsTests.IronSword, Client.Inventory.GetMainBag().LookItem(0).GetID());
+        Assert.Contains(1, Client.BattleMgr.HaveGetedBattleAwardList);
+
+        cells[1].SendMessage("OnObtainAward");
+        Player.Pump(() => tips.Contains(CDataMgr.GetText(AwardArea.ErrorNotReached)));
+        Assert.Null(Client.Inventory.GetMainBag().LookItem(1));
+    }
+
+    /// <summary>
+    /// The award centre showing this page: its tabs' tables stay unread, as the page's controller
+    /// reads only the page shown.
+    /// </summary>
+    static void AwardUI(AwardMinType page)
+    {
+        GameObject hall = new GameObject("AwardUI");
+        hall.SetActive(false);
+        global::AwardUI.mSelf = hall.AddComponent<AwardUI>();
+        global::AwardUI.mSelf.CurrMinType = page;
+    }
+
+    /// <summary>
+    /// The prefab at this path under Prefab/UI, which no file holds: a blank placeholder the test
+    /// puts the prefab's scripts on.
+    /// </summary>
+    static GameObject Prefab(string path)
+    {
+        return (GameObject)Resources.Load(UIPrefabDummy.GetUIPrefabPath(path));
+    }
+
+    /// <summary>
+    /// The screen of this prefab, put under the parent.
+    /// </summary>
+    static GameObject Screen(string path, GameObject parent)
+    {
+        GameObject screen = (GameObject)Object.Instantiate(Prefab(path));
+        screen.transform.parent = parent.transform;
+        return screen;
+    }
+
+    static GameObject Find(GameObject parent, string path)
+    {
+        return parent.transform.Find(path).gameObject;
+    }
+
+    static GameObject Child(GameObject parent, string name)
+    {
+        GameObject child = new GameObject(name);
+        child.transform.parent = parent.transform;
+        return child;
+    }
+
+    static List<string> Tips()
+    {
+        List<string> tips = new List<string>();
+        Singleton<Client>.Instance.TishiCentreDisplay += (id, text, color) => tips.Add(text);
+        return tips;
+    }
+}
