@@ -88,7 +88,7 @@ namespace GameServer
             lock (role)
             {
                 Tables scenes = Tables.Get("GameScene");
-                if (!role.PassedScenes.Exists(s => scenes.Int(s, "Connect") == battle && scenes.Int(s, "lastness") == 1) || !Tables.Get("BattleReward").Has(battle))
+                if (!role.PassedScenes.Exists(s => scenes.Int(s, "BattleType") == battle && scenes.Int(s, "lastness") == 1) || !Tables.Get("BattleReward").Has(battle))
                 {
                     Error(session, ErrorNotReached);
                     return;

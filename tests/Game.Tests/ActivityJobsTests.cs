@@ -50,7 +50,7 @@ public class ActivityJobsTests
     [Fact]
     public void TheAwardOfAPassedBattleIsClaimedAndOneNotPassedIsRefused()
     {
-        using (GameRun run = new GameRun())
+        using (GameRun run = new GameRun("--new-role-scenes", "1,2,101"))
         {
             run.Run(typeof(ActivityJobsTests), nameof(BattleAwards), run.ServerListUrl, run.Device);
         }
