@@ -58,4 +58,121 @@ public class ShopJobsTests
         tips.SendMessage("OnBuyItem");
         Player.Pump(() => shown.Contains(CDataMgr.GetText(ShopArea.ErrorNotForSale)));
     }
+
+    /// <summary>
+    /// The SDK's controller as the start makes it, and the recharge screen.
+    /// </summary>
+    static miPayUI OpenPay()
+    {
+        // the start's SDK init, whose answer logs in: the run has logged in already
+        Singleton<PlatformCall>.Instance.Call("U3dInit", "{}");
+        Player.Frames(1);
+        new GameObject("PlatformSDKObj").AddComponent<PlatformSDKController>().InitSDK();
+        return Screen("miPayUI").AddComponent<miPayUI>();
+    }
+
+    /// <summary>
+    /// The channel's billing service: when the SDK answers an order paid, it tells the server
+    /// stand-in so. The SDK's answers are kept in the list.
+    /// </summary>
+    static List<string> BillWhenPaid(ServerState state, int diamonds)
+    {
+        List<string> answers = new List<string>();
+        string order = null;
+        Singleton<Client>.Instance.ChargeOrderID += (token, id) => order = id;
+        PlatformSDKController.mSelf.PayFinish += msg =>
+        {
+            answers.Add(msg);
+            if (msg.Contains("\"code\":\"1\""))
+            {
+                state.ChargePaid(order, diamonds);
+            }
+        };
+        return answers;
+    }
+
+    static readonly PayConfig Pack = new PayConfig() { Id = 1, Type = PaymentType.RedDiamond, Price = 10, Number = 100 };
+
+    [Fact]
+    public void ARechargeIsUnpaidUntilTheChannelSaysPaidAndThenCreditsDiamondsAndVipProgress()
+    {
+        using (GameRun run = new GameRun())
+        {
+            run.Run(typeof(ShopJobsTests), nameof(Recharge), run.ServerListUrl, run.Device, run.Server.State);
+        }
+    }
+
+    static void Recharge(string url, string device, ServerState state)
+    {
+        Player.EnterNewRole(url, device);
+        miPayUI pay = OpenPay();
+        List<string> answers = BillWhenPaid(state, Pack.Number);
+        VipUI vip = Screen("VipUI").AddComponent<VipUI>();
+        vip.m_PageViewController.m_PageSize = 960;
+        Player.Frames(1);
+        Assert.Equal("0/600", vip.m_ExpLabel.text);
+
+        pay.OnBuyBtnClick(Pack);
+        Player.Pump(() => answers.Count == 1);
+        Player.Frames(5);
+        Assert.Contains("\"code\":\"0\"", answers[0]);
+        Assert.Single(state.Orders);
+        Assert.Equal(0, Client.ClientRole.coin);
+
+        com.lk.sdk.PluginInterface.PayAnswersPaid = true;
+        pay.OnBuyBtnClick(Pack);
+        Player.Pump(() => Client.ClientRole.coin == 100 && Client.VipMgr.Vip.Level == 1);
+        Assert.Single(state.Orders);
+        Assert.Equal("100/600", vip.m_ExpLabel.text);
+        Assert.Equal(string.Format(CDataMgr.GetText((int)EClientText.E_CT_30135), 1), vip.m_VipLevel.text);
+    }
+
+    [Fact]
+    public void AVipClaimsHisLevelsGiftOnceAndNotTheNextLevels()
+    {
+        using (GameRun run = new GameRun())
+        {
+            run.Run(typeof(ShopJobsTests), nameof(ClaimVipGift), run.ServerListUrl, run.Device, run.Server.State);
+        }
+    }
+
+    static void ClaimVipGift(string url, string device, ServerState state)
+    {
+        Player.EnterNewRole(url, device);
+        com.lk.sdk.PluginInterface.PayAnswersPaid = true;
+        miPayUI pay = OpenPay();
+        BillWhenPaid(state, Pack.Number);
+        Player.Frames(1);
+        pay.OnBuyBtnClick(Pack);
+        Player.Pump(() => Client.VipMgr.Vip.Level == 1);
+
+        List<string> shown = BagJobsTests.Shown();
+        GameObject gifts = Screen("VipAwardUI");
+        VipAwardCell one = GiftCell(gifts, 1);
+        VipAwardCell two = GiftCell(gifts, 2);
+        Assert.True(one.m_ObtainGiftBtn.enable);
+        Assert.False(two.m_ObtainGiftBtn.enable);
+        UICamera.SimulateClick(one.m_ObtainGiftBtn.gameObject);
+        Player.Pump(() => BagJobsTests.InBag(0) != null);
+        Assert.Equal(5, BagJobsTests.InBag(0).m_nQuantity);
+        Assert.False(one.m_ObtainGiftBtn.enable);
+        Assert.Equal(CDataMgr.GetText(EClientText.E_CT_3029), one.m_ObtainGiftBtn.GetComponentInChildren<UILabel>().text);
+
+        CClientSendMessage.SendAwardVipGain(1);
+        CClientSendMessage.SendAwardVipGain(2);
+        Player.Pump(() => shown.Contains(CDataMgr.GetText(ChargeArea.ErrorGiftClaimed)) && shown.Contains(CDataMgr.GetText(ChargeArea.ErrorVipTooLow)));
+        Assert.Equal(5, BagJobsTests.InBag(0).m_nQuantity);
+    }
+
+    static VipAwardCell GiftCell(GameObject screen, int level)
+    {
+        VipAwardCell cell = screen.transform.Find("Table/Cell" + level).gameObject.AddComponent<VipAwardCell>();
+        cell.items = new GameObject[3];
+        for (int i = 0; i < cell.items.Length; i++)
+        {
+            cell.items[i] = cell.transform.Find("Item" + i).gameObject;
+        }
+        cell.SetCellData(level);
+        return cell;
+    }
 }
