@@ -69,7 +69,7 @@ namespace GameServer
             {
                 return;
             }
-            role.LastSession = session;
+            State.SetOnline(role, session);
             lock (State.PvpLock)
             {
                 if (State.RooomOf(role) != null)
@@ -100,7 +100,7 @@ namespace GameServer
             {
                 return;
             }
-            role.LastSession = session;
+            State.SetOnline(role, session);
             lock (State.PvpLock)
             {
                 Rooom room = fast ? State.Roooms.Find(r => r.Battle == req.room_id && r.Players.Count < RoomSize) : State.Roooms.Find(r => r.Id == req.room_id);
@@ -174,7 +174,7 @@ namespace GameServer
                 resp.long_value = roleId;
                 foreach (PvpRoomSeat player in room.Players.ToArray())
                 {
-                    GangArea.SendTo(player.Role, NetOpcodes_S2CEnum.S2C_KICK_PLAYER, resp);
+                    State.SendTo(player.Role, NetOpcodes_S2CEnum.S2C_KICK_PLAYER, resp);
                 }
                 room.Players.Remove(kicked);
             }
@@ -218,7 +218,7 @@ namespace GameServer
                 }
                 foreach (PvpRoomSeat player in room.Players.ToArray())
                 {
-                    GangArea.SendTo(player.Role, NetOpcodes_S2CEnum.S2C_ROOM_PLAYER_ATTR, resp);
+                    State.SendTo(player.Role, NetOpcodes_S2CEnum.S2C_ROOM_PLAYER_ATTR, resp);
                 }
             }
         }
@@ -243,7 +243,7 @@ namespace GameServer
             return true;
         }
 
-        static void SendRoom(Rooom room, int answer)
+        void SendRoom(Rooom room, int answer)
         {
             S2CRooomPlayers resp = new S2CRooomPlayers();
             resp.room = room.Message();
@@ -258,7 +258,7 @@ namespace GameServer
             }
             foreach (PvpRoomSeat player in room.Players.ToArray())
             {
-                GangArea.SendTo(player.Role, answer, resp);
+                State.SendTo(player.Role, answer, resp);
             }
         }
     }
