@@ -108,6 +108,7 @@ public static class Player
         new GameObject("BackMusic").AddComponent<BackMusic>();
         Client client = Singleton<Client>.Instance;
         client.BundleManager = new GameObject("BundleManagerObj").AddComponent<BundleManager>();
+        UnityEngine.Object.DontDestroyOnLoad(client.BundleManager.gameObject);
         PluginTool.persistentDataPath = Application.persistentDataPath;
         Directory.CreateDirectory(PluginTool.persistentDataPath);
         File.Copy(Path.Combine(AssetsRoot(), "StreamingAssets", "gameDefine.txt"), Path.Combine(PluginTool.persistentDataPath, "gameDefine.txt"));
@@ -131,6 +132,7 @@ public static class Player
         client.ServerlistResult = new ServerlistAnalyse();
         Assert.True(client.ServerlistResult.Analyse(new HttpClient().GetByteArrayAsync(serverListUrl).Result));
         client.gameversion = client.ServerlistResult.gameversion;
+        BundleManager.HttpBaseUrl = client.ServerlistResult.updatepath;
         string[] ipPort = ((SubServerNode)client.ServerlistResult.serverList[0]).serverIp.Split(':');
         CIpConfig.Ip = ipPort[0];
         CIpConfig.Port = Convert.ToUInt16(ipPort[1]);

@@ -1,0 +1,186 @@
+// A plain stand-in for the game's servers: the single-player stages of the GameScene table.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using net_protocol;
+using ProtoBuf;
+
+namespace GameServer
+{
+    /// <summary>
+    /// A stage of the GameScene table is entered when the role has its UnLockLevel and its CostTili
+    /// in stamina, which the entry takes; a hero stage (Difficulty 2) also takes one of its Number
+    /// entries a day. The fight itself runs on the client: the server hands the role its battle
+    /// attributes (the Players row of its profession), a relive in the stage for the price of the
+    /// relive coin item or, without one, its diamonds, and on a won stage records it passed with
+    /// its stars and gives its money award (WinType_1 money, Win_1_1 the sum).
+    /// </summary>
+    public class SceneArea : RequestArea
+    {
+        public const int ErrorNoScene = -103001;
+        public const int ErrorLevel = -103002;
+        public const int ErrorStamina = -103003;
+        public const int ErrorNoDayCount = -103004;
+        public const int ErrorNotInScene = -103005;
+
+        public const int DifficultyHero = 2;
+        public const int AwardMoney = 2;
+        public const int ReliveCoinConfig = 55;
+        public const int RelivePriceItem = 150009;
+
+        public override void Register(Dictionary<int, Action<GameSession, MemoryStream>> routes)
+        {
+            routes[NetOpcodes_C2SEnum.C2S_SCENE_ENTER_SCENE] = (s, b) => Enter(s, Serializer.Deserialize<PBInt>(b).int_value);
+            routes[NetOpcodes_C2SEnum.C2S_PLAYER_BATTLE_ATTR] = (s, b) => BattleAttr(s);
+            routes[NetOpcodes_C2SEnum.C2S_SCENE_OUT_SCENE] = (s, b) => Out(s, Serializer.Deserialize<C2SOutScene>(b));
+            routes[NetOpcodes_C2SEnum.C2S_SCENE_RELIVE] = (s, b) => Relive(s, Serializer.Deserialize<PBInt>(b).int_value);
+        }
+
+        public override void FillEnter(Role role, S2CEnterData data)
+        {
+            data.battle_attr = Attr(role);
+            foreach (KeyValuePair<int, int> used in role.SceneDayCounts)
+            {
+                data.scene_day_count.scene_day_count.Add(DayCount(used.Key, used.Value));
+            }
+        }
+
+        static PlayerBattleAttr Attr(Role role)
+        {
+            Tables players = Tables.Get("Players");
+            PlayerBattleAttr attr = new PlayerBattleAttr();
+            attr.level = role.Level;
+            attr.life = players.Int(role.Occupation, "Life");
+            attr.physics_attack = players.Int(role.Occupation, "PhysicsAttack");
+            return attr;
+        }
+
+        static PBCount DayCount(int sceneId, int used)
+        {
+            PBCount count = new PBCount();
+            count.id = sceneId;
+            count.count = Tables.Get("GameScene").Int(sceneId, "Number") - used;
+            return count;
+        }
+
+        void Enter(GameSession session, int sceneId)
+        {
+            Role role = session.Role;
+            if (role == null)
+            {
+                return;
+            }
+            Tables scenes = Tables.Get("GameScene");
+            int used;
+            role.SceneDayCounts.TryGetValue(sceneId, out used);
+            bool hero = scenes.Has(sceneId) && scenes.Int(sceneId, "Difficulty") == DifficultyHero;
+            int error = !scenes.Has(sceneId) ? ErrorNoScene
+                : role.Level < scenes.Int(sceneId, "UnLockLevel") ? ErrorLevel
+                : role.Stamina < scenes.Int(sceneId, "CostTili") ? ErrorStamina
+                : hero && used >= scenes.Int(sceneId, "Number") ? ErrorNoDayCount : 0;
+            if (error != 0)
+            {
+                Error(session, error);
+                return;
+            }
+            role.Stamina -= scenes.Int(sceneId, "CostTili");
+            PBLong stamina = new PBLong();
+            stamina.long_value = role.Stamina;
+            session.Send(NetOpcodes_S2CEnum.S2C_STAMINA, stamina);
+            if (hero)
+            {
+                role.SceneDayCounts[sceneId] = used + 1;
+                S2CSceneDayCount counts = new S2CSceneDayCount();
+                counts.scene_day_count.Add(DayCount(sceneId, used + 1));
+                session.Send(NetOpcodes_S2CEnum.S2C_HERO_COUNT, counts);
+            }
+            role.InScene = sceneId;
+            role.Relives = 0;
+            PBInt entered = new PBInt();
+            entered.int_value = sceneId;
+            session.Send(NetOpcodes_S2CEnum.S2C_SCENE_ENTERED, entered);
+        }
+
+        /// <summary>
+        /// In a stage the client waits for the refresh to begin the fight; elsewhere it shows them.
+        /// </summary>
+        void BattleAttr(GameSession session)
+        {
+            if (session.Role != null)
+            {
+                session.Send(session.Role.InScene != 0 ? NetOpcodes_S2CEnum.S2C_PLAYER_BATTLE_ATTR_REFRESH_DONE : NetOpcodes_S2CEnum.S2C_PLAYER_BATTLE_ATTR, Attr(session.Role));
+            }
+        }
+
+        void Out(GameSession session, C2SOutScene req)
+        {
+            Role role = session.Role;
+            if (role == null)
+            {
+                return;
+            }
+            if (role.InScene == 0 || role.InScene != req.scene_id)
+            {
+                Error(session, ErrorNotInScene);
+                return;
+            }
+            role.InScene = 0;
+            S2CScenePassed resp = new S2CScenePassed();
+            if (req.is_pass == 1)
+            {
+                if (!role.PassedScenes.Contains(req.scene_id))
+                {
+                    role.PassedScenes.Add(req.scene_id);
+                }
+                resp.pass_scene_info = new PBPassSceneInfo();
+                resp.pass_scene_info.scene_id = req.scene_id;
+                resp.pass_scene_info.star = req.star;
+                Tables scenes = Tables.Get("GameScene");
+                if (scenes.Int(req.scene_id, "WinType_1") == AwardMoney)
+                {
+                    PBAward award = new PBAward();
+                    award.type = AwardMoney;
+                    award.param1 = scenes.Int(req.scene_id, "Win_1_1");
+                    resp.sceneAwards.Add(award);
+                    BagArea.SetMoney(session, role.Money + award.param1);
+                }
+            }
+            session.Send(NetOpcodes_S2CEnum.S2C_SCENE_PASSED, resp);
+        }
+
+        void Relive(GameSession session, int sceneId)
+        {
+            Role role = session.Role;
+            if (role == null)
+            {
+                return;
+            }
+            if (role.InScene == 0 || role.InScene != sceneId)
+            {
+                Error(session, ErrorNotInScene);
+                return;
+            }
+            int coin = Tables.GameConfig.Int(ReliveCoinConfig, "Param");
+            if (BagArea.CountItems(role, coin) > 0)
+            {
+                BagArea.TakeItems(session, coin, 1);
+            }
+            else if (!BagArea.PayDiamond(session, Tables.Item.Int(RelivePriceItem, "Expend_2")))
+            {
+                return;
+            }
+            PBInt relived = new PBInt();
+            relived.int_value = ++role.Relives;
+            session.Send(NetOpcodes_S2CEnum.S2C_SCENE_RELIVE, relived);
+        }
+    }
+
+    public partial class Role
+    {
+        //--- the stage the role fights in (0: none), and its relives there
+        public int InScene;
+        public int Relives;
+        //--- hero stage to the entries taken today
+        public Dictionary<int, int> SceneDayCounts = new Dictionary<int, int>();
+    }
+}
