@@ -3,5 +3,5 @@
 /// </summary>
 public enum EChatChanel
 {
-    E_Chat_MP_Room = 5,
+    E_Chat_MP_Room = 1,
 }

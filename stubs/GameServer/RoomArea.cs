@@ -11,7 +11,9 @@ namespace GameServer
     /// A team room (Rooom) of a battle type (the dest it is made for, or that scene's BattleType
     /// in GameScene) seats RoomSize players, the master (the
     /// creator, then the next in the room) first. Everyone in the room hears each change with the
-    /// whole room; the master kicks and starts, once all the others are ready.
+    /// whole room; the master kicks and starts, once all the others are ready. A PvE room (of
+    /// the server-run group scenes) is made for a GameScene row the role's level unlocks and
+    /// listed under that row's BattleType; its seats are sent one by one as they change.
     /// </summary>
     public class RoomArea : RequestArea
     {
@@ -20,11 +22,13 @@ namespace GameServer
         public const int ErrorRoomFull = -105023;
         public const int ErrorNotMaster = -105024;
         public const int ErrorNotReady = -105025;
+        public const int ErrorSceneLocked = -105026;
 
         public const int RoomSize = 4;
         //--- seat states as the room screens read them
         public const int SeatUnready = 0;
         public const int SeatReady = 1;
+        public const int SeatOpen = 4;
 
         public override void Register(Dictionary<int, Action<GameSession, MemoryStream>> routes)
         {
@@ -37,6 +41,12 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_ROOOM_PLAYER_READY] = (s, b) => Ready(s, SeatReady, NetOpcodes_S2CEnum.S2C_PLAYER_READY);
             routes[NetOpcodes_C2SEnum.C2S_ROOOM_PLAYER_UNREADY] = (s, b) => Ready(s, SeatUnready, NetOpcodes_S2CEnum.S2C_PLAYER_UN_READY);
             routes[NetOpcodes_C2SEnum.C2S_ROOOM_START_GAME] = (s, b) => Start(s);
+            routes[NetOpcodes_C2SEnum.C2S_PVE_GET_ROOM_LIST] = (s, b) => PveList(s, Serializer.Deserialize<C2SPveRoomList>(b).id);
+            routes[NetOpcodes_C2SEnum.C2S_PVE_CREATE_ROOM] = (s, b) => PveCreate(s, Serializer.Deserialize<C2SPveCreateRoom>(b).scene_id);
+            routes[NetOpcodes_C2SEnum.C2S_PVE_ENTER_ROOM] = (s, b) => PveEnter(s, Serializer.Deserialize<C2SPveEnterRoom>(b).room_id);
+            routes[NetOpcodes_C2SEnum.C2S_PVE_LEAVE_ROOM] = (s, b) => PveLeave(s);
+            routes[NetOpcodes_C2SEnum.C2S_PVE_OPERATE_ROOM_SEAT] = (s, b) => PveSeat(s, Serializer.Deserialize<C2SPveOperateRoomSeat>(b));
+            routes[NetOpcodes_C2SEnum.C2S_PVE_ROOM_START] = (s, b) => PveStart(s);
         }
 
         static PlayerAttr Attr(Role role)
@@ -46,6 +56,7 @@ namespace GameServer
             attr.name = role.Name;
             attr.level = role.Level;
             attr.occupation = role.Occupation;
+            attr.battleAttr = new PlayerBattleAttr();
             return attr;
         }
 
@@ -261,6 +272,220 @@ namespace GameServer
                 GangArea.SendTo(player.Role, answer, resp);
             }
         }
+
+        //--- D09: the server-run PvE rooms
+
+        void PveList(GameSession session, int battle)
+        {
+            S2CPveRoomList resp = new S2CPveRoomList();
+            lock (State.PvpLock)
+            {
+                foreach (Rooom room in State.PveRooms.FindAll(r => r.Battle == battle))
+                {
+                    resp.rooms.Add(room.Message());
+                }
+            }
+            session.Send(NetOpcodes_S2CEnum.S2C_PVE_ROOM_LIST, resp);
+        }
+
+        void PveCreate(GameSession session, int sceneId)
+        {
+            Role role = session.Role;
+            if (role == null)
+            {
+                return;
+            }
+            role.LastSession = session;
+            Tables scenes = Tables.Get("GameScene");
+            if (!scenes.Has(sceneId) || role.Level < scenes.Int(sceneId, "UnLockLevel"))
+            {
+                Error(session, ErrorSceneLocked);
+                return;
+            }
+            lock (State.PvpLock)
+            {
+                if (State.PveRoomOf(role) != null || State.RooomOf(role) != null)
+                {
+                    Error(session, ErrorInRoom);
+                    return;
+                }
+                Rooom room = new Rooom();
+                room.Id = ++State.LastRoomId;
+                room.Name = role.Name;
+                room.SceneId = sceneId;
+                room.Battle = scenes.Int(sceneId, "BattleType");
+                room.Players.Add(new PvpRoomSeat(role, 0));
+                State.PveRooms.Add(room);
+                S2CPveCreateRoom resp = new S2CPveCreateRoom();
+                resp.room_id = room.Id;
+                resp.room_name = room.Name;
+                resp.scene_id = sceneId;
+                session.Send(NetOpcodes_S2CEnum.S2C_PVE_CREATE_ROOM, resp);
+            }
+        }
+
+        static PBPveRoomSeat PveSeatOf(Rooom room, PvpRoomSeat player)
+        {
+            PBPveRoomSeat seat = new PBPveRoomSeat();
+            seat.order = player.Seat;
+            seat.player = Attr(player.Role);
+            seat.isMaster = player == room.Players[0] ? 1 : 0;
+            seat.status = player.Ready ? SeatReady : SeatUnready;
+            return seat;
+        }
+
+        /// <summary>
+        /// The one who enters gets every seat in order; the others get his seat.
+        /// </summary>
+        void PveEnter(GameSession session, int roomId)
+        {
+            Role role = session.Role;
+            if (role == null)
+            {
+                return;
+            }
+            role.LastSession = session;
+            lock (State.PvpLock)
+            {
+                Rooom room = State.PveRooms.Find(r => r.Id == roomId);
+                if (room == null)
+                {
+                    Error(session, ErrorNoRoom);
+                    return;
+                }
+                if (State.PveRoomOf(role) != null || State.RooomOf(role) != null)
+                {
+                    Error(session, ErrorInRoom);
+                    return;
+                }
+                int seat = 0;
+                while (room.Players.Exists(p => p.Seat == seat))
+                {
+                    seat++;
+                }
+                if (seat >= RoomSize)
+                {
+                    Error(session, ErrorRoomFull);
+                    return;
+                }
+                PvpRoomSeat entered = new PvpRoomSeat(role, seat);
+                room.Players.Add(entered);
+                S2CPveEnterRoom resp = new S2CPveEnterRoom();
+                resp.room_id = room.Id;
+                for (int i = 0; i < RoomSize; i++)
+                {
+                    PvpRoomSeat player = room.Players.Find(p => p.Seat == i);
+                    resp.room_seats.Add(player == null ? new PBPveRoomSeat() : PveSeatOf(room, player));
+                }
+                session.Send(NetOpcodes_S2CEnum.S2C_PVE_ENTER_ROOM, resp);
+                S2CPveEnterRoomSeat others = new S2CPveEnterRoomSeat();
+                others.room_seat = PveSeatOf(room, entered);
+                SendOthers(room, role, NetOpcodes_S2CEnum.S2C_PVE_ENTER_ROOM_SEAT, others);
+            }
+        }
+
+        static void SendOthers<T>(Rooom room, Role role, int msgID, T msg)
+        {
+            foreach (PvpRoomSeat player in room.Players.ToArray())
+            {
+                if (player.Role != role)
+                {
+                    GangArea.SendTo(player.Role, msgID, msg);
+                }
+            }
+        }
+
+        static void SendSeat(Rooom room, Role role, int seat, int state)
+        {
+            S2CPveOperateRoomSeat resp = new S2CPveOperateRoomSeat();
+            resp.seat_id = seat;
+            resp.state = state;
+            SendOthers(room, role, NetOpcodes_S2CEnum.S2C_PVE_OPERATE_ROOM_SEAT, resp);
+        }
+
+        Rooom PveRoomOf(GameSession session)
+        {
+            Rooom room = session.Role == null ? null : State.PveRoomOf(session.Role);
+            if (room == null)
+            {
+                Error(session, ErrorNoRoom);
+            }
+            return room;
+        }
+
+        /// <summary>
+        /// The others see the seat open again; the next in the room is master.
+        /// </summary>
+        void PveLeave(GameSession session)
+        {
+            Rooom room = PveRoomOf(session);
+            if (room == null)
+            {
+                return;
+            }
+            lock (State.PvpLock)
+            {
+                PvpRoomSeat left = room.Players.Find(p => p.Role == session.Role);
+                room.Players.Remove(left);
+                if (room.Players.Count == 0)
+                {
+                    State.PveRooms.Remove(room);
+                    return;
+                }
+                SendSeat(room, session.Role, left.Seat, SeatOpen);
+            }
+        }
+
+        /// <summary>
+        /// A member readies or unreadies his own seat.
+        /// </summary>
+        void PveSeat(GameSession session, C2SPveOperateRoomSeat req)
+        {
+            Rooom room = PveRoomOf(session);
+            if (room == null)
+            {
+                return;
+            }
+            lock (State.PvpLock)
+            {
+                PvpRoomSeat me = room.Players.Find(p => p.Role == session.Role);
+                if (me.Seat != req.seat_id || (req.state != SeatReady && req.state != SeatUnready))
+                {
+                    Error(session, ErrorNotMaster);
+                    return;
+                }
+                me.Ready = req.state == SeatReady;
+                SendSeat(room, session.Role, me.Seat, req.state);
+            }
+        }
+
+        void PveStart(GameSession session)
+        {
+            Rooom room = PveRoomOf(session);
+            if (room == null || !Master(session, room))
+            {
+                return;
+            }
+            lock (State.PvpLock)
+            {
+                if (room.Players.Exists(p => p != room.Players[0] && !p.Ready))
+                {
+                    Error(session, ErrorNotReady);
+                    return;
+                }
+                S2CPveRoomStart resp = new S2CPveRoomStart();
+                resp.room_id = room.Id;
+                resp.scene_id = room.SceneId;
+                foreach (PvpRoomSeat player in room.Players)
+                {
+                    resp.player_attrs.Add(Attr(player.Role));
+                }
+                foreach (PvpRoomSeat player in room.Players.ToArray())
+                {
+                    GangArea.SendTo(player.Role, NetOpcodes_S2CEnum.S2C_PVE_ROOM_START, resp);
+                }
+            }
+        }
     }
 
     public class Rooom
@@ -289,6 +514,15 @@ namespace GameServer
     public partial class ServerState
     {
         public List<Rooom> Roooms = new List<Rooom>();
+        public List<Rooom> PveRooms = new List<Rooom>();
+
+        public Rooom PveRoomOf(Role role)
+        {
+            lock (PvpLock)
+            {
+                return PveRooms.Find(r => r.Players.Exists(p => p.Role == role));
+            }
+        }
 
         public Rooom RooomOf(Role role)
         {

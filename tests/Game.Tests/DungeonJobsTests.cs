@@ -177,4 +177,57 @@ public class DungeonJobsTests
         rooms.roomControl.OnClickBegin();
         Player.Pump(() => Client.PlayerList.Count == 1 && Client.PlayerList[0].role_id == Client.ClientRole.role_id);
     }
+
+    [Fact]
+    public void APlayerEntersAListedGroupRoomLeavesItAndStartsOneOfHisOwnForAnUnlockedScene()
+    {
+        using (GameRun run = new GameRun())
+        {
+            Rooom brom = new Rooom();
+            brom.Id = ++run.Server.State.LastRoomId;
+            brom.SceneId = 5001;
+            brom.Battle = 500;
+            brom.Players.Add(new PvpRoomSeat(run.Server.State.CreateOtherRole("Brom", 10), 0));
+            run.Server.State.PveRooms.Add(brom);
+            run.Run(typeof(DungeonJobsTests), nameof(GroupRoom), run.ServerListUrl, run.Device, brom.Players[0].Role.RoleId);
+            Assert.Single(brom.Players);
+        }
+    }
+
+    static void GroupRoom(string url, string device, long brom)
+    {
+        Player.EnterNewRole(url, device);
+        List<string> tips = Tips();
+
+        // the group dungeon screen lists the rooms of its battle
+        GameObject screen = Placeholder("Prefab/UI/PVEMore/PVEMore");
+        PVEMoreControl pve = screen.AddComponent<PVEMoreControl>();
+        pve.roomControl.CRoomSeats = new RoomSeatControl[RoomArea.RoomSize];
+        for (int i = 0; i < RoomArea.RoomSize; i++)
+        {
+            pve.roomControl.CRoomSeats[i] = Placeholder("Prefab/UI/PVEMore/RoomSeat").AddComponent<RoomSeatControl>();
+        }
+        Player.Pump(() => pve.hallControl.NumberOfRowsForTableView(pve.hallControl.roomTableView) == 1);
+
+        // the room number typed in, entered beside its master, then left
+        pve.hallControl.RoomInput.text = "1";
+        pve.hallControl.SendMessage("OnEnterRoom");
+        Player.Pump(() => pve.Status == 3);
+        Assert.Equal(CDataMgr.GetText(EClientText.E_CT_8715) + "1", pve.Label.text);
+        Assert.Equal(brom, pve.roomControl.CRoomSeats[0].RoleId);
+        Assert.Equal(Client.ClientRole.role_id, pve.roomControl.CRoomSeats[1].RoleId);
+        screen.SendMessage("OnClose");
+        Assert.Equal(1, pve.Status);
+
+        // the create panel's send for a locked, then an open scene; the master starts alone
+        CClientSendMessage.SendPveMoreCreateRoom(5003);
+        Player.Pump(() => tips.Contains(CDataMgr.GetText(-105026)));
+        CClientSendMessage.SendPveMoreCreateRoom(5002);
+        Player.Pump(() => pve.Status == 3);
+        Assert.Equal(CDataMgr.GetText(EClientText.E_CT_8715) + "2", pve.Label.text);
+        Assert.Equal(Client.ClientRole.role_id, pve.roomControl.CRoomSeats[0].RoleId);
+        pve.roomControl.OnClickBegin();
+        Player.Pump(() => pve.Status == 4);
+        Assert.Equal(Client.ClientRole.role_id, Client.PlayerList[0].role_id);
+    }
 }
