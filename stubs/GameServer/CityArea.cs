@@ -1,4 +1,4 @@
-// A plain stand-in for the game's servers: the city (who is in it, their walks, hiding the others).
+// A plain stand-in for the game's servers: the city (who is in it, their walks, hiding the others, another player's details).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -29,6 +29,28 @@ namespace GameServer
         {
             routes[NetOpcodes_C2SEnum.C2S_BROADCAST] = (s, b) => Broadcast(s, Serializer.Deserialize<C2SBroadcast>(b));
             routes[NetOpcodes_C2SEnum.C2S_CITY_HIDDEN] = (s, b) => Hidden(s, Serializer.Deserialize<PBInt>(b).int_value);
+            routes[NetOpcodes_C2SEnum.C2S_PLAYER_INFO] = (s, b) => PlayerInfo(s, Serializer.Deserialize<PBLong>(b).long_value);
+        }
+
+        /// <summary>
+        /// Another role's name, class, level and the items it wears.
+        /// </summary>
+        void PlayerInfo(GameSession session, long roleId)
+        {
+            Role other = State.FindRoleById(roleId);
+            if (other == null)
+            {
+                Error(session, SocialArea.ErrorNoSuchRole);
+                return;
+            }
+            S2CPlayerInfo resp = new S2CPlayerInfo();
+            resp.role_id = other.RoleId;
+            resp.role_name = other.Name;
+            resp.occupation = other.Occupation;
+            resp.battleAttr = new PlayerBattleAttr();
+            resp.battleAttr.level = other.Level;
+            resp.items.AddRange(other.Items.FindAll(i => BagArea.BagOf(i.item_slot) == BagArea.EquipBag));
+            session.Send(NetOpcodes_S2CEnum.S2C_PLAYER_INFO, resp);
         }
 
         void Broadcast(GameSession session, C2SBroadcast req)

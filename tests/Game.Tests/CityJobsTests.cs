@@ -69,4 +69,37 @@ public class CityJobsTests
         Assert.Equal("Bob", Client.GetPlayer(bob).name);
         return Client.ClientRole.role_id;
     }
+
+    [Fact]
+    public void TheSmallMenusDetailButtonShowsAnotherPlayersNameAndLevel()
+    {
+        using (GameRun run = new GameRun())
+        {
+            Role bob = OtherPlayer(run, "Bob", 12);
+            run.Run(typeof(CityJobsTests), nameof(PlayerInfoBody), run.ServerListUrl, run.Device, bob.RoleId);
+        }
+    }
+
+    static void PlayerInfoBody(string url, string device, long bob)
+    {
+        Player.EnterNewRole(url, device);
+        List<string> shown = BagJobsTests.Shown();
+        SmallMenuControler menu = Panel<SmallMenuControler>("SmallMenu");
+        menu.OnGetPlayerID(1);
+        menu.SendMessage("ShowPlayerDetail");
+        Player.Pump(() => shown.Contains(CDataMgr.GetText(SocialArea.ErrorNoSuchRole)));
+
+        menu.OnGetPlayerID(bob);
+        menu.SendMessage("ShowPlayerDetail");
+        Player.Pump(() => menu == null);
+        GameObject screen = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("PlayerEquipUI"));
+        screen.SetActive(false);
+        PlayerEquipController equip = screen.AddComponent<PlayerEquipController>();
+        // the cells of the worn items need the equipment's rating tables, which the run has not
+        equip.EquipItemCells = new EquipBaseItemCell[0];
+        screen.SetActive(true);
+        Player.Frames(1);
+        Assert.Equal("Bob", equip.PlayerNameLbl.text);
+        Assert.Equal("Lv12", equip.PlayerLevelLbl.text);
+    }
 }
