@@ -11,6 +11,7 @@ namespace GameServer
     {
         public DateTime StrCDEnd;
         public bool StrCDForbid;
+        public Dictionary<long, List<PBEquipAttr>> Washes = new Dictionary<long, List<PBEquipAttr>>();
     }
 
     /// <summary>
@@ -32,6 +33,8 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_UNFREEZE_SYSCD] = (s, b) => Unfreeze(s, Serializer.Deserialize<C2SUnfreezeSysCD>(b));
             routes[NetOpcodes_C2SEnum.C2S_EQUIP_UPSTAR_STONE] = (s, b) => Compose(s, Serializer.Deserialize<C2SEquipUpStarStone>(b));
             routes[NetOpcodes_C2SEnum.C2S_EQUIP_RESOLVE] = (s, b) => Resolve(s, Serializer.Deserialize<C2SEquipResolve>(b));
+            routes[NetOpcodes_C2SEnum.C2S_EQUIP_WASH] = (s, b) => Wash(s, Serializer.Deserialize<C2SEquipWash>(b));
+            routes[NetOpcodes_C2SEnum.C2S_EQUIP_WASH_OPERATION] = (s, b) => WashOperation(s, Serializer.Deserialize<C2SEquipWashOperation>(b));
             routes[NetOpcodes_C2SEnum.C2S_ITEM_MERGE_ALL] = (s, b) => ComposeAll(s, Serializer.Deserialize<PBInt>(b).int_value);
         }
 
@@ -289,15 +292,7 @@ namespace GameServer
                     }
                     int index = item.item_data.item_index;
                     int level = StrLevel(item);
-                    int row = resolve.Ids[resolve.Ids.Count - 1];
-                    foreach (int r in resolve.Ids)
-                    {
-                        if (resolve.Int(r, "Quality") == Tables.Item.Int(index, "Quality") && resolve.Int(r, "EquiLvMin") <= Tables.Item.Int(index, "UseLevel") && Tables.Item.Int(index, "UseLevel") <= resolve.Int(r, "EquiLvMax"))
-                        {
-                            row = r;
-                            break;
-                        }
-                    }
+                    int row = RowFor(resolve, index);
                     BagArea.TakeItem(session, item, 1, true);
                     gold += (long)Math.Floor(star.Int(level, "Money1") * (QualityRate(index) / 10000f) * (PartRate(index) / 10000f)) + Tables.Item.Int(index, "Price");
                     for (int i = 0; i < 5; i++)
@@ -330,6 +325,134 @@ namespace GameServer
                 money.param1 = gold;
                 answer.awards.Insert(0, money);
                 session.Send(NetOpcodes_S2CEnum.S2C_EQUIP_RESOLVE_RESULT, answer);
+            }
+        }
+
+        /// <summary>
+        /// The id of the first row of the table whose Quality is the item's and whose EquiLvMin
+        /// and EquiLvMax hold its use level, else of the last row.
+        /// </summary>
+        public static int RowFor(Tables table, int index)
+        {
+            foreach (int r in table.Ids)
+            {
+                if (table.Int(r, "Quality") == Tables.Item.Int(index, "Quality") && table.Int(r, "EquiLvMin") <= Tables.Item.Int(index, "UseLevel") && Tables.Item.Int(index, "UseLevel") <= table.Int(r, "EquiLvMax"))
+                {
+                    return r;
+                }
+            }
+            return table.Ids[table.Ids.Count - 1];
+        }
+
+        /// <summary>
+        /// A wash costs MoneyCord0 ten-thousandths of the Price in gold and UseItems of UseItem
+        /// (its Equip_Wash row), each times its Equip_WashCost multiplier for the mode (1 plain, 2
+        /// advanced) and quality; it rolls RandomEffectNum different effects of Equip_RandomValue
+        /// whose levels hold the equipment's EquiLv, each at a rise 0-6, kept until saved.
+        /// </summary>
+        private void Wash(GameSession session, C2SEquipWash req)
+        {
+            Role role = session.Role;
+            if (role == null)
+            {
+                return;
+            }
+            lock (role)
+            {
+                S2CInventoryAddItem item = BagArea.FindItem(role, req.itemId.long_value);
+                if (item == null || !Tables.Equip.Has(item.item_data.item_index))
+                {
+                    return;
+                }
+                int index = item.item_data.item_index;
+                Tables wash = Tables.Get("Equip_Wash");
+                Tables cost = Tables.Get("Equip_WashCost");
+                int row = RowFor(wash, index);
+                float goldMul = 0, itemMul = 0;
+                foreach (int c in cost.Ids)
+                {
+                    if (cost.Int(c, "Type") == req.advanced + 1 && cost.Int(c, "Quality") == Tables.Item.Int(index, "Quality"))
+                    {
+                        goldMul = cost.Int(c, "Goldmul") / 10000f;
+                        itemMul = cost.Int(c, "Itemmul") / 10000f;
+                        break;
+                    }
+                }
+                long gold = (long)Math.Floor(wash.Int(row, "MoneyCord0") / 10000f * Tables.Item.Int(index, "Price") * goldMul);
+                int useItem = wash.Int(row, "UseItem");
+                int useCount = (int)(wash.Int(row, "UseItems") * itemMul);
+                if (useItem > 0 && BagArea.CountItems(role, useItem) < useCount)
+                {
+                    Error(session, ErrorNoMaterial);
+                    return;
+                }
+                if (!BagArea.PayMoney(session, gold))
+                {
+                    return;
+                }
+                if (useItem > 0)
+                {
+                    BagArea.TakeItems(session, useItem, useCount);
+                }
+                Tables values = Tables.Get("Equip_RandomValue");
+                int level = Tables.Equip.Int(index, "EquiLv");
+                List<int> effects = new List<int>();
+                foreach (int v in values.Ids)
+                {
+                    int effect = values.Int(v, "Effect");
+                    if (values.Int(v, "EquiLvMin") <= level && level <= values.Int(v, "EquiLvMax") && !effects.Contains(effect))
+                    {
+                        effects.Add(effect);
+                    }
+                }
+                Random random = new Random();
+                S2CEquipWash answer = new S2CEquipWash();
+                answer.itemId = req.itemId;
+                for (int i = 0; i < Tables.Equip.Int(index, "RandomEffectNum") && effects.Count > 0; i++)
+                {
+                    PBEquipAttr attr = new PBEquipAttr();
+                    int pick = random.Next(effects.Count);
+                    attr.id = effects[pick];
+                    attr.pos = i;
+                    attr.rise = random.Next(7);
+                    effects.RemoveAt(pick);
+                    answer.equipRandomAttr.Add(attr);
+                }
+                role.Washes[item.item_id] = answer.equipRandomAttr;
+                session.Send(NetOpcodes_S2CEnum.S2C_EQUIP_WASH_RESULT, answer);
+            }
+        }
+
+        /// <summary>
+        /// Type 1 keeps the last wash of the item; any other drops it.
+        /// </summary>
+        private void WashOperation(GameSession session, C2SEquipWashOperation req)
+        {
+            Role role = session.Role;
+            if (role == null)
+            {
+                return;
+            }
+            lock (role)
+            {
+                S2CInventoryAddItem item = BagArea.FindItem(role, req.itemId.long_value);
+                List<PBEquipAttr> attrs;
+                if (item == null || !role.Washes.TryGetValue(item.item_id, out attrs))
+                {
+                    return;
+                }
+                role.Washes.Remove(item.item_id);
+                if (req.type != 1)
+                {
+                    return;
+                }
+                item.item_data.equip_random_attrs.Clear();
+                item.item_data.equip_random_attrs.AddRange(attrs);
+                S2CEquipWash update = new S2CEquipWash();
+                update.itemId = req.itemId;
+                update.equipRandomAttr.AddRange(attrs);
+                session.Send(NetOpcodes_S2CEnum.S2C_UPDATE_ITEM_RANDOM_ATTR, update);
+                session.SendEmpty(NetOpcodes_S2CEnum.S2C_EQUIP_WASH_OPEARTION_RESULT);
             }
         }
     }

@@ -14,6 +14,7 @@ public class EquipJobsTests
     public const int GreatStarRune = 10004;
     public const int RuneCombine = 2;
     public const int StarDust = 10005;
+    public const int RuneBlade = 30005;
     static readonly int Weapon = InventoryFormula.MakeSlot((int)EInventoryIndicies.EII_Equip, EquipSlot.WEAPON);
 
     static GameRun RunWith(long money, int diamonds, int level, params int[][] items)
@@ -195,5 +196,41 @@ public class EquipJobsTests
         screen.SendMessage("EquipSetUIOpenData", BagJobsTests.InBag(2));
         screen.SendMessage("OnUpStarBtn");
         Assert.Contains("This equipment has all its stars.", shown);
+    }
+
+    [Fact]
+    public void WashingShowsNewAttributesBesideTheOldAndSavingKeepsThem()
+    {
+        using (GameRun run = RunWith(100, 0, 1, new[] { RuneBlade, 1 }, new[] { StarRune, 2 }))
+        {
+            run.Run(typeof(EquipJobsTests), nameof(WashAndSave), run.ServerListUrl, run.Device);
+        }
+    }
+
+    static void WashAndSave(string url, string device)
+    {
+        Player.EnterNewRole(url, device);
+        GameObject ui = (GameObject)Object.Instantiate(Resources.Load("Prefab/UI/EquipWashFunctionUI"));
+        ui.SetActive(false);
+        EquipWashFunctionUIController screen = ui.AddComponent<EquipWashFunctionUIController>();
+        screen.GoldCost.transform.parent = new GameObject("GoldBox").transform;
+        screen.ImproveLbl.transform.parent = new GameObject("ImproveBox").transform;
+        screen.SaveBtn.SetActive(false);
+        screen.CancleBtn.SetActive(false);
+        ui.SetActive(true);
+        CItem blade = BagJobsTests.InBag(0);
+        screen.SendMessage("EquipSetUIOpenData", blade);
+        Assert.Equal("50", screen.GoldCost.text);
+        screen.SendMessage("OnWashBtn");
+        Player.Pump(() => screen.SaveBtn.activeSelf);
+        Assert.Equal(50, Client.ClientRole.money);
+        Assert.Equal(1, Client.Inventory.GetMainBag().GetItemCountByItemId(StarRune));
+        string[] fresh = System.Array.ConvertAll(screen.NewAttrParent.GetComponentsInChildren<UILabel>(), l => l.text);
+        Assert.Equal(2, System.Array.FindAll(fresh, t => t.Contains(" +")).Length);
+        screen.SendMessage("OnSaveBtn");
+        Player.Pump(() => blade.EquipRandom.RandomAttrs.Count == 2 && screen.WashBtn.activeSelf);
+        string[] kept = System.Array.ConvertAll(screen.OriginalAttrParent.GetComponentsInChildren<UILabel>(), l => l.text);
+        Assert.Equal(fresh, kept);
+        Assert.Equal(blade.EquipRandom.RandomAttrs[1].PackDisplayString(), kept[1]);
     }
 }
