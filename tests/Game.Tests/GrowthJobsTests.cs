@@ -16,6 +16,9 @@ public class GrowthJobsTests
     public const int LinasContract = 60201;
     public const int Lina = 2001;
     public const int Bran = 2002;
+    public const int MoonDew = 60301;
+    public const int StarShard = 60302;
+    public const int MoonSprite = 1;
 
     static int GemSlot(int bagSlot)
     {
@@ -155,6 +158,82 @@ public class GrowthJobsTests
         obj.SetActive(true);
         Player.Frames(1);
         return cell;
+    }
+
+    [Fact]
+    public void AFairyWakesForItsDewAndRisesAStarForAShard()
+    {
+        using (GameRun run = BagJobsTests.RunWith(new[] { MoonDew, 2 }, new[] { StarShard, 1 }))
+        {
+            run.Run(typeof(GrowthJobsTests), nameof(UnlockAndStarUp), run.ServerListUrl, run.Device);
+        }
+    }
+
+    static void UnlockAndStarUp(string url, string device)
+    {
+        Player.EnterNewRole(url, device);
+        FairyManager fairies = OpenFairies();
+        FiaryPreviewUI preview = Panel<FiaryPreviewUI>("Prefab/UI/Fairy/FiaryPreviewUI");
+        preview.SetFairyInfo(fairies.GetFairy(MoonSprite));
+        Assert.Equal(CDataMgr.GetText(47118), preview.MBtnLabel.text);
+        preview.SendMessage("OnBtnClick");
+        Player.Pump(() => fairies.GetFairy(MoonSprite).IsUnlock);
+        Player.Frames(1);
+        Assert.True(preview == null);
+        Assert.Null(BagJobsTests.InBag(0));
+
+        FairyUpStarUI upStar = Panel<FairyUpStarUI>("Prefab/UI/Fairy/FairyUpStarUI");
+        upStar.m_NextAttrs = new UILabel[0];
+        upStar.m_StarNow.Stars = upStar.m_StarNext.Stars = new UISlicedSprite[0];
+        upStar.SetFairyInfo(fairies.GetFairy(MoonSprite));
+        upStar.SendMessage("OnUpstar");
+        Player.Pump(() => fairies.GetFairy(MoonSprite).CurrentStar == 2);
+        Player.Frames(1);
+        Assert.True(upStar == null);
+        Assert.Null(BagJobsTests.InBag(1));
+    }
+
+    [Fact]
+    public void AFairyDoesNotRiseAStarWithoutItsShards()
+    {
+        using (GameRun run = BagJobsTests.RunWith(new[] { MoonDew, 2 }))
+        {
+            run.Run(typeof(GrowthJobsTests), nameof(StarUpShort), run.ServerListUrl, run.Device);
+        }
+    }
+
+    static void StarUpShort(string url, string device)
+    {
+        Player.EnterNewRole(url, device);
+        FairyManager fairies = OpenFairies();
+        List<string> shown = BagJobsTests.Shown();
+        CClientSendMessage.SendFairyAdd(MoonSprite);
+        Player.Pump(() => fairies.GetFairy(MoonSprite).IsUnlock);
+        CClientSendMessage.SendFairyStarUp(MoonSprite);
+        Player.Pump(() => shown.Contains(CDataMgr.GetText(FairyArea.ErrorFairyCost)));
+        Assert.Equal(1, fairies.GetFairy(MoonSprite).CurrentStar);
+    }
+
+    /// <summary>
+    /// The fairy data, asked for as the fairy screen's Awake asks for it.
+    /// </summary>
+    static FairyManager OpenFairies()
+    {
+        CClientSendMessage.SendFairyEnter();
+        Player.Pump(() => Singleton<Client>.Instance.FairyMgr.IsInit);
+        return Singleton<Client>.Instance.FairyMgr;
+    }
+
+    /// <summary>
+    /// A panel's controller on its blank prefab, three levels down a row as the fairy grid
+    /// places it.
+    /// </summary>
+    static T Panel<T>(string prefab) where T : Component
+    {
+        GameObject row = new GameObject("Row");
+        GameObject panel = Screen(prefab);
+        panel.transform.parent = Child(Child(row, "Grid"), "Cell").transform;
+        return panel.AddComponent<T>();
     }
 
     /// <summary>

@@ -1,0 +1,106 @@
+// A plain stand-in for the game's servers: the fairies (unlock and star-up), by the shipped Fairy and Fairy_Steps tables.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using net_protocol;
+using ProtoBuf;
+
+namespace GameServer
+{
+    public partial class Role
+    {
+        public List<PBFairy> Fairies = new List<PBFairy>();
+    }
+
+    /// <summary>
+    /// A fairy unlocks at star 1 for its Fairy row's ItemNum of ItemId from the bag; it rises a
+    /// star for the ItemNum of ItemId on its Fairy_Steps row of the star it has, while a row for
+    /// the next star exists.
+    /// </summary>
+    public class FairyArea : RequestArea
+    {
+        //--- error codes, shown by the client as the Texts line of that id
+        public const int ErrorFairyCost = -107201;
+
+        public override void Register(Dictionary<int, Action<GameSession, MemoryStream>> routes)
+        {
+            routes[NetOpcodes_C2SEnum.C2S_FAIRY] = (s, b) => Get(s);
+            routes[NetOpcodes_C2SEnum.C2S_FAIRY_ADD] = (s, b) => Add(s, Serializer.Deserialize<PBInt>(b).int_value);
+            routes[NetOpcodes_C2SEnum.C2S_FAIRY_STAR_UP] = (s, b) => StarUp(s, Serializer.Deserialize<PBInt>(b).int_value);
+        }
+
+        private static int StepRow(int fairyId, int star)
+        {
+            Tables steps = Tables.Get("Fairy_Steps");
+            return steps.Ids.Find(id => steps.Int(id, "FairyId") == fairyId && steps.Int(id, "Steps") == star);
+        }
+
+        private void Get(GameSession session)
+        {
+            Role role = session.Role;
+            if (role == null)
+            {
+                return;
+            }
+            lock (role)
+            {
+                S2CFairy msg = new S2CFairy();
+                msg.fairys.AddRange(role.Fairies);
+                session.Send(NetOpcodes_S2CEnum.S2C_FAIRY_INFO, msg);
+            }
+        }
+
+        private void Add(GameSession session, int fairyId)
+        {
+            Role role = session.Role;
+            Tables fairy = Tables.Get("Fairy");
+            if (role == null || !fairy.Has(fairyId))
+            {
+                return;
+            }
+            lock (role)
+            {
+                if (role.Fairies.Exists(f => f.fairy_id == fairyId))
+                {
+                    return;
+                }
+                if (!BagArea.TakeItems(session, fairy.Int(fairyId, "ItemId"), fairy.Int(fairyId, "ItemNum")))
+                {
+                    Error(session, ErrorFairyCost);
+                    return;
+                }
+                PBFairy added = new PBFairy();
+                added.fairy_id = fairyId;
+                added.star = 1;
+                role.Fairies.Add(added);
+                session.Send(NetOpcodes_S2CEnum.S2C_FAIRY_ADD, added);
+            }
+        }
+
+        private void StarUp(GameSession session, int fairyId)
+        {
+            Role role = session.Role;
+            if (role == null)
+            {
+                return;
+            }
+            lock (role)
+            {
+                PBFairy fairy = role.Fairies.Find(f => f.fairy_id == fairyId);
+                if (fairy == null || StepRow(fairyId, fairy.star + 1) == 0)
+                {
+                    return;
+                }
+                Tables steps = Tables.Get("Fairy_Steps");
+                int row = StepRow(fairyId, fairy.star);
+                if (!BagArea.TakeItems(session, steps.Int(row, "ItemId"), steps.Int(row, "ItemNum")))
+                {
+                    Error(session, ErrorFairyCost);
+                    return;
+                }
+                fairy.star++;
+                session.Send(NetOpcodes_S2CEnum.S2C_FAIRY_STAR_UP, fairy);
+            }
+        }
+    }
+}
