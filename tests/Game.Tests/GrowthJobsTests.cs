@@ -19,6 +19,8 @@ public class GrowthJobsTests
     public const int MoonDew = 60301;
     public const int StarShard = 60302;
     public const int MoonSprite = 1;
+    public const int GreyWisp = 70001;
+    public const int PaleWisp = 70002;
 
     static int GemSlot(int bagSlot)
     {
@@ -234,6 +236,55 @@ public class GrowthJobsTests
         GameObject panel = Screen(prefab);
         panel.transform.parent = Child(Child(row, "Grid"), "Cell").transform;
         return panel.AddComponent<T>();
+    }
+
+    [Fact]
+    public void ASoulIsSentToFightAndCalledBack()
+    {
+        using (GameRun run = BagJobsTests.RunWith(new[] { GreyWisp, 1, SoulSlot(0) }))
+        {
+            run.Run(typeof(GrowthJobsTests), nameof(EquipSoul), run.ServerListUrl, run.Device);
+        }
+    }
+
+    /// <summary>
+    /// What the soul detail panel's equip button sends (the panel reads the soul level tables,
+    /// which the run has not).
+    /// </summary>
+    static void EquipSoul(string url, string device)
+    {
+        Player.EnterNewRole(url, device);
+        CItem wisp = Client.Inventory.GetGhostBag().LookItem(0);
+        Assert.False(Client.GhostMar.IsThisSoulEquip(wisp.m_lItemID));
+        CClientSendMessage.SendSoulEquip(wisp.m_lItemID);
+        Player.Pump(() => Client.GhostMar.CurEquipItemsID.Contains(wisp.m_lItemID) && wisp.MutableGhost.Equip == 1);
+        CClientSendMessage.SendSoulEquipOff(wisp.m_lItemID);
+        Player.Pump(() => !Client.GhostMar.CurEquipItemsID.Contains(wisp.m_lItemID) && wisp.MutableGhost.Equip == 0);
+    }
+
+    [Fact]
+    public void ALevelOneRoleHasOneSoulSlot()
+    {
+        using (GameRun run = BagJobsTests.RunWith(new[] { GreyWisp, 1, SoulSlot(0) }, new[] { PaleWisp, 1, SoulSlot(1) }))
+        {
+            run.Run(typeof(GrowthJobsTests), nameof(EquipTwoSouls), run.ServerListUrl, run.Device);
+        }
+    }
+
+    static void EquipTwoSouls(string url, string device)
+    {
+        Player.EnterNewRole(url, device);
+        List<string> shown = BagJobsTests.Shown();
+        CClientSendMessage.SendSoulEquip(Client.Inventory.GetGhostBag().LookItem(0).m_lItemID);
+        CClientSendMessage.SendSoulEquip(Client.Inventory.GetGhostBag().LookItem(1).m_lItemID);
+        Player.Pump(() => shown.Contains(CDataMgr.GetText(GhostArea.ErrorNoSoulSlot)));
+        Assert.Single(Client.GhostMar.CurEquipItemsID);
+        Assert.Equal(0, Client.Inventory.GetGhostBag().LookItem(1).MutableGhost.Equip);
+    }
+
+    static int SoulSlot(int bagSlot)
+    {
+        return InventoryFormula.MakeSlot(GhostArea.GhostBag, bagSlot);
     }
 
     /// <summary>

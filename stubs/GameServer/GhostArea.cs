@@ -1,0 +1,76 @@
+// A plain stand-in for the game's servers: the souls (ghosts) of the soul bag sent to fight and called back.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using net_protocol;
+using ProtoBuf;
+
+namespace GameServer
+{
+    /// <summary>
+    /// A soul of the soul bag (bag 5) fights while its item data holds e=1. The role has one
+    /// soul slot for each GameConfig row 200 to 203 whose Param its level reaches, as the soul
+    /// screen's tips read them.
+    /// </summary>
+    public class GhostArea : RequestArea
+    {
+        //--- error codes, shown by the client as the Texts line of that id
+        public const int ErrorNoSoulSlot = -107301;
+
+        public const int GhostBag = 5;
+        public const int FunctionGhost = 800;
+
+        public override void Register(Dictionary<int, Action<GameSession, MemoryStream>> routes)
+        {
+            routes[NetOpcodes_C2SEnum.C2S_SOUL_EQUIP] = (s, b) => Equip(s, Serializer.Deserialize<PBLong>(b).long_value, true);
+            routes[NetOpcodes_C2SEnum.C2S_SOUL_EQUIP_OFF] = (s, b) => Equip(s, Serializer.Deserialize<PBLong>(b).long_value, false);
+        }
+
+        private static bool Equipped(S2CInventoryAddItem item)
+        {
+            return Array.IndexOf(item.item_data.data.Split('#'), "e=1") >= 0;
+        }
+
+        private static int SoulSlots(Role role)
+        {
+            int slots = 0;
+            for (int id = 200; id <= 203; id++)
+            {
+                if (Tables.GameConfig.Has(id) && role.Level >= Tables.GameConfig.Int(id, "Param"))
+                {
+                    slots++;
+                }
+            }
+            return slots;
+        }
+
+        private void Equip(GameSession session, long itemId, bool on)
+        {
+            Role role = session.Role;
+            if (role == null)
+            {
+                return;
+            }
+            lock (role)
+            {
+                S2CInventoryAddItem item = BagArea.FindItem(role, itemId);
+                if (item == null || BagArea.BagOf(item.item_slot) != GhostBag || Tables.Item.Int(item.item_data.item_index, "Function") != FunctionGhost || Equipped(item) == on)
+                {
+                    return;
+                }
+                if (on && role.Items.FindAll(i => BagArea.BagOf(i.item_slot) == GhostBag && Equipped(i)).Count >= SoulSlots(role))
+                {
+                    Error(session, ErrorNoSoulSlot);
+                    return;
+                }
+                List<string> data = new List<string>(item.item_data.data.Split(new char[] { '#' }, StringSplitOptions.RemoveEmptyEntries));
+                data.RemoveAll(d => d.StartsWith("e="));
+                data.Add(on ? "e=1" : "e=0");
+                BagArea.SetItemData(session, item, string.Join("#", data));
+                PBLong msg = new PBLong();
+                msg.long_value = itemId;
+                session.Send(on ? NetOpcodes_S2CEnum.S2C_GHOST_EQUIP_ON : NetOpcodes_S2CEnum.S2C_GHOST_EQUIP_OFF, msg);
+            }
+        }
+    }
+}
