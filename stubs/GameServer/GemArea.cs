@@ -1,4 +1,4 @@
-// A plain stand-in for the game's servers: gems in the equipment's slots (open a slot, embed, unload) and gem merging, by the shipped gem tables.
+// A plain stand-in for the game's servers: gems in the equipment's slots (open a slot, embed, unload), gem merging and exchange, by the shipped gem tables.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -17,7 +17,9 @@ namespace GameServer
     /// Each equipment part has SlotsAPart gem slots, all closed at first. Opening slot n takes
     /// Gem_Open row n + 1's Num of its CostItem from the bag; an open slot takes a gem from the gem
     /// bag (bag 2), and unloading gives it back. Merging makes count of an ItemCombine DownItemId
-    /// from Num (on the result's row) each of the row's own gem.
+    /// from Num (on the result's row) each of the row's own gem. Exchanging gives, for each gem and
+    /// its gem row's Money0 gold, Num0 of the gem of the same level whose Type is Change0 on the
+    /// Gem_Change row of the gem's Type.
     /// </summary>
     public class GemArea : RequestArea
     {
@@ -37,6 +39,7 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_GEM_EMBED] = (s, b) => Embed(s, Serializer.Deserialize<C2SGemEmbed>(b));
             routes[NetOpcodes_C2SEnum.C2S_GEM_UNLOAD] = (s, b) => Unload(s, Serializer.Deserialize<C2SGemUnload>(b));
             routes[NetOpcodes_C2SEnum.C2S_GEM_MERGE] = (s, b) => Merge(s, Serializer.Deserialize<C2SGemMerge>(b));
+            routes[NetOpcodes_C2SEnum.C2S_GEM_EXCHANGE] = (s, b) => Exchange(s, Serializer.Deserialize<C2SGemExchange>(b));
         }
 
         public static PBGem GemsOf(Role role, int mercenarySlot)
@@ -247,6 +250,28 @@ namespace GameServer
                 msg.item_id = req.item_id;
                 msg.item_count = req.item_count;
                 session.Send(NetOpcodes_S2CEnum.S2C_GEM_MERGE, msg);
+            }
+        }
+
+        private void Exchange(GameSession session, C2SGemExchange req)
+        {
+            Role role = session.Role;
+            Tables gem = Tables.Get("gem");
+            int type = gem.Int(req.item_index, "Type");
+            int to = gem.Ids.Find(id => gem.Int(id, "Type") == Tables.Get("Gem_Change").Int(type, "Change0") && gem.Int(id, "LV") == gem.Int(req.item_index, "LV"));
+            if (role == null || to == 0 || req.exchange_num <= 0)
+            {
+                return;
+            }
+            lock (role)
+            {
+                if (CountGems(role, req.item_index) < req.exchange_num || !BagArea.PayMoney(session, (long)gem.Int(req.item_index, "Money0") * req.exchange_num))
+                {
+                    return;
+                }
+                TakeGems(session, req.item_index, req.exchange_num);
+                GiveGem(session, to, req.exchange_num * Tables.Get("Gem_Change").Int(type, "Num0"));
+                session.SendEmpty(NetOpcodes_S2CEnum.S2C_GEM_CHANGE);
             }
         }
     }

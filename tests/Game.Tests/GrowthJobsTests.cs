@@ -12,6 +12,7 @@ public class GrowthJobsTests
 {
     public const int Ruby = 60001;
     public const int FineRuby = 60002;
+    public const int Sapphire = 60011;
     public const int GemDrill = 60101;
     public const int LinasContract = 60201;
     public const int Lina = 2001;
@@ -94,6 +95,42 @@ public class GrowthJobsTests
         Player.Pump(() => shown.Contains(CDataMgr.GetText(GemArea.ErrorOpenShort)));
         CClientSendMessage.SendGemEmbed(-1, EquipSlot.WEAPON, 0, Client.Inventory.GetGemBag().LookItem(0).m_lItemID);
         Player.Pump(() => shown.Contains(CDataMgr.GetText(GemArea.ErrorSlotClosed)));
+        Assert.Equal(1, GemsHeld(Ruby));
+    }
+
+    [Fact]
+    public void ARubyIsExchangedForASapphireForItsGoldUntilTheGoldRunsOut()
+    {
+        using (GameRun run = BagJobsTests.RunWith(new[] { Ruby, 2, GemSlot(0) }))
+        {
+            run.Server.State.NewRoleMoney = 100;
+            run.Run(typeof(GrowthJobsTests), nameof(ExchangeRuby), run.ServerListUrl, run.Device);
+        }
+    }
+
+    static void ExchangeRuby(string url, string device)
+    {
+        Player.EnterNewRole(url, device);
+        List<string> shown = BagJobsTests.Shown();
+        GameObject obj = Screen("Prefab/UI/GemStone/GemChangeUI");
+        GemChangeFunctionUIController change = obj.AddComponent<GemChangeFunctionUIController>();
+        change.GetItemCells = new List<EquipBaseItemCell>();
+        for (int i = 0; i < change.MaxChangeNum; i++)
+        {
+            change.GetItemCells.Add(Cell(obj, "Get" + i).AddComponent<EquipBaseItemCell>());
+        }
+        Client.DoPutChangeGemEve(Client.Inventory.GetGemBag().LookItem(0));
+        Assert.Equal("100", change.MoneyCostLabel.text);
+        Assert.Equal(Sapphire, change.GetItemCells[1].GetItem().GetID());
+
+        change.SendMessage("OnChangeBtn");
+        Player.Pump(() => GemsHeld(Sapphire) == 1);
+        Assert.Equal(1, GemsHeld(Ruby));
+        Assert.Equal(0, Client.ClientRole.money);
+        Player.Pump(() => shown.Contains(CDataMgr.GetText(40371)));
+
+        CClientSendMessage.SendGemChange(Ruby, 1);
+        Player.Pump(() => shown.Contains(CDataMgr.GetText(BagArea.ErrorNoMoney)));
         Assert.Equal(1, GemsHeld(Ruby));
     }
 
