@@ -12,10 +12,16 @@ public class GrowthJobsTests
 {
     public const int Ruby = 60001;
     public const int FineRuby = 60002;
+    public const int Sapphire = 60011;
     public const int GemDrill = 60101;
     public const int LinasContract = 60201;
     public const int Lina = 2001;
     public const int Bran = 2002;
+    public const int MoonDew = 60301;
+    public const int StarShard = 60302;
+    public const int MoonSprite = 1;
+    public const int GreyWisp = 70001;
+    public const int PaleWisp = 70002;
 
     static int GemSlot(int bagSlot)
     {
@@ -93,6 +99,42 @@ public class GrowthJobsTests
     }
 
     [Fact]
+    public void ARubyIsExchangedForASapphireForItsGoldUntilTheGoldRunsOut()
+    {
+        using (GameRun run = BagJobsTests.RunWith(new[] { Ruby, 2, GemSlot(0) }))
+        {
+            run.Server.State.NewRoleMoney = 100;
+            run.Run(typeof(GrowthJobsTests), nameof(ExchangeRuby), run.ServerListUrl, run.Device);
+        }
+    }
+
+    static void ExchangeRuby(string url, string device)
+    {
+        Player.EnterNewRole(url, device);
+        List<string> shown = BagJobsTests.Shown();
+        GameObject obj = Screen("Prefab/UI/GemStone/GemChangeUI");
+        GemChangeFunctionUIController change = obj.AddComponent<GemChangeFunctionUIController>();
+        change.GetItemCells = new List<EquipBaseItemCell>();
+        for (int i = 0; i < change.MaxChangeNum; i++)
+        {
+            change.GetItemCells.Add(Cell(obj, "Get" + i).AddComponent<EquipBaseItemCell>());
+        }
+        Client.DoPutChangeGemEve(Client.Inventory.GetGemBag().LookItem(0));
+        Assert.Equal("100", change.MoneyCostLabel.text);
+        Assert.Equal(Sapphire, change.GetItemCells[1].GetItem().GetID());
+
+        change.SendMessage("OnChangeBtn");
+        Player.Pump(() => GemsHeld(Sapphire) == 1);
+        Assert.Equal(1, GemsHeld(Ruby));
+        Assert.Equal(0, Client.ClientRole.money);
+        Player.Pump(() => shown.Contains(CDataMgr.GetText(40371)));
+
+        CClientSendMessage.SendGemChange(Ruby, 1);
+        Player.Pump(() => shown.Contains(CDataMgr.GetText(BagArea.ErrorNoMoney)));
+        Assert.Equal(1, GemsHeld(Ruby));
+    }
+
+    [Fact]
     public void ATavernMercenaryJoinsForHisContractAndHisCellShowsHimRecruited()
     {
         using (GameRun run = BagJobsTests.RunWith(new[] { LinasContract, 1 }))
@@ -155,6 +197,131 @@ public class GrowthJobsTests
         obj.SetActive(true);
         Player.Frames(1);
         return cell;
+    }
+
+    [Fact]
+    public void AFairyWakesForItsDewAndRisesAStarForAShard()
+    {
+        using (GameRun run = BagJobsTests.RunWith(new[] { MoonDew, 2 }, new[] { StarShard, 1 }))
+        {
+            run.Run(typeof(GrowthJobsTests), nameof(UnlockAndStarUp), run.ServerListUrl, run.Device);
+        }
+    }
+
+    static void UnlockAndStarUp(string url, string device)
+    {
+        Player.EnterNewRole(url, device);
+        FairyManager fairies = OpenFairies();
+        FiaryPreviewUI preview = Panel<FiaryPreviewUI>("Prefab/UI/Fairy/FiaryPreviewUI");
+        preview.SetFairyInfo(fairies.GetFairy(MoonSprite));
+        Assert.Equal(CDataMgr.GetText(47118), preview.MBtnLabel.text);
+        preview.SendMessage("OnBtnClick");
+        Player.Pump(() => fairies.GetFairy(MoonSprite).IsUnlock);
+        Player.Frames(1);
+        Assert.True(preview == null);
+        Assert.Null(BagJobsTests.InBag(0));
+
+        FairyUpStarUI upStar = Panel<FairyUpStarUI>("Prefab/UI/Fairy/FairyUpStarUI");
+        upStar.m_NextAttrs = new UILabel[0];
+        upStar.m_StarNow.Stars = upStar.m_StarNext.Stars = new UISlicedSprite[0];
+        upStar.SetFairyInfo(fairies.GetFairy(MoonSprite));
+        upStar.SendMessage("OnUpstar");
+        Player.Pump(() => fairies.GetFairy(MoonSprite).CurrentStar == 2);
+        Player.Frames(1);
+        Assert.True(upStar == null);
+        Assert.Null(BagJobsTests.InBag(1));
+    }
+
+    [Fact]
+    public void AFairyDoesNotRiseAStarWithoutItsShards()
+    {
+        using (GameRun run = BagJobsTests.RunWith(new[] { MoonDew, 2 }))
+        {
+            run.Run(typeof(GrowthJobsTests), nameof(StarUpShort), run.ServerListUrl, run.Device);
+        }
+    }
+
+    static void StarUpShort(string url, string device)
+    {
+        Player.EnterNewRole(url, device);
+        FairyManager fairies = OpenFairies();
+        List<string> shown = BagJobsTests.Shown();
+        CClientSendMessage.SendFairyAdd(MoonSprite);
+        Player.Pump(() => fairies.GetFairy(MoonSprite).IsUnlock);
+        CClientSendMessage.SendFairyStarUp(MoonSprite);
+        Player.Pump(() => shown.Contains(CDataMgr.GetText(FairyArea.ErrorFairyCost)));
+        Assert.Equal(1, fairies.GetFairy(MoonSprite).CurrentStar);
+    }
+
+    /// <summary>
+    /// The fairy data, asked for as the fairy screen's Awake asks for it.
+    /// </summary>
+    static FairyManager OpenFairies()
+    {
+        CClientSendMessage.SendFairyEnter();
+        Player.Pump(() => Singleton<Client>.Instance.FairyMgr.IsInit);
+        return Singleton<Client>.Instance.FairyMgr;
+    }
+
+    /// <summary>
+    /// A panel's controller on its blank prefab, three levels down a row as the fairy grid
+    /// places it.
+    /// </summary>
+    static T Panel<T>(string prefab) where T : Component
+    {
+        GameObject row = new GameObject("Row");
+        GameObject panel = Screen(prefab);
+        panel.transform.parent = Child(Child(row, "Grid"), "Cell").transform;
+        return panel.AddComponent<T>();
+    }
+
+    [Fact]
+    public void ASoulIsSentToFightAndCalledBack()
+    {
+        using (GameRun run = BagJobsTests.RunWith(new[] { GreyWisp, 1, SoulSlot(0) }))
+        {
+            run.Run(typeof(GrowthJobsTests), nameof(EquipSoul), run.ServerListUrl, run.Device);
+        }
+    }
+
+    /// <summary>
+    /// What the soul detail panel's equip button sends (the panel reads the soul level tables,
+    /// which the run has not).
+    /// </summary>
+    static void EquipSoul(string url, string device)
+    {
+        Player.EnterNewRole(url, device);
+        CItem wisp = Client.Inventory.GetGhostBag().LookItem(0);
+        Assert.False(Client.GhostMar.IsThisSoulEquip(wisp.m_lItemID));
+        CClientSendMessage.SendSoulEquip(wisp.m_lItemID);
+        Player.Pump(() => Client.GhostMar.CurEquipItemsID.Contains(wisp.m_lItemID) && wisp.MutableGhost.Equip == 1);
+        CClientSendMessage.SendSoulEquipOff(wisp.m_lItemID);
+        Player.Pump(() => !Client.GhostMar.CurEquipItemsID.Contains(wisp.m_lItemID) && wisp.MutableGhost.Equip == 0);
+    }
+
+    [Fact]
+    public void ALevelOneRoleHasOneSoulSlot()
+    {
+        using (GameRun run = BagJobsTests.RunWith(new[] { GreyWisp, 1, SoulSlot(0) }, new[] { PaleWisp, 1, SoulSlot(1) }))
+        {
+            run.Run(typeof(GrowthJobsTests), nameof(EquipTwoSouls), run.ServerListUrl, run.Device);
+        }
+    }
+
+    static void EquipTwoSouls(string url, string device)
+    {
+        Player.EnterNewRole(url, device);
+        List<string> shown = BagJobsTests.Shown();
+        CClientSendMessage.SendSoulEquip(Client.Inventory.GetGhostBag().LookItem(0).m_lItemID);
+        CClientSendMessage.SendSoulEquip(Client.Inventory.GetGhostBag().LookItem(1).m_lItemID);
+        Player.Pump(() => shown.Contains(CDataMgr.GetText(GhostArea.ErrorNoSoulSlot)));
+        Assert.Single(Client.GhostMar.CurEquipItemsID);
+        Assert.Equal(0, Client.Inventory.GetGhostBag().LookItem(1).MutableGhost.Equip);
+    }
+
+    static int SoulSlot(int bagSlot)
+    {
+        return InventoryFormula.MakeSlot(GhostArea.GhostBag, bagSlot);
     }
 
     /// <summary>
