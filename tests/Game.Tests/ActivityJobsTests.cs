@@ -119,6 +119,41 @@ public class ActivityJobsTests
         Assert.Single(shown);
     }
 
+    [Fact]
+    public void AConvoyIsRaisedAStarForGoldAndStartedOnceButNotForDiamondsItLacks()
+    {
+        using (GameRun run = new GameRun())
+        {
+            run.Server.State.NewRoleMoney = 300;
+            run.Run(typeof(ActivityJobsTests), nameof(Convoy), run.ServerListUrl, run.Device);
+        }
+    }
+
+    static void Convoy(string url, string device)
+    {
+        Player.EnterNewRole(url, device);
+        List<string> tips = Tips();
+        ConvoyOperatePanelUI panel = Screen("HeroConvoy/ConvoyOperatePanel", new GameObject("UI Root")).AddComponent<ConvoyOperatePanelUI>();
+        panel.btnList = new UIImageButton[] { panel.mConvoyBtnLbl.gameObject.AddComponent<UIImageButton>() };
+        Player.Pump(() => panel.mConvoyBtnLbl.text == "Escort");
+        Assert.Equal("Life +10%", panel.mBloodAddLbl.text);
+
+        panel.SendMessage("DoGoldRefresh");
+        Player.Pump(() => Client.ConvoyMgr.CurConvoyStar == 2);
+        Assert.Equal("Life +15%", panel.mBloodAddLbl.text);
+        Assert.Equal("Exp +150", panel.mExpAddLbl.text);
+        Assert.Equal(100, Client.ClientRole.money);
+        panel.SendMessage("DoDiamondRefresh");
+        Player.Pump(() => tips.Contains(CDataMgr.GetText(BagArea.ErrorNoDiamond)));
+
+        panel.SendMessage("DoStartConvoy");
+        Player.Pump(() => panel == null);
+        Assert.Equal(2, Client.ConvoyMgr.CurrentInfo.star);
+        Assert.InRange(Client.ConvoyMgr.CurrentInfo.time_up, 1790, 1800);
+        CClientSendMessage.SendConvoyStart();
+        Player.Pump(() => tips.Contains(CDataMgr.GetText(ActivityArea.ErrorConvoyRunning)));
+    }
+
     /// <summary>
     /// The award centre showing this page: its tabs' tables stay unread, as the page's controller
     /// reads only the page shown.
