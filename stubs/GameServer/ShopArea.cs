@@ -7,23 +7,69 @@ using ProtoBuf;
 
 namespace GameServer
 {
+    public partial class ServerState
+    {
+        //--- the player exchange's goods on sale, with their sellers
+        public List<KeyValuePair<Role, PBExchangeGoods>> Goods = new List<KeyValuePair<Role, PBExchangeGoods>>();
+        private long m_NextGoods;
+
+        /// <summary>
+        /// Puts quantity of the item index on sale for price diamonds, for a day.
+        /// </summary>
+        public PBExchangeGoods ExchangeList(Role seller, int index, int quantity, string data, int price)
+        {
+            PBExchangeGoods goods = new PBExchangeGoods();
+            goods.goods_attr = new PBGoodsAttr();
+            goods.goods_attr.item_date = new ItemData();
+            goods.goods_attr.item_date.item_index = index;
+            goods.goods_attr.item_date.quantity = quantity;
+            goods.goods_attr.item_date.data = data;
+            goods.quantity = quantity;
+            goods.price = price;
+            goods.left_time = ShopArea.SaleSeconds;
+            lock (Goods)
+            {
+                goods.exchange_id = ++m_NextGoods;
+                Goods.Add(new KeyValuePair<Role, PBExchangeGoods>(seller, goods));
+            }
+            return goods;
+        }
+    }
+
     public partial class Role
     {
         public int VipLevel;
+        //--- the exchange: goods bought and not yet drawn, goods sold
+        public List<PBExchangeGoods> Bought = new List<PBExchangeGoods>();
+        public List<PBExchangeHistory> Sold = new List<PBExchangeHistory>();
     }
 
     /// <summary>
     /// A Shop row (keyed by the item it sells) is sold to a role of its RoleLv and vipLv for
-    /// Expend each: CostType 1 in diamonds, any other in gold.
+    /// Expend each: CostType 1 in diamonds, any other in gold. On the player exchange a bag stack
+    /// is put on sale for diamonds (the seller paying a gold fee), found by name and quality, a page of GameConfig 89 at a time;
+    /// the buyer pays, draws the goods later, and the seller gets the price less GameConfig 85
+    /// parts in 10000.
     /// </summary>
     public class ShopArea : RequestArea
     {
         //--- error codes, shown by the client as the Texts line of that id
         public const int ErrorNotForSale = -110001;
+        public const int ErrorGoodsGone = -110004;
+
+        public const int SaleSeconds = 24 * 3600;
 
         public override void Register(Dictionary<int, Action<GameSession, MemoryStream>> routes)
         {
             routes[NetOpcodes_C2SEnum.C2S_SHOP_BUY_ITEM] = (s, b) => Buy(s, Serializer.Deserialize<C2SShopBuyItem>(b));
+            routes[NetOpcodes_C2SEnum.C2S_EXCHANGE_GOODS_LIST] = (s, b) => GoodsList(s, Serializer.Deserialize<C2SExchangeGoodsList>(b));
+            routes[NetOpcodes_C2SEnum.C2S_EXCHANGE_SELL] = (s, b) => Sell(s, Serializer.Deserialize<C2SExchangeSell>(b));
+            routes[NetOpcodes_C2SEnum.C2S_EXCHANGE_SELL_LIST] = (s, b) => SellList(s);
+            routes[NetOpcodes_C2SEnum.C2S_EXCHANGE_CANCEL] = (s, b) => Cancel(s, Serializer.Deserialize<PBLong>(b).long_value);
+            routes[NetOpcodes_C2SEnum.C2S_EXCHANGE_BUY] = (s, b) => BuyGoods(s, Serializer.Deserialize<PBLong>(b).long_value);
+            routes[NetOpcodes_C2SEnum.C2S_EXCHANGE_BUY_HISTORY] = (s, b) => BuyHistory(s);
+            routes[NetOpcodes_C2SEnum.C2S_EXCHANGE_DRAW] = (s, b) => Draw(s, Serializer.Deserialize<PBLong>(b).long_value);
+            routes[NetOpcodes_C2SEnum.C2S_EXCHANGE_SELL_HISTORY] = (s, b) => SellHistory(s);
         }
 
         /// <summary>
@@ -73,6 +119,172 @@ namespace GameServer
                 bought.int_value = id;
                 session.Send(NetOpcodes_S2CEnum.S2C_BUY_ITEM_SUCCESS, bought);
             }
+        }
+
+        //--- the player exchange
+
+        private void GoodsList(GameSession session, C2SExchangeGoodsList req)
+        {
+            int size = Math.Max(Tables.GameConfig.Int(89, "Param"), 1);
+            List<PBExchangeGoods> found = new List<PBExchangeGoods>();
+            lock (State.Goods)
+            {
+                foreach (KeyValuePair<Role, PBExchangeGoods> sale in State.Goods)
+                {
+                    int index = sale.Value.goods_attr.item_date.item_index;
+                    if (Tables.Item.Str(index, "Name").Contains(req.keyword ?? string.Empty) && (req.quality < 0 || Tables.Item.Int(index, "Quality") == req.quality))
+                    {
+                        found.Add(sale.Value);
+                    }
+                }
+            }
+            S2CExchangeGoodsList resp = new S2CExchangeGoodsList();
+            resp.page = Math.Max(req.page, 1);
+            resp.total_count = found.Count;
+            resp.total_page = (found.Count + size - 1) / size;
+            resp.exchange_goods.AddRange(found.GetRange(Math.Min((resp.page - 1) * size, found.Count), Math.Max(Math.Min(size, found.Count - (resp.page - 1) * size), 0)));
+            session.Send(NetOpcodes_S2CEnum.S2C_GET_EXCHANGE_SELLING_LIST, resp);
+        }
+
+        private void Sell(GameSession session, C2SExchangeSell req)
+        {
+            Role role = session.Role;
+            if (role == null)
+            {
+                return;
+            }
+            lock (role)
+            {
+                S2CInventoryAddItem item = BagArea.FindItem(role, req.item_id);
+                int count = Math.Max(req.quantity, 1);
+                if (item == null || BagArea.BagOf(item.item_slot) != BagArea.MainBag || count > item.item_data.quantity || req.price <= 0)
+                {
+                    return;
+                }
+                if (!BagArea.PayMoney(session, SaleFee(item.item_data.item_index)))
+                {
+                    return;
+                }
+                BagArea.TakeItem(session, item, count, false);
+                session.Send(NetOpcodes_S2CEnum.S2C_EXCHANGE_SELL_ITEM, State.ExchangeList(role, item.item_data.item_index, count, item.item_data.data, req.price));
+            }
+        }
+
+        /// <summary>
+        /// The gold the seller pays: the Market_Money row of the item's Quality whose MinLv to
+        /// MaxLv holds its UseLevel.
+        /// </summary>
+        private static int SaleFee(int index)
+        {
+            Tables fees = Tables.Get("Market_Money");
+            int level = Tables.Item.Int(index, "UseLevel");
+            foreach (int id in fees.Ids)
+            {
+                if (fees.Int(id, "Quality") == Tables.Item.Int(index, "Quality") && fees.Int(id, "MinLv") <= level && level <= fees.Int(id, "MaxLv"))
+                {
+                    return fees.Int(id, "MoneyNum");
+                }
+            }
+            return 0;
+        }
+
+        private void SellList(GameSession session)
+        {
+            S2CExchangeSellList resp = new S2CExchangeSellList();
+            lock (State.Goods)
+            {
+                State.Goods.FindAll(g => g.Key == session.Role).ForEach(g => resp.exchange_goods.Add(g.Value));
+            }
+            session.Send(NetOpcodes_S2CEnum.S2C_EXCHANGE_GET_MY_SELLING_ITEM_LIST, resp);
+        }
+
+        /// <summary>
+        /// Takes the goods off sale when the role may: its own for a cancel, another's for a buy.
+        /// </summary>
+        private PBExchangeGoods TakeGoods(GameSession session, long id, bool own, out Role seller)
+        {
+            lock (State.Goods)
+            {
+                int at = State.Goods.FindIndex(g => g.Value.exchange_id == id && (g.Key == session.Role) == own);
+                seller = at < 0 ? null : State.Goods[at].Key;
+                if (at < 0)
+                {
+                    Error(session, ErrorGoodsGone);
+                    return null;
+                }
+                if (!own && !BagArea.PayDiamond(session, State.Goods[at].Value.price))
+                {
+                    return null;
+                }
+                PBExchangeGoods goods = State.Goods[at].Value;
+                State.Goods.RemoveAt(at);
+                return goods;
+            }
+        }
+
+        private void Cancel(GameSession session, long id)
+        {
+            Role seller;
+            PBExchangeGoods goods = TakeGoods(session, id, true, out seller);
+            if (goods != null)
+            {
+                BagArea.GiveItem(session, goods.goods_attr.item_date.item_index, goods.quantity, goods.goods_attr.item_date.data);
+                PBLong resp = new PBLong();
+                resp.long_value = id;
+                session.Send(NetOpcodes_S2CEnum.S2C_EXCHANGE_CANCLE_SELL_ITEM, resp);
+            }
+        }
+
+        private void BuyGoods(GameSession session, long id)
+        {
+            Role seller;
+            PBExchangeGoods goods = TakeGoods(session, id, false, out seller);
+            if (goods == null)
+            {
+                return;
+            }
+            lock (seller)
+            {
+                seller.Diamond += goods.price - (int)((long)goods.price * Tables.GameConfig.Int(85, "Param") / 10000);
+                PBExchangeHistory sold = new PBExchangeHistory();
+                sold.item_index = goods.goods_attr.item_date.item_index;
+                sold.price = goods.price;
+                seller.Sold.Add(sold);
+            }
+            session.Role.Bought.Add(goods);
+            PBLong resp = new PBLong();
+            resp.long_value = id;
+            session.Send(NetOpcodes_S2CEnum.S2C_EXCHANGE_BUY_ITEM, resp);
+        }
+
+        private void BuyHistory(GameSession session)
+        {
+            S2CExchangeBuyHistory resp = new S2CExchangeBuyHistory();
+            resp.buy_history.AddRange(session.Role.Bought);
+            session.Send(NetOpcodes_S2CEnum.S2C_EXCHANGE_GET_MY_BUY_HISTORY, resp);
+        }
+
+        private void Draw(GameSession session, long id)
+        {
+            Role role = session.Role;
+            lock (role)
+            {
+                PBExchangeGoods goods = role.Bought.Find(g => g.exchange_id == id);
+                if (goods != null && BagArea.GiveItem(session, goods.goods_attr.item_date.item_index, goods.quantity, goods.goods_attr.item_date.data))
+                {
+                    role.Bought.Remove(goods);
+                    PBLong resp = new PBLong();
+                    resp.long_value = id;
+                    session.Send(NetOpcodes_S2CEnum.S2C_EXCHANGE_DRAW_MY_BUY_ITEM, resp);
+                }
+            }
+        }
+
+        private void SellHistory(GameSession session)
+        {
+            S2CExchangeSellHistory resp = new S2CExchangeSellHistory();
+            resp.sell_history.AddRange(session.Role.Sold);
+            session.Send(NetOpcodes_S2CEnum.S2C_EXCHANGE_GET_MY_SELLING_HISTORY, resp);
         }
     }
 }

@@ -136,15 +136,24 @@ public class ShopJobsTests
         }
     }
 
-    static void ClaimVipGift(string url, string device, ServerState state)
+    /// <summary>
+    /// A pack of 100 diamonds, charged and paid.
+    /// </summary>
+    static void ChargeAPack(ServerState state)
     {
-        Player.EnterNewRole(url, device);
         com.lk.sdk.PluginInterface.PayAnswersPaid = true;
         miPayUI pay = OpenPay();
         BillWhenPaid(state, Pack.Number);
         Player.Frames(1);
         pay.OnBuyBtnClick(Pack);
-        Player.Pump(() => Client.VipMgr.Vip.Level == 1);
+        Player.Pump(() => Client.RedDiamond == Pack.Number);
+    }
+
+    static void ClaimVipGift(string url, string device, ServerState state)
+    {
+        Player.EnterNewRole(url, device);
+        ChargeAPack(state);
+        Assert.Equal(1, Client.VipMgr.Vip.Level);
 
         List<string> shown = BagJobsTests.Shown();
         GameObject gifts = Screen("VipAwardUI");
@@ -174,5 +183,84 @@ public class ShopJobsTests
         }
         cell.SetCellData(level);
         return cell;
+    }
+
+    static void ClickOK()
+    {
+        Player.Frames(1);
+        Object.FindObjectOfType<UIMessageBoxController>().SendMessage("OnClickOK");
+    }
+
+    [Fact]
+    public void AnExchangeBuyerPaysDiamondsDrawsTheGoodsAndTheSellerGetsThePriceLessTheFee()
+    {
+        using (GameRun run = new GameRun())
+        {
+            Role brom = run.Server.State.CreateOtherRole("Brom", 12);
+            run.Server.State.ExchangeList(brom, BagJobsTests.OldKey, 1, string.Empty, 30);
+            run.Run(typeof(ShopJobsTests), nameof(BuyOnExchange), run.ServerListUrl, run.Device, run.Server.State);
+            Assert.Equal(27, brom.Diamond);
+            Assert.Single(brom.Sold);
+        }
+    }
+
+    static void BuyOnExchange(string url, string device, ServerState state)
+    {
+        Player.EnterNewRole(url, device);
+        ChargeAPack(state);
+        Screen("UI Root").AddComponent<UIRoot>();
+        List<string> shown = BagJobsTests.Shown();
+        CClientSendMessage.SendGetExchangeSellingList(0, "Key");
+        Player.Pump(() => Client.ExchangeMgr.GetCurPageSellingList().Count == 1);
+        ExchangeItemCell cell = Screen("ExchangeItemCell").AddComponent<ExchangeItemCell>();
+        cell.SetExchangeItemCellData(Client.ExchangeMgr.GetCurPageSellingList()[0], false);
+        Assert.Equal("30", cell.RedDiamondLbl.text);
+        cell.SendMessage("OnBuyBtn");
+        ClickOK();
+        Player.Pump(() => Client.ExchangeMgr.IsThereAnyBuyThingCanBeDraw());
+        Assert.Equal(70, Client.RedDiamond);
+        Assert.Empty(Client.ExchangeMgr.GetCurPageSellingList());
+
+        ExchangeBuyHistoryCell bought = Screen("ExchangeBuyHistoryCell").AddComponent<ExchangeBuyHistoryCell>();
+        bought.SetCellData(Client.ExchangeMgr.MyBuyHistory[0]);
+        bought.SendMessage("OnDrawBtn");
+        Player.Pump(() => BagJobsTests.InBag(0) != null);
+        Assert.Equal(BagJobsTests.OldKey, BagJobsTests.InBag(0).GetID());
+        Assert.False(Client.ExchangeMgr.IsThereAnyBuyThingCanBeDraw());
+
+        cell.SendMessage("OnBuyBtn");
+        ClickOK();
+        Player.Pump(() => shown.Contains(CDataMgr.GetText(ShopArea.ErrorGoodsGone)));
+        Assert.Equal(70, Client.RedDiamond);
+    }
+
+    [Fact]
+    public void ASellerPutsAStackOnTheExchangeAndTakesItBack()
+    {
+        using (GameRun run = BagJobsTests.RunWith(new[] { BagJobsTests.Potion, 3 }))
+        {
+            run.Server.State.NewRoleMoney = 15;
+            run.Run(typeof(ShopJobsTests), nameof(SellOnExchange), run.ServerListUrl, run.Device);
+        }
+    }
+
+    static void SellOnExchange(string url, string device)
+    {
+        Player.EnterNewRole(url, device);
+        Screen("UI Root").AddComponent<UIRoot>();
+        ExchangeSelllUIController sell = Screen("ExchangeSellUI").AddComponent<ExchangeSelllUIController>();
+        Player.Frames(1);
+        Client.DoExchangePutSellItemEve(BagJobsTests.InBag(0));
+        sell.DiamondInputLbl.text = "20";
+        sell.SendMessage("OnSellBtn");
+        ClickOK();
+        Player.Pump(() => Client.ExchangeMgr.MySellingItems.Count == 1);
+        Assert.Equal(2, BagJobsTests.InBag(0).m_nQuantity);
+        Assert.Equal(20, Client.ExchangeMgr.MySellingItems[0].price);
+        Assert.Equal(5, Client.ClientRole.money);
+
+        sell.GetComponentsInChildren<ExchangeItemCell>()[0].SendMessage("OnCancleSellBtn");
+        Player.Pump(() => Client.ExchangeMgr.MySellingItems.Count == 0);
+        Assert.Equal(3, BagJobsTests.InBag(0).m_nQuantity);
     }
 }
