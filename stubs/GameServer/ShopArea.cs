@@ -49,7 +49,8 @@ namespace GameServer
     /// Expend each: CostType 1 in diamonds, any other in gold. On the player exchange a bag stack
     /// is put on sale for diamonds (the seller paying a gold fee), found by name and quality, a page of GameConfig 89 at a time;
     /// the buyer pays, draws the goods later, and the seller gets the price less GameConfig 85
-    /// parts in 10000.
+    /// parts in 10000. A quick buy (an ItemBuy row) is open when the table has it, and its tier n
+    /// gives Num{n} and the bonus Num{n}_1 of ItemId for SalePrice{n} diamonds.
     /// </summary>
     public class ShopArea : RequestArea
     {
@@ -62,6 +63,8 @@ namespace GameServer
         public override void Register(Dictionary<int, Action<GameSession, MemoryStream>> routes)
         {
             routes[NetOpcodes_C2SEnum.C2S_SHOP_BUY_ITEM] = (s, b) => Buy(s, Serializer.Deserialize<C2SShopBuyItem>(b));
+            routes[NetOpcodes_C2SEnum.C2S_EFFECTIVELY_OPEN] = (s, b) => QuickBuyOpen(s, Serializer.Deserialize<PBInt>(b).int_value);
+            routes[NetOpcodes_C2SEnum.C2S_EFFECTIVELY_BUY] = (s, b) => QuickBuy(s, Serializer.Deserialize<C2SEffectivelyBuy>(b));
             routes[NetOpcodes_C2SEnum.C2S_EXCHANGE_GOODS_LIST] = (s, b) => GoodsList(s, Serializer.Deserialize<C2SExchangeGoodsList>(b));
             routes[NetOpcodes_C2SEnum.C2S_EXCHANGE_SELL] = (s, b) => Sell(s, Serializer.Deserialize<C2SExchangeSell>(b));
             routes[NetOpcodes_C2SEnum.C2S_EXCHANGE_SELL_LIST] = (s, b) => SellList(s);
@@ -118,6 +121,40 @@ namespace GameServer
                 PBInt bought = new PBInt();
                 bought.int_value = id;
                 session.Send(NetOpcodes_S2CEnum.S2C_BUY_ITEM_SUCCESS, bought);
+            }
+        }
+
+        //--- the quick buy
+
+        private void QuickBuyOpen(GameSession session, int id)
+        {
+            S2CItemBuy resp = new S2CItemBuy();
+            resp.id = id;
+            resp.is_open = Tables.Get("ItemBuy").Has(id);
+            session.Send(NetOpcodes_S2CEnum.S2C_CHECK_QUICK_BUY_OPEN, resp);
+        }
+
+        private void QuickBuy(GameSession session, C2SEffectivelyBuy req)
+        {
+            Role role = session.Role;
+            Tables offers = Tables.Get("ItemBuy");
+            int count = offers.Int(req.id, "Num" + req.item_num) + offers.Int(req.id, "Num" + req.item_num + "_1");
+            if (role == null || count <= 0)
+            {
+                return;
+            }
+            lock (role)
+            {
+                int cost = offers.Int(req.id, "SalePrice" + req.item_num);
+                if (role.Diamond < cost)
+                {
+                    Error(session, BagArea.ErrorNoDiamond);
+                }
+                else if (BagArea.GiveItem(session, offers.Int(req.id, "ItemId"), count))
+                {
+                    BagArea.PayDiamond(session, cost);
+                    session.SendEmpty(NetOpcodes_S2CEnum.S2C_QUICK_BUY);
+                }
             }
         }
 

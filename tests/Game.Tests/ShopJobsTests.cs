@@ -263,4 +263,34 @@ public class ShopJobsTests
         Player.Pump(() => Client.ExchangeMgr.MySellingItems.Count == 0);
         Assert.Equal(3, BagJobsTests.InBag(0).m_nQuantity);
     }
+
+    [Fact]
+    public void AQuickBuyOfAShortItemSellsTheChosenTierForDiamonds()
+    {
+        using (GameRun run = new GameRun())
+        {
+            run.Run(typeof(ShopJobsTests), nameof(QuickBuy), run.ServerListUrl, run.Device, run.Server.State);
+        }
+    }
+
+    static void QuickBuy(string url, string device, ServerState state)
+    {
+        Player.EnterNewRole(url, device);
+        ChargeAPack(state);
+        Screen("UI Root").AddComponent<UIRoot>();
+        Screen("UIViewController").AddComponent<UIViewController>();
+        ClientOperator.DoItemQuickBuyUI(BagJobsTests.Potion);
+        Player.Pump(() => Object.FindObjectOfType<QuickBuyUIController>() != null);
+        QuickBuyUIController quick = Object.FindObjectOfType<QuickBuyUIController>();
+        QuickBuyCellController[] tiers = quick.GetComponentsInChildren<QuickBuyCellController>();
+        Assert.Equal(5, tiers.Length);
+        Assert.Equal("x 5", tiers[1].mCountLbl.text);
+        Assert.Equal("8", tiers[1].mDiamondCountLbl.text);
+        tiers[1].SendMessage("OnClick");
+        ClickOK();
+        Player.Pump(() => BagJobsTests.InBag(0) != null && Client.RedDiamond == 92);
+        Assert.Equal(6, BagJobsTests.InBag(0).m_nQuantity);
+        Player.Frames(1);
+        Assert.Null(Object.FindObjectOfType<QuickBuyUIController>());
+    }
 }
