@@ -295,7 +295,7 @@ namespace GameServer
             {
                 return;
             }
-            role.LastSession = session;
+            State.SetOnline(role, session);
             Tables scenes = Tables.Get("GameScene");
             if (!scenes.Has(sceneId) || role.Level < scenes.Int(sceneId, "UnLockLevel"))
             {
@@ -344,7 +344,7 @@ namespace GameServer
             {
                 return;
             }
-            role.LastSession = session;
+            State.SetOnline(role, session);
             lock (State.PvpLock)
             {
                 Rooom room = State.PveRooms.Find(r => r.Id == roomId);
@@ -384,18 +384,18 @@ namespace GameServer
             }
         }
 
-        static void SendOthers<T>(Rooom room, Role role, int msgID, T msg)
+        void SendOthers<T>(Rooom room, Role role, int msgID, T msg)
         {
             foreach (PvpRoomSeat player in room.Players.ToArray())
             {
                 if (player.Role != role)
                 {
-                    GangArea.SendTo(player.Role, msgID, msg);
+                    State.SendTo(player.Role, msgID, msg);
                 }
             }
         }
 
-        static void SendSeat(Rooom room, Role role, int seat, int state)
+        void SendSeat(Rooom room, Role role, int seat, int state)
         {
             S2CPveOperateRoomSeat resp = new S2CPveOperateRoomSeat();
             resp.seat_id = seat;
@@ -482,7 +482,7 @@ namespace GameServer
                 }
                 foreach (PvpRoomSeat player in room.Players.ToArray())
                 {
-                    GangArea.SendTo(player.Role, NetOpcodes_S2CEnum.S2C_PVE_ROOM_START, resp);
+                    State.SendTo(player.Role, NetOpcodes_S2CEnum.S2C_PVE_ROOM_START, resp);
                 }
             }
         }
