@@ -44,6 +44,38 @@ public class BattleJobsTests
         return SceneControl.mSelf;
     }
 
+    [Fact]
+    public void AStageSurvivedToItsTimeIsPassedWithItsStarsAndMoneyAward()
+    {
+        using (GameRun run = new GameRun("--new-role-scenes", "1,2"))
+        {
+            run.Run(typeof(BattleJobsTests), nameof(WinStage), run.ServerListUrl, run.Device);
+        }
+    }
+
+    static void WinStage(string url, string device)
+    {
+        EnterCity(url, device);
+        List<string> tips = new List<string>();
+        Singleton<Client>.Instance.TishiCentreDisplay += (id, text, color) => tips.Add(text);
+        SceneControl scene = EnterStage(3);
+        ((ReadyEffect)Object.FindObjectOfType(typeof(ReadyEffect))).receiver.SendMessage("PlayScene");
+
+        // the stage's two seconds run out with the role alive: the win goes to the server
+        Player.Pump(() => Client.CurrentScene.Award != null);
+        Assert.True(scene.IsEnd);
+        Assert.Equal(2, Client.CurrentScene.Award[0].type);
+        Assert.Equal(100, Client.CurrentScene.Award[0].param1);
+        Player.Pump(() => Client.ClientRole.money == 100);
+        Assert.True(Client.BattleMgr.ContainsPassedScene(3));
+        Player.Pump(() => scene.SummaryResultUI != null && scene.SummaryResultUI.WinWindow.activeSelf);
+
+        // a second report of the stage finds the role out of it
+        CClientSendMessage.SendScenePassed(3, Client.CurrentScene.Type, 1, 2, 0, 3, null, 0, 0);
+        Player.Pump(() => tips.Contains(CDataMgr.GetText(SceneArea.ErrorNotInScene)));
+        Assert.Equal(100, Client.ClientRole.money);
+    }
+
     static List<ModelGameObject> Enemies(SceneControl scene)
     {
         List<ModelGameObject> enemies = new List<ModelGameObject>();
