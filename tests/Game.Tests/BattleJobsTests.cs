@@ -76,6 +76,37 @@ public class BattleJobsTests
         Assert.Equal(100, Client.ClientRole.money);
     }
 
+    [Fact]
+    public void AHeroStageTakesItsDailyEntryAndRefusesTheNextOneThatDay()
+    {
+        using (GameRun run = new GameRun("--new-role-scenes", "1,2"))
+        {
+            run.Run(typeof(BattleJobsTests), nameof(HeroStageTwice), run.ServerListUrl, run.Device);
+        }
+    }
+
+    static void HeroStageTwice(string url, string device)
+    {
+        EnterCity(url, device);
+        List<string> tips = new List<string>();
+        Singleton<Client>.Instance.TishiCentreDisplay += (id, text, color) => tips.Add(text);
+        Client.CurrentScene.Level = 2;
+        Client.CurrentScene.ID = 4;
+        SceneUI panel = ((GameObject)Object.Instantiate(Resources.Load("SceneUI"))).AddComponent<SceneUI>();
+        Player.Frames(1);
+        panel.SendMessage("EnterScene");
+        Player.Pump(() => Client.Instance.m_HeroDayCountList.Exists(c => c.id == 4));
+        Assert.Equal(100 - 12, Client.ClientRole.stamina);
+
+        // the hero stage's panel again: none of its one entry a day is left, and the server agrees
+        SceneUI again = ((GameObject)Object.Instantiate(Resources.Load("SceneUI"))).AddComponent<SceneUI>();
+        Player.Frames(1);
+        Assert.Equal("(0/1)", again.m_Count.text);
+        again.SendMessage("EnterScene");
+        Player.Pump(() => tips.Contains(CDataMgr.GetText(SceneArea.ErrorNoDayCount)));
+        Assert.Equal(100 - 12, Client.ClientRole.stamina);
+    }
+
     static List<ModelGameObject> Enemies(SceneControl scene)
     {
         List<ModelGameObject> enemies = new List<ModelGameObject>();
