@@ -14,7 +14,8 @@ namespace GameServer
     /// GameConfig prices. The zodiac scenes (GameScene rows of SceneType 8, in id order) open one
     /// by one as each is won; a won scene can be mopped up, each fight or mop-up taking one of the
     /// day's attempts (GameConfig 174), with its Item_1 as the reward; attempts are bought only
-    /// as far as the Vip table's Constellation allows.
+    /// as far as the Vip table's Constellation allows. In the balance tower a greeting goes to
+    /// its sender and the player it names; an attempt costs GameConfig 342 diamonds.
     /// </summary>
     public class DungeonArea : RequestArea
     {
@@ -43,6 +44,8 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_CONSTELLATION_PASSED] = (s, b) => ZodiacPassed(s, Serializer.Deserialize<C2SOutScene>(b));
             routes[NetOpcodes_C2SEnum.C2S_CONSTELLATION_MOP_UP] = (s, b) => ZodiacMopUp(s, Serializer.Deserialize<C2SConstellationMopUp>(b));
             routes[NetOpcodes_C2SEnum.C2S_CONSTELLATION_ADD_DAYCOUNT] = (s, b) => ZodiacBuy(s, Serializer.Deserialize<PBInt>(b).int_value);
+            routes[NetOpcodes_C2SEnum.C2S_HERO_BALANCE_MESSAGE] = (s, b) => BalanceGreet(s, Serializer.Deserialize<PBHeroBalanceMsg>(b));
+            routes[NetOpcodes_C2SEnum.C2S_HERO_BALANCE_ADD_DAYCOUNT] = (s, b) => BalanceBuy(s);
         }
 
         public override void FillEnter(Role role, S2CEnterData data)
@@ -326,6 +329,41 @@ namespace GameServer
             DayCount(session, DayCountEnum.ZODIAC_BUY_DAY_COUNT, role.ZodiacBought);
             DayCount(session, DayCountEnum.ZODIAC_DAY_COUNT, ZodiacLeft(role));
         }
+
+        //--- D10: the balance tower
+
+        void BalanceGreet(GameSession session, PBHeroBalanceMsg msg)
+        {
+            Role role = session.Role;
+            if (role == null)
+            {
+                return;
+            }
+            role.LastSession = session;
+            msg.role_id_from = role.RoleId;
+            session.Send(NetOpcodes_S2CEnum.S2C_HERO_BALANCE_MESSAGE, msg);
+            Role to = State.FindRoleById(msg.role_id_to);
+            if (to != null && to != role)
+            {
+                GangArea.SendTo(to, NetOpcodes_S2CEnum.S2C_HERO_BALANCE_MESSAGE, msg);
+            }
+        }
+
+        /// <summary>
+        /// Answers the attempts bought today.
+        /// </summary>
+        void BalanceBuy(GameSession session)
+        {
+            Role role = session.Role;
+            if (role == null || !BagArea.PayDiamond(session, Tables.GameConfig.Int(342, "Param")))
+            {
+                return;
+            }
+            role.BalanceBought++;
+            PBInt resp = new PBInt();
+            resp.int_value = role.BalanceBought;
+            session.Send(NetOpcodes_S2CEnum.S2C_PUSH_TOWER_COUNT, resp);
+        }
     }
 
     public partial class Role
@@ -337,5 +375,6 @@ namespace GameServer
         public int ZodiacWon;
         public int ZodiacFought;
         public int ZodiacBought;
+        public int BalanceBought;
     }
 }

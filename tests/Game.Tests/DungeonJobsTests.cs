@@ -230,4 +230,41 @@ public class DungeonJobsTests
         Player.Pump(() => pve.Status == 4);
         Assert.Equal(Client.ClientRole.role_id, Client.PlayerList[0].role_id);
     }
+
+    [Fact]
+    public void APlayerBuysABalanceTowerAttemptAndGreetsHisOpponentInTheFight()
+    {
+        using (GameRun run = new GameRun())
+        {
+            run.Server.State.NewRoleDiamond = 40;
+            Role brom = run.Server.State.CreateOtherRole("Brom", 10);
+            run.Run(typeof(DungeonJobsTests), nameof(BalanceTower), run.ServerListUrl, run.Device, brom.RoleId);
+        }
+    }
+
+    static void BalanceTower(string url, string device, long brom)
+    {
+        Player.EnterNewRole(url, device);
+        int bought = 0;
+        Singleton<Client>.Instance.OnPushCount += (count, id) => bought = count;
+
+        // the add-count button's confirmed send (the client learns its diamonds from the first
+        // payment), then one the diamonds left don't pay
+        List<string> tips = Tips();
+        CClientSendMessage.SendBalancePushAddCount();
+        Player.Pump(() => bought == 1 && Client.RedDiamond == 10);
+        CClientSendMessage.SendBalancePushAddCount();
+        Player.Pump(() => tips.Contains(CDataMgr.GetText(BagArea.ErrorNoDiamond)));
+        Assert.Equal(1, bought);
+
+        // in the tower fight against Brom, a greeting shows above the player's own side
+        Client.CurrentScene.Type = SceneType.ST_PVEMORE;
+        Client.CurrentScene.PveMoreType = (int)PveMoreType.PveDaPao;
+        Client.PlayerList = new List<PlayerAttr> { new PlayerAttr { role_id = Client.ClientRole.role_id }, new PlayerAttr { role_id = brom } };
+        GreetingUIInBattle greeting = Placeholder("Prefab/UI/GreetingUIInBattle").AddComponent<GreetingUIInBattle>();
+        Player.Frames(1);
+        greeting.SendMessage("OnLooksClick", new GameObject("Look5"));
+        Player.Pump(() => greeting.m_group1.transform.childCount == 1);
+        Assert.Equal(CDataMgr.GetText(47676), greeting.m_group1.transform.GetChild(0).GetComponent<UILabel>().text);
+    }
 }
