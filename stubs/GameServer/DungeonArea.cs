@@ -15,7 +15,10 @@ namespace GameServer
     /// by one as each is won; a won scene can be mopped up, each fight or mop-up taking one of the
     /// day's attempts (GameConfig 174), with its Item_1 as the reward; attempts are bought only
     /// as far as the Vip table's Constellation allows. In the balance tower a greeting goes to
-    /// its sender and the player it names; an attempt costs GameConfig 342 diamonds.
+    /// its sender and the player it names; an attempt costs GameConfig 342 diamonds. A challenge
+    /// quest (ChallengeQuest table) is finished once it is open to the role (level, occupation 5
+    /// or the role's, the quest before it) and its pass-scene conditions are met; it gives its
+    /// award items.
     /// </summary>
     public class DungeonArea : RequestArea
     {
@@ -26,8 +29,10 @@ namespace GameServer
         public const int ErrorZodiacClosed = -105011;
         public const int ErrorNoAttemptLeft = -105012;
         public const int ErrorNoBuyLeft = -105013;
+        public const int ErrorChallengeUnmet = -105031;
 
         public const int ZodiacSceneType = 8;
+        public const int ConditionPassScene = 2;
 
         //--- the award type the sweep dialog sums as points
         public const int AwardPoints = 18;
@@ -46,6 +51,7 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_CONSTELLATION_ADD_DAYCOUNT] = (s, b) => ZodiacBuy(s, Serializer.Deserialize<PBInt>(b).int_value);
             routes[NetOpcodes_C2SEnum.C2S_HERO_BALANCE_MESSAGE] = (s, b) => BalanceGreet(s, Serializer.Deserialize<PBHeroBalanceMsg>(b));
             routes[NetOpcodes_C2SEnum.C2S_HERO_BALANCE_ADD_DAYCOUNT] = (s, b) => BalanceBuy(s);
+            routes[NetOpcodes_C2SEnum.C2S_NEW_OCCUPATION_TASK_SUBMIT] = (s, b) => ChallengeSubmit(s, Serializer.Deserialize<PBInt>(b).int_value);
         }
 
         public override void FillEnter(Role role, S2CEnterData data)
@@ -53,6 +59,7 @@ namespace GameServer
             AddDayCount(data, DayCountEnum.THROUGH_RESET_TIMES, role.ThroughResets);
             AddDayCount(data, DayCountEnum.ZODIAC_DAY_COUNT, ZodiacLeft(role));
             AddDayCount(data, DayCountEnum.ZODIAC_BUY_DAY_COUNT, role.ZodiacBought);
+            data.finishedOccupationQuests.AddRange(role.ChallengesDone);
         }
 
         public static void AddDayCount(S2CEnterData data, DayCountEnum type, int count)
@@ -364,6 +371,54 @@ namespace GameServer
             resp.int_value = role.BalanceBought;
             session.Send(NetOpcodes_S2CEnum.S2C_PUSH_TOWER_COUNT, resp);
         }
+
+        //--- D11: the challenge quests
+
+        static bool ChallengeMet(Role role, Tables quests, int id)
+        {
+            int pre = quests.Int(id, "PreQuest");
+            int occupation = quests.Int(id, "NeedOccupation");
+            if (role.Level < quests.Int(id, "NeedLevel") || (occupation != 5 && occupation != role.Occupation) || (pre > 0 && !role.ChallengesDone.Contains(pre)))
+            {
+                return false;
+            }
+            for (int i = 1; i <= 4; i++)
+            {
+                int type = quests.Int(id, "Condition" + i + "_Type");
+                if (type > 0 && (type != ConditionPassScene || !role.PassedScenes.Contains(quests.Int(id, "Condition" + i + "_Value1"))))
+                {
+                    return false;
+                }
+            }
+            return true;
+        }
+
+        void ChallengeSubmit(GameSession session, int id)
+        {
+            Role role = session.Role;
+            if (role == null)
+            {
+                return;
+            }
+            Tables quests = Tables.Get("ChallengeQuest");
+            if (!quests.Has(id) || role.ChallengesDone.Contains(id) || !ChallengeMet(role, quests, id))
+            {
+                Error(session, ErrorChallengeUnmet);
+                return;
+            }
+            role.ChallengesDone.Add(id);
+            for (int i = 1; i <= 3; i++)
+            {
+                if (quests.Int(id, "Award" + i + "_HaveAward") == 1)
+                {
+                    BagArea.GiveItem(session, quests.Int(id, "Award" + i + "_ItemID"), quests.Int(id, "Award" + i + "_Count"));
+                }
+            }
+            S2CNewOccupationResp resp = new S2CNewOccupationResp();
+            resp.quest_id = id;
+            resp.upgraded_occupation = -1;
+            session.Send(NetOpcodes_S2CEnum.S2C_OCCUPATION_TASK_SUBMIT, resp);
+        }
     }
 
     public partial class Role
@@ -376,5 +431,6 @@ namespace GameServer
         public int ZodiacFought;
         public int ZodiacBought;
         public int BalanceBought;
+        public List<int> ChallengesDone = new List<int>();
     }
 }
