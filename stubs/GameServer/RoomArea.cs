@@ -80,7 +80,7 @@ namespace GameServer
             {
                 return;
             }
-            role.LastSession = session;
+            State.SetOnline(role, session);
             lock (State.PvpLock)
             {
                 if (State.RooomOf(role) != null)
@@ -111,7 +111,7 @@ namespace GameServer
             {
                 return;
             }
-            role.LastSession = session;
+            State.SetOnline(role, session);
             lock (State.PvpLock)
             {
                 Rooom room = fast ? State.Roooms.Find(r => r.Battle == req.room_id && r.Players.Count < RoomSize) : State.Roooms.Find(r => r.Id == req.room_id);
@@ -185,7 +185,7 @@ namespace GameServer
                 resp.long_value = roleId;
                 foreach (PvpRoomSeat player in room.Players.ToArray())
                 {
-                    GangArea.SendTo(player.Role, NetOpcodes_S2CEnum.S2C_KICK_PLAYER, resp);
+                    State.SendTo(player.Role, NetOpcodes_S2CEnum.S2C_KICK_PLAYER, resp);
                 }
                 room.Players.Remove(kicked);
             }
@@ -229,7 +229,7 @@ namespace GameServer
                 }
                 foreach (PvpRoomSeat player in room.Players.ToArray())
                 {
-                    GangArea.SendTo(player.Role, NetOpcodes_S2CEnum.S2C_ROOM_PLAYER_ATTR, resp);
+                    State.SendTo(player.Role, NetOpcodes_S2CEnum.S2C_ROOM_PLAYER_ATTR, resp);
                 }
             }
         }
@@ -254,7 +254,7 @@ namespace GameServer
             return true;
         }
 
-        static void SendRoom(Rooom room, int answer)
+        void SendRoom(Rooom room, int answer)
         {
             S2CRooomPlayers resp = new S2CRooomPlayers();
             resp.room = room.Message();
@@ -269,7 +269,7 @@ namespace GameServer
             }
             foreach (PvpRoomSeat player in room.Players.ToArray())
             {
-                GangArea.SendTo(player.Role, answer, resp);
+                State.SendTo(player.Role, answer, resp);
             }
         }
 
@@ -295,7 +295,7 @@ namespace GameServer
             {
                 return;
             }
-            role.LastSession = session;
+            State.SetOnline(role, session);
             Tables scenes = Tables.Get("GameScene");
             if (!scenes.Has(sceneId) || role.Level < scenes.Int(sceneId, "UnLockLevel"))
             {
@@ -344,7 +344,7 @@ namespace GameServer
             {
                 return;
             }
-            role.LastSession = session;
+            State.SetOnline(role, session);
             lock (State.PvpLock)
             {
                 Rooom room = State.PveRooms.Find(r => r.Id == roomId);
@@ -384,18 +384,18 @@ namespace GameServer
             }
         }
 
-        static void SendOthers<T>(Rooom room, Role role, int msgID, T msg)
+        void SendOthers<T>(Rooom room, Role role, int msgID, T msg)
         {
             foreach (PvpRoomSeat player in room.Players.ToArray())
             {
                 if (player.Role != role)
                 {
-                    GangArea.SendTo(player.Role, msgID, msg);
+                    State.SendTo(player.Role, msgID, msg);
                 }
             }
         }
 
-        static void SendSeat(Rooom room, Role role, int seat, int state)
+        void SendSeat(Rooom room, Role role, int seat, int state)
         {
             S2CPveOperateRoomSeat resp = new S2CPveOperateRoomSeat();
             resp.seat_id = seat;
@@ -482,7 +482,7 @@ namespace GameServer
                 }
                 foreach (PvpRoomSeat player in room.Players.ToArray())
                 {
-                    GangArea.SendTo(player.Role, NetOpcodes_S2CEnum.S2C_PVE_ROOM_START, resp);
+                    State.SendTo(player.Role, NetOpcodes_S2CEnum.S2C_PVE_ROOM_START, resp);
                 }
             }
         }

@@ -1,0 +1,206 @@
+using System.Collections.Generic;
+using GameServer;
+using net_protocol;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The activity and award jobs (L01-L14) through their screens' controllers, the network and the
+/// server stand-in.
+/// </summary>
+public class ActivityJobsTests
+{
+    [Fact]
+    public void TheFirstDaysLoginBoxIsClaimedOnceAndTheSecondWaitsForItsDay()
+    {
+        using (GameRun run = new GameRun())
+        {
+            run.Run(typeof(ActivityJobsTests), nameof(LoginDayBoxes), run.ServerListUrl, run.Device);
+        }
+    }
+
+    static void LoginDayBoxes(string url, string device)
+    {
+        Player.EnterNewRole(url, device);
+        List<string> tips = Tips();
+        AwardUI(AwardMinType.Award_Type_OpenServer);
+        GameObject cell = Prefab("HeroAward/AwardCell");
+        AwardItemCtrl ctrl = cell.AddComponent<AwardItemCtrl>();
+        ctrl.items = new[] { Find(cell, "item0"), Find(cell, "item1"), Find(cell, "item2") };
+        GameObject root = new GameObject("UI Root");
+        root.AddComponent<UIRoot>();
+        AwardController award = Screen("HeroAward/AwardCtrl", Child(Child(root, "panel"), "list")).AddComponent<AwardController>();
+        Player.Pump(() => award.mTableViewController.CellCount == 2);
+        AwardItemCtrl[] cells = award.mTableViewController.GetComponentsInChildren<AwardItemCtrl>();
+        Assert.Equal("First Day Box", cells[0].title.text);
+        Assert.Equal(CDataMgr.GetText(30062), cells[0].btn.GetComponentInChildren<UILabel>().text);
+        Assert.Equal(CDataMgr.GetText(3030), cells[1].btn.GetComponentInChildren<UILabel>().text);
+
+        UICamera.SimulateClick(cells[0].btn);
+        Player.Pump(() => cells[0].btn.GetComponentInChildren<UILabel>().text == CDataMgr.GetText(3029));
+        Assert.Equal(2, Client.Inventory.GetMainBag().LookItem(0).m_nQuantity);
+
+        Client.NetWork.SendNetMessage(NetOpcodes_C2SEnum.C2S_AWARD_LOGIN_DAYS_GAIN, new PBInt() { int_value = 1 });
+        Player.Pump(() => tips.Contains(CDataMgr.GetText(AwardArea.ErrorClaimed)));
+        Client.NetWork.SendNetMessage(NetOpcodes_C2SEnum.C2S_AWARD_LOGIN_DAYS_GAIN, new PBInt() { int_value = 2 });
+        Player.Pump(() => tips.Contains(CDataMgr.GetText(AwardArea.ErrorNotReached)));
+        Assert.Null(Client.Inventory.GetMainBag().LookItem(1));
+    }
+
+    [Fact]
+    public void TheAwardOfAPassedBattleIsClaimedAndOneNotPassedIsRefused()
+    {
+        using (GameRun run = new GameRun("--new-role-scenes", "1,2,101"))
+        {
+            run.Run(typeof(ActivityJobsTests), nameof(BattleAwards), run.ServerListUrl, run.Device);
+        }
+    }
+
+    static void BattleAwards(string url, string device)
+    {
+        Player.EnterNewRole(url, device);
+        List<string> tips = Tips();
+        AwardUI(AwardMinType.Award_Type_Growup);
+        GameObject cell = Prefab("HeroAward/GrowUpCell");
+        cell.AddComponent<GrowUpCell>().items = new[] { Find(cell, "item0"), Find(cell, "item1"), Find(cell, "item2") };
+        GameObject root = new GameObject("UI Root");
+        root.AddComponent<UIRoot>();
+        GrowUpAwardUI page = Screen("HeroAward/GroupUpAwardUI", Child(Child(root, "panel"), "list")).AddComponent<GrowUpAwardUI>();
+        page.itemPrefab = cell;
+        Player.Pump(() => page.itemlist.GetComponentsInChildren<GrowUpCell>().Length == 2);
+        GrowUpCell[] cells = page.itemlist.GetComponentsInChildren<GrowUpCell>();
+        Assert.Equal("Clear the newbie battle", cells[0].desc.text);
+        Assert.Equal(CDataMgr.GetText(30062), cells[0].btnLabel.text);
+        Assert.Equal(CDataMgr.GetText(3030), cells[1].btnLabel.text);
+
+        cells[0].SendMessage("OnObtainAward");
+        Player.Pump(() => cells[0].btnLabel.text == CDataMgr.GetText(3029));
+        Assert.Equal(BagJobsTests.IronSword, Client.Inventory.GetMainBag().LookItem(0).GetID());
+        Assert.Contains(1, Client.BattleMgr.HaveGetedBattleAwardList);
+
+        cells[1].SendMessage("OnObtainAward");
+        Player.Pump(() => tips.Contains(CDataMgr.GetText(AwardArea.ErrorNotReached)));
+        Assert.Null(Client.Inventory.GetMainBag().LookItem(1));
+    }
+
+    [Fact]
+    public void TheCalendarCountsDownToTheBossAndEntersItButRefusesAnActivityAboveTheLevel()
+    {
+        using (GameRun run = new GameRun())
+        {
+            run.Run(typeof(ActivityJobsTests), nameof(ActivityCalendar), run.ServerListUrl, run.Device);
+        }
+    }
+
+    static void ActivityCalendar(string url, string device)
+    {
+        Player.EnterNewRole(url, device);
+        List<string> tips = Tips();
+        List<string> shown = new List<string>();
+        Singleton<Client>.Instance.UINodeShow += (node, open) => { shown.Add(node); return null; };
+        Prefab("HeroActivity/TapsBtn").AddComponent<UIRadioButton>().user_data_send_name = "OnChooseActivityType";
+        Prefab("HeroActivity/NormalBtn").AddComponent<ActivityItemCell>().functionName = "OnChooseActivity";
+        ActivityUI calendar = Screen("HeroActivity/ActivityUI", new GameObject("UI Root")).AddComponent<ActivityUI>();
+        Player.Pump(() => calendar.BtnList.GetComponentsInChildren<ActivityItemCell>().Length == 2);
+        ActivityItemCell[] cells = calendar.BtnList.GetComponentsInChildren<ActivityItemCell>();
+        System.DateTime now = System.DateTime.Now, noon = now.Date.AddHours(12);
+        double left = now < noon ? (noon - now).TotalSeconds : now < noon.AddMinutes(30) ? 0 : (noon.AddDays(1) - now).TotalSeconds;
+        Assert.Equal("World Boss", cells[0].mTitle.text);
+        Assert.InRange(cells[0].mTimeStramp, left - 5, left + 5);
+        Assert.Equal("World Boss", calendar.style0.title_name.text);
+        Assert.Equal("Opens at level 30", cells[1].mDescLbl.text);
+
+        calendar.SendMessage("OnEnter");
+        Assert.Equal(new[] { "WorldBossUI" }, shown);
+        UICamera.SimulateClick(cells[1].gameObject);
+        Assert.Equal("Escort a caravan to the city.", calendar.style1.lbl_DesCribe.text);
+        calendar.SendMessage("OnEnter");
+        Player.Pump(() => tips.Contains(CDataMgr.GetText(1100)));
+        Assert.Single(shown);
+    }
+
+    [Fact]
+    public void AConvoyIsRaisedAStarForGoldAndStartedOnceButNotForDiamondsItLacks()
+    {
+        using (GameRun run = new GameRun())
+        {
+            run.Server.State.NewRoleMoney = 300;
+            run.Run(typeof(ActivityJobsTests), nameof(Convoy), run.ServerListUrl, run.Device);
+        }
+    }
+
+    static void Convoy(string url, string device)
+    {
+        Player.EnterNewRole(url, device);
+        List<string> tips = Tips();
+        ConvoyOperatePanelUI panel = Screen("HeroConvoy/ConvoyOperatePanel", new GameObject("UI Root")).AddComponent<ConvoyOperatePanelUI>();
+        panel.btnList = new UIImageButton[] { panel.mConvoyBtnLbl.gameObject.AddComponent<UIImageButton>() };
+        Player.Pump(() => panel.mConvoyBtnLbl.text == "Escort");
+        Assert.Equal("Life +10%", panel.mBloodAddLbl.text);
+
+        panel.SendMessage("DoGoldRefresh");
+        Player.Pump(() => Client.ConvoyMgr.CurConvoyStar == 2);
+        Assert.Equal("Life +15%", panel.mBloodAddLbl.text);
+        Assert.Equal("Exp +150", panel.mExpAddLbl.text);
+        Assert.Equal(100, Client.ClientRole.money);
+        panel.SendMessage("DoDiamondRefresh");
+        Player.Pump(() => tips.Contains(CDataMgr.GetText(BagArea.ErrorNoDiamond)));
+
+        panel.SendMessage("DoStartConvoy");
+        Player.Pump(() => panel == null);
+        Assert.Equal(2, Client.ConvoyMgr.CurrentInfo.star);
+        Assert.InRange(Client.ConvoyMgr.CurrentInfo.time_up, 1790, 1800);
+        CClientSendMessage.SendConvoyStart();
+        Player.Pump(() => tips.Contains(CDataMgr.GetText(ActivityArea.ErrorConvoyRunning)));
+    }
+
+    /// <summary>
+    /// The award centre showing this page: its tabs' tables stay unread, as the page's controller
+    /// reads only the page shown.
+    /// </summary>
+    static void AwardUI(AwardMinType page)
+    {
+        GameObject hall = new GameObject("AwardUI");
+        hall.SetActive(false);
+        global::AwardUI.mSelf = hall.AddComponent<AwardUI>();
+        global::AwardUI.mSelf.CurrMinType = page;
+    }
+
+    /// <summary>
+    /// The prefab at this path under Prefab/UI, which no file holds: a blank placeholder the test
+    /// puts the prefab's scripts on.
+    /// </summary>
+    static GameObject Prefab(string path)
+    {
+        return (GameObject)Resources.Load(UIPrefabDummy.GetUIPrefabPath(path));
+    }
+
+    /// <summary>
+    /// The screen of this prefab, put under the parent.
+    /// </summary>
+    static GameObject Screen(string path, GameObject parent)
+    {
+        GameObject screen = (GameObject)Object.Instantiate(Prefab(path));
+        screen.transform.parent = parent.transform;
+        return screen;
+    }
+
+    static GameObject Find(GameObject parent, string path)
+    {
+        return parent.transform.Find(path).gameObject;
+    }
+
+    static GameObject Child(GameObject parent, string name)
+    {
+        GameObject child = new GameObject(name);
+        child.transform.parent = parent.transform;
+        return child;
+    }
+
+    static List<string> Tips()
+    {
+        List<string> tips = new List<string>();
+        Singleton<Client>.Instance.TishiCentreDisplay += (id, text, color) => tips.Add(text);
+        return tips;
+    }
+}
