@@ -18,7 +18,9 @@ namespace GameServer
     /// its sender and the player it names; an attempt costs GameConfig 342 diamonds. A challenge
     /// quest (ChallengeQuest table) is finished once it is open to the role (level, occupation 5
     /// or the role's, the quest before it) and its pass-scene conditions are met; it gives its
-    /// award items.
+    /// award items. An achievement battle (AchieveScene table) opens once the role's progress in
+    /// its condition Type reaches Para and the battle before it (ParentNum) is passed; the
+    /// stand-in counts type 1 as the role's level and knows no other.
     /// </summary>
     public class DungeonArea : RequestArea
     {
@@ -30,9 +32,11 @@ namespace GameServer
         public const int ErrorNoAttemptLeft = -105012;
         public const int ErrorNoBuyLeft = -105013;
         public const int ErrorChallengeUnmet = -105031;
+        public const int ErrorAchieveClosed = -105041;
 
         public const int ZodiacSceneType = 8;
         public const int ConditionPassScene = 2;
+        public const int AchieveLevel = 1;
 
         //--- the award type the sweep dialog sums as points
         public const int AwardPoints = 18;
@@ -52,6 +56,9 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_HERO_BALANCE_MESSAGE] = (s, b) => BalanceGreet(s, Serializer.Deserialize<PBHeroBalanceMsg>(b));
             routes[NetOpcodes_C2SEnum.C2S_HERO_BALANCE_ADD_DAYCOUNT] = (s, b) => BalanceBuy(s);
             routes[NetOpcodes_C2SEnum.C2S_NEW_OCCUPATION_TASK_SUBMIT] = (s, b) => ChallengeSubmit(s, Serializer.Deserialize<PBInt>(b).int_value);
+            routes[NetOpcodes_C2SEnum.C2S_ACHIEVE_SCENE_STATUS] = (s, b) => AchieveStatus(s, Serializer.Deserialize<PBInt>(b).int_value);
+            routes[NetOpcodes_C2SEnum.C2S_ACHIEVE_SCENE_ENTER] = (s, b) => AchieveEnter(s, Serializer.Deserialize<PBInt>(b).int_value);
+            routes[NetOpcodes_C2SEnum.C2S_ACHIEVE_SCENE_OUT] = (s, b) => AchieveOut(s, Serializer.Deserialize<C2SAchieveScene>(b));
         }
 
         public override void FillEnter(Role role, S2CEnterData data)
@@ -60,6 +67,7 @@ namespace GameServer
             AddDayCount(data, DayCountEnum.ZODIAC_DAY_COUNT, ZodiacLeft(role));
             AddDayCount(data, DayCountEnum.ZODIAC_BUY_DAY_COUNT, role.ZodiacBought);
             data.finishedOccupationQuests.AddRange(role.ChallengesDone);
+            data.achieve_scenes.item.AddRange(role.AchievesPassed);
         }
 
         public static void AddDayCount(S2CEnterData data, DayCountEnum type, int count)
@@ -346,13 +354,13 @@ namespace GameServer
             {
                 return;
             }
-            role.LastSession = session;
+            State.SetOnline(role, session);
             msg.role_id_from = role.RoleId;
             session.Send(NetOpcodes_S2CEnum.S2C_HERO_BALANCE_MESSAGE, msg);
             Role to = State.FindRoleById(msg.role_id_to);
             if (to != null && to != role)
             {
-                GangArea.SendTo(to, NetOpcodes_S2CEnum.S2C_HERO_BALANCE_MESSAGE, msg);
+                State.SendTo(to, NetOpcodes_S2CEnum.S2C_HERO_BALANCE_MESSAGE, msg);
             }
         }
 
@@ -419,6 +427,74 @@ namespace GameServer
             resp.upgraded_occupation = -1;
             session.Send(NetOpcodes_S2CEnum.S2C_OCCUPATION_TASK_SUBMIT, resp);
         }
+
+        //--- D12: the achievement battles
+
+        static int AchieveRow(int sceneId)
+        {
+            return Tables.Get("AchieveScene").Find("SceneID", sceneId);
+        }
+
+        static int AchieveProgress(Role role, int type)
+        {
+            return type == AchieveLevel ? role.Level : 0;
+        }
+
+        void AchieveStatus(GameSession session, int sceneId)
+        {
+            Role role = session.Role;
+            int row = AchieveRow(sceneId);
+            if (role == null || row < 0)
+            {
+                return;
+            }
+            S2CAchieveStatus resp = new S2CAchieveStatus();
+            resp.type = Tables.Get("AchieveScene").Int(row, "Type");
+            resp.status = AchieveProgress(role, resp.type);
+            session.Send(NetOpcodes_S2CEnum.S2C_ACHIEVE_BATTLE_STATE, resp);
+        }
+
+        void AchieveEnter(GameSession session, int sceneId)
+        {
+            Role role = session.Role;
+            if (role == null)
+            {
+                return;
+            }
+            Tables battles = Tables.Get("AchieveScene");
+            int row = AchieveRow(sceneId);
+            int pre = row < 0 ? 0 : battles.Int(row, "ParentNum");
+            if (row < 0 || role.AchievesPassed.Contains(sceneId) || AchieveProgress(role, battles.Int(row, "Type")) < battles.Int(row, "Para")
+                || (pre > 0 && !role.AchievesPassed.Contains(battles.Int(pre, "SceneID"))))
+            {
+                Error(session, ErrorAchieveClosed);
+                return;
+            }
+            role.AchieveIn = sceneId;
+            PBInt resp = new PBInt();
+            resp.int_value = sceneId;
+            session.Send(NetOpcodes_S2CEnum.S2C_ACHIEVE_SCENE_ENTER, resp);
+        }
+
+        /// <summary>
+        /// A battle won after its enter is passed.
+        /// </summary>
+        void AchieveOut(GameSession session, C2SAchieveScene req)
+        {
+            Role role = session.Role;
+            if (role == null || role.AchieveIn != req.scene_id)
+            {
+                return;
+            }
+            role.AchieveIn = 0;
+            if (req.is_pass)
+            {
+                role.AchievesPassed.Add(req.scene_id);
+                PBInt resp = new PBInt();
+                resp.int_value = req.scene_id;
+                session.Send(NetOpcodes_S2CEnum.S2C_ACHIEVE_SCENE_END, resp);
+            }
+        }
     }
 
     public partial class Role
@@ -432,5 +508,7 @@ namespace GameServer
         public int ZodiacBought;
         public int BalanceBought;
         public List<int> ChallengesDone = new List<int>();
+        public List<int> AchievesPassed = new List<int>();
+        public int AchieveIn;
     }
 }
