@@ -14,7 +14,13 @@ namespace GameServer
     /// GameConfig prices. The zodiac scenes (GameScene rows of SceneType 8, in id order) open one
     /// by one as each is won; a won scene can be mopped up, each fight or mop-up taking one of the
     /// day's attempts (GameConfig 174), with its Item_1 as the reward; attempts are bought only
-    /// as far as the Vip table's Constellation allows.
+    /// as far as the Vip table's Constellation allows. In the balance tower a greeting goes to
+    /// its sender and the player it names; an attempt costs GameConfig 342 diamonds. A challenge
+    /// quest (ChallengeQuest table) is finished once it is open to the role (level, occupation 5
+    /// or the role's, the quest before it) and its pass-scene conditions are met; it gives its
+    /// award items. An achievement battle (AchieveScene table) opens once the role's progress in
+    /// its condition Type reaches Para and the battle before it (ParentNum) is passed; the
+    /// stand-in counts type 1 as the role's level and knows no other.
     /// </summary>
     public class DungeonArea : RequestArea
     {
@@ -25,8 +31,12 @@ namespace GameServer
         public const int ErrorZodiacClosed = -105011;
         public const int ErrorNoAttemptLeft = -105012;
         public const int ErrorNoBuyLeft = -105013;
+        public const int ErrorChallengeUnmet = -105031;
+        public const int ErrorAchieveClosed = -105041;
 
         public const int ZodiacSceneType = 8;
+        public const int ConditionPassScene = 2;
+        public const int AchieveLevel = 1;
 
         //--- the award type the sweep dialog sums as points
         public const int AwardPoints = 18;
@@ -43,6 +53,12 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_CONSTELLATION_PASSED] = (s, b) => ZodiacPassed(s, Serializer.Deserialize<C2SOutScene>(b));
             routes[NetOpcodes_C2SEnum.C2S_CONSTELLATION_MOP_UP] = (s, b) => ZodiacMopUp(s, Serializer.Deserialize<C2SConstellationMopUp>(b));
             routes[NetOpcodes_C2SEnum.C2S_CONSTELLATION_ADD_DAYCOUNT] = (s, b) => ZodiacBuy(s, Serializer.Deserialize<PBInt>(b).int_value);
+            routes[NetOpcodes_C2SEnum.C2S_HERO_BALANCE_MESSAGE] = (s, b) => BalanceGreet(s, Serializer.Deserialize<PBHeroBalanceMsg>(b));
+            routes[NetOpcodes_C2SEnum.C2S_HERO_BALANCE_ADD_DAYCOUNT] = (s, b) => BalanceBuy(s);
+            routes[NetOpcodes_C2SEnum.C2S_NEW_OCCUPATION_TASK_SUBMIT] = (s, b) => ChallengeSubmit(s, Serializer.Deserialize<PBInt>(b).int_value);
+            routes[NetOpcodes_C2SEnum.C2S_ACHIEVE_SCENE_STATUS] = (s, b) => AchieveStatus(s, Serializer.Deserialize<PBInt>(b).int_value);
+            routes[NetOpcodes_C2SEnum.C2S_ACHIEVE_SCENE_ENTER] = (s, b) => AchieveEnter(s, Serializer.Deserialize<PBInt>(b).int_value);
+            routes[NetOpcodes_C2SEnum.C2S_ACHIEVE_SCENE_OUT] = (s, b) => AchieveOut(s, Serializer.Deserialize<C2SAchieveScene>(b));
         }
 
         public override void FillEnter(Role role, S2CEnterData data)
@@ -50,6 +66,8 @@ namespace GameServer
             AddDayCount(data, DayCountEnum.THROUGH_RESET_TIMES, role.ThroughResets);
             AddDayCount(data, DayCountEnum.ZODIAC_DAY_COUNT, ZodiacLeft(role));
             AddDayCount(data, DayCountEnum.ZODIAC_BUY_DAY_COUNT, role.ZodiacBought);
+            data.finishedOccupationQuests.AddRange(role.ChallengesDone);
+            data.achieve_scenes.item.AddRange(role.AchievesPassed);
         }
 
         public static void AddDayCount(S2CEnterData data, DayCountEnum type, int count)
@@ -326,6 +344,157 @@ namespace GameServer
             DayCount(session, DayCountEnum.ZODIAC_BUY_DAY_COUNT, role.ZodiacBought);
             DayCount(session, DayCountEnum.ZODIAC_DAY_COUNT, ZodiacLeft(role));
         }
+
+        //--- D10: the balance tower
+
+        void BalanceGreet(GameSession session, PBHeroBalanceMsg msg)
+        {
+            Role role = session.Role;
+            if (role == null)
+            {
+                return;
+            }
+            State.SetOnline(role, session);
+            msg.role_id_from = role.RoleId;
+            session.Send(NetOpcodes_S2CEnum.S2C_HERO_BALANCE_MESSAGE, msg);
+            Role to = State.FindRoleById(msg.role_id_to);
+            if (to != null && to != role)
+            {
+                State.SendTo(to, NetOpcodes_S2CEnum.S2C_HERO_BALANCE_MESSAGE, msg);
+            }
+        }
+
+        /// <summary>
+        /// Answers the attempts bought today.
+        /// </summary>
+        void BalanceBuy(GameSession session)
+        {
+            Role role = session.Role;
+            if (role == null || !BagArea.PayDiamond(session, Tables.GameConfig.Int(342, "Param")))
+            {
+                return;
+            }
+            role.BalanceBought++;
+            PBInt resp = new PBInt();
+            resp.int_value = role.BalanceBought;
+            session.Send(NetOpcodes_S2CEnum.S2C_PUSH_TOWER_COUNT, resp);
+        }
+
+        //--- D11: the challenge quests
+
+        static bool ChallengeMet(Role role, Tables quests, int id)
+        {
+            int pre = quests.Int(id, "PreQuest");
+            int occupation = quests.Int(id, "NeedOccupation");
+            if (role.Level < quests.Int(id, "NeedLevel") || (occupation != 5 && occupation != role.Occupation) || (pre > 0 && !role.ChallengesDone.Contains(pre)))
+            {
+                return false;
+            }
+            for (int i = 1; i <= 4; i++)
+            {
+                int type = quests.Int(id, "Condition" + i + "_Type");
+                if (type > 0 && (type != ConditionPassScene || !role.PassedScenes.Contains(quests.Int(id, "Condition" + i + "_Value1"))))
+                {
+                    return false;
+                }
+            }
+            return true;
+        }
+
+        void ChallengeSubmit(GameSession session, int id)
+        {
+            Role role = session.Role;
+            if (role == null)
+            {
+                return;
+            }
+            Tables quests = Tables.Get("ChallengeQuest");
+            if (!quests.Has(id) || role.ChallengesDone.Contains(id) || !ChallengeMet(role, quests, id))
+            {
+                Error(session, ErrorChallengeUnmet);
+                return;
+            }
+            role.ChallengesDone.Add(id);
+            for (int i = 1; i <= 3; i++)
+            {
+                if (quests.Int(id, "Award" + i + "_HaveAward") == 1)
+                {
+                    BagArea.GiveItem(session, quests.Int(id, "Award" + i + "_ItemID"), quests.Int(id, "Award" + i + "_Count"));
+                }
+            }
+            S2CNewOccupationResp resp = new S2CNewOccupationResp();
+            resp.quest_id = id;
+            resp.upgraded_occupation = -1;
+            session.Send(NetOpcodes_S2CEnum.S2C_OCCUPATION_TASK_SUBMIT, resp);
+        }
+
+        //--- D12: the achievement battles
+
+        static int AchieveRow(int sceneId)
+        {
+            return Tables.Get("AchieveScene").Find("SceneID", sceneId);
+        }
+
+        static int AchieveProgress(Role role, int type)
+        {
+            return type == AchieveLevel ? role.Level : 0;
+        }
+
+        void AchieveStatus(GameSession session, int sceneId)
+        {
+            Role role = session.Role;
+            int row = AchieveRow(sceneId);
+            if (role == null || row < 0)
+            {
+                return;
+            }
+            S2CAchieveStatus resp = new S2CAchieveStatus();
+            resp.type = Tables.Get("AchieveScene").Int(row, "Type");
+            resp.status = AchieveProgress(role, resp.type);
+            session.Send(NetOpcodes_S2CEnum.S2C_ACHIEVE_BATTLE_STATE, resp);
+        }
+
+        void AchieveEnter(GameSession session, int sceneId)
+        {
+            Role role = session.Role;
+            if (role == null)
+            {
+                return;
+            }
+            Tables battles = Tables.Get("AchieveScene");
+            int row = AchieveRow(sceneId);
+            int pre = row < 0 ? 0 : battles.Int(row, "ParentNum");
+            if (row < 0 || role.AchievesPassed.Contains(sceneId) || AchieveProgress(role, battles.Int(row, "Type")) < battles.Int(row, "Para")
+                || (pre > 0 && !role.AchievesPassed.Contains(battles.Int(pre, "SceneID"))))
+            {
+                Error(session, ErrorAchieveClosed);
+                return;
+            }
+            role.AchieveIn = sceneId;
+            PBInt resp = new PBInt();
+            resp.int_value = sceneId;
+            session.Send(NetOpcodes_S2CEnum.S2C_ACHIEVE_SCENE_ENTER, resp);
+        }
+
+        /// <summary>
+        /// A battle won after its enter is passed.
+        /// </summary>
+        void AchieveOut(GameSession session, C2SAchieveScene req)
+        {
+            Role role = session.Role;
+            if (role == null || role.AchieveIn != req.scene_id)
+            {
+                return;
+            }
+            role.AchieveIn = 0;
+            if (req.is_pass)
+            {
+                role.AchievesPassed.Add(req.scene_id);
+                PBInt resp = new PBInt();
+                resp.int_value = req.scene_id;
+                session.Send(NetOpcodes_S2CEnum.S2C_ACHIEVE_SCENE_END, resp);
+            }
+        }
     }
 
     public partial class Role
@@ -337,5 +506,9 @@ namespace GameServer
         public int ZodiacWon;
         public int ZodiacFought;
         public int ZodiacBought;
+        public int BalanceBought;
+        public List<int> ChallengesDone = new List<int>();
+        public List<int> AchievesPassed = new List<int>();
+        public int AchieveIn;
     }
 }

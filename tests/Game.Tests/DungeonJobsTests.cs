@@ -230,4 +230,106 @@ public class DungeonJobsTests
         Player.Pump(() => pve.Status == 4);
         Assert.Equal(Client.ClientRole.role_id, Client.PlayerList[0].role_id);
     }
+
+    [Fact]
+    public void APlayerBuysABalanceTowerAttemptAndGreetsHisOpponentInTheFight()
+    {
+        using (GameRun run = new GameRun())
+        {
+            run.Server.State.NewRoleDiamond = 40;
+            Role brom = run.Server.State.CreateOtherRole("Brom", 10);
+            run.Run(typeof(DungeonJobsTests), nameof(BalanceTower), run.ServerListUrl, run.Device, brom.RoleId);
+        }
+    }
+
+    static void BalanceTower(string url, string device, long brom)
+    {
+        Player.EnterNewRole(url, device);
+        int bought = 0;
+        Singleton<Client>.Instance.OnPushCount += (count, id) => bought = count;
+
+        // the add-count button's confirmed send (the client learns its diamonds from the first
+        // payment), then one the diamonds left don't pay
+        List<string> tips = Tips();
+        CClientSendMessage.SendBalancePushAddCount();
+        Player.Pump(() => bought == 1 && Client.RedDiamond == 10);
+        CClientSendMessage.SendBalancePushAddCount();
+        Player.Pump(() => tips.Contains(CDataMgr.GetText(BagArea.ErrorNoDiamond)));
+        Assert.Equal(1, bought);
+
+        // in the tower fight against Brom, a greeting shows above the player's own side
+        Client.CurrentScene.Type = SceneType.ST_PVEMORE;
+        Client.CurrentScene.PveMoreType = (int)PveMoreType.PveDaPao;
+        Client.PlayerList = new List<PlayerAttr> { new PlayerAttr { role_id = Client.ClientRole.role_id }, new PlayerAttr { role_id = brom } };
+        GreetingUIInBattle greeting = Placeholder("Prefab/UI/GreetingUIInBattle").AddComponent<GreetingUIInBattle>();
+        Player.Frames(1);
+        greeting.SendMessage("OnLooksClick", new GameObject("Look5"));
+        Player.Pump(() => greeting.m_group1.transform.childCount == 1);
+        Assert.Equal(CDataMgr.GetText(47676), greeting.m_group1.transform.GetChild(0).GetComponent<UILabel>().text);
+    }
+
+    [Fact]
+    public void APlayerFinishesAChallengeQuestWhoseSceneHePassedAndTheNextOpensUnmet()
+    {
+        using (GameRun run = new GameRun("--new-role-scenes", "1,2"))
+        {
+            run.Run(typeof(DungeonJobsTests), nameof(ChallengeQuests), run.ServerListUrl, run.Device);
+        }
+    }
+
+    static void ChallengeQuests(string url, string device)
+    {
+        Player.EnterNewRole(url, device);
+        List<string> tips = Tips();
+
+        // the challenge page lists the quests open to the role: the first only
+        ChallengeController page = Placeholder("Prefab/UI/ChallengeQuest").AddComponent<ChallengeController>();
+        Player.Frames(1);
+        Assert.Equal(1, page.m_PageCells.transform.childCount);
+
+        // its detail, submitted: done, with its award, and the quest after it listed
+        ChallengeDetailController detail = Placeholder("Prefab/UI/QuestDetail").AddComponent<ChallengeDetailController>();
+        Assert.True(detail.m_submitButton.activeSelf);
+        detail.SendMessage("OnSubmitQuest");
+        Player.Pump(() => detail.m_finishPrint.activeSelf);
+        Assert.False(detail.m_submitButton.activeSelf);
+        Assert.Equal(2, page.m_PageCells.transform.childCount);
+        Player.Pump(() => Client.Inventory.GetMainBag().GetItemCountByItemId(10001) == 2);
+
+        // the second asks for a scene not passed
+        Client.ChallengeMgr.CurIndex = 1;
+        detail.gameObject.SetActive(false);
+        detail.gameObject.SetActive(true);
+        detail.SendMessage("OnSubmitQuest");
+        Player.Pump(() => tips.Contains(CDataMgr.GetText(-105031)));
+    }
+
+    [Fact]
+    public void APlayerSeesAnAchievementBattlesProgressEntersItPassesItAndTheNextOpens()
+    {
+        using (GameRun run = new GameRun())
+        {
+            run.Run(typeof(DungeonJobsTests), nameof(AchievementBattles), run.ServerListUrl, run.Device);
+        }
+    }
+
+    static void AchievementBattles(string url, string device)
+    {
+        Player.EnterNewRole(url, device);
+        List<string> tips = Tips();
+
+        // the achievement screen picks its first tab, condition and battle, and asks its progress
+        AchieveUIController screen = Placeholder("Prefab/UI/Achieve/AchieveUI").AddComponent<AchieveUIController>();
+        Player.Pump(() => screen.mEnterConditionLbl.text.StartsWith("Reach level 1") && screen.mEnterConditionLbl.text.Contains("(1/1)"));
+
+        // the second battle waits for the first; the first is entered and won
+        Client.CurrentScene.ID = 6002;
+        CClientSendMessage.SendAchieveBattleEnter(6002);
+        Player.Pump(() => tips.Contains(CDataMgr.GetText(-105041)));
+        screen.SendMessage("OnEnterBtn");
+        Player.Pump(() => Singleton<Client>.Instance.CurrentState == EClientState.E_CS_PVP);
+        CClientSendMessage.SendAchieveBattleEnd(6001, true);
+        Player.Pump(() => Client.AchieveMgr.IsPassedScene(6001));
+        Assert.True(new AchieveBattle(6002, -1).CanPlay);
+    }
 }
