@@ -1,4 +1,4 @@
-// A plain stand-in for the game's servers: the city (who is in it, their walks, hiding the others, another player's details).
+// A plain stand-in for the game's servers: the city (who is in it, their walks, hiding the others, another player's details, the leaderboards).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -13,6 +13,9 @@ namespace GameServer
         public bool InCity;
         public PBVector3 CityPosition = new PBVector3();
         public bool HidesOthers;
+        //--- bit i: the role is shown on board i + 1 (the client's PveRankController)
+        public int RankState = AllBoards;
+        public const int AllBoards = (1 << 19) - 1;
     }
 
     /// <summary>
@@ -24,12 +27,73 @@ namespace GameServer
     {
         //--- the broadcast kind of the city walk (CClientSendMessage.SendCityWalk)
         const int CityWalk = 5;
+        const int LevelBoard = 1;
 
         public override void Register(Dictionary<int, Action<GameSession, MemoryStream>> routes)
         {
             routes[NetOpcodes_C2SEnum.C2S_BROADCAST] = (s, b) => Broadcast(s, Serializer.Deserialize<C2SBroadcast>(b));
             routes[NetOpcodes_C2SEnum.C2S_CITY_HIDDEN] = (s, b) => Hidden(s, Serializer.Deserialize<PBInt>(b).int_value);
             routes[NetOpcodes_C2SEnum.C2S_PLAYER_INFO] = (s, b) => PlayerInfo(s, Serializer.Deserialize<PBLong>(b).long_value);
+            routes[NetOpcodes_C2SEnum.C2S_RANK_LIST] = (s, b) => RankList(s, Serializer.Deserialize<PBInt>(b).int_value);
+            routes[NetOpcodes_C2SEnum.C2S_RANK_SET_STATE] = (s, b) => RankState(s, Serializer.Deserialize<C2SRankSetState>(b));
+        }
+
+        public override void FillEnter(Role role, S2CEnterData data)
+        {
+            data.rank_state = role.RankState;
+        }
+
+        /// <summary>
+        /// The level board (1) ranks the roles shown on it by level; the stand-in keeps no values
+        /// for the other boards, which are empty. The top ten, and the five around the role.
+        /// </summary>
+        void RankList(GameSession session, int board)
+        {
+            Role role = session.Role;
+            if (role == null)
+            {
+                return;
+            }
+            List<Role> ranked = board == LevelBoard ? State.Roles().FindAll(r => (r.RankState & (1 << (board - 1))) != 0) : new List<Role>();
+            ranked.Sort((a, b) => b.Level - a.Level);
+            S2CRankListWithRoleData resp = new S2CRankListWithRoleData();
+            resp.rank_data = new S2CRankData();
+            resp.rank_data.rank_type = board;
+            resp.rank_data.update_time = (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+            resp.rank_data.rank_list = Rows(ranked, 0, 10);
+            resp.role_rank_index = ranked.IndexOf(role) + 1;
+            resp.role_rank_value = role.Level;
+            resp.rank_data_extra = Rows(ranked, Math.Max(0, ranked.IndexOf(role) - 2), 5);
+            session.Send(NetOpcodes_S2CEnum.S2C_PVE_RANK_LIST, resp);
+        }
+
+        static S2CRankRowList Rows(List<Role> ranked, int from, int count)
+        {
+            S2CRankRowList rows = new S2CRankRowList();
+            for (int i = from; i < ranked.Count && i < from + count; i++)
+            {
+                S2CRankRowData row = new S2CRankRowData();
+                row.rank_index = i + 1;
+                row.rank_value = ranked[i].Level;
+                row.obj_id = ranked[i].RoleId;
+                row.obj_name = ranked[i].Name;
+                rows.rank_rows.Add(row);
+            }
+            return rows;
+        }
+
+        void RankState(GameSession session, C2SRankSetState req)
+        {
+            Role role = session.Role;
+            if (role == null)
+            {
+                return;
+            }
+            int bit = 1 << (req.rank_type - 1);
+            role.RankState = req.state == 1 ? role.RankState | bit : role.RankState & ~bit;
+            PBInt resp = new PBInt();
+            resp.int_value = role.RankState;
+            session.Send(NetOpcodes_S2CEnum.S2C_RANK_STATE, resp);
         }
 
         /// <summary>
@@ -128,12 +192,17 @@ namespace GameServer
         /// </summary>
         public List<Role> CityRoles(Role role)
         {
+            return Roles().FindAll(r => r != role && r.InCity && r.CityId == role.CityId);
+        }
+
+        public List<Role> Roles()
+        {
             List<Role> roles = new List<Role>();
             lock (m_Lock)
             {
                 foreach (Account account in m_Accounts)
                 {
-                    roles.AddRange(account.Roles.FindAll(r => r != role && r.InCity && r.CityId == role.CityId));
+                    roles.AddRange(account.Roles);
                 }
             }
             return roles;

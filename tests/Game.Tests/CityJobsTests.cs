@@ -102,4 +102,51 @@ public class CityJobsTests
         Assert.Equal("Bob", equip.PlayerNameLbl.text);
         Assert.Equal("Lv12", equip.PlayerLevelLbl.text);
     }
+
+    [Fact]
+    public void TheLevelBoardRanksThePlayersAndOneWhoHidesHimselfLeavesIt()
+    {
+        using (GameRun run = new GameRun())
+        {
+            OtherPlayer(run, "Bob", 12);
+            OtherPlayer(run, "Ann", 5);
+            run.Run(typeof(CityJobsTests), nameof(RankBody), run.ServerListUrl, run.Device);
+        }
+    }
+
+    static void RankBody(string url, string device)
+    {
+        Player.EnterNewRole(url, device);
+        GameObject screen = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("PveRankUI"));
+        screen.SetActive(false);
+        PveRankController rank = screen.AddComponent<PveRankController>();
+        rank.Check = new PveRankCheckBox[] { Panel<PveRankCheckBox>("CheckOn"), Panel<PveRankCheckBox>("CheckOff") };
+        rank.ItemPrefab = (GameObject)Resources.Load("PveRankItem");
+        // the bottom label sits on its button, which the screen shows and hides
+        rank.RankBottomBtnLabel.transform.parent = new GameObject("BottomBtn").transform;
+        screen.SetActive(true);
+        rank.SendMessage("OnLeverBtn");
+        Player.Pump(() => Rows(rank).Length == 3);
+        Assert.Equal(new[] { "Bob", "Ann", Client.ClientRole.name }, Array.ConvertAll(Rows(rank), r => r.NameLable.text));
+        Assert.Equal("12", Rows(rank)[0].ValueLabe1.text);
+        Assert.Equal(CDataMgr.GetText(7029) + ": [fff8e7]3[-]", rank.RankBottomRoleIdxLabel.text);
+        Assert.True(rank.Check[1].gameObject.activeSelf);
+
+        // the "off" box hides the player from the board: opened again, the board goes without him
+        rank.SendMessage("OnCheckBtnOff");
+        Player.Pump(() => Singleton<Client>.Instance.m_PveRankState % 2 == 0);
+        screen.SetActive(false);
+        screen.SetActive(true);
+        rank.SendMessage("OnLeverBtn");
+        Player.Pump(() => rank.RankBottomRoleIdxLabel.text.Contains(CDataMgr.GetText(7030)));
+        Assert.Equal(2, Rows(rank).Length);
+    }
+
+    /// <summary>
+    /// The rows the board shows, made from its row prefab.
+    /// </summary>
+    static PveRankItemInfo[] Rows(PveRankController rank)
+    {
+        return Array.FindAll(rank.ItemParent.GetComponentsInChildren<PveRankItemInfo>(), r => r.gameObject.activeSelf && r.name.StartsWith("PveRankItem"));
+    }
 }
