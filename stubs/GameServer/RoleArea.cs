@@ -1,4 +1,4 @@
-// A plain stand-in for the game's servers: the role's own screens (rename).
+// A plain stand-in for the game's servers: the role's own screens (rename, skills).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -9,18 +9,73 @@ namespace GameServer
 {
     /// <summary>
     /// A rename takes one rename card (item function 1003, as the client's ItemOperator opens the
-    /// rename screen for it); the role's online friends hear the new name.
+    /// rename screen for it); the role's online friends hear the new name. Skills go up one level
+    /// at a time, for gold.
     /// </summary>
     public class RoleArea : RequestArea
     {
         //--- error codes, shown by the client as the Texts line of that id
         public const int ErrorNoRenameCard = -104001;
+        public const int ErrorNoSkill = -104002;
+        public const int ErrorSkillLevel = -104003;
 
         public const int RenameCard = 1003;
 
         public override void Register(Dictionary<int, Action<GameSession, MemoryStream>> routes)
         {
             routes[NetOpcodes_C2SEnum.C2S_RENAME_ROLE] = (s, b) => Rename(s, Serializer.Deserialize<C2SRenameRole>(b));
+            routes[NetOpcodes_C2SEnum.C2S_SKILL_UPDATE] = (s, b) => SkillUpdate(s, Serializer.Deserialize<PBInt>(b).int_value);
+        }
+
+        /// <summary>
+        /// The ladder score the skill tree's classes ask for (SkillTree NeedIntegral): the stand-in
+        /// plays no ladder, so every role has 0.
+        /// </summary>
+        public override void FillEnter(Role role, S2CEnterData data)
+        {
+            data.ladder_info = new PBLadderInfo();
+        }
+
+        /// <summary>
+        /// One level more of a skill of the role's class (Skills: UseProfession the class's bit,
+        /// Skill_V the top level, Level_V and UnLock the role level each level needs, as the
+        /// client's RoleSkillData reads them), for the gold of its Cost row.
+        /// </summary>
+        void SkillUpdate(GameSession session, int skillId)
+        {
+            Role role = session.Role;
+            Tables skills = Tables.Get("Skills");
+            if (role == null)
+            {
+                return;
+            }
+            if (!skills.Has(skillId) || (skills.Int(skillId, "UseProfession") & (1 << role.Occupation)) == 0)
+            {
+                Error(session, ErrorNoSkill);
+                return;
+            }
+            Skill skill = role.Skills.Find(k => k.skill_id == skillId);
+            int level = skill == null ? 0 : skill.level;
+            int levelStep = skills.Int(skillId, "Level_V");
+            int roleLevel = levelStep == 1 ? level + 1 : skills.Int(skillId, "UnLock") + levelStep * level;
+            if (level >= skills.Int(skillId, "Skill_V") || role.Level < roleLevel)
+            {
+                Error(session, ErrorSkillLevel);
+                return;
+            }
+            if (!BagArea.PayMoney(session, Tables.Get("Cost").Int(level + 1, "MoneyCost" + skills.Int(skillId, "Money"))))
+            {
+                return;
+            }
+            if (skill == null)
+            {
+                skill = new Skill();
+                skill.skill_id = skillId;
+                skill.pos = -1;
+                role.Skills.Add(skill);
+            }
+            skill.level = level + 1;
+            session.Send(NetOpcodes_S2CEnum.S2C_SKILL_UPDATE_RESP, skill);
         }
 
         void Rename(GameSession session, C2SRenameRole req)

@@ -12,6 +12,7 @@ using Xunit;
 public class RoleJobsTests
 {
     public const int RenameCard = 10003;
+    public const int Slash = 101;
 
     static T Panel<T>(string prefab) where T : Component
     {
@@ -52,5 +53,42 @@ public class RoleJobsTests
         Player.Pump(() => logouts == 1);
         Assert.Null(BagJobsTests.InBag(0));
         return Client.ClientRole.role_id;
+    }
+
+    [Fact]
+    public void ASkillGoesUpALevelForItsGoldWhichTheHudShowsAndWaitsForTheRolesLevel()
+    {
+        using (GameRun run = new GameRun())
+        {
+            run.Server.State.NewRoleMoney = 100;
+            run.Run(typeof(RoleJobsTests), nameof(SkillUpBody), run.ServerListUrl, run.Device);
+        }
+    }
+
+    static void SkillUpBody(string url, string device)
+    {
+        Player.EnterNewRole(url, device);
+        List<string> shown = BagJobsTests.Shown();
+        RoleInfoHall hud = Panel<RoleInfoHall>("RoleInfo_TopLeft");
+        Player.Frames(1);
+        RoleSkillData slash = Client.RoleSkills.GetSkillDataById(Slash);
+        SkillUpResultController panel = Panel<SkillUpResultController>("SkillUpResult");
+        panel.SetData(slash);
+        Assert.Equal("30", panel.money_lv_need.text);
+
+        panel.SendMessage("OnSkillUpBtnPress");
+        Player.Pump(() => slash.skill_level == 1);
+        Assert.Equal(CDataMgr.GetText(1005).Replace("{0}", "1"), panel.skill_level.text);
+        Assert.Equal(70, Client.ClientRole.money);
+        Assert.Equal(70, hud.m_MoneyWidget.Money);
+        Assert.Equal("60", panel.money_lv_need.text);
+
+        // the next level needs role level 2: the panel says so, and the server refuses it too
+        panel.SendMessage("OnSkillUpBtnPress");
+        Assert.Contains(CDataMgr.GetText(1100), shown);
+        CClientSendMessage.SendSkillUpdate(Slash);
+        Player.Pump(() => shown.Contains(CDataMgr.GetText(RoleArea.ErrorSkillLevel)));
+        Assert.Equal(1, (int)slash.skill_level);
+        Assert.Equal(70, Client.ClientRole.money);
     }
 }
