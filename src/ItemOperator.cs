@@ -624,9 +624,9 @@ public class ItemOperator
                     m_nMaterialCounts[i] = 0;
                     m_Materials[i] = null;
                 }
-                // After Clear, m_MakeEquip is a fresh CItemData, never null, and Refresh
+                // After Clear, m_MakeEquip is a fresh CEquipItem, never null, and Refresh
                 // initialises that object.
-                m_MakeEquip = new CItemData();
+                m_MakeEquip = new CEquipItem();
                 m_nBag = 0;
             }
 

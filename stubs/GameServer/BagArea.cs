@@ -49,6 +49,7 @@ namespace GameServer
         //--- the item functions the use request knows
         public const int FunctionEquip = 20;
         public const int FunctionChest = 500;
+        public const int FunctionCraft = 40;
 
         //--- the client's DataCountEnum.OPEN_INVENTORY_BAG
         public const int CountOpenBag = 6;
@@ -371,6 +372,10 @@ namespace GameServer
                 else if (function == FunctionChest)
                 {
                     OpenChest(session, item);
+                }
+                else if (function == FunctionCraft)
+                {
+                    EquipArea.Craft(session, item, FindItem(role, req.target_id));
                 }
                 else
                 {

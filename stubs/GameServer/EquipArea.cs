@@ -455,5 +455,40 @@ namespace GameServer
                 session.SendEmpty(NetOpcodes_S2CEnum.S2C_EQUIP_WASH_OPEARTION_RESULT);
             }
         }
+
+        /// <summary>
+        /// A plan's EquipCraft row turns its EquipItem (the target) and Count1-4 of Material1-4
+        /// into the Success equipment, one strengthen level lower (the client's
+        /// CPlayerConfig.EquipCraftStrDown); the plan is used up.
+        /// </summary>
+        public static void Craft(GameSession session, S2CInventoryAddItem plan, S2CInventoryAddItem equip)
+        {
+            Tables craft = Tables.Get("EquipCraft");
+            int id = plan.item_data.item_index;
+            if (equip == null || equip.item_data.item_index != craft.Int(id, "EquipItem"))
+            {
+                Error(session, BagArea.ErrorNotUsable);
+                return;
+            }
+            for (int i = 1; i <= 4; i++)
+            {
+                if (craft.Int(id, "Material" + i) > 0 && BagArea.CountItems(session.Role, craft.Int(id, "Material" + i)) < craft.Int(id, "Count" + i))
+                {
+                    Error(session, ErrorNoMaterial);
+                    return;
+                }
+            }
+            for (int i = 1; i <= 4; i++)
+            {
+                if (craft.Int(id, "Material" + i) > 0)
+                {
+                    BagArea.TakeItems(session, craft.Int(id, "Material" + i), craft.Int(id, "Count" + i));
+                }
+            }
+            int level = Math.Max(StrLevel(equip) - 1, 0);
+            BagArea.TakeItem(session, equip, 1, true);
+            BagArea.TakeItem(session, plan, 1, true);
+            BagArea.GiveItem(session, craft.Int(id, "Success"), 1, "sl=" + level + "#");
+        }
     }
 }

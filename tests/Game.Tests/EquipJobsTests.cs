@@ -15,6 +15,7 @@ public class EquipJobsTests
     public const int RuneCombine = 2;
     public const int StarDust = 10005;
     public const int RuneBlade = 30005;
+    public const int SteelSwordPlan = 50002;
     static readonly int Weapon = InventoryFormula.MakeSlot((int)EInventoryIndicies.EII_Equip, EquipSlot.WEAPON);
 
     static GameRun RunWith(long money, int diamonds, int level, params int[][] items)
@@ -232,5 +233,31 @@ public class EquipJobsTests
         string[] kept = System.Array.ConvertAll(screen.OriginalAttrParent.GetComponentsInChildren<UILabel>(), l => l.text);
         Assert.Equal(fresh, kept);
         Assert.Equal(blade.EquipRandom.RandomAttrs[1].PackDisplayString(), kept[1]);
+    }
+
+    [Fact]
+    public void CraftingTurnsTheBaseEquipmentAndItsMaterialsIntoTheNewPiece()
+    {
+        using (GameRun run = RunWith(0, 0, 1, new[] { BagJobsTests.IronSword, 1 }, new[] { SteelSwordPlan, 1 }, new[] { StarDust, 3 }))
+        {
+            run.Run(typeof(EquipJobsTests), nameof(CraftSteelSword), run.ServerListUrl, run.Device);
+        }
+    }
+
+    static void CraftSteelSword(string url, string device)
+    {
+        Player.EnterNewRole(url, device);
+        new GameObject("MainUIPanel");
+        EquipCraftUIController screen = Panel<EquipCraftUIController>("Prefab/UI/EquipCraftUI");
+        screen.SendMessage("SetUIOpenData", new OpenEquipCraftData(0, BagJobsTests.InBag(1)));
+        Assert.Contains("Steel Sword", screen.result_item_desc.text);
+        EquipCraftMaterialCellController dust = screen.m_materialList.GetChild(1).GetComponent<EquipCraftMaterialCellController>();
+        Assert.Contains("Star Dust", dust.desc_1.text);
+        Assert.EndsWith("3/3", dust.desc_1.text);
+        screen.SendMessage("DoCraftBtn");
+        Player.Pump(() => Client.Inventory.FindItem(BagJobsTests.SteelSword).Count == 1);
+        Assert.Empty(Client.Inventory.FindItem(BagJobsTests.IronSword));
+        Assert.Empty(Client.Inventory.FindItem(SteelSwordPlan));
+        Assert.Empty(Client.Inventory.FindItem(StarDust));
     }
 }
