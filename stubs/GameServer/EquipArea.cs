@@ -11,6 +11,7 @@ namespace GameServer
     {
         public DateTime StrCDEnd;
         public bool StrCDForbid;
+        public Dictionary<int, int> PartStars = new Dictionary<int, int>();
         public Dictionary<long, List<PBEquipAttr>> Washes = new Dictionary<long, List<PBEquipAttr>>();
     }
 
@@ -35,6 +36,8 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_EQUIP_RESOLVE] = (s, b) => Resolve(s, Serializer.Deserialize<C2SEquipResolve>(b));
             routes[NetOpcodes_C2SEnum.C2S_EQUIP_WASH] = (s, b) => Wash(s, Serializer.Deserialize<C2SEquipWash>(b));
             routes[NetOpcodes_C2SEnum.C2S_EQUIP_WASH_OPERATION] = (s, b) => WashOperation(s, Serializer.Deserialize<C2SEquipWashOperation>(b));
+            routes[NetOpcodes_C2SEnum.C2S_EQUIP_STAR_LIST] = (s, b) => PartStarList(s);
+            routes[NetOpcodes_C2SEnum.C2S_EQUIP_STAR_UP] = (s, b) => PartStarUp(s, Serializer.Deserialize<PBInt>(b).int_value);
             routes[NetOpcodes_C2SEnum.C2S_ITEM_MERGE_ALL] = (s, b) => ComposeAll(s, Serializer.Deserialize<PBInt>(b).int_value);
         }
 
@@ -489,6 +492,81 @@ namespace GameServer
             BagArea.TakeItem(session, equip, 1, true);
             BagArea.TakeItem(session, plan, 1, true);
             BagArea.GiveItem(session, craft.Int(id, "Success"), 1, "sl=" + level + "#");
+        }
+
+        //--- the client's EquipPartStarManager: Need 1 costs this item, else dragon stones
+        public const int DragonSoul = 170000;
+
+        private static PBEquipStar PartStar(Role role, int part)
+        {
+            PBEquipStar star = new PBEquipStar();
+            star.part_id = part;
+            int level;
+            role.PartStars.TryGetValue(part, out level);
+            star.part_star = level;
+            return star;
+        }
+
+        private void PartStarList(GameSession session)
+        {
+            Role role = session.Role;
+            if (role == null)
+            {
+                return;
+            }
+            lock (role)
+            {
+                S2CEquipStarList list = new S2CEquipStarList();
+                for (int part = 0; part < BagArea.EquipSlotCount; part++)
+                {
+                    list.equip_star_list.Add(PartStar(role, part));
+                }
+                session.Send(NetOpcodes_S2CEnum.S2C_EQUIP_PART_STAR_LIST, list);
+            }
+        }
+
+        /// <summary>
+        /// A worn part's next star costs Money gold and Num Dragon Souls of its current level's
+        /// Equipstar row, up to the StarMax of the worn piece's quality (Starconfig).
+        /// </summary>
+        private void PartStarUp(GameSession session, int part)
+        {
+            Role role = session.Role;
+            if (role == null)
+            {
+                return;
+            }
+            lock (role)
+            {
+                S2CInventoryAddItem worn = BagArea.ItemAt(role, BagArea.Slot(BagArea.EquipBag, part));
+                if (worn == null)
+                {
+                    return;
+                }
+                Tables stars = Tables.Get("Equipstar");
+                Tables config = Tables.Get("Starconfig");
+                int level = PartStar(role, part).part_star;
+                int max = config.Int(config.Find("Quality", Tables.Item.Int(worn.item_data.item_index, "Quality")), "StarMax");
+                if (level >= max || !stars.Has(level + 1))
+                {
+                    Error(session, ErrorMaxLevel);
+                    return;
+                }
+                if (BagArea.CountItems(role, DragonSoul) < stars.Int(level, "Num"))
+                {
+                    Error(session, ErrorNoMaterial);
+                    return;
+                }
+                if (!BagArea.PayMoney(session, stars.Int(level, "Money")))
+                {
+                    return;
+                }
+                BagArea.TakeItems(session, DragonSoul, stars.Int(level, "Num"));
+                role.PartStars[part] = level + 1;
+                S2CEquipStarUp up = new S2CEquipStarUp();
+                up.equip_star = PartStar(role, part);
+                session.Send(NetOpcodes_S2CEnum.S2C_EQUIP_STAR_UP, up);
+            }
         }
     }
 }

@@ -16,6 +16,7 @@ public class EquipJobsTests
     public const int StarDust = 10005;
     public const int RuneBlade = 30005;
     public const int SteelSwordPlan = 50002;
+    public const int DragonSoul = 170000;
     static readonly int Weapon = InventoryFormula.MakeSlot((int)EInventoryIndicies.EII_Equip, EquipSlot.WEAPON);
 
     static GameRun RunWith(long money, int diamonds, int level, params int[][] items)
@@ -259,5 +260,39 @@ public class EquipJobsTests
         Assert.Empty(Client.Inventory.FindItem(BagJobsTests.IronSword));
         Assert.Empty(Client.Inventory.FindItem(SteelSwordPlan));
         Assert.Empty(Client.Inventory.FindItem(StarDust));
+    }
+
+    [Fact]
+    public void APartStarCostsGoldAndDragonSoulsUpToItsQualitysMostStars()
+    {
+        using (GameRun run = RunWith(100, 0, 1, new[] { BagJobsTests.IronSword, 1, Weapon }, new[] { DragonSoul, 4 }))
+        {
+            run.Run(typeof(EquipJobsTests), nameof(PartStarUp), run.ServerListUrl, run.Device);
+        }
+    }
+
+    static void PartStarUp(string url, string device)
+    {
+        Player.EnterNewRole(url, device);
+        List<string> shown = BagJobsTests.Shown();
+        EquipPartStarManager stars = Singleton<Client>.Instance.EquipPartStarMgr;
+        CClientSendMessage.SendEquipStarList();
+        Player.Pump(() => stars.mStartList != null);
+        EquipPartStarRightUIController screen = Panel<EquipPartStarRightUIController>("Prefab/UI/EquipPartStarRightUI");
+        Player.Frames(1);
+        stars.equipStarType = GemEquipType.Role;
+        stars.CurPartSelect = EquipSlot.WEAPON;
+        screen.SendMessage("OnUpstarBtn");
+        Player.Pump(() => stars.GetEquipPartStarLevel(EquipSlot.WEAPON) == 1);
+        Assert.Equal("One star", screen.m_NowAttr.m_LevelLbl.text);
+        Assert.Equal("x2", screen.m_DragonCost.text);
+        Assert.Equal(90, Client.ClientRole.money);
+        screen.SendMessage("OnUpstarBtn");
+        Player.Pump(() => stars.GetEquipPartStarLevel(EquipSlot.WEAPON) == 2);
+        screen.SendMessage("OnUpstarBtn");
+        Assert.Contains("Not enough Dragon Souls.", shown);
+        CClientSendMessage.SendEquipPartUpStar(EquipSlot.WEAPON);
+        Player.Pump(() => shown.Contains("The equipment is at its highest level."));
+        Assert.Equal(1, Client.Inventory.GetMainBag().GetItemCountByItemId(DragonSoul));
     }
 }
