@@ -15,6 +15,8 @@ public class EquipJobsTests
     public const int RuneCombine = 2;
     public const int StarDust = 10005;
     public const int RuneBlade = 30005;
+    public const int SteelSwordPlan = 50002;
+    public const int DragonSoul = 170000;
     static readonly int Weapon = InventoryFormula.MakeSlot((int)EInventoryIndicies.EII_Equip, EquipSlot.WEAPON);
 
     static GameRun RunWith(long money, int diamonds, int level, params int[][] items)
@@ -232,5 +234,65 @@ public class EquipJobsTests
         string[] kept = System.Array.ConvertAll(screen.OriginalAttrParent.GetComponentsInChildren<UILabel>(), l => l.text);
         Assert.Equal(fresh, kept);
         Assert.Equal(blade.EquipRandom.RandomAttrs[1].PackDisplayString(), kept[1]);
+    }
+
+    [Fact]
+    public void CraftingTurnsTheBaseEquipmentAndItsMaterialsIntoTheNewPiece()
+    {
+        using (GameRun run = RunWith(0, 0, 1, new[] { BagJobsTests.IronSword, 1 }, new[] { SteelSwordPlan, 1 }, new[] { StarDust, 3 }))
+        {
+            run.Run(typeof(EquipJobsTests), nameof(CraftSteelSword), run.ServerListUrl, run.Device);
+        }
+    }
+
+    static void CraftSteelSword(string url, string device)
+    {
+        Player.EnterNewRole(url, device);
+        new GameObject("MainUIPanel");
+        EquipCraftUIController screen = Panel<EquipCraftUIController>("Prefab/UI/EquipCraftUI");
+        screen.SendMessage("SetUIOpenData", new OpenEquipCraftData(0, BagJobsTests.InBag(1)));
+        Assert.Contains("Steel Sword", screen.result_item_desc.text);
+        EquipCraftMaterialCellController dust = screen.m_materialList.GetChild(1).GetComponent<EquipCraftMaterialCellController>();
+        Assert.Contains("Star Dust", dust.desc_1.text);
+        Assert.EndsWith("3/3", dust.desc_1.text);
+        screen.SendMessage("DoCraftBtn");
+        Player.Pump(() => Client.Inventory.FindItem(BagJobsTests.SteelSword).Count == 1);
+        Assert.Empty(Client.Inventory.FindItem(BagJobsTests.IronSword));
+        Assert.Empty(Client.Inventory.FindItem(SteelSwordPlan));
+        Assert.Empty(Client.Inventory.FindItem(StarDust));
+    }
+
+    [Fact]
+    public void APartStarCostsGoldAndDragonSoulsUpToItsQualitysMostStars()
+    {
+        using (GameRun run = RunWith(100, 0, 1, new[] { BagJobsTests.IronSword, 1, Weapon }, new[] { DragonSoul, 4 }))
+        {
+            run.Run(typeof(EquipJobsTests), nameof(PartStarUp), run.ServerListUrl, run.Device);
+        }
+    }
+
+    static void PartStarUp(string url, string device)
+    {
+        Player.EnterNewRole(url, device);
+        List<string> shown = BagJobsTests.Shown();
+        EquipPartStarManager stars = Singleton<Client>.Instance.EquipPartStarMgr;
+        CClientSendMessage.SendEquipStarList();
+        Player.Pump(() => stars.mStartList != null);
+        EquipPartStarRightUIController screen = Panel<EquipPartStarRightUIController>("Prefab/UI/EquipPartStarRightUI");
+        Player.Frames(1);
+        stars.equipStarType = GemEquipType.Role;
+        stars.CurPartSelect = EquipSlot.WEAPON;
+        screen.SendMessage("OnUpstarBtn");
+        Player.Pump(() => stars.GetEquipPartStarLevel(EquipSlot.WEAPON) == 1);
+        Assert.Equal("One star", screen.m_NowAttr.m_LevelLbl.text);
+        Assert.Equal("x2", screen.m_DragonCost.text);
+        Assert.Equal(90, Client.ClientRole.money);
+        screen.SendMessage("OnUpstarBtn");
+        Player.Pump(() => stars.GetEquipPartStarLevel(EquipSlot.WEAPON) == 2);
+        screen.SendMessage("OnUpstarBtn");
+        Assert.Contains("Not enough Dragon Souls.", shown);
+        CClientSendMessage.SendEquipPartUpStar(EquipSlot.WEAPON);
+        Player.Pump(() => shown.Contains("The equipment is at its highest level."));
+        Assert.Equal(1, Client.Inventory.GetMainBag().GetItemCountByItemId(DragonSoul));
     }
 }
