@@ -324,6 +324,59 @@ public class GrowthJobsTests
         return InventoryFormula.MakeSlot(GhostArea.GhostBag, bagSlot);
     }
 
+    [Fact]
+    public void TheDragonsOrbsOpenInTurnForDragonStones()
+    {
+        using (GameRun run = new GameRun())
+        {
+            run.Server.State.NewRoleDragonStone = 35;
+            run.Run(typeof(GrowthJobsTests), nameof(OpenOrbs), run.ServerListUrl, run.Device);
+        }
+    }
+
+    /// <summary>
+    /// What the dragon screen's Awake asks and its orb button sends through the dragon manager.
+    /// </summary>
+    static void OpenOrbs(string url, string device)
+    {
+        Player.EnterNewRole(url, device);
+        bool got = false;
+        Singleton<Client>.Instance.DragonGetEve += () => got = true;
+        Client.DragonMgr.SendDragonEnterGet();
+        Player.Pump(() => got);
+        Assert.True(Client.DragonMgr.SendDragonOpen());
+        Player.Pump(() => Client.DragonMgr.CurDragonDotId == 1);
+        Assert.Equal(25, Client.ClientRole.dragon_stone);
+        Assert.True(Client.DragonMgr.SendDragonOpen());
+        Player.Pump(() => Client.DragonMgr.CurDragonDotId == 2);
+        Assert.Equal(5, Client.ClientRole.dragon_stone);
+    }
+
+    [Fact]
+    public void AnOrbStaysShutWithoutItsStonesOrBelowItsLevel()
+    {
+        using (GameRun run = new GameRun())
+        {
+            run.Server.State.NewRoleDragonStone = 15;
+            run.Run(typeof(GrowthJobsTests), nameof(OpenOrbsShort), run.ServerListUrl, run.Device, run.Server.State);
+        }
+    }
+
+    static void OpenOrbsShort(string url, string device, ServerState state)
+    {
+        Player.EnterNewRole(url, device);
+        List<string> shown = BagJobsTests.Shown();
+        Client.NetWork.SendNetEmptyMessage(NetOpcodes_C2SEnum.C2S_DRAGON_OPEN);
+        Client.NetWork.SendNetEmptyMessage(NetOpcodes_C2SEnum.C2S_DRAGON_OPEN);
+        Player.Pump(() => shown.Contains(CDataMgr.GetText(DragonArea.ErrorNoDragonStone)));
+        Assert.Equal(5, Client.ClientRole.dragon_stone);
+        Role role = state.FindRoleById(Client.ClientRole.role_id);
+        role.DragonStone = 40;
+        role.DragonOpenId = 2;
+        Client.NetWork.SendNetEmptyMessage(NetOpcodes_C2SEnum.C2S_DRAGON_OPEN);
+        Player.Pump(() => shown.Contains(CDataMgr.GetText(DragonArea.ErrorDragonLevel)));
+    }
+
     /// <summary>
     /// The gem page of the role, as the gem screen shows it once the enter requests have their
     /// answer: four slot cells and the two red ones, the weapon's part selected.
