@@ -22,6 +22,8 @@ public class GrowthJobsTests
     public const int MoonSprite = 1;
     public const int GreyWisp = 70001;
     public const int PaleWisp = 70002;
+    public const int FireRune = 80001;
+    public const int Ram = 1;
 
     static int GemSlot(int bagSlot)
     {
@@ -375,6 +377,73 @@ public class GrowthJobsTests
         role.DragonOpenId = 2;
         Client.NetWork.SendNetEmptyMessage(NetOpcodes_C2SEnum.C2S_DRAGON_OPEN);
         Player.Pump(() => shown.Contains(CDataMgr.GetText(DragonArea.ErrorDragonLevel)));
+    }
+
+    [Fact]
+    public void ARuneIsLaidIntoAConstellationAndTakenOutAgain()
+    {
+        using (GameRun run = BagJobsTests.RunWith(new[] { FireRune, 1, RuneSlot(0) }))
+        {
+            run.Run(typeof(GrowthJobsTests), nameof(EmbedAndUnloadRune), run.ServerListUrl, run.Device);
+        }
+    }
+
+    /// <summary>
+    /// What the rune cell's inlay button and the laid rune's unload button send for the
+    /// constellation the rune page selects.
+    /// </summary>
+    static void EmbedAndUnloadRune(string url, string device)
+    {
+        Player.EnterNewRole(url, device);
+        List<PBRuneSlot> ram = OpenRunes();
+        CItem rune = Client.Inventory.GetRuneBag().LookItem(0);
+        CClientSendMessage.SendRuneEmbed(rune.m_lItemID, Client.RuneMgr.CurSelectCons, -1);
+        Player.Pump(() => ram.Count == 1 && Client.Inventory.GetRuneBag().LookItem(0) == null);
+        Assert.Equal(FireRune, ram[0].rune_id);
+
+        CClientSendMessage.SendRuneUnLoad(Client.RuneMgr.CurSelectCons, ram[0].slot, -1);
+        Player.Pump(() => ram.Count == 0 && Client.Inventory.GetRuneBag().LookItem(0) != null);
+        Assert.Equal(FireRune, Client.Inventory.GetRuneBag().LookItem(0).GetID());
+    }
+
+    [Fact]
+    public void AConstellationTakesNoMoreRunesThanItHasHoles()
+    {
+        using (GameRun run = BagJobsTests.RunWith(new[] { FireRune, 1, RuneSlot(0) }, new[] { FireRune, 1, RuneSlot(1) }, new[] { FireRune, 1, RuneSlot(2) }))
+        {
+            run.Run(typeof(GrowthJobsTests), nameof(EmbedThreeRunes), run.ServerListUrl, run.Device);
+        }
+    }
+
+    static void EmbedThreeRunes(string url, string device)
+    {
+        Player.EnterNewRole(url, device);
+        List<PBRuneSlot> ram = OpenRunes();
+        List<string> shown = BagJobsTests.Shown();
+        for (int i = 0; i < 3; i++)
+        {
+            CClientSendMessage.SendRuneEmbed(Client.Inventory.GetRuneBag().LookItem(i).m_lItemID, Ram, -1);
+        }
+        Player.Pump(() => shown.Contains(CDataMgr.GetText(RuneArea.ErrorNoHole)));
+        Assert.Equal(2, ram.Count);
+        Assert.NotNull(Client.Inventory.GetRuneBag().LookItem(2));
+    }
+
+    /// <summary>
+    /// The constellations as the rune page asks for them, the first one selected; its holes.
+    /// </summary>
+    static List<PBRuneSlot> OpenRunes()
+    {
+        CClientSendMessage.SendConstellationGetIn();
+        Player.Pump(() => Client.RuneMgr.HaveGetThisCons(Ram));
+        Assert.False(Client.RuneMgr.HaveGetThisCons(2));
+        Client.RuneMgr.CurSelectCons = Ram;
+        return Client.RuneMgr.RuneDataMap[Ram];
+    }
+
+    static int RuneSlot(int bagSlot)
+    {
+        return InventoryFormula.MakeSlot(RuneArea.RuneBag, bagSlot);
     }
 
     /// <summary>

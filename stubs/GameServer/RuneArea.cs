@@ -1,0 +1,152 @@
+// A plain stand-in for the game's servers: runes laid into the holes of the constellations and taken out again, by the shipped Constellation table.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using net_protocol;
+using ProtoBuf;
+
+namespace GameServer
+{
+    public partial class Role
+    {
+        //--- the runes in each constellation's holes
+        public Dictionary<int, List<PBRuneSlot>> Runes = new Dictionary<int, List<PBRuneSlot>>();
+    }
+
+    /// <summary>
+    /// Every Constellation row whose Open is not 0 is the role's, with HoleNum holes. A rune of
+    /// the rune bag (bag 3) goes into the asked hole, or with -1 into the first empty one, and
+    /// leaves the bag; taken out, it goes back into the rune bag.
+    /// </summary>
+    public class RuneArea : RequestArea
+    {
+        //--- error codes, shown by the client as the Texts line of that id
+        public const int ErrorNoHole = -107501;
+
+        public const int RuneBag = 3;
+        public const int FunctionRune = 200;
+
+        public override void Register(Dictionary<int, Action<GameSession, MemoryStream>> routes)
+        {
+            routes[NetOpcodes_C2SEnum.C2S_CONSTELLATION_GO_INTO] = (s, b) => GoInto(s);
+            routes[NetOpcodes_C2SEnum.C2S_RUNE_EMBED] = (s, b) => Embed(s, Serializer.Deserialize<C2SRuneEmbed>(b));
+            routes[NetOpcodes_C2SEnum.C2S_RUNE_UNLOAD] = (s, b) => Unload(s, Serializer.Deserialize<C2SRuneUnload>(b));
+        }
+
+        /// <summary>
+        /// Null when the role does not hold the constellation.
+        /// </summary>
+        private static List<PBRuneSlot> RunesOf(Role role, int constellation)
+        {
+            Tables table = Tables.Get("Constellation");
+            if (!table.Has(constellation) || table.Int(constellation, "Open") == 0)
+            {
+                return null;
+            }
+            if (!role.Runes.ContainsKey(constellation))
+            {
+                role.Runes[constellation] = new List<PBRuneSlot>();
+            }
+            return role.Runes[constellation];
+        }
+
+        private void GoInto(GameSession session)
+        {
+            Role role = session.Role;
+            if (role == null)
+            {
+                return;
+            }
+            lock (role)
+            {
+                S2CConstellationGoInto msg = new S2CConstellationGoInto();
+                foreach (int id in Tables.Get("Constellation").Ids)
+                {
+                    List<PBRuneSlot> runes = RunesOf(role, id);
+                    if (runes != null)
+                    {
+                        PBConstellationRune constellation = new PBConstellationRune();
+                        constellation.id = id;
+                        constellation.rune_slots.AddRange(runes);
+                        msg.constellation_runes.Add(constellation);
+                    }
+                }
+                msg.constellation_scene = new PBConstellationScene();
+                session.Send(NetOpcodes_S2CEnum.S2C_CONSTELLATION_IN, msg);
+            }
+        }
+
+        private void Embed(GameSession session, C2SRuneEmbed req)
+        {
+            Role role = session.Role;
+            if (role == null)
+            {
+                return;
+            }
+            lock (role)
+            {
+                List<PBRuneSlot> runes = RunesOf(role, req.constellation_id);
+                S2CInventoryAddItem rune = BagArea.FindItem(role, req.rune_item_id);
+                if (runes == null || rune == null || BagArea.BagOf(rune.item_slot) != RuneBag || Tables.Item.Int(rune.item_data.item_index, "Function") != FunctionRune)
+                {
+                    return;
+                }
+                int hole = req.rune_slot;
+                for (int i = 0; hole < 0 && i < Tables.Get("Constellation").Int(req.constellation_id, "HoleNum"); i++)
+                {
+                    hole = runes.Exists(r => r.slot == i) ? -1 : i;
+                }
+                if (hole < 0 || runes.Exists(r => r.slot == hole))
+                {
+                    Error(session, ErrorNoHole);
+                    return;
+                }
+                PBRuneSlot slot = new PBRuneSlot();
+                slot.slot = hole;
+                slot.rune_id = rune.item_data.item_index;
+                runes.Add(slot);
+                BagArea.TakeItem(session, rune, 1, false);
+                S2CRuneSlot msg = new S2CRuneSlot();
+                msg.equip_item_id = req.constellation_id;
+                msg.rune_slot = slot;
+                session.Send(NetOpcodes_S2CEnum.S2C_RUNE_EMMED, msg);
+            }
+        }
+
+        private void Unload(GameSession session, C2SRuneUnload req)
+        {
+            Role role = session.Role;
+            if (role == null)
+            {
+                return;
+            }
+            lock (role)
+            {
+                List<PBRuneSlot> runes = RunesOf(role, req.constellation_id);
+                PBRuneSlot slot = runes == null ? null : runes.Find(r => r.slot == req.rune_slot);
+                if (slot == null)
+                {
+                    return;
+                }
+                int free = BagArea.InvalidSlot;
+                for (int i = role.BagSize - 1; i >= 0; i--)
+                {
+                    free = BagArea.ItemAt(role, BagArea.Slot(RuneBag, i)) == null ? BagArea.Slot(RuneBag, i) : free;
+                }
+                if (free == BagArea.InvalidSlot)
+                {
+                    Error(session, BagArea.ErrorBagFull);
+                    return;
+                }
+                runes.Remove(slot);
+                S2CInventoryAddItem rune = BagArea.NewItem(role, slot.rune_id, 1, free, string.Empty);
+                role.Items.Add(rune);
+                session.Send(NetOpcodes_S2CEnum.S2C_INVENTORY_CREATE_ITEM, rune);
+                S2CRuneUnload msg = new S2CRuneUnload();
+                msg.equip_item_id = req.constellation_id;
+                msg.rune_slot = req.rune_slot;
+                session.Send(NetOpcodes_S2CEnum.S2C_RUNE_UN_LOAD, msg);
+            }
+        }
+    }
+}
