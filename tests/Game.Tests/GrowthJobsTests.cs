@@ -446,6 +446,66 @@ public class GrowthJobsTests
         return InventoryFormula.MakeSlot(RuneArea.RuneBag, bagSlot);
     }
 
+    [Fact]
+    public void AFormationIsActivatedForDiamondsThenRisesForStarPower()
+    {
+        using (GameRun run = new GameRun())
+        {
+            run.Server.State.NewRoleDiamond = 25;
+            run.Server.State.NewRoleRuneStarPower = 40;
+            run.Run(typeof(GrowthJobsTests), nameof(ActivateAndLevelFormation), run.ServerListUrl, run.Device);
+        }
+    }
+
+    static void ActivateAndLevelFormation(string url, string device)
+    {
+        Player.EnterNewRole(url, device);
+        List<string> shown = BagJobsTests.Shown();
+        ConstellationUpCell ram = FormationCell();
+        Assert.Equal(0, ram.level);
+        ConfirmFormationTips(ram);
+        Player.Pump(() => ram.level == 1);
+        Assert.Equal(5, Client.RedDiamond + Client.BlueDiamond);
+
+        ConfirmFormationTips(ram);
+        Player.Pump(() => ram.level == 2);
+        Assert.Equal(10, Client.RuneMgr.RuneStarPower);
+
+        CClientSendMessage.SendConsUp(Ram);
+        Player.Pump(() => shown.Contains(CDataMgr.GetText(ConstellationArea.ErrorNoStarPower)));
+        Assert.Equal(2, Client.RuneMgr.GetSidPBdata(Ram).level);
+    }
+
+    /// <summary>
+    /// The formation page as it opens once the levels are known, and its card of the first
+    /// formation.
+    /// </summary>
+    static ConstellationUpCell FormationCell()
+    {
+        CClientSendMessage.SendConsLevel();
+        Player.Pump(() => Client.RuneMgr.GetSidPBdata(Ram) != null);
+        GameObject page = Screen("Prefab/UI/Constellation/ConstellationUpActivUI");
+        page.transform.parent = Screen("UI Root").AddComponent<UIRoot>().transform;
+        page.SetActive(false);
+        page.AddComponent<ConstellationUpActivUI>();
+        page.SetActive(true);
+        Player.Frames(1);
+        return page.GetComponentInChildren<ConstellationUpCell>();
+    }
+
+    /// <summary>
+    /// The card's button opens its tips, whose OK sends the activation or the level-up.
+    /// </summary>
+    static void ConfirmFormationTips(ConstellationUpCell cell)
+    {
+        cell.SendMessage("OnGoBtn");
+        Player.Frames(1);
+        ConstellationTipsCell tips = Object.FindObjectOfType<ConstellationTipsCell>();
+        tips.SendMessage("OnClickOK");
+        tips.SendMessage("OnClickCancel");
+        Player.Frames(1);
+    }
+
     /// <summary>
     /// The gem page of the role, as the gem screen shows it once the enter requests have their
     /// answer: four slot cells and the two red ones, the weapon's part selected.
