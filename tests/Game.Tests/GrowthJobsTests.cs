@@ -22,6 +22,8 @@ public class GrowthJobsTests
     public const int MoonSprite = 1;
     public const int GreyWisp = 70001;
     public const int PaleWisp = 70002;
+    public const int FireRune = 80001;
+    public const int Ram = 1;
 
     static int GemSlot(int bagSlot)
     {
@@ -322,6 +324,186 @@ public class GrowthJobsTests
     static int SoulSlot(int bagSlot)
     {
         return InventoryFormula.MakeSlot(GhostArea.GhostBag, bagSlot);
+    }
+
+    [Fact]
+    public void TheDragonsOrbsOpenInTurnForDragonStones()
+    {
+        using (GameRun run = new GameRun())
+        {
+            run.Server.State.NewRoleDragonStone = 35;
+            run.Run(typeof(GrowthJobsTests), nameof(OpenOrbs), run.ServerListUrl, run.Device);
+        }
+    }
+
+    /// <summary>
+    /// What the dragon screen's Awake asks and its orb button sends through the dragon manager.
+    /// </summary>
+    static void OpenOrbs(string url, string device)
+    {
+        Player.EnterNewRole(url, device);
+        bool got = false;
+        Singleton<Client>.Instance.DragonGetEve += () => got = true;
+        Client.DragonMgr.SendDragonEnterGet();
+        Player.Pump(() => got);
+        Assert.True(Client.DragonMgr.SendDragonOpen());
+        Player.Pump(() => Client.DragonMgr.CurDragonDotId == 1);
+        Assert.Equal(25, Client.ClientRole.dragon_stone);
+        Assert.True(Client.DragonMgr.SendDragonOpen());
+        Player.Pump(() => Client.DragonMgr.CurDragonDotId == 2);
+        Assert.Equal(5, Client.ClientRole.dragon_stone);
+    }
+
+    [Fact]
+    public void AnOrbStaysShutWithoutItsStonesOrBelowItsLevel()
+    {
+        using (GameRun run = new GameRun())
+        {
+            run.Server.State.NewRoleDragonStone = 15;
+            run.Run(typeof(GrowthJobsTests), nameof(OpenOrbsShort), run.ServerListUrl, run.Device, run.Server.State);
+        }
+    }
+
+    static void OpenOrbsShort(string url, string device, ServerState state)
+    {
+        Player.EnterNewRole(url, device);
+        List<string> shown = BagJobsTests.Shown();
+        Client.NetWork.SendNetEmptyMessage(NetOpcodes_C2SEnum.C2S_DRAGON_OPEN);
+        Client.NetWork.SendNetEmptyMessage(NetOpcodes_C2SEnum.C2S_DRAGON_OPEN);
+        Player.Pump(() => shown.Contains(CDataMgr.GetText(DragonArea.ErrorNoDragonStone)));
+        Assert.Equal(5, Client.ClientRole.dragon_stone);
+        Role role = state.FindRoleById(Client.ClientRole.role_id);
+        role.DragonStone = 40;
+        role.DragonOpenId = 2;
+        Client.NetWork.SendNetEmptyMessage(NetOpcodes_C2SEnum.C2S_DRAGON_OPEN);
+        Player.Pump(() => shown.Contains(CDataMgr.GetText(DragonArea.ErrorDragonLevel)));
+    }
+
+    [Fact]
+    public void ARuneIsLaidIntoAConstellationAndTakenOutAgain()
+    {
+        using (GameRun run = BagJobsTests.RunWith(new[] { FireRune, 1, RuneSlot(0) }))
+        {
+            run.Run(typeof(GrowthJobsTests), nameof(EmbedAndUnloadRune), run.ServerListUrl, run.Device);
+        }
+    }
+
+    /// <summary>
+    /// What the rune cell's inlay button and the laid rune's unload button send for the
+    /// constellation the rune page selects.
+    /// </summary>
+    static void EmbedAndUnloadRune(string url, string device)
+    {
+        Player.EnterNewRole(url, device);
+        List<PBRuneSlot> ram = OpenRunes();
+        CItem rune = Client.Inventory.GetRuneBag().LookItem(0);
+        CClientSendMessage.SendRuneEmbed(rune.m_lItemID, Client.RuneMgr.CurSelectCons, -1);
+        Player.Pump(() => ram.Count == 1 && Client.Inventory.GetRuneBag().LookItem(0) == null);
+        Assert.Equal(FireRune, ram[0].rune_id);
+
+        CClientSendMessage.SendRuneUnLoad(Client.RuneMgr.CurSelectCons, ram[0].slot, -1);
+        Player.Pump(() => ram.Count == 0 && Client.Inventory.GetRuneBag().LookItem(0) != null);
+        Assert.Equal(FireRune, Client.Inventory.GetRuneBag().LookItem(0).GetID());
+    }
+
+    [Fact]
+    public void AConstellationTakesNoMoreRunesThanItHasHoles()
+    {
+        using (GameRun run = BagJobsTests.RunWith(new[] { FireRune, 1, RuneSlot(0) }, new[] { FireRune, 1, RuneSlot(1) }, new[] { FireRune, 1, RuneSlot(2) }))
+        {
+            run.Run(typeof(GrowthJobsTests), nameof(EmbedThreeRunes), run.ServerListUrl, run.Device);
+        }
+    }
+
+    static void EmbedThreeRunes(string url, string device)
+    {
+        Player.EnterNewRole(url, device);
+        List<PBRuneSlot> ram = OpenRunes();
+        List<string> shown = BagJobsTests.Shown();
+        for (int i = 0; i < 3; i++)
+        {
+            CClientSendMessage.SendRuneEmbed(Client.Inventory.GetRuneBag().LookItem(i).m_lItemID, Ram, -1);
+        }
+        Player.Pump(() => shown.Contains(CDataMgr.GetText(RuneArea.ErrorNoHole)));
+        Assert.Equal(2, ram.Count);
+        Assert.NotNull(Client.Inventory.GetRuneBag().LookItem(2));
+    }
+
+    /// <summary>
+    /// The constellations as the rune page asks for them, the first one selected; its holes.
+    /// </summary>
+    static List<PBRuneSlot> OpenRunes()
+    {
+        CClientSendMessage.SendConstellationGetIn();
+        Player.Pump(() => Client.RuneMgr.HaveGetThisCons(Ram));
+        Assert.False(Client.RuneMgr.HaveGetThisCons(2));
+        Client.RuneMgr.CurSelectCons = Ram;
+        return Client.RuneMgr.RuneDataMap[Ram];
+    }
+
+    static int RuneSlot(int bagSlot)
+    {
+        return InventoryFormula.MakeSlot(RuneArea.RuneBag, bagSlot);
+    }
+
+    [Fact]
+    public void AFormationIsActivatedForDiamondsThenRisesForStarPower()
+    {
+        using (GameRun run = new GameRun())
+        {
+            run.Server.State.NewRoleDiamond = 25;
+            run.Server.State.NewRoleRuneStarPower = 40;
+            run.Run(typeof(GrowthJobsTests), nameof(ActivateAndLevelFormation), run.ServerListUrl, run.Device);
+        }
+    }
+
+    static void ActivateAndLevelFormation(string url, string device)
+    {
+        Player.EnterNewRole(url, device);
+        List<string> shown = BagJobsTests.Shown();
+        ConstellationUpCell ram = FormationCell();
+        Assert.Equal(0, ram.level);
+        ConfirmFormationTips(ram);
+        Player.Pump(() => ram.level == 1);
+        Assert.Equal(5, Client.RedDiamond + Client.BlueDiamond);
+
+        ConfirmFormationTips(ram);
+        Player.Pump(() => ram.level == 2);
+        Assert.Equal(10, Client.RuneMgr.RuneStarPower);
+
+        CClientSendMessage.SendConsUp(Ram);
+        Player.Pump(() => shown.Contains(CDataMgr.GetText(ConstellationArea.ErrorNoStarPower)));
+        Assert.Equal(2, Client.RuneMgr.GetSidPBdata(Ram).level);
+    }
+
+    /// <summary>
+    /// The formation page as it opens once the levels are known, and its card of the first
+    /// formation.
+    /// </summary>
+    static ConstellationUpCell FormationCell()
+    {
+        CClientSendMessage.SendConsLevel();
+        Player.Pump(() => Client.RuneMgr.GetSidPBdata(Ram) != null);
+        GameObject page = Screen("Prefab/UI/Constellation/ConstellationUpActivUI");
+        page.transform.parent = Screen("UI Root").AddComponent<UIRoot>().transform;
+        page.SetActive(false);
+        page.AddComponent<ConstellationUpActivUI>();
+        page.SetActive(true);
+        Player.Frames(1);
+        return page.GetComponentInChildren<ConstellationUpCell>();
+    }
+
+    /// <summary>
+    /// The card's button opens its tips, whose OK sends the activation or the level-up.
+    /// </summary>
+    static void ConfirmFormationTips(ConstellationUpCell cell)
+    {
+        cell.SendMessage("OnGoBtn");
+        Player.Frames(1);
+        ConstellationTipsCell tips = Object.FindObjectOfType<ConstellationTipsCell>();
+        tips.SendMessage("OnClickOK");
+        tips.SendMessage("OnClickCancel");
+        Player.Frames(1);
     }
 
     /// <summary>
