@@ -19,6 +19,15 @@ namespace GameServer
         //--- error codes, shown by the client as the Texts line of that id
         public const int ErrorQuestNotAcceptable = -108101;
         public const int ErrorQuestNotFinishable = -108102;
+        public const int ErrorDailyQuestTaken = -108103;
+        public const int ErrorQuestStars = -108104;
+        public const int ErrorTaskAward = -108105;
+        public const int EverydayActivity = 1;
+
+        //--- the client's CPlayerConfig: stars at most, diamonds a refresh and an unfinished quest's finish cost
+        public const int MaxQuestStar = 5;
+        public const int RefreshDailyDiamonds = 10;
+        public const int FinishDailyDiamonds = 20;
 
         public const int StateCannotAccept = 1;
         public const int StateAcceptable = 2;
@@ -35,6 +44,14 @@ namespace GameServer
         {
             routes[NetOpcodes_C2SEnum.C2S_QUEST_TAKE_QUEST] = (s, b) => Take(s, Serializer.Deserialize<PBInt>(b).int_value);
             routes[NetOpcodes_C2SEnum.C2S_QUEST_COMPLETE_QUEST] = (s, b) => Complete(s, Serializer.Deserialize<PBInt>(b).int_value);
+            routes[NetOpcodes_C2SEnum.C2S_QUEST_DAILY_QUEST] = (s, b) => DailyQuests(s);
+            routes[NetOpcodes_C2SEnum.C2S_QUEST_TAKE_DAILY_QUEST] = (s, b) => TakeDaily(s, Serializer.Deserialize<PBInt>(b).int_value);
+            routes[NetOpcodes_C2SEnum.C2S_QUEST_ABANDON] = (s, b) => AbandonDaily(s, Serializer.Deserialize<PBInt>(b).int_value);
+            routes[NetOpcodes_C2SEnum.C2S_QUEST_UPDATE_LEVEL] = (s, b) => RefreshDaily(s, Serializer.Deserialize<PBInt>(b).int_value);
+            routes[NetOpcodes_C2SEnum.C2S_QUEST_FINISH_DAILY_QUEST] = (s, b) => FinishDaily(s, Serializer.Deserialize<C2SDailyQuest>(b), false);
+            routes[NetOpcodes_C2SEnum.C2S_QUEST_FINISH_DAILY_QUEST_DIRECT] = (s, b) => FinishDaily(s, Serializer.Deserialize<C2SDailyQuest>(b), true);
+            routes[NetOpcodes_C2SEnum.C2S_DAILY_TASK_INFO] = (s, b) => Tasks(s);
+            routes[NetOpcodes_C2SEnum.C2S_DAILY_TASK_AWARD] = (s, b) => TaskAward(s, Serializer.Deserialize<C2SDailyTaskAward>(b));
         }
 
         public override void FillEnter(Role role, S2CEnterData data)
@@ -106,6 +123,236 @@ namespace GameServer
                 finished.int_value = questId;
                 session.Send(NetOpcodes_S2CEnum.S2C_QUEST_FINISHED, finished);
             }
+        }
+
+        //--- H02: the daily quests, the Quest table's everyday rows; one at a time is taken
+
+        /// <summary>
+        /// Every daily quest not finished today, with its state and stars (from 1).
+        /// </summary>
+        private void DailyQuests(GameSession session)
+        {
+            Role role = session.Role;
+            if (role == null)
+            {
+                return;
+            }
+            lock (role.QuestStates)
+            {
+                S2CDailyQuest resp = new S2CDailyQuest();
+                Tables table = Tables.Get("Quest");
+                foreach (int questId in table.Ids)
+                {
+                    if (table.Int(questId, "Type") == TypeEveryday && StateOf(role, questId) != StateFinished)
+                    {
+                        if (!role.QuestStates.ContainsKey(questId))
+                        {
+                            role.QuestStates[questId] = StateAcceptable;
+                            role.QuestStars[questId] = 1;
+                        }
+                        resp.quest.Add(DailyState(role, questId));
+                    }
+                }
+                session.Send(NetOpcodes_S2CEnum.S2C_GET_DAILY_QUEST, resp);
+            }
+        }
+
+        private static PBQuestState DailyState(Role role, int questId)
+        {
+            PBQuestState state = QuestState(questId, StateOf(role, questId));
+            state.level = role.QuestStars[questId];
+            return state;
+        }
+
+        private static bool IsDaily(Role role, int questId)
+        {
+            return role.QuestStars.ContainsKey(questId);
+        }
+
+        private void TakeDaily(GameSession session, int questId)
+        {
+            Role role = session.Role;
+            if (role == null)
+            {
+                return;
+            }
+            lock (role.QuestStates)
+            {
+                if (!IsDaily(role, questId) || StateOf(role, questId) != StateAcceptable)
+                {
+                    Error(session, ErrorQuestNotAcceptable);
+                    return;
+                }
+                foreach (int other in role.QuestStars.Keys)
+                {
+                    if (StateOf(role, other) == StateAccepted || StateOf(role, other) == StateFinishable)
+                    {
+                        Error(session, ErrorDailyQuestTaken);
+                        return;
+                    }
+                }
+                role.QuestStates[questId] = StateAccepted;
+                session.Send(NetOpcodes_S2CEnum.S2C_DAILY_QUEST_ACCEPTED, DailyState(role, questId));
+                S2CQuestData progress = new S2CQuestData();
+                progress.questData.AddRange(Progress(role, questId));
+                session.Send(NetOpcodes_S2CEnum.S2C_QUEST_CONDITION, progress);
+                if (ConditionsMet(role, questId, "Complete_", "Com_"))
+                {
+                    role.QuestStates[questId] = StateFinishable;
+                    S2CQuests states = new S2CQuests();
+                    states.quests.Add(QuestState(questId, StateFinishable));
+                    session.Send(NetOpcodes_S2CEnum.S2C_QUEST_STATE, states);
+                }
+            }
+        }
+
+        /// <summary>
+        /// An abandoned quest is offered again, from one star.
+        /// </summary>
+        private void AbandonDaily(GameSession session, int questId)
+        {
+            Role role = session.Role;
+            if (role == null)
+            {
+                return;
+            }
+            lock (role.QuestStates)
+            {
+                if (!IsDaily(role, questId) || StateOf(role, questId) != StateAccepted)
+                {
+                    Error(session, ErrorQuestNotFinishable);
+                    return;
+                }
+                role.QuestStates.Remove(questId);
+                role.QuestStars.Remove(questId);
+                PBInt resp = new PBInt();
+                resp.int_value = questId;
+                session.Send(NetOpcodes_S2CEnum.S2C_DAILY_QUEST_ABANDON, resp);
+            }
+        }
+
+        /// <summary>
+        /// One star more, for the item of GameConfig 70 when held, else for diamonds.
+        /// </summary>
+        private void RefreshDaily(GameSession session, int questId)
+        {
+            Role role = session.Role;
+            if (role == null)
+            {
+                return;
+            }
+            lock (role.QuestStates)
+            {
+                if (!IsDaily(role, questId) || StateOf(role, questId) == StateFinished)
+                {
+                    Error(session, ErrorQuestNotAcceptable);
+                    return;
+                }
+                if (role.QuestStars[questId] >= MaxQuestStar)
+                {
+                    Error(session, ErrorQuestStars);
+                    return;
+                }
+                if (!BagArea.TakeItems(session, Tables.GameConfig.Int(70, "Param"), 1) && !BagArea.PayDiamond(session, RefreshDailyDiamonds))
+                {
+                    return;
+                }
+                role.QuestStars[questId]++;
+                session.Send(NetOpcodes_S2CEnum.S2C_DAILY_QUEST_REFRESHED, DailyState(role, questId));
+            }
+        }
+
+        /// <summary>
+        /// A finishable quest is handed in for its reward tier's diamonds (Quest_EveryDayBuy Cost); one
+        /// still accepted only directly, for FinishDailyDiamonds more.
+        /// </summary>
+        private void FinishDaily(GameSession session, C2SDailyQuest req, bool direct)
+        {
+            Role role = session.Role;
+            if (role == null)
+            {
+                return;
+            }
+            lock (role.QuestStates)
+            {
+                int state = StateOf(role, req.quest_id);
+                if (!IsDaily(role, req.quest_id) || !(state == StateFinishable || direct && state == StateAccepted))
+                {
+                    Error(session, ErrorQuestNotFinishable);
+                    return;
+                }
+                Tables buy = Tables.Get("Quest_EveryDayBuy");
+                int cost = Math.Max(0, buy.Int(req.buy_id, "Cost")) + (state == StateFinishable ? 0 : FinishDailyDiamonds);
+                if (!buy.Has(req.buy_id) || !BagArea.PayDiamond(session, cost))
+                {
+                    return;
+                }
+                role.QuestStates[req.quest_id] = StateFinished;
+                PBInt resp = new PBInt();
+                resp.int_value = req.quest_id;
+                session.Send(NetOpcodes_S2CEnum.S2C_DAILY_QUEST_FINISHED, resp);
+            }
+        }
+
+        //--- H04: the everyday tasks, one a daily quest: done once it is finished, its award taken once
+
+        private static PBTaskInfo Task(Role role, int questId)
+        {
+            PBTaskInfo task = new PBTaskInfo();
+            task.activity_id = EverydayActivity;
+            task.task_id = questId;
+            task.description = Tables.Get("Quest").Str(questId, "Name");
+            task.xml_value = 1;
+            task.current_value = StateOf(role, questId) == StateFinished ? 1 : 0;
+            task.is_award = role.TaskAwards.Contains(questId);
+            return task;
+        }
+
+        private void Tasks(GameSession session)
+        {
+            Role role = session.Role;
+            if (role == null)
+            {
+                return;
+            }
+            lock (role.QuestStates)
+            {
+                S2CTaskInfo resp = new S2CTaskInfo();
+                Tables table = Tables.Get("Quest");
+                foreach (int questId in table.Ids)
+                {
+                    if (table.Int(questId, "Type") == TypeEveryday)
+                    {
+                        resp.item.Add(Task(role, questId));
+                    }
+                }
+                session.Send(NetOpcodes_S2CEnum.S2C_EVERYDAY_INFO, resp);
+            }
+        }
+
+        /// <summary>
+        /// The award of a done task, once; the list follows, as the window shows it.
+        /// </summary>
+        private void TaskAward(GameSession session, C2SDailyTaskAward req)
+        {
+            Role role = session.Role;
+            if (role == null)
+            {
+                return;
+            }
+            lock (role.QuestStates)
+            {
+                PBTaskInfo task = Task(role, req.task_id);
+                if (req.activity_id != EverydayActivity || !role.QuestStars.ContainsKey(req.task_id) || task.is_award || task.current_value < task.xml_value)
+                {
+                    Error(session, ErrorTaskAward);
+                    return;
+                }
+                role.TaskAwards.Add(req.task_id);
+                task.is_award = true;
+                session.Send(NetOpcodes_S2CEnum.S2C_EVERYDAY_AWARD, task);
+            }
+            Tasks(session);
         }
 
         private static int StateOf(Role role, int questId)
@@ -187,5 +434,9 @@ namespace GameServer
     {
         //--- quest id to state, for the quests the role has met
         public Dictionary<int, int> QuestStates = new Dictionary<int, int>();
+        //--- daily quest id to its stars
+        public Dictionary<int, int> QuestStars = new Dictionary<int, int>();
+        //--- the everyday tasks whose award is taken
+        public List<int> TaskAwards = new List<int>();
     }
 }

@@ -145,8 +145,8 @@ public class PvpJobsTests
         cell.SendMessage("OnClick");
         Player.Frames(1);
         Object.FindObjectOfType<UIMessageBoxController>().SendMessage("OnClickOK");
-        Player.Pump(() => shop.m_HonorCountLbl.text == "Honor: 10");
-        Assert.Equal("[909090]Sold out[-]", cell.costLbl.text);
+        Player.Pump(() => cell.costLbl.text == "[909090]Sold out[-]");
+        Assert.Equal("Honor: 10", shop.m_HonorCountLbl.text);
         Assert.Equal(1, Client.Inventory.GetMainBag().GetItemCountByItemId(10001));
 
         // a refresh before its time spends the held proof

@@ -1,5 +1,6 @@
 using System;
 using GameServer;
+using net_protocol;
 using UnityEngine;
 using Xunit;
 
@@ -46,5 +47,91 @@ public class QuestJobsTests
         Assert.Equal("The road is still ahead of you.", dialog.npcDialogLabel.text);
         Assert.False(dialog.m_OKBtn.activeSelf);
         Assert.DoesNotContain(2, Client.QuestMgr.FinishableQuests);
+    }
+
+    [Fact]
+    public void ADailyQuestIsTakenGainsAStarForTheHeldItemAndIsHandedInOnce()
+    {
+        using (GameRun run = new GameRun())
+        {
+            run.Server.State.NewRoleItems.Add(new int[] { 10002, 1 });
+            run.Run(typeof(QuestJobsTests), nameof(DailyQuestBody), run.ServerListUrl, run.Device);
+        }
+    }
+
+    static void DailyQuestBody(string url, string device)
+    {
+        Player.EnterNewRole(url, device);
+        ((GameObject)UnityEngine.Object.Instantiate(Resources.Load("UI Root"))).AddComponent<UIRoot>();
+        System.Collections.Generic.List<string> tips = new System.Collections.Generic.List<string>();
+        Singleton<Client>.Instance.Chat += (channel, text, color) => tips.Add(text);
+
+        // what the quest window's daily tab asks, and a cell of its list
+        Client.QuestMgr.GetDailyQuestData();
+        Player.Pump(() => Client.QuestMgr.DailyQuests.Contains(101));
+        Quest quest = Client.QuestMgr.GetQuest(101);
+        Assert.Equal(1, quest.Level);
+        GameObject list = new GameObject("List");
+        QuestDailyItem item = NGUITools.AddChild(NGUITools.AddChild(list), (GameObject)Resources.Load("QuestDailyItem")).AddComponent<QuestDailyItem>();
+        item.InitItem(quest, true);
+        item.SendMessage("OnAcceptBtnClick");
+        Player.Pump(() => quest.State == QuestState.QS_Finishable);
+
+        item.SendMessage("OnRefreshBtnClick");
+        Player.Frames(1);
+        UnityEngine.Object.FindObjectOfType<UIMessageBoxController>().SendMessage("OnClickOK");
+        Player.Pump(() => quest.Level == 2);
+        Assert.Equal(0, Client.Inventory.GetMainBag().GetItemCountByItemId(10002));
+
+        // the buy window's first tier costs nothing for a quest already done
+        DailyQuestBuyController buy = ((GameObject)UnityEngine.Object.Instantiate(Resources.Load("DailyQuestBuy"))).AddComponent<DailyQuestBuyController>();
+        DailyQuestBuyAwardCell tier = NGUITools.AddChild(buy.gameObject, (GameObject)Resources.Load("DailyQuestBuyAwardCell")).AddComponent<DailyQuestBuyAwardCell>();
+        NGUITools.AddChild(tier.BlueGemCost.gameObject).AddComponent<UILabel>();
+        buy.mAwardCells = new DailyQuestBuyAwardCell[] { tier };
+        buy.SetQuestData(quest);
+        buy.SendMessage("OnFinishBtn");
+        Player.Pump(() => !Client.QuestMgr.DailyQuests.Contains(101));
+        Assert.Equal(QuestState.QS_Finished, quest.State);
+
+        CClientSendMessage.SendAcceptedDailyQuest(101);
+        Player.Pump(() => tips.Contains(CDataMgr.GetText(QuestArea.ErrorQuestNotAcceptable)));
+    }
+
+    [Fact]
+    public void TheQuestWindowListsTheEverydayTasksAndADoneOnesAwardIsTakenOnce()
+    {
+        using (GameRun run = new GameRun())
+        {
+            run.Run(typeof(QuestJobsTests), nameof(EverydayBody), run.ServerListUrl, run.Device, run.Server.State);
+        }
+    }
+
+    static void EverydayBody(string url, string device, ServerState state)
+    {
+        Player.EnterNewRole(url, device);
+        System.Collections.Generic.List<string> tips = new System.Collections.Generic.List<string>();
+        Singleton<Client>.Instance.Chat += (channel, text, color) => tips.Add(text);
+        Role me = state.FindRoleById(Client.ClientRole.role_id);
+        me.QuestStars[101] = 1;
+        me.QuestStates[101] = QuestArea.StateFinished;
+
+        // the window asks for the tasks as it opens and shows their count on the tab
+        GameObject window = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("QuestUI"));
+        window.SetActive(false);
+        QuestUI quest = window.AddComponent<QuestUI>();
+        UILabel count = NGUITools.AddChild(quest.EverydayCount).AddComponent<UILabel>();
+        window.SetActive(true);
+        Player.Pump(() => count.text == "1");
+        PBTaskInfo task = Client.QuestMgr.EverydayInfo[0];
+        QuestEverydayItem cell = NGUITools.AddChild(new GameObject("List"), (GameObject)Resources.Load("EverydayCellUI")).AddComponent<QuestEverydayItem>();
+        cell.InitItem(task, true);
+        Assert.Equal("Wolf Hunt", cell.m_QuestName.text);
+        Assert.Equal("1/1", cell.m_QuestDesc.text);
+        Assert.True(cell.m_AcceptBtn.activeSelf);
+
+        cell.SendMessage("OnAcceptBtnClick");
+        Player.Pump(() => Client.QuestMgr.EverydayInfo[0].is_award);
+        cell.SendMessage("OnAcceptBtnClick");
+        Player.Pump(() => tips.Contains(CDataMgr.GetText(QuestArea.ErrorTaskAward)));
     }
 }

@@ -141,4 +141,48 @@ public class SocialJobsTests
         Player.Pump(() => lines.Contains("You have applied already."));
         return Client.ClientRole.role_id;
     }
+
+    [Fact]
+    public void AFriendsStaminaIsCollectedOnceAndStaminaIsSentBackOnce()
+    {
+        using (GameRun run = new GameRun())
+        {
+            Role bob = OtherPlayer(run, "Bob", 12);
+            run.Run(typeof(SocialJobsTests), nameof(FriendGiftsBody), run.ServerListUrl, run.Device, run.Server.State, bob);
+            Assert.Equal(SocialArea.PresentWaiting, bob.FriendPresents[0].status);
+        }
+    }
+
+    static void FriendGiftsBody(string url, string device, ServerState state, Role bob)
+    {
+        Player.EnterNewRole(url, device);
+        System.Collections.Generic.List<string> lines = new System.Collections.Generic.List<string>();
+        Singleton<Client>.Instance.Chat += (channel, text, color) => lines.Add(text);
+        Role me = state.FindRoleById(Client.ClientRole.role_id);
+        Assert.Equal(0, state.Apply(bob, me.RoleId));
+        state.PassApplication(me, bob.RoleId, out bob);
+        Assert.Equal(0, state.SendStamina(bob, me.RoleId));
+        CClientSendMessage.SendGetFriendList();
+        Player.Pump(() => Client.FriendMgr.Friends.Count == 1);
+
+        // the gift page asks for the presents as it opens and shows a cell a friend
+        FriendGiftUIController gifts = ((GameObject)UnityEngine.Object.Instantiate(Resources.Load("Friends"))).AddComponent<FriendGiftUIController>();
+        gifts.mTableViewCtrl.CellPrefab = CellPrefab<FriendGiftCell>("HeroFriends/FriendGiftCell");
+        Player.Pump(() => gifts.mTableViewCtrl.GetComponentsInChildren<FriendGiftCell>().Length == 1);
+        FriendGiftCell cell = gifts.mTableViewCtrl.GetComponentsInChildren<FriendGiftCell>()[0];
+        UILabel collect = cell.GetGiftBtn.GetComponentInChildren<UILabel>();
+        UILabel send = cell.SendGiftBtn.GetComponentInChildren<UILabel>();
+        Assert.Equal("Collect", collect.text);
+        Assert.Equal("Send", send.text);
+
+        cell.SendMessage("OnGetGiftBtn");
+        Player.Pump(() => collect.text == "Collected");
+        cell.SendMessage("OnGetGiftBtn");
+        Player.Pump(() => lines.Contains(CDataMgr.GetText(SocialArea.ErrorNoPresent)));
+
+        cell.SendMessage("OnSendGiftBtn");
+        Player.Pump(() => send.text == "Sent");
+        cell.SendMessage("OnSendGiftBtn");
+        Player.Pump(() => lines.Contains(CDataMgr.GetText(SocialArea.ErrorStaminaSent)));
+    }
 }
