@@ -23,6 +23,7 @@ namespace GameServer
         public const int ErrorNotFriend = -108005;
         public const int ErrorStaminaSent = -108006;
         public const int ErrorNoPresent = -108007;
+        public const int ErrorNoFlower = -108008;
 
         public const int PresentStamina = 1;
         public const int PresentWaiting = 1;
@@ -42,6 +43,8 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_FRIEND_SEND_STAMINA] = (s, b) => SendStamina(s, Serializer.Deserialize<PBLong>(b).long_value);
             routes[NetOpcodes_C2SEnum.C2S_FRIEND_GET_PRESENT] = (s, b) => GetPresent(s, Serializer.Deserialize<C2SFriendGetPresent>(b));
             routes[NetOpcodes_C2SEnum.C2S_FLOWER_LIST] = (s, b) => FlowerList(s);
+            routes[NetOpcodes_C2SEnum.C2S_FLOWER_FORBID] = (s, b) => FlowerForbid(s, Serializer.Deserialize<PBInt>(b).int_value);
+            routes[NetOpcodes_C2SEnum.C2S_FLOWER_GET] = (s, b) => FlowerGet(s, Serializer.Deserialize<PBLong>(b).long_value);
             routes[NetOpcodes_C2SEnum.C2S_WORLD_CHAT_MESSAGE] = (s, b) => WorldChat(s, Serializer.Deserialize<C2SWorldChatMessage>(b));
             routes[NetOpcodes_C2SEnum.C2S_PRIVATE_CHAT_MESSAGE] = (s, b) => PrivateChat(s, Serializer.Deserialize<C2SPrivateChatMessage>(b));
         }
@@ -226,8 +229,53 @@ namespace GameServer
                 return;
             }
             S2CGrantFlowerList resp = new S2CGrantFlowerList();
-            resp.forbid_flag = role.FlowerForbid;
+            lock (role.FlowerRecords)
+            {
+                resp.forbid_flag = role.FlowerForbid;
+                resp.item.AddRange(role.FlowerRecords);
+            }
             session.Send(NetOpcodes_S2CEnum.S2C_FLOWER, resp);
+        }
+
+        private void FlowerForbid(GameSession session, int flag)
+        {
+            Role role = Online(session);
+            if (role == null)
+            {
+                return;
+            }
+            role.FlowerForbid = flag;
+            PBInt resp = new PBInt();
+            resp.int_value = flag;
+            session.Send(NetOpcodes_S2CEnum.S2C_REFRESH_FLOWER_SEL, resp);
+        }
+
+        /// <summary>
+        /// A received record not yet collected adds its flowers to the role's total.
+        /// </summary>
+        private void FlowerGet(GameSession session, long recordId)
+        {
+            Role role = Online(session);
+            if (role == null)
+            {
+                return;
+            }
+            PBLong total = new PBLong();
+            S2CGrantFlowerItem record;
+            lock (role.FlowerRecords)
+            {
+                record = role.FlowerRecords.Find(r => r.id == recordId && !r.grant && !r.is_got);
+                if (record == null)
+                {
+                    Error(session, ErrorNoFlower);
+                    return;
+                }
+                record.is_got = true;
+                role.Flowers += record.flower_count;
+                total.long_value = role.Flowers;
+            }
+            session.Send(NetOpcodes_S2CEnum.S2C_FLOWER_GET, record);
+            session.Send(NetOpcodes_S2CEnum.S2C_REFRESH_TOTLE_FLOWER, total);
         }
 
         private void WorldChat(GameSession session, C2SWorldChatMessage req)
@@ -308,12 +356,47 @@ namespace GameServer
         public List<long> StaminaSentTo = new List<long>();
         public List<PBFriendPresent> FriendPresents = new List<PBFriendPresent>();
         public int FlowerForbid;
+        //--- the flowers sent and received, and the received ones collected
+        public List<S2CGrantFlowerItem> FlowerRecords = new List<S2CGrantFlowerItem>();
+        public int Flowers;
     }
 
     public partial class ServerState
     {
         private Dictionary<long, GameSession> m_OnlineSessions = new Dictionary<long, GameSession>();
         private long m_NextPresentId = 1;
+        private long m_NextFlowerId = 1;
+
+        /// <summary>
+        /// A grant of flowers, recorded on the giver (sent) and on the receiver (to collect).
+        /// </summary>
+        public void GrantFlower(Role from, Role to, int count)
+        {
+            long id;
+            lock (m_Lock)
+            {
+                id = m_NextFlowerId++;
+            }
+            lock (from.FlowerRecords)
+            {
+                from.FlowerRecords.Add(FlowerRecord(id, to, count, true));
+            }
+            lock (to.FlowerRecords)
+            {
+                to.FlowerRecords.Add(FlowerRecord(id, from, count, false));
+            }
+        }
+
+        static S2CGrantFlowerItem FlowerRecord(long id, Role friend, int count, bool grant)
+        {
+            S2CGrantFlowerItem record = new S2CGrantFlowerItem();
+            record.id = id;
+            record.role_friend_id = friend.RoleId;
+            record.role_friend_name_ = friend.Name;
+            record.flower_count = count;
+            record.grant = grant;
+            return record;
+        }
 
         public void SetOnline(Role role, GameSession session)
         {

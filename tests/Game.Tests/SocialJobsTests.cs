@@ -185,4 +185,42 @@ public class SocialJobsTests
         cell.SendMessage("OnSendGiftBtn");
         Player.Pump(() => lines.Contains(CDataMgr.GetText(SocialArea.ErrorStaminaSent)));
     }
+
+    [Fact]
+    public void FlowersFromAFriendAreCollectedOnceAndTheRankPageKeepsTheBlockChoice()
+    {
+        using (GameRun run = new GameRun())
+        {
+            Role bob = OtherPlayer(run, "Bob", 12);
+            run.Run(typeof(SocialJobsTests), nameof(FlowersBody), run.ServerListUrl, run.Device, run.Server.State, bob);
+            Assert.Equal(3, run.Server.State.FindRoleById(bob.FlowerRecords[0].role_friend_id).Flowers);
+        }
+    }
+
+    static void FlowersBody(string url, string device, ServerState state, Role bob)
+    {
+        Player.EnterNewRole(url, device);
+        System.Collections.Generic.List<string> lines = new System.Collections.Generic.List<string>();
+        Singleton<Client>.Instance.Chat += (channel, text, color) => lines.Add(text);
+        state.GrantFlower(bob, state.FindRoleById(Client.ClientRole.role_id), 3);
+
+        // the rank page asks for the records as it opens; a record's cell collects them
+        FlowerRankController rank = ((GameObject)UnityEngine.Object.Instantiate(Resources.Load("FlowerUI"))).AddComponent<FlowerRankController>();
+        Player.Pump(() => Client.FriendMgr.FlowerMgr.FlowerList != null && Client.FriendMgr.FlowerMgr.FlowerList.Count == 1);
+        FlowerMyMsgCell cell = ((GameObject)UnityEngine.Object.Instantiate(Resources.Load("FlowerMyMsgCell"))).AddComponent<FlowerMyMsgCell>();
+        cell.SetCellData(Client.FriendMgr.FlowerMgr.FlowerList[0]);
+        Player.Frames(1);
+        Assert.Equal("Bob gave you 3 flowers (0 exp)", cell.Lbl_Msg.text);
+        Assert.Equal("Collect", cell.BtnLabel.text);
+        cell.SendMessage("OnPressentBtn");
+        Player.Pump(() => rank.Lbl_Totle.text == "Flowers: 3");
+        Assert.Equal("Collected", cell.BtnLabel.text);
+        cell.SetCellData(new S2CGrantFlowerItem { id = cell.CellData.id });
+        cell.SendMessage("OnPressentBtn");
+        Player.Pump(() => lines.Contains(CDataMgr.GetText(SocialArea.ErrorNoFlower)));
+
+        rank.SendMessage("OnSel1Btn");
+        Player.Pump(() => rank.SelOne.gameObject.activeSelf);
+        Assert.False(rank.SelTwo.gameObject.activeSelf);
+    }
 }
