@@ -24,12 +24,30 @@ namespace GameServer
         public const int ConvoyMaxStar = 7;
         public const int PayGold = 1;
 
+        //--- the roulette: free and paid spins a day, the diamonds a paid spin costs, the score a spin gives
+        public const int RouletteFree = 1;
+        public const int RoulettePaid = 10;
+        public const int RouletteCost = 20;
+        public const int RouletteScore = 10;
+        public const int AwardRouletteScore = 12;
+        public const int ErrorNoSpinsLeft = -109021;
+
+        private Random m_Random = new Random();
+
         public override void Register(Dictionary<int, Action<GameSession, MemoryStream>> routes)
         {
             routes[NetOpcodes_C2SEnum.C2S_ACTIVITY_LEFT_SECOND] = (s, b) => LeftSecond(s);
             routes[NetOpcodes_C2SEnum.C2S_CONVOY_INFO] = (s, b) => ConvoyInfo(s, NetOpcodes_S2CEnum.S2C_CONVOY_MAIN_INFO);
             routes[NetOpcodes_C2SEnum.C2S_CONVOY_STAR_UP] = (s, b) => ConvoyStarUp(s, Serializer.Deserialize<PBInt>(b).int_value);
             routes[NetOpcodes_C2SEnum.C2S_CONVOY_ACTION] = (s, b) => ConvoyStart(s);
+            routes[NetOpcodes_C2SEnum.C2S_ROULETTE_SHOW] = (s, b) => RouletteShow(s);
+            routes[NetOpcodes_C2SEnum.C2S_ROULETTE_BUY] = (s, b) => RouletteBuy(s);
+        }
+
+        public override void FillEnter(Role role, S2CEnterData data)
+        {
+            data.day_count.day_count.Add(new PBDayCount() { type = (int)DayCountEnum.DC_ROULETTE_FREE_PLAY, count = role.RouletteFreeSpins });
+            data.day_count.day_count.Add(new PBDayCount() { type = (int)DayCountEnum.DC_ROULEETE_PLAY_COUNT, count = role.RoulettePaidSpins });
         }
 
         private static int ConvoyTimeUp(Role role)
@@ -86,6 +104,78 @@ namespace GameServer
         }
 
         /// <summary>
+        /// The wheel's grids are the rows of the Roulette table, by position.
+        /// </summary>
+        private void RouletteShow(GameSession session)
+        {
+            Tables table = Tables.Get("Roulette");
+            S2CRouletteShow show = new S2CRouletteShow();
+            show.pos = session.Role.RoulettePos;
+            show.score = session.Role.RouletteScore;
+            show.freeTime = RouletteFree;
+            show.maxPayTime = RoulettePaid;
+            show.cost = RouletteCost;
+            foreach (int pos in table.Ids)
+            {
+                S2CRoulette grid = new S2CRoulette();
+                grid.pos = pos;
+                grid.itemId = table.Int(pos, "ItemId");
+                grid.count = table.Int(pos, "Count");
+                grid.name = table.Str(pos, "Name");
+                grid.des = table.Str(pos, "Desc");
+                grid.type = table.Int(pos, "Type");
+                show.itemList.Add(grid);
+            }
+            session.Send(NetOpcodes_S2CEnum.S2C_ROULETTE_SHOW, show);
+        }
+
+        /// <summary>
+        /// A spin, free while the day's free spins last and then for diamonds, stops on a grid
+        /// drawn at random and gives its item and the spin's score.
+        /// </summary>
+        private void RouletteBuy(GameSession session)
+        {
+            Role role = session.Role;
+            lock (role)
+            {
+                Tables table = Tables.Get("Roulette");
+                bool free = role.RouletteFreeSpins < RouletteFree;
+                if (!free && role.RoulettePaidSpins >= RoulettePaid)
+                {
+                    Error(session, ErrorNoSpinsLeft);
+                    return;
+                }
+                if (!free && !BagArea.PayDiamond(session, RouletteCost))
+                {
+                    return;
+                }
+                int end = table.Ids[m_Random.Next(table.Ids.Count)];
+                if (!BagArea.GiveItem(session, table.Int(end, "ItemId"), table.Int(end, "Count")))
+                {
+                    return;
+                }
+                S2CRouletteBuy buy = new S2CRouletteBuy();
+                buy.posStart = role.RoulettePos;
+                buy.posEnd = end;
+                buy.awardList.Add(new PBAward() { type = AwardArea.AwardItem, param1 = table.Int(end, "ItemId"), param2 = table.Int(end, "Count") });
+                buy.awardList.Add(new PBAward() { type = AwardRouletteScore, param1 = RouletteScore });
+                role.RoulettePos = end;
+                role.RouletteScore += RouletteScore;
+                DayCount(session, free ? DayCountEnum.DC_ROULETTE_FREE_PLAY : DayCountEnum.DC_ROULEETE_PLAY_COUNT, free ? ++role.RouletteFreeSpins : ++role.RoulettePaidSpins);
+                session.Send(NetOpcodes_S2CEnum.S2C_ROULETTE_BUY, buy);
+                session.Send(NetOpcodes_S2CEnum.S2C_ROULETTE_SCORE, new PBInt() { int_value = role.RouletteScore });
+            }
+        }
+
+        public static void DayCount(GameSession session, DayCountEnum type, int count)
+        {
+            PBDayCount dc = new PBDayCount();
+            dc.type = (int)type;
+            dc.count = count;
+            session.Send(NetOpcodes_S2CEnum.S2C_DAY_COUNT_UPDATE, dc);
+        }
+
+        /// <summary>
         /// Seconds until each timed activity next opens; 0 while it runs.
         /// </summary>
         private void LeftSecond(GameSession session)
@@ -112,6 +202,11 @@ namespace GameServer
 
     public partial class Role
     {
+        //--- the roulette's grid, score and spins today (free, paid)
+        public int RoulettePos = 1;
+        public int RouletteScore;
+        public int RouletteFreeSpins;
+        public int RoulettePaidSpins;
         public int ConvoyStar = 1;
         //--- when the caravan on the road arrives (unix seconds)
         public long ConvoyEnd;

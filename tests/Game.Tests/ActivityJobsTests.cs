@@ -154,6 +154,45 @@ public class ActivityJobsTests
         Player.Pump(() => tips.Contains(CDataMgr.GetText(ActivityArea.ErrorConvoyRunning)));
     }
 
+    [Fact]
+    public void TheWheelSpinsFreeThenForDiamondsAndGivesTheGridItStopsOn()
+    {
+        using (GameRun run = new GameRun())
+        {
+            run.Server.State.NewRoleDiamond = 20;
+            run.Run(typeof(ActivityJobsTests), nameof(Roulette), run.ServerListUrl, run.Device);
+        }
+    }
+
+    static void Roulette(string url, string device)
+    {
+        Player.EnterNewRole(url, device);
+        List<string> tips = Tips();
+        RouletteController wheel = Screen("HeroRoulette/RouletteUI", new GameObject("UI Root")).AddComponent<RouletteController>();
+        wheel.m_grids = new RouletteItemController[4];
+        for (int i = 0; i < 4; i++)
+        {
+            wheel.m_grids[i] = Find(wheel.gameObject, "grid" + i).AddComponent<RouletteItemController>();
+            wheel.m_grids[i].m_gridID = i + 1;
+        }
+        Player.Pump(() => wheel.m_freeTips.text == "Free spins 1/1");
+        string[] prizes = { "Healing Potion x2", "Old Key x1", "Iron Sword x1", "Healing Potion x5" };
+        List<string> won = new List<string>();
+        Singleton<Client>.Instance.RouletteResult += (grid, direction, text) => won.Add(text);
+        for (int spin = 1; spin <= 2; spin++)
+        {
+            wheel.SendMessage("StartRoulette");
+            Player.Pump(() => won.Count == spin);
+            Assert.Contains(prizes, p => won[spin - 1] == CDataMgr.GetText(7035) + " " + p + "\n Roulette score x10");
+            Assert.Equal("Score " + spin * 10, wheel.m_myScore.text);
+        }
+        Assert.Equal("20 diamonds a spin, 9/10 left", wheel.m_freeTips.text);
+        Assert.Equal(0, Client.RedDiamond + Client.BlueDiamond);
+        Assert.NotNull(Client.Inventory.GetMainBag().LookItem(0));
+        wheel.SendMessage("StartRoulette");
+        Player.Pump(() => tips.Contains(CDataMgr.GetText(BagArea.ErrorNoDiamond)));
+    }
+
     /// <summary>
     /// The award centre showing this page: its tabs' tables stay unread, as the page's controller
     /// reads only the page shown.
