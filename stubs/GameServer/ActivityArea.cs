@@ -32,6 +32,10 @@ namespace GameServer
         public const int AwardRouletteScore = 12;
         public const int ErrorNoSpinsLeft = -109021;
 
+        //--- the tarot: a card's face before it is opened; opening one already open
+        public const int TarotHidden = 95000;
+        public const int ErrorTarotOpen = -109031;
+
         private Random m_Random = new Random();
 
         public override void Register(Dictionary<int, Action<GameSession, MemoryStream>> routes)
@@ -42,6 +46,8 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_CONVOY_ACTION] = (s, b) => ConvoyStart(s);
             routes[NetOpcodes_C2SEnum.C2S_ROULETTE_SHOW] = (s, b) => RouletteShow(s);
             routes[NetOpcodes_C2SEnum.C2S_ROULETTE_BUY] = (s, b) => RouletteBuy(s);
+            routes[NetOpcodes_C2SEnum.C2S_TL_SHOW] = (s, b) => TarotShow(s);
+            routes[NetOpcodes_C2SEnum.C2S_TL_OPEN] = (s, b) => TarotOpen(s, Serializer.Deserialize<PBInt>(b).int_value);
         }
 
         public override void FillEnter(Role role, S2CEnterData data)
@@ -167,6 +173,84 @@ namespace GameServer
             }
         }
 
+        /// <summary>
+        /// The 16 cards lie face down, dealt at random from the TarotDeck table the first time.
+        /// </summary>
+        private void TarotShow(GameSession session)
+        {
+            Role role = session.Role;
+            lock (role)
+            {
+                S2CTLCardList list = new S2CTLCardList();
+                foreach (int card in Deal(role))
+                {
+                    bool open = role.TarotOpen.Contains(list.cards.Count + 1);
+                    list.cards.Add(TarotCard(card, open));
+                }
+                session.Send(NetOpcodes_S2CEnum.S2C_TL_SHOW, list);
+            }
+        }
+
+        private List<int> Deal(Role role)
+        {
+            if (role.TarotCards.Count == 0)
+            {
+                role.TarotCards.AddRange(Tables.Get("TarotDeck").Ids);
+                for (int i = role.TarotCards.Count - 1; i > 0; i--)
+                {
+                    int j = m_Random.Next(i + 1);
+                    int card = role.TarotCards[i];
+                    role.TarotCards[i] = role.TarotCards[j];
+                    role.TarotCards[j] = card;
+                }
+            }
+            return role.TarotCards;
+        }
+
+        private static S2CTLCard TarotCard(int card, bool open)
+        {
+            Tables deck = Tables.Get("TarotDeck");
+            S2CTLCard tl = new S2CTLCard();
+            tl.bopen = open;
+            tl.itemId = open ? deck.Int(card, "ItemId") : TarotHidden;
+            tl.group = open ? deck.Int(card, "Group") : 0;
+            tl.count = open ? deck.Int(card, "Count") : 0;
+            return tl;
+        }
+
+        /// <summary>
+        /// The n-th card opened costs the Tarot table's row n (CostType 2 gold, 6 diamonds); a
+        /// card that is an item goes to the bag.
+        /// </summary>
+        private void TarotOpen(GameSession session, int pos)
+        {
+            Role role = session.Role;
+            lock (role)
+            {
+                List<int> cards = Deal(role);
+                if (pos < 1 || pos > cards.Count || role.TarotOpen.Contains(pos))
+                {
+                    Error(session, ErrorTarotOpen);
+                    return;
+                }
+                Tables price = Tables.Get("Tarot");
+                int nth = role.TarotOpen.Count + 1;
+                int cost = price.Int(nth, "Expend");
+                bool paid = price.Int(nth, "CostType") == AwardArea.AwardDiamond ? BagArea.PayDiamond(session, cost) : BagArea.PayMoney(session, cost);
+                if (!paid)
+                {
+                    return;
+                }
+                role.TarotOpen.Add(pos);
+                S2CTLCard card = TarotCard(cards[pos - 1], true);
+                if (card.itemId < TarotHidden)
+                {
+                    BagArea.GiveItem(session, card.itemId, card.count);
+                }
+                session.Send(NetOpcodes_S2CEnum.S2C_TL_OPEN, card);
+            }
+        }
+
         public static void DayCount(GameSession session, DayCountEnum type, int count)
         {
             PBDayCount dc = new PBDayCount();
@@ -207,6 +291,9 @@ namespace GameServer
         public int RouletteScore;
         public int RouletteFreeSpins;
         public int RoulettePaidSpins;
+        //--- the tarot deck dealt (TarotDeck ids by position - 1) and the positions opened
+        public List<int> TarotCards = new List<int>();
+        public List<int> TarotOpen = new List<int>();
         public int ConvoyStar = 1;
         //--- when the caravan on the road arrives (unix seconds)
         public long ConvoyEnd;

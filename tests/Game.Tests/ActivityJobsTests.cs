@@ -193,6 +193,35 @@ public class ActivityJobsTests
         Player.Pump(() => tips.Contains(CDataMgr.GetText(BagArea.ErrorNoDiamond)));
     }
 
+    [Fact]
+    public void TheFirstTarotCardOpensFreeToADealtCardAndTheNextCostsGold()
+    {
+        using (GameRun run = new GameRun())
+        {
+            run.Run(typeof(ActivityJobsTests), nameof(Tarot), run.ServerListUrl, run.Device);
+        }
+    }
+
+    static void Tarot(string url, string device)
+    {
+        Player.EnterNewRole(url, device);
+        List<string> tips = Tips();
+        TaLuoUIController tarot = Screen("HeroTaLuo/TaLuoUI", new GameObject("UI Root")).AddComponent<TaLuoUIController>();
+        TaLuoCellController[] cells = tarot.parentGo.GetComponentsInChildren<TaLuoCellController>();
+        Assert.Equal(16, cells.Length);
+
+        UICamera.SimulateClick(cells[4].gameObject);
+        Player.Pump(() => cells[4].CurItemId != ActivityArea.TarotHidden);
+        Assert.Contains(Tables.Get("TarotDeck").Ids, id => Tables.Get("TarotDeck").Int(id, "ItemId") == cells[4].CurItemId);
+        Assert.Equal(cells[4].CurItemId < ActivityArea.TarotHidden, Client.Inventory.GetMainBag().LookItem(0) != null);
+
+        Client.NetWork.SendNetMessage(NetOpcodes_C2SEnum.C2S_TL_OPEN, new PBInt() { int_value = 5 });
+        Player.Pump(() => tips.Contains(CDataMgr.GetText(ActivityArea.ErrorTarotOpen)));
+        Client.NetWork.SendNetMessage(NetOpcodes_C2SEnum.C2S_TL_OPEN, new PBInt() { int_value = 7 });
+        Player.Pump(() => tips.Contains(CDataMgr.GetText(BagArea.ErrorNoMoney)));
+        Assert.Equal(ActivityArea.TarotHidden, cells[6].CurItemId);
+    }
+
     /// <summary>
     /// The award centre showing this page: its tabs' tables stay unread, as the page's controller
     /// reads only the page shown.
