@@ -36,6 +36,9 @@ namespace GameServer
         public const int TarotHidden = 95000;
         public const int ErrorTarotOpen = -109031;
 
+        //--- the client's own code for a second prayer in a day
+        public const int ErrorPrayed = -25907;
+
         private Random m_Random = new Random();
 
         public override void Register(Dictionary<int, Action<GameSession, MemoryStream>> routes)
@@ -47,6 +50,8 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_ROULETTE_SHOW] = (s, b) => RouletteShow(s);
             routes[NetOpcodes_C2SEnum.C2S_ROULETTE_BUY] = (s, b) => RouletteBuy(s);
             routes[NetOpcodes_C2SEnum.C2S_TL_SHOW] = (s, b) => TarotShow(s);
+            routes[NetOpcodes_C2SEnum.C2S_LAKESS_GET_PRICE] = (s, b) => GoddessPrice(s);
+            routes[NetOpcodes_C2SEnum.C2S_LAKESS_PRAY] = (s, b) => GoddessPray(s, Serializer.Deserialize<PBInt>(b).int_value);
             routes[NetOpcodes_C2SEnum.C2S_TL_OPEN] = (s, b) => TarotOpen(s, Serializer.Deserialize<PBInt>(b).int_value);
         }
 
@@ -251,6 +256,42 @@ namespace GameServer
             }
         }
 
+        /// <summary>
+        /// The goddesses of the Goddess table at their Price in diamonds; one prayer a day, which
+        /// lasts until midnight.
+        /// </summary>
+        private void GoddessPrice(GameSession session)
+        {
+            Tables table = Tables.Get("Goddess");
+            S2CLakessPrice price = new S2CLakessPrice();
+            price.duration = (int)(DateTime.Today.AddDays(1) - DateTime.Now).TotalSeconds;
+            price.prayed = session.Role.GoddessPrayed;
+            foreach (int id in table.Ids)
+            {
+                price.lakessId.Add(id);
+                price.price.Add(table.Int(id, "Price"));
+            }
+            session.Send(NetOpcodes_S2CEnum.S2C_GODDESS_PRICE, price);
+        }
+
+        private void GoddessPray(GameSession session, int goddess)
+        {
+            Role role = session.Role;
+            lock (role)
+            {
+                if (role.GoddessPrayed != 0)
+                {
+                    Error(session, ErrorPrayed);
+                    return;
+                }
+                if (Tables.Get("Goddess").Has(goddess) && BagArea.PayDiamond(session, Tables.Get("Goddess").Int(goddess, "Price")))
+                {
+                    role.GoddessPrayed = goddess;
+                    session.Send(NetOpcodes_S2CEnum.S2C_GODDESS_PRAY, new PBInt() { int_value = goddess });
+                }
+            }
+        }
+
         public static void DayCount(GameSession session, DayCountEnum type, int count)
         {
             PBDayCount dc = new PBDayCount();
@@ -294,6 +335,8 @@ namespace GameServer
         //--- the tarot deck dealt (TarotDeck ids by position - 1) and the positions opened
         public List<int> TarotCards = new List<int>();
         public List<int> TarotOpen = new List<int>();
+        //--- the goddess prayed to today (0: none)
+        public int GoddessPrayed;
         public int ConvoyStar = 1;
         //--- when the caravan on the road arrives (unix seconds)
         public long ConvoyEnd;

@@ -222,6 +222,50 @@ public class ActivityJobsTests
         Assert.Equal(ActivityArea.TarotHidden, cells[6].CurItemId);
     }
 
+    [Fact]
+    public void APrayerToAGoddessIsPaidInDiamondsOnceADay()
+    {
+        using (GameRun run = new GameRun())
+        {
+            run.Server.State.NewRoleDiamond = 10;
+            run.Run(typeof(ActivityJobsTests), nameof(GoddessPrayer), run.ServerListUrl, run.Device);
+        }
+    }
+
+    static void GoddessPrayer(string url, string device)
+    {
+        Player.EnterNewRole(url, device);
+        List<string> tips = Tips();
+        ((GameObject)Object.Instantiate(Resources.Load("UI Root"))).AddComponent<UIRoot>();
+        GoddessContoller temple = Screen("HeroAward/GoddessUI", new GameObject("Panel")).AddComponent<GoddessContoller>();
+        Player.Pump(() => temple.m_parent.GetComponentsInChildren<GoddessCellController>().Length == 2);
+        GoddessCellController[] goddesses = temple.m_parent.GetComponentsInChildren<GoddessCellController>();
+        Assert.Equal("Selene", goddesses[1].m_nameLabel.text);
+        Assert.Equal("30", goddesses[1].m_moneyLabel.text);
+        Assert.StartsWith("The prayer ends in ", temple.m_Time.text);
+
+        Pray(goddesses[1]);
+        Player.Pump(() => tips.Contains(CDataMgr.GetText(BagArea.ErrorNoDiamond)));
+        Pray(goddesses[0]);
+        Player.Pump(() => goddesses[0].m_effect.activeSelf);
+        Assert.False(goddesses[1].m_effect.activeSelf);
+        Assert.Equal(0, Client.RedDiamond + Client.BlueDiamond);
+        CClientSendMessage.SendGoddessPray(1);
+        Player.Pump(() => tips.Contains(CDataMgr.GetText(ActivityArea.ErrorPrayed)));
+    }
+
+    /// <summary>
+    /// A tap on the goddess and OK on the box that asks for the price.
+    /// </summary>
+    static void Pray(GoddessCellController goddess)
+    {
+        UICamera.SimulateClick(goddess.gameObject);
+        Player.Frames(1);
+        UIMessageBoxController box = Object.FindObjectOfType<UIMessageBoxController>();
+        Assert.Equal(string.Format(CDataMgr.GetText(3229), goddess.m_moneyLabel.text), box.m_LabelMessage.text);
+        box.SendMessage("OnClickOK");
+    }
+
     /// <summary>
     /// The award centre showing this page: its tabs' tables stay unread, as the page's controller
     /// reads only the page shown.
