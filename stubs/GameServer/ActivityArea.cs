@@ -24,12 +24,41 @@ namespace GameServer
         public const int ConvoyMaxStar = 7;
         public const int PayGold = 1;
 
+        //--- the roulette: free and paid spins a day, the diamonds a paid spin costs, the score a spin gives
+        public const int RouletteFree = 1;
+        public const int RoulettePaid = 10;
+        public const int RouletteCost = 20;
+        public const int RouletteScore = 10;
+        public const int AwardRouletteScore = 12;
+        public const int ErrorNoSpinsLeft = -109021;
+
+        //--- the tarot: a card's face before it is opened; opening one already open
+        public const int TarotHidden = 95000;
+        public const int ErrorTarotOpen = -109031;
+
+        //--- the client's own code for a second prayer in a day
+        public const int ErrorPrayed = -25907;
+
+        private Random m_Random = new Random();
+
         public override void Register(Dictionary<int, Action<GameSession, MemoryStream>> routes)
         {
             routes[NetOpcodes_C2SEnum.C2S_ACTIVITY_LEFT_SECOND] = (s, b) => LeftSecond(s);
             routes[NetOpcodes_C2SEnum.C2S_CONVOY_INFO] = (s, b) => ConvoyInfo(s, NetOpcodes_S2CEnum.S2C_CONVOY_MAIN_INFO);
             routes[NetOpcodes_C2SEnum.C2S_CONVOY_STAR_UP] = (s, b) => ConvoyStarUp(s, Serializer.Deserialize<PBInt>(b).int_value);
             routes[NetOpcodes_C2SEnum.C2S_CONVOY_ACTION] = (s, b) => ConvoyStart(s);
+            routes[NetOpcodes_C2SEnum.C2S_ROULETTE_SHOW] = (s, b) => RouletteShow(s);
+            routes[NetOpcodes_C2SEnum.C2S_ROULETTE_BUY] = (s, b) => RouletteBuy(s);
+            routes[NetOpcodes_C2SEnum.C2S_TL_SHOW] = (s, b) => TarotShow(s);
+            routes[NetOpcodes_C2SEnum.C2S_LAKESS_GET_PRICE] = (s, b) => GoddessPrice(s);
+            routes[NetOpcodes_C2SEnum.C2S_LAKESS_PRAY] = (s, b) => GoddessPray(s, Serializer.Deserialize<PBInt>(b).int_value);
+            routes[NetOpcodes_C2SEnum.C2S_TL_OPEN] = (s, b) => TarotOpen(s, Serializer.Deserialize<PBInt>(b).int_value);
+        }
+
+        public override void FillEnter(Role role, S2CEnterData data)
+        {
+            data.day_count.day_count.Add(new PBDayCount() { type = (int)DayCountEnum.DC_ROULETTE_FREE_PLAY, count = role.RouletteFreeSpins });
+            data.day_count.day_count.Add(new PBDayCount() { type = (int)DayCountEnum.DC_ROULEETE_PLAY_COUNT, count = role.RoulettePaidSpins });
         }
 
         private static int ConvoyTimeUp(Role role)
@@ -86,6 +115,192 @@ namespace GameServer
         }
 
         /// <summary>
+        /// The wheel's grids are the rows of the Roulette table, by position.
+        /// </summary>
+        private void RouletteShow(GameSession session)
+        {
+            Tables table = Tables.Get("Roulette");
+            S2CRouletteShow show = new S2CRouletteShow();
+            show.pos = session.Role.RoulettePos;
+            show.score = session.Role.RouletteScore;
+            show.freeTime = RouletteFree;
+            show.maxPayTime = RoulettePaid;
+            show.cost = RouletteCost;
+            foreach (int pos in table.Ids)
+            {
+                S2CRoulette grid = new S2CRoulette();
+                grid.pos = pos;
+                grid.itemId = table.Int(pos, "ItemId");
+                grid.count = table.Int(pos, "Count");
+                grid.name = table.Str(pos, "Name");
+                grid.des = table.Str(pos, "Desc");
+                grid.type = table.Int(pos, "Type");
+                show.itemList.Add(grid);
+            }
+            session.Send(NetOpcodes_S2CEnum.S2C_ROULETTE_SHOW, show);
+        }
+
+        /// <summary>
+        /// A spin, free while the day's free spins last and then for diamonds, stops on a grid
+        /// drawn at random and gives its item and the spin's score.
+        /// </summary>
+        private void RouletteBuy(GameSession session)
+        {
+            Role role = session.Role;
+            lock (role)
+            {
+                Tables table = Tables.Get("Roulette");
+                bool free = role.RouletteFreeSpins < RouletteFree;
+                if (!free && role.RoulettePaidSpins >= RoulettePaid)
+                {
+                    Error(session, ErrorNoSpinsLeft);
+                    return;
+                }
+                if (!free && !BagArea.PayDiamond(session, RouletteCost))
+                {
+                    return;
+                }
+                int end = table.Ids[m_Random.Next(table.Ids.Count)];
+                if (!BagArea.GiveItem(session, table.Int(end, "ItemId"), table.Int(end, "Count")))
+                {
+                    return;
+                }
+                S2CRouletteBuy buy = new S2CRouletteBuy();
+                buy.posStart = role.RoulettePos;
+                buy.posEnd = end;
+                buy.awardList.Add(new PBAward() { type = AwardArea.AwardItem, param1 = table.Int(end, "ItemId"), param2 = table.Int(end, "Count") });
+                buy.awardList.Add(new PBAward() { type = AwardRouletteScore, param1 = RouletteScore });
+                role.RoulettePos = end;
+                role.RouletteScore += RouletteScore;
+                DayCount(session, free ? DayCountEnum.DC_ROULETTE_FREE_PLAY : DayCountEnum.DC_ROULEETE_PLAY_COUNT, free ? ++role.RouletteFreeSpins : ++role.RoulettePaidSpins);
+                session.Send(NetOpcodes_S2CEnum.S2C_ROULETTE_BUY, buy);
+                session.Send(NetOpcodes_S2CEnum.S2C_ROULETTE_SCORE, new PBInt() { int_value = role.RouletteScore });
+            }
+        }
+
+        /// <summary>
+        /// The 16 cards lie face down, dealt at random from the TarotDeck table the first time.
+        /// </summary>
+        private void TarotShow(GameSession session)
+        {
+            Role role = session.Role;
+            lock (role)
+            {
+                S2CTLCardList list = new S2CTLCardList();
+                foreach (int card in Deal(role))
+                {
+                    bool open = role.TarotOpen.Contains(list.cards.Count + 1);
+                    list.cards.Add(TarotCard(card, open));
+                }
+                session.Send(NetOpcodes_S2CEnum.S2C_TL_SHOW, list);
+            }
+        }
+
+        private List<int> Deal(Role role)
+        {
+            if (role.TarotCards.Count == 0)
+            {
+                role.TarotCards.AddRange(Tables.Get("TarotDeck").Ids);
+                for (int i = role.TarotCards.Count - 1; i > 0; i--)
+                {
+                    int j = m_Random.Next(i + 1);
+                    int card = role.TarotCards[i];
+                    role.TarotCards[i] = role.TarotCards[j];
+                    role.TarotCards[j] = card;
+                }
+            }
+            return role.TarotCards;
+        }
+
+        private static S2CTLCard TarotCard(int card, bool open)
+        {
+            Tables deck = Tables.Get("TarotDeck");
+            S2CTLCard tl = new S2CTLCard();
+            tl.bopen = open;
+            tl.itemId = open ? deck.Int(card, "ItemId") : TarotHidden;
+            tl.group = open ? deck.Int(card, "Group") : 0;
+            tl.count = open ? deck.Int(card, "Count") : 0;
+            return tl;
+        }
+
+        /// <summary>
+        /// The n-th card opened costs the Tarot table's row n (CostType 2 gold, 6 diamonds); a
+        /// card that is an item goes to the bag.
+        /// </summary>
+        private void TarotOpen(GameSession session, int pos)
+        {
+            Role role = session.Role;
+            lock (role)
+            {
+                List<int> cards = Deal(role);
+                if (pos < 1 || pos > cards.Count || role.TarotOpen.Contains(pos))
+                {
+                    Error(session, ErrorTarotOpen);
+                    return;
+                }
+                Tables price = Tables.Get("Tarot");
+                int nth = role.TarotOpen.Count + 1;
+                int cost = price.Int(nth, "Expend");
+                bool paid = price.Int(nth, "CostType") == AwardArea.AwardDiamond ? BagArea.PayDiamond(session, cost) : BagArea.PayMoney(session, cost);
+                if (!paid)
+                {
+                    return;
+                }
+                role.TarotOpen.Add(pos);
+                S2CTLCard card = TarotCard(cards[pos - 1], true);
+                if (card.itemId < TarotHidden)
+                {
+                    BagArea.GiveItem(session, card.itemId, card.count);
+                }
+                session.Send(NetOpcodes_S2CEnum.S2C_TL_OPEN, card);
+            }
+        }
+
+        /// <summary>
+        /// The goddesses of the Goddess table at their Price in diamonds; one prayer a day, which
+        /// lasts until midnight.
+        /// </summary>
+        private void GoddessPrice(GameSession session)
+        {
+            Tables table = Tables.Get("Goddess");
+            S2CLakessPrice price = new S2CLakessPrice();
+            price.duration = (int)(DateTime.Today.AddDays(1) - DateTime.Now).TotalSeconds;
+            price.prayed = session.Role.GoddessPrayed;
+            foreach (int id in table.Ids)
+            {
+                price.lakessId.Add(id);
+                price.price.Add(table.Int(id, "Price"));
+            }
+            session.Send(NetOpcodes_S2CEnum.S2C_GODDESS_PRICE, price);
+        }
+
+        private void GoddessPray(GameSession session, int goddess)
+        {
+            Role role = session.Role;
+            lock (role)
+            {
+                if (role.GoddessPrayed != 0)
+                {
+                    Error(session, ErrorPrayed);
+                    return;
+                }
+                if (Tables.Get("Goddess").Has(goddess) && BagArea.PayDiamond(session, Tables.Get("Goddess").Int(goddess, "Price")))
+                {
+                    role.GoddessPrayed = goddess;
+                    session.Send(NetOpcodes_S2CEnum.S2C_GODDESS_PRAY, new PBInt() { int_value = goddess });
+                }
+            }
+        }
+
+        public static void DayCount(GameSession session, DayCountEnum type, int count)
+        {
+            PBDayCount dc = new PBDayCount();
+            dc.type = (int)type;
+            dc.count = count;
+            session.Send(NetOpcodes_S2CEnum.S2C_DAY_COUNT_UPDATE, dc);
+        }
+
+        /// <summary>
         /// Seconds until each timed activity next opens; 0 while it runs.
         /// </summary>
         private void LeftSecond(GameSession session)
@@ -112,6 +327,16 @@ namespace GameServer
 
     public partial class Role
     {
+        //--- the roulette's grid, score and spins today (free, paid)
+        public int RoulettePos = 1;
+        public int RouletteScore;
+        public int RouletteFreeSpins;
+        public int RoulettePaidSpins;
+        //--- the tarot deck dealt (TarotDeck ids by position - 1) and the positions opened
+        public List<int> TarotCards = new List<int>();
+        public List<int> TarotOpen = new List<int>();
+        //--- the goddess prayed to today (0: none)
+        public int GoddessPrayed;
         public int ConvoyStar = 1;
         //--- when the caravan on the road arrives (unix seconds)
         public long ConvoyEnd;

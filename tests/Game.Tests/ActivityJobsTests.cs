@@ -154,6 +154,118 @@ public class ActivityJobsTests
         Player.Pump(() => tips.Contains(CDataMgr.GetText(ActivityArea.ErrorConvoyRunning)));
     }
 
+    [Fact]
+    public void TheWheelSpinsFreeThenForDiamondsAndGivesTheGridItStopsOn()
+    {
+        using (GameRun run = new GameRun())
+        {
+            run.Server.State.NewRoleDiamond = 20;
+            run.Run(typeof(ActivityJobsTests), nameof(Roulette), run.ServerListUrl, run.Device);
+        }
+    }
+
+    static void Roulette(string url, string device)
+    {
+        Player.EnterNewRole(url, device);
+        List<string> tips = Tips();
+        RouletteController wheel = Screen("HeroRoulette/RouletteUI", new GameObject("UI Root")).AddComponent<RouletteController>();
+        wheel.m_grids = new RouletteItemController[4];
+        for (int i = 0; i < 4; i++)
+        {
+            wheel.m_grids[i] = Find(wheel.gameObject, "grid" + i).AddComponent<RouletteItemController>();
+            wheel.m_grids[i].m_gridID = i + 1;
+        }
+        Player.Pump(() => wheel.m_freeTips.text == "Free spins 1/1");
+        string[] prizes = { "Healing Potion x2", "Old Key x1", "Iron Sword x1", "Healing Potion x5" };
+        List<string> won = new List<string>();
+        Singleton<Client>.Instance.RouletteResult += (grid, direction, text) => won.Add(text);
+        for (int spin = 1; spin <= 2; spin++)
+        {
+            wheel.SendMessage("StartRoulette");
+            Player.Pump(() => won.Count == spin);
+            Assert.Contains(prizes, p => won[spin - 1] == CDataMgr.GetText(7035) + " " + p + "\n Roulette score x10");
+            Assert.Equal("Score " + spin * 10, wheel.m_myScore.text);
+        }
+        Assert.Equal("20 diamonds a spin, 9/10 left", wheel.m_freeTips.text);
+        Assert.Equal(0, Client.RedDiamond + Client.BlueDiamond);
+        Assert.NotNull(Client.Inventory.GetMainBag().LookItem(0));
+        wheel.SendMessage("StartRoulette");
+        Player.Pump(() => tips.Contains(CDataMgr.GetText(BagArea.ErrorNoDiamond)));
+    }
+
+    [Fact]
+    public void TheFirstTarotCardOpensFreeToADealtCardAndTheNextCostsGold()
+    {
+        using (GameRun run = new GameRun())
+        {
+            run.Run(typeof(ActivityJobsTests), nameof(Tarot), run.ServerListUrl, run.Device);
+        }
+    }
+
+    static void Tarot(string url, string device)
+    {
+        Player.EnterNewRole(url, device);
+        List<string> tips = Tips();
+        TaLuoUIController tarot = Screen("HeroTaLuo/TaLuoUI", new GameObject("UI Root")).AddComponent<TaLuoUIController>();
+        TaLuoCellController[] cells = tarot.parentGo.GetComponentsInChildren<TaLuoCellController>();
+        Assert.Equal(16, cells.Length);
+
+        UICamera.SimulateClick(cells[4].gameObject);
+        Player.Pump(() => cells[4].CurItemId != ActivityArea.TarotHidden);
+        Assert.Contains(Tables.Get("TarotDeck").Ids, id => Tables.Get("TarotDeck").Int(id, "ItemId") == cells[4].CurItemId);
+        Assert.Equal(cells[4].CurItemId < ActivityArea.TarotHidden, Client.Inventory.GetMainBag().LookItem(0) != null);
+
+        Client.NetWork.SendNetMessage(NetOpcodes_C2SEnum.C2S_TL_OPEN, new PBInt() { int_value = 5 });
+        Player.Pump(() => tips.Contains(CDataMgr.GetText(ActivityArea.ErrorTarotOpen)));
+        Client.NetWork.SendNetMessage(NetOpcodes_C2SEnum.C2S_TL_OPEN, new PBInt() { int_value = 7 });
+        Player.Pump(() => tips.Contains(CDataMgr.GetText(BagArea.ErrorNoMoney)));
+        Assert.Equal(ActivityArea.TarotHidden, cells[6].CurItemId);
+    }
+
+    [Fact]
+    public void APrayerToAGoddessIsPaidInDiamondsOnceADay()
+    {
+        using (GameRun run = new GameRun())
+        {
+            run.Server.State.NewRoleDiamond = 10;
+            run.Run(typeof(ActivityJobsTests), nameof(GoddessPrayer), run.ServerListUrl, run.Device);
+        }
+    }
+
+    static void GoddessPrayer(string url, string device)
+    {
+        Player.EnterNewRole(url, device);
+        List<string> tips = Tips();
+        ((GameObject)Object.Instantiate(Resources.Load("UI Root"))).AddComponent<UIRoot>();
+        GoddessContoller temple = Screen("HeroAward/GoddessUI", new GameObject("Panel")).AddComponent<GoddessContoller>();
+        Player.Pump(() => temple.m_parent.GetComponentsInChildren<GoddessCellController>().Length == 2);
+        GoddessCellController[] goddesses = temple.m_parent.GetComponentsInChildren<GoddessCellController>();
+        Assert.Equal("Selene", goddesses[1].m_nameLabel.text);
+        Assert.Equal("30", goddesses[1].m_moneyLabel.text);
+        Assert.StartsWith("The prayer ends in ", temple.m_Time.text);
+
+        Pray(goddesses[1]);
+        Player.Pump(() => tips.Contains(CDataMgr.GetText(BagArea.ErrorNoDiamond)));
+        Pray(goddesses[0]);
+        Player.Pump(() => goddesses[0].m_effect.activeSelf);
+        Assert.False(goddesses[1].m_effect.activeSelf);
+        Assert.Equal(0, Client.RedDiamond + Client.BlueDiamond);
+        CClientSendMessage.SendGoddessPray(1);
+        Player.Pump(() => tips.Contains(CDataMgr.GetText(ActivityArea.ErrorPrayed)));
+    }
+
+    /// <summary>
+    /// A tap on the goddess and OK on the box that asks for the price.
+    /// </summary>
+    static void Pray(GoddessCellController goddess)
+    {
+        UICamera.SimulateClick(goddess.gameObject);
+        Player.Frames(1);
+        UIMessageBoxController box = Object.FindObjectOfType<UIMessageBoxController>();
+        Assert.Equal(string.Format(CDataMgr.GetText(3229), goddess.m_moneyLabel.text), box.m_LabelMessage.text);
+        box.SendMessage("OnClickOK");
+    }
+
     /// <summary>
     /// The award centre showing this page: its tabs' tables stay unread, as the page's controller
     /// reads only the page shown.
