@@ -40,6 +40,7 @@ public class SystemConfig
         // fields start true.
         mMute = PlayerPrefs.GetInt("Mute")==0?false:true;
         mShake = PlayerPrefs.GetInt("Shake")==0?false:true;
+        mHidePlayers = PlayerPrefs.GetInt("HidePlayers")==0?false:true;
         mShowDialog = PlayerPrefs.GetInt(ShowDialogKey, 0) == 0 ? false : true;
 
         // The joystick key is seeded explicitly so that a first run gets eight-way. GetInt on a
