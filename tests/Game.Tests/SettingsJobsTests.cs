@@ -3,7 +3,7 @@ using Xunit;
 
 /// <summary>
 /// The settings job (N01) through the options window's handlers, as its checkboxes, sliders and
-/// radio buttons call them.
+/// radio buttons call them, and the beginner guide (O01) as the hall's guide view shows it.
 /// </summary>
 public class SettingsJobsTests
 {
@@ -53,5 +53,39 @@ public class SettingsJobsTests
         Assert.Equal(0.5f, next.Volume);
         Assert.Equal(0.25f, next.Backmusic);
         Assert.Equal(PerformanceLevel.LowLevel, new PerformanceManager().PlayerSetLevel);
+    }
+
+    [Fact]
+    public void AnAcceptedQuestsGuideHighlightsItsButtonsOneTapAfterAnother()
+    {
+        using (GameRun run = new GameRun())
+        {
+            run.Run(typeof(SettingsJobsTests), nameof(FollowGuide), run.ServerListUrl, run.Device);
+        }
+    }
+
+    static void FollowGuide(string url, string device)
+    {
+        Player.EnterNewRole(url, device);
+        new GameObject("BagBtn");
+        new GameObject("SkillBtn");
+        GameObject hall = new GameObject("GameHall");
+        hall.SetActive(false);
+        GuideViewController view = hall.AddComponent<GuideViewController>();
+        view.guideClick = ((GameObject)Object.Instantiate(Resources.Load("Prefab/UI/HeroGameHall/GuideClick") as GameObject)).AddComponent<GuideClick>();
+        hall.SetActive(true);
+        GuideClick click = view.guideClick;
+        Client.DoQuestAccpeted(2);
+        Assert.True(click.gameObject.activeSelf);
+        Assert.Equal("Open your bag here.", click.m_GuideIcon.m_DownLabel.text);
+
+        click.SendMessage("OnClick");
+        Player.Frames(2);
+        Assert.Equal("Learn your skills here.", click.m_GuideIcon.m_RightLabel.text);
+        click.SendMessage("OnClick");
+        Player.Frames(2);
+        Assert.Equal(-1, Client.GuideMgr.m_CurrentPopUp);
+        Assert.False(click.m_GuideIcon.gameObject.activeSelf);
+        Assert.False(click.gameObject.activeSelf);
     }
 }
