@@ -31,6 +31,8 @@ namespace GameServer
 
         //--- opponents shown above the role's place
         public const int Opponents = 3;
+        //--- 7v7 entries free a day
+        public const int SevenFreeEntries = 3;
         //--- arena fights a day
         public const int ArenaFights = 5;
 
@@ -45,6 +47,9 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_ROOM_OUT_ROOM] = (s, b) => OutRoom(s);
             routes[NetOpcodes_C2SEnum.C2S_ROOM_PVP_ENTER_MATCH] = (s, b) => EnterQueue(s, PvpQueue.Zszz, NetOpcodes_S2CEnum.S2C_ENTER_PVP_ZSZZ);
             routes[NetOpcodes_C2SEnum.C2S_ROOM_PVP_QUIT_MATCH] = (s, b) => QuitQueue(s, PvpQueue.Zszz, NetOpcodes_S2CEnum.S2C_QUIT_PVP_ZSZZ);
+            routes[NetOpcodes_C2SEnum.C2S_SEVEN_VS_SEVEN_ENTER] = (s, b) => EnterQueue(s, PvpQueue.Seven, NetOpcodes_S2CEnum.S2C_PVP_SEVEN_PK_ENTER);
+            routes[NetOpcodes_C2SEnum.C2S_SEVEN_VS_SEVEN_QUIT] = (s, b) => QuitQueue(s, PvpQueue.Seven, NetOpcodes_S2CEnum.S2C_PVP_SEVEN_PK_QUIT);
+            routes[NetOpcodes_C2SEnum.C2S_SEVEN_VS_SEVEN_QUICK_MATCHER_QUERY] = (s, b) => s.Send(NetOpcodes_S2CEnum.S2C_PVP_SEVEN_QUICK_ENTER, new S2CSevenVSSevenQuickMatcher());
             routes[NetOpcodes_C2SEnum.C2S_HONOR_SHOP_DATA_GET] = (s, b) => HonorShop(s);
             routes[NetOpcodes_C2SEnum.C2S_HONOR_SHOP_FLUSH] = (s, b) => HonorShopFlush(s, Serializer.Deserialize<PBInt>(b).int_value);
             routes[NetOpcodes_C2SEnum.C2S_HONOR_SHOP_CHARGE] = (s, b) => HonorShopBuy(s, Serializer.Deserialize<PBInt>(b).int_value);
@@ -58,6 +63,12 @@ namespace GameServer
             dc.type = (int)DayCountEnum.DC_ARENA;
             dc.count = ArenaFights - role.ArenaFought;
             data.day_count.day_count.Add(dc);
+            //--- 7v7: the stand-in starts no battle, so no free entry is spent
+            PBDayCount seven = new PBDayCount();
+            seven.type = (int)DayCountEnum.SEVEN_VS_SEVEN;
+            seven.count = SevenFreeEntries;
+            data.day_count.day_count.Add(seven);
+            data.dataFor7vs7 = new PB7vs7Data();
         }
 
         static PlayerAttr Attr(Role role)
@@ -464,6 +475,7 @@ namespace GameServer
     {
         None,
         Zszz,
+        Seven,
     }
 
     public partial class Role

@@ -156,4 +156,35 @@ public class PvpJobsTests
         Player.Pump(() => cell.costLbl.text == "20");
         Assert.Equal("Proofs held: 0", shop.m_ProofLbl.text);
     }
+
+    [Fact]
+    public void APlayerSignsUpForTheSevenBattleOnceAndLeavesItsQueue()
+    {
+        using (GameRun run = new GameRun())
+        {
+            run.Run(typeof(PvpJobsTests), nameof(SevenQueue), run.ServerListUrl, run.Device);
+        }
+    }
+
+    static void SevenQueue(string url, string device)
+    {
+        Player.EnterNewRole(url, device);
+        List<string> tips = new List<string>();
+        Singleton<Client>.Instance.TishiCentreDisplay += (id, text, color) => tips.Add(text);
+        GameObject screen = (GameObject)Object.Instantiate(Resources.Load("PVPSevenUI"));
+        screen.SetActive(false);
+        PVPSevenControl seven = screen.AddComponent<PVPSevenControl>();
+        seven.FightControl = ((GameObject)Object.Instantiate(Resources.Load("FightSeven"))).AddComponent<FightSevenControl>();
+        screen.SetActive(true);
+        Player.Pump(() => Client.PvpSevenMgr.SevenQuickData != null);
+        Assert.Equal(PvpArea.SevenFreeEntries, seven.FightControl.FreeCount);
+
+        seven.SendMessage("OnEnter");
+        Player.Pump(() => Client.PvpSevenMgr.SevenPKState == ENUM_SEVENPK_STATE.Ready);
+        Assert.StartsWith("00:00:", seven.FightControl.Label_EnterOrCancel.text);
+        CClientSendMessage.SendSevenPKReadyMessage();
+        Player.Pump(() => tips.Contains(CDataMgr.GetText(PvpArea.ErrorInQueue)));
+        seven.SendMessage("OnEnter");
+        Player.Pump(() => Client.PvpSevenMgr.SevenPKState == ENUM_SEVENPK_STATE.None);
+    }
 }
