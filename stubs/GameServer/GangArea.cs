@@ -27,8 +27,11 @@ namespace GameServer
         public const int ErrorPrayed = -101010;
         public const int ErrorBuildingLevel = -101011;
         public const int ErrorSoldOut = -101012;
+        public const int ErrorGvgReady = -101013;
 
         public const int PositionMember = 0;
+        //--- a gang battle lobby member's status (the client's MemberState)
+        public const int GvgJoining = 1;
         public const int PositionAssistant = 8;
         public const int PositionLeader = 9;
         public const int PageSize = 10;
@@ -65,6 +68,9 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_GANG_BOSS_OPEN] = (s, b) => BossOpen(s);
             routes[NetOpcodes_C2SEnum.C2S_GANG_BOSS_CALL] = (s, b) => BossCall(s, Serializer.Deserialize<PBInt>(b).int_value);
             routes[NetOpcodes_C2SEnum.C2S_GANG_SHOP_DATA_GET] = (s, b) => Shop(s, false);
+            routes[NetOpcodes_C2SEnum.C2S_GANG_GVG_OPEN] = (s, b) => GvgLobby(s, false);
+            routes[NetOpcodes_C2SEnum.C2S_GANG_GVG_READY] = (s, b) => GvgLobby(s, true);
+            routes[NetOpcodes_C2SEnum.C2S_GANG_GVG_CLOSE] = (s, b) => GvgClose(s);
             routes[NetOpcodes_C2SEnum.C2S_GANG_SHOP_DIAMOND_FLUSH] = (s, b) => Shop(s, true);
             routes[NetOpcodes_C2SEnum.C2S_GANG_SHOP_CHARGE] = (s, b) => ShopBuy(s, Serializer.Deserialize<PBInt>(b).int_value);
         }
@@ -954,6 +960,76 @@ namespace GameServer
             }
         }
 
+        //--- J08: the gang battle's lobby (the stand-in keeps its sign-up open and starts no battle)
+
+        static S2CGvGGangOpen GvgOpen(Gang gang)
+        {
+            S2CGvGGangOpen open = new S2CGvGGangOpen();
+            open.on = true;
+            foreach (KeyValuePair<Role, int> entry in gang.GvgLobby)
+            {
+                S2CGvGMember member = new S2CGvGMember();
+                member.role_id = entry.Key.RoleId;
+                member.role_name = entry.Key.Name;
+                member.status = entry.Value;
+                open.item.Add(member);
+            }
+            return open;
+        }
+
+        /// <summary>
+        /// A member who opens the lobby is listed in it; one who joins is listed as joining, once,
+        /// and the lobby hears of it.
+        /// </summary>
+        void GvgLobby(GameSession session, bool join)
+        {
+            lock (State.GangLock)
+            {
+                Role role; Gang gang; GangMember me;
+                if (!Caller(session, out role, out gang, out me))
+                {
+                    return;
+                }
+                if (gang == null)
+                {
+                    Error(session, ErrorNoGang);
+                    return;
+                }
+                int status;
+                gang.GvgLobby.TryGetValue(role, out status);
+                if (join && status == GvgJoining)
+                {
+                    Error(session, ErrorGvgReady);
+                    return;
+                }
+                gang.GvgLobby[role] = join ? GvgJoining : status;
+                if (!join)
+                {
+                    session.Send(NetOpcodes_S2CEnum.S2C_GANG_GV_G_OPEN, GvgOpen(gang));
+                    return;
+                }
+                session.Send(NetOpcodes_S2CEnum.S2C_GANG_GV_G_READY, GvgOpen(gang));
+                foreach (Role other in new List<Role>(gang.GvgLobby.Keys))
+                {
+                    State.SendTo(other, NetOpcodes_S2CEnum.S2C_GANG_GV_G_OPEN, GvgOpen(gang));
+                }
+            }
+        }
+
+        void GvgClose(GameSession session)
+        {
+            lock (State.GangLock)
+            {
+                Role role; Gang gang; GangMember me;
+                if (!Caller(session, out role, out gang, out me) || gang == null)
+                {
+                    return;
+                }
+                gang.GvgLobby.Remove(role);
+                session.SendEmpty(NetOpcodes_S2CEnum.S2C_GANG_GV_G_CLOSE);
+            }
+        }
+
         //--- J07: the gang boss
 
         /// <summary>
@@ -1045,6 +1121,8 @@ namespace GameServer
         public string BossCaller;
         //--- boss scene -> times called
         public Dictionary<int, int> BossCalls = new Dictionary<int, int>();
+        //--- the roles in the gang battle's lobby, with their status
+        public Dictionary<Role, int> GvgLobby = new Dictionary<Role, int>();
 
         public GangMember Find(long roleId)
         {

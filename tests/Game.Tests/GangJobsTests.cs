@@ -241,6 +241,54 @@ public class GangJobsTests
         Assert.Equal("20", cell.m_ItemExpend.text);
     }
 
+    [Fact]
+    public void AMemberOpensTheGangBattleLobbyJoinsOnceAndLeavesIt()
+    {
+        using (GameRun run = new GameRun())
+        {
+            run.Run(typeof(GangJobsTests), nameof(GvgLobby), run.ServerListUrl, run.Device, run.Server.State);
+            Assert.Empty(run.Server.State.Gangs[0].GvgLobby);
+        }
+    }
+
+    static void GvgLobby(string url, string device, ServerState state)
+    {
+        Player.EnterNewRole(url, device);
+        List<string> tips = Tips();
+        GangSenceController gang = OpenGangScene();
+        Player.Pump(() => gang.GangMgr.GangListInited);
+        Found(gang, "Wolves");
+        int closed = 0;
+        Singleton<Client>.Instance.GangGvGClose += () => closed++;
+
+        // the lobby panel with its three columns of the members and of the ranking
+        GameObject panel = Screen("GangGvGUI");
+        panel.SetActive(false);
+        GangGvGConroller lobby = panel.AddComponent<GangGvGConroller>();
+        lobby.mCloneHost = Screen("Label");
+        lobby.mCloneHost.AddComponent<UILabel>();
+        lobby.mOnlineMember = new UILineFlowLayout[3];
+        lobby.mDamageRankList = new UILineFlowLayout[3];
+        for (int i = 0; i < 3; i++)
+        {
+            lobby.mOnlineMember[i] = Child(panel, "Member" + i).AddComponent<UILineFlowLayout>();
+            lobby.mDamageRankList[i] = Child(panel, "Rank" + i).AddComponent<UILineFlowLayout>();
+        }
+        lobby.mTab = new UIRadioButton[] { Child(panel, "Tab").AddComponent<UIRadioButton>() };
+        panel.SetActive(true);
+        Player.Pump(() => lobby.mOnlineMember[2].GetComponentsInChildren<UILabel>().Length == 1);
+        UILabel status = lobby.mOnlineMember[2].GetComponentsInChildren<UILabel>()[0];
+        Assert.Equal("Waiting", status.text);
+        Assert.Equal(Client.ClientRole.name, lobby.mOnlineMember[0].GetComponentsInChildren<UILabel>()[0].text);
+
+        lobby.SendMessage("AwardOrJoinBtnClick");
+        Player.Pump(() => status.text == "Joined");
+        CClientSendMessage.SendGangGvGReady();
+        Player.Pump(() => tips.Contains(CDataMgr.GetText(GangArea.ErrorGvgReady)));
+        lobby.SendMessage("OnClose");
+        Player.Pump(() => closed == 1);
+    }
+
     /// <summary>
     /// The gang scene's controller with its panels, started: it asks whether the role has a gang.
     /// </summary>
