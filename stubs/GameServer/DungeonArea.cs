@@ -160,6 +160,9 @@ namespace GameServer
             SendPoints(session);
         }
 
+        /// <summary>
+        /// The points first: the sweep's screen shows them with its result.
+        /// </summary>
         void ThroughSweep(GameSession session)
         {
             Role role = session.Role;
@@ -183,8 +186,8 @@ namespace GameServer
                 resp.passedAwards.Add(passed);
             }
             resp.current_scene_no = role.ThroughFloor;
-            session.Send(NetOpcodes_S2CEnum.S2C_SCENE_THROUGH_FAST_PASSING, resp);
             SendPoints(session);
+            session.Send(NetOpcodes_S2CEnum.S2C_SCENE_THROUGH_FAST_PASSING, resp);
         }
 
         void ThroughReset(GameSession session)

@@ -39,10 +39,8 @@ public class DungeonJobsTests
     {
         Player.EnterNewRole(url, device);
         List<string> tips = Tips();
-        List<S2CSceneThroughPassedAward> swept = null;
-        bool reset = false;
-        Singleton<Client>.Instance.FastSceneThroughResult += (floor, awards) => swept = awards;
-        Singleton<Client>.Instance.SceneThroughReset += () => reset = true;
+        string swept = null;
+        Singleton<Client>.Instance.DoQuestionTextTips += (title, content, button, ok) => swept = content;
 
         // the activity list's trial tower entry opens the tower's scene at floor 1
         CClientSendMessage.SendGoIntoSceneThrough();
@@ -59,21 +57,45 @@ public class DungeonJobsTests
         }
         Player.Pump(() => Client.SceneThroughManager.PointsThisWeek == 30);
 
-        // the reset's confirmed send, then the sweep of the floors passed before
-        CClientSendMessage.SendSceneThroughReset();
-        Player.Pump(() => reset);
-        Assert.Equal(1, (int)Client.SceneThroughManager.CurrentSceneThroughIndex);
+        // the tower screen: a confirmed reset, then a confirmed sweep of the floors passed before
+        Placeholder("UI Root").AddComponent<UIRoot>();
+        GameObject screen = Placeholder("Prefab/UI/SceneThrough");
+        screen.SetActive(false);
+        UISceneThroughController tower = screen.AddComponent<UISceneThroughController>();
+        tower.SceneThroughContentList = new List<UISceneThroughContent>();
+        for (int i = 0; i < 3; i++)
+        {
+            tower.SceneThroughContentList.Add(Placeholder("Prefab/UI/SceneThroughContent").AddComponent<UISceneThroughContent>());
+        }
+        screen.SetActive(true);
+        Assert.True(tower.ResetSceneThroughBtn.activeSelf);
+        Confirm(tower.gameObject, "OnResetSceneThrough");
+        Player.Pump(() => (int)Client.SceneThroughManager.CurrentSceneThroughIndex == 1);
         Assert.Equal(1, Client.QueryDayCountByType(DayCountEnum.THROUGH_RESET_TIMES));
-        CClientSendMessage.SendSceneThroughFastPassing();
+        Assert.True(tower.FastThroughButton.activeSelf);
+        Confirm(tower.gameObject, "OnFastThrough");
         Player.Pump(() => swept != null);
-        Assert.Equal(new int[] { 1, 2 }, swept.ConvertAll(a => a.level).ToArray());
+        Assert.Equal("Floor 1: 10 points\n\nFloor 2: 20 points\n\n", swept);
         Assert.Equal(3, (int)Client.SceneThroughManager.CurrentSceneThroughIndex);
-        Player.Pump(() => Client.SceneThroughManager.PointsThisWeek == 60);
+        Assert.Equal("Floor 3", tower.SceneThroughContentList[2].SceneCountLabel.text);
+        Assert.Equal(CDataMgr.GetText(41006) + "60", tower.PointsTextLabel.text);
 
-        CClientSendMessage.SendSceneThroughReset();
+        Confirm(tower.gameObject, "OnResetSceneThrough");
         Player.Pump(() => tips.Contains(CDataMgr.GetText(-105001)));
         CClientSendMessage.SendSceneThroughFastPassing();
         Player.Pump(() => tips.Contains(CDataMgr.GetText(-105002)));
+    }
+
+    /// <summary>
+    /// A screen's button whose message box is confirmed.
+    /// </summary>
+    static void Confirm(GameObject screen, string button)
+    {
+        screen.SendMessage(button);
+        Player.Frames(1);
+        UIMessageBoxController box = Object.FindObjectOfType<UIMessageBoxController>();
+        box.SendMessage("OnClickOK");
+        Player.Frames(1);
     }
 
     [Fact]
