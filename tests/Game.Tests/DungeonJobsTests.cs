@@ -84,6 +84,11 @@ public class DungeonJobsTests
         Player.Pump(() => tips.Contains(CDataMgr.GetText(-105001)));
         CClientSendMessage.SendSceneThroughFastPassing();
         Player.Pump(() => tips.Contains(CDataMgr.GetText(-105002)));
+
+        // the next floor's fight, as the continue button sends it for the floor checked
+        Client.SceneThroughManager.CurrentSelectSceneThroughIndex = 3;
+        CClientSendMessage.SendEnterSceneThroughBattle(3);
+        Player.Pump(() => Client.NextScene == SceneAttibute.BattleLevelName);
     }
 
     /// <summary>
