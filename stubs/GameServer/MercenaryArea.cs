@@ -1,4 +1,4 @@
-// A plain stand-in for the game's servers: the mercenaries recruited in the tavern, by the shipped Mercenary_Tavern table.
+// A plain stand-in for the game's servers: the mercenaries recruited in the tavern and raised in quality, by the shipped mercenary tables.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -16,17 +16,22 @@ namespace GameServer
 
     /// <summary>
     /// A tavern row's mercenary (MercenaryID) joins once, for one of its CostItem from the bag
-    /// (-1: none), in the next mercenary slot.
+    /// (-1: none), in the next mercenary slot. A quality step of a mercenary (its Mercenary_Rorm
+    /// Quality and Profession, at its star) costs the Mercenary_QualityCost row's UseItemNum of
+    /// UseItemID and Num gold and adds ProceedQualityExp; each UpExp of its Mercenary_QualityLv
+    /// row is a star, and QualityStarNum stars make it its Next mercenary at star 0.
     /// </summary>
     public class MercenaryArea : RequestArea
     {
         //--- error codes, shown by the client as the Texts line of that id
         public const int ErrorRecruited = -107101;
         public const int ErrorRecruitCost = -107102;
+        public const int ErrorQualityCost = -107103;
 
         public override void Register(Dictionary<int, Action<GameSession, MemoryStream>> routes)
         {
             routes[NetOpcodes_C2SEnum.C2S_MERCENARY_RECRUIT] = (s, b) => Recruit(s, Serializer.Deserialize<PBInt>(b).int_value);
+            routes[NetOpcodes_C2SEnum.C2S_MERCENARY_UP_QUALITY] = (s, b) => UpQuality(s, Serializer.Deserialize<C2SUpQuality>(b).slot);
         }
 
         public override void FillEnter(Role role, S2CEnterData data)
@@ -80,6 +85,80 @@ namespace GameServer
                 role.Mercenaries.Add(mercenary);
                 session.Send(NetOpcodes_S2CEnum.S2C_DATA_COUNT, TavernCount(role));
                 session.Send(NetOpcodes_S2CEnum.S2C_MERCENARY_RECRUIT, mercenary);
+            }
+        }
+
+        /// <summary>
+        /// The id of the table's row whose fields hold the values, or -1.
+        /// </summary>
+        private static int RowOf(Tables table, string[] fields, params int[] values)
+        {
+            foreach (int id in table.Ids)
+            {
+                int i = 0;
+                while (i < fields.Length && table.Int(id, fields[i]) == values[i])
+                {
+                    i++;
+                }
+                if (i == fields.Length)
+                {
+                    return id;
+                }
+            }
+            return -1;
+        }
+
+        private void UpQuality(GameSession session, int slot)
+        {
+            Role role = session.Role;
+            S2CMercenary mercenary = role == null ? null : role.Mercenaries.Find(m => m.mercenary.slot == slot);
+            if (mercenary == null)
+            {
+                return;
+            }
+            lock (role)
+            {
+                PBMercenary m = mercenary.mercenary;
+                Tables rorm = Tables.Get("Mercenary_Rorm");
+                Tables cost = Tables.Get("Mercenary_QualityCost");
+                Tables level = Tables.Get("Mercenary_QualityLv");
+                int quality = rorm.Int(m.mercenary_id, "Quality");
+                int profession = rorm.Int(m.mercenary_id, "Profession");
+                int costRow = RowOf(cost, new[] { "QualityLv", "StarLv" }, quality, m.star);
+                int levelRow = RowOf(level, new[] { "QualityLv", "Profession", "StarLv" }, quality, profession, m.star);
+                if (costRow < 0 || levelRow < 0)
+                {
+                    return;
+                }
+                if (BagArea.CountItems(role, cost.Int(costRow, "UseItemID")) < cost.Int(costRow, "UseItemNum"))
+                {
+                    Error(session, ErrorQualityCost);
+                    return;
+                }
+                if (!BagArea.PayMoney(session, cost.Int(costRow, "Num")))
+                {
+                    return;
+                }
+                BagArea.TakeItems(session, cost.Int(costRow, "UseItemID"), cost.Int(costRow, "UseItemNum"));
+                int add = cost.Int(costRow, "ProceedQualityExp");
+                m.experience += add;
+                if (m.experience >= level.Int(levelRow, "UpExp"))
+                {
+                    m.experience -= level.Int(levelRow, "UpExp");
+                    m.star++;
+                    if (m.star >= rorm.Int(m.mercenary_id, "QualityStarNum") && rorm.Has(rorm.Int(m.mercenary_id, "Next")))
+                    {
+                        m.mercenary_id = rorm.Int(m.mercenary_id, "Next");
+                        m.star = 0;
+                    }
+                }
+                S2CUpQuality msg = new S2CUpQuality();
+                msg.slot = slot;
+                msg.mercenary_id = m.mercenary_id;
+                msg.experience = m.experience;
+                msg.star = m.star;
+                msg.addExp = add;
+                session.Send(NetOpcodes_S2CEnum.S2C_MERCENARY_UP_QUALITY, msg);
             }
         }
     }

@@ -17,6 +17,8 @@ public class GrowthJobsTests
     public const int LinasContract = 60201;
     public const int Lina = 2001;
     public const int Bran = 2002;
+    public const int BoldLina = 2011;
+    public const int ValourBadge = 60203;
     public const int MoonDew = 60301;
     public const int StarShard = 60302;
     public const int MoonSprite = 1;
@@ -181,6 +183,43 @@ public class GrowthJobsTests
         Player.Pump(() => shown.Contains(CDataMgr.GetText(MercenaryArea.ErrorRecruitCost)));
         Assert.Single(Client.MercenaryMgr.MercenaryList);
         Assert.Equal(1, BagJobsTests.InBag(0).m_nQuantity);
+    }
+
+    [Fact]
+    public void AMercenaryGainsStarsAndTurnsIntoHisNextQualityForBadgesAndGold()
+    {
+        using (GameRun run = BagJobsTests.RunWith(new[] { LinasContract, 1 }, new[] { ValourBadge, 3 }))
+        {
+            run.Server.State.NewRoleMoney = 30;
+            run.Run(typeof(GrowthJobsTests), nameof(RaiseLina), run.ServerListUrl, run.Device);
+        }
+    }
+
+    /// <summary>
+    /// What the quality page's common button sends for the mercenary the page views.
+    /// </summary>
+    static void RaiseLina(string url, string device)
+    {
+        Player.EnterNewRole(url, device);
+        List<string> shown = BagJobsTests.Shown();
+        List<int> stars = new List<int>();
+        Singleton<Client>.Instance.MercenaryUpStar += (slot, star) => stars.Add(star);
+        CClientSendMessage.SendMercenaryRecruit(Lina);
+        Player.Pump(() => Client.MercenaryMgr.MercenaryList.Count == 1);
+        Mercenary lina = Client.MercenaryMgr.MercenaryList[0];
+        Client.MercenaryMgr.ViewMercenarySlotId = lina.SlotID;
+        for (int i = 1; i <= 3; i++)
+        {
+            CClientSendMessage.SendMercenaryUpQuality(0);
+            Player.Pump(() => stars.Count == i);
+        }
+        Assert.Equal(new List<int> { 0, 1, 0 }, stars);
+        Assert.Equal(BoldLina, lina.MercenaryID);
+        Assert.Equal(0, Client.ClientRole.money);
+
+        CClientSendMessage.SendMercenaryUpQuality(0);
+        Player.Pump(() => shown.Contains(CDataMgr.GetText(MercenaryArea.ErrorQualityCost)));
+        Assert.Equal(3, stars.Count);
     }
 
     /// <summary>
