@@ -545,6 +545,41 @@ public class GrowthJobsTests
         Player.Frames(1);
     }
 
+    [Fact]
+    public void ACardIsCombinedFromItsRelicsOnceAndNotAgainWithoutThem()
+    {
+        using (GameRun run = new GameRun())
+        {
+            run.Server.State.NewRolePokerRelics.Add(new[] { 90101, 3 });
+            run.Server.State.NewRolePokerRelics.Add(new[] { 90102, 1 });
+            run.Run(typeof(GrowthJobsTests), nameof(CombineCard), run.ServerListUrl, run.Device);
+        }
+    }
+
+    /// <summary>
+    /// What the card wheel's entry asks and the combine panel's button sends once its relic
+    /// check passes.
+    /// </summary>
+    static void CombineCard(string url, string device)
+    {
+        Player.EnterNewRole(url, device);
+        List<string> shown = BagJobsTests.Shown();
+        int results = 0;
+        Client.PokerMgr.OnPokerCombineResult += () => results++;
+        Client.NetWork.SendNetEmptyMessage(NetOpcodes_C2SEnum.C2S_POKER_ENTER);
+        Player.Pump(() => Client.PokerMgr.IsInit);
+        Assert.Equal(3, Client.PokerMgr.GetRelicNum(90101));
+        CClientSendMessage.SendPokerCombine(90001);
+        Player.Pump(() => results == 1);
+        Assert.Equal(1, Client.PokerMgr.GetPokerNum(90001));
+        Assert.Equal(1, Client.PokerMgr.GetRelicNum(90101));
+        Assert.Equal(0, Client.PokerMgr.GetRelicNum(90102));
+
+        CClientSendMessage.SendPokerCombine(90001);
+        Player.Pump(() => shown.Contains(CDataMgr.GetText(PokerArea.ErrorNoRelics)));
+        Assert.Equal(1, Client.PokerMgr.GetPokerNum(90001));
+    }
+
     /// <summary>
     /// The gem page of the role, as the gem screen shows it once the enter requests have their
     /// answer: four slot cells and the two red ones, the weapon's part selected.
