@@ -111,13 +111,17 @@ namespace GameServer
         private void UpQuality(GameSession session, int slot)
         {
             Role role = session.Role;
-            S2CMercenary mercenary = role == null ? null : role.Mercenaries.Find(m => m.mercenary.slot == slot);
-            if (mercenary == null)
+            if (role == null)
             {
                 return;
             }
             lock (role)
             {
+                S2CMercenary mercenary = role.Mercenaries.Find(e => e.mercenary.slot == slot);
+                if (mercenary == null)
+                {
+                    return;
+                }
                 PBMercenary m = mercenary.mercenary;
                 Tables rorm = Tables.Get("Mercenary_Rorm");
                 Tables cost = Tables.Get("Mercenary_QualityCost");
