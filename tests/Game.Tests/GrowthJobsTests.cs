@@ -580,6 +580,51 @@ public class GrowthJobsTests
         Assert.Equal(1, Client.PokerMgr.GetPokerNum(90001));
     }
 
+    [Fact]
+    public void TheWingPickerShowsAReachedWingInTownAndHidesIt()
+    {
+        using (GameRun run = new GameRun())
+        {
+            run.Server.State.NewRoleWingLevel = 2;
+            run.Run(typeof(GrowthJobsTests), nameof(ShowAndHideWing), run.ServerListUrl, run.Device);
+        }
+    }
+
+    static void ShowAndHideWing(string url, string device)
+    {
+        Player.EnterNewRole(url, device);
+        List<string> shown = BagJobsTests.Shown();
+        WingEnterNotify enter = new GameObject("WingBtn").AddComponent<WingEnterNotify>();
+        enter.bOpen = true;
+        UICamera.SimulateClick(enter.gameObject);
+        Player.Pump(() => Client.WingMgr.CurWing != null && Client.WingMgr.CurWing.Level == 2);
+        St_Wing wing = Client.WingMgr.CurWing;
+        Assert.Equal(2, wing.DisPlayWing);
+
+        GameObject picker = WingPicker();
+        picker.GetComponentsInChildren<WingSelectCell>()[0].SendMessage("OnClick");
+        picker.SendMessage("OnShowBtn");
+        Player.Pump(() => wing.DisPlayWing == 1 && !picker.activeSelf);
+        Assert.True(wing.bShow);
+        WingPicker().SendMessage("OnHideBtn");
+        Player.Pump(() => !wing.bShow);
+
+        Client.NetWork.SendNetMessage(NetOpcodes_C2SEnum.C2S_WING_HIDE, new PBInt() { int_value = 3 });
+        Player.Pump(() => shown.Contains(CDataMgr.GetText(WingArea.ErrorWingNotReached)));
+        Assert.Equal(0, wing.DisPlayWing);
+    }
+
+    /// <summary>
+    /// The wing picker of the wing scene, its rows made from Wi_Wing.
+    /// </summary>
+    static GameObject WingPicker()
+    {
+        GameObject picker = Screen("Prefab/UI/Wing/WingSelectUI");
+        picker.AddComponent<WingSelectUIController>();
+        Player.Frames(1);
+        return picker;
+    }
+
     /// <summary>
     /// The gem page of the role, as the gem screen shows it once the enter requests have their
     /// answer: four slot cells and the two red ones, the weapon's part selected.
