@@ -17,6 +17,8 @@ public class GrowthJobsTests
     public const int LinasContract = 60201;
     public const int Lina = 2001;
     public const int Bran = 2002;
+    public const int BoldLina = 2011;
+    public const int ValourBadge = 60203;
     public const int MoonDew = 60301;
     public const int StarShard = 60302;
     public const int MoonSprite = 1;
@@ -181,6 +183,43 @@ public class GrowthJobsTests
         Player.Pump(() => shown.Contains(CDataMgr.GetText(MercenaryArea.ErrorRecruitCost)));
         Assert.Single(Client.MercenaryMgr.MercenaryList);
         Assert.Equal(1, BagJobsTests.InBag(0).m_nQuantity);
+    }
+
+    [Fact]
+    public void AMercenaryGainsStarsAndTurnsIntoHisNextQualityForBadgesAndGold()
+    {
+        using (GameRun run = BagJobsTests.RunWith(new[] { LinasContract, 1 }, new[] { ValourBadge, 3 }))
+        {
+            run.Server.State.NewRoleMoney = 30;
+            run.Run(typeof(GrowthJobsTests), nameof(RaiseLina), run.ServerListUrl, run.Device);
+        }
+    }
+
+    /// <summary>
+    /// What the quality page's common button sends for the mercenary the page views.
+    /// </summary>
+    static void RaiseLina(string url, string device)
+    {
+        Player.EnterNewRole(url, device);
+        List<string> shown = BagJobsTests.Shown();
+        List<int> stars = new List<int>();
+        Singleton<Client>.Instance.MercenaryUpStar += (slot, star) => stars.Add(star);
+        CClientSendMessage.SendMercenaryRecruit(Lina);
+        Player.Pump(() => Client.MercenaryMgr.MercenaryList.Count == 1);
+        Mercenary lina = Client.MercenaryMgr.MercenaryList[0];
+        Client.MercenaryMgr.ViewMercenarySlotId = lina.SlotID;
+        for (int i = 1; i <= 3; i++)
+        {
+            CClientSendMessage.SendMercenaryUpQuality(0);
+            Player.Pump(() => stars.Count == i);
+        }
+        Assert.Equal(new List<int> { 0, 1, 0 }, stars);
+        Assert.Equal(BoldLina, lina.MercenaryID);
+        Assert.Equal(0, Client.ClientRole.money);
+
+        CClientSendMessage.SendMercenaryUpQuality(0);
+        Player.Pump(() => shown.Contains(CDataMgr.GetText(MercenaryArea.ErrorQualityCost)));
+        Assert.Equal(3, stars.Count);
     }
 
     /// <summary>
@@ -504,6 +543,86 @@ public class GrowthJobsTests
         tips.SendMessage("OnClickOK");
         tips.SendMessage("OnClickCancel");
         Player.Frames(1);
+    }
+
+    [Fact]
+    public void ACardIsCombinedFromItsRelicsOnceAndNotAgainWithoutThem()
+    {
+        using (GameRun run = new GameRun())
+        {
+            run.Server.State.NewRolePokerRelics.Add(new[] { 90101, 3 });
+            run.Server.State.NewRolePokerRelics.Add(new[] { 90102, 1 });
+            run.Run(typeof(GrowthJobsTests), nameof(CombineCard), run.ServerListUrl, run.Device);
+        }
+    }
+
+    /// <summary>
+    /// What the card wheel's entry asks and the combine panel's button sends once its relic
+    /// check passes.
+    /// </summary>
+    static void CombineCard(string url, string device)
+    {
+        Player.EnterNewRole(url, device);
+        List<string> shown = BagJobsTests.Shown();
+        int results = 0;
+        Client.PokerMgr.OnPokerCombineResult += () => results++;
+        Client.NetWork.SendNetEmptyMessage(NetOpcodes_C2SEnum.C2S_POKER_ENTER);
+        Player.Pump(() => Client.PokerMgr.IsInit);
+        Assert.Equal(3, Client.PokerMgr.GetRelicNum(90101));
+        CClientSendMessage.SendPokerCombine(90001);
+        Player.Pump(() => results == 1);
+        Assert.Equal(1, Client.PokerMgr.GetPokerNum(90001));
+        Assert.Equal(1, Client.PokerMgr.GetRelicNum(90101));
+        Assert.Equal(0, Client.PokerMgr.GetRelicNum(90102));
+
+        CClientSendMessage.SendPokerCombine(90001);
+        Player.Pump(() => shown.Contains(CDataMgr.GetText(PokerArea.ErrorNoRelics)));
+        Assert.Equal(1, Client.PokerMgr.GetPokerNum(90001));
+    }
+
+    [Fact]
+    public void TheWingPickerShowsAReachedWingInTownAndHidesIt()
+    {
+        using (GameRun run = new GameRun())
+        {
+            run.Server.State.NewRoleWingLevel = 2;
+            run.Run(typeof(GrowthJobsTests), nameof(ShowAndHideWing), run.ServerListUrl, run.Device);
+        }
+    }
+
+    static void ShowAndHideWing(string url, string device)
+    {
+        Player.EnterNewRole(url, device);
+        List<string> shown = BagJobsTests.Shown();
+        WingEnterNotify enter = new GameObject("WingBtn").AddComponent<WingEnterNotify>();
+        enter.bOpen = true;
+        UICamera.SimulateClick(enter.gameObject);
+        Player.Pump(() => Client.WingMgr.CurWing != null && Client.WingMgr.CurWing.Level == 2);
+        St_Wing wing = Client.WingMgr.CurWing;
+        Assert.Equal(2, wing.DisPlayWing);
+
+        GameObject picker = WingPicker();
+        picker.GetComponentsInChildren<WingSelectCell>()[0].SendMessage("OnClick");
+        picker.SendMessage("OnShowBtn");
+        Player.Pump(() => wing.DisPlayWing == 1 && !picker.activeSelf);
+        Assert.True(wing.bShow);
+        WingPicker().SendMessage("OnHideBtn");
+        Player.Pump(() => !wing.bShow);
+
+        Client.NetWork.SendNetMessage(NetOpcodes_C2SEnum.C2S_WING_HIDE, new PBInt() { int_value = 3 });
+        Player.Pump(() => shown.Contains(CDataMgr.GetText(WingArea.ErrorWingNotReached)));
+        Assert.Equal(0, wing.DisPlayWing);
+    }
+
+    /// <summary>
+    /// The wing picker of the wing scene, its rows made from Wi_Wing.
+    /// </summary>
+    static GameObject WingPicker()
+    {
+        GameObject picker = Screen("Prefab/UI/Wing/WingSelectUI");
+        picker.AddComponent<WingSelectUIController>();
+        Player.Frames(1);
+        return picker;
     }
 
     /// <summary>
