@@ -38,9 +38,16 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_RANK_SET_STATE] = (s, b) => RankState(s, Serializer.Deserialize<C2SRankSetState>(b));
         }
 
+        /// <summary>
+        /// The role's leaderboard state, and the stamina it bought today: none, as the stand-in
+        /// sells no stamina (the shipped Vip table gives VIP 0, the only level it knows, no buys).
+        /// </summary>
         public override void FillEnter(Role role, S2CEnterData data)
         {
             data.rank_state = role.RankState;
+            PBDayCount bought = new PBDayCount();
+            bought.type = (int)DayCountEnum.DC_STAMINA_BUY;
+            data.day_count.day_count.Add(bought);
         }
 
         /// <summary>

@@ -149,4 +149,27 @@ public class CityJobsTests
     {
         return Array.FindAll(rank.ItemParent.GetComponentsInChildren<PveRankItemInfo>(), r => r.gameObject.activeSelf && r.name.StartsWith("PveRankItem"));
     }
+
+    [Fact]
+    public void TheHudShowsTheStaminaAndItsBuyButtonRefusesAtVipZero()
+    {
+        using (GameRun run = new GameRun())
+        {
+            run.Run(typeof(CityJobsTests), nameof(StaminaBody), run.ServerListUrl, run.Device);
+        }
+    }
+
+    static void StaminaBody(string url, string device)
+    {
+        Player.EnterNewRole(url, device);
+        Panel<UIRoot>("UI Root");
+        RoleInfoHall hud = Panel<RoleInfoHall>("RoleInfo_TopLeft");
+        Assert.Equal("100/200", hud.m_LabelStamina.text);
+
+        // the shipped VIP table gives VIP 0 no purchases a day
+        hud.OnBuyStaminaClick();
+        Player.Frames(1);
+        UIMessageBoxController box = UnityEngine.Object.FindObjectOfType<UIMessageBoxController>();
+        Assert.Equal(CDataMgr.GetText(EClientText.E_CT_49), box.m_LabelMessage.text);
+    }
 }
