@@ -233,6 +233,7 @@ public partial class CClientHandleMessage : ILogicHandleMessage
         {
             listID.Add(s2CFashionUpdateNotify.fashionInfo_list[i]);
         }
+        Client.ClientRole.fashion_id = s2CFashionUpdateNotify.fashion_id;
         // Records Time.time, the seconds since startup, as the moment of this update.
         Singleton<Client>.Instance.TimeGetFashionInfo = UnityEngine.Time.time;
         Client.DoFashionUpdateEve(Client.ClientRole.role_id, s2CFashionUpdateNotify.fashion_id);

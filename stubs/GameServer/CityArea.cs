@@ -162,7 +162,7 @@ namespace GameServer
             attr.level = role.Level;
             attr.occupation = role.Occupation;
             attr.cityPosition = role.CityPosition;
-            attr.fashion_id = -1;
+            attr.fashion_id = role.FashionId;
             return attr;
         }
     }
@@ -215,7 +215,7 @@ namespace GameServer
             return roles;
         }
 
-        private void ToCity<T>(Role role, int msgID, T msg)
+        public void ToCity<T>(Role role, int msgID, T msg)
         {
             foreach (Role other in CityRoles(role))
             {

@@ -1,4 +1,4 @@
-// A plain stand-in for the game's servers: the role's own screens (rename, skills).
+// A plain stand-in for the game's servers: the role's own screens (rename, skills, costumes).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -7,10 +7,17 @@ using ProtoBuf;
 
 namespace GameServer
 {
+    public partial class Role
+    {
+        //--- the costumes bought and the one worn in town (-1: none)
+        public List<int> Fashions = new List<int>();
+        public int FashionId = -1;
+    }
+
     /// <summary>
     /// A rename takes one rename card (item function 1003, as the client's ItemOperator opens the
     /// rename screen for it); the role's online friends hear the new name. Skills go up one level
-    /// at a time, for gold.
+    /// at a time, for gold; costumes are bought with diamonds.
     /// </summary>
     public class RoleArea : RequestArea
     {
@@ -18,6 +25,7 @@ namespace GameServer
         public const int ErrorNoRenameCard = -104001;
         public const int ErrorNoSkill = -104002;
         public const int ErrorSkillLevel = -104003;
+        public const int ErrorNoFashion = -104004;
 
         public const int RenameCard = 1003;
 
@@ -25,15 +33,78 @@ namespace GameServer
         {
             routes[NetOpcodes_C2SEnum.C2S_RENAME_ROLE] = (s, b) => Rename(s, Serializer.Deserialize<C2SRenameRole>(b));
             routes[NetOpcodes_C2SEnum.C2S_SKILL_UPDATE] = (s, b) => SkillUpdate(s, Serializer.Deserialize<PBInt>(b).int_value);
+            routes[NetOpcodes_C2SEnum.C2S_FASHION_BUY] = (s, b) => FashionBuy(s, Serializer.Deserialize<PBInt>(b).int_value);
+            routes[NetOpcodes_C2SEnum.C2S_FASHION_UPDATE] = (s, b) => FashionWear(s, Serializer.Deserialize<PBInt>(b).int_value);
+        }
+
+        /// <summary>
+        /// A costume of the role's class (Fashion_Abi Profession) for its Expend in diamonds.
+        /// </summary>
+        void FashionBuy(GameSession session, int fashionId)
+        {
+            Role role = session.Role;
+            Tables fashions = Tables.Get("Fashion_Abi");
+            if (role == null)
+            {
+                return;
+            }
+            if (!fashions.Has(fashionId) || fashions.Int(fashionId, "Profession") != role.Occupation || role.Fashions.Contains(fashionId))
+            {
+                Error(session, ErrorNoFashion);
+                return;
+            }
+            if (BagArea.PayDiamond(session, fashions.Int(fashionId, "Expend")))
+            {
+                role.Fashions.Add(fashionId);
+                SendFashions(session);
+            }
+        }
+
+        /// <summary>
+        /// Wears a costume bought (-1 takes it off); the others in the city see it.
+        /// </summary>
+        void FashionWear(GameSession session, int fashionId)
+        {
+            Role role = session.Role;
+            if (role == null)
+            {
+                return;
+            }
+            if (fashionId != -1 && !role.Fashions.Contains(fashionId))
+            {
+                Error(session, ErrorNoFashion);
+                return;
+            }
+            role.FashionId = fashionId;
+            SendFashions(session);
+            S2CFashionUpdate notify = new S2CFashionUpdate();
+            notify.role_id = role.RoleId;
+            notify.fashion_id = fashionId;
+            State.ToCity(role, NetOpcodes_S2CEnum.S2C_FASHION_UPDATE, notify);
+        }
+
+        static void SendFashions(GameSession session)
+        {
+            S2CFashionUpdateNotify resp = new S2CFashionUpdateNotify();
+            resp.fashion_id = session.Role.FashionId;
+            resp.fashionInfo_list.AddRange(Fashions(session.Role));
+            session.Send(NetOpcodes_S2CEnum.S2C_FASHION_UPDATE_NOTIFY, resp);
+        }
+
+        static List<PBFashionInfo> Fashions(Role role)
+        {
+            return role.Fashions.ConvertAll(id => new PBFashionInfo() { id = id });
         }
 
         /// <summary>
         /// The ladder score the skill tree's classes ask for (SkillTree NeedIntegral): the stand-in
-        /// plays no ladder, so every role has 0.
+        /// plays no ladder, so every role has 0. The role's costumes.
         /// </summary>
         public override void FillEnter(Role role, S2CEnterData data)
         {
             data.ladder_info = new PBLadderInfo();
+            data.role_attr.fashion_id = role.FashionId;
+            data.role_attr.fashionInfo_list.AddRange(Fashions(role));
         }
 
         /// <summary>

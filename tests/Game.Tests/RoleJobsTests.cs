@@ -91,4 +91,32 @@ public class RoleJobsTests
         Assert.Equal(1, (int)slash.skill_level);
         Assert.Equal(70, Client.ClientRole.money);
     }
+
+    [Fact]
+    public void ACostumeBoughtWithDiamondsIsWornAndASecondWantsMoreDiamonds()
+    {
+        using (GameRun run = new GameRun())
+        {
+            run.Server.State.NewRoleDiamond = 80;
+            run.Run(typeof(RoleJobsTests), nameof(FashionBody), run.ServerListUrl, run.Device);
+        }
+    }
+
+    static void FashionBody(string url, string device)
+    {
+        Player.EnterNewRole(url, device);
+        List<string> shown = BagJobsTests.Shown();
+        RoleInfoHall hud = Panel<RoleInfoHall>("RoleInfo_TopLeft");
+
+        // what the costume screen's buttons send (its avatar needs the bundles, which the run has not)
+        CClientSendMessage.SendBuyFashionId(1001);
+        Player.Pump(() => Client.ClientRole.fashionInfo_list.Count == 1);
+        Assert.Equal(30, hud.m_RedDymondWidget.Money);
+        CClientSendMessage.SendUpdateFashionId(1001);
+        Player.Pump(() => Client.ClientRole.fashion_id == 1001);
+
+        CClientSendMessage.SendBuyFashionId(1002);
+        Player.Pump(() => shown.Contains(CDataMgr.GetText(BagArea.ErrorNoDiamond)));
+        Assert.Single(Client.ClientRole.fashionInfo_list);
+    }
 }
