@@ -1,4 +1,4 @@
-// A plain stand-in for the game's servers: the role's own screens (rename, skills, costumes).
+// A plain stand-in for the game's servers: the role's own screens (rename, skills, costumes, titles).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -12,12 +12,15 @@ namespace GameServer
         //--- the costumes bought and the one worn in town (-1: none)
         public List<int> Fashions = new List<int>();
         public int FashionId = -1;
+        //--- the titles earned, and those worn
+        public List<int> Titles = new List<int>();
+        public List<int> WornTitles = new List<int>();
     }
 
     /// <summary>
     /// A rename takes one rename card (item function 1003, as the client's ItemOperator opens the
     /// rename screen for it); the role's online friends hear the new name. Skills go up one level
-    /// at a time, for gold; costumes are bought with diamonds.
+    /// at a time, for gold; costumes are bought with diamonds; titles earned elsewhere are worn.
     /// </summary>
     public class RoleArea : RequestArea
     {
@@ -26,6 +29,7 @@ namespace GameServer
         public const int ErrorNoSkill = -104002;
         public const int ErrorSkillLevel = -104003;
         public const int ErrorNoFashion = -104004;
+        public const int ErrorNoTitle = -104005;
 
         public const int RenameCard = 1003;
 
@@ -35,6 +39,44 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_SKILL_UPDATE] = (s, b) => SkillUpdate(s, Serializer.Deserialize<PBInt>(b).int_value);
             routes[NetOpcodes_C2SEnum.C2S_FASHION_BUY] = (s, b) => FashionBuy(s, Serializer.Deserialize<PBInt>(b).int_value);
             routes[NetOpcodes_C2SEnum.C2S_FASHION_UPDATE] = (s, b) => FashionWear(s, Serializer.Deserialize<PBInt>(b).int_value);
+            routes[NetOpcodes_C2SEnum.C2S_TITLE_DATA] = (s, b) => TitleList(s);
+            routes[NetOpcodes_C2SEnum.C2S_TITLE_EQUIP_ON] = (s, b) => TitleWear(s, Serializer.Deserialize<PBInt>(b).int_value);
+        }
+
+        void TitleList(GameSession session)
+        {
+            if (session.Role == null)
+            {
+                return;
+            }
+            S2CTitleName resp = new S2CTitleName();
+            resp.item.AddRange(session.Role.Titles.ConvertAll(id => new PBTitle() { title_id = id }));
+            session.Send(NetOpcodes_S2CEnum.S2C_TITLE_DATA, resp);
+        }
+
+        /// <summary>
+        /// Wears a title the role has earned.
+        /// </summary>
+        void TitleWear(GameSession session, int titleId)
+        {
+            Role role = session.Role;
+            if (role == null)
+            {
+                return;
+            }
+            if (!role.Titles.Contains(titleId))
+            {
+                Error(session, ErrorNoTitle);
+                return;
+            }
+            if (!role.WornTitles.Contains(titleId))
+            {
+                role.WornTitles.Add(titleId);
+            }
+            PlayerAttr resp = new PlayerAttr();
+            resp.role_id = role.RoleId;
+            resp.equip_title_list.Add(titleId);
+            session.Send(NetOpcodes_S2CEnum.S2C_TITLE_EQUIP_ON, resp);
         }
 
         /// <summary>

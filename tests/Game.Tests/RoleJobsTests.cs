@@ -119,4 +119,31 @@ public class RoleJobsTests
         Player.Pump(() => shown.Contains(CDataMgr.GetText(BagArea.ErrorNoDiamond)));
         Assert.Single(Client.ClientRole.fashionInfo_list);
     }
+
+    [Fact]
+    public void TheTitleScreenListsAnEarnedTitleWhichIsWornButNotOneUnearned()
+    {
+        using (GameRun run = new GameRun())
+        {
+            Action<long> earnTitle = roleId => run.Server.State.FindRoleById(roleId).Titles.Add(1);
+            run.Run(typeof(RoleJobsTests), nameof(TitleBody), run.ServerListUrl, run.Device, earnTitle);
+        }
+    }
+
+    static void TitleBody(string url, string device, Action<long> earnTitle)
+    {
+        Player.EnterNewRole(url, device);
+        List<string> shown = BagJobsTests.Shown();
+        earnTitle(Client.ClientRole.role_id);
+        Panel<TitleMainUIController>("TitleUI");
+        Player.Pump(() => Singleton<Client>.Instance.TitleList.Count == 1);
+        Assert.Equal("Newcomer", Singleton<Client>.Instance.TitleList[0].TitleSheetLine.GetTitleName());
+
+        // what the title page's confirm button sends for the title it shows
+        CClientSendMessage.SendTitleEquipOn(2);
+        Player.Pump(() => shown.Contains(CDataMgr.GetText(RoleArea.ErrorNoTitle)));
+        CClientSendMessage.SendTitleEquipOn(1);
+        Player.Pump(() => Singleton<Client>.Instance.TitleShowId.Contains(1));
+        Assert.Single(Singleton<Client>.Instance.TitleShowId);
+    }
 }
