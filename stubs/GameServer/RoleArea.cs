@@ -12,9 +12,8 @@ namespace GameServer
         //--- the costumes bought and the one worn in town (-1: none)
         public List<int> Fashions = new List<int>();
         public int FashionId = -1;
-        //--- the titles earned, and those worn
+        //--- the titles earned
         public List<int> Titles = new List<int>();
-        public List<int> WornTitles = new List<int>();
     }
 
     /// <summary>
@@ -68,10 +67,6 @@ namespace GameServer
             {
                 Error(session, ErrorNoTitle);
                 return;
-            }
-            if (!role.WornTitles.Contains(titleId))
-            {
-                role.WornTitles.Add(titleId);
             }
             PlayerAttr resp = new PlayerAttr();
             resp.role_id = role.RoleId;
