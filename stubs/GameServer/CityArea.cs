@@ -38,9 +38,16 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_RANK_SET_STATE] = (s, b) => RankState(s, Serializer.Deserialize<C2SRankSetState>(b));
         }
 
+        /// <summary>
+        /// The role's leaderboard state, and the stamina it bought today: none, as the stand-in
+        /// sells no stamina (the shipped Vip table gives VIP 0, the only level it knows, no buys).
+        /// </summary>
         public override void FillEnter(Role role, S2CEnterData data)
         {
             data.rank_state = role.RankState;
+            PBDayCount bought = new PBDayCount();
+            bought.type = (int)DayCountEnum.DC_STAMINA_BUY;
+            data.day_count.day_count.Add(bought);
         }
 
         /// <summary>
@@ -155,7 +162,7 @@ namespace GameServer
             attr.level = role.Level;
             attr.occupation = role.Occupation;
             attr.cityPosition = role.CityPosition;
-            attr.fashion_id = -1;
+            attr.fashion_id = role.FashionId;
             return attr;
         }
     }
@@ -208,7 +215,7 @@ namespace GameServer
             return roles;
         }
 
-        private void ToCity<T>(Role role, int msgID, T msg)
+        public void ToCity<T>(Role role, int msgID, T msg)
         {
             foreach (Role other in CityRoles(role))
             {
