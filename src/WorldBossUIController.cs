@@ -155,12 +155,12 @@ public class WorldBossUIController : MonoBehaviour {
     {
         
         MessageBox msg = new MessageBox();
-        string str = string.Format(CDataMgr.GetText(30132), m_Line.GetData(BuildBossTable.Cost), ActivityBossManager.GetCostName(m_Line.GetData<int>(BuildBossTable.CostType)), m_Line.GetData(BuildBossTable.Name));
+        string str = string.Format(CDataMgr.GetText(30132), m_Line.GetData(WorldBossField.Cost), ActivityBossManager.GetCostName(m_Line.GetData<int>(WorldBossField.CostType)), m_Line.GetData(WorldBossField.Name));
         // Confirm first, then the pay check. The flag is set and the request sent only after both
         // pass.
         msg.Show(str, transform.parent.gameObject, delegate()
         {         
-            ClientOperator.CheckToShowPayUI(m_Line.GetData<int>(BuildBossTable.Cost), delegate()
+            ClientOperator.CheckToShowPayUI(m_Line.GetData<int>(WorldBossField.Cost), delegate()
             {
                 Singleton<Client>.Instance.ActivityBossMgr.isMeCallWorldBoss = true;
                 CClientSendMessage.SendCallWorldBoss(m_Line.GetData<int>(WorldBossField.SceneId));

@@ -39,6 +39,10 @@ namespace GameServer
         //--- the client's own code for a second prayer in a day
         public const int ErrorPrayed = -25907;
 
+        //--- the world boss: one summoned at a time, server-wide
+        public const int ErrorBossRunning = -109041;
+        public const int CostGold = 1;
+
         private Random m_Random = new Random();
 
         public override void Register(Dictionary<int, Action<GameSession, MemoryStream>> routes)
@@ -50,6 +54,8 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_ROULETTE_SHOW] = (s, b) => RouletteShow(s);
             routes[NetOpcodes_C2SEnum.C2S_ROULETTE_BUY] = (s, b) => RouletteBuy(s);
             routes[NetOpcodes_C2SEnum.C2S_TL_SHOW] = (s, b) => TarotShow(s);
+            routes[NetOpcodes_C2SEnum.C2S_WORLD_BOSS_OPEN] = (s, b) => s.Send(NetOpcodes_S2CEnum.S2C_WORLD_BOSS_OPEN, BossStatus());
+            routes[NetOpcodes_C2SEnum.C2S_WORLD_BOSS_CALL] = (s, b) => CallWorldBoss(s, Serializer.Deserialize<PBInt>(b).int_value);
             routes[NetOpcodes_C2SEnum.C2S_LAKESS_GET_PRICE] = (s, b) => GoddessPrice(s);
             routes[NetOpcodes_C2SEnum.C2S_LAKESS_PRAY] = (s, b) => GoddessPray(s, Serializer.Deserialize<PBInt>(b).int_value);
             routes[NetOpcodes_C2SEnum.C2S_TL_OPEN] = (s, b) => TarotOpen(s, Serializer.Deserialize<PBInt>(b).int_value);
@@ -292,6 +298,44 @@ namespace GameServer
             }
         }
 
+        private S2CBossStatus BossStatus()
+        {
+            S2CBossStatus status = new S2CBossStatus();
+            lock (State)
+            {
+                status.open = State.WorldBoss > 0 ? 1 : 0;
+                status.ndb_id = State.WorldBoss;
+                status.call_role_name = State.WorldBossCaller ?? string.Empty;
+            }
+            return status;
+        }
+
+        /// <summary>
+        /// The boss of the worldboss row of that scene, for its Cost (CostType 1 gold, else
+        /// diamonds), while no other boss is up.
+        /// </summary>
+        private void CallWorldBoss(GameSession session, int sceneId)
+        {
+            Tables table = Tables.Get("worldboss");
+            int boss = table.Find("SceneId", sceneId);
+            lock (State)
+            {
+                if (boss < 0 || State.WorldBoss > 0)
+                {
+                    Error(session, ErrorBossRunning);
+                    return;
+                }
+                int cost = table.Int(boss, "Cost");
+                if (table.Int(boss, "CostType") == CostGold ? !BagArea.PayMoney(session, cost) : !BagArea.PayDiamond(session, cost))
+                {
+                    return;
+                }
+                State.WorldBoss = boss;
+                State.WorldBossCaller = session.Role.Name;
+            }
+            session.Send(NetOpcodes_S2CEnum.S2C_WORLD_BOSS_CALL, BossStatus());
+        }
+
         public static void DayCount(GameSession session, DayCountEnum type, int count)
         {
             PBDayCount dc = new PBDayCount();
@@ -323,6 +367,13 @@ namespace GameServer
             }
             session.Send(NetOpcodes_S2CEnum.S2C_ACTIVITY_LEFT_SECOND, left);
         }
+    }
+
+    public partial class ServerState
+    {
+        //--- the world boss up (its worldboss id, 0: none) and who summoned it
+        public int WorldBoss;
+        public string WorldBossCaller;
     }
 
     public partial class Role

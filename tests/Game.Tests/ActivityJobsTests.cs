@@ -254,6 +254,49 @@ public class ActivityJobsTests
         Player.Pump(() => tips.Contains(CDataMgr.GetText(ActivityArea.ErrorPrayed)));
     }
 
+    [Fact]
+    public void AWorldBossIsSummonedForItsDiamondsAndASecondSummonIsRefusedWhileItIsUp()
+    {
+        using (GameRun run = new GameRun())
+        {
+            run.Server.State.NewRoleDiamond = 50;
+            run.Run(typeof(ActivityJobsTests), nameof(WorldBoss), run.ServerListUrl, run.Device);
+        }
+    }
+
+    static void WorldBoss(string url, string device)
+    {
+        Player.EnterNewRole(url, device);
+        List<string> tips = Tips();
+        ((GameObject)Object.Instantiate(Resources.Load("UI Root"))).AddComponent<UIRoot>();
+        GameObject screen = Screen("HeroBoss/WorldBossUI", new GameObject("Panel"));
+        screen.AddComponent<WorldBossUIController>();
+        BossUIController boss = screen.AddComponent<BossUIController>();
+        boss.m_DataItem = new[] { Find(screen, "boss0").AddComponent<BossDataItem>() };
+        boss.m_DataItem[0].m_Target = screen;
+        boss.m_FightAward = new ItemCell[0];
+        Player.Pump(() => boss.m_DataItem[0].m_lblSceneName.text == "Frost Giant(0/3)");
+        Assert.True(boss.m_BtnSummon.enable);
+        Assert.False(boss.m_BtnFight.enable);
+
+        boss.SendMessage("SummonBoss");
+        Player.Frames(1);
+        UIMessageBoxController box = Object.FindObjectOfType<UIMessageBoxController>();
+        Assert.Equal("Summon Frost Giant for 50 more diamonds?", box.m_LabelMessage.text);
+        // the run's enter tells the client no balance, so the box's OK finds too few diamonds
+        box.SendMessage("OnClickOK");
+        Player.Frames(2);
+        Assert.Equal(CDataMgr.GetText(40201), Object.FindObjectOfType<UIMessageBoxController>().m_LabelMessage.text);
+
+        CClientSendMessage.SendCallWorldBoss(201);
+        Player.Pump(() => boss.m_BtnFight.enable);
+        Assert.False(boss.m_BtnSummon.enable);
+        Assert.Equal(0, Client.RedDiamond);
+        Assert.Contains(Object.FindObjectsOfType<UIMessageBoxController>(), b => b.m_LabelMessage.text == Client.ClientRole.name + " called the world boss Frost Giant!");
+        CClientSendMessage.SendCallWorldBoss(201);
+        Player.Pump(() => tips.Contains(CDataMgr.GetText(ActivityArea.ErrorBossRunning)));
+    }
+
     /// <summary>
     /// A tap on the goddess and OK on the box that asks for the price.
     /// </summary>
