@@ -43,6 +43,9 @@ namespace GameServer
         public const int ErrorBossRunning = -109041;
         public const int CostGold = 1;
 
+        //--- the timed diamond lottery: claiming before signing up or before the wait is over
+        public const int ErrorLotteryNotReady = -109051;
+
         private Random m_Random = new Random();
 
         public override void Register(Dictionary<int, Action<GameSession, MemoryStream>> routes)
@@ -56,6 +59,9 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_TL_SHOW] = (s, b) => TarotShow(s);
             routes[NetOpcodes_C2SEnum.C2S_WORLD_BOSS_OPEN] = (s, b) => s.Send(NetOpcodes_S2CEnum.S2C_WORLD_BOSS_OPEN, BossStatus());
             routes[NetOpcodes_C2SEnum.C2S_WORLD_BOSS_CALL] = (s, b) => CallWorldBoss(s, Serializer.Deserialize<PBInt>(b).int_value);
+            routes[NetOpcodes_C2SEnum.C2S_TIME_DIAMOND_SHOW] = (s, b) => s.Send(NetOpcodes_S2CEnum.S2C_DIAMOND_LOTTERY_ENTER, Lottery(s.Role));
+            routes[NetOpcodes_C2SEnum.C2S_TIME_DIAMOND_SIGN_UP] = (s, b) => LotterySignUp(s);
+            routes[NetOpcodes_C2SEnum.C2S_TIME_DIAMOND_GAIN] = (s, b) => LotteryGain(s);
             routes[NetOpcodes_C2SEnum.C2S_LAKESS_GET_PRICE] = (s, b) => GoddessPrice(s);
             routes[NetOpcodes_C2SEnum.C2S_LAKESS_PRAY] = (s, b) => GoddessPray(s, Serializer.Deserialize<PBInt>(b).int_value);
             routes[NetOpcodes_C2SEnum.C2S_TL_OPEN] = (s, b) => TarotOpen(s, Serializer.Deserialize<PBInt>(b).int_value);
@@ -336,6 +342,51 @@ namespace GameServer
             session.Send(NetOpcodes_S2CEnum.S2C_WORLD_BOSS_CALL, BossStatus());
         }
 
+        private static S2CTimeDiamond Lottery(Role role)
+        {
+            S2CTimeDiamond lottery = new S2CTimeDiamond();
+            lottery.sign_up = role.LotteryDrawAt > 0 ? 1 : 0;
+            lottery.left_second = Math.Max(0, (int)(role.LotteryDrawAt - DateTimeOffset.UtcNow.ToUnixTimeSeconds()));
+            return lottery;
+        }
+
+        /// <summary>
+        /// Signing up starts the server's wait (ServerState.LotteryWait seconds); then a prize of
+        /// the TimeDiamond table, drawn at random, is claimed once.
+        /// </summary>
+        private void LotterySignUp(GameSession session)
+        {
+            Role role = session.Role;
+            lock (role)
+            {
+                if (role.LotteryDrawAt == 0)
+                {
+                    role.LotteryDrawAt = DateTimeOffset.UtcNow.ToUnixTimeSeconds() + State.LotteryWait;
+                }
+                session.Send(NetOpcodes_S2CEnum.S2C_DIAMOND_LOTTERY_SIGN_UP, new PBInt() { int_value = Lottery(role).left_second });
+            }
+        }
+
+        private void LotteryGain(GameSession session)
+        {
+            Role role = session.Role;
+            lock (role)
+            {
+                S2CTimeDiamond lottery = Lottery(role);
+                if (lottery.sign_up == 0 || lottery.left_second > 0)
+                {
+                    Error(session, ErrorLotteryNotReady);
+                    return;
+                }
+                Tables table = Tables.Get("TimeDiamond");
+                int prize = table.Int(table.Ids[m_Random.Next(table.Ids.Count)], "Num");
+                role.LotteryDrawAt = 0;
+                role.Diamond += prize;
+                BagArea.SendBalance(session);
+                session.Send(NetOpcodes_S2CEnum.S2C_DIAMOND_LOTTERY_GAIN, new PBInt() { int_value = prize });
+            }
+        }
+
         public static void DayCount(GameSession session, DayCountEnum type, int count)
         {
             PBDayCount dc = new PBDayCount();
@@ -374,6 +425,8 @@ namespace GameServer
         //--- the world boss up (its worldboss id, 0: none) and who summoned it
         public int WorldBoss;
         public string WorldBossCaller;
+        //--- the timed diamond lottery's wait between signing up and the draw, in seconds
+        public int LotteryWait = 600;
     }
 
     public partial class Role
@@ -388,6 +441,8 @@ namespace GameServer
         public List<int> TarotOpen = new List<int>();
         //--- the goddess prayed to today (0: none)
         public int GoddessPrayed;
+        //--- when the lottery signed up for may be drawn (unix seconds, 0: not signed up)
+        public long LotteryDrawAt;
         public int ConvoyStar = 1;
         //--- when the caravan on the road arrives (unix seconds)
         public long ConvoyEnd;

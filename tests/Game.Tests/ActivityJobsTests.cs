@@ -297,6 +297,43 @@ public class ActivityJobsTests
         Player.Pump(() => tips.Contains(CDataMgr.GetText(ActivityArea.ErrorBossRunning)));
     }
 
+    [Fact]
+    public void TheDiamondLotteryIsDrawnOnceItsWaitAfterSigningUpIsOver()
+    {
+        using (GameRun run = new GameRun())
+        {
+            run.Server.State.LotteryWait = 2;
+            run.Run(typeof(ActivityJobsTests), nameof(DiamondLottery), run.ServerListUrl, run.Device);
+        }
+    }
+
+    static void DiamondLottery(string url, string device)
+    {
+        Player.EnterNewRole(url, device);
+        List<string> tips = Tips();
+        GameObject screen = Screen("HeroActivity/DiamondLotteryUI", new GameObject("UI Root"));
+        screen.SetActive(false);
+        DiamondLotteryController lottery = screen.AddComponent<DiamondLotteryController>();
+        lottery.HintBackground = new[] { Find(screen, "hint0").AddComponent<UITexture>(), Find(screen, "hint1").AddComponent<UITexture>() };
+        Find(screen, "PressBar").AddComponent<DiamondLotteryPressEffectController>();
+        UILabel countDown = Find(lottery.CountDownParent, "Time").AddComponent<UILabel>();
+        Find(lottery.AwardCell, "Name").AddComponent<UILabel>();
+        Find(lottery.AwardCell, "Num").AddComponent<UILabel>();
+        screen.SetActive(true);
+        Player.Pump(() => lottery.ApplyBtn.activeSelf && !lottery.CountDownParent.activeSelf);
+
+        System.DateTime signedUp = System.DateTime.Now;
+        lottery.SendMessage("OnApplyBtn");
+        Player.Pump(() => countDown.text == "00:00:02");
+        lottery.SendMessage("OnGetRewardBtn");
+        Player.Pump(() => tips.Contains(CDataMgr.GetText(ActivityArea.ErrorLotteryNotReady)));
+        Player.Pump(() => System.DateTime.Now > signedUp.AddSeconds(2.5) && countDown.text == "Hold to draw!");
+        lottery.SendMessage("OnGetRewardBtn");
+        Player.Pump(() => lottery.AwardInfoLbl.text != string.Empty);
+        Assert.Contains(new[] { 10, 50, 200 }, n => n == Client.RedDiamond);
+        Assert.Equal(new[] { "A handful of diamonds", "A pouch of diamonds", "A chest of diamonds" }[System.Array.IndexOf(new[] { 10, 50, 200 }, Client.RedDiamond)], lottery.AwardInfoLbl.text);
+    }
+
     /// <summary>
     /// A tap on the goddess and OK on the box that asks for the price.
     /// </summary>
