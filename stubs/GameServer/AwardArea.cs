@@ -1,4 +1,4 @@
-// A plain stand-in for the game's servers: the award centre (login-day boxes), by the shipped award tables.
+// A plain stand-in for the game's servers: the award centre (login-day boxes, battle awards) and the holiday gifts, by the shipped award tables.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -9,13 +9,15 @@ namespace GameServer
 {
     /// <summary>
     /// A role has logged in on each day since it was made; the login-day box of a day (OpenServer
-    /// table) is claimable once that many days have passed, once.
+    /// table) is claimable once that many days have passed, once; a battle's award (BattleReward)
+    /// once its last scene is passed; a holiday gift (Holiday) for one of each of its word items.
     /// </summary>
     public class AwardArea : RequestArea
     {
         //--- error codes, shown by the client as the Texts line of that id
         public const int ErrorClaimed = -109001;
         public const int ErrorNotReached = -109002;
+        public const int ErrorNoWords = -109003;
 
         //--- the client's AwardType
         public const int AwardExp = 1;
@@ -28,6 +30,8 @@ namespace GameServer
         {
             routes[NetOpcodes_C2SEnum.C2S_AWARD_LOGIN_DAYS_STATUS] = (s, b) => LoginDaysStatus(s);
             routes[NetOpcodes_C2SEnum.C2S_AWARD_LOGIN_DAYS_GAIN] = (s, b) => LoginDaysGain(s, Serializer.Deserialize<PBInt>(b).int_value);
+            routes[NetOpcodes_C2SEnum.C2S_HOLIDAY_AWARD_SHOW] = (s, b) => HolidayShow(s);
+            routes[NetOpcodes_C2SEnum.C2S_HOLIDAY_AWARD_GET] = (s, b) => HolidayGet(s, Serializer.Deserialize<PBInt>(b).int_value);
             routes[NetOpcodes_C2SEnum.C2S_AWARD_BATTLE_STATUS] = (s, b) => BattleStatus(s);
             routes[NetOpcodes_C2SEnum.C2S_AWARD_BATTLE_GAIN] = (s, b) => BattleGain(s, Serializer.Deserialize<PBInt>(b).int_value);
         }
@@ -101,6 +105,78 @@ namespace GameServer
                 role.BattleAwardsClaimed.Add(battle);
                 GiveAwards(session, Tables.Get("BattleReward"), battle, "Type", "Param");
                 session.Send(NetOpcodes_S2CEnum.S2C_AWARD_BATTLE_GAIN, new PBInt() { int_value = battle });
+            }
+        }
+
+        /// <summary>
+        /// The word items of the holiday (each Holiday row's Words) the role holds, as counts.
+        /// </summary>
+        private static List<PBAward> Words(Role role)
+        {
+            Tables table = Tables.Get("Holiday");
+            List<PBAward> words = new List<PBAward>();
+            foreach (int id in table.Ids)
+            {
+                foreach (string word in table.Str(id, "Words").Split(';'))
+                {
+                    if (!words.Exists(w => w.param1 == int.Parse(word)))
+                    {
+                        words.Add(new PBAward() { type = AwardItem, param1 = int.Parse(word), param2 = BagArea.CountItems(role, int.Parse(word)) });
+                    }
+                }
+            }
+            return words;
+        }
+
+        private void HolidayShow(GameSession session)
+        {
+            Tables table = Tables.Get("Holiday");
+            S2CHolidayAwardList list = new S2CHolidayAwardList();
+            foreach (int id in table.Ids)
+            {
+                list.title = table.Str(id, "Title");
+                list.content = table.Str(id, "Content");
+                S2CHolidayAward group = new S2CHolidayAward();
+                group.index = id;
+                group.desc = new PBString() { str_value = table.Str(id, "Desc") };
+                foreach (string word in table.Str(id, "Words").Split(';'))
+                {
+                    group.item_ids.Add(int.Parse(word));
+                }
+                list.group_awards.Add(group);
+            }
+            lock (session.Role)
+            {
+                list.awards.AddRange(Words(session.Role));
+            }
+            session.Send(NetOpcodes_S2CEnum.S2C_HOLIDAY_AWARD_SHOW, list);
+        }
+
+        /// <summary>
+        /// One of each word item of the row is exchanged for the row's award.
+        /// </summary>
+        private void HolidayGet(GameSession session, int id)
+        {
+            Role role = session.Role;
+            Tables table = Tables.Get("Holiday");
+            lock (role)
+            {
+                string[] words = table.Str(id, "Words").Split(';');
+                if (!table.Has(id) || Array.Exists(words, w => BagArea.CountItems(role, int.Parse(w)) < 1))
+                {
+                    Error(session, ErrorNoWords);
+                    return;
+                }
+                foreach (string word in words)
+                {
+                    BagArea.TakeItems(session, int.Parse(word), 1);
+                }
+                GiveAwards(session, table, id, "Type", "Param");
+                S2CHolidayAwardGet got = new S2CHolidayAwardGet();
+                got.words.AddRange(Words(role));
+                string[] award = table.Str(id, "Param1").Split(',');
+                got.awards.Add(new PBAward() { type = table.Int(id, "Type1"), param1 = int.Parse(award[0]), param2 = int.Parse(award[1]) });
+                session.Send(NetOpcodes_S2CEnum.S2C_HOLIDAY_AWARD_GET, got);
             }
         }
 

@@ -346,6 +346,36 @@ public class ActivityJobsTests
         box.SendMessage("OnClickOK");
     }
 
+    [Fact]
+    public void FestivalWordsAreTradedForTheirGiftAndAGiftWhoseWordsAreMissingIsRefused()
+    {
+        using (GameRun run = BagJobsTests.RunWith(new[] { BagJobsTests.Potion, 1 }, new[] { BagJobsTests.OldKey, 1 }))
+        {
+            run.Run(typeof(ActivityJobsTests), nameof(Festival), run.ServerListUrl, run.Device);
+        }
+    }
+
+    static void Festival(string url, string device)
+    {
+        Player.EnterNewRole(url, device);
+        List<string> tips = Tips();
+        GameObject row = Prefab("FestivalItemCell");
+        row.AddComponent<FestivalItem>().items = new[] { Find(row, "word0"), Find(row, "word1") };
+        FestivalUICtr festival = Screen("HeroAward/FestivalUI", new GameObject("UI Root")).AddComponent<FestivalUICtr>();
+        Player.Pump(() => festival.m_dragList.GetComponentsInChildren<FestivalItem>().Length == 2);
+        FestivalItem[] gifts = festival.m_dragList.GetComponentsInChildren<FestivalItem>();
+        Assert.Equal("Spring Festival", festival.m_title.text);
+        Assert.Equal("A potion and a key for a sword", gifts[0].m_desLable.text);
+
+        gifts[0].SendMessage("OnAwardClick");
+        Player.Pump(() => tips.Exists(t => t.StartsWith("Festival reward: ")));
+        Assert.Contains("Iron Sword[-]*1 ", tips.Find(t => t.StartsWith("Festival reward: ")));
+        Assert.Equal(BagJobsTests.IronSword, Client.Inventory.GetMainBag().LookItem(0).GetID());
+        Assert.Null(Client.Inventory.GetMainBag().LookItem(1));
+        gifts[0].SendMessage("OnAwardClick");
+        Player.Pump(() => tips.Contains(CDataMgr.GetText(AwardArea.ErrorNoWords)));
+    }
+
     /// <summary>
     /// The award centre showing this page: its tabs' tables stay unread, as the page's controller
     /// reads only the page shown.
