@@ -46,6 +46,10 @@ namespace GameServer
         //--- the timed diamond lottery: claiming before signing up or before the wait is over
         public const int ErrorLotteryNotReady = -109051;
 
+        //--- the field boss: a line holds so many players; past half full it shows busy
+        public const int FieldBossRoomSize = 20;
+        public const int ErrorLineFull = -109061;
+
         private Random m_Random = new Random();
 
         public override void Register(Dictionary<int, Action<GameSession, MemoryStream>> routes)
@@ -62,6 +66,8 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_TIME_DIAMOND_SHOW] = (s, b) => s.Send(NetOpcodes_S2CEnum.S2C_DIAMOND_LOTTERY_ENTER, Lottery(s.Role));
             routes[NetOpcodes_C2SEnum.C2S_TIME_DIAMOND_SIGN_UP] = (s, b) => LotterySignUp(s);
             routes[NetOpcodes_C2SEnum.C2S_TIME_DIAMOND_GAIN] = (s, b) => LotteryGain(s);
+            routes[NetOpcodes_C2SEnum.C2S_FIELD_BOSS_ROOM_LIST] = (s, b) => FieldBossRooms(s);
+            routes[NetOpcodes_C2SEnum.C2S_FIELD_BOSS_ENTER] = (s, b) => FieldBossEnter(s, Serializer.Deserialize<PBInt>(b).int_value);
             routes[NetOpcodes_C2SEnum.C2S_LAKESS_GET_PRICE] = (s, b) => GoddessPrice(s);
             routes[NetOpcodes_C2SEnum.C2S_LAKESS_PRAY] = (s, b) => GoddessPray(s, Serializer.Deserialize<PBInt>(b).int_value);
             routes[NetOpcodes_C2SEnum.C2S_TL_OPEN] = (s, b) => TarotOpen(s, Serializer.Deserialize<PBInt>(b).int_value);
@@ -387,6 +393,63 @@ namespace GameServer
             }
         }
 
+        /// <summary>
+        /// A line of each FieldBossConfig row: 1 free, 2 past half full, 3 full.
+        /// </summary>
+        private void FieldBossRooms(GameSession session)
+        {
+            S2CFieldBossRoomList list = new S2CFieldBossRoomList();
+            lock (State)
+            {
+                foreach (int line in Tables.Get("FieldBossConfig").Ids)
+                {
+                    int players = RoomOf(line).Count;
+                    list.state_list.Add(new PBFieldBossRoomState() { id = line, state = players >= FieldBossRoomSize ? 3 : players * 2 >= FieldBossRoomSize ? 2 : 1 });
+                }
+            }
+            session.Send(NetOpcodes_S2CEnum.S2C_FIELD_BOSS_ROOM_LIST, list);
+        }
+
+        private List<Role> RoomOf(int line)
+        {
+            List<Role> room;
+            if (!State.FieldBossRooms.TryGetValue(line, out room))
+            {
+                State.FieldBossRooms[line] = room = new List<Role>();
+            }
+            return room;
+        }
+
+        /// <summary>
+        /// The role joins the line's room (leaving any other) and is told its boss and players.
+        /// </summary>
+        private void FieldBossEnter(GameSession session, int line)
+        {
+            Tables table = Tables.Get("FieldBossConfig");
+            S2CFieldBossEnter enter = new S2CFieldBossEnter();
+            lock (State)
+            {
+                List<Role> room = RoomOf(line);
+                if (!table.Has(line) || (room.Count >= FieldBossRoomSize && !room.Contains(session.Role)))
+                {
+                    Error(session, ErrorLineFull);
+                    return;
+                }
+                foreach (List<Role> other in State.FieldBossRooms.Values)
+                {
+                    other.Remove(session.Role);
+                }
+                room.Add(session.Role);
+                enter.boss_id = table.Int(line, "BossId");
+                enter.group_room = new S2CGroupGameRoom() { room_id = line, scene_id = table.Int(line, "SceneId") };
+                foreach (Role role in room)
+                {
+                    enter.group_room.players.Add(new PlayerAttr() { role_id = role.RoleId });
+                }
+            }
+            session.Send(NetOpcodes_S2CEnum.S2C_FIELD_BOSS_ENTER, enter);
+        }
+
         public static void DayCount(GameSession session, DayCountEnum type, int count)
         {
             PBDayCount dc = new PBDayCount();
@@ -427,6 +490,8 @@ namespace GameServer
         public string WorldBossCaller;
         //--- the timed diamond lottery's wait between signing up and the draw, in seconds
         public int LotteryWait = 600;
+        //--- the roles in each field boss line
+        public Dictionary<int, List<Role>> FieldBossRooms = new Dictionary<int, List<Role>>();
     }
 
     public partial class Role

@@ -376,6 +376,43 @@ public class ActivityJobsTests
         Player.Pump(() => tips.Contains(CDataMgr.GetText(AwardArea.ErrorNoWords)));
     }
 
+    [Fact]
+    public void AFieldBossLineIsChosenAndEnteredButAFullLineIsRefused()
+    {
+        using (GameRun run = new GameRun())
+        {
+            List<Role> full = new List<Role>();
+            for (int i = 0; i < ActivityArea.FieldBossRoomSize; i++)
+            {
+                full.Add(run.Server.State.CreateOtherRole("Hunter" + i, 10));
+            }
+            run.Server.State.FieldBossRooms[1] = full;
+            run.Run(typeof(ActivityJobsTests), nameof(FieldBossLines), run.ServerListUrl, run.Device);
+        }
+    }
+
+    static void FieldBossLines(string url, string device)
+    {
+        Player.EnterNewRole(url, device);
+        List<string> tips = Tips();
+        UIChangeLine picker = Screen("HeroFieldBoss/ChangeLineUI", new GameObject("UI Root")).AddComponent<UIChangeLine>();
+        Player.Pump(() => picker.ItemListContainer.GetComponentsInChildren<ChangeLineItem>().Length == 2);
+        ChangeLineItem[] lines = picker.ItemListContainer.GetComponentsInChildren<ChangeLineItem>();
+        Assert.Equal("Line 1", lines[0].LineName.text);
+        Assert.Equal("redline", lines[0].StateImage.spriteName);
+        picker.SendMessage("OnOkBtn");
+        Player.Pump(() => tips.Contains(CDataMgr.GetText(47120)));
+
+        lines[0].SendMessage("OnClick");
+        picker.SendMessage("OnOkBtn");
+        Player.Pump(() => tips.Contains(CDataMgr.GetText(ActivityArea.ErrorLineFull)));
+        lines[1].SendMessage("OnClick");
+        picker.SendMessage("OnOkBtn");
+        Player.Pump(() => Client.FieldBossMgr.SceneLineId == 2);
+        Assert.Equal(9101, Client.FieldBossMgr.BossId);
+        Assert.True(Client.FieldBossMgr.PlayerDic.ContainsKey(Client.ClientRole.role_id));
+    }
+
     /// <summary>
     /// The award centre showing this page: its tabs' tables stay unread, as the page's controller
     /// reads only the page shown.
