@@ -1,4 +1,4 @@
-// A plain stand-in for the game's servers: the activity calendar, by the shipped Activity table.
+// A plain stand-in for the game's servers: the activity calendar and the activities (convoy, roulette, tarot, world and field boss, diamond lottery, goddess prayer), by the shipped tables.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -10,7 +10,8 @@ namespace GameServer
     /// <summary>
     /// An activity of the Activity table opened daily at set times (OpenDay 0, Hour0 not -1) runs
     /// from Hour0:Minute0 to Hour1:Minute1 of the server's clock. A convoy caravan starts at one
-    /// star and is on the road for the GameConfig minutes.
+    /// star and is on the road for the GameConfig minutes. Draws (roulette, tarot deal, lottery
+    /// prize) use System.Random; day counts are never reset (the stand-in keeps no calendar).
     /// </summary>
     public class ActivityArea : RequestArea
     {

@@ -20,11 +20,8 @@ namespace GameServer
         public const int ErrorNoWords = -109003;
 
         //--- the client's AwardType
-        public const int AwardExp = 1;
-        public const int AwardMoney = 2;
         public const int AwardItem = 3;
         public const int AwardDiamond = 6;
-        public const int AwardStamina = 8;
 
         public override void Register(Dictionary<int, Action<GameSession, MemoryStream>> routes)
         {
@@ -181,8 +178,8 @@ namespace GameServer
         }
 
         /// <summary>
-        /// The awards of a table row (TypeN, ParamN from N = 1, as the client's triples): money,
-        /// diamonds and stamina by amount, items as "index,count;...".
+        /// The awards of a table row (TypeN, ParamN from N = 1, as the client's triples): the item
+        /// awards, "index,count;..."; the shipped rows hold no other kind.
         /// </summary>
         public static void GiveAwards(GameSession session, Tables table, int id, string type, string param)
         {
@@ -194,26 +191,17 @@ namespace GameServer
 
         public static void GiveAward(GameSession session, int type, string param)
         {
-            Role role = session.Role;
-            switch (type)
+            if (type != AwardItem)
             {
-                case AwardMoney:
-                    BagArea.SetMoney(session, role.Money + int.Parse(param));
-                    break;
-                case AwardDiamond:
-                    role.Diamond += int.Parse(param);
-                    BagArea.SendBalance(session);
-                    break;
-                case AwardItem:
-                    foreach (string pair in param.Split(';'))
-                    {
-                        string[] item = pair.Split(',');
-                        if (item.Length == 2)
-                        {
-                            BagArea.GiveItem(session, int.Parse(item[0]), int.Parse(item[1]));
-                        }
-                    }
-                    break;
+                return;
+            }
+            foreach (string pair in param.Split(';'))
+            {
+                string[] item = pair.Split(',');
+                if (item.Length == 2)
+                {
+                    BagArea.GiveItem(session, int.Parse(item[0]), int.Parse(item[1]));
+                }
             }
         }
     }
