@@ -1,4 +1,4 @@
-// A plain stand-in for the game's servers: the activity calendar, by the shipped Activity table.
+// A plain stand-in for the game's servers: the activity calendar and the activities (convoy, roulette, tarot, world and field boss, diamond lottery, goddess prayer), by the shipped tables.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -10,7 +10,8 @@ namespace GameServer
     /// <summary>
     /// An activity of the Activity table opened daily at set times (OpenDay 0, Hour0 not -1) runs
     /// from Hour0:Minute0 to Hour1:Minute1 of the server's clock. A convoy caravan starts at one
-    /// star and is on the road for the GameConfig minutes.
+    /// star and is on the road for the GameConfig minutes. Draws (roulette, tarot deal, lottery
+    /// prize) use System.Random; day counts are never reset (the stand-in keeps no calendar).
     /// </summary>
     public class ActivityArea : RequestArea
     {
@@ -39,6 +40,17 @@ namespace GameServer
         //--- the client's own code for a second prayer in a day
         public const int ErrorPrayed = -25907;
 
+        //--- the world boss: one summoned at a time, server-wide
+        public const int ErrorBossRunning = -109041;
+        public const int CostGold = 1;
+
+        //--- the timed diamond lottery: claiming before signing up or before the wait is over
+        public const int ErrorLotteryNotReady = -109051;
+
+        //--- the field boss: a line holds so many players; past half full it shows busy
+        public const int FieldBossRoomSize = 20;
+        public const int ErrorLineFull = -109061;
+
         private Random m_Random = new Random();
 
         public override void Register(Dictionary<int, Action<GameSession, MemoryStream>> routes)
@@ -50,6 +62,13 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_ROULETTE_SHOW] = (s, b) => RouletteShow(s);
             routes[NetOpcodes_C2SEnum.C2S_ROULETTE_BUY] = (s, b) => RouletteBuy(s);
             routes[NetOpcodes_C2SEnum.C2S_TL_SHOW] = (s, b) => TarotShow(s);
+            routes[NetOpcodes_C2SEnum.C2S_WORLD_BOSS_OPEN] = (s, b) => s.Send(NetOpcodes_S2CEnum.S2C_WORLD_BOSS_OPEN, BossStatus());
+            routes[NetOpcodes_C2SEnum.C2S_WORLD_BOSS_CALL] = (s, b) => CallWorldBoss(s, Serializer.Deserialize<PBInt>(b).int_value);
+            routes[NetOpcodes_C2SEnum.C2S_TIME_DIAMOND_SHOW] = (s, b) => s.Send(NetOpcodes_S2CEnum.S2C_DIAMOND_LOTTERY_ENTER, Lottery(s.Role));
+            routes[NetOpcodes_C2SEnum.C2S_TIME_DIAMOND_SIGN_UP] = (s, b) => LotterySignUp(s);
+            routes[NetOpcodes_C2SEnum.C2S_TIME_DIAMOND_GAIN] = (s, b) => LotteryGain(s);
+            routes[NetOpcodes_C2SEnum.C2S_FIELD_BOSS_ROOM_LIST] = (s, b) => FieldBossRooms(s);
+            routes[NetOpcodes_C2SEnum.C2S_FIELD_BOSS_ENTER] = (s, b) => FieldBossEnter(s, Serializer.Deserialize<PBInt>(b).int_value);
             routes[NetOpcodes_C2SEnum.C2S_LAKESS_GET_PRICE] = (s, b) => GoddessPrice(s);
             routes[NetOpcodes_C2SEnum.C2S_LAKESS_PRAY] = (s, b) => GoddessPray(s, Serializer.Deserialize<PBInt>(b).int_value);
             routes[NetOpcodes_C2SEnum.C2S_TL_OPEN] = (s, b) => TarotOpen(s, Serializer.Deserialize<PBInt>(b).int_value);
@@ -292,6 +311,146 @@ namespace GameServer
             }
         }
 
+        private S2CBossStatus BossStatus()
+        {
+            S2CBossStatus status = new S2CBossStatus();
+            lock (State)
+            {
+                status.open = State.WorldBoss > 0 ? 1 : 0;
+                status.ndb_id = State.WorldBoss;
+                status.call_role_name = State.WorldBossCaller ?? string.Empty;
+            }
+            return status;
+        }
+
+        /// <summary>
+        /// The boss of the worldboss row of that scene, for its Cost (CostType 1 gold, else
+        /// diamonds), while no other boss is up.
+        /// </summary>
+        private void CallWorldBoss(GameSession session, int sceneId)
+        {
+            Tables table = Tables.Get("worldboss");
+            int boss = table.Find("SceneId", sceneId);
+            lock (State)
+            {
+                if (boss < 0 || State.WorldBoss > 0)
+                {
+                    Error(session, ErrorBossRunning);
+                    return;
+                }
+                int cost = table.Int(boss, "Cost");
+                if (table.Int(boss, "CostType") == CostGold ? !BagArea.PayMoney(session, cost) : !BagArea.PayDiamond(session, cost))
+                {
+                    return;
+                }
+                State.WorldBoss = boss;
+                State.WorldBossCaller = session.Role.Name;
+            }
+            session.Send(NetOpcodes_S2CEnum.S2C_WORLD_BOSS_CALL, BossStatus());
+        }
+
+        private static S2CTimeDiamond Lottery(Role role)
+        {
+            S2CTimeDiamond lottery = new S2CTimeDiamond();
+            lottery.sign_up = role.LotteryDrawAt > 0 ? 1 : 0;
+            lottery.left_second = Math.Max(0, (int)(role.LotteryDrawAt - DateTimeOffset.UtcNow.ToUnixTimeSeconds()));
+            return lottery;
+        }
+
+        /// <summary>
+        /// Signing up starts the server's wait (ServerState.LotteryWait seconds); then a prize of
+        /// the TimeDiamond table, drawn at random, is claimed once.
+        /// </summary>
+        private void LotterySignUp(GameSession session)
+        {
+            Role role = session.Role;
+            lock (role)
+            {
+                if (role.LotteryDrawAt == 0)
+                {
+                    role.LotteryDrawAt = DateTimeOffset.UtcNow.ToUnixTimeSeconds() + State.LotteryWait;
+                }
+                session.Send(NetOpcodes_S2CEnum.S2C_DIAMOND_LOTTERY_SIGN_UP, new PBInt() { int_value = Lottery(role).left_second });
+            }
+        }
+
+        private void LotteryGain(GameSession session)
+        {
+            Role role = session.Role;
+            lock (role)
+            {
+                S2CTimeDiamond lottery = Lottery(role);
+                if (lottery.sign_up == 0 || lottery.left_second > 0)
+                {
+                    Error(session, ErrorLotteryNotReady);
+                    return;
+                }
+                Tables table = Tables.Get("TimeDiamond");
+                int prize = table.Int(table.Ids[m_Random.Next(table.Ids.Count)], "Num");
+                role.LotteryDrawAt = 0;
+                role.Diamond += prize;
+                BagArea.SendBalance(session);
+                session.Send(NetOpcodes_S2CEnum.S2C_DIAMOND_LOTTERY_GAIN, new PBInt() { int_value = prize });
+            }
+        }
+
+        /// <summary>
+        /// A line of each FieldBossConfig row: 1 free, 2 past half full, 3 full.
+        /// </summary>
+        private void FieldBossRooms(GameSession session)
+        {
+            S2CFieldBossRoomList list = new S2CFieldBossRoomList();
+            lock (State)
+            {
+                foreach (int line in Tables.Get("FieldBossConfig").Ids)
+                {
+                    int players = RoomOf(line).Count;
+                    list.state_list.Add(new PBFieldBossRoomState() { id = line, state = players >= FieldBossRoomSize ? 3 : players * 2 >= FieldBossRoomSize ? 2 : 1 });
+                }
+            }
+            session.Send(NetOpcodes_S2CEnum.S2C_FIELD_BOSS_ROOM_LIST, list);
+        }
+
+        private List<Role> RoomOf(int line)
+        {
+            List<Role> room;
+            if (!State.FieldBossRooms.TryGetValue(line, out room))
+            {
+                State.FieldBossRooms[line] = room = new List<Role>();
+            }
+            return room;
+        }
+
+        /// <summary>
+        /// The role joins the line's room (leaving any other) and is told its boss and players.
+        /// </summary>
+        private void FieldBossEnter(GameSession session, int line)
+        {
+            Tables table = Tables.Get("FieldBossConfig");
+            S2CFieldBossEnter enter = new S2CFieldBossEnter();
+            lock (State)
+            {
+                List<Role> room = RoomOf(line);
+                if (!table.Has(line) || (room.Count >= FieldBossRoomSize && !room.Contains(session.Role)))
+                {
+                    Error(session, ErrorLineFull);
+                    return;
+                }
+                foreach (List<Role> other in State.FieldBossRooms.Values)
+                {
+                    other.Remove(session.Role);
+                }
+                room.Add(session.Role);
+                enter.boss_id = table.Int(line, "BossId");
+                enter.group_room = new S2CGroupGameRoom() { room_id = line, scene_id = table.Int(line, "SceneId") };
+                foreach (Role role in room)
+                {
+                    enter.group_room.players.Add(new PlayerAttr() { role_id = role.RoleId });
+                }
+            }
+            session.Send(NetOpcodes_S2CEnum.S2C_FIELD_BOSS_ENTER, enter);
+        }
+
         public static void DayCount(GameSession session, DayCountEnum type, int count)
         {
             PBDayCount dc = new PBDayCount();
@@ -325,6 +484,17 @@ namespace GameServer
         }
     }
 
+    public partial class ServerState
+    {
+        //--- the world boss up (its worldboss id, 0: none) and who summoned it
+        public int WorldBoss;
+        public string WorldBossCaller;
+        //--- the timed diamond lottery's wait between signing up and the draw, in seconds
+        public int LotteryWait = 600;
+        //--- the roles in each field boss line
+        public Dictionary<int, List<Role>> FieldBossRooms = new Dictionary<int, List<Role>>();
+    }
+
     public partial class Role
     {
         //--- the roulette's grid, score and spins today (free, paid)
@@ -337,6 +507,8 @@ namespace GameServer
         public List<int> TarotOpen = new List<int>();
         //--- the goddess prayed to today (0: none)
         public int GoddessPrayed;
+        //--- when the lottery signed up for may be drawn (unix seconds, 0: not signed up)
+        public long LotteryDrawAt;
         public int ConvoyStar = 1;
         //--- when the caravan on the road arrives (unix seconds)
         public long ConvoyEnd;

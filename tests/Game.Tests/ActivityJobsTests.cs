@@ -254,6 +254,86 @@ public class ActivityJobsTests
         Player.Pump(() => tips.Contains(CDataMgr.GetText(ActivityArea.ErrorPrayed)));
     }
 
+    [Fact]
+    public void AWorldBossIsSummonedForItsDiamondsAndASecondSummonIsRefusedWhileItIsUp()
+    {
+        using (GameRun run = new GameRun())
+        {
+            run.Server.State.NewRoleDiamond = 50;
+            run.Run(typeof(ActivityJobsTests), nameof(WorldBoss), run.ServerListUrl, run.Device);
+        }
+    }
+
+    static void WorldBoss(string url, string device)
+    {
+        Player.EnterNewRole(url, device);
+        List<string> tips = Tips();
+        ((GameObject)Object.Instantiate(Resources.Load("UI Root"))).AddComponent<UIRoot>();
+        GameObject screen = Screen("HeroBoss/WorldBossUI", new GameObject("Panel"));
+        screen.AddComponent<WorldBossUIController>();
+        BossUIController boss = screen.AddComponent<BossUIController>();
+        boss.m_DataItem = new[] { Find(screen, "boss0").AddComponent<BossDataItem>() };
+        boss.m_DataItem[0].m_Target = screen;
+        boss.m_FightAward = new ItemCell[0];
+        Player.Pump(() => boss.m_DataItem[0].m_lblSceneName.text == "Frost Giant(0/3)");
+        Assert.True(boss.m_BtnSummon.enable);
+        Assert.False(boss.m_BtnFight.enable);
+
+        boss.SendMessage("SummonBoss");
+        Player.Frames(1);
+        UIMessageBoxController box = Object.FindObjectOfType<UIMessageBoxController>();
+        Assert.Equal("Summon Frost Giant for 50 more diamonds?", box.m_LabelMessage.text);
+        // the run's enter tells the client no balance, so the box's OK finds too few diamonds
+        box.SendMessage("OnClickOK");
+        Player.Frames(2);
+        Assert.Equal(CDataMgr.GetText(40201), Object.FindObjectOfType<UIMessageBoxController>().m_LabelMessage.text);
+
+        CClientSendMessage.SendCallWorldBoss(201);
+        Player.Pump(() => boss.m_BtnFight.enable);
+        Assert.False(boss.m_BtnSummon.enable);
+        Assert.Equal(0, Client.RedDiamond);
+        Assert.Contains(Object.FindObjectsOfType<UIMessageBoxController>(), b => b.m_LabelMessage.text == Client.ClientRole.name + " called the world boss Frost Giant!");
+        CClientSendMessage.SendCallWorldBoss(201);
+        Player.Pump(() => tips.Contains(CDataMgr.GetText(ActivityArea.ErrorBossRunning)));
+    }
+
+    [Fact]
+    public void TheDiamondLotteryIsDrawnOnceItsWaitAfterSigningUpIsOver()
+    {
+        using (GameRun run = new GameRun())
+        {
+            run.Server.State.LotteryWait = 2;
+            run.Run(typeof(ActivityJobsTests), nameof(DiamondLottery), run.ServerListUrl, run.Device);
+        }
+    }
+
+    static void DiamondLottery(string url, string device)
+    {
+        Player.EnterNewRole(url, device);
+        List<string> tips = Tips();
+        GameObject screen = Screen("HeroActivity/DiamondLotteryUI", new GameObject("UI Root"));
+        screen.SetActive(false);
+        DiamondLotteryController lottery = screen.AddComponent<DiamondLotteryController>();
+        lottery.HintBackground = new[] { Find(screen, "hint0").AddComponent<UITexture>(), Find(screen, "hint1").AddComponent<UITexture>() };
+        Find(screen, "PressBar").AddComponent<DiamondLotteryPressEffectController>();
+        UILabel countDown = Find(lottery.CountDownParent, "Time").AddComponent<UILabel>();
+        Find(lottery.AwardCell, "Name").AddComponent<UILabel>();
+        Find(lottery.AwardCell, "Num").AddComponent<UILabel>();
+        screen.SetActive(true);
+        Player.Pump(() => lottery.ApplyBtn.activeSelf && !lottery.CountDownParent.activeSelf);
+
+        System.DateTime signedUp = System.DateTime.Now;
+        lottery.SendMessage("OnApplyBtn");
+        Player.Pump(() => countDown.text == "00:00:02");
+        lottery.SendMessage("OnGetRewardBtn");
+        Player.Pump(() => tips.Contains(CDataMgr.GetText(ActivityArea.ErrorLotteryNotReady)));
+        Player.Pump(() => System.DateTime.Now > signedUp.AddSeconds(2.5) && countDown.text == "Hold to draw!");
+        lottery.SendMessage("OnGetRewardBtn");
+        Player.Pump(() => lottery.AwardInfoLbl.text != string.Empty);
+        Assert.Contains(new[] { 10, 50, 200 }, n => n == Client.RedDiamond);
+        Assert.Equal(new[] { "A handful of diamonds", "A pouch of diamonds", "A chest of diamonds" }[System.Array.IndexOf(new[] { 10, 50, 200 }, Client.RedDiamond)], lottery.AwardInfoLbl.text);
+    }
+
     /// <summary>
     /// A tap on the goddess and OK on the box that asks for the price.
     /// </summary>
@@ -264,6 +344,73 @@ public class ActivityJobsTests
         UIMessageBoxController box = Object.FindObjectOfType<UIMessageBoxController>();
         Assert.Equal(string.Format(CDataMgr.GetText(3229), goddess.m_moneyLabel.text), box.m_LabelMessage.text);
         box.SendMessage("OnClickOK");
+    }
+
+    [Fact]
+    public void FestivalWordsAreTradedForTheirGiftAndAGiftWhoseWordsAreMissingIsRefused()
+    {
+        using (GameRun run = BagJobsTests.RunWith(new[] { BagJobsTests.Potion, 1 }, new[] { BagJobsTests.OldKey, 1 }))
+        {
+            run.Run(typeof(ActivityJobsTests), nameof(Festival), run.ServerListUrl, run.Device);
+        }
+    }
+
+    static void Festival(string url, string device)
+    {
+        Player.EnterNewRole(url, device);
+        List<string> tips = Tips();
+        GameObject row = Prefab("FestivalItemCell");
+        row.AddComponent<FestivalItem>().items = new[] { Find(row, "word0"), Find(row, "word1") };
+        FestivalUICtr festival = Screen("HeroAward/FestivalUI", new GameObject("UI Root")).AddComponent<FestivalUICtr>();
+        Player.Pump(() => festival.m_dragList.GetComponentsInChildren<FestivalItem>().Length == 2);
+        FestivalItem[] gifts = festival.m_dragList.GetComponentsInChildren<FestivalItem>();
+        Assert.Equal("Spring Festival", festival.m_title.text);
+        Assert.Equal("A potion and a key for a sword", gifts[0].m_desLable.text);
+
+        gifts[0].SendMessage("OnAwardClick");
+        Player.Pump(() => tips.Exists(t => t.StartsWith("Festival reward: ")));
+        Assert.Contains("Iron Sword[-]*1 ", tips.Find(t => t.StartsWith("Festival reward: ")));
+        Assert.Equal(BagJobsTests.IronSword, Client.Inventory.GetMainBag().LookItem(0).GetID());
+        Assert.Null(Client.Inventory.GetMainBag().LookItem(1));
+        gifts[0].SendMessage("OnAwardClick");
+        Player.Pump(() => tips.Contains(CDataMgr.GetText(AwardArea.ErrorNoWords)));
+    }
+
+    [Fact]
+    public void AFieldBossLineIsChosenAndEnteredButAFullLineIsRefused()
+    {
+        using (GameRun run = new GameRun())
+        {
+            List<Role> full = new List<Role>();
+            for (int i = 0; i < ActivityArea.FieldBossRoomSize; i++)
+            {
+                full.Add(run.Server.State.CreateOtherRole("Hunter" + i, 10));
+            }
+            run.Server.State.FieldBossRooms[1] = full;
+            run.Run(typeof(ActivityJobsTests), nameof(FieldBossLines), run.ServerListUrl, run.Device);
+        }
+    }
+
+    static void FieldBossLines(string url, string device)
+    {
+        Player.EnterNewRole(url, device);
+        List<string> tips = Tips();
+        UIChangeLine picker = Screen("HeroFieldBoss/ChangeLineUI", new GameObject("UI Root")).AddComponent<UIChangeLine>();
+        Player.Pump(() => picker.ItemListContainer.GetComponentsInChildren<ChangeLineItem>().Length == 2);
+        ChangeLineItem[] lines = picker.ItemListContainer.GetComponentsInChildren<ChangeLineItem>();
+        Assert.Equal("Line 1", lines[0].LineName.text);
+        Assert.Equal("redline", lines[0].StateImage.spriteName);
+        picker.SendMessage("OnOkBtn");
+        Player.Pump(() => tips.Contains(CDataMgr.GetText(47120)));
+
+        lines[0].SendMessage("OnClick");
+        picker.SendMessage("OnOkBtn");
+        Player.Pump(() => tips.Contains(CDataMgr.GetText(ActivityArea.ErrorLineFull)));
+        lines[1].SendMessage("OnClick");
+        picker.SendMessage("OnOkBtn");
+        Player.Pump(() => Client.FieldBossMgr.SceneLineId == 2);
+        Assert.Equal(9101, Client.FieldBossMgr.BossId);
+        Assert.True(Client.FieldBossMgr.PlayerDic.ContainsKey(Client.ClientRole.role_id));
     }
 
     /// <summary>
