@@ -11,6 +11,8 @@ namespace GameServer
     {
         //--- the orders not yet paid, by id, with the session that asked for them
         public Dictionary<string, GameSession> Orders = new Dictionary<string, GameSession>();
+        //--- the orders among them that buy a month card
+        public HashSet<string> MonthCardOrders = new HashSet<string>();
         private int m_NextOrder;
 
         /// <summary>
@@ -32,7 +34,15 @@ namespace GameServer
             Role role = session.Role;
             lock (role)
             {
-                role.Diamond += diamonds;
+                if (MonthCardOrders.Remove(orderId))
+                {
+                    DateTime from = role.MonthCardEnd > DateTime.Today ? role.MonthCardEnd : DateTime.Today.AddDays(-1);
+                    role.MonthCardEnd = from.AddDays(Tables.Get("MonthCard").Int(1, "Days"));
+                }
+                else
+                {
+                    role.Diamond += diamonds;
+                }
                 role.TotalCharge += diamonds;
                 BagArea.SendBalance(session);
                 Tables vip = Tables.Get("Vip");
@@ -64,6 +74,11 @@ namespace GameServer
             {
                 string id = session.Role.RoleId + "-" + ++m_NextOrder;
                 Orders[id] = session;
+                if (session.Role.MonthCardAsked)
+                {
+                    session.Role.MonthCardAsked = false;
+                    MonthCardOrders.Add(id);
+                }
                 return id;
             }
         }
@@ -74,11 +89,16 @@ namespace GameServer
         public int TotalCharge;
         //--- bit level-1 set for each VIP gift claimed
         public int VipAwards;
+        //--- the month card: asked for (its order comes next), its last day, the day last claimed
+        public bool MonthCardAsked;
+        public DateTime MonthCardEnd;
+        public DateTime MonthCardClaimed;
     }
 
     /// <summary>
     /// An order id for each charge; the diamonds come only with the billing service's notice
-    /// (ServerState.ChargePaid). A VIP gift (the VipAward row of that level: Type1, Param1, Param2
+    /// (ServerState.ChargePaid). An order asked for as a month card buys the MonthCard row's Days
+    /// instead, each day's DayDiamond claimed once that day. A VIP gift (the VipAward row of that level: Type1, Param1, Param2
     /// triples; type 3 items as "id,count;...") is claimed once, at that VIP level or above.
     /// </summary>
     public class ChargeArea : RequestArea
@@ -86,12 +106,16 @@ namespace GameServer
         //--- error codes, shown by the client as the Texts line of that id
         public const int ErrorVipTooLow = -110002;
         public const int ErrorGiftClaimed = -110003;
+        public const int ErrorNoMonthCardAward = -110005;
 
         public const int AwardItem = 3;
 
         public override void Register(Dictionary<int, Action<GameSession, MemoryStream>> routes)
         {
             routes[NetOpcodes_C2SEnum.C2S_CHARGE_ORDERID] = (s, b) => Order(s);
+            routes[NetOpcodes_C2SEnum.C2S_MONTHCARD_CHARGE] = (s, b) => MonthCardCharge(s);
+            routes[NetOpcodes_C2SEnum.C2S_MONTHCARD_DATA] = (s, b) => MonthCardData(s);
+            routes[NetOpcodes_C2SEnum.C2S_MONTHCARD_DAILY_AWARD] = (s, b) => MonthCardAward(s);
             routes[NetOpcodes_C2SEnum.C2S_AWARD_VIP_GAIN] = (s, b) => VipGift(s, Serializer.Deserialize<PBInt>(b).int_value);
         }
 
@@ -110,6 +134,59 @@ namespace GameServer
             order.orderId = State.NewOrderId(session);
             order.token = string.Empty;
             session.Send(NetOpcodes_S2CEnum.S2C_CHARGE_ORDER_ID, order);
+        }
+
+        private void MonthCardCharge(GameSession session)
+        {
+            if (session.Role != null)
+            {
+                session.Role.MonthCardAsked = true;
+                session.SendEmpty(NetOpcodes_S2CEnum.S2C_MONTH_CARD_CHARGE);
+            }
+        }
+
+        /// <summary>
+        /// The card's last day (none when it has run out) and the days left to claim, today's
+        /// counting until it is claimed.
+        /// </summary>
+        private static int MonthCardDays(Role role)
+        {
+            int days = (role.MonthCardEnd - DateTime.Today).Days + 1 - (role.MonthCardClaimed == DateTime.Today ? 1 : 0);
+            return Math.Max(days, 0);
+        }
+
+        private void MonthCardData(GameSession session)
+        {
+            Role role = session.Role;
+            if (role == null)
+            {
+                return;
+            }
+            S2CMonthcardData data = new S2CMonthcardData();
+            data.end_time = role.MonthCardEnd >= DateTime.Today ? role.MonthCardEnd.ToString("yyyy-M-d") : string.Empty;
+            data.award_count = MonthCardDays(role);
+            session.Send(NetOpcodes_S2CEnum.S2C_GET_MONDTH_CARD_DATA, data);
+        }
+
+        private void MonthCardAward(GameSession session)
+        {
+            Role role = session.Role;
+            if (role == null)
+            {
+                return;
+            }
+            lock (role)
+            {
+                if (role.MonthCardEnd < DateTime.Today || role.MonthCardClaimed == DateTime.Today)
+                {
+                    Error(session, ErrorNoMonthCardAward);
+                    return;
+                }
+                role.MonthCardClaimed = DateTime.Today;
+                role.Diamond += Tables.Get("MonthCard").Int(1, "DayDiamond");
+                BagArea.SendBalance(session);
+                session.SendEmpty(NetOpcodes_S2CEnum.S2C_MONTH_CARD_GAIN_SUCCESS);
+            }
         }
 
         private void VipGift(GameSession session, int level)

@@ -293,4 +293,39 @@ public class ShopJobsTests
         Player.Frames(1);
         Assert.Null(Object.FindObjectOfType<QuickBuyUIController>());
     }
+
+    [Fact]
+    public void AMonthCardBoughtAndPaidGivesItsDiamondsOnceADay()
+    {
+        using (GameRun run = new GameRun())
+        {
+            run.Run(typeof(ShopJobsTests), nameof(MonthCard), run.ServerListUrl, run.Device, run.Server.State);
+        }
+    }
+
+    static void MonthCard(string url, string device, ServerState state)
+    {
+        Player.EnterNewRole(url, device);
+        com.lk.sdk.PluginInterface.PayAnswersPaid = true;
+        miPayUI pay = OpenPay();
+        BillWhenPaid(state, 300);
+        Player.Frames(1);
+        pay.OnBuyBtnClick(new PayConfig() { Id = 2, Type = PaymentType.MonthCard, Price = 30, Number = 300 });
+        Player.Pump(() => Client.VipMgr.CurCost == 300);
+        Assert.Equal(0, Client.RedDiamond);
+
+        List<string> shown = BagJobsTests.Shown();
+        GameObject screen = Screen("MonthCardUI");
+        screen.transform.Find("Panel/Clip/Awards").gameObject.AddComponent<MonthCardAwardController>();
+        UILabel until = screen.GetComponentInChildren<UILabel>();
+        Player.Pump(() => until.text.StartsWith("Month card until"));
+        Assert.EndsWith(System.DateTime.Today.AddDays(29).Day + "23:59:59", until.text);
+
+        MonthCardCell today = Screen("MonthCardCell").AddComponent<MonthCardCell>();
+        today.SendMessage("GainMonthCard");
+        Player.Pump(() => Client.RedDiamond == 10);
+        today.SendMessage("GainMonthCard");
+        Player.Pump(() => shown.Contains(CDataMgr.GetText(ChargeArea.ErrorNoMonthCardAward)));
+        Assert.Equal(10, Client.RedDiamond);
+    }
 }
