@@ -1,9 +1,11 @@
+using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
 /// <summary>
 /// The settings job (N01) through the options window's handlers, as its checkboxes, sliders and
-/// radio buttons call them, and the beginner guide (O01) as the hall's guide view shows it.
+/// radio buttons call them, the help (N02) and the beginner guide (O01) as the hall's guide view
+/// shows it.
 /// </summary>
 public class SettingsJobsTests
 {
@@ -87,5 +89,37 @@ public class SettingsJobsTests
         Assert.Equal(-1, Client.GuideMgr.m_CurrentPopUp);
         Assert.False(click.m_GuideIcon.gameObject.activeSelf);
         Assert.False(click.gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void TheHelpListsATabsEntriesAndAnEntrysButtonOpensItsScreenOnceTheLevelIsMet()
+    {
+        using (GameRun run = new GameRun())
+        {
+            run.Run(typeof(SettingsJobsTests), nameof(ReadHelp), run.ServerListUrl, run.Device);
+        }
+    }
+
+    static void ReadHelp(string url, string device)
+    {
+        Player.EnterNewRole(url, device);
+        List<string> shown = BagJobsTests.Shown();
+        GameObject window = (GameObject)Object.Instantiate(Resources.Load("Prefab/UI/NewHelp/HelpUI") as GameObject);
+        GameObject shop = window.transform.Find("ShopUI").gameObject;
+        shop.SetActive(false);
+        HelpUIControlerNew help = window.transform.Find("Pages/Help").gameObject.AddComponent<HelpUIControlerNew>();
+        Player.Frames(1);
+        HelpInfoCellNew[] entries = help.GetComponentsInChildren<HelpInfoCellNew>();
+        Assert.Equal(new[] { "The shop", "The arena" }, System.Array.ConvertAll(entries, e => e.NameLabel.text));
+
+        entries[1].SendMessage("OnBtnClick");
+        Assert.Contains(CDataMgr.GetText(EClientText.E_CT_1100), shown);
+        entries[0].SendMessage("OnBtnClick");
+        Assert.True(shop.activeSelf);
+
+        help.OnChoosedButton(HelpType.Honour);
+        Player.Frames(1);
+        entries = help.GetComponentsInChildren<HelpInfoCellNew>();
+        Assert.Equal("Gangs", Assert.Single(entries).NameLabel.text);
     }
 }
