@@ -12,6 +12,8 @@ namespace GameServer
         //--- the player exchange's goods on sale, with their sellers
         public List<KeyValuePair<Role, PBExchangeGoods>> Goods = new List<KeyValuePair<Role, PBExchangeGoods>>();
         private long m_NextGoods;
+        //--- the limited-time shop: how many of each item are sold
+        public Dictionary<int, int> OffShopSold = new Dictionary<int, int>();
 
         /// <summary>
         /// Puts quantity of the item index on sale for price diamonds, for a day.
@@ -42,6 +44,8 @@ namespace GameServer
         //--- the exchange: goods bought and not yet drawn, goods sold
         public List<PBExchangeGoods> Bought = new List<PBExchangeGoods>();
         public List<PBExchangeHistory> Sold = new List<PBExchangeHistory>();
+        //--- the limited-time shop: how many of each item the role bought
+        public Dictionary<int, int> OffShopBought = new Dictionary<int, int>();
     }
 
     /// <summary>
@@ -57,12 +61,16 @@ namespace GameServer
         //--- error codes, shown by the client as the Texts line of that id
         public const int ErrorNotForSale = -110001;
         public const int ErrorGoodsGone = -110004;
+        public const int ErrorSoldOut = -110006;
+        public const int ErrorLimitReached = -110007;
 
         public const int SaleSeconds = 24 * 3600;
 
         public override void Register(Dictionary<int, Action<GameSession, MemoryStream>> routes)
         {
             routes[NetOpcodes_C2SEnum.C2S_SHOP_BUY_ITEM] = (s, b) => Buy(s, Serializer.Deserialize<C2SShopBuyItem>(b));
+            routes[NetOpcodes_C2SEnum.C2S_OFFSHOP_SHOW] = (s, b) => OffShopShow(s);
+            routes[NetOpcodes_C2SEnum.C2S_OFFSHOP_BUY] = (s, b) => OffShopBuy(s, Serializer.Deserialize<PBInt>(b).int_value);
             routes[NetOpcodes_C2SEnum.C2S_EFFECTIVELY_OPEN] = (s, b) => QuickBuyOpen(s, Serializer.Deserialize<PBInt>(b).int_value);
             routes[NetOpcodes_C2SEnum.C2S_EFFECTIVELY_BUY] = (s, b) => QuickBuy(s, Serializer.Deserialize<C2SEffectivelyBuy>(b));
             routes[NetOpcodes_C2SEnum.C2S_EXCHANGE_GOODS_LIST] = (s, b) => GoodsList(s, Serializer.Deserialize<C2SExchangeGoodsList>(b));
@@ -122,6 +130,80 @@ namespace GameServer
                 bought.int_value = id;
                 session.Send(NetOpcodes_S2CEnum.S2C_BUY_ITEM_SUCCESS, bought);
             }
+        }
+
+        //--- the limited-time shop: the OffShop rows (keyed by item) on sale all day, Store of each
+        //--- in all and Limit to a role, for Cost diamonds
+
+        private static int Count(Dictionary<int, int> counts, int id)
+        {
+            int count;
+            counts.TryGetValue(id, out count);
+            return count;
+        }
+
+        private void OffShopShow(GameSession session)
+        {
+            Tables shop = Tables.Get("OffShop");
+            S2COffshopShow show = new S2COffshopShow();
+            show.promoId = 1;
+            show.beginTime = (int)new DateTimeOffset(DateTime.Today).ToUnixTimeSeconds();
+            show.lastTime = show.beginTime + 24 * 3600 - 1;
+            lock (State.OffShopSold)
+            {
+                foreach (int id in shop.Ids)
+                {
+                    S2COffshopItem item = new S2COffshopItem();
+                    item.itemId = id;
+                    item.type = shop.Str(id, "Type");
+                    item.costType = shop.Int(id, "CostType");
+                    item.cost = shop.Int(id, "Cost");
+                    item.store = shop.Int(id, "Store") - Count(State.OffShopSold, id);
+                    item.limited_role = shop.Int(id, "Limit");
+                    item.bought_count = Count(session.Role.OffShopBought, id);
+                    show.shopItem.Add(item);
+                }
+            }
+            session.Send(NetOpcodes_S2CEnum.S2C_LIMIT_MARKET_UI_SHOW, show);
+        }
+
+        private void OffShopBuy(GameSession session, int id)
+        {
+            Tables shop = Tables.Get("OffShop");
+            Role role = session.Role;
+            if (role == null || !shop.Has(id))
+            {
+                return;
+            }
+            lock (State.OffShopSold)
+            {
+                if (Count(State.OffShopSold, id) >= shop.Int(id, "Store"))
+                {
+                    Error(session, ErrorSoldOut);
+                    return;
+                }
+                if (Count(role.OffShopBought, id) >= shop.Int(id, "Limit"))
+                {
+                    Error(session, ErrorLimitReached);
+                    return;
+                }
+                if (role.Diamond < shop.Int(id, "Cost"))
+                {
+                    Error(session, BagArea.ErrorNoDiamond);
+                    return;
+                }
+                if (!BagArea.GiveItem(session, id, 1))
+                {
+                    return;
+                }
+                BagArea.PayDiamond(session, shop.Int(id, "Cost"));
+                State.OffShopSold[id] = Count(State.OffShopSold, id) + 1;
+                role.OffShopBought[id] = Count(role.OffShopBought, id) + 1;
+            }
+            PBInt bought = new PBInt();
+            bought.int_value = id;
+            session.Send(NetOpcodes_S2CEnum.S2C_LIMIT_MARKET_UI_BUY, bought);
+            OffShopShow(session);
         }
 
         //--- the quick buy

@@ -328,4 +328,36 @@ public class ShopJobsTests
         Player.Pump(() => shown.Contains(CDataMgr.GetText(ChargeArea.ErrorNoMonthCardAward)));
         Assert.Equal(10, Client.RedDiamond);
     }
+
+    [Fact]
+    public void TheLimitedTimeShopSellsAnOfferFromItsStockUpToTheRolesLimit()
+    {
+        using (GameRun run = new GameRun())
+        {
+            run.Server.State.NewRoleDiamond = 50;
+            run.Run(typeof(ShopJobsTests), nameof(BuyLimitedOffer), run.ServerListUrl, run.Device);
+        }
+    }
+
+    static void BuyLimitedOffer(string url, string device)
+    {
+        Player.EnterNewRole(url, device);
+        List<string> shown = BagJobsTests.Shown();
+        LimitMarketUI market = Screen("LimitMarketUI").AddComponent<LimitMarketUI>();
+        Player.Pump(() => market.GetComponentsInChildren<MarketItemCell>().Length == 1);
+        MarketItemCell offer = market.GetComponentsInChildren<MarketItemCell>()[0];
+        Assert.Equal("5", offer.Lbl_Expend.text);
+        Assert.Equal("10", offer.Lbl_RemainNum.text);
+
+        CItem potion = new CItem();
+        potion.Init(BagJobsTests.Potion, 0, 0, string.Empty);
+        potion.m_shopType = (int)ShopTypes.ST_LimitMarket;
+        BagJobsTests.TapTooltipButton(potion, ItemOperCode.E_IOC_LimitMarket);
+        Player.Pump(() => BagJobsTests.InBag(0) != null && Client.ClientRole.coin == 45);
+        Player.Pump(() => System.Array.Exists(market.GetComponentsInChildren<MarketItemCell>(), c => c.Lbl_RemainNum.text == "9"));
+
+        BagJobsTests.TapTooltipButton(potion, ItemOperCode.E_IOC_LimitMarket);
+        Player.Pump(() => shown.Contains(CDataMgr.GetText(ShopArea.ErrorLimitReached)));
+        Assert.Equal(1, BagJobsTests.InBag(0).m_nQuantity);
+    }
 }
