@@ -1,4 +1,4 @@
-// A plain stand-in for the game's servers: charge orders, the billing service's notice of a paid one, VIP levels and gifts, by the shipped Vip and VipAward tables.
+// A plain stand-in for the game's servers: charge orders, the billing service's notice of a paid one, month cards, VIP levels and gifts, by the shipped Vip, VipAward and MonthCard tables.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -98,8 +98,9 @@ namespace GameServer
     /// <summary>
     /// An order id for each charge; the diamonds come only with the billing service's notice
     /// (ServerState.ChargePaid). An order asked for as a month card buys the MonthCard row's Days
-    /// instead, each day's DayDiamond claimed once that day. A VIP gift (the VipAward row of that level: Type1, Param1, Param2
-    /// triples; type 3 items as "id,count;...") is claimed once, at that VIP level or above.
+    /// instead, each day's DayDiamond claimed once that day. A VIP gift (the VipAward row of that
+    /// level: Type1, Param1, Param2 triples; type 3 items as "id,count;...") is claimed once, at
+    /// that VIP level or above.
     /// </summary>
     public class ChargeArea : RequestArea
     {

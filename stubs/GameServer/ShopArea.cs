@@ -1,4 +1,4 @@
-// A plain stand-in for the game's servers: the shops, VIP levels and charges, by the shipped Shop and Vip tables.
+// A plain stand-in for the game's servers: the NPC shops, the limited-time shop, the quick buy and the player exchange, by the shipped Shop, OffShop, ItemBuy and Market_Money tables.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -51,9 +51,9 @@ namespace GameServer
     /// <summary>
     /// A Shop row (keyed by the item it sells) is sold to a role of its RoleLv and vipLv for
     /// Expend each: CostType 1 in diamonds, any other in gold. On the player exchange a bag stack
-    /// is put on sale for diamonds (the seller paying a gold fee), found by name and quality, a page of GameConfig 89 at a time;
-    /// the buyer pays, draws the goods later, and the seller gets the price less GameConfig 85
-    /// parts in 10000. A quick buy (an ItemBuy row) is open when the table has it, and its tier n
+    /// is put on sale for diamonds (the seller paying a gold fee), found by name and quality, a
+    /// page of GameConfig 89 at a time; the buyer pays, draws the goods later, and the seller gets
+    /// the price less GameConfig 85 parts in 10000. A quick buy (an ItemBuy row) is open when the table has it, and its tier n
     /// gives Num{n} and the bonus Num{n}_1 of ItemId for SalePrice{n} diamonds.
     /// </summary>
     public class ShopArea : RequestArea
@@ -144,6 +144,10 @@ namespace GameServer
 
         private void OffShopShow(GameSession session)
         {
+            if (session.Role == null)
+            {
+                return;
+            }
             Tables shop = Tables.Get("OffShop");
             S2COffshopShow show = new S2COffshopShow();
             show.promoId = 1;
@@ -309,6 +313,10 @@ namespace GameServer
 
         private void SellList(GameSession session)
         {
+            if (session.Role == null)
+            {
+                return;
+            }
             S2CExchangeSellList resp = new S2CExchangeSellList();
             lock (State.Goods)
             {
@@ -322,6 +330,11 @@ namespace GameServer
         /// </summary>
         private PBExchangeGoods TakeGoods(GameSession session, long id, bool own, out Role seller)
         {
+            seller = null;
+            if (session.Role == null)
+            {
+                return null;
+            }
             lock (State.Goods)
             {
                 int at = State.Goods.FindIndex(g => g.Value.exchange_id == id && (g.Key == session.Role) == own);
@@ -378,6 +391,10 @@ namespace GameServer
 
         private void BuyHistory(GameSession session)
         {
+            if (session.Role == null)
+            {
+                return;
+            }
             S2CExchangeBuyHistory resp = new S2CExchangeBuyHistory();
             resp.buy_history.AddRange(session.Role.Bought);
             session.Send(NetOpcodes_S2CEnum.S2C_EXCHANGE_GET_MY_BUY_HISTORY, resp);
@@ -386,6 +403,10 @@ namespace GameServer
         private void Draw(GameSession session, long id)
         {
             Role role = session.Role;
+            if (role == null)
+            {
+                return;
+            }
             lock (role)
             {
                 PBExchangeGoods goods = role.Bought.Find(g => g.exchange_id == id);
@@ -401,6 +422,10 @@ namespace GameServer
 
         private void SellHistory(GameSession session)
         {
+            if (session.Role == null)
+            {
+                return;
+            }
             S2CExchangeSellHistory resp = new S2CExchangeSellHistory();
             resp.sell_history.AddRange(session.Role.Sold);
             session.Send(NetOpcodes_S2CEnum.S2C_EXCHANGE_GET_MY_SELLING_HISTORY, resp);
