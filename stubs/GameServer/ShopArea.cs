@@ -1,4 +1,4 @@
-// A plain stand-in for the game's servers: the NPC shops, the limited-time shop, the quick buy and the player exchange, by the shipped Shop, OffShop, ItemBuy and Market_Money tables.
+// A plain stand-in for the game's servers: the NPC shops, the limited-time shop, the soul-fragment shop, the quick buy and the player exchange, by the shipped Shop, OffShop, SoulShop, ItemBuy and Market_Money tables.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -14,6 +14,8 @@ namespace GameServer
         private long m_NextGoods;
         //--- the limited-time shop: how many of each item are sold
         public Dictionary<int, int> OffShopSold = new Dictionary<int, int>();
+        //--- the soul fragments a new role starts with
+        public long NewRoleSoulMoney;
 
         /// <summary>
         /// Puts quantity of the item index on sale for price diamonds, for a day.
@@ -46,6 +48,11 @@ namespace GameServer
         public List<PBExchangeHistory> Sold = new List<PBExchangeHistory>();
         //--- the limited-time shop: how many of each item the role bought
         public Dictionary<int, int> OffShopBought = new Dictionary<int, int>();
+        //--- the soul-fragment shop: the role's fragments, the slots bought on the day of its stock
+        public bool SoulMoneyGiven;
+        public long SoulFragmentMoney;
+        public DateTime SoulShopDay;
+        public HashSet<int> SoulShopBought = new HashSet<int>();
     }
 
     /// <summary>
@@ -63,6 +70,8 @@ namespace GameServer
         public const int ErrorGoodsGone = -110004;
         public const int ErrorSoldOut = -110006;
         public const int ErrorLimitReached = -110007;
+        public const int ErrorSlotBought = -110008;
+        public const int ErrorNoSoulMoney = -110009;
 
         public const int SaleSeconds = 24 * 3600;
 
@@ -71,6 +80,8 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_SHOP_BUY_ITEM] = (s, b) => Buy(s, Serializer.Deserialize<C2SShopBuyItem>(b));
             routes[NetOpcodes_C2SEnum.C2S_OFFSHOP_SHOW] = (s, b) => OffShopShow(s);
             routes[NetOpcodes_C2SEnum.C2S_OFFSHOP_BUY] = (s, b) => OffShopBuy(s, Serializer.Deserialize<PBInt>(b).int_value);
+            routes[NetOpcodes_C2SEnum.C2S_SOUL_SHOP_DATA_GET] = (s, b) => SoulShop(s);
+            routes[NetOpcodes_C2SEnum.C2S_SOUL_SHOP_CHARGE] = (s, b) => SoulShopBuy(s, Serializer.Deserialize<PBInt>(b).int_value);
             routes[NetOpcodes_C2SEnum.C2S_EFFECTIVELY_OPEN] = (s, b) => QuickBuyOpen(s, Serializer.Deserialize<PBInt>(b).int_value);
             routes[NetOpcodes_C2SEnum.C2S_EFFECTIVELY_BUY] = (s, b) => QuickBuy(s, Serializer.Deserialize<C2SEffectivelyBuy>(b));
             routes[NetOpcodes_C2SEnum.C2S_EXCHANGE_GOODS_LIST] = (s, b) => GoodsList(s, Serializer.Deserialize<C2SExchangeGoodsList>(b));
@@ -89,6 +100,12 @@ namespace GameServer
         public override void FillEnter(Role role, S2CEnterData data)
         {
             data.role_attr.coin = role.StartItemsGiven ? role.Diamond : State.NewRoleDiamond;
+            if (!role.SoulMoneyGiven)
+            {
+                role.SoulMoneyGiven = true;
+                role.SoulFragmentMoney = State.NewRoleSoulMoney;
+            }
+            data.role_attr.soul_fragment_money = role.SoulFragmentMoney;
         }
 
         private void Buy(GameSession session, C2SShopBuyItem req)
@@ -208,6 +225,74 @@ namespace GameServer
             bought.int_value = id;
             session.Send(NetOpcodes_S2CEnum.S2C_LIMIT_MARKET_UI_BUY, bought);
             OffShopShow(session);
+        }
+
+        //--- the soul-fragment shop: each SoulShop row (its slot) sold once a day, its stock new
+        //--- at midnight
+
+        private void SoulShop(GameSession session)
+        {
+            Role role = session.Role;
+            Tables shop = Tables.Get("SoulShop");
+            if (role == null)
+            {
+                return;
+            }
+            S2CShopItemList list = new S2CShopItemList();
+            lock (role)
+            {
+                if (role.SoulShopDay != DateTime.Today)
+                {
+                    role.SoulShopDay = DateTime.Today;
+                    role.SoulShopBought.Clear();
+                }
+                foreach (int pos in shop.Ids)
+                {
+                    PBShopItem item = new PBShopItem();
+                    item.pos = pos;
+                    item.item_id = shop.Int(pos, "ItemId");
+                    item.item_num = shop.Int(pos, "Num");
+                    item.price = shop.Int(pos, "Price");
+                    item.type = shop.Int(pos, "Type");
+                    item.charge_time = role.SoulShopBought.Contains(pos) ? 1 : 0;
+                    list.item.Add(item);
+                }
+            }
+            list.remain_time = (int)(DateTime.Today.AddDays(1) - DateTime.Now).TotalSeconds;
+            session.Send(NetOpcodes_S2CEnum.S2C_GET_SOUL_FRAGMENT_SHOP_DATA, list);
+        }
+
+        private void SoulShopBuy(GameSession session, int pos)
+        {
+            Role role = session.Role;
+            Tables shop = Tables.Get("SoulShop");
+            if (role == null || !shop.Has(pos))
+            {
+                return;
+            }
+            lock (role)
+            {
+                int price = shop.Int(pos, "Price");
+                if (role.SoulShopBought.Contains(pos) || role.SoulShopDay != DateTime.Today)
+                {
+                    Error(session, ErrorSlotBought);
+                }
+                else if (role.SoulFragmentMoney < price)
+                {
+                    Error(session, ErrorNoSoulMoney);
+                }
+                else if (BagArea.GiveItem(session, shop.Int(pos, "ItemId"), shop.Int(pos, "Num")))
+                {
+                    role.SoulFragmentMoney -= price;
+                    role.SoulShopBought.Add(pos);
+                    PBInt money = new PBInt();
+                    money.int_value = (int)role.SoulFragmentMoney;
+                    session.Send(NetOpcodes_S2CEnum.S2C_SOUL_FRAGMENT_MONEY_CHANGE, money);
+                    PBInt bought = new PBInt();
+                    bought.int_value = pos;
+                    session.Send(NetOpcodes_S2CEnum.S2C_SOUL_FRAGMENT_CHANGE, bought);
+                }
+            }
         }
 
         //--- the quick buy

@@ -360,4 +360,44 @@ public class ShopJobsTests
         Player.Pump(() => shown.Contains(CDataMgr.GetText(ShopArea.ErrorLimitReached)));
         Assert.Equal(1, BagJobsTests.InBag(0).m_nQuantity);
     }
+
+    [Fact]
+    public void TheSoulFragmentShopSellsEachSlotOnceForFragments()
+    {
+        using (GameRun run = new GameRun())
+        {
+            run.Server.State.NewRoleSoulMoney = 30;
+            run.Run(typeof(ShopJobsTests), nameof(BuyWithFragments), run.ServerListUrl, run.Device);
+        }
+    }
+
+    static void BuyWithFragments(string url, string device)
+    {
+        Player.EnterNewRole(url, device);
+        Screen("UI Root").AddComponent<UIRoot>();
+        List<string> shown = BagJobsTests.Shown();
+        GameObject screen = Screen("SoulFragmentShop");
+        screen.SetActive(false);
+        SoulFragmentShop shop = screen.AddComponent<SoulFragmentShop>();
+        shop.items = new SoulFragmentItemCell[2];
+        for (int i = 0; i < shop.items.Length; i++)
+        {
+            shop.items[i] = screen.transform.Find("Slots/Slot" + i).gameObject.AddComponent<SoulFragmentItemCell>();
+        }
+        screen.SetActive(true);
+        Player.Pump(() => shop.m_SoulMoneyCountLbl.text == "Soul fragments: 30");
+        Assert.Equal("10", shop.items[0].costLbl.text);
+        Assert.Equal("25", shop.items[1].costLbl.text);
+
+        shop.items[0].SendMessage("OnClick");
+        ClickOK();
+        Player.Pump(() => BagJobsTests.InBag(0) != null && shop.m_SoulMoneyCountLbl.text == "Soul fragments: 20");
+        Assert.Equal(2, BagJobsTests.InBag(0).m_nQuantity);
+        Assert.False(shop.items[0].mSoulCost.activeSelf);
+
+        CClientSendMessage.SendSoulFragmentShopCharge(1);
+        CClientSendMessage.SendSoulFragmentShopCharge(2);
+        Player.Pump(() => shown.Contains(CDataMgr.GetText(ShopArea.ErrorSlotBought)) && shown.Contains(CDataMgr.GetText(ShopArea.ErrorNoSoulMoney)));
+        Assert.Equal(20, Client.ClientRole.soul_fragment_money);
+    }
 }
