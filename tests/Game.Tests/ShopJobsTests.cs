@@ -4,8 +4,10 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The shop jobs (M01 NPC shop, M07 VIP, M05 charge, ...) through the screens' handlers, the
-/// server stand-in's answers and the client's handlers.
+/// The shop jobs (M01 NPC shop, M02 limited-time shop, M03 quick buy, M04 exchange, M05 charge,
+/// M06 month card, M07 VIP, M11 soul-fragment shop) through the screens' handlers, the server
+/// stand-in's answers and the client's handlers. The channel SDK answers unpaid unless a test sets
+/// it paid; a test plays the billing service, which tells the server of an order the SDK paid.
 /// </summary>
 public class ShopJobsTests
 {
