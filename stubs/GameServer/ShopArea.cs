@@ -1,4 +1,4 @@
-// A plain stand-in for the game's servers: the shops, VIP levels and charges, by the shipped Shop and Vip tables.
+// A plain stand-in for the game's servers: the NPC shops, the limited-time shop, the soul-fragment shop, the quick buy and the player exchange, by the shipped Shop, OffShop, SoulShop, ItemBuy and Market_Money tables.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -12,6 +12,10 @@ namespace GameServer
         //--- the player exchange's goods on sale, with their sellers
         public List<KeyValuePair<Role, PBExchangeGoods>> Goods = new List<KeyValuePair<Role, PBExchangeGoods>>();
         private long m_NextGoods;
+        //--- the limited-time shop: how many of each item are sold
+        public Dictionary<int, int> OffShopSold = new Dictionary<int, int>();
+        //--- the soul fragments a new role starts with
+        public long NewRoleSoulMoney;
 
         /// <summary>
         /// Puts quantity of the item index on sale for price diamonds, for a day.
@@ -42,14 +46,21 @@ namespace GameServer
         //--- the exchange: goods bought and not yet drawn, goods sold
         public List<PBExchangeGoods> Bought = new List<PBExchangeGoods>();
         public List<PBExchangeHistory> Sold = new List<PBExchangeHistory>();
+        //--- the limited-time shop: how many of each item the role bought
+        public Dictionary<int, int> OffShopBought = new Dictionary<int, int>();
+        //--- the soul-fragment shop: the role's fragments, the slots bought on the day of its stock
+        public bool SoulMoneyGiven;
+        public long SoulFragmentMoney;
+        public DateTime SoulShopDay;
+        public HashSet<int> SoulShopBought = new HashSet<int>();
     }
 
     /// <summary>
     /// A Shop row (keyed by the item it sells) is sold to a role of its RoleLv and vipLv for
     /// Expend each: CostType 1 in diamonds, any other in gold. On the player exchange a bag stack
-    /// is put on sale for diamonds (the seller paying a gold fee), found by name and quality, a page of GameConfig 89 at a time;
-    /// the buyer pays, draws the goods later, and the seller gets the price less GameConfig 85
-    /// parts in 10000. A quick buy (an ItemBuy row) is open when the table has it, and its tier n
+    /// is put on sale for diamonds (the seller paying a gold fee), found by name and quality, a
+    /// page of GameConfig 89 at a time; the buyer pays, draws the goods later, and the seller gets
+    /// the price less GameConfig 85 parts in 10000. A quick buy (an ItemBuy row) is open when the table has it, and its tier n
     /// gives Num{n} and the bonus Num{n}_1 of ItemId for SalePrice{n} diamonds.
     /// </summary>
     public class ShopArea : RequestArea
@@ -57,12 +68,20 @@ namespace GameServer
         //--- error codes, shown by the client as the Texts line of that id
         public const int ErrorNotForSale = -110001;
         public const int ErrorGoodsGone = -110004;
+        public const int ErrorSoldOut = -110006;
+        public const int ErrorLimitReached = -110007;
+        public const int ErrorSlotBought = -110008;
+        public const int ErrorNoSoulMoney = -110009;
 
         public const int SaleSeconds = 24 * 3600;
 
         public override void Register(Dictionary<int, Action<GameSession, MemoryStream>> routes)
         {
             routes[NetOpcodes_C2SEnum.C2S_SHOP_BUY_ITEM] = (s, b) => Buy(s, Serializer.Deserialize<C2SShopBuyItem>(b));
+            routes[NetOpcodes_C2SEnum.C2S_OFFSHOP_SHOW] = (s, b) => OffShopShow(s);
+            routes[NetOpcodes_C2SEnum.C2S_OFFSHOP_BUY] = (s, b) => OffShopBuy(s, Serializer.Deserialize<PBInt>(b).int_value);
+            routes[NetOpcodes_C2SEnum.C2S_SOUL_SHOP_DATA_GET] = (s, b) => SoulShop(s);
+            routes[NetOpcodes_C2SEnum.C2S_SOUL_SHOP_CHARGE] = (s, b) => SoulShopBuy(s, Serializer.Deserialize<PBInt>(b).int_value);
             routes[NetOpcodes_C2SEnum.C2S_EFFECTIVELY_OPEN] = (s, b) => QuickBuyOpen(s, Serializer.Deserialize<PBInt>(b).int_value);
             routes[NetOpcodes_C2SEnum.C2S_EFFECTIVELY_BUY] = (s, b) => QuickBuy(s, Serializer.Deserialize<C2SEffectivelyBuy>(b));
             routes[NetOpcodes_C2SEnum.C2S_EXCHANGE_GOODS_LIST] = (s, b) => GoodsList(s, Serializer.Deserialize<C2SExchangeGoodsList>(b));
@@ -81,6 +100,12 @@ namespace GameServer
         public override void FillEnter(Role role, S2CEnterData data)
         {
             data.role_attr.coin = role.StartItemsGiven ? role.Diamond : State.NewRoleDiamond;
+            if (!role.SoulMoneyGiven)
+            {
+                role.SoulMoneyGiven = true;
+                role.SoulFragmentMoney = State.NewRoleSoulMoney;
+            }
+            data.role_attr.soul_fragment_money = role.SoulFragmentMoney;
         }
 
         private void Buy(GameSession session, C2SShopBuyItem req)
@@ -121,6 +146,152 @@ namespace GameServer
                 PBInt bought = new PBInt();
                 bought.int_value = id;
                 session.Send(NetOpcodes_S2CEnum.S2C_BUY_ITEM_SUCCESS, bought);
+            }
+        }
+
+        //--- the limited-time shop: the OffShop rows (keyed by item) on sale all day, Store of each
+        //--- in all and Limit to a role, for Cost diamonds
+
+        private static int Count(Dictionary<int, int> counts, int id)
+        {
+            int count;
+            counts.TryGetValue(id, out count);
+            return count;
+        }
+
+        private void OffShopShow(GameSession session)
+        {
+            if (session.Role == null)
+            {
+                return;
+            }
+            Tables shop = Tables.Get("OffShop");
+            S2COffshopShow show = new S2COffshopShow();
+            show.promoId = 1;
+            show.beginTime = (int)new DateTimeOffset(DateTime.Today).ToUnixTimeSeconds();
+            show.lastTime = show.beginTime + 24 * 3600 - 1;
+            lock (State.OffShopSold)
+            {
+                foreach (int id in shop.Ids)
+                {
+                    S2COffshopItem item = new S2COffshopItem();
+                    item.itemId = id;
+                    item.type = shop.Str(id, "Type");
+                    item.costType = shop.Int(id, "CostType");
+                    item.cost = shop.Int(id, "Cost");
+                    item.store = shop.Int(id, "Store") - Count(State.OffShopSold, id);
+                    item.limited_role = shop.Int(id, "Limit");
+                    item.bought_count = Count(session.Role.OffShopBought, id);
+                    show.shopItem.Add(item);
+                }
+            }
+            session.Send(NetOpcodes_S2CEnum.S2C_LIMIT_MARKET_UI_SHOW, show);
+        }
+
+        private void OffShopBuy(GameSession session, int id)
+        {
+            Tables shop = Tables.Get("OffShop");
+            Role role = session.Role;
+            if (role == null || !shop.Has(id))
+            {
+                return;
+            }
+            lock (State.OffShopSold)
+            {
+                if (Count(State.OffShopSold, id) >= shop.Int(id, "Store"))
+                {
+                    Error(session, ErrorSoldOut);
+                    return;
+                }
+                if (Count(role.OffShopBought, id) >= shop.Int(id, "Limit"))
+                {
+                    Error(session, ErrorLimitReached);
+                    return;
+                }
+                if (role.Diamond < shop.Int(id, "Cost"))
+                {
+                    Error(session, BagArea.ErrorNoDiamond);
+                    return;
+                }
+                if (!BagArea.GiveItem(session, id, 1))
+                {
+                    return;
+                }
+                BagArea.PayDiamond(session, shop.Int(id, "Cost"));
+                State.OffShopSold[id] = Count(State.OffShopSold, id) + 1;
+                role.OffShopBought[id] = Count(role.OffShopBought, id) + 1;
+            }
+            PBInt bought = new PBInt();
+            bought.int_value = id;
+            session.Send(NetOpcodes_S2CEnum.S2C_LIMIT_MARKET_UI_BUY, bought);
+            OffShopShow(session);
+        }
+
+        //--- the soul-fragment shop: each SoulShop row (its slot) sold once a day, its stock new
+        //--- at midnight
+
+        private void SoulShop(GameSession session)
+        {
+            Role role = session.Role;
+            Tables shop = Tables.Get("SoulShop");
+            if (role == null)
+            {
+                return;
+            }
+            S2CShopItemList list = new S2CShopItemList();
+            lock (role)
+            {
+                if (role.SoulShopDay != DateTime.Today)
+                {
+                    role.SoulShopDay = DateTime.Today;
+                    role.SoulShopBought.Clear();
+                }
+                foreach (int pos in shop.Ids)
+                {
+                    PBShopItem item = new PBShopItem();
+                    item.pos = pos;
+                    item.item_id = shop.Int(pos, "ItemId");
+                    item.item_num = shop.Int(pos, "Num");
+                    item.price = shop.Int(pos, "Price");
+                    item.type = shop.Int(pos, "Type");
+                    item.charge_time = role.SoulShopBought.Contains(pos) ? 1 : 0;
+                    list.item.Add(item);
+                }
+            }
+            list.remain_time = (int)(DateTime.Today.AddDays(1) - DateTime.Now).TotalSeconds;
+            session.Send(NetOpcodes_S2CEnum.S2C_GET_SOUL_FRAGMENT_SHOP_DATA, list);
+        }
+
+        private void SoulShopBuy(GameSession session, int pos)
+        {
+            Role role = session.Role;
+            Tables shop = Tables.Get("SoulShop");
+            if (role == null || !shop.Has(pos))
+            {
+                return;
+            }
+            lock (role)
+            {
+                int price = shop.Int(pos, "Price");
+                if (role.SoulShopBought.Contains(pos) || role.SoulShopDay != DateTime.Today)
+                {
+                    Error(session, ErrorSlotBought);
+                }
+                else if (role.SoulFragmentMoney < price)
+                {
+                    Error(session, ErrorNoSoulMoney);
+                }
+                else if (BagArea.GiveItem(session, shop.Int(pos, "ItemId"), shop.Int(pos, "Num")))
+                {
+                    role.SoulFragmentMoney -= price;
+                    role.SoulShopBought.Add(pos);
+                    PBInt money = new PBInt();
+                    money.int_value = (int)role.SoulFragmentMoney;
+                    session.Send(NetOpcodes_S2CEnum.S2C_SOUL_FRAGMENT_MONEY_CHANGE, money);
+                    PBInt bought = new PBInt();
+                    bought.int_value = pos;
+                    session.Send(NetOpcodes_S2CEnum.S2C_SOUL_FRAGMENT_CHANGE, bought);
+                }
             }
         }
 
@@ -227,6 +398,10 @@ namespace GameServer
 
         private void SellList(GameSession session)
         {
+            if (session.Role == null)
+            {
+                return;
+            }
             S2CExchangeSellList resp = new S2CExchangeSellList();
             lock (State.Goods)
             {
@@ -240,6 +415,11 @@ namespace GameServer
         /// </summary>
         private PBExchangeGoods TakeGoods(GameSession session, long id, bool own, out Role seller)
         {
+            seller = null;
+            if (session.Role == null)
+            {
+                return null;
+            }
             lock (State.Goods)
             {
                 int at = State.Goods.FindIndex(g => g.Value.exchange_id == id && (g.Key == session.Role) == own);
@@ -296,6 +476,10 @@ namespace GameServer
 
         private void BuyHistory(GameSession session)
         {
+            if (session.Role == null)
+            {
+                return;
+            }
             S2CExchangeBuyHistory resp = new S2CExchangeBuyHistory();
             resp.buy_history.AddRange(session.Role.Bought);
             session.Send(NetOpcodes_S2CEnum.S2C_EXCHANGE_GET_MY_BUY_HISTORY, resp);
@@ -304,6 +488,10 @@ namespace GameServer
         private void Draw(GameSession session, long id)
         {
             Role role = session.Role;
+            if (role == null)
+            {
+                return;
+            }
             lock (role)
             {
                 PBExchangeGoods goods = role.Bought.Find(g => g.exchange_id == id);
@@ -319,6 +507,10 @@ namespace GameServer
 
         private void SellHistory(GameSession session)
         {
+            if (session.Role == null)
+            {
+                return;
+            }
             S2CExchangeSellHistory resp = new S2CExchangeSellHistory();
             resp.sell_history.AddRange(session.Role.Sold);
             session.Send(NetOpcodes_S2CEnum.S2C_EXCHANGE_GET_MY_SELLING_HISTORY, resp);

@@ -4,8 +4,10 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The shop jobs (M01 NPC shop, M07 VIP, M05 charge, ...) through the screens' handlers, the
-/// server stand-in's answers and the client's handlers.
+/// The shop jobs (M01 NPC shop, M02 limited-time shop, M03 quick buy, M04 exchange, M05 charge,
+/// M06 month card, M07 VIP, M11 soul-fragment shop) through the screens' handlers, the server
+/// stand-in's answers and the client's handlers. The channel SDK answers unpaid unless a test sets
+/// it paid; a test plays the billing service, which tells the server of an order the SDK paid.
 /// </summary>
 public class ShopJobsTests
 {
@@ -292,5 +294,112 @@ public class ShopJobsTests
         Assert.Equal(6, BagJobsTests.InBag(0).m_nQuantity);
         Player.Frames(1);
         Assert.Null(Object.FindObjectOfType<QuickBuyUIController>());
+    }
+
+    [Fact]
+    public void AMonthCardBoughtAndPaidGivesItsDiamondsOnceADay()
+    {
+        using (GameRun run = new GameRun())
+        {
+            run.Run(typeof(ShopJobsTests), nameof(MonthCard), run.ServerListUrl, run.Device, run.Server.State);
+        }
+    }
+
+    static void MonthCard(string url, string device, ServerState state)
+    {
+        Player.EnterNewRole(url, device);
+        com.lk.sdk.PluginInterface.PayAnswersPaid = true;
+        miPayUI pay = OpenPay();
+        BillWhenPaid(state, 300);
+        Player.Frames(1);
+        pay.OnBuyBtnClick(new PayConfig() { Id = 2, Type = PaymentType.MonthCard, Price = 30, Number = 300 });
+        Player.Pump(() => Client.VipMgr.CurCost == 300);
+        Assert.Equal(0, Client.RedDiamond);
+
+        List<string> shown = BagJobsTests.Shown();
+        GameObject screen = Screen("MonthCardUI");
+        screen.transform.Find("Panel/Clip/Awards").gameObject.AddComponent<MonthCardAwardController>();
+        UILabel until = screen.GetComponentInChildren<UILabel>();
+        Player.Pump(() => until.text.StartsWith("Month card until"));
+        Assert.EndsWith(System.DateTime.Today.AddDays(29).Day + "23:59:59", until.text);
+
+        MonthCardCell today = Screen("MonthCardCell").AddComponent<MonthCardCell>();
+        today.SendMessage("GainMonthCard");
+        Player.Pump(() => Client.RedDiamond == 10);
+        today.SendMessage("GainMonthCard");
+        Player.Pump(() => shown.Contains(CDataMgr.GetText(ChargeArea.ErrorNoMonthCardAward)));
+        Assert.Equal(10, Client.RedDiamond);
+    }
+
+    [Fact]
+    public void TheLimitedTimeShopSellsAnOfferFromItsStockUpToTheRolesLimit()
+    {
+        using (GameRun run = new GameRun())
+        {
+            run.Server.State.NewRoleDiamond = 50;
+            run.Run(typeof(ShopJobsTests), nameof(BuyLimitedOffer), run.ServerListUrl, run.Device);
+        }
+    }
+
+    static void BuyLimitedOffer(string url, string device)
+    {
+        Player.EnterNewRole(url, device);
+        List<string> shown = BagJobsTests.Shown();
+        LimitMarketUI market = Screen("LimitMarketUI").AddComponent<LimitMarketUI>();
+        Player.Pump(() => market.GetComponentsInChildren<MarketItemCell>().Length == 1);
+        MarketItemCell offer = market.GetComponentsInChildren<MarketItemCell>()[0];
+        Assert.Equal("5", offer.Lbl_Expend.text);
+        Assert.Equal("10", offer.Lbl_RemainNum.text);
+
+        CItem potion = new CItem();
+        potion.Init(BagJobsTests.Potion, 0, 0, string.Empty);
+        potion.m_shopType = (int)ShopTypes.ST_LimitMarket;
+        BagJobsTests.TapTooltipButton(potion, ItemOperCode.E_IOC_LimitMarket);
+        Player.Pump(() => BagJobsTests.InBag(0) != null && Client.ClientRole.coin == 45);
+        Player.Pump(() => System.Array.Exists(market.GetComponentsInChildren<MarketItemCell>(), c => c.Lbl_RemainNum.text == "9"));
+
+        BagJobsTests.TapTooltipButton(potion, ItemOperCode.E_IOC_LimitMarket);
+        Player.Pump(() => shown.Contains(CDataMgr.GetText(ShopArea.ErrorLimitReached)));
+        Assert.Equal(1, BagJobsTests.InBag(0).m_nQuantity);
+    }
+
+    [Fact]
+    public void TheSoulFragmentShopSellsEachSlotOnceForFragments()
+    {
+        using (GameRun run = new GameRun())
+        {
+            run.Server.State.NewRoleSoulMoney = 30;
+            run.Run(typeof(ShopJobsTests), nameof(BuyWithFragments), run.ServerListUrl, run.Device);
+        }
+    }
+
+    static void BuyWithFragments(string url, string device)
+    {
+        Player.EnterNewRole(url, device);
+        Screen("UI Root").AddComponent<UIRoot>();
+        List<string> shown = BagJobsTests.Shown();
+        GameObject screen = Screen("SoulFragmentShop");
+        screen.SetActive(false);
+        SoulFragmentShop shop = screen.AddComponent<SoulFragmentShop>();
+        shop.items = new SoulFragmentItemCell[2];
+        for (int i = 0; i < shop.items.Length; i++)
+        {
+            shop.items[i] = screen.transform.Find("Slots/Slot" + i).gameObject.AddComponent<SoulFragmentItemCell>();
+        }
+        screen.SetActive(true);
+        Player.Pump(() => shop.m_SoulMoneyCountLbl.text == "Soul fragments: 30");
+        Assert.Equal("10", shop.items[0].costLbl.text);
+        Assert.Equal("25", shop.items[1].costLbl.text);
+
+        shop.items[0].SendMessage("OnClick");
+        ClickOK();
+        Player.Pump(() => BagJobsTests.InBag(0) != null && shop.m_SoulMoneyCountLbl.text == "Soul fragments: 20");
+        Assert.Equal(2, BagJobsTests.InBag(0).m_nQuantity);
+        Assert.False(shop.items[0].mSoulCost.activeSelf);
+
+        CClientSendMessage.SendSoulFragmentShopCharge(1);
+        CClientSendMessage.SendSoulFragmentShopCharge(2);
+        Player.Pump(() => shown.Contains(CDataMgr.GetText(ShopArea.ErrorSlotBought)) && shown.Contains(CDataMgr.GetText(ShopArea.ErrorNoSoulMoney)));
+        Assert.Equal(20, Client.ClientRole.soul_fragment_money);
     }
 }
