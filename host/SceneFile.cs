@@ -14,7 +14,8 @@ namespace Host
     /// "PATH: ITEM ...". PATH names an object from a scene's roots, or under a prefab's root (".").
     /// An ITEM is a component, named by its type as a scene file names its scripts, or
     /// "field=VALUE" for the component before it: a number or word, a path under the same root
-    /// ("." the root, "null" none), or "[N]" for an array of N blank entries. A type that is not
+    /// ("." the root, "null" none), or "[N]" for an array of N blank entries; "inactive" makes the
+    /// object start inactive. A type that is not
     /// built yet is reported and left out.
     /// </summary>
     public static class SceneFile
@@ -83,7 +84,8 @@ namespace Host
             foreach (string item in items.Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries))
             {
                 int eq = item.IndexOf('=');
-                if (eq < 0)
+                if (item == "inactive") go.SetActive(false);
+                else if (eq < 0)
                 {
                     Type type = FindType(item);
                     if (type == null && s_Missing.Add(item)) Console.Error.WriteLine("host: no component " + item + " (not built yet)");

@@ -14,7 +14,7 @@ public static class RRenderModelAsset
         {
             if (m_RenderMode == null)
             {
-                m_RenderMode = Resources.Load("RenderModeSetting/RenderMode") as RenderModeAsset;
+                m_RenderMode = Resources.Load("RenderModeSetting/RenderMode", typeof(RenderModeAsset)) as RenderModeAsset;
             }
             return m_RenderMode;
         }

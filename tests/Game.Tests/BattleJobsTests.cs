@@ -107,6 +107,42 @@ public class BattleJobsTests
         Assert.Equal(100 - 12, Client.ClientRole.stamina);
     }
 
+    [Fact]
+    public void ARoleFallenInAStageRelivesForItsReliveCoinAndNotWithoutIt()
+    {
+        using (GameRun run = new GameRun("--new-role-scenes", "1,2"))
+        {
+            run.Server.State.NewRoleItems.Add(new int[] { 150001, 1 });
+            run.Run(typeof(BattleJobsTests), nameof(DieAndRelive), run.ServerListUrl, run.Device);
+        }
+    }
+
+    static void DieAndRelive(string url, string device)
+    {
+        EnterCity(url, device);
+        List<string> tips = new List<string>();
+        Singleton<Client>.Instance.TishiCentreDisplay += (id, text, color) => tips.Add(text);
+        SceneControl scene = EnterStage(3);
+        ((ReadyEffect)Object.FindObjectOfType(typeof(ReadyEffect))).receiver.SendMessage("PlayScene");
+        Player.Frames(5);
+
+        // a blow takes all the role's life (the stand-in's wolves have no attack art): the lose
+        // screen offers the relive, whose button spends the relive coin
+        scene.RoleModelGo.CUnderAttack.AddLife(-1000, 0, false, 0);
+        Player.Pump(() => scene.SummaryResultUI != null && scene.SummaryResultUI.LoseWindow.activeSelf);
+        Assert.True(scene.RoleModelGo.IsDead);
+        UICamera.SimulateClick(GameObjectOperator.GetOnlyCompnentInChildren<SummaryUILose>(scene.SummaryResultUI.gameObject).ReliveButton);
+        Player.Pump(() => scene.m_iCurrReLiveCount == 1);
+        Player.Pump(() => Client.Inventory.GetMainBag().GetItemCountByItemId(150001) == 0);
+        Player.Frames(5);
+        Assert.False(scene.RoleModelGo.IsDead);
+
+        // without a coin the next relive costs the Life Stone's price in diamonds, which the role lacks
+        CClientSendMessage.SendSceneRelive(3);
+        Player.Pump(() => tips.Contains(CDataMgr.GetText(BagArea.ErrorNoDiamond)));
+        Assert.Equal(1, scene.m_iCurrReLiveCount);
+    }
+
     static List<ModelGameObject> Enemies(SceneControl scene)
     {
         List<ModelGameObject> enemies = new List<ModelGameObject>();
