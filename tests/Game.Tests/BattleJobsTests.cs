@@ -171,12 +171,12 @@ public class BattleJobsTests
         Assert.All(wolves, w => Assert.Equal(300, w.CUnderAttack.Life));
         Assert.False(scene.IsBegin);
 
-        // the Ready banner's end starts the fight; the wolves see the role and wake
+        // the Ready banner's end starts the fight; the wolves see the role, wake and turn to attack it
         ReadyEffect ready = (ReadyEffect)Object.FindObjectOfType(typeof(ReadyEffect));
         ready.receiver.SendMessage("PlayScene");
-        Player.Frames(30);
+        Player.Frames(40);
         Assert.True(scene.IsBegin);
-        Assert.True(scene.m_fUseTime > 0.9f);
-        Assert.All(wolves, w => Assert.Equal((int)MonsterMoveState.MOVE_STATE_SKIP_PLANES, w.GObject.GetComponent<MonsterAIControl>().m_iCurrState));
+        Assert.True(scene.m_fUseTime > 1.2f);
+        Assert.All(wolves, w => Assert.Equal((int)MonsterMoveState.MOVE_STATE_NORMAL_ATTACK, w.GObject.GetComponent<MonsterAIControl>().m_iCurrState));
     }
 }
