@@ -13,7 +13,8 @@ namespace GameServer
     /// entries a day. The fight itself runs on the client: the server hands the role its battle
     /// attributes (the Players row of its profession), a relive in the stage for the price of the
     /// relive coin item or, without one, its diamonds, and on a won stage records it passed with
-    /// its stars and gives its money award (WinType_1 money, Win_1_1 the sum).
+    /// its stars and gives its money award (WinType_1 money, Win_1_1 the sum); a passed stage is
+    /// swept for its stamina and award a run.
     /// </summary>
     public class SceneArea : RequestArea
     {
@@ -22,6 +23,7 @@ namespace GameServer
         public const int ErrorStamina = -103003;
         public const int ErrorNoDayCount = -103004;
         public const int ErrorNotInScene = -103005;
+        public const int ErrorNotPassed = -103006;
 
         public const int DifficultyHero = 2;
         public const int AwardMoney = 2;
@@ -34,6 +36,7 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_PLAYER_BATTLE_ATTR] = (s, b) => BattleAttr(s);
             routes[NetOpcodes_C2SEnum.C2S_SCENE_OUT_SCENE] = (s, b) => Out(s, Serializer.Deserialize<C2SOutScene>(b));
             routes[NetOpcodes_C2SEnum.C2S_SCENE_RELIVE] = (s, b) => Relive(s, Serializer.Deserialize<PBInt>(b).int_value);
+            routes[NetOpcodes_C2SEnum.C2S_HANG_ACTION] = (s, b) => Sweep(s, Serializer.Deserialize<C2SHangAction>(b));
         }
 
         public override void FillEnter(Role role, S2CEnterData data)
@@ -135,17 +138,74 @@ namespace GameServer
                 resp.pass_scene_info = new PBPassSceneInfo();
                 resp.pass_scene_info.scene_id = req.scene_id;
                 resp.pass_scene_info.star = req.star;
-                Tables scenes = Tables.Get("GameScene");
-                if (scenes.Int(req.scene_id, "WinType_1") == AwardMoney)
+                PBAward award = MoneyAward(req.scene_id);
+                if (award != null)
                 {
-                    PBAward award = new PBAward();
-                    award.type = AwardMoney;
-                    award.param1 = scenes.Int(req.scene_id, "Win_1_1");
                     resp.sceneAwards.Add(award);
                     BagArea.SetMoney(session, role.Money + award.param1);
                 }
             }
             session.Send(NetOpcodes_S2CEnum.S2C_SCENE_PASSED, resp);
+        }
+
+        static PBAward MoneyAward(int sceneId)
+        {
+            Tables scenes = Tables.Get("GameScene");
+            if (scenes.Int(sceneId, "WinType_1") != AwardMoney)
+            {
+                return null;
+            }
+            PBAward award = new PBAward();
+            award.type = AwardMoney;
+            award.param1 = scenes.Int(sceneId, "Win_1_1");
+            return award;
+        }
+
+        /// <summary>
+        /// A passed stage fought over without a fight, total_count times (-1: as often as the
+        /// stamina allows), each time for its stamina and its award.
+        /// </summary>
+        void Sweep(GameSession session, C2SHangAction req)
+        {
+            Role role = session.Role;
+            if (role == null)
+            {
+                return;
+            }
+            if (!role.PassedScenes.Contains(req.scene_id))
+            {
+                Error(session, ErrorNotPassed);
+                return;
+            }
+            int cost = Tables.Get("GameScene").Int(req.scene_id, "CostTili");
+            int count = req.total_count != -1 ? req.total_count : cost > 0 ? role.Stamina / cost : 1;
+            if (count <= 0 || role.Stamina < cost * count)
+            {
+                Error(session, ErrorStamina);
+                return;
+            }
+            S2CHang resp = new S2CHang();
+            resp.scene_id = req.scene_id;
+            resp.total_count = count;
+            long money = role.Money;
+            for (int i = 1; i <= count; i++)
+            {
+                PBHangAward run = new PBHangAward();
+                run.action_id = i;
+                PBAward award = MoneyAward(req.scene_id);
+                if (award != null)
+                {
+                    run.awards.Add(award);
+                    money += award.param1;
+                }
+                resp.awards.Add(run);
+            }
+            role.Stamina -= cost * count;
+            PBLong stamina = new PBLong();
+            stamina.long_value = role.Stamina;
+            session.Send(NetOpcodes_S2CEnum.S2C_STAMINA, stamina);
+            BagArea.SetMoney(session, money);
+            session.Send(NetOpcodes_S2CEnum.S2C_HANG_ACTION, resp);
         }
 
         void Relive(GameSession session, int sceneId)

@@ -143,6 +143,43 @@ public class BattleJobsTests
         Assert.Equal(1, scene.m_iCurrReLiveCount);
     }
 
+    [Fact]
+    public void APassedStageIsSweptForItsStaminaAndAwardARun()
+    {
+        using (GameRun run = new GameRun("--new-role-scenes", "1,2,3"))
+        {
+            run.Run(typeof(BattleJobsTests), nameof(SweepStage), run.ServerListUrl, run.Device);
+        }
+    }
+
+    static void SweepStage(string url, string device)
+    {
+        EnterCity(url, device);
+        List<string> tips = new List<string>();
+        Singleton<Client>.Instance.TishiCentreDisplay += (id, text, color) => tips.Add(text);
+        List<net_protocol.PBHangAward> runs = null;
+        Singleton<Client>.Instance.HangAction += (sceneId, count, awards) => runs = awards;
+
+        // the passed stage's sweep panel: the five-run choice, then its start button
+        Client.CurrentScene.ID = 3;
+        AutoFightControl panel = ((GameObject)Object.Instantiate(Resources.Load("AutoFight"))).GetComponent<AutoFightControl>();
+        Player.Frames(1);
+        panel.SendMessage("OnChoosedButton", 5);
+        panel.SendMessage("OnEnterAutoFight");
+        Player.Pump(() => runs != null);
+        Assert.Equal(5, runs.Count);
+        Assert.All(runs, r => Assert.Equal(100, r.awards[0].param1));
+        Assert.Equal(100 - 5 * 6, Client.ClientRole.stamina);
+        Player.Pump(() => Client.ClientRole.money == 500);
+
+        // a stage not passed yet, and more runs than the stamina pays for, are refused
+        CClientSendMessage.SendHangBegin(4, 1, false);
+        Player.Pump(() => tips.Contains(CDataMgr.GetText(SceneArea.ErrorNotPassed)));
+        CClientSendMessage.SendHangBegin(3, 20, false);
+        Player.Pump(() => tips.Contains(CDataMgr.GetText(SceneArea.ErrorStamina)));
+        Assert.Equal(70, Client.ClientRole.stamina);
+    }
+
     static List<ModelGameObject> Enemies(SceneControl scene)
     {
         List<ModelGameObject> enemies = new List<ModelGameObject>();
