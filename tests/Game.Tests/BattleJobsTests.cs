@@ -169,6 +169,7 @@ public class BattleJobsTests
         Player.Pump(() => runs != null);
         Assert.Equal(5, runs.Count);
         Assert.All(runs, r => Assert.Equal(100, r.awards[0].param1));
+        Assert.Equal("Run 5", panel.m_FightResultList.GetComponentsInChildren<FightInfoCellController>()[4].m_LabelFightOrder.text);
         Assert.Equal(100 - 5 * 6, Client.ClientRole.stamina);
         Player.Pump(() => Client.ClientRole.money == 500);
 
