@@ -181,6 +181,29 @@ public class BattleJobsTests
         Assert.Equal(70, Client.ClientRole.stamina);
     }
 
+    [Fact]
+    public void ARoleThatPassedOnlyTheFirstNewbieBattleIsTakenIntoTheSecondAndPassesIt()
+    {
+        using (GameRun run = new GameRun("--new-role-scenes", "1"))
+        {
+            run.Run(typeof(BattleJobsTests), nameof(SecondNewbieBattle), run.ServerListUrl, run.Device);
+        }
+    }
+
+    static void SecondNewbieBattle(string url, string device)
+    {
+        EngineHost.SetPaths(Player.AssetsRoot(), device);
+        Host.SceneFile.Load(Path.Combine(Path.GetDirectoryName(Player.AssetsRoot()), "host", "Scenes.txt"));
+        Player.EnterNewRole(url, device);
+        Player.Pump(() => SceneControl.mSelf != null && Object.FindObjectOfType(typeof(ReadyEffect)) != null, 30f);
+        Assert.Equal(CPlayerConfig.DefaultScene, Client.CurrentScene.ID);
+        Assert.Contains(CPlayerConfig.DefaultQuest, Client.QuestMgr.AcceptedQuests);
+        Assert.Equal(2, Enemies(SceneControl.mSelf).Count);
+
+        ((ReadyEffect)Object.FindObjectOfType(typeof(ReadyEffect))).receiver.SendMessage("PlayScene");
+        Player.Pump(() => Client.BattleMgr.IsPassedNewbieScenes);
+    }
+
     static List<ModelGameObject> Enemies(SceneControl scene)
     {
         List<ModelGameObject> enemies = new List<ModelGameObject>();
