@@ -45,7 +45,7 @@ public class BattleJobsTests
     }
 
     [Fact]
-    public void AStageSurvivedToItsTimeIsPassedWithItsStarsAndMoneyAward()
+    public void AStageSurvivedToItsTimeIsPassedWithItsMoneyAward()
     {
         using (GameRun run = new GameRun("--new-role-scenes", "1,2"))
         {
