@@ -45,7 +45,7 @@ public class BattleJobsTests
     }
 
     [Fact]
-    public void AStageSurvivedToItsTimeIsPassedWithItsStarsAndMoneyAward()
+    public void AStageSurvivedToItsTimeIsPassedWithItsMoneyAward()
     {
         using (GameRun run = new GameRun("--new-role-scenes", "1,2"))
         {
@@ -107,6 +107,103 @@ public class BattleJobsTests
         Assert.Equal(100 - 12, Client.ClientRole.stamina);
     }
 
+    [Fact]
+    public void ARoleFallenInAStageRelivesForItsReliveCoinAndNotWithoutIt()
+    {
+        using (GameRun run = new GameRun("--new-role-scenes", "1,2"))
+        {
+            run.Server.State.NewRoleItems.Add(new int[] { 150001, 1 });
+            run.Run(typeof(BattleJobsTests), nameof(DieAndRelive), run.ServerListUrl, run.Device);
+        }
+    }
+
+    static void DieAndRelive(string url, string device)
+    {
+        EnterCity(url, device);
+        List<string> tips = new List<string>();
+        Singleton<Client>.Instance.TishiCentreDisplay += (id, text, color) => tips.Add(text);
+        SceneControl scene = EnterStage(3);
+        ((ReadyEffect)Object.FindObjectOfType(typeof(ReadyEffect))).receiver.SendMessage("PlayScene");
+        Player.Frames(5);
+
+        // a blow takes all the role's life (the stand-in's wolves have no attack art): the lose
+        // screen offers the relive, whose button spends the relive coin
+        scene.RoleModelGo.CUnderAttack.AddLife(-1000, 0, false, 0);
+        Player.Pump(() => scene.SummaryResultUI != null && scene.SummaryResultUI.LoseWindow.activeSelf);
+        Assert.True(scene.RoleModelGo.IsDead);
+        UICamera.SimulateClick(GameObjectOperator.GetOnlyCompnentInChildren<SummaryUILose>(scene.SummaryResultUI.gameObject).ReliveButton);
+        Player.Pump(() => scene.m_iCurrReLiveCount == 1);
+        Player.Pump(() => Client.Inventory.GetMainBag().GetItemCountByItemId(150001) == 0);
+        Player.Frames(5);
+        Assert.False(scene.RoleModelGo.IsDead);
+
+        // without a coin the next relive costs the Life Stone's price in diamonds, which the role lacks
+        CClientSendMessage.SendSceneRelive(3);
+        Player.Pump(() => tips.Contains(CDataMgr.GetText(BagArea.ErrorNoDiamond)));
+        Assert.Equal(1, scene.m_iCurrReLiveCount);
+    }
+
+    [Fact]
+    public void APassedStageIsSweptForItsStaminaAndAwardARun()
+    {
+        using (GameRun run = new GameRun("--new-role-scenes", "1,2,3"))
+        {
+            run.Run(typeof(BattleJobsTests), nameof(SweepStage), run.ServerListUrl, run.Device);
+        }
+    }
+
+    static void SweepStage(string url, string device)
+    {
+        EnterCity(url, device);
+        List<string> tips = new List<string>();
+        Singleton<Client>.Instance.TishiCentreDisplay += (id, text, color) => tips.Add(text);
+        List<net_protocol.PBHangAward> runs = null;
+        Singleton<Client>.Instance.HangAction += (sceneId, count, awards) => runs = awards;
+
+        // the passed stage's sweep panel: the five-run choice, then its start button
+        Client.CurrentScene.ID = 3;
+        AutoFightControl panel = ((GameObject)Object.Instantiate(Resources.Load("AutoFight"))).GetComponent<AutoFightControl>();
+        Player.Frames(1);
+        panel.SendMessage("OnChoosedButton", 5);
+        panel.SendMessage("OnEnterAutoFight");
+        Player.Pump(() => runs != null);
+        Assert.Equal(5, runs.Count);
+        Assert.All(runs, r => Assert.Equal(100, r.awards[0].param1));
+        Assert.Equal("Run 5", panel.m_FightResultList.GetComponentsInChildren<FightInfoCellController>()[4].m_LabelFightOrder.text);
+        Assert.Equal(100 - 5 * 6, Client.ClientRole.stamina);
+        Player.Pump(() => Client.ClientRole.money == 500);
+
+        // a stage not passed yet, and more runs than the stamina pays for, are refused
+        CClientSendMessage.SendHangBegin(4, 1, false);
+        Player.Pump(() => tips.Contains(CDataMgr.GetText(SceneArea.ErrorNotPassed)));
+        CClientSendMessage.SendHangBegin(3, 20, false);
+        Player.Pump(() => tips.Contains(CDataMgr.GetText(SceneArea.ErrorStamina)));
+        Assert.Equal(70, Client.ClientRole.stamina);
+    }
+
+    [Fact]
+    public void ARoleThatPassedOnlyTheFirstNewbieBattleIsTakenIntoTheSecondAndPassesIt()
+    {
+        using (GameRun run = new GameRun("--new-role-scenes", "1"))
+        {
+            run.Run(typeof(BattleJobsTests), nameof(SecondNewbieBattle), run.ServerListUrl, run.Device);
+        }
+    }
+
+    static void SecondNewbieBattle(string url, string device)
+    {
+        EngineHost.SetPaths(Player.AssetsRoot(), device);
+        Host.SceneFile.Load(Path.Combine(Path.GetDirectoryName(Player.AssetsRoot()), "host", "Scenes.txt"));
+        Player.EnterNewRole(url, device);
+        Player.Pump(() => SceneControl.mSelf != null && Object.FindObjectOfType(typeof(ReadyEffect)) != null, 30f);
+        Assert.Equal(CPlayerConfig.DefaultScene, Client.CurrentScene.ID);
+        Assert.Contains(CPlayerConfig.DefaultQuest, Client.QuestMgr.AcceptedQuests);
+        Assert.Equal(2, Enemies(SceneControl.mSelf).Count);
+
+        ((ReadyEffect)Object.FindObjectOfType(typeof(ReadyEffect))).receiver.SendMessage("PlayScene");
+        Player.Pump(() => Client.BattleMgr.IsPassedNewbieScenes);
+    }
+
     static List<ModelGameObject> Enemies(SceneControl scene)
     {
         List<ModelGameObject> enemies = new List<ModelGameObject>();
@@ -135,12 +232,12 @@ public class BattleJobsTests
         Assert.All(wolves, w => Assert.Equal(300, w.CUnderAttack.Life));
         Assert.False(scene.IsBegin);
 
-        // the Ready banner's end starts the fight; the wolves see the role and wake
+        // the Ready banner's end starts the fight; the wolves see the role, wake and turn to attack it
         ReadyEffect ready = (ReadyEffect)Object.FindObjectOfType(typeof(ReadyEffect));
         ready.receiver.SendMessage("PlayScene");
-        Player.Frames(30);
+        Player.Frames(40);
         Assert.True(scene.IsBegin);
-        Assert.True(scene.m_fUseTime > 0.9f);
-        Assert.All(wolves, w => Assert.Equal((int)MonsterMoveState.MOVE_STATE_SKIP_PLANES, w.GObject.GetComponent<MonsterAIControl>().m_iCurrState));
+        Assert.True(scene.m_fUseTime > 1.2f);
+        Assert.All(wolves, w => Assert.Equal((int)MonsterMoveState.MOVE_STATE_NORMAL_ATTACK, w.GObject.GetComponent<MonsterAIControl>().m_iCurrState));
     }
 }
