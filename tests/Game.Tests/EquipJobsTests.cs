@@ -295,4 +295,30 @@ public class EquipJobsTests
         Player.Pump(() => shown.Contains("The equipment is at its highest level."));
         Assert.Equal(1, Client.Inventory.GetMainBag().GetItemCountByItemId(DragonSoul));
     }
+
+    [Fact]
+    public void AnEquipmentTooltipShowsItsNameStrengthenLevelAndNeeds()
+    {
+        using (GameRun run = RunWith(0, 0, 1, new[] { BagJobsTests.SteelSword, 1 }))
+        {
+            run.Run(typeof(EquipJobsTests), nameof(ShowTooltip), run.ServerListUrl, run.Device);
+        }
+    }
+
+    static void ShowTooltip(string url, string device)
+    {
+        Player.EnterNewRole(url, device);
+        Panel<UIRoot>("UI Root");
+        ToolTipsCtrl tips = Panel<ToolTipsCtrl>("Prefab/UI/ToolTips");
+        tips.OnItemToolTips(BagJobsTests.InBag(0), Vector3.zero, 0);
+        List<string> shown = new List<string>();
+        foreach (UILabel label in Object.FindObjectsOfType<UILabel>())
+        {
+            shown.Add(label.text);
+        }
+        Assert.Contains("Steel Sword", shown);
+        Assert.Contains("[6fff21] +0/10[-]", shown);
+        Assert.Contains("Level needed [ffffff]1[-]", shown);
+        Assert.Contains("Class:[ffffff] All[-]", shown);
+    }
 }
