@@ -9,8 +9,10 @@ namespace GameServer
 {
     public partial class Role
     {
-        public DateTime StrCDEnd;
-        public bool StrCDForbid;
+        //--- the cooldowns of the client's SystemCD2 (equip_str 0, skill_lv_up 1, equip_master 2)
+        public DateTime[] CDEnd = new DateTime[3];
+        public bool[] CDForbid = new bool[3];
+        public Dictionary<int, int> Masters = new Dictionary<int, int>();
         public Dictionary<int, int> PartStars = new Dictionary<int, int>();
         public Dictionary<long, List<PBEquipAttr>> Washes = new Dictionary<long, List<PBEquipAttr>>();
     }
@@ -27,6 +29,7 @@ namespace GameServer
 
         //--- the client's SystemCD2.equip_str
         public const int CDEquipStr = 0;
+        public const int CDEquipMaster = 2;
 
         public override void Register(Dictionary<int, Action<GameSession, MemoryStream>> routes)
         {
@@ -38,6 +41,8 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_EQUIP_WASH_OPERATION] = (s, b) => WashOperation(s, Serializer.Deserialize<C2SEquipWashOperation>(b));
             routes[NetOpcodes_C2SEnum.C2S_EQUIP_STAR_LIST] = (s, b) => PartStarList(s);
             routes[NetOpcodes_C2SEnum.C2S_EQUIP_STAR_UP] = (s, b) => PartStarUp(s, Serializer.Deserialize<PBInt>(b).int_value);
+            routes[NetOpcodes_C2SEnum.C2S_EQUIP_MASTER_SHOW] = (s, b) => MasterShow(s);
+            routes[NetOpcodes_C2SEnum.C2S_EQUIP_MASTER_LEVELUP] = (s, b) => MasterLevelUp(s, Serializer.Deserialize<C2SEquipMaster>(b));
             routes[NetOpcodes_C2SEnum.C2S_ITEM_MERGE_ALL] = (s, b) => ComposeAll(s, Serializer.Deserialize<PBInt>(b).int_value);
         }
 
@@ -71,20 +76,43 @@ namespace GameServer
         /// </summary>
         private static string CDString(Role role)
         {
-            int left = (int)Math.Ceiling(Math.Max((role.StrCDEnd - DateTime.UtcNow).TotalSeconds, 0));
-            if (left == 0)
+            string[] cups = new string[3];
+            for (int i = 0; i < 3; i++)
             {
-                role.StrCDForbid = false;
+                int left = (int)Math.Ceiling(Math.Max((role.CDEnd[i] - DateTime.UtcNow).TotalSeconds, 0));
+                role.CDForbid[i] = role.CDForbid[i] && left > 0;
+                cups[i] = string.Format("{0},{1},0,{2}", left, role.CDForbid[i] ? 1 : 0, Tables.GameConfig.IntBy("Name", "EquipStrCDMax", "Param"));
             }
-            return string.Format("{0},{1},0,{2};0,0,0,0;0,0,0,0", left, role.StrCDForbid ? 1 : 0, Tables.GameConfig.IntBy("Name", "EquipStrCDMax", "Param"));
+            return string.Join(";", cups);
+        }
+
+        /// <summary>
+        /// False, with the cooling-down code, while the cooldown forbids; else each try adds
+        /// EquipStrCD seconds, and past EquipStrCDMax it forbids until it runs out or is bought off.
+        /// </summary>
+        private static bool CoolDown(GameSession session, int type, bool add)
+        {
+            Role role = session.Role;
+            CDString(role);
+            if (role.CDForbid[type])
+            {
+                Error(session, ErrorCooling);
+                return false;
+            }
+            if (add)
+            {
+                DateTime now = DateTime.UtcNow;
+                role.CDEnd[type] = (role.CDEnd[type] > now ? role.CDEnd[type] : now).AddSeconds(Tables.GameConfig.IntBy("Name", "EquipStrCD", "Param"));
+                role.CDForbid[type] = (role.CDEnd[type] - now).TotalSeconds > Tables.GameConfig.IntBy("Name", "EquipStrCDMax", "Param");
+            }
+            return true;
         }
 
         /// <summary>
         /// The next level costs Money0 of its Equip_Upstar row, times the part's and the quality's
         /// rates (ten-thousandths), and CostItemNum of CostItem; it succeeds by UpStarPro plus the
-        /// fails so far times GameConfig 67, and a fail gives back GameConfig 66 of the gold. Each
-        /// try adds EquipStrCD seconds to the cooldown; past EquipStrCDMax it forbids until it runs
-        /// out or is bought off.
+        /// fails so far times GameConfig 67, and a fail gives back GameConfig 66 of the gold; each
+        /// try runs the strengthen cooldown.
         /// </summary>
         private void UpStar(GameSession session, C2SEquipUpStar req)
         {
@@ -102,16 +130,14 @@ namespace GameServer
                 }
                 int index = item.item_data.item_index;
                 int level = StrLevel(item);
-                CDString(role);
                 Tables star = Tables.Get("Equip_Upstar");
                 if (level >= Tables.Equip.Int(index, "Strengthen") || !star.Has(level + 1))
                 {
                     Error(session, ErrorMaxLevel);
                     return;
                 }
-                if (role.StrCDForbid)
+                if (!CoolDown(session, CDEquipStr, false))
                 {
-                    Error(session, ErrorCooling);
                     return;
                 }
                 int quality = QualityRate(index);
@@ -146,9 +172,7 @@ namespace GameServer
                     result.failNum = ++item.item_data.failNum;
                     BagArea.SetMoney(session, role.Money + (long)Math.Ceiling(gold * Tables.GameConfig.Int(66, "Param") / 10000f));
                 }
-                DateTime now = DateTime.UtcNow;
-                role.StrCDEnd = (role.StrCDEnd > now ? role.StrCDEnd : now).AddSeconds(Tables.GameConfig.IntBy("Name", "EquipStrCD", "Param"));
-                role.StrCDForbid = (role.StrCDEnd - now).TotalSeconds > Tables.GameConfig.IntBy("Name", "EquipStrCDMax", "Param");
+                CoolDown(session, CDEquipStr, true);
                 session.Send(NetOpcodes_S2CEnum.S2C_EQUIP_UP_STAR_RESULT, result);
                 SendCD(session);
             }
@@ -167,19 +191,19 @@ namespace GameServer
         private void Unfreeze(GameSession session, C2SUnfreezeSysCD req)
         {
             Role role = session.Role;
-            if (role == null || req.type != CDEquipStr)
+            if (role == null || (req.type != CDEquipStr && req.type != CDEquipMaster))
             {
                 return;
             }
             lock (role)
             {
-                double left = Math.Ceiling((role.StrCDEnd - DateTime.UtcNow).TotalSeconds);
+                double left = Math.Ceiling((role.CDEnd[req.type] - DateTime.UtcNow).TotalSeconds);
                 if (left <= 0 || !BagArea.PayDiamond(session, (int)(left / 60) + 1))
                 {
                     return;
                 }
-                role.StrCDEnd = DateTime.UtcNow;
-                role.StrCDForbid = false;
+                role.CDEnd[req.type] = DateTime.UtcNow;
+                role.CDForbid[req.type] = false;
                 SendCD(session);
             }
         }
@@ -566,6 +590,65 @@ namespace GameServer
                 S2CEquipStarUp up = new S2CEquipStarUp();
                 up.equip_star = PartStar(role, part);
                 session.Send(NetOpcodes_S2CEnum.S2C_EQUIP_STAR_UP, up);
+            }
+        }
+
+        private static S2CEquipMasterItem Master(Role role, int pos)
+        {
+            S2CEquipMasterItem item = new S2CEquipMasterItem();
+            item.pos = pos;
+            int level;
+            role.Masters.TryGetValue(pos, out level);
+            item.level = level;
+            return item;
+        }
+
+        private void MasterShow(GameSession session)
+        {
+            Role role = session.Role;
+            if (role == null)
+            {
+                return;
+            }
+            lock (role)
+            {
+                S2CEquipMasterList list = new S2CEquipMasterList();
+                for (int pos = 0; pos < BagArea.EquipSlotCount; pos++)
+                {
+                    list.items.Add(Master(role, pos));
+                }
+                session.Send(NetOpcodes_S2CEnum.S2C_EQUIP_MASTER_SHOW, list);
+            }
+        }
+
+        /// <summary>
+        /// A slot's mastery rises one level up to the role's level, for the Num gold of the
+        /// Equip_MasterCost row of the new level, under the mastery cooldown.
+        /// </summary>
+        private void MasterLevelUp(GameSession session, C2SEquipMaster req)
+        {
+            Role role = session.Role;
+            if (role == null || req.pos < 0 || req.pos >= BagArea.EquipSlotCount)
+            {
+                return;
+            }
+            lock (role)
+            {
+                Tables cost = Tables.Get("Equip_MasterCost");
+                int level = Master(role, req.pos).level;
+                if (level >= role.Level || !cost.Has(level + 1))
+                {
+                    Error(session, ErrorMaxLevel);
+                    return;
+                }
+                if (!CoolDown(session, CDEquipMaster, false) || !BagArea.PayMoney(session, cost.Int(level + 1, "Num")))
+                {
+                    return;
+                }
+                CoolDown(session, CDEquipMaster, true);
+                role.Masters[req.pos] = level + 1;
+                session.Send(NetOpcodes_S2CEnum.S2C_EQUIP_MASTER_LEVEL_UP, Master(role, req.pos));
+                SendCD(session);
             }
         }
     }

@@ -321,4 +321,43 @@ public class EquipJobsTests
         Assert.Contains("Level needed [ffffff]1[-]", shown);
         Assert.Contains("Class:[ffffff] All[-]", shown);
     }
+
+    [Fact]
+    public void MasteringASlotRaisesItsLevelForGoldUntilTheCooldownForbids()
+    {
+        using (GameRun run = RunWith(100, 0, 3))
+        {
+            run.Run(typeof(EquipJobsTests), nameof(MasterWeaponSlot), run.ServerListUrl, run.Device);
+        }
+    }
+
+    static void MasterWeaponSlot(string url, string device)
+    {
+        Player.EnterNewRole(url, device);
+        Panel<UIRoot>("UI Root");
+        EquipMaster master = Panel<EquipMaster>("Prefab/UI/EquipMasterUI");
+        Player.Pump(() => master.MasterMgr.getMasterItem(EquipSlot.MAX - 1) != null);
+        GameObject ui = (GameObject)Object.Instantiate(Resources.Load("Prefab/UI/MasterResultUI"));
+        ui.SetActive(false);
+        MasterResultController screen = ui.AddComponent<MasterResultController>();
+        screen.currEff = new[] { ui.transform.Find("Now0").gameObject, ui.transform.Find("Now1").gameObject };
+        screen.lateEff = new[] { ui.transform.Find("Next0").gameObject, ui.transform.Find("Next1").gameObject };
+        System.Array.ForEach(screen.currEff, e => e.AddComponent<UILabel>());
+        System.Array.ForEach(screen.lateEff, e => e.AddComponent<UILabel>());
+        ui.SetActive(true);
+        screen.InitUI();
+        Assert.Equal("Weapon", screen.equip_name_lbl.text);
+        Assert.Equal("0/3", screen.equip_level_lbl.text);
+        Assert.Equal("20", screen.money_lbl.text);
+        screen.SendMessage("EquipMasterResp");
+        Player.Pump(() => screen.CurrItem.Level == 1);
+        Assert.Equal("1/3", screen.equip_level_lbl.text);
+        Assert.Equal("[fff8e7]Attack[-] [03cf0b]+5[-]", screen.currEff[0].GetComponent<UILabel>().text);
+        Assert.Equal(80, Client.ClientRole.money);
+        screen.SendMessage("EquipMasterResp");
+        Player.Pump(() => Client.SysCDGroup.GetWaterCup(SystemCD2.equip_master).Forbid);
+        Assert.Equal(2, screen.CurrItem.Level);
+        screen.SendMessage("EquipMasterResp");
+        Assert.Equal("Clear the cooldown for 3 diamonds?", Object.FindObjectOfType<UIMessageBoxController>().m_LabelMessage.text);
+    }
 }
