@@ -13,6 +13,7 @@ namespace GameServer
         public DateTime[] CDEnd = new DateTime[3];
         public bool[] CDForbid = new bool[3];
         public Dictionary<int, int> Masters = new Dictionary<int, int>();
+        public Dictionary<long, int> Refactors = new Dictionary<long, int>();
         public Dictionary<int, int> PartStars = new Dictionary<int, int>();
         public Dictionary<long, List<PBEquipAttr>> Washes = new Dictionary<long, List<PBEquipAttr>>();
     }
@@ -43,6 +44,8 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_EQUIP_STAR_UP] = (s, b) => PartStarUp(s, Serializer.Deserialize<PBInt>(b).int_value);
             routes[NetOpcodes_C2SEnum.C2S_EQUIP_MASTER_SHOW] = (s, b) => MasterShow(s);
             routes[NetOpcodes_C2SEnum.C2S_EQUIP_MASTER_LEVELUP] = (s, b) => MasterLevelUp(s, Serializer.Deserialize<C2SEquipMaster>(b));
+            routes[NetOpcodes_C2SEnum.C2S_EQUIP_WASH_ADDEFFECT] = (s, b) => Refactor(s, Serializer.Deserialize<PBLong>(b).long_value);
+            routes[NetOpcodes_C2SEnum.C2S_EQUIP_WASH_ADDEFFECT_SAVE] = (s, b) => RefactorSave(s, Serializer.Deserialize<PBLong>(b).long_value);
             routes[NetOpcodes_C2SEnum.C2S_ITEM_MERGE_ALL] = (s, b) => ComposeAll(s, Serializer.Deserialize<PBInt>(b).int_value);
         }
 
@@ -649,6 +652,85 @@ namespace GameServer
                 role.Masters[req.pos] = level + 1;
                 session.Send(NetOpcodes_S2CEnum.S2C_EQUIP_MASTER_LEVEL_UP, Master(role, req.pos));
                 SendCD(session);
+            }
+        }
+
+        /// <summary>
+        /// A refactor costs MoneyCord0 gold and UseItems of UseItem (the Equip_AddEffectWash row of
+        /// the piece's quality, prefix level and use level, else the last row) and rolls another
+        /// Equip_AddEffectPro prefix of the same prefix level, kept until saved.
+        /// </summary>
+        private void Refactor(GameSession session, long itemId)
+        {
+            Role role = session.Role;
+            if (role == null)
+            {
+                return;
+            }
+            lock (role)
+            {
+                S2CInventoryAddItem item = BagArea.FindItem(role, itemId);
+                if (item == null || !Tables.Equip.Has(item.item_data.item_index))
+                {
+                    return;
+                }
+                int index = item.item_data.item_index;
+                Tables wash = Tables.Get("Equip_AddEffectWash");
+                Tables pro = Tables.Get("Equip_AddEffectPro");
+                int prefix = pro.Int(item.item_data.addAddEffectProId, "PrefixLevel");
+                int row = wash.Ids[wash.Ids.Count - 1];
+                foreach (int r in wash.Ids)
+                {
+                    if (wash.Int(r, "Quality") == Tables.Item.Int(index, "Quality") && wash.Int(r, "PrefixLevel") == prefix && wash.Int(r, "EquiLvMin") <= Tables.Item.Int(index, "UseLevel") && Tables.Item.Int(index, "UseLevel") <= wash.Int(r, "EquiLvMax"))
+                    {
+                        row = r;
+                        break;
+                    }
+                }
+                int useItem = wash.Int(row, "UseItem");
+                if (useItem > 0 && BagArea.CountItems(role, useItem) < wash.Int(row, "UseItems"))
+                {
+                    Error(session, ErrorNoMaterial);
+                    return;
+                }
+                if (!BagArea.PayMoney(session, wash.Int(row, "MoneyCord0")))
+                {
+                    return;
+                }
+                if (useItem > 0)
+                {
+                    BagArea.TakeItems(session, useItem, wash.Int(row, "UseItems"));
+                }
+                List<int> same = pro.Ids.FindAll(id => pro.Int(id, "PrefixLevel") == prefix && id != item.item_data.addAddEffectProId);
+                S2CEquipWashAddEffect answer = new S2CEquipWashAddEffect();
+                answer.item_id = itemId;
+                answer.pro_id = same[new Random().Next(same.Count)];
+                role.Refactors[itemId] = answer.pro_id;
+                session.Send(NetOpcodes_S2CEnum.S2C_EQUIP_REFACTOR_RESULT, answer);
+            }
+        }
+
+        private void RefactorSave(GameSession session, long itemId)
+        {
+            Role role = session.Role;
+            if (role == null)
+            {
+                return;
+            }
+            lock (role)
+            {
+                S2CInventoryAddItem item = BagArea.FindItem(role, itemId);
+                int proId;
+                if (item == null || !role.Refactors.TryGetValue(itemId, out proId))
+                {
+                    return;
+                }
+                role.Refactors.Remove(itemId);
+                item.item_data.addAddEffectProId = proId;
+                S2CEquipWashAddEffect answer = new S2CEquipWashAddEffect();
+                answer.item_id = itemId;
+                answer.pro_id = proId;
+                session.Send(NetOpcodes_S2CEnum.S2C_EQUIP_REFACTOR_SAVE, answer);
             }
         }
     }

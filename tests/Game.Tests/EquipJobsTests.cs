@@ -360,4 +360,39 @@ public class EquipJobsTests
         screen.SendMessage("EquipMasterResp");
         Assert.Equal("Clear the cooldown for 3 diamonds?", Object.FindObjectOfType<UIMessageBoxController>().m_LabelMessage.text);
     }
+
+    [Fact]
+    public void RefactoringRollsANewPrefixAndSavingPutsItOnThePiece()
+    {
+        using (GameRun run = RunWith(100, 0, 1, new[] { BagJobsTests.IronSword, 1 }, new[] { StarRune, 1 }))
+        {
+            run.Run(typeof(EquipJobsTests), nameof(RefactorAndSave), run.ServerListUrl, run.Device);
+        }
+    }
+
+    static void RefactorAndSave(string url, string device)
+    {
+        Player.EnterNewRole(url, device);
+        GameObject ui = (GameObject)Object.Instantiate(Resources.Load("Prefab/UI/EquipRefactorFunctionUI"));
+        ui.SetActive(false);
+        EquipRefactorFunctionUIController screen = ui.AddComponent<EquipRefactorFunctionUIController>();
+        screen.GoldCost.transform.parent = new GameObject("GoldBox").transform;
+        screen.ImproveLbl.transform.parent = new GameObject("ImproveBox").transform;
+        screen.SaveBtn.SetActive(false);
+        screen.CancleBtn.SetActive(false);
+        ui.SetActive(true);
+        CEquipItem sword = (CEquipItem)BagJobsTests.InBag(0);
+        screen.SendMessage("EquipSetUIOpenData", sword);
+        Assert.Equal("40", screen.GoldCost.text);
+        screen.SendMessage("OnWashBtn");
+        Player.Pump(() => screen.SaveBtn.activeSelf);
+        Assert.Equal(60, Client.ClientRole.money);
+        Assert.Equal(0, Client.Inventory.GetMainBag().GetItemCountByItemId(StarRune));
+        string prefix = screen.m_NewPrefix.text;
+        Assert.Contains(prefix, new[] { "Fierce", "Sturdy", "Keen", "Guarded" });
+        screen.SendMessage("OnSaveBtn");
+        Player.Pump(() => sword.mExtraEffectId > 0 && screen.WashBtn.activeSelf);
+        Assert.Equal(prefix, sword.GetExtraEffectName(false));
+        Assert.Equal(prefix, screen.m_OldPrefix.text);
+    }
 }
