@@ -10,7 +10,8 @@ namespace GameServer
     public partial class ServerState
     {
         //--- what a new role carries when it first enters: { item index, quantity }, or with a
-        //--- third value the combined slot it lies in (worn equipment: bag 8, slot = its part)
+        //--- third value the combined slot it lies in (worn equipment: bag 8, slot = its part),
+        //--- and with a fourth an equipment's strengthen level
         public List<int[]> NewRoleItems = new List<int[]>();
         public long NewRoleMoney;
         public int NewRoleDiamond;
@@ -80,7 +81,7 @@ namespace GameServer
                     foreach (int[] seed in State.NewRoleItems)
                     {
                         int slot = seed.Length > 2 ? seed[2] : FirstFreeSlot(role, MainBag);
-                        role.Items.Add(NewItem(role, seed[0], seed[1], slot, string.Empty));
+                        role.Items.Add(NewItem(role, seed[0], seed[1], slot, seed.Length > 3 ? "sl=" + seed[3] + "#" : string.Empty));
                     }
                 }
                 data.role_attr.money = role.Money;

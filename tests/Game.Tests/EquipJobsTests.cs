@@ -395,4 +395,28 @@ public class EquipJobsTests
         Assert.Equal(prefix, sword.GetExtraEffectName(false));
         Assert.Equal(prefix, screen.m_OldPrefix.text);
     }
+
+    [Fact]
+    public void TheResonanceLevelIsTheHighestTierTheLeastStrengthenedPieceReachesWithEverySlotFilled()
+    {
+        int[][] worn = new int[EquipSlot.MAX][];
+        for (int part = 0; part < EquipSlot.MAX; part++)
+        {
+            worn[part] = new[] { BagJobsTests.IronSword, 1, InventoryFormula.MakeSlot((int)EInventoryIndicies.EII_Equip, part), part == 0 ? 4 : 7 };
+        }
+        using (GameRun run = RunWith(0, 0, 1, worn))
+        {
+            run.Run(typeof(EquipJobsTests), nameof(ShowResonance), run.ServerListUrl, run.Device);
+        }
+    }
+
+    static void ShowResonance(string url, string device)
+    {
+        Player.EnterNewRole(url, device);
+        EquipResonateController resonance = Panel<EquipResonateController>("Prefab/UI/EquipResonate");
+        Assert.Equal("+3", resonance.ResonateLvlLbl.text);
+        CClientSendMessage.SendEquipOffItem(Worn(EquipSlot.WEAPON).m_lItemID, -1);
+        Player.Pump(() => Worn(EquipSlot.WEAPON) == null);
+        Assert.Equal("+0", resonance.ResonateLvlLbl.text);
+    }
 }
