@@ -1,4 +1,4 @@
-// A plain stand-in for the game's servers: the equipment upgrades (strengthen and up-star with its cooldown), by the shipped equipment tables.
+// A plain stand-in for the game's servers: the equipment upgrades (strengthen and up-star with their cooldown, combine, resolve, wash, refactor, craft, part stars, mastery), by the shipped equipment tables.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -28,7 +28,7 @@ namespace GameServer
         public const int ErrorNoMaterial = -106002;
         public const int ErrorCooling = -106003;
 
-        //--- the client's SystemCD2.equip_str
+        //--- the client's SystemCD2.equip_str and equip_master
         public const int CDEquipStr = 0;
         public const int CDEquipMaster = 2;
 

@@ -419,4 +419,28 @@ public class EquipJobsTests
         Player.Pump(() => Worn(EquipSlot.WEAPON) == null);
         Assert.Equal("+0", resonance.ResonateLvlLbl.text);
     }
+
+    [Fact]
+    public void CraftingIsRefusedShortOfMaterialsAndForAnotherBasePiece()
+    {
+        using (GameRun run = RunWith(0, 0, 1, new[] { BagJobsTests.IronSword, 1 }, new[] { SteelSwordPlan, 1 }, new[] { StarDust, 2 }, new[] { RuneBlade, 1 }))
+        {
+            run.Run(typeof(EquipJobsTests), nameof(CraftRefused), run.ServerListUrl, run.Device);
+        }
+    }
+
+    static void CraftRefused(string url, string device)
+    {
+        Player.EnterNewRole(url, device);
+        List<string> shown = BagJobsTests.Shown();
+        new GameObject("MainUIPanel");
+        EquipCraftUIController screen = Panel<EquipCraftUIController>("Prefab/UI/EquipCraftUI");
+        screen.SendMessage("SetUIOpenData", new OpenEquipCraftData(0, BagJobsTests.InBag(1)));
+        screen.SendMessage("DoCraftBtn");
+        Assert.Contains("Not enough materials to craft it.", shown);
+        CClientSendMessage.SendUseItem(BagJobsTests.InBag(1).m_lItemID, BagJobsTests.InBag(3).m_lItemID);
+        Player.Pump(() => shown.Contains(CDataMgr.GetText(BagArea.ErrorNotUsable)));
+        Assert.Single(Client.Inventory.FindItem(BagJobsTests.IronSword));
+        Assert.Equal(2, Client.Inventory.GetMainBag().GetItemCountByItemId(StarDust));
+    }
 }
