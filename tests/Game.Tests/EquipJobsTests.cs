@@ -164,6 +164,8 @@ public class EquipJobsTests
         ui.SetActive(true);
         screen.SendMessage("EquipSetUIOpenData", BagJobsTests.InBag(0));
         Assert.Equal("60", screen.MoneyCostLabel.text);
+        Assert.Equal(StarDust, screen.GetItemCells[1].GetItem().GetID());
+        Assert.Null(screen.GetItemCells[2].GetItem());
         screen.SendMessage("OnResolveBtn");
         Player.Pump(() => Client.ClientRole.money == 60);
         Assert.Equal(StarDust, BagJobsTests.InBag(0).GetID());
