@@ -4,8 +4,10 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The equipment jobs (F02 strengthen and its cooldown, F04 up-star, ...) through their screens'
-/// controllers, the server stand-in's answers and the client's handlers.
+/// The item and equipment jobs (E02 tooltip, E03 combine, F02 strengthen and its cooldown, F03
+/// craft, F04 up-star, F05 wash, F06 refactor, F07 resolve, F09 mastery, F10 part stars, F14
+/// resonance) through their screens' controllers, the server stand-in's answers and the client's
+/// handlers.
 /// </summary>
 public class EquipJobsTests
 {
