@@ -1,4 +1,4 @@
-// A plain stand-in for the game's servers: the equipment upgrades (strengthen and up-star with its cooldown), by the shipped equipment tables.
+// A plain stand-in for the game's servers: the equipment upgrades (strengthen and up-star with their cooldown, combine, resolve, wash, refactor, craft, part stars, mastery), by the shipped equipment tables.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -9,8 +9,11 @@ namespace GameServer
 {
     public partial class Role
     {
-        public DateTime StrCDEnd;
-        public bool StrCDForbid;
+        //--- the cooldowns of the client's SystemCD2 (equip_str 0, skill_lv_up 1, equip_master 2)
+        public DateTime[] CDEnd = new DateTime[3];
+        public bool[] CDForbid = new bool[3];
+        public Dictionary<int, int> Masters = new Dictionary<int, int>();
+        public Dictionary<long, int> Refactors = new Dictionary<long, int>();
         public Dictionary<int, int> PartStars = new Dictionary<int, int>();
         public Dictionary<long, List<PBEquipAttr>> Washes = new Dictionary<long, List<PBEquipAttr>>();
     }
@@ -25,8 +28,9 @@ namespace GameServer
         public const int ErrorNoMaterial = -106002;
         public const int ErrorCooling = -106003;
 
-        //--- the client's SystemCD2.equip_str
+        //--- the client's SystemCD2.equip_str and equip_master
         public const int CDEquipStr = 0;
+        public const int CDEquipMaster = 2;
 
         public override void Register(Dictionary<int, Action<GameSession, MemoryStream>> routes)
         {
@@ -38,6 +42,10 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_EQUIP_WASH_OPERATION] = (s, b) => WashOperation(s, Serializer.Deserialize<C2SEquipWashOperation>(b));
             routes[NetOpcodes_C2SEnum.C2S_EQUIP_STAR_LIST] = (s, b) => PartStarList(s);
             routes[NetOpcodes_C2SEnum.C2S_EQUIP_STAR_UP] = (s, b) => PartStarUp(s, Serializer.Deserialize<PBInt>(b).int_value);
+            routes[NetOpcodes_C2SEnum.C2S_EQUIP_MASTER_SHOW] = (s, b) => MasterShow(s);
+            routes[NetOpcodes_C2SEnum.C2S_EQUIP_MASTER_LEVELUP] = (s, b) => MasterLevelUp(s, Serializer.Deserialize<C2SEquipMaster>(b));
+            routes[NetOpcodes_C2SEnum.C2S_EQUIP_WASH_ADDEFFECT] = (s, b) => Refactor(s, Serializer.Deserialize<PBLong>(b).long_value);
+            routes[NetOpcodes_C2SEnum.C2S_EQUIP_WASH_ADDEFFECT_SAVE] = (s, b) => RefactorSave(s, Serializer.Deserialize<PBLong>(b).long_value);
             routes[NetOpcodes_C2SEnum.C2S_ITEM_MERGE_ALL] = (s, b) => ComposeAll(s, Serializer.Deserialize<PBInt>(b).int_value);
         }
 
@@ -71,20 +79,43 @@ namespace GameServer
         /// </summary>
         private static string CDString(Role role)
         {
-            int left = (int)Math.Ceiling(Math.Max((role.StrCDEnd - DateTime.UtcNow).TotalSeconds, 0));
-            if (left == 0)
+            string[] cups = new string[3];
+            for (int i = 0; i < 3; i++)
             {
-                role.StrCDForbid = false;
+                int left = (int)Math.Ceiling(Math.Max((role.CDEnd[i] - DateTime.UtcNow).TotalSeconds, 0));
+                role.CDForbid[i] = role.CDForbid[i] && left > 0;
+                cups[i] = string.Format("{0},{1},0,{2}", left, role.CDForbid[i] ? 1 : 0, Tables.GameConfig.IntBy("Name", "EquipStrCDMax", "Param"));
             }
-            return string.Format("{0},{1},0,{2};0,0,0,0;0,0,0,0", left, role.StrCDForbid ? 1 : 0, Tables.GameConfig.IntBy("Name", "EquipStrCDMax", "Param"));
+            return string.Join(";", cups);
+        }
+
+        /// <summary>
+        /// False, with the cooling-down code, while the cooldown forbids; else each try adds
+        /// EquipStrCD seconds, and past EquipStrCDMax it forbids until it runs out or is bought off.
+        /// </summary>
+        private static bool CoolDown(GameSession session, int type, bool add)
+        {
+            Role role = session.Role;
+            CDString(role);
+            if (role.CDForbid[type])
+            {
+                Error(session, ErrorCooling);
+                return false;
+            }
+            if (add)
+            {
+                DateTime now = DateTime.UtcNow;
+                role.CDEnd[type] = (role.CDEnd[type] > now ? role.CDEnd[type] : now).AddSeconds(Tables.GameConfig.IntBy("Name", "EquipStrCD", "Param"));
+                role.CDForbid[type] = (role.CDEnd[type] - now).TotalSeconds > Tables.GameConfig.IntBy("Name", "EquipStrCDMax", "Param");
+            }
+            return true;
         }
 
         /// <summary>
         /// The next level costs Money0 of its Equip_Upstar row, times the part's and the quality's
         /// rates (ten-thousandths), and CostItemNum of CostItem; it succeeds by UpStarPro plus the
-        /// fails so far times GameConfig 67, and a fail gives back GameConfig 66 of the gold. Each
-        /// try adds EquipStrCD seconds to the cooldown; past EquipStrCDMax it forbids until it runs
-        /// out or is bought off.
+        /// fails so far times GameConfig 67, and a fail gives back GameConfig 66 of the gold; each
+        /// try runs the strengthen cooldown.
         /// </summary>
         private void UpStar(GameSession session, C2SEquipUpStar req)
         {
@@ -102,16 +133,14 @@ namespace GameServer
                 }
                 int index = item.item_data.item_index;
                 int level = StrLevel(item);
-                CDString(role);
                 Tables star = Tables.Get("Equip_Upstar");
                 if (level >= Tables.Equip.Int(index, "Strengthen") || !star.Has(level + 1))
                 {
                     Error(session, ErrorMaxLevel);
                     return;
                 }
-                if (role.StrCDForbid)
+                if (!CoolDown(session, CDEquipStr, false))
                 {
-                    Error(session, ErrorCooling);
                     return;
                 }
                 int quality = QualityRate(index);
@@ -146,9 +175,7 @@ namespace GameServer
                     result.failNum = ++item.item_data.failNum;
                     BagArea.SetMoney(session, role.Money + (long)Math.Ceiling(gold * Tables.GameConfig.Int(66, "Param") / 10000f));
                 }
-                DateTime now = DateTime.UtcNow;
-                role.StrCDEnd = (role.StrCDEnd > now ? role.StrCDEnd : now).AddSeconds(Tables.GameConfig.IntBy("Name", "EquipStrCD", "Param"));
-                role.StrCDForbid = (role.StrCDEnd - now).TotalSeconds > Tables.GameConfig.IntBy("Name", "EquipStrCDMax", "Param");
+                CoolDown(session, CDEquipStr, true);
                 session.Send(NetOpcodes_S2CEnum.S2C_EQUIP_UP_STAR_RESULT, result);
                 SendCD(session);
             }
@@ -167,19 +194,19 @@ namespace GameServer
         private void Unfreeze(GameSession session, C2SUnfreezeSysCD req)
         {
             Role role = session.Role;
-            if (role == null || req.type != CDEquipStr)
+            if (role == null || (req.type != CDEquipStr && req.type != CDEquipMaster))
             {
                 return;
             }
             lock (role)
             {
-                double left = Math.Ceiling((role.StrCDEnd - DateTime.UtcNow).TotalSeconds);
+                double left = Math.Ceiling((role.CDEnd[req.type] - DateTime.UtcNow).TotalSeconds);
                 if (left <= 0 || !BagArea.PayDiamond(session, (int)(left / 60) + 1))
                 {
                     return;
                 }
-                role.StrCDEnd = DateTime.UtcNow;
-                role.StrCDForbid = false;
+                role.CDEnd[req.type] = DateTime.UtcNow;
+                role.CDForbid[req.type] = false;
                 SendCD(session);
             }
         }
@@ -566,6 +593,144 @@ namespace GameServer
                 S2CEquipStarUp up = new S2CEquipStarUp();
                 up.equip_star = PartStar(role, part);
                 session.Send(NetOpcodes_S2CEnum.S2C_EQUIP_STAR_UP, up);
+            }
+        }
+
+        private static S2CEquipMasterItem Master(Role role, int pos)
+        {
+            S2CEquipMasterItem item = new S2CEquipMasterItem();
+            item.pos = pos;
+            int level;
+            role.Masters.TryGetValue(pos, out level);
+            item.level = level;
+            return item;
+        }
+
+        private void MasterShow(GameSession session)
+        {
+            Role role = session.Role;
+            if (role == null)
+            {
+                return;
+            }
+            lock (role)
+            {
+                S2CEquipMasterList list = new S2CEquipMasterList();
+                for (int pos = 0; pos < BagArea.EquipSlotCount; pos++)
+                {
+                    list.items.Add(Master(role, pos));
+                }
+                session.Send(NetOpcodes_S2CEnum.S2C_EQUIP_MASTER_SHOW, list);
+            }
+        }
+
+        /// <summary>
+        /// A slot's mastery rises one level up to the role's level, for the Num gold of the
+        /// Equip_MasterCost row of the new level, under the mastery cooldown.
+        /// </summary>
+        private void MasterLevelUp(GameSession session, C2SEquipMaster req)
+        {
+            Role role = session.Role;
+            if (role == null || req.pos < 0 || req.pos >= BagArea.EquipSlotCount)
+            {
+                return;
+            }
+            lock (role)
+            {
+                Tables cost = Tables.Get("Equip_MasterCost");
+                int level = Master(role, req.pos).level;
+                if (level >= role.Level || !cost.Has(level + 1))
+                {
+                    Error(session, ErrorMaxLevel);
+                    return;
+                }
+                if (!CoolDown(session, CDEquipMaster, false) || !BagArea.PayMoney(session, cost.Int(level + 1, "Num")))
+                {
+                    return;
+                }
+                CoolDown(session, CDEquipMaster, true);
+                role.Masters[req.pos] = level + 1;
+                session.Send(NetOpcodes_S2CEnum.S2C_EQUIP_MASTER_LEVEL_UP, Master(role, req.pos));
+                SendCD(session);
+            }
+        }
+
+        /// <summary>
+        /// A refactor costs MoneyCord0 gold and UseItems of UseItem (the Equip_AddEffectWash row of
+        /// the piece's quality, prefix level and use level, else the last row) and rolls another
+        /// Equip_AddEffectPro prefix of the same prefix level, kept until saved.
+        /// </summary>
+        private void Refactor(GameSession session, long itemId)
+        {
+            Role role = session.Role;
+            if (role == null)
+            {
+                return;
+            }
+            lock (role)
+            {
+                S2CInventoryAddItem item = BagArea.FindItem(role, itemId);
+                if (item == null || !Tables.Equip.Has(item.item_data.item_index))
+                {
+                    return;
+                }
+                int index = item.item_data.item_index;
+                Tables wash = Tables.Get("Equip_AddEffectWash");
+                Tables pro = Tables.Get("Equip_AddEffectPro");
+                int prefix = pro.Int(item.item_data.addAddEffectProId, "PrefixLevel");
+                int row = wash.Ids[wash.Ids.Count - 1];
+                foreach (int r in wash.Ids)
+                {
+                    if (wash.Int(r, "Quality") == Tables.Item.Int(index, "Quality") && wash.Int(r, "PrefixLevel") == prefix && wash.Int(r, "EquiLvMin") <= Tables.Item.Int(index, "UseLevel") && Tables.Item.Int(index, "UseLevel") <= wash.Int(r, "EquiLvMax"))
+                    {
+                        row = r;
+                        break;
+                    }
+                }
+                int useItem = wash.Int(row, "UseItem");
+                if (useItem > 0 && BagArea.CountItems(role, useItem) < wash.Int(row, "UseItems"))
+                {
+                    Error(session, ErrorNoMaterial);
+                    return;
+                }
+                if (!BagArea.PayMoney(session, wash.Int(row, "MoneyCord0")))
+                {
+                    return;
+                }
+                if (useItem > 0)
+                {
+                    BagArea.TakeItems(session, useItem, wash.Int(row, "UseItems"));
+                }
+                List<int> same = pro.Ids.FindAll(id => pro.Int(id, "PrefixLevel") == prefix && id != item.item_data.addAddEffectProId);
+                S2CEquipWashAddEffect answer = new S2CEquipWashAddEffect();
+                answer.item_id = itemId;
+                answer.pro_id = same[new Random().Next(same.Count)];
+                role.Refactors[itemId] = answer.pro_id;
+                session.Send(NetOpcodes_S2CEnum.S2C_EQUIP_REFACTOR_RESULT, answer);
+            }
+        }
+
+        private void RefactorSave(GameSession session, long itemId)
+        {
+            Role role = session.Role;
+            if (role == null)
+            {
+                return;
+            }
+            lock (role)
+            {
+                S2CInventoryAddItem item = BagArea.FindItem(role, itemId);
+                int proId;
+                if (item == null || !role.Refactors.TryGetValue(itemId, out proId))
+                {
+                    return;
+                }
+                role.Refactors.Remove(itemId);
+                item.item_data.addAddEffectProId = proId;
+                S2CEquipWashAddEffect answer = new S2CEquipWashAddEffect();
+                answer.item_id = itemId;
+                answer.pro_id = proId;
+                session.Send(NetOpcodes_S2CEnum.S2C_EQUIP_REFACTOR_SAVE, answer);
             }
         }
     }

@@ -4,8 +4,10 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The equipment jobs (F02 strengthen and its cooldown, F04 up-star, ...) through their screens'
-/// controllers, the server stand-in's answers and the client's handlers.
+/// The item and equipment jobs (E02 tooltip, E03 combine, F02 strengthen and its cooldown, F03
+/// craft, F04 up-star, F05 wash, F06 refactor, F07 resolve, F09 mastery, F10 part stars, F14
+/// resonance) through their screens' controllers, the server stand-in's answers and the client's
+/// handlers.
 /// </summary>
 public class EquipJobsTests
 {
@@ -164,6 +166,8 @@ public class EquipJobsTests
         ui.SetActive(true);
         screen.SendMessage("EquipSetUIOpenData", BagJobsTests.InBag(0));
         Assert.Equal("60", screen.MoneyCostLabel.text);
+        Assert.Equal(StarDust, screen.GetItemCells[1].GetItem().GetID());
+        Assert.Null(screen.GetItemCells[2].GetItem());
         screen.SendMessage("OnResolveBtn");
         Player.Pump(() => Client.ClientRole.money == 60);
         Assert.Equal(StarDust, BagJobsTests.InBag(0).GetID());
@@ -294,5 +298,153 @@ public class EquipJobsTests
         CClientSendMessage.SendEquipPartUpStar(EquipSlot.WEAPON);
         Player.Pump(() => shown.Contains("The equipment is at its highest level."));
         Assert.Equal(1, Client.Inventory.GetMainBag().GetItemCountByItemId(DragonSoul));
+    }
+
+    [Fact]
+    public void AnEquipmentTooltipShowsItsNameStrengthenLevelAndNeeds()
+    {
+        using (GameRun run = RunWith(0, 0, 1, new[] { BagJobsTests.SteelSword, 1 }))
+        {
+            run.Run(typeof(EquipJobsTests), nameof(ShowTooltip), run.ServerListUrl, run.Device);
+        }
+    }
+
+    static void ShowTooltip(string url, string device)
+    {
+        Player.EnterNewRole(url, device);
+        Panel<UIRoot>("UI Root");
+        ToolTipsCtrl tips = Panel<ToolTipsCtrl>("Prefab/UI/ToolTips");
+        tips.OnItemToolTips(BagJobsTests.InBag(0), Vector3.zero, 0);
+        List<string> shown = new List<string>();
+        foreach (UILabel label in Object.FindObjectsOfType<UILabel>())
+        {
+            shown.Add(label.text);
+        }
+        Assert.Contains("Steel Sword", shown);
+        Assert.Contains("[6fff21] +0/10[-]", shown);
+        Assert.Contains("Level needed [ffffff]1[-]", shown);
+        Assert.Contains("Class:[ffffff] All[-]", shown);
+    }
+
+    [Fact]
+    public void MasteringASlotRaisesItsLevelForGoldUntilTheCooldownForbids()
+    {
+        using (GameRun run = RunWith(100, 0, 3))
+        {
+            run.Run(typeof(EquipJobsTests), nameof(MasterWeaponSlot), run.ServerListUrl, run.Device);
+        }
+    }
+
+    static void MasterWeaponSlot(string url, string device)
+    {
+        Player.EnterNewRole(url, device);
+        Panel<UIRoot>("UI Root");
+        EquipMaster master = Panel<EquipMaster>("Prefab/UI/EquipMasterUI");
+        Player.Pump(() => master.MasterMgr.getMasterItem(EquipSlot.MAX - 1) != null);
+        GameObject ui = (GameObject)Object.Instantiate(Resources.Load("Prefab/UI/MasterResultUI"));
+        ui.SetActive(false);
+        MasterResultController screen = ui.AddComponent<MasterResultController>();
+        screen.currEff = new[] { ui.transform.Find("Now0").gameObject, ui.transform.Find("Now1").gameObject };
+        screen.lateEff = new[] { ui.transform.Find("Next0").gameObject, ui.transform.Find("Next1").gameObject };
+        System.Array.ForEach(screen.currEff, e => e.AddComponent<UILabel>());
+        System.Array.ForEach(screen.lateEff, e => e.AddComponent<UILabel>());
+        ui.SetActive(true);
+        screen.InitUI();
+        Assert.Equal("Weapon", screen.equip_name_lbl.text);
+        Assert.Equal("0/3", screen.equip_level_lbl.text);
+        Assert.Equal("20", screen.money_lbl.text);
+        screen.SendMessage("EquipMasterResp");
+        Player.Pump(() => screen.CurrItem.Level == 1);
+        Assert.Equal("1/3", screen.equip_level_lbl.text);
+        Assert.Equal("[fff8e7]Attack[-] [03cf0b]+5[-]", screen.currEff[0].GetComponent<UILabel>().text);
+        Assert.Equal(80, Client.ClientRole.money);
+        screen.SendMessage("EquipMasterResp");
+        Player.Pump(() => Client.SysCDGroup.GetWaterCup(SystemCD2.equip_master).Forbid);
+        Assert.Equal(2, screen.CurrItem.Level);
+        screen.SendMessage("EquipMasterResp");
+        Assert.Equal("Clear the cooldown for 3 diamonds?", Object.FindObjectOfType<UIMessageBoxController>().m_LabelMessage.text);
+    }
+
+    [Fact]
+    public void RefactoringRollsANewPrefixAndSavingPutsItOnThePiece()
+    {
+        using (GameRun run = RunWith(100, 0, 1, new[] { BagJobsTests.IronSword, 1 }, new[] { StarRune, 1 }))
+        {
+            run.Run(typeof(EquipJobsTests), nameof(RefactorAndSave), run.ServerListUrl, run.Device);
+        }
+    }
+
+    static void RefactorAndSave(string url, string device)
+    {
+        Player.EnterNewRole(url, device);
+        GameObject ui = (GameObject)Object.Instantiate(Resources.Load("Prefab/UI/EquipRefactorFunctionUI"));
+        ui.SetActive(false);
+        EquipRefactorFunctionUIController screen = ui.AddComponent<EquipRefactorFunctionUIController>();
+        screen.GoldCost.transform.parent = new GameObject("GoldBox").transform;
+        screen.ImproveLbl.transform.parent = new GameObject("ImproveBox").transform;
+        screen.SaveBtn.SetActive(false);
+        screen.CancleBtn.SetActive(false);
+        ui.SetActive(true);
+        CEquipItem sword = (CEquipItem)BagJobsTests.InBag(0);
+        screen.SendMessage("EquipSetUIOpenData", sword);
+        Assert.Equal("40", screen.GoldCost.text);
+        screen.SendMessage("OnWashBtn");
+        Player.Pump(() => screen.SaveBtn.activeSelf);
+        Assert.Equal(60, Client.ClientRole.money);
+        Assert.Equal(0, Client.Inventory.GetMainBag().GetItemCountByItemId(StarRune));
+        string prefix = screen.m_NewPrefix.text;
+        Assert.Contains(prefix, new[] { "Fierce", "Sturdy", "Keen", "Guarded" });
+        screen.SendMessage("OnSaveBtn");
+        Player.Pump(() => sword.mExtraEffectId > 0 && screen.WashBtn.activeSelf);
+        Assert.Equal(prefix, sword.GetExtraEffectName(false));
+        Assert.Equal(prefix, screen.m_OldPrefix.text);
+    }
+
+    [Fact]
+    public void TheResonanceLevelIsTheHighestTierTheLeastStrengthenedPieceReachesWithEverySlotFilled()
+    {
+        int[][] worn = new int[EquipSlot.MAX][];
+        for (int part = 0; part < EquipSlot.MAX; part++)
+        {
+            worn[part] = new[] { BagJobsTests.IronSword, 1, InventoryFormula.MakeSlot((int)EInventoryIndicies.EII_Equip, part), part == 0 ? 4 : 7 };
+        }
+        using (GameRun run = RunWith(0, 0, 1, worn))
+        {
+            run.Run(typeof(EquipJobsTests), nameof(ShowResonance), run.ServerListUrl, run.Device);
+        }
+    }
+
+    static void ShowResonance(string url, string device)
+    {
+        Player.EnterNewRole(url, device);
+        EquipResonateController resonance = Panel<EquipResonateController>("Prefab/UI/EquipResonate");
+        Assert.Equal("+3", resonance.ResonateLvlLbl.text);
+        CClientSendMessage.SendEquipOffItem(Worn(EquipSlot.WEAPON).m_lItemID, -1);
+        Player.Pump(() => Worn(EquipSlot.WEAPON) == null);
+        Assert.Equal("+0", resonance.ResonateLvlLbl.text);
+    }
+
+    [Fact]
+    public void CraftingIsRefusedShortOfMaterialsAndForAnotherBasePiece()
+    {
+        using (GameRun run = RunWith(0, 0, 1, new[] { BagJobsTests.IronSword, 1 }, new[] { SteelSwordPlan, 1 }, new[] { StarDust, 2 }, new[] { RuneBlade, 1 }))
+        {
+            run.Run(typeof(EquipJobsTests), nameof(CraftRefused), run.ServerListUrl, run.Device);
+        }
+    }
+
+    static void CraftRefused(string url, string device)
+    {
+        Player.EnterNewRole(url, device);
+        List<string> shown = BagJobsTests.Shown();
+        new GameObject("MainUIPanel");
+        EquipCraftUIController screen = Panel<EquipCraftUIController>("Prefab/UI/EquipCraftUI");
+        screen.SendMessage("SetUIOpenData", new OpenEquipCraftData(0, BagJobsTests.InBag(1)));
+        screen.SendMessage("DoCraftBtn");
+        Assert.Contains("Not enough materials to craft it.", shown);
+        CClientSendMessage.SendUseItem(BagJobsTests.InBag(1).m_lItemID, BagJobsTests.InBag(3).m_lItemID);
+        Player.Pump(() => shown.Contains(CDataMgr.GetText(BagArea.ErrorNotUsable)));
+        Assert.Single(Client.Inventory.FindItem(BagJobsTests.IronSword));
+        Assert.Equal(2, Client.Inventory.GetMainBag().GetItemCountByItemId(StarDust));
     }
 }
