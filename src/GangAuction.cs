@@ -130,7 +130,7 @@ public class GangAuction : MonoBehaviour
     /// </summary>
     private void initCurUIState()
     {
-        if (mCityState == GangCityState.TERRITORY_STATE_LOCK)//锁
+        if (mCityState == GangCityState.TERRITORY_STATE_BIDDING_OR_SIGNING)
         {
             //如果开始时间为空则显示
             auctionTime.gameObject.SetActive(true);
@@ -508,9 +508,9 @@ public class GangAuction : MonoBehaviour
     //出价
     void OnSendAuction()
     {
-        // Bids are accepted only while the city is in the lock state, from a gang leader whose
-        // gang level reaches the city's unlock level.
-        if (mCityState != GangCityState.TERRITORY_STATE_LOCK)
+        // Bids are accepted only while the city is in bidding, from a gang leader whose gang level
+        // reaches the city's unlock level.
+        if (mCityState != GangCityState.TERRITORY_STATE_BIDDING_OR_SIGNING)
         {
             Client.DoTishiCentre(0, CDataMgr.GetText(7066),1);
             return;

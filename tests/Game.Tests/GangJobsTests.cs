@@ -289,6 +289,92 @@ public class GangJobsTests
         Player.Pump(() => closed == 1);
     }
 
+    [Fact]
+    public void ALeaderBidsForACityAndOnceTheWarIsReadyAMemberSupportsAGangOnce()
+    {
+        using (GameRun run = new GameRun())
+        {
+            run.Run(typeof(GangJobsTests), nameof(TerritoryBidAndSupport), run.ServerListUrl, run.Device, run.Server.State);
+        }
+    }
+
+    static void TerritoryBidAndSupport(string url, string device, ServerState state)
+    {
+        Player.EnterNewRole(url, device);
+        List<string> tips = Tips();
+        state.CreateGang(state.FindRoleById(Client.ClientRole.role_id), "Wolves");
+        GangCityUI map = null;
+        Singleton<Client>.Instance.UINodeShow += (node, open) => { if (node == "GangGVGUI" && map == null) map = OpenTerritoryMap(); return map.gameObject; };
+        // the activity calendar's territory entry
+        Client.NetWork.SendNetEmptyMessage(NetOpcodes_C2SEnum.C2S_GANG_BATTLE_TERRITORY_ENTER);
+        Player.Pump(() => map != null && Client.GangCityMgr.Gang.CurGang != null);
+        GangAuction auction = ChooseCity(map);
+        Assert.Equal("Stone Ford", auction.cityName.text);
+        Assert.Equal("1000", auction.inputNumber.text);
+
+        Bid(auction, "1200");
+        Player.Pump(() => Client.GangCityMgr.CurBidPrice == 1200);
+        Assert.Equal("Wolves", auction.ParentTrans.GetChild(0).GetComponent<AuctionRanking>().gang_name.text);
+        Assert.Equal("1201", auction.inputNumber.text);
+        Bid(auction, "1100");
+        Player.Pump(() => tips.Contains(CDataMgr.GetText(TerritoryArea.ErrorBidTooLow)));
+
+        // the war gets ready: no more bids, and the bidding gang may be supported once
+        state.TerritoryState = TerritoryArea.StateReady;
+        Client.NetWork.SendNetEmptyMessage(NetOpcodes_C2SEnum.C2S_GANG_BATTLE_TERRITORY_ENTER);
+        Player.Pump(() => Client.GangCityMgr.GetCityState(1) == GangCityState.TERRITORY_STATE_READY_FOR_BATTLE);
+        auction = ChooseCity(map);
+        auction.SendMessage("OnSendAuction");
+        Assert.Contains(CDataMgr.GetText(7066), tips);
+        auction.gIcons[0].SendMessage("OnClick");
+        Object.FindObjectOfType<GangSupport>().SendMessage("OnSendSupportBtn");
+        Player.Pump(() => auction.SupportLbl.text == "You support Wolves.");
+        Assert.Equal(1, Client.GangCityMgr.GetsupportList(1)[0].supportNum);
+        Client.NetWork.SendNetMessage(NetOpcodes_C2SEnum.C2S_GANG_BATTLE_SUPPORT, new PBGangBattleTerritorySupport() { territory_id = 1, gang_id = Client.GangCityMgr.GetCurRoleGangId() });
+        Player.Pump(() => tips.Contains(CDataMgr.GetText(TerritoryArea.ErrorSupported)));
+    }
+
+    /// <summary>
+    /// The territory map with its auction panel and the panel's two gang icons; the city grid
+    /// stays empty (its cells draw battle maps the run has not).
+    /// </summary>
+    static GangCityUI OpenTerritoryMap()
+    {
+        Screen("UI Root").AddComponent<UIRoot>();
+        GameObject screen = Screen("GangCityUI");
+        screen.SetActive(false);
+        GangCityUI map = screen.AddComponent<GangCityUI>();
+        map.m_GridView.m_CellPrefab = null;
+        GangAuction auction = map.GangAuctionObj.AddComponent<GangAuction>();
+        auction.gIcons = new GangIcon[2];
+        for (int i = 0; i < 2; i++)
+        {
+            auction.gIcons[i] = auction.transform.Find("Icon" + i).gameObject.AddComponent<GangIcon>();
+            auction.gIcons[i].gAuction = auction;
+        }
+        screen.SetActive(true);
+        return map;
+    }
+
+    /// <summary>
+    /// Picks the first city as its cell's click does and presses the map's bid button.
+    /// </summary>
+    static GangAuction ChooseCity(GangCityUI map)
+    {
+        St_GangCity city = Client.GangCityMgr.GetGangCity(1);
+        map.ClickHandle(city, Client.GangCityMgr.GetCityState(city.cityId));
+        map.SendMessage("ShowBidLogic");
+        return map.GangAuctionObj.GetComponent<GangAuction>();
+    }
+
+    static void Bid(GangAuction auction, string price)
+    {
+        auction.inputNumber.text = price;
+        auction.SendMessage("OnSendAuction");
+        Player.Frames(1);
+        Object.FindObjectOfType<UIMessageBoxController>().SendMessage("OnClickOK");
+    }
+
     /// <summary>
     /// The gang scene's controller with its panels, started: it asks whether the role has a gang.
     /// </summary>
