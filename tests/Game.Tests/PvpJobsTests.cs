@@ -187,4 +187,59 @@ public class PvpJobsTests
         seven.SendMessage("OnEnter");
         Player.Pump(() => Client.PvpSevenMgr.SevenPKState == ENUM_SEVENPK_STATE.None);
     }
+
+    [Fact]
+    public void APlayerSignsUpForAWorldWarScoreMatchOnlyWhileItRunsAndViewsAnotherPlayer()
+    {
+        using (GameRun run = new GameRun())
+        {
+            Role brom = run.Server.State.CreateRole(run.Server.State.CreateDeviceAccount(0), "Brom", 2, 0, 1, new int[0]);
+            run.Run(typeof(PvpJobsTests), nameof(WorldWar), run.ServerListUrl, run.Device, run.Server.State, brom.RoleId);
+        }
+    }
+
+    static void WorldWar(string url, string device, ServerState state, long bromId)
+    {
+        Player.EnterNewRole(url, device);
+        List<string> tips = new List<string>();
+        Singleton<Client>.Instance.TishiCentreDisplay += (id, text, color) => tips.Add(text);
+        List<string> shown = new List<string>();
+        Singleton<Client>.Instance.UINodeShow += (node, open) => { shown.Add(node); return null; };
+        // what the hall asks once the role's data is in
+        CClientSendMessage.SendGetPvsOpenState();
+        Player.Pump(() => Singleton<Client>.Instance.IsPvsOpen);
+
+        // the notice's open button, then the war's screen as its scene holds it
+        GameObject notice = new GameObject("Notice");
+        notice.AddComponent<PvStrideNotify>().bOpen = true;
+        notice.SendMessage("OnClick");
+        Player.Pump(() => Client.PvStrideMgr.CurPvsState == PVS_State.Pvs_IntegralBattle);
+        GameObject screen = (GameObject)Object.Instantiate(Resources.Load("PvPStrideServer"));
+        screen.SetActive(false);
+        PvPStrideServerController war = screen.AddComponent<PvPStrideServerController>();
+        PvsIntegralUIController score = war.PvsIntegralUI.AddComponent<PvsIntegralUIController>();
+        score.Lbls = new UILabel[0];
+        score.Ibtn = new GameObject[0];
+        screen.SetActive(true);
+        Player.Frames(1);
+        Assert.True(war.PvsIntegralUI.activeSelf);
+        Assert.Equal("0", score.Lbl_TotleIntegralNum.text);
+
+        // the score phase ends before the button is pressed; the next one takes the sign-up
+        state.WorldWarPhase = WorldWarArea.PhaseClosed;
+        score.SendMessage("OnBeginBtn");
+        Player.Pump(() => tips.Contains(CDataMgr.GetText(WorldWarArea.ErrorWorldWarPhase)));
+        Assert.False(Client.PvStrideMgr.bAtPvsRoom);
+        state.WorldWarPhase = WorldWarArea.PhaseScore;
+        score.SendMessage("OnBeginBtn");
+        Player.Pump(() => Client.PvStrideMgr.bAtPvsRoom);
+        Assert.True(war.PvsRoom.activeSelf);
+        Assert.False(war.PvsIntegralUI.activeSelf);
+
+        // a fight row's info button
+        GameObject row = new GameObject("Row");
+        row.AddComponent<PvsFriendInfoBtn>().ID = bromId;
+        row.SendMessage("OnClick");
+        Player.Pump(() => shown.Contains("PlayerEquipUI"));
+    }
 }

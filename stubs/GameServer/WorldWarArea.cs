@@ -1,0 +1,85 @@
+// A plain stand-in for the game's servers: the cross-server world war's screen, its score-match sign-up and the players' info.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using net_protocol;
+using ProtoBuf;
+
+namespace GameServer
+{
+    /// <summary>
+    /// The world war stays in the one phase the server's WorldWarPhase sets (the client's
+    /// PVS_State: 0 not open, 1 score matches). A role signs up for a score match only in phase 1;
+    /// the stand-in fights no match, so a role's score and streak stay as they are.
+    /// </summary>
+    public class WorldWarArea : RequestArea
+    {
+        public const int ErrorWorldWarPhase = -102020;
+
+        public const int PhaseClosed = 0;
+        public const int PhaseScore = 1;
+        //--- the score match's kind (the client's PvS_Type)
+        public const int OneOnOne = 1;
+
+        public override void Register(Dictionary<int, Action<GameSession, MemoryStream>> routes)
+        {
+            routes[NetOpcodes_C2SEnum.C2S_WORLDWAR_RUNNING] = (s, b) => s.Send(NetOpcodes_S2CEnum.S2C_PVS_OPEN, new PBBool() { bool_value = State.WorldWarPhase != PhaseClosed });
+            routes[NetOpcodes_C2SEnum.C2S_WORLDWAR_ENTER] = (s, b) => Enter(s);
+            routes[NetOpcodes_C2SEnum.C2S_WORLDWAR_SCOREGAME_MATCH] = (s, b) => Match(s);
+            routes[NetOpcodes_C2SEnum.C2S_WORLDWAR_PLAYER_INFO] = (s, b) => PlayerInfo(s, Serializer.Deserialize<PBLong>(b).long_value);
+        }
+
+        void Enter(GameSession session)
+        {
+            Role role = session.Role;
+            if (role == null)
+            {
+                return;
+            }
+            if (State.WorldWarPhase != PhaseScore)
+            {
+                session.Send(NetOpcodes_S2CEnum.S2C_ENTER_PV_STRIDE_NO_BATTLE, new WorldS2CLockUIData());
+                return;
+            }
+            WorldS2CScoreUIData data = new WorldS2CScoreUIData();
+            data.worldwar_attr = new WorldS2CWarAttr();
+            data.worldwar_attr.playerAttr = CityArea.Attr(role);
+            data.score_rank = new WorldS2CRank();
+            session.Send(NetOpcodes_S2CEnum.S2C_ENTER_PV_STRIDE_INTEGRAL, data);
+        }
+
+        void Match(GameSession session)
+        {
+            if (session.Role == null)
+            {
+                return;
+            }
+            if (State.WorldWarPhase != PhaseScore)
+            {
+                Error(session, ErrorWorldWarPhase);
+                return;
+            }
+            session.Send(NetOpcodes_S2CEnum.S2C_ENTER_PVS_INTERGRAL_ROOM, new PBInt() { int_value = OneOnOne });
+        }
+
+        void PlayerInfo(GameSession session, long roleId)
+        {
+            Role other = State.FindRoleById(roleId);
+            if (other == null)
+            {
+                return;
+            }
+            WorldS2CStatues info = new WorldS2CStatues();
+            info.playerAttr = CityArea.Attr(other);
+            info.playerAttr.battleAttr = new PlayerBattleAttr();
+            info.playerAttr.battleAttr.level = other.Level;
+            session.Send(NetOpcodes_S2CEnum.S2C_PVS_FRIEND_INFO, info);
+        }
+    }
+
+    public partial class ServerState
+    {
+        //--- the world war's phase (the client's PVS_State)
+        public int WorldWarPhase = WorldWarArea.PhaseScore;
+    }
+}
