@@ -279,7 +279,8 @@ public class GangJobsTests
         Player.Pump(() => lobby.mOnlineMember[2].GetComponentsInChildren<UILabel>().Length == 1);
         UILabel status = lobby.mOnlineMember[2].GetComponentsInChildren<UILabel>()[0];
         Assert.Equal("Waiting", status.text);
-        Assert.Equal(Client.ClientRole.name, lobby.mOnlineMember[0].GetComponentsInChildren<UILabel>()[0].text);
+        string name = Client.ClientRole.name;
+        Assert.Equal(name.Length > 5 ? name.Substring(0, 5) + ".." : name, lobby.mOnlineMember[0].GetComponentsInChildren<UILabel>()[0].text);
 
         lobby.SendMessage("AwardOrJoinBtnClick");
         Player.Pump(() => status.text == "Joined");
