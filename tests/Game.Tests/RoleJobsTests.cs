@@ -146,4 +146,113 @@ public class RoleJobsTests
         Player.Pump(() => Singleton<Client>.Instance.TitleShowId.Contains(1));
         Assert.Single(Singleton<Client>.Instance.TitleShowId);
     }
+
+    /// <summary>
+    /// The job change screen as its parent holds it (the avatar slot), with one cell a class.
+    /// </summary>
+    static ChangeJobController JobScreen()
+    {
+        Panel<UIRoot>("UI Root");
+        GameObject avatar = new GameObject("Avatar");
+        avatar.AddComponent<ChangeAvatarController>().m_Avatar = new EquipGroupAvatarShowController[0];
+        GameObject parent = new GameObject("ChangeJobUIParent");
+        parent.AddComponent<UIParentMessageContainer>().RefObject = new[] { avatar };
+        GameObject panel = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("ChangeJobUI"));
+        panel.transform.parent = parent.transform;
+        ChangeJobController screen = panel.AddComponent<ChangeJobController>();
+        screen.JobLists = new ChangeJobCell[4];
+        for (int k = 0; k < 4; k++)
+        {
+            screen.JobLists[k] = panel.transform.Find("Jobs/Job" + k).gameObject.AddComponent<ChangeJobCell>();
+            screen.JobLists[k].m_FlagName = new[] { "lock", "unlock" };
+        }
+        return screen;
+    }
+
+    static void Tap(GameObject screen, string button)
+    {
+        screen.SendMessage(button);
+        Player.Frames(1);
+        UnityEngine.Object.FindObjectOfType<UIMessageBoxController>().SendMessage("OnClickOK");
+    }
+
+    [Fact]
+    public void ANewClassIsActivatedForItsDiamondsAndTheRoleSwitchesToItAndLogsOut()
+    {
+        using (GameRun run = new GameRun())
+        {
+            run.Server.State.NewRoleDiamond = 80;
+            long me = (long)run.Run(typeof(RoleJobsTests), nameof(JobChangeBody), run.ServerListUrl, run.Device);
+            Assert.Equal(3, run.Server.State.FindRoleById(me).Occupation);
+        }
+    }
+
+    static long JobChangeBody(string url, string device)
+    {
+        Player.EnterNewRole(url, device);
+        int logouts = 0;
+        Singleton<Client>.Instance.Logout += () => logouts++;
+        ChangeJobController screen = JobScreen();
+        ChangeJobCell gunner = screen.JobLists[2];
+        Player.Pump(() => gunner.m_Data != null);
+        Assert.Equal("Swordswoman", screen.m_Title.text);
+        Assert.Equal(CDataMgr.GetText(30184), screen.m_BtnText.text);
+        Assert.Equal("20", screen.m_CurrCostLbl.text);
+        Assert.Equal("Classes left to activate: 3", screen.m_CanActivateLbl.text);
+        Assert.Equal("Needs [6FFF21]level 1[-] and [6FFF21]VIP 0[-]", screen.m_ConditionLbl.text);
+
+        gunner.SendMessage("OnClick");
+        Assert.Equal(CDataMgr.GetText(10635), screen.m_BtnText.text);
+        Assert.Equal("50", screen.m_CurrCostLbl.text);
+        Tap(screen.gameObject, "TransferBtnAction");
+        Player.Pump(() => gunner.isActiveState);
+        Assert.Equal("Mage", gunner.m_StateLbl.text);
+        Assert.Equal(CDataMgr.GetText(30184), screen.m_BtnText.text);
+        Assert.Equal(30, Client.RedDiamond);
+
+        Tap(screen.gameObject, "TransferBtnAction");
+        Player.Pump(() => logouts == 1);
+        return Client.ClientRole.role_id;
+    }
+
+    [Fact]
+    public void AClassChangeIsRefusedWithoutDiamondsLevelActivationOrPastItsCooldown()
+    {
+        using (GameRun run = new GameRun())
+        {
+            Action<long> freeze = roleId => run.Server.State.FindRoleById(roleId).TransferFree = DateTime.UtcNow.AddHours(1);
+            run.Run(typeof(RoleJobsTests), nameof(JobChangeRefusedBody), run.ServerListUrl, run.Device, freeze);
+        }
+    }
+
+    static void JobChangeRefusedBody(string url, string device, Action<long> freeze)
+    {
+        Player.EnterNewRole(url, device);
+        List<string> shown = BagJobsTests.Shown();
+        ChangeJobController screen = JobScreen();
+        ChangeJobCell[] cells = screen.JobLists;
+        Player.Pump(() => cells[3].m_Data != null);
+        cells[2].SendMessage("OnClick");
+        Tap(screen.gameObject, "TransferBtnAction");
+        Player.Pump(() => shown.Contains(CDataMgr.GetText(BagArea.ErrorNoDiamond)));
+
+        // a class not new is free and asks no confirmation; the third wants level 10
+        cells[1].SendMessage("OnClick");
+        Assert.Equal(CDataMgr.GetText(46315), screen.m_CurrCostLbl.text);
+        screen.SendMessage("TransferBtnAction");
+        Player.Pump(() => cells[1].isActiveState);
+        Assert.Equal("Needs [FF1E1E]level 10[-] and [6FFF21]VIP 0[-]", screen.m_ConditionLbl.text);
+        cells[3].SendMessage("OnClick");
+        screen.SendMessage("TransferBtnAction");
+        Player.Pump(() => shown.Contains(CDataMgr.GetText(TransferArea.ErrorCondition)));
+        CClientSendMessage.SendTransferAction(Client.GetProfessionByPlayerID(cells[3].m_Data.ID));
+        Player.Pump(() => shown.Contains(CDataMgr.GetText(TransferArea.ErrorNotActive)));
+
+        freeze(Client.ClientRole.role_id);
+        cells[1].SendMessage("OnClick");
+        Tap(screen.gameObject, "TransferBtnAction");
+        Player.Pump(() => shown.Contains(CDataMgr.GetText(TransferArea.ErrorCooldown)));
+        Assert.False(cells[2].isActiveState || cells[3].isActiveState);
+    }
 }
+
