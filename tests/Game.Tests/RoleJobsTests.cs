@@ -254,5 +254,46 @@ public class RoleJobsTests
         Player.Pump(() => shown.Contains(CDataMgr.GetText(TransferArea.ErrorCooldown)));
         Assert.False(cells[2].isActiveState || cells[3].isActiveState);
     }
+
+    [Fact]
+    public void TheCharacterPanelsDetailPageShowsTheRolesAttributesAsTheServerSendsThem()
+    {
+        using (GameRun run = new GameRun())
+        {
+            run.Run(typeof(RoleJobsTests), nameof(CharacterPanelBody), run.ServerListUrl, run.Device);
+        }
+    }
+
+    static void CharacterPanelBody(string url, string device)
+    {
+        Player.EnterNewRole(url, device);
+        GameObject detail = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("RoleDetailUI"));
+        detail.AddComponent<BaseAttr>().type = (int)BaseAttr.Type.Role;
+        GameObject parent = new GameObject("RoleUIParent");
+        parent.AddComponent<UIParentMessageContainer>().RefObject = new[] { new GameObject("Avatar") };
+        parent.GetComponent<UIParentMessageContainer>().RefObject[0].AddComponent<RoleAvatar>();
+        RoleUIMainController screen = Panel<RoleUIMainController>("RoleUI");
+        screen.m_RoleDetailPrefab = detail;
+        screen.SendMessage("OnMessageFromParent", parent);
+        Assert.Equal(CDataMgr.GetText(8275), screen.m_RightBtnLbl.text);
+
+        screen.SendMessage("OnRightBtn");
+        detail = screen.GetComponentInChildren<BaseAttr>().gameObject;
+        Assert.Equal(CDataMgr.GetText(8321), screen.m_RightBtnLbl.text);
+        Assert.Equal("1000", detail.GetComponent<BaseAttr>().m_Life.text);
+        Assert.Equal("50", detail.GetComponent<BaseAttr>().m_PhysicsAttack.text);
+
+        // the attributes asked again come back the same and the page shows the new answer
+        detail.GetComponent<BaseAttr>().m_Life.text = "";
+        PlayerBattleAttr before = Client.CurPlayerBattleAttr;
+        CClientSendMessage.SendGetPlayerBattleAttr();
+        Player.Pump(() => Client.CurPlayerBattleAttr != before);
+        Assert.Equal("1000", detail.GetComponent<BaseAttr>().m_Life.text);
+
+        screen.SendMessage("OnRightBtn");
+        Player.Frames(1);
+        Assert.True(detail == null);
+        Assert.Equal(CDataMgr.GetText(8275), screen.m_RightBtnLbl.text);
+    }
 }
 
