@@ -295,5 +295,56 @@ public class RoleJobsTests
         Assert.True(detail == null);
         Assert.Equal(CDataMgr.GetText(8275), screen.m_RightBtnLbl.text);
     }
+
+    /// <summary>
+    /// A page of the server screen, its fields set before it wakes as the prefab holds them.
+    /// </summary>
+    static T Page<T>(GameObject screen, string path, Action<T> fields) where T : Component
+    {
+        GameObject go = screen.transform.Find(path).gameObject;
+        go.SetActive(false);
+        T page = go.AddComponent<T>();
+        fields(page);
+        go.SetActive(true);
+        return page;
+    }
+
+    [Fact]
+    public void TheServerScreenListsTheRecommendedServerAndARangeAndKeepsTheOneChosen()
+    {
+        using (GameRun run = new GameRun())
+        {
+            run.Run(typeof(RoleJobsTests), nameof(ServerListBody), run.ServerListUrl, run.Device);
+        }
+    }
+
+    static void ServerListBody(string url, string device)
+    {
+        Player.LogIn(url, device);
+        Panel<UIRoot>("UI Root");
+        MainController main = Panel<MainController>("Main");
+        main.m_Login = Panel<LoginUIController>("Prefab/UI/HeroLogin/LoginUI");
+        main.m_Login.serverlist.AddComponent<UILabel>();
+        GameObject screen = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("Prefab/UI/HeroLogin/ServerUI"));
+        ServerListController ctrl = screen.AddComponent<ServerListController>();
+        GameObject node = screen.transform.Find("Node").gameObject;
+        node.AddComponent<UILabel>();
+        ServerlistRight right = Page<ServerlistRight>(screen, "Right", r => { r.m_Ctrl = ctrl; r.m_NodePrefab = node; });
+        ServerListLeft left = Page<ServerListLeft>(screen, "Left", l => { l.m_Ctrl = ctrl; l.m_NodePrefab = node; });
+        Player.Frames(1);
+        string name = ((SubServerNode)Singleton<Client>.Instance.ServerlistResult.serverList[0]).server_name;
+        Assert.False(left.m_MyServerBtn.gameObject.activeSelf);
+        UILabel recommended = right.m_RecommendNode.GetComponentInChildren<UILabel>();
+        Assert.Contains(name, recommended.text);
+
+        left.m_MoveNode.GetComponentInChildren<UIRadioButton>().check = true;
+        Assert.False(right.m_RecommendNode.activeSelf);
+        UIRadioButton server = right.m_NormalNode.GetComponentInChildren<UIRadioButton>();
+        Assert.Contains(name, server.GetComponentInChildren<UILabel>().text);
+        server.check = true;
+        Assert.Equal(1, PlayerPrefs.GetInt("lastServerID"));
+        Assert.Equal(name, PlayerPrefsEx.GetString("lastServerName"));
+        Assert.Equal(recommended.text, main.m_Login.serverlist.GetComponent<UILabel>().text);
+    }
 }
 
