@@ -22,6 +22,9 @@ namespace GameServer
         //--- the client's AwardType
         public const int AwardItem = 3;
         public const int AwardDiamond = 6;
+        //--- the client's AwardMinType of the battle awards and the login-day boxes
+        public const int AwardGrowUp = 3;
+        public const int AwardOpenServer = 8;
 
         public override void Register(Dictionary<int, Action<GameSession, MemoryStream>> routes)
         {
@@ -31,6 +34,35 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_HOLIDAY_AWARD_GET] = (s, b) => HolidayGet(s, Serializer.Deserialize<PBInt>(b).int_value);
             routes[NetOpcodes_C2SEnum.C2S_AWARD_BATTLE_STATUS] = (s, b) => BattleStatus(s);
             routes[NetOpcodes_C2SEnum.C2S_AWARD_BATTLE_GAIN] = (s, b) => BattleGain(s, Serializer.Deserialize<PBInt>(b).int_value);
+            routes[NetOpcodes_C2SEnum.C2S_AWARD_STATUS] = (s, b) => AwardStatus(s);
+        }
+
+        /// <summary>
+        /// Each Reward row with the awards of its kind (MinRewardType: 3 the battle awards, 8 the
+        /// login-day boxes) reached and not yet claimed; the other kinds have none.
+        /// </summary>
+        private void AwardStatus(GameSession session)
+        {
+            Role role = session.Role;
+            Tables reward = Tables.Get("Reward"), scenes = Tables.Get("GameScene");
+            S2CAwardStatus status = new S2CAwardStatus();
+            lock (role)
+            {
+                foreach (int id in reward.Ids)
+                {
+                    int count = 0;
+                    if (reward.Int(id, "MinRewardType") == AwardGrowUp)
+                    {
+                        count = Tables.Get("BattleReward").Ids.FindAll(n => !role.BattleAwardsClaimed.Contains(n) && role.PassedScenes.Exists(s => scenes.Int(s, "BattleType") == n && scenes.Int(s, "lastness") == 1)).Count;
+                    }
+                    if (reward.Int(id, "MinRewardType") == AwardOpenServer)
+                    {
+                        count = Tables.Get("OpenServer").Ids.FindAll(d => d <= LoginDays(role) && (role.LoginDaysClaimed & (1 << (d - 1))) == 0).Count;
+                    }
+                    status.item.Add(new PBAwardStatus() { id = id, count = count });
+                }
+            }
+            session.Send(NetOpcodes_S2CEnum.S2C_AWARD_GUIDE_STATUS, status);
         }
 
         public static int LoginDays(Role role)
