@@ -1,0 +1,80 @@
+using System.Collections.Generic;
+using GameServer;
+using net_protocol;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// More growth jobs (G: magic ring, ...) through their screens' handlers, the server stand-in's
+/// answers and the client's handlers.
+/// </summary>
+public class GrowthMoreJobsTests
+{
+    public const int RingEssence = 60401;
+
+    static GameObject Page(string prefab)
+    {
+        GameObject page = (GameObject)Object.Instantiate(Resources.Load(prefab) as GameObject);
+        page.SetActive(false);
+        return page;
+    }
+
+    static T[] Children<T>(GameObject page, string name, int count) where T : Component
+    {
+        T[] children = new T[count];
+        for (int i = 0; i < count; i++)
+        {
+            children[i] = page.transform.Find(name + i).gameObject.GetComponent<T>();
+        }
+        return children;
+    }
+
+    [Fact]
+    public void RubiesBreakIntoEssenceThatRaisesARingElementUntilItRunsShort()
+    {
+        using (GameRun run = BagJobsTests.RunWith(new[] { GrowthJobsTests.Ruby, 4, InventoryFormula.MakeSlot((int)CContainer.Index.GEM, 0) }))
+        {
+            run.Run(typeof(GrowthMoreJobsTests), nameof(BreakAndUpgrade), run.ServerListUrl, run.Device);
+        }
+    }
+
+    static void BreakAndUpgrade(string url, string device)
+    {
+        Player.EnterNewRole(url, device);
+        List<string> shown = BagJobsTests.Shown();
+        CClientSendMessage.SendEnterMagicRingPanel();
+        Player.Pump(() => Client.MagicRingMgr.ring_list.Count > 0);
+
+        GameObject breakPage = Page("Prefab/UI/MagicRing/DiamondBreakUI");
+        DiamondBreakFunctionUIController breaker = breakPage.AddComponent<DiamondBreakFunctionUIController>();
+        breaker.GetItemCells = new List<EquipBaseItemCell>(Children<EquipBaseItemCell>(breakPage, "Get", 3));
+        breakPage.SetActive(true);
+        Client.DoPutDistillGem(Client.Inventory.GetGemBag().LookItem(0));
+        breaker.SendMessage("OnChangeBtn");
+        Player.Pump(() => Client.Inventory.CountInBagItem(RingEssence) == 8);
+        Assert.Null(Client.Inventory.GetGemBag().LookItem(0));
+        Assert.Contains("The gem broke into 8 ring essence.", shown);
+
+        GameObject ringPage = Page("Prefab/UI/MagicRing/MagicRingUI");
+        RotateAnimateController ring = ringPage.AddComponent<RotateAnimateController>();
+        ring.mRingSlotGo = System.Array.ConvertAll(Children<Transform>(ringPage, "Slot", 3), t => t.gameObject);
+        ring.mChildEdgePos = Children<Transform>(ringPage, "Edge", 3);
+        ring.nameInfo = Children<UILabel>(ringPage, "Name", 3);
+        ring.gradeInfo = Children<UILabel>(ringPage, "Grade", 3);
+        ring.effectInfo = Children<UILabel>(ringPage, "Effect", 3);
+        ring.btnBoxCollider = new BoxCollider[0];
+        ring.moneyBtnList = new UIRadioButton[0];
+        ringPage.SetActive(true);
+        Assert.Equal("Lv.1", ring.gradeInfo[0].text);
+
+        ring.SendMessage("OnEiteUpBtnClicked");
+        Player.Pump(() => ring.progressBarLbl.text == "4/8");
+        ring.SendMessage("OnEiteUpBtnClicked");
+        Player.Pump(() => ring.gradeInfo[0].text == "Lv.2");
+        Assert.Equal(0, Client.Inventory.CountInBagItem(RingEssence));
+
+        ring.SendMessage("OnEiteUpBtnClicked");
+        Player.Pump(() => shown.Contains("Not enough ring essence."));
+        Assert.Equal("Lv.2", ring.gradeInfo[0].text);
+    }
+}
