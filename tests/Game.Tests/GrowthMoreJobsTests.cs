@@ -16,6 +16,11 @@ public class GrowthMoreJobsTests
     {
         GameObject page = (GameObject)Object.Instantiate(Resources.Load(prefab) as GameObject);
         page.SetActive(false);
+        if (UIRoot.mSelf == null)
+        {
+            ((GameObject)Object.Instantiate(Resources.Load("UI Root") as GameObject)).AddComponent<UIRoot>();
+        }
+        page.transform.parent = UIRoot.mSelf.transform;
         return page;
     }
 
@@ -76,5 +81,42 @@ public class GrowthMoreJobsTests
         ring.SendMessage("OnEiteUpBtnClicked");
         Player.Pump(() => shown.Contains("Not enough ring essence."));
         Assert.Equal("Lv.2", ring.gradeInfo[0].text);
+    }
+
+    [Fact]
+    public void ThreeRubiesInThePandoraBoxSmeltIntoAFineRubyAndTwoAreRefused()
+    {
+        using (GameRun run = BagJobsTests.RunWith(new[] { GrowthJobsTests.Ruby, 2, InventoryFormula.MakeSlot((int)CContainer.Index.GEM, 0) },
+            new[] { GrowthJobsTests.Ruby, 1, InventoryFormula.MakeSlot((int)CContainer.Index.GEM, 1) }))
+        {
+            run.Run(typeof(GrowthMoreJobsTests), nameof(Smelt), run.ServerListUrl, run.Device);
+        }
+    }
+
+    static void Smelt(string url, string device)
+    {
+        Player.EnterNewRole(url, device);
+        List<string> shown = BagJobsTests.Shown();
+        GameObject page = Page("Prefab/UI/MagicBox/MagicBoxUI");
+        MagicBoxUIController box = page.AddComponent<MagicBoxUIController>();
+        box.Items = System.Array.ConvertAll(Children<Transform>(page, "Item", 3), t => t.gameObject);
+        page.SetActive(true);
+        Player.Pump(() => Client.MagicBoxManager.MagicData.Count == 3);
+
+        CClientSendMessage.SendMagicBoxDragItem(Client.Inventory.GetGemBag().LookItem(0).m_lItemID);
+        Player.Pump(() => box.Items[0].GetComponent<MagicBoxItemCell>().GetItemProto() != null);
+        box.SendMessage("OnComposeBtn");
+        Player.Pump(() => shown.Contains("Not enough in the box to smelt."));
+
+        CClientSendMessage.SendMagicBoxDragItem(Client.Inventory.GetGemBag().LookItem(1).m_lItemID);
+        Player.Pump(() => box.Items[1].GetComponent<MagicBoxItemCell>().GetItemProto() != null);
+        Assert.True(Client.MagicBoxManager.bShowTips);
+        box.SendMessage("OnComposeBtn");
+        Player.Frames(1);
+        Object.FindObjectOfType<UIMessageBoxController>().SendMessage("OnClickOK");
+        Player.Pump(() => box.ComposeItem.GetComponent<MagicBoxItemCell>().GetItemProto() != null);
+        Assert.Equal(GrowthJobsTests.FineRuby, box.ComposeItem.GetComponent<MagicBoxItemCell>().GetItemProto().GetID());
+        Assert.Null(box.Items[0].GetComponent<MagicBoxItemCell>().GetItemProto());
+        Assert.Equal(0, Client.Inventory.GetGemBag().GetItemCountByItemId(GrowthJobsTests.Ruby));
     }
 }
