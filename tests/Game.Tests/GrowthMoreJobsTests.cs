@@ -119,4 +119,34 @@ public class GrowthMoreJobsTests
         Assert.Null(box.Items[0].GetComponent<MagicBoxItemCell>().GetItemProto());
         Assert.Equal(0, Client.Inventory.GetGemBag().GetItemCountByItemId(GrowthJobsTests.Ruby));
     }
+
+    [Fact]
+    public void ASummonAtTheFirstAngelPaysItsGoldForADrawnGodPowerUntilTheGoldRunsShort()
+    {
+        using (GameRun run = BagJobsTests.RunWith())
+        {
+            run.Server.State.NewRoleMoney = 1500;
+            run.Run(typeof(GrowthMoreJobsTests), nameof(Summon), run.ServerListUrl, run.Device);
+        }
+    }
+
+    static void Summon(string url, string device)
+    {
+        Player.EnterNewRole(url, device);
+        List<string> shown = BagJobsTests.Shown();
+        GameObject page = Page("Prefab/UI/Angel/AngelMainUI");
+        page.SetActive(true);
+        AngelMainAngelBtn seraph = page.transform.Find("Angel0").gameObject.AddComponent<AngelMainAngelBtn>();
+        seraph.Init(Client.AngelMgr.GetAngel(0), 0);
+        seraph.SetActive(Client.AngelMgr.GetAngel(0).Active);
+
+        seraph.OnClick();
+        Player.Pump(() => Client.AngelMgr.GodPowerRecord == 1);
+        Assert.Contains(Client.AngelMgr.GetItem(0).GetID(), new[] { 61001, 61002 });
+        Assert.Equal(500, Client.ClientRole.money);
+
+        seraph.OnClick();
+        Player.Pump(() => shown.Contains("Not enough gold."));
+        Assert.Equal(1, Client.AngelMgr.GodPowerRecord);
+    }
 }

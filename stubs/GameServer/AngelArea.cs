@@ -1,0 +1,65 @@
+// A plain stand-in for the game's servers: summoning god powers at the angel NPCs, by the shipped Angel and GodPower tables.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using net_protocol;
+using ProtoBuf;
+
+namespace GameServer
+{
+    public partial class Role
+    {
+        public S2CPowers Powers;
+    }
+
+    /// <summary>
+    /// One NPC flag for each Angel row; the first is always lit. A summon at a lit NPC pays its
+    /// row's Money and draws a power from the GodPower rows; it puts out that NPC (but the first)
+    /// and lights the next one on a coin toss.
+    /// </summary>
+    public class AngelArea : RequestArea
+    {
+        private static readonly Random s_Draw = new Random();
+
+        public override void Register(Dictionary<int, Action<GameSession, MemoryStream>> routes)
+        {
+            routes[NetOpcodes_C2SEnum.C2S_POWER_GENERATE] = (s, b) => Generate(s, Serializer.Deserialize<PBInt>(b).int_value);
+        }
+
+        private static S2CPowers PowersOf(Role role)
+        {
+            if (role.Powers == null)
+            {
+                role.Powers = new S2CPowers();
+                Tables.Get("Angel").Ids.ForEach(id => role.Powers.npc.Add(role.Powers.npc.Count == 0 ? 1 : 0));
+            }
+            return role.Powers;
+        }
+
+        public override void FillEnter(Role role, S2CEnterData data)
+        {
+            data.powers = PowersOf(role);
+        }
+
+        private void Generate(GameSession session, int npc)
+        {
+            S2CPowers powers = session.Role == null ? null : PowersOf(session.Role);
+            if (powers == null || npc < 0 || npc >= powers.npc.Count || powers.npc[npc] != 1
+                || !BagArea.PayMoney(session, Tables.Get("Angel").Int(Tables.Get("Angel").Ids[npc], "Money")))
+            {
+                return;
+            }
+            List<int> drawn = Tables.Get("GodPower").Ids;
+            powers.power.Add(drawn[s_Draw.Next(drawn.Count)]);
+            if (npc > 0)
+            {
+                powers.npc[npc] = 0;
+            }
+            if (npc + 1 < powers.npc.Count && s_Draw.Next(2) == 1)
+            {
+                powers.npc[npc + 1] = 1;
+            }
+            session.Send(NetOpcodes_S2CEnum.S2C_GOD_POWER_RESP, powers);
+        }
+    }
+}
