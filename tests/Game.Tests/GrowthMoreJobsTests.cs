@@ -149,4 +149,28 @@ public class GrowthMoreJobsTests
         Player.Pump(() => shown.Contains("Not enough gold."));
         Assert.Equal(1, Client.AngelMgr.GodPowerRecord);
     }
+
+    [Fact]
+    public void AGodSoulFillsTheWeaponsOnlyHoleAndASecondIsRefused()
+    {
+        using (GameRun run = BagJobsTests.RunWith(new[] { 62001, 2 }))
+        {
+            run.Run(typeof(GrowthMoreJobsTests), nameof(EmbedSoul), run.ServerListUrl, run.Device);
+        }
+    }
+
+    static void EmbedSoul(string url, string device)
+    {
+        Player.EnterNewRole(url, device);
+        List<string> shown = BagJobsTests.Shown();
+        Client.GodWeaponMgr.CurWeaponID = 1;
+        CClientSendMessage.SendGodWeaponEmbed(BagJobsTests.InBag(0));
+        Player.Pump(() => Client.GodWeaponMgr.isExistWeapon(1));
+        Assert.Equal(62001, Client.GodWeaponMgr.GWList[0].god_soul[0].god_soul_id);
+        Assert.Equal(1, BagJobsTests.InBag(0).m_nQuantity);
+
+        CClientSendMessage.SendGodWeaponEmbed(BagJobsTests.InBag(0));
+        Player.Pump(() => shown.Contains("The god weapon has no free hole."));
+        Assert.Single(Client.GodWeaponMgr.GWList[0].god_soul);
+    }
 }

@@ -1,0 +1,56 @@
+// A plain stand-in for the game's servers: god souls embedded in the god weapons, by the shipped Gods_Weapon table.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using net_protocol;
+using ProtoBuf;
+
+namespace GameServer
+{
+    public partial class Role
+    {
+        public Dictionary<int, S2CGodWeapon> GodWeapons = new Dictionary<int, S2CGodWeapon>();
+    }
+
+    /// <summary>
+    /// A god weapon of a Gods_Weapon row takes up to its HoleNum souls; a soul embedded leaves the
+    /// bag (one of its stack) and takes the next hole.
+    /// </summary>
+    public class GodWeaponArea : RequestArea
+    {
+        public const int ErrorHolesFull = -107931;
+
+        public override void Register(Dictionary<int, Action<GameSession, MemoryStream>> routes)
+        {
+            routes[NetOpcodes_C2SEnum.C2S_GODWEAPON_EMBED] = (s, b) => Embed(s, Serializer.Deserialize<C2SGodWeaponEmbed>(b));
+        }
+
+        private void Embed(GameSession session, C2SGodWeaponEmbed req)
+        {
+            Tables weapons = Tables.Get("Gods_Weapon");
+            S2CInventoryAddItem soul = session.Role == null ? null : BagArea.FindItem(session.Role, req.god_soul_item_id);
+            if (soul == null || !weapons.Has(req.god_weapon_id))
+            {
+                return;
+            }
+            S2CGodWeapon weapon;
+            if (!session.Role.GodWeapons.TryGetValue(req.god_weapon_id, out weapon))
+            {
+                weapon = new S2CGodWeapon();
+                weapon.weapon_id = req.god_weapon_id;
+                session.Role.GodWeapons[req.god_weapon_id] = weapon;
+            }
+            if (weapon.god_soul.Count >= weapons.Int(req.god_weapon_id, "HoleNum"))
+            {
+                Error(session, ErrorHolesFull);
+                return;
+            }
+            PBGodSoul embedded = new PBGodSoul();
+            embedded.god_soul_id = soul.item_data.item_index;
+            embedded.pos = weapon.god_soul.Count;
+            weapon.god_soul.Add(embedded);
+            BagArea.TakeItem(session, soul, 1, false);
+            session.Send(NetOpcodes_S2CEnum.S2C_GOD_WEAPON_EMBED, weapon);
+        }
+    }
+}
