@@ -171,6 +171,10 @@ public class ModelGameObject
         if (global::SceneControl.mSelf != null)
         {
             CAttack = GObject.GetComponent<AttackControl>();
+            if (CAttack != null)
+            {
+                CAttack.mGameObject = this;
+            }
             CComAttack = GObject.GetComponent<ComAttackControl>();
             CUnderAttack = GObject.GetComponent<UnderAttackControl>();
             CSkill = GObject.GetComponent<SkillControl>();

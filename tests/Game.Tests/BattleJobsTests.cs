@@ -45,6 +45,37 @@ public class BattleJobsTests
     }
 
     [Fact]
+    public void AWolfsBiteTakesTheDamageTheBattleCodeWorksOutFromTheRolesLife()
+    {
+        using (GameRun run = new GameRun("--new-role-scenes", "1,2"))
+        {
+            run.Run(typeof(BattleJobsTests), nameof(Bite), run.ServerListUrl, run.Device);
+        }
+    }
+
+    /// <summary>
+    /// The attack clip's hit frame (its art is not shipped): the event the clip sends the fighter.
+    /// </summary>
+    static void HitFrame(ModelGameObject fighter)
+    {
+        Player.Pump(() => fighter.CAction.AnimationTreeState == "Attack");
+        fighter.GObject.SendMessage("AttackHandler", new EasyMotion2D.SpriteAnimationEvent());
+    }
+
+    static void Bite(string url, string device)
+    {
+        EnterCity(url, device);
+        SceneControl scene = EnterStage(5);
+        ((ReadyEffect)Object.FindObjectOfType(typeof(ReadyEffect))).receiver.SendMessage("PlayScene");
+
+        // a wolf in reach bites: its bullet finds the role and takes the damage the battle code works out
+        ModelGameObject wolf = Enemies(scene)[0];
+        HitFrame(wolf);
+        Player.Pump(() => scene.RoleModelGo.CUnderAttack.Life < 1000);
+        Assert.InRange(scene.RoleModelGo.CUnderAttack.Life, 1000 - 44, 1000 - 36);
+    }
+
+    [Fact]
     public void AStageSurvivedToItsTimeIsPassedWithItsMoneyAward()
     {
         using (GameRun run = new GameRun("--new-role-scenes", "1,2"))
