@@ -78,6 +78,7 @@ public class OrangeCombineRightUIController : MonoBehaviour
         Client.Instance.PutOrangeCombineItem += PutOrangeCombineItem;
         Client.Instance.EquipResolveResult += EquipResolveResult;
         Client.Instance.OrangeCombineLuck += OnGetCombineLuck;
+        Client.Instance.PutOrangeCombineMaterial += PutOrangeCombineMaterail;
     }
 
     private void OnGetCombineLuck()
@@ -103,6 +104,7 @@ public class OrangeCombineRightUIController : MonoBehaviour
         Client.Instance.PutOrangeCombineItem -= PutOrangeCombineItem;
         Client.Instance.EquipResolveResult -= EquipResolveResult;
         Client.Instance.OrangeCombineLuck -= OnGetCombineLuck;
+        Client.Instance.PutOrangeCombineMaterial -= PutOrangeCombineMaterail;
         // Clearing the cells means a reopened screen starts empty.
         FormulaCell.SetItem(null);
         EquipNeedCell.SetItem(null);
@@ -204,8 +206,9 @@ public class OrangeCombineRightUIController : MonoBehaviour
     /// <summary>
     /// 放入合成配方(材料) 类型为沃夫装备
     /// </summary>
-    void PutOrangeCombineMaterail(OrangeCombineManager combineMgr)
+    void PutOrangeCombineMaterail(int combineId, OrangeCombineManager combineMgr)
     {
+        combineMgr.SelectCombineId = combineId;
         // The base-item cell stays unclickable until a formula is placed.
         EquipNeedCell.gameObject.GetComponent<BoxCollider>().enabled = false;
         EquipNeedCell.SetItem(null);

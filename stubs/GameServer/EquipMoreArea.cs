@@ -1,0 +1,106 @@
+// A plain stand-in for the game's servers: orange equipment compose and its luck, by the shipped combine tables.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using net_protocol;
+using ProtoBuf;
+
+namespace GameServer
+{
+    public partial class Role
+    {
+        //--- the compose luck of each orange combine type
+        public Dictionary<int, int> OrangeLuck = new Dictionary<int, int>();
+    }
+
+    /// <summary>
+    /// Composing turns the recipe's base piece (the EquipCombine row whose ComebineEquipId is the
+    /// target) into the target, for FormulaNum of its formula and Num0..2 of its materials.
+    /// Swallowing an item adds the AddLuckNum of its EquipCombineLuckEat row to the type's luck,
+    /// up to 100.
+    /// </summary>
+    public class EquipMoreArea : RequestArea
+    {
+        public const int ErrorNoMaterial = -106010;
+
+        public override void Register(Dictionary<int, Action<GameSession, MemoryStream>> routes)
+        {
+            routes[NetOpcodes_C2SEnum.C2S_EQUIP_MERGE] = (s, b) => Merge(s, Serializer.Deserialize<C2SMergeEquip>(b));
+            routes[NetOpcodes_C2SEnum.C2S_EQUIP_MERGE_LUCK] = (s, b) => SendLuck(s, NetOpcodes_S2CEnum.S2C_ORANGE_COMPOSE_LUCK);
+            routes[NetOpcodes_C2SEnum.C2S_EQUIP_SWALLOW] = (s, b) => Swallow(s, Serializer.Deserialize<C2SEquipSwallow>(b));
+        }
+
+        private static void SendLuck(GameSession session, int opcode)
+        {
+            if (session.Role == null)
+            {
+                return;
+            }
+            S2CEquipMergeLuck msg = new S2CEquipMergeLuck();
+            foreach (KeyValuePair<int, int> luck in session.Role.OrangeLuck)
+            {
+                PBEquipMergeLuck one = new PBEquipMergeLuck();
+                one.type = luck.Key;
+                one.luck_num = luck.Value;
+                msg.equip_merge_lucks.Add(one);
+            }
+            session.Send(opcode, msg);
+        }
+
+        private void Merge(GameSession session, C2SMergeEquip req)
+        {
+            Role role = session.Role;
+            Tables combine = Tables.Get("EquipCombine");
+            int row = combine.Find("ComebineEquipId", req.target_id);
+            if (role == null || row < 0)
+            {
+                return;
+            }
+            lock (role)
+            {
+                S2CInventoryAddItem item = BagArea.FindItem(role, req.equip_item_id);
+                if (item == null || item.item_data.item_index != combine.Int(row, "NeedEquipId"))
+                {
+                    return;
+                }
+                List<int[]> costs = new List<int[]> { new[] { combine.Int(row, "FormulaId"), combine.Int(row, "FormulaNum") } };
+                for (int i = 0; i < 3; i++)
+                {
+                    costs.Add(new[] { combine.Int(row, "NeedItemID" + i), combine.Int(row, "Num" + i) });
+                }
+                costs.RemoveAll(c => c[0] <= 0 || c[1] <= 0);
+                if (costs.Exists(c => BagArea.CountItems(role, c[0]) < c[1]))
+                {
+                    Error(session, ErrorNoMaterial);
+                    return;
+                }
+                costs.ForEach(c => BagArea.TakeItems(session, c[0], c[1]));
+                item.item_data.item_index = req.target_id;
+                session.Send(NetOpcodes_S2CEnum.S2C_ORANGE_COMPOSE, item);
+            }
+        }
+
+        private void Swallow(GameSession session, C2SEquipSwallow req)
+        {
+            Role role = session.Role;
+            Tables eat = Tables.Get("EquipCombineLuckEat");
+            int row = eat.Ids.Find(id => eat.Int(id, "Type") == req.equip_type && eat.Int(id, "ItemId") == req.item_index);
+            if (role == null || req.type != 1 || row == 0)
+            {
+                return;
+            }
+            lock (role)
+            {
+                if (!BagArea.TakeItems(session, req.item_index, 1))
+                {
+                    Error(session, ErrorNoMaterial);
+                    return;
+                }
+                int luck;
+                role.OrangeLuck.TryGetValue(req.equip_type, out luck);
+                role.OrangeLuck[req.equip_type] = Math.Min(100, luck + eat.Int(row, "AddLuckNum"));
+                SendLuck(session, NetOpcodes_S2CEnum.S2C_ORANGE_EAT_FOR_LUCK);
+            }
+        }
+    }
+}
