@@ -17,17 +17,19 @@ namespace GameServer
     /// Composing turns the recipe's base piece (the EquipCombine row whose ComebineEquipId is the
     /// target) into the target, for FormulaNum of its formula and Num0..2 of its materials.
     /// Swallowing an item adds the AddLuckNum of its EquipCombineLuckEat row to the type's luck,
-    /// up to 100.
+    /// up to 100. A red gem's exchange takes Need0..2 of its Gem_Buy row from the bag.
     /// </summary>
     public class EquipMoreArea : RequestArea
     {
         public const int ErrorNoMaterial = -106010;
+        public const int ErrorGemShort = -106011;
 
         public override void Register(Dictionary<int, Action<GameSession, MemoryStream>> routes)
         {
             routes[NetOpcodes_C2SEnum.C2S_EQUIP_MERGE] = (s, b) => Merge(s, Serializer.Deserialize<C2SMergeEquip>(b));
             routes[NetOpcodes_C2SEnum.C2S_EQUIP_MERGE_LUCK] = (s, b) => SendLuck(s, NetOpcodes_S2CEnum.S2C_ORANGE_COMPOSE_LUCK);
             routes[NetOpcodes_C2SEnum.C2S_EQUIP_SWALLOW] = (s, b) => Swallow(s, Serializer.Deserialize<C2SEquipSwallow>(b));
+            routes[NetOpcodes_C2SEnum.C2S_RED_EQUIP_EXCHANGE_GEM] = (s, b) => ExchangeRedGem(s, Serializer.Deserialize<PBInt>(b).int_value);
         }
 
         private static void SendLuck(GameSession session, int opcode)
@@ -100,6 +102,32 @@ namespace GameServer
                 role.OrangeLuck.TryGetValue(req.equip_type, out luck);
                 role.OrangeLuck[req.equip_type] = Math.Min(100, luck + eat.Int(row, "AddLuckNum"));
                 SendLuck(session, NetOpcodes_S2CEnum.S2C_ORANGE_EAT_FOR_LUCK);
+            }
+        }
+
+        private void ExchangeRedGem(GameSession session, int gem)
+        {
+            Role role = session.Role;
+            Tables buy = Tables.Get("Gem_Buy");
+            if (role == null || !buy.Has(gem))
+            {
+                return;
+            }
+            lock (role)
+            {
+                List<int[]> costs = new List<int[]>();
+                for (int i = 0; i < 3; i++)
+                {
+                    costs.Add(new[] { buy.Int(gem, "Need" + i), buy.Int(gem, "Num" + i) });
+                }
+                costs.RemoveAll(c => c[0] <= 0 || c[1] <= 0);
+                if (costs.Exists(c => BagArea.CountItems(role, c[0]) < c[1]))
+                {
+                    Error(session, ErrorGemShort);
+                    return;
+                }
+                costs.ForEach(c => BagArea.TakeItems(session, c[0], c[1]));
+                GemArea.GiveGem(session, gem, 1);
             }
         }
     }

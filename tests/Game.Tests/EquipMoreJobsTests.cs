@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The further equipment jobs (F08 orange compose and its luck) through their screens'
+/// The further equipment jobs (F08 orange compose and its luck, F12 red-gem exchange) through their screens'
 /// controllers, the server stand-in's answers and the client's handlers.
 /// </summary>
 public class EquipMoreJobsTests
@@ -12,6 +12,7 @@ public class EquipMoreJobsTests
     public const int DuskPlan = 50010;
     public const int LuckCharm = 50011;
     public const int DuskArms = 101;
+    public const int BloodGem = 60061;
     static readonly int Weapon = InventoryFormula.MakeSlot((int)EInventoryIndicies.EII_Equip, EquipSlot.WEAPON);
 
     static T[] Parts<T>(GameObject screen, int count) where T : Component
@@ -86,5 +87,33 @@ public class EquipMoreJobsTests
         CClientSendMessage.SendOrangeComposeItem(DuskBlade, BagJobsTests.InBag(0).m_lItemID, 0);
         Player.Pump(() => shown.Contains("Not enough materials to compose it."));
         Assert.Equal(BagJobsTests.IronSword, BagJobsTests.InBag(0).GetID());
+    }
+
+    [Fact]
+    public void ExchangingARedGemTakesItsCostAndPutsItInTheGemBag()
+    {
+        using (GameRun run = BagJobsTests.RunWith(new[] { EquipJobsTests.StarDust, 3 }))
+        {
+            run.Run(typeof(EquipMoreJobsTests), nameof(ExchangeRedGem), run.ServerListUrl, run.Device);
+        }
+    }
+
+    static void ExchangeRedGem(string url, string device)
+    {
+        Player.EnterNewRole(url, device);
+        List<string> shown = BagJobsTests.Shown();
+        GameObject go = Placeholder("RedEquipGemExchangeUI");
+        go.SetActive(false);
+        RedEuqipGemExchangeUIController screen = go.AddComponent<RedEuqipGemExchangeUIController>();
+        screen.mGemInfoCell = Parts<RedEquipGemInfoCell>(go, 2);
+        go.SetActive(true);
+        Player.Frames(2);
+        screen.SendMessage("OnBuyFirstGem");
+        Player.Pump(() => shown.Contains("You got a red gem."));
+        Assert.Equal(1, Client.Inventory.GetGemBag().GetItemCountByItemId(BloodGem));
+        Assert.Equal(1, Client.Inventory.GetMainBag().GetItemCountByItemId(EquipJobsTests.StarDust));
+        screen.SendMessage("OnBuyFirstGem");
+        Player.Pump(() => shown.Contains("Not enough materials to exchange for the gem."));
+        Assert.Equal(1, Client.Inventory.GetGemBag().GetItemCountByItemId(BloodGem));
     }
 }
