@@ -11,6 +11,7 @@ namespace GameServer
     {
         //--- the compose luck of each orange combine type
         public Dictionary<int, int> OrangeLuck = new Dictionary<int, int>();
+        public int EnchantPower;
     }
 
     /// <summary>
@@ -18,17 +19,21 @@ namespace GameServer
     /// target) into the target, for FormulaNum of its formula and Num0..2 of its materials.
     /// Swallowing an item adds the AddLuckNum of its EquipCombineLuckEat row to the type's luck,
     /// up to 100. A red gem's exchange takes Need0..2 of its Gem_Buy row from the bag.
+    /// Breaking down a crystal (crystal bag) gives the Exp of its Enchant_Exp row as enchant power.
     /// </summary>
     public class EquipMoreArea : RequestArea
     {
         public const int ErrorNoMaterial = -106010;
         public const int ErrorGemShort = -106011;
+        public const int ErrorNoBreakDown = -106012;
+        public const int CrystalBag = 6;
 
         public override void Register(Dictionary<int, Action<GameSession, MemoryStream>> routes)
         {
             routes[NetOpcodes_C2SEnum.C2S_EQUIP_MERGE] = (s, b) => Merge(s, Serializer.Deserialize<C2SMergeEquip>(b));
             routes[NetOpcodes_C2SEnum.C2S_EQUIP_MERGE_LUCK] = (s, b) => SendLuck(s, NetOpcodes_S2CEnum.S2C_ORANGE_COMPOSE_LUCK);
             routes[NetOpcodes_C2SEnum.C2S_EQUIP_SWALLOW] = (s, b) => Swallow(s, Serializer.Deserialize<C2SEquipSwallow>(b));
+            routes[NetOpcodes_C2SEnum.C2S_ENCHANT_STONE_BREAKDOWN] = (s, b) => BreakDown(s, Serializer.Deserialize<PBLong>(b).long_value);
             routes[NetOpcodes_C2SEnum.C2S_RED_EQUIP_EXCHANGE_GEM] = (s, b) => ExchangeRedGem(s, Serializer.Deserialize<PBInt>(b).int_value);
         }
 
@@ -128,6 +133,34 @@ namespace GameServer
                 }
                 costs.ForEach(c => BagArea.TakeItems(session, c[0], c[1]));
                 GemArea.GiveGem(session, gem, 1);
+            }
+        }
+
+        private void BreakDown(GameSession session, long itemId)
+        {
+            Role role = session.Role;
+            if (role == null)
+            {
+                return;
+            }
+            lock (role)
+            {
+                S2CInventoryAddItem item = BagArea.FindItem(role, itemId);
+                Tables exp = Tables.Get("Enchant_Exp");
+                if (item == null || BagArea.BagOf(item.item_slot) != CrystalBag)
+                {
+                    return;
+                }
+                if (!exp.Has(item.item_data.item_index))
+                {
+                    Error(session, ErrorNoBreakDown);
+                    return;
+                }
+                BagArea.TakeItem(session, item, 1, true);
+                role.EnchantPower += exp.Int(item.item_data.item_index, "Exp");
+                PBInt power = new PBInt();
+                power.int_value = role.EnchantPower;
+                session.Send(NetOpcodes_S2CEnum.S2C_ENCHANT_STONE_BREAK_DOWN, power);
             }
         }
     }

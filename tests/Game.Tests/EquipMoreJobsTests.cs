@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The further equipment jobs (F08 orange compose and its luck, F12 red-gem exchange) through their screens'
+/// The further equipment jobs (F08 orange compose and its luck, F12 red-gem exchange, F13 crystal break-down) through their screens'
 /// controllers, the server stand-in's answers and the client's handlers.
 /// </summary>
 public class EquipMoreJobsTests
@@ -13,6 +13,8 @@ public class EquipMoreJobsTests
     public const int LuckCharm = 50011;
     public const int DuskArms = 101;
     public const int BloodGem = 60061;
+    public const int FireCrystal = 70001;
+    public const int CrackedCrystal = 70002;
     static readonly int Weapon = InventoryFormula.MakeSlot((int)EInventoryIndicies.EII_Equip, EquipSlot.WEAPON);
 
     static T[] Parts<T>(GameObject screen, int count) where T : Component
@@ -115,5 +117,32 @@ public class EquipMoreJobsTests
         screen.SendMessage("OnBuyFirstGem");
         Player.Pump(() => shown.Contains("Not enough materials to exchange for the gem."));
         Assert.Equal(1, Client.Inventory.GetGemBag().GetItemCountByItemId(BloodGem));
+    }
+
+    [Fact]
+    public void BreakingDownACrystalAddsItsPowerToTheCrystalScreen()
+    {
+        using (GameRun run = BagJobsTests.RunWith(new[] { FireCrystal, 1, InventoryFormula.MakeSlot(CrystalBagUIController.UIBagEnum, 0) },
+            new[] { CrackedCrystal, 1, InventoryFormula.MakeSlot(CrystalBagUIController.UIBagEnum, 1) }))
+        {
+            run.Run(typeof(EquipMoreJobsTests), nameof(BreakDownCrystal), run.ServerListUrl, run.Device);
+        }
+    }
+
+    static void BreakDownCrystal(string url, string device)
+    {
+        Player.EnterNewRole(url, device);
+        List<string> shown = BagJobsTests.Shown();
+        CrystalUI screen = Placeholder("CrystalUI").AddComponent<CrystalUI>();
+        Player.Frames(1);
+        Assert.Equal("0", screen.enchantPowerNum.text);
+        CContainer bag = Client.Inventory.GetCrystalBag();
+        BagJobsTests.TapTooltipButton(bag.LookItem(0), ItemOperCode.E_IOC_StoneDeCompose);
+        Player.Pump(() => screen.enchantPowerNum.text == "25");
+        Assert.Null(bag.LookItem(0));
+        Assert.Equal(25, Singleton<Client>.Instance.enchantPower);
+        BagJobsTests.TapTooltipButton(bag.LookItem(1), ItemOperCode.E_IOC_StoneDeCompose);
+        Player.Pump(() => shown.Contains("It cannot be broken down."));
+        Assert.NotNull(bag.LookItem(1));
     }
 }
