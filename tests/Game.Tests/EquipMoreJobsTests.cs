@@ -13,8 +13,8 @@ public class EquipMoreJobsTests
     public const int LuckCharm = 50011;
     public const int DuskArms = 101;
     public const int BloodGem = 60061;
-    public const int FireCrystal = 70001;
-    public const int CrackedCrystal = 70002;
+    public const int FireCrystal = 71001;
+    public const int CrackedCrystal = 71002;
     static readonly int Weapon = InventoryFormula.MakeSlot((int)EInventoryIndicies.EII_Equip, EquipSlot.WEAPON);
 
     static T[] Parts<T>(GameObject screen, int count) where T : Component
