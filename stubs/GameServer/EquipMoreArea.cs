@@ -19,6 +19,8 @@ namespace GameServer
     /// target) into the target, for FormulaNum of its formula and Num0..2 of its materials.
     /// Swallowing an item adds the AddLuckNum of its EquipCombineLuckEat row to the type's luck,
     /// up to 100. A red gem's exchange takes Need0..2 of its Gem_Buy row from the bag.
+    /// A set (Equip_Group row) turns on when at least Num worn pieces have its Level as use level
+    /// and its EquipQuality, for a role of its UseProfession; -1 turns the set off.
     /// Breaking down a crystal (crystal bag) gives the Exp of its Enchant_Exp row as enchant power.
     /// </summary>
     public class EquipMoreArea : RequestArea
@@ -26,6 +28,7 @@ namespace GameServer
         public const int ErrorNoMaterial = -106010;
         public const int ErrorGemShort = -106011;
         public const int ErrorNoBreakDown = -106012;
+        public const int ErrorSetShort = -106013;
         public const int CrystalBag = 6;
 
         public override void Register(Dictionary<int, Action<GameSession, MemoryStream>> routes)
@@ -34,6 +37,7 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_EQUIP_MERGE_LUCK] = (s, b) => SendLuck(s, NetOpcodes_S2CEnum.S2C_ORANGE_COMPOSE_LUCK);
             routes[NetOpcodes_C2SEnum.C2S_EQUIP_SWALLOW] = (s, b) => Swallow(s, Serializer.Deserialize<C2SEquipSwallow>(b));
             routes[NetOpcodes_C2SEnum.C2S_ENCHANT_STONE_BREAKDOWN] = (s, b) => BreakDown(s, Serializer.Deserialize<PBLong>(b).long_value);
+            routes[NetOpcodes_C2SEnum.C2S_EQUIP_GROUP_UPDATE] = (s, b) => ChooseSet(s, Serializer.Deserialize<PBInt>(b).int_value);
             routes[NetOpcodes_C2SEnum.C2S_RED_EQUIP_EXCHANGE_GEM] = (s, b) => ExchangeRedGem(s, Serializer.Deserialize<PBInt>(b).int_value);
         }
 
@@ -161,6 +165,31 @@ namespace GameServer
                 PBInt power = new PBInt();
                 power.int_value = role.EnchantPower;
                 session.Send(NetOpcodes_S2CEnum.S2C_ENCHANT_STONE_BREAK_DOWN, power);
+            }
+        }
+
+        private void ChooseSet(GameSession session, int set)
+        {
+            Role role = session.Role;
+            Tables group = Tables.Get("Equip_Group");
+            if (role == null || (set != -1 && !group.Has(set)))
+            {
+                return;
+            }
+            lock (role)
+            {
+                int level = group.Int(set, "Level");
+                int fit = role.Items.FindAll(i => BagArea.BagOf(i.item_slot) == BagArea.EquipBag && Tables.Item.Int(i.item_data.item_index, "UseLevel") == level
+                    && Tables.Item.Int(i.item_data.item_index, "Quality") == group.Int(set, "EquipQuality")).Count;
+                if (set != -1 && (group.Int(set, "UseProfession") != role.Occupation || fit < group.Int(set, "Num")))
+                {
+                    Error(session, ErrorSetShort);
+                    return;
+                }
+                S2CGroupUpdate answer = new S2CGroupUpdate();
+                answer.role_id = role.RoleId;
+                answer.group_id = set;
+                session.Send(NetOpcodes_S2CEnum.S2C_EQUIP_GROUP_ID_UPDATE, answer);
             }
         }
     }

@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The further equipment jobs (F08 orange compose and its luck, F12 red-gem exchange, F13 crystal break-down) through their screens'
+/// The further equipment jobs (F08 orange compose and its luck, F12 red-gem exchange, F13 crystal break-down, F11 choosing an equipment set) through their screens'
 /// controllers, the server stand-in's answers and the client's handlers.
 /// </summary>
 public class EquipMoreJobsTests
@@ -144,5 +144,31 @@ public class EquipMoreJobsTests
         BagJobsTests.TapTooltipButton(bag.LookItem(1), ItemOperCode.E_IOC_StoneDeCompose);
         Player.Pump(() => shown.Contains("It cannot be broken down."));
         Assert.NotNull(bag.LookItem(1));
+    }
+
+    [Fact]
+    public void ASetTurnsOnWhenEnoughWornPiecesFitItAndOff()
+    {
+        using (GameRun run = BagJobsTests.RunWith(new[] { BagJobsTests.IronSword, 1, InventoryFormula.MakeSlot((int)EInventoryIndicies.EII_Equip, EquipSlot.WEAPON) }))
+        {
+            run.Run(typeof(EquipMoreJobsTests), nameof(ChooseSet), run.ServerListUrl, run.Device);
+        }
+    }
+
+    static void ChooseSet(string url, string device)
+    {
+        Player.EnterNewRole(url, device);
+        List<string> shown = BagJobsTests.Shown();
+        EquipGroupParticleShowPage page = Placeholder("EquipGroupPage").AddComponent<EquipGroupParticleShowPage>();
+        page.SetCellData(new EquipGroupData(CDataMgr.EquipGroup.GetData(1)));
+        page.SendMessage("OnCheckBox", true);
+        Player.Pump(() => Client.ClientRole.equipGroupId == 1);
+        page.SetCellData(new EquipGroupData(CDataMgr.EquipGroup.GetData(2)));
+        page.SendMessage("OnCheckBox", true);
+        Player.Pump(() => shown.Contains("The set is not complete."));
+        Assert.Equal(1, Client.ClientRole.equipGroupId);
+        page.SetCellData(new EquipGroupData(CDataMgr.EquipGroup.GetData(1)));
+        page.SendMessage("OnCheckBox", false);
+        Player.Pump(() => Client.ClientRole.equipGroupId == -1);
     }
 }
