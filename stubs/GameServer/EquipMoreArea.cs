@@ -12,6 +12,7 @@ namespace GameServer
         //--- the compose luck of each orange combine type
         public Dictionary<int, int> OrangeLuck = new Dictionary<int, int>();
         public int EnchantPower;
+        public int StoneBagOpens;
     }
 
     /// <summary>
@@ -21,6 +22,8 @@ namespace GameServer
     /// up to 100. A red gem's exchange takes Need0..2 of its Gem_Buy row from the bag.
     /// A set (Equip_Group row) turns on when at least Num worn pieces have its Level as use level
     /// and its EquipQuality, for a role of its UseProfession; -1 turns the set off.
+    /// Each crystal bag opening adds the asked slots to the bag's size (the main bag's at first)
+    /// for (openings so far + 1) x BagCost diamonds.
     /// Breaking down a crystal (crystal bag) gives the Exp of its Enchant_Exp row as enchant power.
     /// </summary>
     public class EquipMoreArea : RequestArea
@@ -30,6 +33,8 @@ namespace GameServer
         public const int ErrorNoBreakDown = -106012;
         public const int ErrorSetShort = -106013;
         public const int CrystalBag = 6;
+        //--- the client's DataCountEnum.OPEN_STONE_BAG
+        public const int CountOpenStoneBag = 8;
 
         public override void Register(Dictionary<int, Action<GameSession, MemoryStream>> routes)
         {
@@ -38,6 +43,7 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_EQUIP_SWALLOW] = (s, b) => Swallow(s, Serializer.Deserialize<C2SEquipSwallow>(b));
             routes[NetOpcodes_C2SEnum.C2S_ENCHANT_STONE_BREAKDOWN] = (s, b) => BreakDown(s, Serializer.Deserialize<PBLong>(b).long_value);
             routes[NetOpcodes_C2SEnum.C2S_EQUIP_GROUP_UPDATE] = (s, b) => ChooseSet(s, Serializer.Deserialize<PBInt>(b).int_value);
+            routes[NetOpcodes_C2SEnum.C2S_INCREASE_STONE_BAG] = (s, b) => IncreaseStoneBag(s, Serializer.Deserialize<PBInt>(b).int_value);
             routes[NetOpcodes_C2SEnum.C2S_RED_EQUIP_EXCHANGE_GEM] = (s, b) => ExchangeRedGem(s, Serializer.Deserialize<PBInt>(b).int_value);
         }
 
@@ -190,6 +196,30 @@ namespace GameServer
                 answer.role_id = role.RoleId;
                 answer.group_id = set;
                 session.Send(NetOpcodes_S2CEnum.S2C_EQUIP_GROUP_ID_UPDATE, answer);
+            }
+        }
+
+        private void IncreaseStoneBag(GameSession session, int slots)
+        {
+            Role role = session.Role;
+            if (role == null || slots <= 0)
+            {
+                return;
+            }
+            lock (role)
+            {
+                if (!BagArea.PayDiamond(session, (role.StoneBagOpens + 1) * Tables.GameConfig.IntBy("Name", "BagCost", "Param")))
+                {
+                    return;
+                }
+                role.StoneBagOpens++;
+                PBCount opens = new PBCount();
+                opens.id = CountOpenStoneBag;
+                opens.count = role.StoneBagOpens;
+                session.Send(NetOpcodes_S2CEnum.S2C_DATA_COUNT, opens);
+                PBInt size = new PBInt();
+                size.int_value = role.BagSize + role.StoneBagOpens * slots;
+                session.Send(NetOpcodes_S2CEnum.S2C_INCREASE_STONE_BAG, size);
             }
         }
     }

@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The further equipment jobs (F08 orange compose and its luck, F12 red-gem exchange, F13 crystal break-down, F11 choosing an equipment set) through their screens'
+/// The further equipment jobs (F08 orange compose and its luck, F12 red-gem exchange, F13 crystal break-down and bag opening, F11 choosing an equipment set) through their screens'
 /// controllers, the server stand-in's answers and the client's handlers.
 /// </summary>
 public class EquipMoreJobsTests
@@ -120,18 +120,20 @@ public class EquipMoreJobsTests
     }
 
     [Fact]
-    public void BreakingDownACrystalAddsItsPowerToTheCrystalScreen()
+    public void BreakingDownACrystalAddsItsPowerAndDiamondsOpenTheCrystalBag()
     {
         using (GameRun run = BagJobsTests.RunWith(new[] { FireCrystal, 1, InventoryFormula.MakeSlot(CrystalBagUIController.UIBagEnum, 0) },
             new[] { CrackedCrystal, 1, InventoryFormula.MakeSlot(CrystalBagUIController.UIBagEnum, 1) }))
         {
-            run.Run(typeof(EquipMoreJobsTests), nameof(BreakDownCrystal), run.ServerListUrl, run.Device);
+            run.Server.State.NewRoleDiamond = 50;
+            run.Run(typeof(EquipMoreJobsTests), nameof(BreakDownCrystal), run.ServerListUrl, run.Device, 50);
         }
     }
 
-    static void BreakDownCrystal(string url, string device)
+    static void BreakDownCrystal(string url, string device, int diamonds)
     {
         Player.EnterNewRole(url, device);
+        ((GameObject)Object.Instantiate(Resources.Load("UI Root"))).AddComponent<UIRoot>();
         List<string> shown = BagJobsTests.Shown();
         CrystalUI screen = Placeholder("CrystalUI").AddComponent<CrystalUI>();
         Player.Frames(1);
@@ -144,6 +146,14 @@ public class EquipMoreJobsTests
         BagJobsTests.TapTooltipButton(bag.LookItem(1), ItemOperCode.E_IOC_StoneDeCompose);
         Player.Pump(() => shown.Contains("It cannot be broken down."));
         Assert.NotNull(bag.LookItem(1));
+
+        int size = bag.GetCapability();
+        CrystalItemCell locked = Placeholder("CrystalBagUI").transform.Find("Cell").gameObject.AddComponent<CrystalItemCell>();
+        locked.Clear();
+        locked.SendMessage("OnClick", locked.gameObject);
+        Confirm();
+        Player.Pump(() => bag.GetCapability() == size + 1);
+        Assert.Equal(diamonds - Singleton<CPlayerConfig>.Instance.GetInt("BagCost"), Client.ClientRole.coin);
     }
 
     [Fact]
