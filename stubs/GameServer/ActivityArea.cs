@@ -76,8 +76,8 @@ namespace GameServer
 
         public override void FillEnter(Role role, S2CEnterData data)
         {
-            data.day_count.day_count.Add(new PBDayCount() { type = (int)DayCountEnum.DC_ROULETTE_FREE_PLAY, count = role.RouletteFreeSpins });
-            data.day_count.day_count.Add(new PBDayCount() { type = (int)DayCountEnum.DC_ROULEETE_PLAY_COUNT, count = role.RoulettePaidSpins });
+            AddDayCount(data, DayCountEnum.DC_ROULETTE_FREE_PLAY, role.RouletteFreeSpins);
+            AddDayCount(data, DayCountEnum.DC_ROULEETE_PLAY_COUNT, role.RoulettePaidSpins);
         }
 
         private static int ConvoyTimeUp(Role role)
@@ -449,14 +449,6 @@ namespace GameServer
                 }
             }
             session.Send(NetOpcodes_S2CEnum.S2C_FIELD_BOSS_ENTER, enter);
-        }
-
-        public static void DayCount(GameSession session, DayCountEnum type, int count)
-        {
-            PBDayCount dc = new PBDayCount();
-            dc.type = (int)type;
-            dc.count = count;
-            session.Send(NetOpcodes_S2CEnum.S2C_DAY_COUNT_UPDATE, dc);
         }
 
         /// <summary>

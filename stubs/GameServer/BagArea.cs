@@ -223,12 +223,12 @@ namespace GameServer
         }
 
         /// <summary>
-        /// Takes count of an item index out of the main bag, over as many stacks as it takes.
-        /// False, and nothing taken, when the bag holds fewer.
+        /// Takes count of an item index out of a bag (the main one unless named), over as many
+        /// stacks as it takes. False, and nothing taken, when the bag holds fewer.
         /// </summary>
-        public static bool TakeItems(GameSession session, int index, int count)
+        public static bool TakeItems(GameSession session, int index, int count, int bag = MainBag, bool destroy = true)
         {
-            List<S2CInventoryAddItem> stacks = session.Role.Items.FindAll(i => i.item_data.item_index == index && BagOf(i.item_slot) == MainBag);
+            List<S2CInventoryAddItem> stacks = session.Role.Items.FindAll(i => i.item_data.item_index == index && BagOf(i.item_slot) == bag);
             int have = 0;
             stacks.ForEach(i => have += i.item_data.quantity);
             if (have < count)
@@ -241,16 +241,16 @@ namespace GameServer
                 count -= take;
                 if (take > 0)
                 {
-                    TakeItem(session, item, take, true);
+                    TakeItem(session, item, take, destroy);
                 }
             }
             return true;
         }
 
-        public static int CountItems(Role role, int index)
+        public static int CountItems(Role role, int index, int bag = MainBag)
         {
             int have = 0;
-            role.Items.FindAll(i => i.item_data.item_index == index && BagOf(i.item_slot) == MainBag).ForEach(i => have += i.item_data.quantity);
+            role.Items.FindAll(i => i.item_data.item_index == index && BagOf(i.item_slot) == bag).ForEach(i => have += i.item_data.quantity);
             return have;
         }
 

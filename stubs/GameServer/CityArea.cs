@@ -45,9 +45,7 @@ namespace GameServer
         public override void FillEnter(Role role, S2CEnterData data)
         {
             data.rank_state = role.RankState;
-            PBDayCount bought = new PBDayCount();
-            bought.type = (int)DayCountEnum.DC_STAMINA_BUY;
-            data.day_count.day_count.Add(bought);
+            AddDayCount(data, DayCountEnum.DC_STAMINA_BUY, 0);
         }
 
         /// <summary>

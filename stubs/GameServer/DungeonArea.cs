@@ -70,22 +70,6 @@ namespace GameServer
             data.achieve_scenes.item.AddRange(role.AchievesPassed);
         }
 
-        public static void AddDayCount(S2CEnterData data, DayCountEnum type, int count)
-        {
-            PBDayCount dc = new PBDayCount();
-            dc.type = (int)type;
-            dc.count = count;
-            data.day_count.day_count.Add(dc);
-        }
-
-        public static void DayCount(GameSession session, DayCountEnum type, int count)
-        {
-            PBDayCount dc = new PBDayCount();
-            dc.type = (int)type;
-            dc.count = count;
-            session.Send(NetOpcodes_S2CEnum.S2C_DAY_COUNT_UPDATE, dc);
-        }
-
         //--- D06: the trial tower
 
         void ThroughGoInto(GameSession session)

@@ -90,14 +90,6 @@ namespace GameServer
             }
         }
 
-        static void AddDayCount(S2CEnterData data, DayCountEnum type, int count)
-        {
-            PBDayCount dc = new PBDayCount();
-            dc.type = (int)type;
-            dc.count = count;
-            data.day_count.day_count.Add(dc);
-        }
-
         /// <summary>
         /// The client's day counter of each donation kind (GangContributeCell's G_MoneyType).
         /// </summary>
@@ -162,10 +154,7 @@ namespace GameServer
 
         void DayCount(Role role, DayCountEnum type, int count)
         {
-            PBDayCount dc = new PBDayCount();
-            dc.type = (int)type;
-            dc.count = count;
-            State.SendTo(role, NetOpcodes_S2CEnum.S2C_DAY_COUNT_UPDATE, dc);
+            State.SendTo(role, NetOpcodes_S2CEnum.S2C_DAY_COUNT_UPDATE, DayCountOf(type, count));
         }
 
         /// <summary>

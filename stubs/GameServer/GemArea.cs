@@ -84,26 +84,6 @@ namespace GameServer
 
         //--- the gem bag
 
-        public static int CountGems(Role role, int index)
-        {
-            int have = 0;
-            role.Items.FindAll(i => i.item_data.item_index == index && BagArea.BagOf(i.item_slot) == GemBag).ForEach(i => have += i.item_data.quantity);
-            return have;
-        }
-
-        public static void TakeGems(GameSession session, int index, int count)
-        {
-            foreach (S2CInventoryAddItem item in session.Role.Items.FindAll(i => i.item_data.item_index == index && BagArea.BagOf(i.item_slot) == GemBag))
-            {
-                int take = Math.Min(count, item.item_data.quantity);
-                count -= take;
-                if (take > 0)
-                {
-                    BagArea.TakeItem(session, item, take, false);
-                }
-            }
-        }
-
         /// <summary>
         /// Onto a stack of the gem below StackSum, else into the gem bag's first free slot; false
         /// with the bag's full code when there is none.
@@ -239,12 +219,12 @@ namespace GameServer
             lock (role)
             {
                 int need = combine.Int(req.item_id, "Num") * req.item_count;
-                if (CountGems(role, from) < need)
+                if (BagArea.CountItems(role, from, GemBag) < need)
                 {
                     Error(session, ErrorMergeShort);
                     return;
                 }
-                TakeGems(session, from, need);
+                BagArea.TakeItems(session, from, need, GemBag, false);
                 GiveGem(session, req.item_id, req.item_count);
                 S2CGemMerge msg = new S2CGemMerge();
                 msg.item_id = req.item_id;
@@ -265,11 +245,11 @@ namespace GameServer
             }
             lock (role)
             {
-                if (CountGems(role, req.item_index) < req.exchange_num || !BagArea.PayMoney(session, (long)gem.Int(req.item_index, "Money0") * req.exchange_num))
+                if (BagArea.CountItems(role, req.item_index, GemBag) < req.exchange_num || !BagArea.PayMoney(session, (long)gem.Int(req.item_index, "Money0") * req.exchange_num))
                 {
                     return;
                 }
-                TakeGems(session, req.item_index, req.exchange_num);
+                BagArea.TakeItems(session, req.item_index, req.exchange_num, GemBag, false);
                 GiveGem(session, to, req.exchange_num * Tables.Get("Gem_Change").Int(type, "Num0"));
                 session.SendEmpty(NetOpcodes_S2CEnum.S2C_GEM_CHANGE);
             }

@@ -59,19 +59,13 @@ namespace GameServer
         {
             data.role_attr.honor = role.Honor;
             data.arena_count = ArenaFights - role.ArenaFought;
-            PBDayCount dc = new PBDayCount();
-            dc.type = (int)DayCountEnum.DC_ARENA;
-            dc.count = ArenaFights - role.ArenaFought;
-            data.day_count.day_count.Add(dc);
+            AddDayCount(data, DayCountEnum.DC_ARENA, ArenaFights - role.ArenaFought);
             //--- 7v7: the stand-in starts no battle, so no free entry is spent
-            PBDayCount seven = new PBDayCount();
-            seven.type = (int)DayCountEnum.SEVEN_VS_SEVEN;
-            seven.count = SevenFreeEntries;
-            data.day_count.day_count.Add(seven);
+            AddDayCount(data, DayCountEnum.SEVEN_VS_SEVEN, SevenFreeEntries);
             data.dataFor7vs7 = new PB7vs7Data();
         }
 
-        static PlayerAttr Attr(Role role)
+        public static PlayerAttr Attr(Role role)
         {
             PlayerAttr attr = new PlayerAttr();
             attr.role_id = role.RoleId;

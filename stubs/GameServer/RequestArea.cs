@@ -38,6 +38,27 @@ namespace GameServer
             session.Send(NetOpcodes_S2CEnum.S2C_ERROR_CODE, resp);
         }
 
+        /// <summary>
+        /// A day counter as the enter data lists it and S2C_DAY_COUNT_UPDATE sends it.
+        /// </summary>
+        public static PBDayCount DayCountOf(DayCountEnum type, int count)
+        {
+            PBDayCount dc = new PBDayCount();
+            dc.type = (int)type;
+            dc.count = count;
+            return dc;
+        }
+
+        public static void AddDayCount(S2CEnterData data, DayCountEnum type, int count)
+        {
+            data.day_count.day_count.Add(DayCountOf(type, count));
+        }
+
+        public static void DayCount(GameSession session, DayCountEnum type, int count)
+        {
+            session.Send(NetOpcodes_S2CEnum.S2C_DAY_COUNT_UPDATE, DayCountOf(type, count));
+        }
+
         public static List<RequestArea> MakeAll(ServerSettings settings, ServerState state)
         {
             List<RequestArea> areas = new List<RequestArea>();

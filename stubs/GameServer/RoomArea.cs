@@ -51,11 +51,7 @@ namespace GameServer
 
         static PlayerAttr Attr(Role role)
         {
-            PlayerAttr attr = new PlayerAttr();
-            attr.role_id = role.RoleId;
-            attr.name = role.Name;
-            attr.level = role.Level;
-            attr.occupation = role.Occupation;
+            PlayerAttr attr = PvpArea.Attr(role);
             attr.battleAttr = new PlayerBattleAttr();
             return attr;
         }
