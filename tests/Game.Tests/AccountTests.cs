@@ -28,10 +28,10 @@ public class AccountTests
     static void Register(string url, string device)
     {
         Player.LogIn(url, device);
-        List<string> tips = Tips();
+        List<string> tips = Player.Tips();
         int logins = 0;
         Singleton<Client>.Instance.LoginSuccess += () => logins++;
-        AccountUIController panel = Panel<AccountUIController>("Prefab/UI/AccountUI");
+        AccountUIController panel = Player.Panel<AccountUIController>("Prefab/UI/AccountUI");
         Player.Frames(1);
         Fill(panel, "player01", "secret1");
 
@@ -59,10 +59,10 @@ public class AccountTests
     static void AccountLogin(string url, string device)
     {
         Player.LogIn(url, device);
-        List<string> tips = Tips();
+        List<string> tips = Player.Tips();
         int logins = 0;
         Singleton<Client>.Instance.LoginSuccess += () => logins++;
-        LoginPageUI page = Panel<LoginPageUI>("Prefab/UI/LoginInputPrefab");
+        LoginPageUI page = Player.Panel<LoginPageUI>("Prefab/UI/LoginInputPrefab");
         Player.Frames(1);
 
         page.UserNameInput.text = "player02";
@@ -97,10 +97,10 @@ public class AccountTests
     {
         Player.LogIn(url, device);
         string deviceAccount = Singleton<CClientConfig>.Instance.UserName;
-        List<string> tips = Tips();
+        List<string> tips = Player.Tips();
         int logins = 0;
         Singleton<Client>.Instance.LoginSuccess += () => logins++;
-        AccountUIController panel = Panel<AccountUIController>("Prefab/UI/AccountUI");
+        AccountUIController panel = Player.Panel<AccountUIController>("Prefab/UI/AccountUI");
         Player.Frames(1);
 
         panel.SendMessage("OnQuickLogin");
@@ -119,7 +119,7 @@ public class AccountTests
         Assert.Equal("player03", Singleton<CClientConfig>.Instance.UserName);
         Assert.Equal(1, PlayerPrefs.GetInt("arther_bind"));
 
-        ModifyPwdUI password = Panel<ModifyPwdUI>("Prefab/UI/PasswordUI");
+        ModifyPwdUI password = Player.Panel<ModifyPwdUI>("Prefab/UI/PasswordUI");
         Player.Frames(1);
         password.oldPwd.text = "secret3";
         password.newPwd.text = "secret4";
@@ -202,10 +202,10 @@ public class AccountTests
     static void LogOut(string url, string device)
     {
         Player.EnterNewRole(url, device);
-        Panel<UIRoot>("UI Root");
+        Player.Panel<UIRoot>("UI Root");
         int logouts = 0;
         Singleton<Client>.Instance.Logout += () => logouts++;
-        OptionsMainUIController options = Panel<OptionsMainUIController>("Prefab/UI/OptionsUI");
+        OptionsMainUIController options = Player.Panel<OptionsMainUIController>("Prefab/UI/OptionsUI");
         Player.Frames(1);
 
         options.SendMessage("GoLogin");
@@ -216,24 +216,6 @@ public class AccountTests
         Player.Pump(() => logouts == 1);
         Assert.Equal(EClientState.E_CS_Login, Singleton<Client>.Instance.CurrentState);
         Assert.False(Singleton<Client>.Instance.SecurityMgr.bEnterResp);
-    }
-
-    /// <summary>
-    /// The panel's controller on a blank object standing for its prefab.
-    /// </summary>
-    static T Panel<T>(string prefab) where T : Component
-    {
-        return ((GameObject)UnityEngine.Object.Instantiate(Resources.Load(prefab))).AddComponent<T>();
-    }
-
-    /// <summary>
-    /// The texts shown as centre tips from now on.
-    /// </summary>
-    static List<string> Tips()
-    {
-        List<string> tips = new List<string>();
-        Singleton<Client>.Instance.TishiCentreDisplay += (id, text, color) => tips.Add(text);
-        return tips;
     }
 
     static void Fill(AccountUIController panel, string account, string password)

@@ -22,14 +22,14 @@ public class ActivityJobsTests
     static void LoginDayBoxes(string url, string device)
     {
         Player.EnterNewRole(url, device);
-        List<string> tips = Tips();
+        List<string> tips = Player.Tips();
         AwardUI(AwardMinType.Award_Type_OpenServer);
         GameObject cell = Prefab("HeroAward/AwardCell");
         AwardItemCtrl ctrl = cell.AddComponent<AwardItemCtrl>();
         ctrl.items = new[] { Find(cell, "item0"), Find(cell, "item1"), Find(cell, "item2") };
         GameObject root = new GameObject("UI Root");
         root.AddComponent<UIRoot>();
-        AwardController award = Screen("HeroAward/AwardCtrl", Child(Child(root, "panel"), "list")).AddComponent<AwardController>();
+        AwardController award = Screen("HeroAward/AwardCtrl", Player.Child(Player.Child(root, "panel"), "list")).AddComponent<AwardController>();
         Player.Pump(() => award.mTableViewController.CellCount == 2);
         AwardItemCtrl[] cells = award.mTableViewController.GetComponentsInChildren<AwardItemCtrl>();
         Assert.Equal("First Day Box", cells[0].title.text);
@@ -59,13 +59,13 @@ public class ActivityJobsTests
     static void BattleAwards(string url, string device)
     {
         Player.EnterNewRole(url, device);
-        List<string> tips = Tips();
+        List<string> tips = Player.Tips();
         AwardUI(AwardMinType.Award_Type_Growup);
         GameObject cell = Prefab("HeroAward/GrowUpCell");
         cell.AddComponent<GrowUpCell>().items = new[] { Find(cell, "item0"), Find(cell, "item1"), Find(cell, "item2") };
         GameObject root = new GameObject("UI Root");
         root.AddComponent<UIRoot>();
-        GrowUpAwardUI page = Screen("HeroAward/GroupUpAwardUI", Child(Child(root, "panel"), "list")).AddComponent<GrowUpAwardUI>();
+        GrowUpAwardUI page = Screen("HeroAward/GroupUpAwardUI", Player.Child(Player.Child(root, "panel"), "list")).AddComponent<GrowUpAwardUI>();
         page.itemPrefab = cell;
         Player.Pump(() => page.itemlist.GetComponentsInChildren<GrowUpCell>().Length == 2);
         GrowUpCell[] cells = page.itemlist.GetComponentsInChildren<GrowUpCell>();
@@ -95,7 +95,7 @@ public class ActivityJobsTests
     static void ActivityCalendar(string url, string device)
     {
         Player.EnterNewRole(url, device);
-        List<string> tips = Tips();
+        List<string> tips = Player.Tips();
         List<string> shown = new List<string>();
         Singleton<Client>.Instance.UINodeShow += (node, open) => { shown.Add(node); return null; };
         Prefab("HeroActivity/TapsBtn").AddComponent<UIRadioButton>().user_data_send_name = "OnChooseActivityType";
@@ -132,7 +132,7 @@ public class ActivityJobsTests
     static void Convoy(string url, string device)
     {
         Player.EnterNewRole(url, device);
-        List<string> tips = Tips();
+        List<string> tips = Player.Tips();
         ConvoyOperatePanelUI panel = Screen("HeroConvoy/ConvoyOperatePanel", new GameObject("UI Root")).AddComponent<ConvoyOperatePanelUI>();
         panel.btnList = new UIImageButton[] { panel.mConvoyBtnLbl.gameObject.AddComponent<UIImageButton>() };
         Player.Pump(() => panel.mConvoyBtnLbl.text == "Escort");
@@ -167,7 +167,7 @@ public class ActivityJobsTests
     static void Roulette(string url, string device)
     {
         Player.EnterNewRole(url, device);
-        List<string> tips = Tips();
+        List<string> tips = Player.Tips();
         RouletteController wheel = Screen("HeroRoulette/RouletteUI", new GameObject("UI Root")).AddComponent<RouletteController>();
         wheel.m_grids = new RouletteItemController[4];
         for (int i = 0; i < 4; i++)
@@ -205,7 +205,7 @@ public class ActivityJobsTests
     static void Tarot(string url, string device)
     {
         Player.EnterNewRole(url, device);
-        List<string> tips = Tips();
+        List<string> tips = Player.Tips();
         TaLuoUIController tarot = Screen("HeroTaLuo/TaLuoUI", new GameObject("UI Root")).AddComponent<TaLuoUIController>();
         TaLuoCellController[] cells = tarot.parentGo.GetComponentsInChildren<TaLuoCellController>();
         Assert.Equal(16, cells.Length);
@@ -235,7 +235,7 @@ public class ActivityJobsTests
     static void GoddessPrayer(string url, string device)
     {
         Player.EnterNewRole(url, device);
-        List<string> tips = Tips();
+        List<string> tips = Player.Tips();
         ((GameObject)Object.Instantiate(Resources.Load("UI Root"))).AddComponent<UIRoot>();
         GoddessContoller temple = Screen("HeroAward/GoddessUI", new GameObject("Panel")).AddComponent<GoddessContoller>();
         Player.Pump(() => temple.m_parent.GetComponentsInChildren<GoddessCellController>().Length == 2);
@@ -267,7 +267,7 @@ public class ActivityJobsTests
     static void WorldBoss(string url, string device)
     {
         Player.EnterNewRole(url, device);
-        List<string> tips = Tips();
+        List<string> tips = Player.Tips();
         ((GameObject)Object.Instantiate(Resources.Load("UI Root"))).AddComponent<UIRoot>();
         GameObject screen = Screen("HeroBoss/WorldBossUI", new GameObject("Panel"));
         screen.AddComponent<WorldBossUIController>();
@@ -310,7 +310,7 @@ public class ActivityJobsTests
     static void DiamondLottery(string url, string device)
     {
         Player.EnterNewRole(url, device);
-        List<string> tips = Tips();
+        List<string> tips = Player.Tips();
         GameObject screen = Screen("HeroActivity/DiamondLotteryUI", new GameObject("UI Root"));
         screen.SetActive(false);
         DiamondLotteryController lottery = screen.AddComponent<DiamondLotteryController>();
@@ -358,7 +358,7 @@ public class ActivityJobsTests
     static void Festival(string url, string device)
     {
         Player.EnterNewRole(url, device);
-        List<string> tips = Tips();
+        List<string> tips = Player.Tips();
         GameObject row = Prefab("FestivalItemCell");
         row.AddComponent<FestivalItem>().items = new[] { Find(row, "word0"), Find(row, "word1") };
         FestivalUICtr festival = Screen("HeroAward/FestivalUI", new GameObject("UI Root")).AddComponent<FestivalUICtr>();
@@ -394,7 +394,7 @@ public class ActivityJobsTests
     static void FieldBossLines(string url, string device)
     {
         Player.EnterNewRole(url, device);
-        List<string> tips = Tips();
+        List<string> tips = Player.Tips();
         UIChangeLine picker = Screen("HeroFieldBoss/ChangeLineUI", new GameObject("UI Root")).AddComponent<UIChangeLine>();
         Player.Pump(() => picker.ItemListContainer.GetComponentsInChildren<ChangeLineItem>().Length == 2);
         ChangeLineItem[] lines = picker.ItemListContainer.GetComponentsInChildren<ChangeLineItem>();
@@ -447,19 +447,5 @@ public class ActivityJobsTests
     static GameObject Find(GameObject parent, string path)
     {
         return parent.transform.Find(path).gameObject;
-    }
-
-    static GameObject Child(GameObject parent, string name)
-    {
-        GameObject child = new GameObject(name);
-        child.transform.parent = parent.transform;
-        return child;
-    }
-
-    static List<string> Tips()
-    {
-        List<string> tips = new List<string>();
-        Singleton<Client>.Instance.TishiCentreDisplay += (id, text, color) => tips.Add(text);
-        return tips;
     }
 }

@@ -24,7 +24,7 @@ public class ActivityMoreJobsTests
     static void DiceBoard(string url, string device)
     {
         Player.EnterNewRole(url, device);
-        List<string> tips = Tips();
+        List<string> tips = Player.Tips();
         ((GameObject)Object.Instantiate(Resources.Load("UI Root"))).AddComponent<UIRoot>();
         GameObject screen = (GameObject)Object.Instantiate(Prefab("StoreHouse"));
         screen.SetActive(false);
@@ -112,12 +112,5 @@ public class ActivityMoreJobsTests
     static GameObject Prefab(string path)
     {
         return (GameObject)Resources.Load(UIPrefabDummy.GetUIPrefabPath(path));
-    }
-
-    static List<string> Tips()
-    {
-        List<string> tips = new List<string>();
-        Singleton<Client>.Instance.TishiCentreDisplay += (id, text, color) => tips.Add(text);
-        return tips;
     }
 }

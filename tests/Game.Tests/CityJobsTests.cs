@@ -18,21 +18,6 @@ public class CityJobsTests
         return role;
     }
 
-    /// <summary>
-    /// The controller on a blank object standing for its prefab or scene object.
-    /// </summary>
-    static T Panel<T>(string prefab) where T : Component
-    {
-        return ((GameObject)UnityEngine.Object.Instantiate(Resources.Load(prefab))).AddComponent<T>();
-    }
-
-    static List<string> Tips()
-    {
-        List<string> tips = new List<string>();
-        Singleton<Client>.Instance.TishiCentreDisplay += (id, text, color) => tips.Add(text);
-        return tips;
-    }
-
     [Fact]
     public void PlayersInTheCitySeeEachOtherEnterWalkAndHide()
     {
@@ -49,7 +34,7 @@ public class CityJobsTests
     static long CityWalkBody(string url, string device, long bob, Action<int> bobEnters, Action<float> bobWalks)
     {
         Player.EnterNewRole(url, device);
-        CityControl city = Panel<CityControl>("GameHall");
+        CityControl city = Player.Panel<CityControl>("GameHall");
         Player.Frames(3);
         // the walkable range that the city's scene prefab, which no file holds, brings
         LevelMgr.gMoveRange = new GameObject("Near").AddComponent<MoveRange>();
@@ -60,7 +45,7 @@ public class CityJobsTests
         CClientSendMessage.SendCityWalk(Client.ClientRole.role_id, Vector3.zero, Vector3.right, 1, 0, new Vector3(7, 0, 0));
 
         // the options' hide-players box hides Bob, and unticked brings him back where he walked to
-        OptionsControler options = Panel<OptionsControler>("Prefab/UI/OptionsUI");
+        OptionsControler options = Player.Panel<OptionsControler>("Prefab/UI/OptionsUI");
         options.SendMessage("OnCheckHidePlayers", true);
         Player.Pump(() => Client.HideNetPlayer == 1 && city.GetGameObject(bob) == null);
         options.SendMessage("OnCheckHidePlayers", false);
@@ -84,7 +69,7 @@ public class CityJobsTests
     {
         Player.EnterNewRole(url, device);
         List<string> shown = BagJobsTests.Shown();
-        SmallMenuControler menu = Panel<SmallMenuControler>("SmallMenu");
+        SmallMenuControler menu = Player.Panel<SmallMenuControler>("SmallMenu");
         menu.OnGetPlayerID(1);
         menu.SendMessage("ShowPlayerDetail");
         Player.Pump(() => shown.Contains(CDataMgr.GetText(SocialArea.ErrorNoSuchRole)));
@@ -120,7 +105,7 @@ public class CityJobsTests
         GameObject screen = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("PveRankUI"));
         screen.SetActive(false);
         PveRankController rank = screen.AddComponent<PveRankController>();
-        rank.Check = new PveRankCheckBox[] { Panel<PveRankCheckBox>("CheckOn"), Panel<PveRankCheckBox>("CheckOff") };
+        rank.Check = new PveRankCheckBox[] { Player.Panel<PveRankCheckBox>("CheckOn"), Player.Panel<PveRankCheckBox>("CheckOff") };
         rank.ItemPrefab = (GameObject)Resources.Load("PveRankItem");
         // the bottom label sits on its button, which the screen shows and hides
         rank.RankBottomBtnLabel.transform.parent = new GameObject("BottomBtn").transform;
@@ -162,8 +147,8 @@ public class CityJobsTests
     static void StaminaBody(string url, string device)
     {
         Player.EnterNewRole(url, device);
-        Panel<UIRoot>("UI Root");
-        RoleInfoHall hud = Panel<RoleInfoHall>("RoleInfo_TopLeft");
+        Player.Panel<UIRoot>("UI Root");
+        RoleInfoHall hud = Player.Panel<RoleInfoHall>("RoleInfo_TopLeft");
         Assert.Equal("100/200", hud.m_LabelStamina.text);
 
         // the shipped VIP table gives VIP 0 no purchases a day

@@ -10,12 +10,6 @@ using Xunit;
 /// </summary>
 public class DungeonJobsTests
 {
-    static List<string> Tips()
-    {
-        List<string> tips = new List<string>();
-        Singleton<Client>.Instance.TishiCentreDisplay += (id, text, color) => tips.Add(text);
-        return tips;
-    }
 
     /// <summary>
     /// A screen or part whose prefab no file holds: a blank object that fills a script's empty fields.
@@ -38,7 +32,7 @@ public class DungeonJobsTests
     static void ClimbResetSweep(string url, string device)
     {
         Player.EnterNewRole(url, device);
-        List<string> tips = Tips();
+        List<string> tips = Player.Tips();
         string swept = null;
         Singleton<Client>.Instance.DoQuestionTextTips += (title, content, button, ok) => swept = content;
 
@@ -115,7 +109,7 @@ public class DungeonJobsTests
     static void ZodiacWinMopUp(string url, string device)
     {
         Player.EnterNewRole(url, device);
-        List<string> tips = Tips();
+        List<string> tips = Player.Tips();
         List<int> swept = new List<int>();
         Assert.Equal(3, Client.QueryDayCountByType(DayCountEnum.ZODIAC_DAY_COUNT));
 
@@ -163,7 +157,7 @@ public class DungeonJobsTests
     static void TeamRoom(string url, string device, long brom)
     {
         Player.EnterNewRole(url, device);
-        List<string> tips = Tips();
+        List<string> tips = Player.Tips();
         S2CRooomPlayers entered = null;
         Singleton<Client>.Instance.EnterPveMoreRoom += (players) => entered = players;
 
@@ -224,7 +218,7 @@ public class DungeonJobsTests
     static void GroupRoom(string url, string device, long brom)
     {
         Player.EnterNewRole(url, device);
-        List<string> tips = Tips();
+        List<string> tips = Player.Tips();
 
         // the group dungeon screen lists the rooms of its battle
         GameObject screen = Placeholder("Prefab/UI/PVEMore/PVEMore");
@@ -277,7 +271,7 @@ public class DungeonJobsTests
 
         // the add-count button's confirmed send (the client learns its diamonds from the first
         // payment), then one the diamonds left don't pay
-        List<string> tips = Tips();
+        List<string> tips = Player.Tips();
         CClientSendMessage.SendBalancePushAddCount();
         Player.Pump(() => bought == 1 && Client.RedDiamond == 10);
         CClientSendMessage.SendBalancePushAddCount();
@@ -307,7 +301,7 @@ public class DungeonJobsTests
     static void ChallengeQuests(string url, string device)
     {
         Player.EnterNewRole(url, device);
-        List<string> tips = Tips();
+        List<string> tips = Player.Tips();
 
         // the challenge page lists the quests open to the role: the first only
         ChallengeController page = Placeholder("Prefab/UI/ChallengeQuest").AddComponent<ChallengeController>();
@@ -343,7 +337,7 @@ public class DungeonJobsTests
     static void AchievementBattles(string url, string device)
     {
         Player.EnterNewRole(url, device);
-        List<string> tips = Tips();
+        List<string> tips = Player.Tips();
 
         // the achievement screen picks its first tab, condition and battle, and asks its progress
         AchieveUIController screen = Placeholder("Prefab/UI/Achieve/AchieveUI").AddComponent<AchieveUIController>();

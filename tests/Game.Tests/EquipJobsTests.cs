@@ -30,11 +30,6 @@ public class EquipJobsTests
         return run;
     }
 
-    static T Panel<T>(string prefab) where T : Component
-    {
-        return ((GameObject)Object.Instantiate(Resources.Load(prefab))).AddComponent<T>();
-    }
-
     static CItem Worn(int slot)
     {
         return Client.Inventory.GetEquipBag().LookItem(slot);
@@ -52,8 +47,8 @@ public class EquipJobsTests
     static void StrengthenAndUnfreeze(string url, string device)
     {
         Player.EnterNewRole(url, device);
-        Panel<UIRoot>("UI Root");
-        StrEquipResultController screen = Panel<StrEquipResultController>("Prefab/UI/StrEquipUI");
+        Player.Panel<UIRoot>("UI Root");
+        StrEquipResultController screen = Player.Panel<StrEquipResultController>("Prefab/UI/StrEquipUI");
         CItem sword = Worn(EquipSlot.WEAPON);
         screen.SendMessage("OnChooseEquip", sword);
         Assert.Contains("Next step costs 20 gold", screen.result_attr.text);
@@ -95,7 +90,7 @@ public class EquipJobsTests
         List<string> shown = BagJobsTests.Shown();
         CClientSendMessage.SendEquipUpStar(BagJobsTests.InBag(0).m_lItemID);
         Player.Pump(() => shown.Contains("The equipment is at its highest level."));
-        StrEquipResultController screen = Panel<StrEquipResultController>("Prefab/UI/StrEquipUI");
+        StrEquipResultController screen = Player.Panel<StrEquipResultController>("Prefab/UI/StrEquipUI");
         CItem sword = Worn(EquipSlot.WEAPON);
         screen.SendMessage("OnChooseEquip", sword);
         screen.SendMessage("StrEquipOK");
@@ -119,9 +114,9 @@ public class EquipJobsTests
     static void CombineRunes(string url, string device)
     {
         Player.EnterNewRole(url, device);
-        Panel<UIRoot>("UI Root");
+        Player.Panel<UIRoot>("UI Root");
         List<string> shown = BagJobsTests.Shown();
-        EquipCombineRightPageController screen = Panel<EquipCombineRightPageController>("Prefab/UI/EquipCombineUI");
+        EquipCombineRightPageController screen = Player.Panel<EquipCombineRightPageController>("Prefab/UI/EquipCombineUI");
         Client.DoPutCombineItem(RuneCombine, new ItemCombineManager());
         Player.Frames(2);
         CombinePageUIController page = screen.mPageController.pages[0].GetComponent<CombinePageUIController>();
@@ -188,7 +183,7 @@ public class EquipJobsTests
     {
         Player.EnterNewRole(url, device);
         List<string> shown = BagJobsTests.Shown();
-        EquipUpStarFunctionUIController screen = Panel<EquipUpStarFunctionUIController>("Prefab/UI/EquipUpStarFunctionUI");
+        EquipUpStarFunctionUIController screen = Player.Panel<EquipUpStarFunctionUIController>("Prefab/UI/EquipUpStarFunctionUI");
         CItem sword = BagJobsTests.InBag(0);
         screen.SendMessage("EquipSetUIOpenData", sword);
         Assert.Equal("20", screen.GoldCostCountLabel.text);
@@ -253,7 +248,7 @@ public class EquipJobsTests
     {
         Player.EnterNewRole(url, device);
         new GameObject("MainUIPanel");
-        EquipCraftUIController screen = Panel<EquipCraftUIController>("Prefab/UI/EquipCraftUI");
+        EquipCraftUIController screen = Player.Panel<EquipCraftUIController>("Prefab/UI/EquipCraftUI");
         screen.SendMessage("SetUIOpenData", new OpenEquipCraftData(0, BagJobsTests.InBag(1)));
         Assert.Contains("Steel Sword", screen.result_item_desc.text);
         EquipCraftMaterialCellController dust = screen.m_materialList.GetChild(1).GetComponent<EquipCraftMaterialCellController>();
@@ -282,7 +277,7 @@ public class EquipJobsTests
         EquipPartStarManager stars = Singleton<Client>.Instance.EquipPartStarMgr;
         CClientSendMessage.SendEquipStarList();
         Player.Pump(() => stars.mStartList != null);
-        EquipPartStarRightUIController screen = Panel<EquipPartStarRightUIController>("Prefab/UI/EquipPartStarRightUI");
+        EquipPartStarRightUIController screen = Player.Panel<EquipPartStarRightUIController>("Prefab/UI/EquipPartStarRightUI");
         Player.Frames(1);
         stars.equipStarType = GemEquipType.Role;
         stars.CurPartSelect = EquipSlot.WEAPON;
@@ -312,8 +307,8 @@ public class EquipJobsTests
     static void ShowTooltip(string url, string device)
     {
         Player.EnterNewRole(url, device);
-        Panel<UIRoot>("UI Root");
-        ToolTipsCtrl tips = Panel<ToolTipsCtrl>("Prefab/UI/ToolTips");
+        Player.Panel<UIRoot>("UI Root");
+        ToolTipsCtrl tips = Player.Panel<ToolTipsCtrl>("Prefab/UI/ToolTips");
         tips.OnItemToolTips(BagJobsTests.InBag(0), Vector3.zero, 0);
         List<string> shown = new List<string>();
         foreach (UILabel label in Object.FindObjectsOfType<UILabel>())
@@ -338,8 +333,8 @@ public class EquipJobsTests
     static void MasterWeaponSlot(string url, string device)
     {
         Player.EnterNewRole(url, device);
-        Panel<UIRoot>("UI Root");
-        EquipMaster master = Panel<EquipMaster>("Prefab/UI/EquipMasterUI");
+        Player.Panel<UIRoot>("UI Root");
+        EquipMaster master = Player.Panel<EquipMaster>("Prefab/UI/EquipMasterUI");
         Player.Pump(() => master.MasterMgr.getMasterItem(EquipSlot.MAX - 1) != null);
         GameObject ui = (GameObject)Object.Instantiate(Resources.Load("Prefab/UI/MasterResultUI"));
         ui.SetActive(false);
@@ -417,7 +412,7 @@ public class EquipJobsTests
     static void ShowResonance(string url, string device)
     {
         Player.EnterNewRole(url, device);
-        EquipResonateController resonance = Panel<EquipResonateController>("Prefab/UI/EquipResonate");
+        EquipResonateController resonance = Player.Panel<EquipResonateController>("Prefab/UI/EquipResonate");
         Assert.Equal("+3", resonance.ResonateLvlLbl.text);
         CClientSendMessage.SendEquipOffItem(Worn(EquipSlot.WEAPON).m_lItemID, -1);
         Player.Pump(() => Worn(EquipSlot.WEAPON) == null);
@@ -438,7 +433,7 @@ public class EquipJobsTests
         Player.EnterNewRole(url, device);
         List<string> shown = BagJobsTests.Shown();
         new GameObject("MainUIPanel");
-        EquipCraftUIController screen = Panel<EquipCraftUIController>("Prefab/UI/EquipCraftUI");
+        EquipCraftUIController screen = Player.Panel<EquipCraftUIController>("Prefab/UI/EquipCraftUI");
         screen.SendMessage("SetUIOpenData", new OpenEquipCraftData(0, BagJobsTests.InBag(1)));
         screen.SendMessage("DoCraftBtn");
         Assert.Contains("Not enough materials to craft it.", shown);

@@ -26,7 +26,7 @@ public class GangJobsTests
     static void BrowseApplyFound(string url, string device, long oaksId)
     {
         Player.EnterNewRole(url, device);
-        List<string> tips = Tips();
+        List<string> tips = Player.Tips();
         GangSenceController gang = OpenGangScene();
         Player.Pump(() => gang.GangMgr.GangListInited);
         Assert.True(gang.m_GangUIs[(int)GangSenceController.eGangUI.GangEnter].activeSelf);
@@ -81,7 +81,7 @@ public class GangJobsTests
     static void DonateCoins(string url, string device, ServerState state)
     {
         Player.EnterNewRole(url, device);
-        List<string> tips = Tips();
+        List<string> tips = Player.Tips();
         GangSenceController gang = OpenGangScene();
         Player.Pump(() => gang.GangMgr.GangListInited);
         Found(gang, "Wolves");
@@ -111,7 +111,7 @@ public class GangJobsTests
     static void PrayTwice(string url, string device)
     {
         Player.EnterNewRole(url, device);
-        List<string> tips = Tips();
+        List<string> tips = Player.Tips();
         GangSenceController gang = OpenGangScene();
         Player.Pump(() => gang.GangMgr.GangListInited);
         Found(gang, "Wolves");
@@ -147,7 +147,7 @@ public class GangJobsTests
     static void BuildTheHall(string url, string device, ServerState state)
     {
         Player.EnterNewRole(url, device);
-        List<string> tips = Tips();
+        List<string> tips = Player.Tips();
         GangSenceController gang = OpenGangScene();
         Player.Pump(() => gang.GangMgr.GangListInited);
         Found(gang, "Wolves");
@@ -207,7 +207,7 @@ public class GangJobsTests
     static void GangShop(string url, string device, ServerState state)
     {
         Player.EnterNewRole(url, device);
-        List<string> tips = Tips();
+        List<string> tips = Player.Tips();
         GangSenceController gang = OpenGangScene();
         Player.Pump(() => gang.GangMgr.GangListInited);
         Found(gang, "Wolves");
@@ -254,7 +254,7 @@ public class GangJobsTests
     static void GvgLobby(string url, string device, ServerState state)
     {
         Player.EnterNewRole(url, device);
-        List<string> tips = Tips();
+        List<string> tips = Player.Tips();
         GangSenceController gang = OpenGangScene();
         Player.Pump(() => gang.GangMgr.GangListInited);
         Found(gang, "Wolves");
@@ -302,7 +302,7 @@ public class GangJobsTests
     static void TerritoryBidAndSupport(string url, string device, ServerState state)
     {
         Player.EnterNewRole(url, device);
-        List<string> tips = Tips();
+        List<string> tips = Player.Tips();
         state.CreateGang(state.FindRoleById(Client.ClientRole.role_id), "Wolves");
         GangCityUI map = null;
         Singleton<Client>.Instance.UINodeShow += (node, open) => { if (node == "GangGVGUI" && map == null) map = OpenTerritoryMap(); return map.gameObject; };
@@ -422,12 +422,5 @@ public class GangJobsTests
         GameObject screen = (GameObject)Object.Instantiate(Resources.Load("Prefab/UI/HeroGang/" + name) as GameObject);
         screen.name = name;
         return screen;
-    }
-
-    static List<string> Tips()
-    {
-        List<string> tips = new List<string>();
-        Singleton<Client>.Instance.TishiCentreDisplay += (id, text, color) => tips.Add(text);
-        return tips;
     }
 }

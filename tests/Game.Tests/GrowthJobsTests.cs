@@ -312,7 +312,7 @@ public class GrowthJobsTests
     {
         GameObject row = new GameObject("Row");
         GameObject panel = Screen(prefab);
-        panel.transform.parent = Child(Child(row, "Grid"), "Cell").transform;
+        panel.transform.parent = Player.Child(Player.Child(row, "Grid"), "Cell").transform;
         return panel.AddComponent<T>();
     }
 
@@ -641,7 +641,7 @@ public class GrowthJobsTests
         for (int i = 0; i < gems.m_EnchaseArray.Length; i++)
         {
             gems.m_EnchaseArray[i] = Cell(page, "Slot" + i).AddComponent<GemEnchaseCell>();
-            gems.m_EnchaseArray[i].m_Lock = Child(gems.m_EnchaseArray[i].gameObject, "Lock").AddComponent<UISprite>();
+            gems.m_EnchaseArray[i].m_Lock = Player.Child(gems.m_EnchaseArray[i].gameObject, "Lock").AddComponent<UISprite>();
             gems.m_EnchaseArray[i].index = i;
         }
         gems.mRedEquipGemCells = new RedEquipGemCell[] { Cell(page, "Red0").AddComponent<RedEquipGemCell>(), Cell(page, "Red1").AddComponent<RedEquipGemCell>() };
@@ -663,15 +663,8 @@ public class GrowthJobsTests
     /// </summary>
     static GameObject Cell(GameObject parent, string name)
     {
-        GameObject cell = Child(parent, name);
-        Child(cell, "Background").AddComponent<UISprite>();
+        GameObject cell = Player.Child(parent, name);
+        Player.Child(cell, "Background").AddComponent<UISprite>();
         return cell;
-    }
-
-    static GameObject Child(GameObject parent, string name)
-    {
-        GameObject child = new GameObject(name);
-        child.transform.parent = parent.transform;
-        return child;
     }
 }

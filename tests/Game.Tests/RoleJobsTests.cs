@@ -14,11 +14,6 @@ public class RoleJobsTests
     public const int RenameCard = 10101;
     public const int Slash = 101;
 
-    static T Panel<T>(string prefab) where T : Component
-    {
-        return ((GameObject)UnityEngine.Object.Instantiate(Resources.Load(prefab))).AddComponent<T>();
-    }
-
     [Fact]
     public void ARenameCardRenamesTheRoleAndLogsOutButATakenNameKeepsTheCard()
     {
@@ -36,7 +31,7 @@ public class RoleJobsTests
         List<string> shown = BagJobsTests.Shown();
         int logouts = 0;
         Singleton<Client>.Instance.Logout += () => logouts++;
-        ChangeNameController rename = Panel<ChangeNameController>("ChangeNameUI");
+        ChangeNameController rename = Player.Panel<ChangeNameController>("ChangeNameUI");
         rename.m_input.text = "Zed";
         rename.SendMessage("OnOkBtnPress");
         Player.Pump(() => shown.Contains(CDataMgr.GetText(RoleArea.ErrorNoRenameCard)));
@@ -69,10 +64,10 @@ public class RoleJobsTests
     {
         Player.EnterNewRole(url, device);
         List<string> shown = BagJobsTests.Shown();
-        RoleInfoHall hud = Panel<RoleInfoHall>("RoleInfo_TopLeft");
+        RoleInfoHall hud = Player.Panel<RoleInfoHall>("RoleInfo_TopLeft");
         Player.Frames(1);
         RoleSkillData slash = Client.RoleSkills.GetSkillDataById(Slash);
-        SkillUpResultController panel = Panel<SkillUpResultController>("SkillUpResult");
+        SkillUpResultController panel = Player.Panel<SkillUpResultController>("SkillUpResult");
         panel.SetData(slash);
         Assert.Equal("30", panel.money_lv_need.text);
 
@@ -106,7 +101,7 @@ public class RoleJobsTests
     {
         Player.EnterNewRole(url, device);
         List<string> shown = BagJobsTests.Shown();
-        RoleInfoHall hud = Panel<RoleInfoHall>("RoleInfo_TopLeft");
+        RoleInfoHall hud = Player.Panel<RoleInfoHall>("RoleInfo_TopLeft");
 
         // what the costume screen's buttons send (its avatar needs the bundles, which the run has not)
         CClientSendMessage.SendBuyFashionId(1001);
@@ -135,7 +130,7 @@ public class RoleJobsTests
         Player.EnterNewRole(url, device);
         List<string> shown = BagJobsTests.Shown();
         earnTitle(Client.ClientRole.role_id);
-        Panel<TitleMainUIController>("TitleUI");
+        Player.Panel<TitleMainUIController>("TitleUI");
         Player.Pump(() => Singleton<Client>.Instance.TitleList.Count == 1);
         Assert.Equal("Newcomer", Singleton<Client>.Instance.TitleList[0].TitleSheetLine.GetTitleName());
 
@@ -152,7 +147,7 @@ public class RoleJobsTests
     /// </summary>
     static ChangeJobController JobScreen()
     {
-        Panel<UIRoot>("UI Root");
+        Player.Panel<UIRoot>("UI Root");
         GameObject avatar = new GameObject("Avatar");
         avatar.AddComponent<ChangeAvatarController>().m_Avatar = new EquipGroupAvatarShowController[0];
         GameObject parent = new GameObject("ChangeJobUIParent");
@@ -272,7 +267,7 @@ public class RoleJobsTests
         GameObject parent = new GameObject("RoleUIParent");
         parent.AddComponent<UIParentMessageContainer>().RefObject = new[] { new GameObject("Avatar") };
         parent.GetComponent<UIParentMessageContainer>().RefObject[0].AddComponent<RoleAvatar>();
-        RoleUIMainController screen = Panel<RoleUIMainController>("RoleUI");
+        RoleUIMainController screen = Player.Panel<RoleUIMainController>("RoleUI");
         screen.m_RoleDetailPrefab = detail;
         screen.SendMessage("OnMessageFromParent", parent);
         Assert.Equal(CDataMgr.GetText(8275), screen.m_RightBtnLbl.text);
@@ -321,9 +316,9 @@ public class RoleJobsTests
     static void ServerListBody(string url, string device)
     {
         Player.LogIn(url, device);
-        Panel<UIRoot>("UI Root");
-        MainController main = Panel<MainController>("Main");
-        main.m_Login = Panel<LoginUIController>("Prefab/UI/HeroLogin/LoginUI");
+        Player.Panel<UIRoot>("UI Root");
+        MainController main = Player.Panel<MainController>("Main");
+        main.m_Login = Player.Panel<LoginUIController>("Prefab/UI/HeroLogin/LoginUI");
         main.m_Login.serverlist.AddComponent<UILabel>();
         GameObject screen = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("Prefab/UI/HeroLogin/ServerUI"));
         ServerListController ctrl = screen.AddComponent<ServerListController>();

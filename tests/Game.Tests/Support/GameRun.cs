@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Net;
 using System.Net.Http;
@@ -180,6 +181,31 @@ public static class Player
             Thread.Sleep(5);
         }
         Assert.True(done());
+    }
+
+    /// <summary>
+    /// The texts shown as centre tips from now on.
+    /// </summary>
+    public static List<string> Tips()
+    {
+        List<string> tips = new List<string>();
+        Singleton<Client>.Instance.TishiCentreDisplay += (id, text, color) => tips.Add(text);
+        return tips;
+    }
+
+    /// <summary>
+    /// A screen as its prefab makes it (blank where no file holds the prefab), with its controller.
+    /// </summary>
+    public static T Panel<T>(string prefab) where T : Component
+    {
+        return ((GameObject)UnityEngine.Object.Instantiate(Resources.Load(prefab))).AddComponent<T>();
+    }
+
+    public static GameObject Child(GameObject parent, string name)
+    {
+        GameObject child = new GameObject(name);
+        child.transform.parent = parent.transform;
+        return child;
     }
 
     public static void Frames(int count)
