@@ -67,11 +67,13 @@ public class EquipJobsTests
         Assert.Equal("Clear cooldown", screen.btn.lable.text);
         screen.SendMessage("StrEquipOK");
         UIMessageBoxController box = Object.FindObjectOfType<UIMessageBoxController>();
-        Assert.Equal("Clear the cooldown for 3 diamonds?", box.m_LabelMessage.text);
+        // 120 s left, less the round trips: whole minutes left plus one.
+        System.Text.RegularExpressions.Match price = System.Text.RegularExpressions.Regex.Match(box.m_LabelMessage.text, @"^Clear the cooldown for ([23]) diamonds\?$");
+        Assert.True(price.Success, box.m_LabelMessage.text);
         box.SendMessage("OnClickOK");
         Player.Pump(() => Client.SysCDGroup.GetWaterCup(SystemCD2.equip_str).NowML == 0);
         Player.Frames(1);
-        Assert.Equal(7, Client.ClientRole.coin);
+        Assert.Equal(10 - int.Parse(price.Groups[1].Value), Client.ClientRole.coin);
         Assert.Equal("Strengthen", screen.btn.lable.text);
     }
 
@@ -357,7 +359,7 @@ public class EquipJobsTests
         Player.Pump(() => Client.SysCDGroup.GetWaterCup(SystemCD2.equip_master).Forbid);
         Assert.Equal(2, screen.CurrItem.Level);
         screen.SendMessage("EquipMasterResp");
-        Assert.Equal("Clear the cooldown for 3 diamonds?", Object.FindObjectOfType<UIMessageBoxController>().m_LabelMessage.text);
+        Assert.Matches(@"^Clear the cooldown for [23] diamonds\?$", Object.FindObjectOfType<UIMessageBoxController>().m_LabelMessage.text);
     }
 
     [Fact]

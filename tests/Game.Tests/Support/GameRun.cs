@@ -28,12 +28,24 @@ public sealed class GameRun : IDisposable
     {
         ServerSettings settings = ServerSettings.Load(serverArgs);
         settings.GamePort = 0;
-        TcpListener free = new TcpListener(IPAddress.Loopback, 0);
-        free.Start();
-        settings.HttpPort = ((IPEndPoint)free.LocalEndpoint).Port;
-        free.Stop();
-        Server = new StandInServer(settings);
-        Server.Start(true);
+        // A port found free may be taken by a parallel run before the listener binds it: try another.
+        for (int tries = 1; ; tries++)
+        {
+            TcpListener free = new TcpListener(IPAddress.Loopback, 0);
+            free.Start();
+            settings.HttpPort = ((IPEndPoint)free.LocalEndpoint).Port;
+            free.Stop();
+            Server = new StandInServer(settings);
+            try
+            {
+                Server.Start(true);
+                return;
+            }
+            catch (HttpListenerException) when (tries < 5)
+            {
+                Server.Stop();
+            }
+        }
     }
 
     public string ServerListUrl
