@@ -36,7 +36,6 @@ public class ModelGameObject
 
     public string Name;
     public int Batch;
-    public int SceneOrderId;
     public int GainedDropMoney;
     public bool Valid;
     public bool Disappear;
@@ -45,6 +44,7 @@ public class ModelGameObject
 
     private ModelPlayer mModelPlayer;
     private long mSessionId;
+    private int mSceneOrderId;
     private int mGroupType;
     private bool mWorking;
     private bool mDisplay = true;
@@ -66,6 +66,22 @@ public class ModelGameObject
                 {
                     control.SessionId = value;
                 }
+            }
+        }
+    }
+
+    /// <summary>
+    /// The attack order (wave) the actor belongs to; its UnderAttackControl reads it as CurrOrderId.
+    /// </summary>
+    public int SceneOrderId
+    {
+        get { return mSceneOrderId; }
+        set
+        {
+            mSceneOrderId = value;
+            if (CUnderAttack != null)
+            {
+                CUnderAttack.CurrOrderId = value;
             }
         }
     }

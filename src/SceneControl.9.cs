@@ -378,7 +378,13 @@ public partial class SceneControl : MonoBehaviour
     private bool m_bBossDeath;
     public int ResultState = SceneResultState.Undefined;
     public int SceneStatue = -1;
-    public int CurrAttackOrder;
+    // The wave being fought is m_iCurrOrder: the parts read it under this name right after they
+    // advance m_iCurrOrder.
+    public int CurrAttackOrder
+    {
+        get { return m_iCurrOrder; }
+        set { m_iCurrOrder = value; }
+    }
     public int m_iCurrOrder;
     public int mTotalOrderCount;
     public int m_iSceneId;

@@ -76,6 +76,28 @@ public class BattleJobsTests
     }
 
     [Fact]
+    public void TheRolesBlowTakesLifeFromAWolfOfTheWaveBeingFought()
+    {
+        using (GameRun run = new GameRun("--new-role-scenes", "1,2"))
+        {
+            run.Run(typeof(BattleJobsTests), nameof(Strike), run.ServerListUrl, run.Device);
+        }
+    }
+
+    static void Strike(string url, string device)
+    {
+        EnterCity(url, device);
+        SceneControl scene = EnterStage(5);
+        ((ReadyEffect)Object.FindObjectOfType(typeof(ReadyEffect))).receiver.SendMessage("PlayScene");
+        Player.Frames(5);
+
+        // the attack button's common attack: its bullet finds the wolves in reach
+        scene.RoleModelGo.GObject.GetComponent<ComAttackControl>().CommonAttackBegin();
+        HitFrame(scene.RoleModelGo);
+        Player.Pump(() => Enemies(scene).Exists(w => w.CUnderAttack.Life < 300));
+    }
+
+    [Fact]
     public void AStageSurvivedToItsTimeIsPassedWithItsMoneyAward()
     {
         using (GameRun run = new GameRun("--new-role-scenes", "1,2"))
