@@ -14,14 +14,16 @@ namespace Host
     /// "PATH: ITEM ...". PATH names an object from a scene's roots, or under a prefab's root (".").
     /// An ITEM is a component, named by its type as a scene file names its scripts, or
     /// "field=VALUE" for the component before it: a number or word, a path under the same root
-    /// ("." the root, "null" none), or "[N]" for an array of N blank entries; "inactive" makes the
-    /// object start inactive. A type that is not
-    /// built yet is reported and left out.
+    /// ("." the root, "null" none), "[N]" for an array of N blank entries, or "[PATH,PATH]" for an
+    /// array of those objects, or "[{field=VALUE;field=VALUE},{...}]" for an array of a serializable
+    /// class; "inactive" makes the object start inactive. A type that is not
+    /// built yet is reported and left out. A scene given in several blocks is built from all of them.
     /// </summary>
     public static class SceneFile
     {
         static readonly string[] Assemblies = { "Game", "NGUI", "EasyMotion2D", "Sdk", "UnityEngine" };
         static readonly HashSet<string> s_Missing = new HashSet<string>();
+        static readonly Dictionary<string, List<string>> s_Scenes = new Dictionary<string, List<string>>(StringComparer.OrdinalIgnoreCase);
 
         public static void Load(string file)
         {
@@ -46,8 +48,14 @@ namespace Host
 
         static void Add(string kind, string name, List<string> lines)
         {
-            if (kind == "scene") EngineHost.RegisterScene(name, () => BuildScene(lines));
-            else if (kind == "prefab") BuildPrefab(name, lines);
+            List<string> scene;
+            if (kind == "prefab") BuildPrefab(name, lines);
+            else if (kind == "scene" && s_Scenes.TryGetValue(name, out scene)) scene.AddRange(lines);
+            else if (kind == "scene")
+            {
+                s_Scenes[name] = lines;
+                EngineHost.RegisterScene(name, () => BuildScene(lines));
+            }
         }
 
         static void BuildScene(List<string> lines)
@@ -129,11 +137,33 @@ namespace Host
         {
             if (type.IsArray && value.StartsWith("["))
             {
-                int n = int.Parse(value.Trim('[', ']'), CultureInfo.InvariantCulture);
                 Type e = type.GetElementType();
+                if (value.StartsWith("[{"))
+                {
+                    // [{field=VALUE;field=VALUE},{...}]: entries of a serializable class, their fields set as a component's
+                    string[] entries = value.Substring(2, value.Length - 4).Split(new[] { "},{" }, StringSplitOptions.None);
+                    Array list = Array.CreateInstance(e, entries.Length);
+                    for (int i = 0; i < entries.Length; i++)
+                    {
+                        object entry = Activator.CreateInstance(e);
+                        foreach (string pair in entries[i].Split(';'))
+                        {
+                            int eq = pair.IndexOf('=');
+                            FieldInfo f = e.GetField(pair.Substring(0, eq));
+                            f.SetValue(entry, Value(root, owner, f.FieldType, f.Name, pair.Substring(eq + 1)));
+                        }
+                        list.SetValue(entry, i);
+                    }
+                    return list;
+                }
+                string[] paths = value.Trim('[', ']').Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
+                int n;
+                bool blank = int.TryParse(value.Trim('[', ']'), NumberStyles.None, CultureInfo.InvariantCulture, out n);
+                if (!blank) n = paths.Length;
                 Array a = Array.CreateInstance(e, n);
                 for (int i = 0; i < n; i++)
-                    a.SetValue(e == typeof(string) ? "" : e.IsValueType ? Activator.CreateInstance(e) : Blank(owner.transform.Find(name + i).gameObject, e), i);
+                    a.SetValue(e == typeof(string) ? "" : e.IsValueType ? Activator.CreateInstance(e)
+                        : Blank(blank ? owner.transform.Find(name + i).gameObject : At(root, paths[i]), e), i);
                 return a;
             }
             if (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type))

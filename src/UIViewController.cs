@@ -5,13 +5,67 @@ using System.Collections.Generic;
 /// The controller of a scene's main UI panel. It keeps its mutex widgets one at a time: a widget
 /// that registers closes each open one of no greater weight; a window under a SimpleUIController
 /// counts as one of Normal weight while it is open. A get-hint line kept for a level that was loading
-/// (ItemGetHintSheetLine) is acted on once the new level's controller starts.
+/// (ItemGetHintSheetLine) is acted on once the new level's controller starts. It answers
+/// Client.DoUINodeShow and Client.DoOpenUI: the node of that name under the panel is shown or hidden,
+/// and an opened one gets the caller's data through SetUIOpenData.
 /// </summary>
 public class UIViewController : MonoBehaviour
 {
     public static WDBSheetLine ItemGetHintSheetLine;
 
     private Dictionary<GameObject, MutexWeight> mMutexWidgets = new Dictionary<GameObject, MutexWeight>();
+
+    void Awake()
+    {
+        Singleton<Client>.Instance.UINodeShow += OnUINodeShow;
+        Singleton<Client>.Instance.OpenUI += OnOpenUI;
+    }
+
+    void OnDestroy()
+    {
+        Singleton<Client>.Instance.UINodeShow -= OnUINodeShow;
+        Singleton<Client>.Instance.OpenUI -= OnOpenUI;
+    }
+
+    private GameObject OnUINodeShow(string nodeName, bool openFlag)
+    {
+        GameObject node = FindNode(nodeName);
+        if (node != null)
+        {
+            node.SetActive(openFlag);
+        }
+        return node;
+    }
+
+    private void OnOpenUI(object parms, string what)
+    {
+        GameObject node = OnUINodeShow(what, true);
+        if (node != null)
+        {
+            node.BroadcastMessage("SetUIOpenData", parms, SendMessageOptions.DontRequireReceiver);
+        }
+    }
+
+    /// <summary>
+    /// The nearest node of that name under the panel, shown or not.
+    /// </summary>
+    private GameObject FindNode(string nodeName)
+    {
+        Queue<Transform> nodes = new Queue<Transform>();
+        nodes.Enqueue(transform);
+        while (nodes.Count > 0)
+        {
+            foreach (Transform child in nodes.Dequeue())
+            {
+                if (child.name == nodeName)
+                {
+                    return child.gameObject;
+                }
+                nodes.Enqueue(child);
+            }
+        }
+        return null;
+    }
 
     void Start()
     {

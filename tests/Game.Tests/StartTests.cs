@@ -37,209 +37,33 @@ public class StartCollection : ICollectionFixture<StartTests.Server>
 public class StartTests
 {
     /// <summary>
-    /// The server stand-in on free ports, and a view of the checkout for the host whose
-    /// gameDefine.txt names them (the rest of it linked to the checkout's own files), so runs of
-    /// the tests and ./start don't meet on the fixed ports.
+    /// One server stand-in for the runs of the start.
     /// </summary>
-    public class Server : IDisposable
+    public class Server : HostRun
     {
-        public StandInServer Stand;
-        public readonly string Checkout = Path.Combine(Path.GetTempPath(), "StartTests", "checkout" + Guid.NewGuid().ToString("N"));
-        ServerSettings m_Settings;
-
-        public Server()
+        public Server() : base(new string[0])
         {
-            string streaming = Path.Combine(Checkout, "assets", "StreamingAssets");
-            Directory.CreateDirectory(streaming);
-            foreach (string dir in new[] { "assets/Resources", "assets/data", "assets/bundles", "host" })
-            {
-                Directory.CreateSymbolicLink(Path.Combine(Checkout, dir), Path.Combine(Root, dir));
-            }
-            foreach (string file in Directory.GetFiles(Path.Combine(Root, "assets", "StreamingAssets")))
-            {
-                File.Copy(file, Path.Combine(streaming, Path.GetFileName(file)));
-            }
-            TcpListener free = new TcpListener(IPAddress.Loopback, 0);
-            free.Start();
-            int port = ((IPEndPoint)free.LocalEndpoint).Port;
-            free.Stop();
-            string define = Path.Combine(streaming, "gameDefine.txt");
-            File.WriteAllText(define, File.ReadAllText(define).Replace(":18080/", ":" + port + "/"));
-            m_Settings = ServerSettings.Load(new[] { "--define", define, "--game-port", "0", "--name", "Stand-in One", "--new-role-scenes", "1,2" });
-            Start();
-        }
-
-        public void Start()
-        {
-            Stand = new StandInServer(m_Settings);
-            Stand.Start(true);
-        }
-
-        public void Dispose()
-        {
-            Stand.Stop();
-            try { Directory.Delete(Checkout, true); } catch (IOException) { }
         }
     }
 
-    /// <summary>
-    /// One run of the program: Host.GameHost and all it loads, on the device folder.
-    /// </summary>
-    class Game : IDisposable
-    {
-        static int s_Runs;
-        readonly AssemblyLoadContext m_Context;
-        public readonly List<string> Levels = new List<string>();
-
-        class Context : AssemblyLoadContext
-        {
-            static readonly string Bin = Path.GetDirectoryName(typeof(StartTests).Assembly.Location);
-
-            public Context() : base("game" + ++s_Runs)
-            {
-            }
-
-            protected override Assembly Load(AssemblyName name)
-            {
-                string path = Path.Combine(Bin, name.Name + ".dll");
-                return File.Exists(path) ? LoadFromAssemblyPath(path) : null;
-            }
-        }
-
-        public Game(string checkout, string device)
-        {
-            m_Context = new Context();
-            m_Context.LoadFromAssemblyName(new AssemblyName("Host"));
-            Call("Host.GameHost", "Start", checkout, device);
-        }
-
-        public object Call(string type, string method, params object[] args)
-        {
-            Type t = m_Context.Assemblies.Select(a => a.GetType(type)).First(x => x != null);
-            return t.GetMethod(method, args.Select(a => a.GetType()).ToArray()).Invoke(null, args);
-        }
-
-        public string Do(string command)
-        {
-            return (string)Call("Host.GameHost", "Execute", command);
-        }
-
-        public string Level
-        {
-            get { return (string)Call("UnityEngine.Application", "get_loadedLevelName"); }
-        }
-
-        public string Pref(string key)
-        {
-            return (string)Call("UnityEngine.PlayerPrefs", "GetString", key);
-        }
-
-        /// <summary>
-        /// Runs frames until done, failing with the screen when it does not come.
-        /// </summary>
-        public void Until(Func<bool> done, float seconds = 20f)
-        {
-            for (float t = 0f; t < seconds && !done(); t += 1f / 30f)
-            {
-                Call("Host.GameHost", "Frame");
-                if (Levels.Count == 0 || Levels[Levels.Count - 1] != Level) Levels.Add(Level);
-            }
-            Assert.True(done(), Do("dump"));
-        }
-
-        /// <summary>
-        /// The first text shown at or under the active object at the path, from the screen's dump.
-        /// </summary>
-        public string Label(string path)
-        {
-            string[] want = path.Split('/');
-            List<string> at = new List<string>();
-            foreach (string line in Do("dump").Split('\n'))
-            {
-                string name = line.TrimStart(' ');
-                int depth = (line.Length - name.Length) / 2;
-                int quote = name.IndexOf(" \"");
-                at.RemoveRange(depth, at.Count - depth);
-                at.Add((quote < 0 ? name : name.Substring(0, quote)).Replace("(Clone)", ""));
-                int found = at.FindLastIndex(n => n == want[want.Length - 1]);
-                if (quote >= 0 && found >= want.Length - 1 && at.Skip(found + 1 - want.Length).Take(want.Length).SequenceEqual(want))
-                    return name.Substring(quote + 2, name.Length - quote - 3);
-            }
-            return null;
-        }
-
-        public bool Shows(string path)
-        {
-            return Call("Host.GameHost", "Find", path) != null;
-        }
-
-        public void Click(string path)
-        {
-            Assert.Equal("", Do("click " + path));
-        }
-
-        public void Dispose()
-        {
-            Do("quit");
-        }
-    }
-
-    static readonly string Root = FindRoot();
-    readonly Server m_Server;
+    readonly HostRun m_Server;
 
     public StartTests(Server server)
     {
         m_Server = server;
     }
 
-    static string FindRoot()
+    HostGame LogIn(string device)
     {
-        string dir = AppContext.BaseDirectory;
-        while (!Directory.Exists(Path.Combine(dir, "assets", "StreamingAssets"))) dir = Path.GetDirectoryName(dir);
-        return dir;
-    }
-
-    static string NewDevice()
-    {
-        return Path.Combine(Path.GetTempPath(), "StartTests", Guid.NewGuid().ToString("N"));
-    }
-
-    static string Line(string file, string key, char separator)
-    {
-        return File.ReadAllLines(Path.Combine(Root, "assets", file)).Select(l => l.Split(separator, 2))
-            .First(p => p[0].Trim() == key)[1].Trim();
-    }
-
-    Game LogIn(string device)
-    {
-        Game game = new Game(m_Server.Checkout, device);
-        game.Until(() => (game.Label("serverlist") ?? "").Contains("Stand-in One") && game.Pref("arther_user") != "");
-        game.Do("wait 1");
-        if (game.Shows("SureBtn"))
-        {
-            game.Click("SureBtn");
-        }
-        game.Click("enterBtn");
+        HostGame game = m_Server.Game(device);
+        game.LogIn();
         return game;
-    }
-
-    static string CreateRole(Game game, int button)
-    {
-        game.Until(() => game.Shows("CreateRoleUI/CreateBtn"));
-        game.Do("wait 1");
-        game.Click("CreateRoleUI/mRoleList" + button);
-        string prompt = game.Label("CreateRoleUI/input_data");
-        game.Click("CreateRoleUI/RandomName");
-        game.Until(() => game.Label("CreateRoleUI/input_data") != prompt && game.Shows("CreateRoleUI/RandomName"));
-        string name = game.Label("CreateRoleUI/input_data");
-        game.Click("CreateRoleUI/CreateBtn");
-        return name;
     }
 
     [StartFact]
     public void LoginScreenShowsTheServerFromTheStandInsList()
     {
-        using (Game game = new Game(m_Server.Checkout, NewDevice()))
+        using (HostGame game = m_Server.Game(HostRun.NewDevice()))
         {
             game.Until(() => (game.Label("LoginUI/serverlist") ?? "").Contains("Stand-in One"));
         }
@@ -248,9 +72,9 @@ public class StartTests
     [StartFact]
     public void EnterLogsInWithANewDeviceAccountAndOpensRoleCreation()
     {
-        using (Game game = LogIn(NewDevice()))
+        using (HostGame game = LogIn(HostRun.NewDevice()))
         {
-            Assert.NotNull(m_Server.Stand.State.Auth(game.Pref("arther_user"), game.Pref("arther_pwd")));
+            Assert.NotNull(m_Server.Server.State.Auth(game.Pref("arther_user"), game.Pref("arther_pwd")));
             game.Until(() => game.Shows("CreateRoleUI/CreateBtn"));
             Assert.False(game.Shows("ChooseRoleUI"));
         }
@@ -259,31 +83,31 @@ public class StartTests
     [StartFact]
     public void CreateRoleMakesTheRoleOfThePickedProfessionWithTheRandomName()
     {
-        using (Game game = LogIn(NewDevice()))
+        using (HostGame game = LogIn(HostRun.NewDevice()))
         {
-            string name = CreateRole(game, 2);
+            string name = game.CreateRole(2);
             string profession = game.Label("CreateRoleUI/profession_name_label");
-            Account account = m_Server.Stand.State.Auth(game.Pref("arther_user"), game.Pref("arther_pwd"));
-            game.Until(() => m_Server.Stand.State.RolesOf(account).Count == 1);
-            GameServer.Role role = m_Server.Stand.State.RolesOf(account)[0];
+            Account account = m_Server.Server.State.Auth(game.Pref("arther_user"), game.Pref("arther_pwd"));
+            game.Until(() => m_Server.Server.State.RolesOf(account).Count == 1);
+            GameServer.Role role = m_Server.Server.State.RolesOf(account)[0];
             Assert.Equal(name, role.Name);
-            Assert.Equal(Line("data/Data/Texts.txt", (1030 + role.Occupation).ToString(), '\t').Split('\t')[0], profession);
+            Assert.Equal(HostRun.Line("data/Data/Texts.txt", (1030 + role.Occupation).ToString(), '\t').Split('\t')[0], profession);
         }
     }
 
     [StartFact]
     public void StartGameGoesThroughTheLoadingScreenToTheCityWithTheRolesNameAndLevel()
     {
-        string device = NewDevice();
+        string device = HostRun.NewDevice();
         string name;
-        using (Game game = LogIn(device))
+        using (HostGame game = LogIn(device))
         {
-            name = CreateRole(game, 0);
+            name = game.CreateRole(0);
             game.Until(() => game.Level == "GameHall");
         }
 
         // The program started again on the same device: the role is chosen and started.
-        using (Game game = LogIn(device))
+        using (HostGame game = LogIn(device))
         {
             game.Until(() => game.Shows("ChooseRoleUI/StartBtn"));
             game.Click("ChooseRoleUI/mRoleList0");
@@ -298,11 +122,11 @@ public class StartTests
     [StartFact]
     public void AStartWithoutTheServerGetsTheCodesOwnMessageAndRetryGoesOn()
     {
-        m_Server.Stand.Stop();
-        Game game = new Game(m_Server.Checkout, NewDevice());
+        m_Server.Server.Stop();
+        HostGame game = m_Server.Game(HostRun.NewDevice());
         try
         {
-            string message = Line("StreamingAssets/InnerText.txt", "UpdateError", '=');
+            string message = HostRun.Line("StreamingAssets/InnerText.txt", "UpdateError", '=');
             game.Until(() => game.Label("MessageBox/m_LabelMessage") == message, 15f);
         }
         finally
