@@ -7,11 +7,13 @@ using System.Collections.Generic;
 /// counts as one of Normal weight while it is open. A get-hint line kept for a level that was loading
 /// (ItemGetHintSheetLine) is acted on once the new level's controller starts. It answers
 /// Client.DoUINodeShow and Client.DoOpenUI: the node of that name under the panel is shown or hidden,
-/// and an opened one gets the caller's data through SetUIOpenData.
+/// and an opened one gets the caller's data through SetUIOpenData. A centre tip shows in a copy of
+/// TipsCentre, which goes when it has faded.
 /// </summary>
 public class UIViewController : MonoBehaviour
 {
     public static WDBSheetLine ItemGetHintSheetLine;
+    public TishiCentreUIController TipsCentre;
 
     private Dictionary<GameObject, MutexWeight> mMutexWidgets = new Dictionary<GameObject, MutexWeight>();
 
@@ -19,12 +21,23 @@ public class UIViewController : MonoBehaviour
     {
         Singleton<Client>.Instance.UINodeShow += OnUINodeShow;
         Singleton<Client>.Instance.OpenUI += OnOpenUI;
+        Singleton<Client>.Instance.TishiCentreDisplay += OnTishiCentreDisplay;
     }
 
     void OnDestroy()
     {
         Singleton<Client>.Instance.UINodeShow -= OnUINodeShow;
         Singleton<Client>.Instance.OpenUI -= OnOpenUI;
+        Singleton<Client>.Instance.TishiCentreDisplay -= OnTishiCentreDisplay;
+    }
+
+    void OnTishiCentreDisplay(int text_id, string text, int color)
+    {
+        if (TipsCentre == null)
+            return;
+        GameObject tips = NGUITools.AddChild(gameObject, TipsCentre.gameObject);
+        tips.SetActive(true);
+        tips.GetComponent<TishiCentreUIController>().SetText(text_id, text, color);
     }
 
     private GameObject OnUINodeShow(string nodeName, bool openFlag)

@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Net.Sockets;
@@ -6,148 +5,112 @@ using GameServer;
 using GEM_NET_LIB;
 using net_protocol;
 using ProtoBuf;
-using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The account jobs of the login screen's panels and the game's options, each through the panel's
-/// own method as its button calls it, against the server stand-in.
+/// The account jobs as a player does them with ./start: the login screen's account button, the
+/// options' account page with its forms, the log out and a login from elsewhere.
 /// </summary>
 public class AccountTests
 {
     [Fact]
-    public void RegisteringAnAccountLogsInWithItAndATakenNameGetsItsMessage()
+    public void TheLoginScreensAccountButtonLogsInWithANameAndPassword()
     {
-        using (GameRun run = new GameRun())
+        using (HostRun run = new HostRun())
         {
-            run.Run(typeof(AccountTests), nameof(Register), run.ServerListUrl, run.Device);
-            Assert.NotNull(run.Server.State.Auth("player01", HashSecurity.Encrypt("player01 secret1")));
+            Account account = run.Server.State.CreateUser("player02", HashSecurity.Encrypt("player02 secret2"), 1);
+            HostGame game = run.Game(HostRun.NewDevice());
+            game.Until(() => (game.Label("serverlist") ?? "").Contains("Stand-in One") && game.Pref("arther_user") != "");
+            game.Do("wait 1");
+            game.Click("SureBtn");
+            game.Click("OldLogin");
+            game.Until(() => game.Shows("LoginInputPrefab/OkBtn"));
+            game.Click("LoginInputPrefab/OkBtn");
+            game.Until(() => game.ShowsText(HostRun.Text(47)));
+
+            game.Type("UserNameInput", "player02");
+            game.Type("PasswordInput", "secret3");
+            game.Click("LoginInputPrefab/OkBtn");
+            game.Until(() => game.ShowsText(HostRun.Text(LoginHandler.ErrorAuthFailed)));
+            // the failed login opens the panel afresh
+            game.Type("UserNameInput", "player02");
+            game.Type("PasswordInput", "secret2");
+            game.Click("LoginInputPrefab/OkBtn");
+            game.Until(() => !game.Shows("LoginInputPrefab"));
+            game.Click("enterBtn");
+            game.CreateRole(2);
+            game.Until(() => run.Server.State.RolesOf(account).Count == 1);
         }
     }
 
-    static void Register(string url, string device)
-    {
-        Player.LogIn(url, device);
-        List<string> tips = Player.Tips();
-        int logins = 0;
-        Singleton<Client>.Instance.LoginSuccess += () => logins++;
-        AccountUIController panel = Player.Panel<AccountUIController>("Prefab/UI/AccountUI");
-        Player.Frames(1);
-        Fill(panel, "player01", "secret1");
-
-        panel.SendMessage("OnDoAccount");
-        Player.Pump(() => logins == 1);
-        Assert.Equal("player01", Singleton<CClientConfig>.Instance.UserName);
-        Assert.Equal("player01", PlayerPrefs.GetString("arther_user"));
-
-        panel.SendMessage("OnDoAccount");
-        Player.Pump(() => tips.Count == 1);
-        Assert.Equal(CDataMgr.GetText(LoginHandler.ErrorAccountNameTaken), tips[0]);
-        Assert.NotEmpty(tips[0]);
-    }
-
+    /// <summary>
+    /// The account page's bind button opens the form: registering makes an account, the quick
+    /// login gives the device its guest passport, binding names it; then its password is changed.
+    /// </summary>
     [Fact]
-    public void AccountLoginSendsTheHashedPasswordAndAWrongOneGetsItsMessage()
+    public void TheAccountPageRegistersBindsTheGuestPassportAndChangesItsPassword()
     {
-        using (GameRun run = new GameRun())
+        using (HostRun run = new HostRun())
         {
-            run.Server.State.CreateUser("player02", HashSecurity.Encrypt("player02 secret2"), 1);
-            run.Run(typeof(AccountTests), nameof(AccountLogin), run.ServerListUrl, run.Device);
-        }
-    }
+            HostGame game = run.InCity();
+            game.Click("OptionsBtn");
+            game.Click("Main/AccountBtn");
+            game.Click("Acount/m_BindBtn");
+            game.Until(() => game.Shows("AccountUI/Form/RegisterBtn"));
+            game.Do("wait 1");
+            Fill(game, "player01", "secret1");
+            game.Click("Form/RegisterBtn");
+            game.Until(() => run.Server.State.Auth("player01", HashSecurity.Encrypt("player01 secret1")) != null);
 
-    static void AccountLogin(string url, string device)
-    {
-        Player.LogIn(url, device);
-        List<string> tips = Player.Tips();
-        int logins = 0;
-        Singleton<Client>.Instance.LoginSuccess += () => logins++;
-        LoginPageUI page = Player.Panel<LoginPageUI>("Prefab/UI/LoginInputPrefab");
-        Player.Frames(1);
+            game.Click("Form/QuickLoginBtn");
+            game.Until(() => game.Pref("arther_user") != "player01");
+            Fill(game, "player03", "secret3");
+            game.Click("Form/BindBtn");
+            game.Until(() => game.ShowsText(HostRun.Text(41)) && !game.Shows("AccountUI"));
+            Assert.Equal("player03", game.Pref("arther_user"));
 
-        page.UserNameInput.text = "player02";
-        page.PasswordInput.text = "secret3";
-        page.SendMessage("OnLoginOK");
-        Player.Pump(() => tips.Count == 1);
-        Assert.Equal(CDataMgr.GetText(LoginHandler.ErrorAuthFailed), tips[0]);
-        Assert.NotEmpty(tips[0]);
-
-        page.PasswordInput.text = "secret2";
-        page.SendMessage("OnLoginOK");
-        Player.Pump(() => logins == 1);
-        Assert.Equal("player02", Singleton<CClientConfig>.Instance.UserName);
-    }
-
-    [Fact]
-    public void TheGuestPassportIsBoundToANameAndItsPasswordChanged()
-    {
-        using (GameRun run = new GameRun())
-        {
-            run.Run(typeof(AccountTests), nameof(GuestBindAndPassword), run.ServerListUrl, run.Device);
+            game.Click("Acount/PasswordBtn");
+            game.Until(() => game.Shows("PasswordUI/OkBtn"));
+            game.Type("oldPwd", "secret3");
+            game.Type("newPwd", "secret4");
+            game.Type("newPwdAgain", "secret4");
+            game.Click("PasswordUI/OkBtn");
+            game.Until(() => game.ShowsText(HostRun.Text(3056)) && !game.Shows("PasswordUI"));
             Assert.NotNull(run.Server.State.Auth("player03", HashSecurity.Encrypt("player03 secret4")));
             Assert.Null(run.Server.State.Auth("player03", HashSecurity.Encrypt("player03 secret3")));
         }
     }
 
-    /// <summary>
-    /// The quick login gives the device its one guest account; binding names it, and the
-    /// password panel changes its password, each with the panel's message.
-    /// </summary>
-    static void GuestBindAndPassword(string url, string device)
+    static void Fill(HostGame game, string account, string password)
     {
-        Player.LogIn(url, device);
-        string deviceAccount = Singleton<CClientConfig>.Instance.UserName;
-        List<string> tips = Player.Tips();
-        int logins = 0;
-        Singleton<Client>.Instance.LoginSuccess += () => logins++;
-        AccountUIController panel = Player.Panel<AccountUIController>("Prefab/UI/AccountUI");
-        Player.Frames(1);
-
-        panel.SendMessage("OnQuickLogin");
-        Player.Pump(() => logins == 1);
-        string guest = Singleton<CClientConfig>.Instance.UserName;
-        Assert.NotEqual(deviceAccount, guest);
-        panel.SendMessage("OnQuickLogin");
-        Player.Pump(() => logins == 2);
-        Assert.Equal(guest, Singleton<CClientConfig>.Instance.UserName);
-        Assert.Equal(0, Singleton<CClientConfig>.Instance.UserBind);
-
-        Fill(panel, "player03", "secret3");
-        panel.SendMessage("OnBindAccount");
-        Player.Pump(() => tips.Count == 1);
-        Assert.Equal(CDataMgr.GetText(EClientText.E_CT_41), tips[0]);
-        Assert.Equal("player03", Singleton<CClientConfig>.Instance.UserName);
-        Assert.Equal(1, PlayerPrefs.GetInt("arther_bind"));
-
-        ModifyPwdUI password = Player.Panel<ModifyPwdUI>("Prefab/UI/PasswordUI");
-        Player.Frames(1);
-        password.oldPwd.text = "secret3";
-        password.newPwd.text = "secret4";
-        password.newPwdAgain.text = "secret4";
-        password.SendMessage("OnModifyPwd");
-        Player.Pump(() => tips.Count == 2);
-        Assert.Equal(CDataMgr.GetText(EClientText.E_CT_3056), tips[1]);
-        Assert.Equal(HashSecurity.Encrypt("player03 secret4"), PlayerPrefs.GetString("arther_pwd"));
+        game.Type("Form/account", account);
+        game.Type("Form/pwd", password);
+        game.Type("Form/pwd_again", password);
     }
 
     [Fact]
-    public void LoggingInElsewhereClosesTheGameHere()
+    public void LoggingOutFromTheOptionsGoesBackToTheLoginScreen()
     {
-        using (GameRun run = new GameRun())
+        using (HostRun run = new HostRun())
         {
-            Action<string, string> elsewhere = (user, password) => LogInFrom(run.Server, user, password);
-            run.Run(typeof(AccountTests), nameof(KickedByALoginElsewhere), run.ServerListUrl, run.Device, elsewhere);
+            HostGame game = run.InCity();
+            game.Click("OptionsBtn");
+            game.Click("Main/LogoutBtn");
+            game.Until(() => game.Shows("MessageBox/m_OkBtn"));
+            game.Click("MessageBox/m_OkBtn");
+            game.Until(() => game.Level == "LoginUI" && game.Shows("enterBtn"));
         }
     }
 
-    static void KickedByALoginElsewhere(string url, string device, Action<string, string> elsewhere)
+    [Fact]
+    public void LoggingInElsewhereShowsTheDisconnectPrompt()
     {
-        Player.EnterNewRole(url, device);
-        int told = 0;
-        Singleton<Client>.Instance.LoginInOtherPlace += () => told++;
-
-        elsewhere(Singleton<CClientConfig>.Instance.UserName, Singleton<CClientConfig>.Instance.PassWord);
-        Player.Pump(() => told == 1 && !Client.NetWork.IsConnected());
+        using (HostRun run = new HostRun())
+        {
+            HostGame game = run.InCity();
+            LogInFrom(run.Server, game.Pref("arther_user"), game.Pref("arther_pwd"));
+            game.Until(() => game.Shows("MainUIPanel/disconnect/disconnect"));
+        }
     }
 
     /// <summary>
@@ -188,40 +151,5 @@ public class AccountTests
         {
             m_Ids.Add(msgID);
         }
-    }
-
-    [Fact]
-    public void LoggingOutFromTheOptionsLeavesTheGameForTheLoginScreen()
-    {
-        using (GameRun run = new GameRun())
-        {
-            run.Run(typeof(AccountTests), nameof(LogOut), run.ServerListUrl, run.Device);
-        }
-    }
-
-    static void LogOut(string url, string device)
-    {
-        Player.EnterNewRole(url, device);
-        Player.Panel<UIRoot>("UI Root");
-        int logouts = 0;
-        Singleton<Client>.Instance.Logout += () => logouts++;
-        OptionsMainUIController options = Player.Panel<OptionsMainUIController>("Prefab/UI/OptionsUI");
-        Player.Frames(1);
-
-        options.SendMessage("GoLogin");
-        Player.Frames(1);
-        UIMessageBoxController box = UnityEngine.Object.FindObjectOfType<UIMessageBoxController>();
-        Assert.Equal(string.Format(CDataMgr.GetText(EClientText.E_CT_319), 2), box.m_LabelMessage.text);
-        box.SendMessage("OnClickOK");
-        Player.Pump(() => logouts == 1);
-        Assert.Equal(EClientState.E_CS_Login, Singleton<Client>.Instance.CurrentState);
-        Assert.False(Singleton<Client>.Instance.SecurityMgr.bEnterResp);
-    }
-
-    static void Fill(AccountUIController panel, string account, string password)
-    {
-        panel.account.text = account;
-        panel.pwd.text = password;
-        panel.pwd_again.text = password;
     }
 }

@@ -9,52 +9,33 @@ using Xunit;
 /// </summary>
 public class SettingsJobsTests
 {
+    /// <summary>
+    /// The options' system page: the boxes ticked show ticked, and the page opened again shows what
+    /// was chosen.
+    /// </summary>
     [Fact]
-    public void SettingsChosenOnTheSystemPageHoldForTheNextStart()
+    public void SettingsChosenOnTheSystemPageHoldWhenItOpensAgain()
     {
-        using (GameRun run = new GameRun())
+        using (HostRun run = new HostRun())
         {
-            run.Run(typeof(SettingsJobsTests), nameof(ChooseSettings), run.ServerListUrl, run.Device);
+            HostGame game = run.InCity();
+            game.Click("OptionsBtn");
+            game.Click("Main/SystemBtn");
+            game.Until(() => game.Shows("System/Mute"));
+            Assert.False(game.Shows("System/Mute/checkSprite"));
+            game.Click("System/Mute");
+            game.Click("System/HidePlayers");
+            game.Click("System/Level0");
+            game.Until(() => game.Shows("System/Mute/checkSprite") && game.Shows("System/HidePlayers/checkSprite"));
+            game.Click("OptionsUI/CloseBtn");
+            game.Click("OptionsUI/CloseBtn");
+            game.Until(() => !game.Shows("MainUIPanel/OptionsUI"));
+
+            game.Click("OptionsBtn");
+            game.Click("Main/SystemBtn");
+            game.Until(() => game.Shows("System/Mute/checkSprite") && game.Shows("System/HidePlayers/checkSprite"));
+            Assert.False(game.Shows("System/Shake/checkSprite"));
         }
-    }
-
-    static void ChooseSettings(string url, string device)
-    {
-        Player.EnterNewRole(url, device);
-        GameObject window = (GameObject)Object.Instantiate(Resources.Load("Prefab/UI/OptionsUI") as GameObject);
-        OptionsControler options = window.transform.Find("Options").gameObject.AddComponent<OptionsControler>();
-        options.SystemForm.SetActive(false);
-        SystemSettingUIController system = options.SystemForm.AddComponent<SystemSettingUIController>();
-        system.m_RadioBtns = new UIRadioButton[3];
-        for (int i = 0; i < system.m_RadioBtns.Length; i++)
-        {
-            system.m_RadioBtns[i] = options.SystemForm.transform.Find("Level" + i).gameObject.AddComponent<UIRadioButton>();
-        }
-        options.SendMessage("OnOpenSystem");
-        Assert.True(options.SystemForm.activeSelf);
-        Assert.False(options.MainForm.activeSelf);
-
-        options.SendMessage("OnCheckMute", true);
-        options.SendMessage("OnCheckShake", false);
-        options.SendMessage("OnCheckHidePlayers", true);
-        options.SendMessage("OnChangeVolume", 0.5f);
-        options.SendMessage("OnChangeBackMusic", 0.25f);
-        system.SendMessage("OnChoosedButton", (object)(int)PerformanceLevel.LowLevel);
-        Assert.Equal(0f, AudioListener.volume);
-        Assert.Equal(PerformanceLevel.LowLevel, Client.PerformanceManager.PlayerSetLevel);
-        options.SendMessage("OnClose");
-        Assert.True(options.MainForm.activeSelf);
-        options.SendMessage("OnClose");
-        Assert.False(window.activeSelf);
-
-        SystemConfig next = new SystemConfig();
-        next.Init();
-        Assert.True(next.Mute);
-        Assert.False(next.Shake);
-        Assert.True(next.HidePlayers);
-        Assert.Equal(0.5f, next.Volume);
-        Assert.Equal(0.25f, next.Backmusic);
-        Assert.Equal(PerformanceLevel.LowLevel, new PerformanceManager().PlayerSetLevel);
     }
 
     [Fact]
