@@ -1,5 +1,6 @@
 // A plain stand-in for the game's servers: the HTTP downloads of the client's start.
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.IO.Compression;
 using System.Net;
@@ -10,20 +11,22 @@ using System.Threading;
 namespace GameServer
 {
     /// <summary>
-    /// Serves the server list (in the form ServerlistAnalyse reads, naming this server's game
-    /// port), the notice document, the update info, the update folder's apk list and bundles, and
+    /// Serves the server list (in the form ServerlistAnalyse reads, naming the servers' game
+    /// ports), the notice document, the update info, the update folder's apk list and bundles, and
     /// the pay config (no product on sale). Anything else is 404.
     /// </summary>
     public class HttpFileService
     {
         private ServerSettings m_Settings;
+        private List<ServerSettings> m_Servers;
         private ServerState m_State;
         private HttpListener m_Listener;
         private Thread m_Thread;
 
-        public HttpFileService(ServerSettings settings, ServerState state)
+        public HttpFileService(List<ServerSettings> servers, ServerState state)
         {
-            m_Settings = settings;
+            m_Settings = servers[0];
+            m_Servers = servers;
             m_State = state;
         }
 
@@ -121,7 +124,8 @@ namespace GameServer
         }
 
         /// <summary>
-        /// One server, this one: new while it holds no role, hot once it does.
+        /// The servers, each new while it holds no role and hot once it does; the first is the one
+        /// recommended. One range holds them all.
         /// </summary>
         private string ServerList()
         {
@@ -132,9 +136,14 @@ namespace GameServer
             sb.AppendFormat("  <updatepath>{0}/update/</updatepath>\n", BaseUrl);
             sb.AppendFormat("  <updateinfo>{0}/updateinfo</updateinfo>\n", BaseUrl);
             sb.AppendFormat("  <noticeurl>{0}/notice</noticeurl>\n", BaseUrl);
-            sb.AppendFormat("  <server num=\"1\" id=\"1\" name=\"{0}\" ip=\"{1}:{2}\" new=\"{3}\" recom=\"0\"/>\n",
-                name, ServerSettings.Host, m_Settings.GamePort, m_State.RoleCount() == 0 ? 0 : 2);
-            sb.AppendFormat("  <subserver name=\"{0}\" start=\"0\" end=\"1\"/>\n", name);
+            List<Role> roles = m_State.Roles();
+            foreach (ServerSettings server in m_Servers)
+            {
+                sb.AppendFormat("  <server num=\"{0}\" id=\"{0}\" name=\"{1}\" ip=\"{2}:{3}\" new=\"{4}\" recom=\"{5}\"/>\n",
+                    server.ServerId, SecurityElement.Escape(server.ListedName), ServerSettings.Host, server.GamePort,
+                    roles.Exists(r => r.ServerId == server.ServerId) ? 2 : 0, server.ServerId == 1 ? 0 : 1);
+            }
+            sb.AppendFormat("  <subserver name=\"{0}\" start=\"0\" end=\"{1}\"/>\n", name, m_Servers.Count);
             sb.Append("</serverlist>\n");
             return sb.ToString();
         }

@@ -10,9 +10,11 @@ namespace GameServer
 {
     /// <summary>
     /// Session created on connect; then server time, device passport, auth, role summary, random
-    /// name, create role, enter (the arena-info list first, then the enter data), the role's
-    /// skills, city enter, ping and the keep-alive and file reports of the loading, each read with the client's own message classes and answered from the request and the
-    /// server's state. Other requests are logged and left unanswered.
+    /// name, create role, enter (the arena-info list first, then the enter data, the diamond
+    /// balance and, with a VIP level, that level and the charges), the role's skills, city enter,
+    /// ping and the keep-alive and file reports of the loading, each read with the client's own
+    /// message classes and answered from the request and the server's state. An account's roles
+    /// are those made on this server of the list. Other requests are logged and left unanswered.
     /// </summary>
     public class LoginHandler
     {
@@ -197,7 +199,10 @@ namespace GameServer
             S2CRoleSummary resp = new S2CRoleSummary();
             foreach (Role role in m_State.RolesOf(session.Account))
             {
-                resp.roles.Add(Summary(role));
+                if (role.ServerId == m_Settings.ServerId)
+                {
+                    resp.roles.Add(Summary(role));
+                }
             }
             session.Send(NetOpcodes_S2CEnum.S2C_ROLE_SUMMARY, resp);
         }
@@ -221,7 +226,8 @@ namespace GameServer
         /// <summary>
         /// The request holds no name: the role takes the name last offered on this connection,
         /// or a new random one. When another role took the offered name meanwhile, the client is
-        /// told and asks again, and gets a new name.
+        /// told and asks again, and gets a new name. The role belongs to this server and starts with
+        /// what the server gives a new role.
         /// </summary>
         private void CreateRole(GameSession session, C2SCreateRole req)
         {
@@ -237,6 +243,8 @@ namespace GameServer
                 session.SendEmpty(NetOpcodes_S2CEnum.S2C_CREATE_ROLE_NAME_EXIST);
                 return;
             }
+            role.ServerId = m_Settings.ServerId;
+            m_State.StartNewRole(role);
             session.Send(NetOpcodes_S2CEnum.S2C_CREATE_ROLE_RESP, Summary(role));
         }
 
@@ -247,7 +255,7 @@ namespace GameServer
                 return;
             }
             Role role = m_State.FindRole(session.Account, req.role_id);
-            if (role == null)
+            if (role == null || role.ServerId != m_Settings.ServerId)
             {
                 RequestArea.Error(session, ErrorNoRole);
                 return;
@@ -265,6 +273,16 @@ namespace GameServer
                 area.FillEnter(role, resp.data);
             }
             session.Send(NetOpcodes_S2CEnum.S2C_ENTER_RESP, resp);
+            BagArea.SendBalance(session);
+            if (role.VipLevel > 0)
+            {
+                PBLong vip = new PBLong();
+                vip.long_value = role.VipLevel;
+                session.Send(NetOpcodes_S2CEnum.S2C_VIP_LEVEL_UPDATE, vip);
+                PBInt total = new PBInt();
+                total.int_value = role.TotalCharge;
+                session.Send(NetOpcodes_S2CEnum.S2C_TOTAL_CHARGE, total);
+            }
 
             CityEnter(session, role.CityId);
         }

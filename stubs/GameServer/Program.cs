@@ -11,8 +11,9 @@ namespace GameServer
             ServerSettings settings = ServerSettings.Load(args);
             StandInServer server = new StandInServer(settings);
             server.Start(true);
+            string games = string.Join(", ", server.Servers.ConvertAll(s => s.ListedName + " " + ServerSettings.Host + ":" + s.GamePort));
             Console.WriteLine("GameServer (stand-in): http://" + ServerSettings.Host + ":" + settings.HttpPort + settings.ServerListPath
-                + ", game " + ServerSettings.Host + ":" + settings.GamePort + ", version " + settings.Version);
+                + ", game " + games + ", version " + settings.Version);
 
             ManualResetEvent quit = new ManualResetEvent(false);
             Console.CancelKeyPress += (sender, e) =>

@@ -1,5 +1,6 @@
 // A plain stand-in for the game's servers: its settings.
 using System;
+using System.Collections.Generic;
 using System.IO;
 
 namespace GameServer
@@ -8,8 +9,13 @@ namespace GameServer
     /// Read from the client's own gameDefine.txt (assets/StreamingAssets), the one setting file the
     /// client and this server share: the server-list URL there gives the HTTP port and path, and its
     /// version is the one the list announces. The game port is the server's own choice, announced
-    /// in the list. Command-line options override: --define FILE, --http-port N, --game-port N,
-    /// --name TEXT; and set what a new role starts with: --city ID, --new-role-scenes ID,ID.
+    /// in the list. Command-line options override (the last of a repeated one counts): --define FILE,
+    /// --http-port N, --game-port N, --name TEXT; --servers N lists N servers, server i on game port
+    /// GamePort + i - 1 and named "NAME i", a role belonging to the one it was made on. What a new
+    /// role starts with: --city ID, --new-role-scenes ID,ID, --new-role-level N, --new-role-gold N,
+    /// --new-role-diamonds N, --new-role-vip N, --new-role-items ID:COUNT,ID:COUNT (into the bag),
+    /// --new-role-quests ID,ID (finished). --other-roles N makes N roles of other players, standing
+    /// in the city, on the first server.
     /// </summary>
     public class ServerSettings
     {
@@ -28,6 +34,17 @@ namespace GameServer
         public int CityId = 1;
         //--- the scenes a new role has passed (rows of the GameScene table)
         public int[] NewRolePassedScenes = new int[0];
+        public int NewRoleLevel = 1;
+        public long NewRoleGold;
+        public int NewRoleDiamonds;
+        public int NewRoleVip;
+        //--- { item index, quantity }
+        public List<int[]> NewRoleItems = new List<int[]>();
+        public int[] NewRoleQuests = new int[0];
+        public int OtherRoles;
+        //--- the servers listed, and which of them this one is (from 1)
+        public int Servers = 1;
+        public int ServerId = 1;
 
         public static ServerSettings Load(string[] args)
         {
@@ -61,9 +78,48 @@ namespace GameServer
             value = Option(args, "--new-role-scenes");
             if (value != null)
             {
-                settings.NewRolePassedScenes = Array.ConvertAll(value.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries), int.Parse);
+                settings.NewRolePassedScenes = Ids(value);
             }
+            settings.NewRoleLevel = IntOption(args, "--new-role-level", settings.NewRoleLevel);
+            settings.NewRoleGold = IntOption(args, "--new-role-gold", 0);
+            settings.NewRoleDiamonds = IntOption(args, "--new-role-diamonds", 0);
+            settings.NewRoleVip = IntOption(args, "--new-role-vip", 0);
+            value = Option(args, "--new-role-items");
+            if (value != null)
+            {
+                foreach (string pair in value.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
+                {
+                    string[] parts = pair.Split(':');
+                    settings.NewRoleItems.Add(new int[] { int.Parse(parts[0]), parts.Length > 1 ? int.Parse(parts[1]) : 1 });
+                }
+            }
+            value = Option(args, "--new-role-quests");
+            if (value != null)
+            {
+                settings.NewRoleQuests = Ids(value);
+            }
+            settings.OtherRoles = IntOption(args, "--other-roles", 0);
+            settings.Servers = Math.Max(1, IntOption(args, "--servers", 1));
             return settings;
+        }
+
+        /// <summary>
+        /// The settings of server id of the list: its own game port (0 stays 0, a free one) and name.
+        /// </summary>
+        public ServerSettings ForServer(int id)
+        {
+            ServerSettings server = (ServerSettings)MemberwiseClone();
+            server.ServerId = id;
+            server.GamePort = GamePort == 0 ? 0 : GamePort + id - ServerId;
+            return server;
+        }
+
+        /// <summary>
+        /// The name the server list shows: with more than one server, numbered.
+        /// </summary>
+        public string ListedName
+        {
+            get { return Servers > 1 ? ServerName + " " + ServerId : ServerName; }
         }
 
         /// <summary>
@@ -90,14 +146,26 @@ namespace GameServer
 
         private static string Option(string[] args, string name)
         {
+            string value = null;
             for (int i = 0; i + 1 < args.Length; i++)
             {
                 if (args[i] == name)
                 {
-                    return args[i + 1];
+                    value = args[i + 1];
                 }
             }
-            return null;
+            return value;
+        }
+
+        private static int IntOption(string[] args, string name, int otherwise)
+        {
+            string value = Option(args, name);
+            return value != null ? int.Parse(value) : otherwise;
+        }
+
+        private static int[] Ids(string value)
+        {
+            return Array.ConvertAll(value.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries), int.Parse);
         }
 
         /// <summary>

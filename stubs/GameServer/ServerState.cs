@@ -19,6 +19,9 @@ namespace GameServer
         private long m_NextSessionId = 1;
         private long m_NextUserId = 10001;
         private long m_NextRoleId = 1000001;
+        //--- what a role made by a player starts with besides its bag and money (BagArea)
+        public int NewRoleVip;
+        public List<int> NewRoleQuests = new List<int>();
 
         public long NewSessionId()
         {
@@ -68,19 +71,6 @@ namespace GameServer
             lock (m_Lock)
             {
                 return new List<Role>(account.Roles);
-            }
-        }
-
-        public int RoleCount()
-        {
-            lock (m_Lock)
-            {
-                int count = 0;
-                foreach (Account account in m_Accounts)
-                {
-                    count += account.Roles.Count;
-                }
-                return count;
             }
         }
 
@@ -142,6 +132,44 @@ namespace GameServer
             }
         }
 
+        /// <summary>
+        /// A role made by a player gets the new role's level, VIP level (its charges that level's
+        /// Cost) and finished quests; its bag and money come with its first enter.
+        /// </summary>
+        public void StartNewRole(Role role)
+        {
+            role.Level = Math.Max(role.Level, NewRoleLevel);
+            role.VipLevel = NewRoleVip;
+            role.TotalCharge = Tables.Get("Vip").Int(NewRoleVip, "Cost");
+            lock (role.QuestStates)
+            {
+                foreach (int questId in NewRoleQuests)
+                {
+                    role.QuestStates[questId] = QuestArea.StateFinished;
+                }
+            }
+        }
+
+        /// <summary>
+        /// Roles of other players, each on a device account of its own, of the professions in turn
+        /// and of varied levels, standing in the city and ranked in the arena, as players who have
+        /// played before.
+        /// </summary>
+        public void MakeOtherRoles(int count, int cityId, IList<int> passedScenes)
+        {
+            for (int i = 0; i < count; i++)
+            {
+                Role role = CreateRole(CreateDeviceAccount(0), ReserveRandomName(), i % 4, 0, cityId, passedScenes);
+                role.Level = 30 - i * 7 % 29;
+                role.StartItemsGiven = true;
+                EnterCity(role, cityId, null);
+                lock (PvpLock)
+                {
+                    ArenaRanking.Add(role);
+                }
+            }
+        }
+
         public Role FindRole(Account account, long roleId)
         {
             lock (m_Lock)
@@ -164,5 +192,11 @@ namespace GameServer
             }
             return false;
         }
+    }
+
+    public partial class Role
+    {
+        //--- the server of the list the role was made on
+        public int ServerId = 1;
     }
 }

@@ -1,28 +1,57 @@
-// A plain stand-in for the game's servers: the HTTP files and the game port together.
+// A plain stand-in for the game's servers: the HTTP files and the game ports together.
+using System.Collections.Generic;
+
 namespace GameServer
 {
     public class StandInServer
     {
         public ServerSettings Settings;
         public ServerState State = new ServerState();
-        private GameService m_Game;
+        //--- the servers the list names, each a game port of its own; the first is Settings
+        public List<ServerSettings> Servers = new List<ServerSettings>();
+        private List<GameService> m_Games = new List<GameService>();
         private HttpFileService m_Http;
 
+        /// <summary>
+        /// What a new role starts with goes into the state, and the other players' roles are made.
+        /// </summary>
         public StandInServer(ServerSettings settings)
         {
             Settings = settings;
+            State.NewRoleLevel = settings.NewRoleLevel;
+            State.NewRoleMoney = settings.NewRoleGold;
+            State.NewRoleDiamond = settings.NewRoleDiamonds;
+            State.NewRoleVip = settings.NewRoleVip;
+            State.NewRoleQuests.AddRange(settings.NewRoleQuests);
+            foreach (int[] item in settings.NewRoleItems)
+            {
+                int stack = BagArea.FixStack(Tables.Item.Int(item[0], "StackSum"));
+                for (int left = item[1]; left > 0; left -= stack)
+                {
+                    State.NewRoleItems.Add(new int[] { item[0], left < stack ? left : stack });
+                }
+            }
+            State.MakeOtherRoles(settings.OtherRoles, settings.CityId, settings.NewRolePassedScenes);
+            for (int id = 1; id <= settings.Servers; id++)
+            {
+                Servers.Add(id == settings.ServerId ? settings : settings.ForServer(id));
+            }
         }
 
         /// <summary>
-        /// The game port first, so the server list names the port really taken.
+        /// The game ports first, so the server list names the ports really taken.
         /// </summary>
         public void Start(bool withHttp)
         {
-            m_Game = new GameService(Settings, State);
-            m_Game.Start();
+            foreach (ServerSettings server in Servers)
+            {
+                GameService game = new GameService(server, State);
+                m_Games.Add(game);
+                game.Start();
+            }
             if (withHttp)
             {
-                m_Http = new HttpFileService(Settings, State);
+                m_Http = new HttpFileService(Servers, State);
                 m_Http.Start();
             }
         }
@@ -33,7 +62,10 @@ namespace GameServer
             {
                 m_Http.Stop();
             }
-            m_Game.Stop();
+            foreach (GameService game in m_Games)
+            {
+                game.Stop();
+            }
         }
     }
 }
