@@ -10,11 +10,11 @@ namespace GameServer
 {
     /// <summary>
     /// Session created on connect; then server time, device passport, auth, role summary, random
-    /// name, create role, enter (the arena-info list first, then the enter data, the diamond
-    /// balance and, with a VIP level, that level and the charges), the role's skills, city enter,
-    /// ping and the keep-alive and file reports of the loading, each read with the client's own
-    /// message classes and answered from the request and the server's state. An account's roles
-    /// are those made on this server of the list. Other requests are logged and left unanswered.
+    /// name, create role, enter (the arena-info list first, then the enter data and, with a VIP
+    /// level, that level and the charges), the role's skills, city enter, ping and the keep-alive
+    /// and file reports of the loading, each read with the client's own message classes and
+    /// answered from the request and the server's state. An account's roles are those made on this
+    /// server of the list. Other requests are logged and left unanswered.
     /// </summary>
     public class LoginHandler
     {
@@ -273,7 +273,6 @@ namespace GameServer
                 area.FillEnter(role, resp.data);
             }
             session.Send(NetOpcodes_S2CEnum.S2C_ENTER_RESP, resp);
-            BagArea.SendBalance(session);
             if (role.VipLevel > 0)
             {
                 PBLong vip = new PBLong();
