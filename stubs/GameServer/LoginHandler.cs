@@ -273,6 +273,7 @@ namespace GameServer
                 area.FillEnter(role, resp.data);
             }
             session.Send(NetOpcodes_S2CEnum.S2C_ENTER_RESP, resp);
+            BagArea.SendBalance(session);
             if (role.VipLevel > 0)
             {
                 PBLong vip = new PBLong();
