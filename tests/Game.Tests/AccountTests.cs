@@ -1,6 +1,8 @@
+using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Net.Sockets;
+using System.Threading;
 using GameServer;
 using GEM_NET_LIB;
 using net_protocol;
@@ -39,7 +41,7 @@ public class AccountTests
             game.Until(() => !game.Shows("LoginInputPrefab"));
             game.Click("enterBtn");
             game.CreateRole(2);
-            game.Until(() => run.Server.State.RolesOf(account).Count == 1);
+            UntilServer(game, () => run.Server.State.RolesOf(account).Count == 1);
         }
     }
 
@@ -60,7 +62,7 @@ public class AccountTests
             game.Do("wait 1");
             Fill(game, "player01", "secret1");
             game.Click("Form/RegisterBtn");
-            game.Until(() => run.Server.State.Auth("player01", HashSecurity.Encrypt("player01 secret1")) != null);
+            UntilServer(game, () => run.Server.State.Auth("player01", HashSecurity.Encrypt("player01 secret1")) != null);
 
             game.Click("Form/QuickLoginBtn");
             game.Until(() => game.Pref("arther_user") != "player01");
@@ -81,6 +83,19 @@ public class AccountTests
         }
     }
 
+    /// <summary>
+    /// Runs the game until the server's state, which its own thread changes, is as wanted.
+    /// </summary>
+    public static void UntilServer(HostGame game, Func<bool> done)
+    {
+        for (int i = 0; i < 200 && !done(); i++)
+        {
+            game.Do("wait 0.1");
+            Thread.Sleep(20);
+        }
+        Assert.True(done());
+    }
+
     static void Fill(HostGame game, string account, string password)
     {
         game.Type("Form/account", account);
@@ -99,6 +114,42 @@ public class AccountTests
             game.Until(() => game.Shows("MessageBox/m_OkBtn"));
             game.Click("MessageBox/m_OkBtn");
             game.Until(() => game.Level == "LoginUI" && game.Shows("enterBtn"));
+        }
+    }
+
+    /// <summary>
+    /// An account with two roles: back at the login screen, enter lists both; the one chosen is
+    /// deleted after its two confirmations, and the other enters the city.
+    /// </summary>
+    [Fact]
+    public void OfAnAccountsTwoRolesOneIsDeletedAndTheOtherEnters()
+    {
+        using (HostRun run = new HostRun())
+        {
+            HostGame game = run.InCity();
+            string name = game.Label("role_name_lbl");
+            Account account = run.Server.State.Auth(game.Pref("arther_user"), game.Pref("arther_pwd"));
+            run.Server.State.CreateRole(account, "Second", 1, 0, 1, new[] { 1, 2 });
+            game.Click("OptionsBtn");
+            game.Click("Main/LogoutBtn");
+            game.Click("MessageBox/m_OkBtn");
+            game.Until(() => game.Level == "LoginUI" && game.Shows("enterBtn"));
+            game.Do("wait 2");
+            game.Click("enterBtn");
+            game.Until(() => game.Shows("ChooseRoleUI/StartBtn"));
+            game.Do("wait 1");
+            Assert.Equal("Lv 1", game.Label("mRoleList1/lv"));
+            game.Click("mRoleList1");
+            game.Click("ChooseRoleUI/DeleteBtn");
+            game.Until(() => game.Shows("MessageBox/m_OkBtn"));
+            game.Click("MessageBox/m_OkBtn");
+            game.Do("wait 1");
+            // the second confirmation deletes on its right-hand button
+            game.Click("MessageBox/m_CancelBtn");
+            UntilServer(game, () => run.Server.State.RolesOf(account).Count == 1);
+            game.Click("mRoleList0");
+            game.Click("ChooseRoleUI/StartBtn");
+            game.Until(() => game.Level == "GameHall" && game.Label("role_name_lbl") == name, 40f);
         }
     }
 
