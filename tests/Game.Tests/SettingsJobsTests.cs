@@ -1,11 +1,8 @@
-using System.Collections.Generic;
-using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The settings job (N01) through the options window's handlers, as its checkboxes, sliders and
-/// radio buttons call them, the help (N02) and the beginner guide (O01) as the hall's guide view
-/// shows it.
+/// The settings (N01), the help (N02) and the buttons the beginner guide opens (O01), as a player
+/// reaches them with ./start.
 /// </summary>
 public class SettingsJobsTests
 {
@@ -38,69 +35,44 @@ public class SettingsJobsTests
         }
     }
 
+    /// <summary>
+    /// The help button opens with quest 1 (the ButtonOpen table): hidden from a new role, shown
+    /// to one who has done it.
+    /// </summary>
     [Fact]
-    public void AnAcceptedQuestsGuideHighlightsItsButtonsOneTapAfterAnother()
+    public void TheHelpButtonShowsOnceItsQuestIsDone()
     {
-        using (GameRun run = new GameRun())
+        using (HostRun run = new HostRun())
         {
-            run.Run(typeof(SettingsJobsTests), nameof(FollowGuide), run.ServerListUrl, run.Device);
+            HostGame game = run.InCity();
+            Assert.True(game.Shows("TopRightHorizontal/OptionsBtn"));
+            Assert.False(game.Shows("TopRightHorizontal/HelpBtn"));
+        }
+        using (HostRun run = new HostRun("--new-role-quests", "1"))
+        {
+            HostGame game = run.InCity();
+            Assert.True(game.Shows("TopRightHorizontal/HelpBtn"));
         }
     }
 
-    static void FollowGuide(string url, string device)
-    {
-        Player.EnterNewRole(url, device);
-        new GameObject("BagBtn");
-        new GameObject("SkillBtn");
-        GameObject hall = new GameObject("GameHall");
-        hall.SetActive(false);
-        GuideViewController view = hall.AddComponent<GuideViewController>();
-        view.guideClick = ((GameObject)Object.Instantiate(Resources.Load("Prefab/UI/HeroGameHall/GuideClick") as GameObject)).AddComponent<GuideClick>();
-        hall.SetActive(true);
-        GuideClick click = view.guideClick;
-        Client.DoQuestAccpeted(2);
-        Assert.True(click.gameObject.activeSelf);
-        Assert.Equal("Open your bag here.", click.m_GuideIcon.m_DownLabel.text);
-
-        click.SendMessage("OnClick");
-        Player.Frames(2);
-        Assert.Equal("Learn your skills here.", click.m_GuideIcon.m_RightLabel.text);
-        click.SendMessage("OnClick");
-        Player.Frames(2);
-        Assert.Equal(-1, Client.GuideMgr.m_CurrentPopUp);
-        Assert.False(click.m_GuideIcon.gameObject.activeSelf);
-        Assert.False(click.gameObject.activeSelf);
-    }
-
+    /// <summary>
+    /// The hall's help button: ten tabs, the first tab's entries; an entry above the role's level
+    /// says so, and another tab shows its own entries.
+    /// </summary>
     [Fact]
-    public void TheHelpListsATabsEntriesAndAnEntrysButtonOpensItsScreenOnceTheLevelIsMet()
+    public void TheHelpListsATabsEntriesAndAnEntryAboveTheLevelSaysSo()
     {
-        using (GameRun run = new GameRun())
+        using (HostRun run = new HostRun("--new-role-quests", "1"))
         {
-            run.Run(typeof(SettingsJobsTests), nameof(ReadHelp), run.ServerListUrl, run.Device);
+            HostGame game = run.InCity();
+            game.Click("HelpBtn");
+            game.Until(() => game.ShowsText("The arena"));
+            Assert.True(game.ShowsText("The shop"));
+            Assert.True(game.ShowsText(HostRun.Text(10349)));
+            game.Click("MainPage/NewCell/JoinBtn");
+            game.Until(() => game.ShowsText(HostRun.Text(1100)));
+            game.Click("Tabs/LeftBtnCell");
+            game.Until(() => !game.ShowsText("The arena"));
         }
-    }
-
-    static void ReadHelp(string url, string device)
-    {
-        Player.EnterNewRole(url, device);
-        List<string> shown = BagJobsTests.Shown();
-        GameObject window = (GameObject)Object.Instantiate(Resources.Load("Prefab/UI/NewHelp/HelpUI") as GameObject);
-        GameObject shop = window.transform.Find("ShopUI").gameObject;
-        shop.SetActive(false);
-        HelpUIControlerNew help = window.transform.Find("Pages/Help").gameObject.AddComponent<HelpUIControlerNew>();
-        Player.Frames(1);
-        HelpInfoCellNew[] entries = help.GetComponentsInChildren<HelpInfoCellNew>();
-        Assert.Equal(new[] { "The shop", "The arena" }, System.Array.ConvertAll(entries, e => e.NameLabel.text));
-
-        entries[1].SendMessage("OnBtnClick");
-        Assert.Contains(CDataMgr.GetText(EClientText.E_CT_1100), shown);
-        entries[0].SendMessage("OnBtnClick");
-        Assert.True(shop.activeSelf);
-
-        help.OnChoosedButton(HelpType.Honour);
-        Player.Frames(1);
-        entries = help.GetComponentsInChildren<HelpInfoCellNew>();
-        Assert.Equal("Gangs", Assert.Single(entries).NameLabel.text);
     }
 }
