@@ -36,6 +36,23 @@ public class SettingsJobsTests
     }
 
     /// <summary>
+    /// The start goes through the loading screen to the city, where the keep-alive ping runs: the
+    /// options show the network as good with the last ping's time.
+    /// </summary>
+    [Fact]
+    public void TheLoadingScreenLeadsToTheCityWhereTheOptionsShowThePing()
+    {
+        using (HostRun run = new HostRun())
+        {
+            HostGame game = run.InCity();
+            Assert.Equal(new[] { "LoginUI", "LoadingScene", "GameHall" }, game.Levels.ToArray());
+            game.Click("OptionsBtn");
+            game.Do("wait 12");
+            game.Until(() => (game.Label("Main/m_NetworkState") ?? "").StartsWith(HostRun.Text(52) + "   " + HostRun.Text(320)));
+        }
+    }
+
+    /// <summary>
     /// The help button opens with quest 1 (the ButtonOpen table): hidden from a new role, shown
     /// to one who has done it.
     /// </summary>
