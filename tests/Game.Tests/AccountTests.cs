@@ -118,6 +118,34 @@ public class AccountTests
     }
 
     /// <summary>
+    /// Of two servers on this machine, the second chosen from the list is the one logged in to:
+    /// the role made there belongs to it.
+    /// </summary>
+    [Fact]
+    public void TheServerChosenFromTheListIsTheOneLoggedInTo()
+    {
+        using (HostRun run = new HostRun("--servers", "2"))
+        {
+            HostGame game = run.Game(HostRun.NewDevice());
+            game.Until(() => (game.Label("serverlist") ?? "").Contains("Stand-in One 1") && game.Pref("arther_user") != "");
+            game.Do("wait 1");
+            game.Click("SureBtn");
+            game.Click("serverlist");
+            game.Until(() => game.Shows("Left/m_MoveNode/Node"));
+            game.Click("Left/m_MoveNode/Node");
+            game.Until(() => game.Shows("Right/m_NormalNode/Node"));
+            game.Click("Right/m_NormalNode/Node");
+            game.Until(() => (game.Label("serverlist") ?? "").Contains("Stand-in One 2") && game.Shows("enterBtn"));
+            game.Do("wait 2");
+            game.Click("enterBtn");
+            game.CreateRole(2);
+            game.Until(() => game.Level == "GameHall" && game.Shows("role_name_lbl"), 40f);
+            Account account = run.Server.State.Auth(game.Pref("arther_user"), game.Pref("arther_pwd"));
+            Assert.Equal(2, Assert.Single(run.Server.State.RolesOf(account)).ServerId);
+        }
+    }
+
+    /// <summary>
     /// An account with two roles: back at the login screen, enter lists both; the one chosen is
     /// deleted after its two confirmations, and the other enters the city.
     /// </summary>
