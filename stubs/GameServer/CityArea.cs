@@ -16,6 +16,8 @@ namespace GameServer
         //--- bit i: the role is shown on board i + 1 (the client's PveRankController)
         public int RankState = AllBoards;
         public const int AllBoards = (1 << 19) - 1;
+        //--- the stamina purchases of the day
+        public int StaminaBuys;
     }
 
     /// <summary>
@@ -28,6 +30,9 @@ namespace GameServer
         //--- the broadcast kind of the city walk (CClientSendMessage.SendCityWalk)
         const int CityWalk = 5;
         const int LevelBoard = 1;
+        //--- what one purchase of stamina gives (the client names no number)
+        public const int StaminaBought = 50;
+        public const int ErrorStaminaNotForSale = -104006;
 
         public override void Register(Dictionary<int, Action<GameSession, MemoryStream>> routes)
         {
@@ -36,16 +41,50 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_PLAYER_INFO] = (s, b) => PlayerInfo(s, Serializer.Deserialize<PBLong>(b).long_value);
             routes[NetOpcodes_C2SEnum.C2S_RANK_LIST] = (s, b) => RankList(s, Serializer.Deserialize<PBInt>(b).int_value);
             routes[NetOpcodes_C2SEnum.C2S_RANK_SET_STATE] = (s, b) => RankState(s, Serializer.Deserialize<C2SRankSetState>(b));
+            routes[NetOpcodes_C2SEnum.C2S_STAMINA_BUY] = (s, b) => BuyStamina(s);
         }
 
         /// <summary>
-        /// The role's leaderboard state, and the stamina it bought today: none, as the stand-in
-        /// sells no stamina (the shipped Vip table gives VIP 0, the only level it knows, no buys).
+        /// The role's leaderboard state, and the stamina it bought today.
         /// </summary>
         public override void FillEnter(Role role, S2CEnterData data)
         {
             data.rank_state = role.RankState;
-            AddDayCount(data, DayCountEnum.DC_STAMINA_BUY, 0);
+            AddDayCount(data, DayCountEnum.DC_STAMINA_BUY, role.StaminaBuys);
+        }
+
+        /// <summary>
+        /// As many buys a day as the role's Vip row's Sinew, at the client's prices (the n-th buy
+        /// of the day: 1-4 cost 20 diamonds, 5-8 40, 9-20 80, then 200), up to the client's cap.
+        /// </summary>
+        void BuyStamina(GameSession session)
+        {
+            Role role = session.Role;
+            if (role == null)
+            {
+                return;
+            }
+            int n = role.StaminaBuys + 1;
+            int cost = n <= 4 ? 20 : n <= 8 ? 40 : n <= 20 ? 80 : 200;
+            if (n > Tables.Get("Vip").Int(role.VipLevel, "Sinew") || role.Stamina >= 200)
+            {
+                Error(session, ErrorStaminaNotForSale);
+                return;
+            }
+            if (role.Diamond < cost)
+            {
+                Error(session, BagArea.ErrorNoDiamond);
+                return;
+            }
+            role.Diamond -= cost;
+            role.StaminaBuys = n;
+            role.Stamina = Math.Min(200, role.Stamina + StaminaBought);
+            BagArea.SendBalance(session);
+            DayCount(session, DayCountEnum.DC_STAMINA_BUY, n);
+            PBLong stamina = new PBLong();
+            stamina.long_value = role.Stamina;
+            session.Send(NetOpcodes_S2CEnum.S2C_STAMINA, stamina);
+            session.SendEmpty(NetOpcodes_S2CEnum.S2C_STAMINA_BUY_SUCCESS);
         }
 
         /// <summary>

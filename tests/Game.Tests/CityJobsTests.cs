@@ -76,13 +76,20 @@ public class CityJobsTests
             .Where(l => l.StartsWith(label + " \"")).Select(l => l.Substring(label.Length + 2).TrimEnd('"')).Where(t => t != "").ToArray();
     }
 
+    /// <summary>
+    /// VIP 1 buys stamina once a day: the box names the price, the buy adds to the counter and
+    /// takes the diamonds, and the box that follows says no more can be bought.
+    /// </summary>
     [Fact]
-    public void TheStaminaBuyButtonRefusesAtVipZero()
+    public void TheStaminaBuyButtonBuysAsManyTimesAsTheVipLevelAllows()
     {
-        using (HostRun run = new HostRun())
+        using (HostRun run = new HostRun("--new-role-vip", "1", "--new-role-diamonds", "500"))
         {
             HostGame game = run.InCity();
             game.Click("BuyStaminaBtn");
+            game.Until(() => game.Do("dump").Contains("m_LabelMessage \"" + string.Format(HostRun.Text(313), 20)));
+            game.Click("MessageBox/m_OkBtn");
+            game.Until(() => game.Label("m_LabelStamina") == "150/200" && game.Label("m_RedDymondWidget/Lbl_Gold") == "480");
             game.Until(() => game.ShowsText(HostRun.Text(49)));
         }
     }
