@@ -102,15 +102,22 @@ namespace Host
 
         /// <summary>
         /// The active object whose path ends with the given one (names compared without
-        /// "(Clone)"); the one made last when several do, as it is drawn on top.
+        /// "(Clone)"); the one made last when several do, as it is drawn on top. "PATH#N" picks the
+        /// Nth of them (from 0) in the order they were made, as the rows of a list.
         /// </summary>
         public static GameObject Find(string path)
         {
-            string wanted = "/" + Plain(path.Trim('/'));
+            int hash = path.LastIndexOf('#');
+            int nth = hash < 0 ? -1 : int.Parse(path.Substring(hash + 1), CultureInfo.InvariantCulture);
+            string wanted = "/" + Plain((hash < 0 ? path : path.Substring(0, hash)).Trim('/'));
             GameObject found = null;
             foreach (Object o in Object.FindObjectsOfType(typeof(GameObject)))
-                if (("/" + PathOf(((GameObject)o).transform)).EndsWith(wanted, StringComparison.Ordinal)) found = (GameObject)o;
-            return found;
+            {
+                if (!("/" + PathOf(((GameObject)o).transform)).EndsWith(wanted, StringComparison.Ordinal)) continue;
+                found = (GameObject)o;
+                if (nth-- == 0) return found;
+            }
+            return hash < 0 ? found : null;
         }
 
         static string PathOf(Transform t)

@@ -1,0 +1,51 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+/// <summary>
+/// Brings the item tooltip (Prefab/UI/ToolTips and its ToolTipsCtrl) in under this object when
+/// Client.DoItemTooltips, DoCustomItemToolTips or DoLoginAwardToolTips asks for one; a new one
+/// takes the place of the one shown.
+/// </summary>
+public class ToolTipsShow : MonoBehaviour
+{
+    private GameObject mTips;
+
+    void Awake()
+    {
+        Singleton<Client>.Instance.ItemToolTips += OnItemToolTips;
+        Singleton<Client>.Instance.CustomItemToolTips += OnCustomItemToolTips;
+        Singleton<Client>.Instance.LoginAwardToolTips += OnLoginAwardToolTips;
+    }
+
+    void OnDestroy()
+    {
+        Singleton<Client>.Instance.ItemToolTips -= OnItemToolTips;
+        Singleton<Client>.Instance.CustomItemToolTips -= OnCustomItemToolTips;
+        Singleton<Client>.Instance.LoginAwardToolTips -= OnLoginAwardToolTips;
+    }
+
+    private ToolTipsCtrl NewTips()
+    {
+        if (mTips != null)
+        {
+            Destroy(mTips);
+        }
+        mTips = NGUITools.AddChild(gameObject, Resources.Load(UIPrefabDummy.GetUIPrefabPath("ToolTips"), typeof(GameObject)) as GameObject);
+        return mTips.GetComponent<ToolTipsCtrl>();
+    }
+
+    void OnItemToolTips(CItemProto item, Vector3 position, float offset)
+    {
+        NewTips().OnItemToolTips(item, position, offset);
+    }
+
+    void OnCustomItemToolTips(CItemProto item, Vector3 position, float offset, List<ToolTipButton> tipsBtnList)
+    {
+        NewTips().OnCustomItemToolTips(item, position, offset, tipsBtnList);
+    }
+
+    void OnLoginAwardToolTips(string content, Vector3 position, float offset)
+    {
+        NewTips().OnLoginAwardToolTips(content, position, offset);
+    }
+}
