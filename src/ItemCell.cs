@@ -63,7 +63,7 @@ public class ItemCell : ItemCellData
         return (nTime + 1) * nCostNumber;
     }
 
-     void OnClick(object o)
+     void OnClick()
     {
         // Only a locked cell with no tooltip shown starts a purchase. The request is sent from the
         // diamond check's confirm callback.

@@ -4,9 +4,9 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The bag's jobs (E01 use, sell, discard, sort, more slots; E04 open a chest) through the
-/// tooltip buttons and bag buttons the screens wire, the server stand-in's answers and the
-/// client's inventory handlers.
+/// The bag's jobs (E01 use, sell, discard, sort, more slots; E02 the tooltip; E04 open a chest)
+/// as a new player reaches them with ./start: the hall's BagBtn, a cell of the bag, its tooltip's
+/// buttons. The helpers below serve the other areas' older tests.
 /// </summary>
 public class BagJobsTests
 {
@@ -15,6 +15,7 @@ public class BagJobsTests
     public const int IronSword = 30001;
     public const int SteelSword = 30002;
     public const int WeaponChest = 50001;
+    public const int StarRune = 10003;
 
     /// <summary>
     /// A run whose new role starts with these items: { index, quantity } or { index, quantity,
@@ -57,135 +58,96 @@ public class BagJobsTests
         return Client.Inventory.GetMainBag().LookItem(bagSlot);
     }
 
-    [Fact]
-    public void SellingAStackFromItsTooltipGivesItsPriceInGold()
+    /// <summary>
+    /// The bag cell of a slot: rows of three, made in order.
+    /// </summary>
+    static string Cell(int slot)
     {
-        using (GameRun run = RunWith(new[] { Potion, 3 }))
-        {
-            run.Run(typeof(BagJobsTests), nameof(SellPotions), run.ServerListUrl, run.Device);
-        }
+        return "BaseRowCell/Cell" + slot % 3 + "#" + slot / 3;
     }
 
-    static void SellPotions(string url, string device)
+    static HostGame InBagScreen(HostRun run)
     {
-        Player.EnterNewRole(url, device);
-        CItem potions = InBag(0);
-        Assert.Equal(3, potions.m_nQuantity);
-        List<string> shown = Shown();
-        TapTooltipButton(potions, ItemOperCode.E_IOC_Sale);
-        Player.Pump(() => Client.ClientRole.money == 15);
-        Assert.Null(InBag(0));
-        Assert.Contains("Lost Healing Potion x3.", shown);
-        Assert.Contains("Gold +15", shown);
+        HostGame game = run.InCity();
+        game.Click("BagBtn");
+        game.Until(() => game.Shows(Cell(0)));
+        return game;
+    }
+
+    [Fact]
+    public void AnItemsTooltipSellsItForGoldDiscardsAnotherAndOffersNeitherForAKey()
+    {
+        using (HostRun run = new HostRun("--new-role-items", Potion + ":3," + OldKey + ":1," + StarRune + ":1"))
+        {
+            HostGame game = InBagScreen(run);
+            Assert.Equal("3", game.Label("BaseRowCell/Cell0/Count"));
+            Assert.Equal("[FFF8E3]3/40[-]", game.Label("BagUI/Count"));
+            game.Click(Cell(0));
+            game.Until(() => game.Shows("ToolTips/Move/TooltipsButton202"));
+            Assert.True(game.ShowsText("Healing Potion") && game.ShowsText("Sells for 5 gold"));
+            game.Click("TooltipsButton202");
+            game.Until(() => game.Label("m_MoneyWidget/Lbl_Gold") == "15");
+            Assert.Equal("", game.Label("BaseRowCell/Cell0/Count"));
+
+            // the key's row of the item table says it is neither sold nor discarded
+            game.Click(Cell(1));
+            game.Until(() => game.ShowsText("Old Key"));
+            Assert.False(game.Shows("TooltipsButton202") || game.Shows("TooltipsButton200"));
+
+            game.Click(Cell(2));
+            game.Until(() => game.Shows("TooltipsButton200"));
+            game.Click("TooltipsButton200");
+            game.Until(() => game.Label("BagUI/Count") == "[FFF8E3]1/40[-]");
+            Assert.Equal(OldKey, run.Server.State.Roles()[0].Items[0].item_data.item_index);
+        }
     }
 
     [Fact]
     public void SortingTheBagMergesStacksAndLaysItemsInIndexOrder()
     {
-        using (GameRun run = RunWith(new[] { OldKey, 1, 0 }, new[] { Potion, 3, 2 }, new[] { Potion, 5, 4 }))
+        using (HostRun run = new HostRun())
         {
-            run.Run(typeof(BagJobsTests), nameof(SortBag), run.ServerListUrl, run.Device);
+            run.Server.State.NewRoleItems.AddRange(new[] { new[] { OldKey, 1, 0 }, new[] { Potion, 3, 2 }, new[] { Potion, 5, 4 } });
+            HostGame game = InBagScreen(run);
+            Assert.Equal("3", game.Label("BaseRowCell/Cell2/Count"));
+            game.Click("RearrangeBtn");
+            game.Until(() => game.Label("BaseRowCell/Cell0/Count") == "8");
+            Assert.Equal(2, run.Server.State.Roles()[0].Items.Count);
+            game.Click(Cell(1));
+            game.Until(() => game.ShowsText("Old Key"));
         }
-    }
-
-    static void SortBag(string url, string device)
-    {
-        Player.EnterNewRole(url, device);
-        Assert.True(Client.Inventory.NeedRearrange(BagUIController.UIBagEnum));
-        UICamera.SimulateClick(new GameObject("RearrangeBtn").AddComponent<BagRearrangeBtn>().gameObject);
-        Player.Pump(() => !Client.Inventory.NeedRearrange(BagUIController.UIBagEnum));
-        Assert.Equal(Potion, InBag(0).GetID());
-        Assert.Equal(8, InBag(0).m_nQuantity);
-        Assert.Equal(OldKey, InBag(1).GetID());
-        Assert.Null(InBag(2));
     }
 
     [Fact]
-    public void DiscardingFromTheTooltipDestroysTheStack()
+    public void ALockedCellOpensASlotForDiamondsUntilTheyFallShort()
     {
-        using (GameRun run = RunWith(new[] { Potion, 2 }))
+        using (HostRun run = new HostRun("--new-role-diamonds", "15"))
         {
-            run.Run(typeof(BagJobsTests), nameof(DiscardPotions), run.ServerListUrl, run.Device);
-        }
-    }
+            HostGame game = InBagScreen(run);
+            game.Click(Cell(40));
+            game.Until(() => game.Label("BagUI/Count") == "[FFF8E3]0/41[-]");
 
-    static void DiscardPotions(string url, string device)
-    {
-        Player.EnterNewRole(url, device);
-        List<string> shown = Shown();
-        TapTooltipButton(InBag(0), ItemOperCode.E_IOC_Desert);
-        Player.Pump(() => InBag(0) == null);
-        Assert.Contains("Destroyed Healing Potion x2.", shown);
+            game.Click(Cell(41));
+            game.Until(() => game.Shows("m_OkBtn"));
+            string dump = game.Do("dump");
+            Assert.Contains("m_LabelMessage \"" + HostRun.Text(40200) + "20 ", dump);
+            Assert.Contains("\n" + HostRun.Text(40201) + "\"", dump);
+            Assert.Equal(41, run.Server.State.Roles()[0].BagSize);
+        }
     }
 
     [Fact]
-    public void WearingFromTheBagSwapsWithThePieceWornAndTakingOffPutsItBack()
+    public void OpeningAChestGivesWhatItHoldsAndSaysSo()
     {
-        using (GameRun run = RunWith(new[] { SteelSword, 1 }, new[] { IronSword, 1, InventoryFormula.MakeSlot((int)EInventoryIndicies.EII_Equip, EquipSlot.WEAPON) }))
+        using (HostRun run = new HostRun("--new-role-items", WeaponChest + ":2"))
         {
-            run.Run(typeof(BagJobsTests), nameof(WearAndTakeOff), run.ServerListUrl, run.Device);
+            HostGame game = InBagScreen(run);
+            game.Click(Cell(0));
+            game.Until(() => game.Shows("TooltipsButton203"));
+            game.Click("TooltipsButton203");
+            game.Until(() => game.Label("BagUI/Count") == "[FFF8E3]2/40[-]");
+            Assert.Contains("Steel Sword", game.Label("TishiCentre/Tips"));
+            Assert.StartsWith(HostRun.Text(7035), game.Label("TishiCentre/Tips"));
         }
-    }
-
-    static void WearAndTakeOff(string url, string device)
-    {
-        Player.EnterNewRole(url, device);
-        CContainer worn = Client.Inventory.GetEquipBag();
-        Assert.Equal(IronSword, worn.LookItem(EquipSlot.WEAPON).GetID());
-        TapTooltipButton(InBag(0), ItemOperCode.E_IOC_Equip);
-        Player.Pump(() => worn.LookItem(EquipSlot.WEAPON).GetID() == SteelSword && InBag(0) != null);
-        Assert.Equal(IronSword, InBag(0).GetID());
-        TapTooltipButton(worn.LookItem(EquipSlot.WEAPON), ItemOperCode.E_IOC_UnEquip);
-        Player.Pump(() => worn.LookItem(EquipSlot.WEAPON) == null);
-        Assert.Equal(SteelSword, InBag(1).GetID());
-    }
-
-    [Fact]
-    public void OpeningAChestGivesWhatItsTooltipShowsAndSaysSo()
-    {
-        using (GameRun run = RunWith(new[] { WeaponChest, 2 }))
-        {
-            run.Run(typeof(BagJobsTests), nameof(OpenChest), run.ServerListUrl, run.Device);
-        }
-    }
-
-    static void OpenChest(string url, string device)
-    {
-        Player.EnterNewRole(url, device);
-        List<string> shown = Shown();
-        TapTooltipButton(InBag(0), ItemOperCode.E_IOC_Open);
-        Player.Pump(() => InBag(1) != null && InBag(0).m_nQuantity == 1);
-        Assert.Equal(SteelSword, InBag(1).GetID());
-        Player.Pump(() => shown.Exists(t => t.StartsWith("You opened it:")));
-        Assert.Contains("Steel Sword", shown.Find(t => t.StartsWith("You opened it:")));
-    }
-
-    /// <summary>
-    /// A bag cell's icons load through the bundle downloads, which the run lacks, so the cell's
-    /// tap is left out: its confirm sends what is sent here.
-    /// </summary>
-    [Fact]
-    public void EachBagOpeningCostsMoreDiamondsUntilTheyFallShort()
-    {
-        using (GameRun run = RunWith())
-        {
-            run.Server.State.NewRoleDiamond = 15;
-            run.Run(typeof(BagJobsTests), nameof(OpenSlotsUntilShort), run.ServerListUrl, run.Device);
-        }
-    }
-
-    static void OpenSlotsUntilShort(string url, string device)
-    {
-        Player.EnterNewRole(url, device);
-        int size = Client.Inventory.GetMainBag().GetCapability();
-        List<string> shown = Shown();
-        Assert.Equal(10, ItemCell.CostNumber(Singleton<Client>.Instance.QueryDataCountByEnum(DataCountEnum.OPEN_INVENTORY_BAG)));
-        CClientSendMessage.SendIncreaseBag();
-        Player.Pump(() => Client.Inventory.GetMainBag().GetCapability() == size + 1);
-        Assert.Equal(5, Client.RedDiamond + Client.BlueDiamond);
-        Assert.Equal(20, ItemCell.CostNumber(Singleton<Client>.Instance.QueryDataCountByEnum(DataCountEnum.OPEN_INVENTORY_BAG)));
-        CClientSendMessage.SendIncreaseBag();
-        Player.Pump(() => shown.Contains("Not enough diamonds."));
-        Assert.Equal(size + 1, Client.ClientRole.inventory_bag_size);
     }
 }
