@@ -14,7 +14,7 @@ namespace Host
     /// "PATH: ITEM ...". PATH names an object from a scene's roots, or under a prefab's root (".").
     /// An ITEM is a component, named by its type as a scene file names its scripts, or
     /// "field=VALUE" for the component before it: a number or word, a path under the same root
-    /// ("." the root, "null" none), "[N]" for an array of N blank entries, or "[PATH,PATH]" for an
+    /// ("." the root, "null" none), "@RESOURCE-PATH" for a prefab, "[N]" for an array of N blank entries, or "[PATH,PATH]" for an
     /// array of those objects, or "[{field=VALUE;field=VALUE},{...}]" for an array of a serializable
     /// class; "inactive" makes the object start inactive. A type that is not
     /// built yet is reported and left out. A scene given in several blocks is built from all of them.
@@ -166,6 +166,8 @@ namespace Host
                         : Blank(blank ? owner.transform.Find(name + i).gameObject : At(root, paths[i]), e), i);
                 return a;
             }
+            if ((type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type)) && value.StartsWith("@"))
+                return Blank(Resources.Load(value.Substring(1), typeof(GameObject)) as GameObject, type);
             if (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type))
                 return value == "null" ? null : Blank(At(root, value), type);
             if (type.IsEnum) return Enum.Parse(type, value);

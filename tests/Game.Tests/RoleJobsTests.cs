@@ -251,44 +251,28 @@ public class RoleJobsTests
     }
 
     [Fact]
-    public void TheCharacterPanelsDetailPageShowsTheRolesAttributesAsTheServerSendsThem()
+    public void TheCharacterPanelShowsTheRoleWithItsBagAndTurnsToItsAttributesAsTheServerSendsThem()
     {
-        using (GameRun run = new GameRun())
+        using (HostRun run = new HostRun("--new-role-items", BagJobsTests.Potion + ":3"))
         {
-            run.Run(typeof(RoleJobsTests), nameof(CharacterPanelBody), run.ServerListUrl, run.Device);
+            HostGame game = run.InCity();
+            game.Click("PersonBtn");
+            game.Until(() => game.Shows("RoleUI/RoleEquipPage/Equip0") && game.Shows("RoleUI/MainBag/Bag/Table/BaseRowCell/Cell0"));
+            Assert.EndsWith(" " + game.Label("role_name_lbl").Replace("[fff8e7]", "").Replace(" [-]", ""), game.Label("RoleEquipPage/Name"));
+            Assert.Equal("Lv1", game.Label("RoleEquipPage/Level"));
+            Assert.Equal("3", game.Label("RoleUI/MainBag/Bag/Table/BaseRowCell/Cell0/Count"));
+            Assert.Equal(HostRun.Text(8275), game.Label("RightBtn/Label"));
+
+            game.Click("RightBtn");
+            game.Until(() => game.Shows("RoleUI/RoleDetailUI/Life"));
+            Assert.Equal("1000", game.Label("RoleDetailUI/Life"));
+            Assert.Equal("50", game.Label("RoleDetailUI/PhysicsAttack"));
+            Assert.Equal(HostRun.Text(8321), game.Label("RightBtn/Label"));
+            game.Until(() => !game.Shows("RoleUI/MainBag"));
+
+            game.Click("CloseBtn");
+            game.Until(() => !game.Shows("MainUIPanel/Role"));
         }
-    }
-
-    static void CharacterPanelBody(string url, string device)
-    {
-        Player.EnterNewRole(url, device);
-        GameObject detail = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("RoleDetailUI"));
-        detail.AddComponent<BaseAttr>().type = (int)BaseAttr.Type.Role;
-        GameObject parent = new GameObject("RoleUIParent");
-        parent.AddComponent<UIParentMessageContainer>().RefObject = new[] { new GameObject("Avatar") };
-        parent.GetComponent<UIParentMessageContainer>().RefObject[0].AddComponent<RoleAvatar>();
-        RoleUIMainController screen = Player.Panel<RoleUIMainController>("RoleUI");
-        screen.m_RoleDetailPrefab = detail;
-        screen.SendMessage("OnMessageFromParent", parent);
-        Assert.Equal(CDataMgr.GetText(8275), screen.m_RightBtnLbl.text);
-
-        screen.SendMessage("OnRightBtn");
-        detail = screen.GetComponentInChildren<BaseAttr>().gameObject;
-        Assert.Equal(CDataMgr.GetText(8321), screen.m_RightBtnLbl.text);
-        Assert.Equal("1000", detail.GetComponent<BaseAttr>().m_Life.text);
-        Assert.Equal("50", detail.GetComponent<BaseAttr>().m_PhysicsAttack.text);
-
-        // the attributes asked again come back the same and the page shows the new answer
-        detail.GetComponent<BaseAttr>().m_Life.text = "";
-        PlayerBattleAttr before = Client.CurPlayerBattleAttr;
-        CClientSendMessage.SendGetPlayerBattleAttr();
-        Player.Pump(() => Client.CurPlayerBattleAttr != before);
-        Assert.Equal("1000", detail.GetComponent<BaseAttr>().m_Life.text);
-
-        screen.SendMessage("OnRightBtn");
-        Player.Frames(1);
-        Assert.True(detail == null);
-        Assert.Equal(CDataMgr.GetText(8275), screen.m_RightBtnLbl.text);
     }
 
     /// <summary>
