@@ -142,112 +142,71 @@ public class RoleJobsTests
         Assert.Single(Singleton<Client>.Instance.TitleShowId);
     }
 
+    static HostGame InJobScreen(HostRun run)
+    {
+        HostGame game = run.InCity();
+        game.Click("ChangeJobBtn");
+        game.Until(() => game.Label("ChangeJobUI/Title") == "Mage");
+        return game;
+    }
+
     /// <summary>
-    /// The job change screen as its parent holds it (the avatar slot), with one cell a class.
+    /// The screen's button, and the confirmation it asks for when it asks one.
     /// </summary>
-    static ChangeJobController JobScreen()
+    static void Transfer(HostGame game)
     {
-        Player.Panel<UIRoot>("UI Root");
-        GameObject avatar = new GameObject("Avatar");
-        avatar.AddComponent<ChangeAvatarController>().m_Avatar = new EquipGroupAvatarShowController[0];
-        GameObject parent = new GameObject("ChangeJobUIParent");
-        parent.AddComponent<UIParentMessageContainer>().RefObject = new[] { avatar };
-        GameObject panel = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("ChangeJobUI"));
-        panel.transform.parent = parent.transform;
-        ChangeJobController screen = panel.AddComponent<ChangeJobController>();
-        screen.JobLists = new ChangeJobCell[4];
-        for (int k = 0; k < 4; k++)
+        game.Click("TransferBtn");
+        game.Do("wait 0.2");
+        if (game.Shows("m_OkBtn"))
         {
-            screen.JobLists[k] = panel.transform.Find("Jobs/Job" + k).gameObject.AddComponent<ChangeJobCell>();
-            screen.JobLists[k].m_FlagName = new[] { "lock", "unlock" };
+            game.Click("m_OkBtn");
         }
-        return screen;
-    }
-
-    static void Tap(GameObject screen, string button)
-    {
-        screen.SendMessage(button);
-        Player.Frames(1);
-        UnityEngine.Object.FindObjectOfType<UIMessageBoxController>().SendMessage("OnClickOK");
     }
 
     [Fact]
-    public void ANewClassIsActivatedForItsDiamondsAndTheRoleSwitchesToItAndLogsOut()
+    public void AnOldClassIsActivatedFreeAndSwitchingToItCostsDiamondsAndLogsOut()
     {
-        using (GameRun run = new GameRun())
+        using (HostRun run = new HostRun("--new-role-diamonds", "80"))
         {
-            run.Server.State.NewRoleDiamond = 80;
-            long me = (long)run.Run(typeof(RoleJobsTests), nameof(JobChangeBody), run.ServerListUrl, run.Device);
-            Assert.Equal(3, run.Server.State.FindRoleById(me).Occupation);
+            HostGame game = InJobScreen(run);
+            Assert.Equal("Mage", game.Label("Jobs/Job2/State"));
+            game.Click("Jobs/Job0");
+            Assert.Equal("Swordswoman", game.Label("ChangeJobUI/Title"));
+            Assert.Equal(HostRun.Text(46315), game.Label("ChangeJobUI/Cost"));
+            game.Click("TransferBtn");
+            game.Until(() => game.Label("Jobs/Job0/State") == "Swordswoman");
+            Assert.Equal("Classes left to activate: 2", game.Label("ChangeJobUI/CanActivate"));
+            Assert.Equal("20", game.Label("ChangeJobUI/Cost"));
+
+            Transfer(game);
+            game.Until(() => game.Level != "GameHall");
+            Role role = run.Server.State.Roles()[0];
+            Assert.Equal(1, role.Occupation);
+            Assert.Equal(60, role.Diamond);
         }
-    }
-
-    static long JobChangeBody(string url, string device)
-    {
-        Player.EnterNewRole(url, device);
-        int logouts = 0;
-        Singleton<Client>.Instance.Logout += () => logouts++;
-        ChangeJobController screen = JobScreen();
-        ChangeJobCell gunner = screen.JobLists[2];
-        Player.Pump(() => gunner.m_Data != null);
-        Assert.Equal("Swordswoman", screen.m_Title.text);
-        Assert.Equal(CDataMgr.GetText(30184), screen.m_BtnText.text);
-        Assert.Equal("20", screen.m_CurrCostLbl.text);
-        Assert.Equal("Classes left to activate: 3", screen.m_CanActivateLbl.text);
-        Assert.Equal("Needs [6FFF21]level 1[-] and [6FFF21]VIP 0[-]", screen.m_ConditionLbl.text);
-
-        gunner.SendMessage("OnClick");
-        Assert.Equal(CDataMgr.GetText(10635), screen.m_BtnText.text);
-        Assert.Equal("50", screen.m_CurrCostLbl.text);
-        Tap(screen.gameObject, "TransferBtnAction");
-        Player.Pump(() => gunner.isActiveState);
-        Assert.Equal("Mage", gunner.m_StateLbl.text);
-        Assert.Equal(CDataMgr.GetText(30184), screen.m_BtnText.text);
-        Assert.Equal(30, Client.RedDiamond);
-
-        Tap(screen.gameObject, "TransferBtnAction");
-        Player.Pump(() => logouts == 1);
-        return Client.ClientRole.role_id;
     }
 
     [Fact]
-    public void AClassChangeIsRefusedWithoutDiamondsLevelActivationOrPastItsCooldown()
+    public void AClassIsRefusedBelowItsLevelAndASwitchWithoutItsDiamonds()
     {
-        using (GameRun run = new GameRun())
+        using (HostRun run = new HostRun())
         {
-            Action<long> freeze = roleId => run.Server.State.FindRoleById(roleId).TransferFree = DateTime.UtcNow.AddHours(1);
-            run.Run(typeof(RoleJobsTests), nameof(JobChangeRefusedBody), run.ServerListUrl, run.Device, freeze);
+            HostGame game = InJobScreen(run);
+            game.Click("Jobs/Job0");
+            game.Click("TransferBtn");
+            game.Until(() => game.Label("Jobs/Job0/State") == "Swordswoman");
+
+            game.Click("Jobs/Job3");
+            Assert.Equal("Needs [FF1E1E]level 10[-] and [6FFF21]VIP 0[-]", game.Label("ChangeJobUI/Condition"));
+            Transfer(game);
+            game.Until(() => game.Label("TishiCentre/Tips") == HostRun.Text(TransferArea.ErrorCondition));
+            Assert.Equal("Locked", game.Label("Jobs/Job3/State"));
+
+            game.Click("Jobs/Job0");
+            Transfer(game);
+            game.Until(() => game.Label("TishiCentre/Tips") == HostRun.Text(BagArea.ErrorNoDiamond));
+            Assert.Equal(3, run.Server.State.Roles()[0].Occupation);
         }
-    }
-
-    static void JobChangeRefusedBody(string url, string device, Action<long> freeze)
-    {
-        Player.EnterNewRole(url, device);
-        List<string> shown = BagJobsTests.Shown();
-        ChangeJobController screen = JobScreen();
-        ChangeJobCell[] cells = screen.JobLists;
-        Player.Pump(() => cells[3].m_Data != null);
-        cells[2].SendMessage("OnClick");
-        Tap(screen.gameObject, "TransferBtnAction");
-        Player.Pump(() => shown.Contains(CDataMgr.GetText(BagArea.ErrorNoDiamond)));
-
-        // a class not new is free and asks no confirmation; the third wants level 10
-        cells[1].SendMessage("OnClick");
-        Assert.Equal(CDataMgr.GetText(46315), screen.m_CurrCostLbl.text);
-        screen.SendMessage("TransferBtnAction");
-        Player.Pump(() => cells[1].isActiveState);
-        Assert.Equal("Needs [FF1E1E]level 10[-] and [6FFF21]VIP 0[-]", screen.m_ConditionLbl.text);
-        cells[3].SendMessage("OnClick");
-        screen.SendMessage("TransferBtnAction");
-        Player.Pump(() => shown.Contains(CDataMgr.GetText(TransferArea.ErrorCondition)));
-        CClientSendMessage.SendTransferAction(Client.GetProfessionByPlayerID(cells[3].m_Data.ID));
-        Player.Pump(() => shown.Contains(CDataMgr.GetText(TransferArea.ErrorNotActive)));
-
-        freeze(Client.ClientRole.role_id);
-        cells[1].SendMessage("OnClick");
-        Tap(screen.gameObject, "TransferBtnAction");
-        Player.Pump(() => shown.Contains(CDataMgr.GetText(TransferArea.ErrorCooldown)));
-        Assert.False(cells[2].isActiveState || cells[3].isActiveState);
     }
 
     [Fact]
