@@ -210,6 +210,25 @@ public class RoleJobsTests
     }
 
     [Fact]
+    public void ABetterPieceThatComesInShowsItsHintWhoseButtonWearsIt()
+    {
+        using (HostRun run = new HostRun("--new-role-level", "2", "--new-role-items", BagJobsTests.WeaponChest + ":1"))
+        {
+            HostGame game = run.InCity();
+            game.Click("BagBtn");
+            game.Until(() => game.Shows("BaseRowCell/Cell0#0"));
+            game.Click("BaseRowCell/Cell0#0");
+            game.Until(() => game.Shows("TooltipsButton203"));
+            game.Click("TooltipsButton203");
+            game.Until(() => game.Shows("EquipImproveHint/EquipBtn"));
+            game.Click("EquipImproveHint/EquipBtn");
+            game.Until(() => !game.Shows("EquipImproveHint"));
+            Role role = run.Server.State.Roles()[0];
+            game.Until(() => role.Items.Exists(i => i.item_data.item_index == BagJobsTests.SteelSword && BagArea.BagOf(i.item_slot) == BagArea.EquipBag));
+        }
+    }
+
+    [Fact]
     public void TheCharacterPanelShowsTheRoleWithItsBagAndTurnsToItsAttributesAsTheServerSendsThem()
     {
         using (HostRun run = new HostRun("--new-role-items", BagJobsTests.Potion + ":3"))
