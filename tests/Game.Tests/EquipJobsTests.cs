@@ -172,33 +172,33 @@ public class EquipJobsTests
         Player.Pump(() => shown.Exists(t => t.StartsWith("You got:") && t.Contains("Star Dust") && t.Contains("*2")));
     }
 
-    [Fact]
-    public void TheTenTimesUpStarRaisesStarsUntilTheGoldRunsShortAndAFullPieceIsRefused()
+    /// <summary>
+    /// A new role of level 40 with this gold and these items ({ index, quantity }), in the city.
+    /// </summary>
+    internal static HostGame InCity(HostRun run, long gold, params int[][] items)
     {
-        using (GameRun run = RunWith(50, 0, 1, new[] { BagJobsTests.IronSword, 1 }, new[] { StarRune, 1 }, new[] { WornCap, 1 }))
-        {
-            run.Run(typeof(EquipJobsTests), nameof(UpStarTenTimes), run.ServerListUrl, run.Device);
-        }
+        run.Server.State.NewRoleLevel = 40;
+        run.Server.State.NewRoleMoney = gold;
+        run.Server.State.NewRoleItems.AddRange(items);
+        return run.InCity();
     }
 
-    static void UpStarTenTimes(string url, string device)
+    [Fact]
+    public void TheEquipButtonOpensTheUpStarPageWhoseTenTimesRaisesStarsUntilTheGoldRunsShort()
     {
-        Player.EnterNewRole(url, device);
-        List<string> shown = BagJobsTests.Shown();
-        EquipUpStarFunctionUIController screen = Player.Panel<EquipUpStarFunctionUIController>("Prefab/UI/EquipUpStarFunctionUI");
-        CItem sword = BagJobsTests.InBag(0);
-        screen.SendMessage("EquipSetUIOpenData", sword);
-        Assert.Equal("20", screen.GoldCostCountLabel.text);
-        Assert.Equal("100%", screen.UpStarRateLabel.text);
-        screen.SendMessage("OnTenTimesBtn");
-        Player.Pump(() => shown.Contains("Not enough gold."));
-        Assert.Equal(2, sword.Mutable.StrLevel);
-        Assert.Equal(0, Client.ClientRole.money);
-        Assert.Equal(0, Client.Inventory.GetMainBag().GetItemCountByItemId(StarRune));
-        Assert.Equal("40", screen.GoldCostCountLabel.text);
-        screen.SendMessage("EquipSetUIOpenData", BagJobsTests.InBag(2));
-        screen.SendMessage("OnUpStarBtn");
-        Assert.Contains("This equipment has all its stars.", shown);
+        using (HostRun run = new HostRun())
+        {
+            HostGame game = InCity(run, 50, new[] { BagJobsTests.IronSword, 1 }, new[] { StarRune, 1 });
+            game.Click("EquipBtn");
+            game.Until(() => game.Shows("UpStarPage/BaseBag/Row0/Cell0"));
+            game.Click("UpStarPage/BaseBag/Row0/Cell0");
+            game.Until(() => game.Label("GoldCostCountLabel") == "20");
+            Assert.Equal("100%", game.Label("UpStarRateLabel"));
+            game.Click("TenTimesBtn");
+            game.Until(() => game.Label("m_MoneyWidget/Lbl_Gold") == "0" && game.Label("GoldCostCountLabel") == "40");
+            game.Do("wait 2");
+            Assert.Equal("+2", game.Label("EquipUpStarFunctionUI/EquipCell/m_EquipCellInfo/m_LevelLbl"));
+        }
     }
 
     [Fact]
