@@ -135,6 +135,8 @@ namespace Host
 
         static object Value(GameObject root, GameObject owner, Type type, string name, string value)
         {
+            if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>) && value.StartsWith("["))
+                return Activator.CreateInstance(type, Value(root, owner, type.GetGenericArguments()[0].MakeArrayType(), name, value));
             if (type.IsArray && value.StartsWith("["))
             {
                 Type e = type.GetElementType();

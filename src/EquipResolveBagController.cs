@@ -13,4 +13,8 @@ public class EquipResolveBagController : EquipBaseBagController {
     tempItemList = ItemListCombine(tempItemList, Client.Inventory.GetMainBag().GetItemListByFunction(517));
     return tempItemList;
   }
+
+  protected override System.Type GetItemCellComponentType() {
+    return typeof(EquipResolveItemCell);
+  }
 }

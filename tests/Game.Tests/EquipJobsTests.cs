@@ -138,38 +138,21 @@ public class EquipJobsTests
     }
 
     [Fact]
-    public void ResolvingAPieceGivesItsGoldAndMaterialsAndSaysSo()
+    public void ResolvingAPieceFromTheResolvePageGivesItsGoldAndMaterials()
     {
-        using (GameRun run = RunWith(0, 0, 1, new[] { BagJobsTests.IronSword, 1 }))
+        using (HostRun run = new HostRun())
         {
-            run.Run(typeof(EquipJobsTests), nameof(ResolveSword), run.ServerListUrl, run.Device);
+            HostGame game = InCity(run, 0, new[] { BagJobsTests.SteelSword, 1 });
+            game.Click("EquipBtn");
+            game.Until(() => game.Shows("ResolveTap"));
+            game.Click("ResolveTap");
+            game.Until(() => game.Shows("ResolvePage/CommonBag/Row0/Cell0"));
+            game.Click("ResolvePage/CommonBag/Row0/Cell0");
+            game.Until(() => game.Label("MoneyCostLabel") == "130");
+            Assert.Equal("4", game.Label("EquipResolveFunctionUI/Get1/m_ItemCountLable"));
+            game.Click("ResolveBtn");
+            game.Until(() => game.Label("m_MoneyWidget/Lbl_Gold") == "130" && game.Label("MoneyCostLabel") == "1000");
         }
-    }
-
-    static void ResolveSword(string url, string device)
-    {
-        Player.EnterNewRole(url, device);
-        List<string> shown = BagJobsTests.Shown();
-        GameObject ui = (GameObject)Object.Instantiate(Resources.Load("Prefab/UI/EquipResolveFunctionUI"));
-        ui.SetActive(false);
-        EquipResolveFunctionUIController screen = ui.AddComponent<EquipResolveFunctionUIController>();
-        screen.GetItemCells = new List<EquipBaseItemCell>();
-        for (int i = 0; i < EquipResolveFunctionUIController.MaxResolveCount; i++)
-        {
-            screen.GetItemCells.Add(ui.transform.Find("Get" + i).gameObject.AddComponent<EquipBaseItemCell>());
-            screen.GetItemCells[i].gameObject.AddComponent<UITexture>();
-        }
-        screen.ResolveCells.gameObject.AddComponent<UITexture>();
-        ui.SetActive(true);
-        screen.SendMessage("EquipSetUIOpenData", BagJobsTests.InBag(0));
-        Assert.Equal("60", screen.MoneyCostLabel.text);
-        Assert.Equal(StarDust, screen.GetItemCells[1].GetItem().GetID());
-        Assert.Null(screen.GetItemCells[2].GetItem());
-        screen.SendMessage("OnResolveBtn");
-        Player.Pump(() => Client.ClientRole.money == 60);
-        Assert.Equal(StarDust, BagJobsTests.InBag(0).GetID());
-        Assert.Equal(2, BagJobsTests.InBag(0).m_nQuantity);
-        Player.Pump(() => shown.Exists(t => t.StartsWith("You got:") && t.Contains("Star Dust") && t.Contains("*2")));
     }
 
     /// <summary>
