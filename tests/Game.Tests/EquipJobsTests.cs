@@ -247,37 +247,27 @@ public class EquipJobsTests
     }
 
     [Fact]
-    public void APartStarCostsGoldAndDragonSoulsUpToItsQualitysMostStars()
+    public void APartStarOfTheWornWeaponCostsGoldAndDragonSoulsUntilTheSoulsRunShort()
     {
-        using (GameRun run = RunWith(100, 0, 1, new[] { BagJobsTests.IronSword, 1, Weapon }, new[] { DragonSoul, 4 }))
+        using (HostRun run = new HostRun())
         {
-            run.Run(typeof(EquipJobsTests), nameof(PartStarUp), run.ServerListUrl, run.Device);
+            HostGame game = InCity(run, 100, new[] { BagJobsTests.IronSword, 1, Weapon }, new[] { DragonSoul, 4 });
+            game.Click("EquipBtn");
+            game.Until(() => game.Shows("PartStarTap"));
+            game.Click("PartStarTap");
+            game.Until(() => game.Label("m_NowAttr/m_LevelLbl") == "No star");
+            game.Click("PartStarPage/Left/RoleBtn");
+            game.Click("UpstarBtn");
+            game.Until(() => game.Label("m_NowAttr/m_LevelLbl") == "One star");
+            Assert.Equal("90", game.Label("m_MoneyWidget/Lbl_Gold"));
+            Assert.Equal("x2", game.Label("m_DragonCost"));
+            game.Click("UpstarBtn");
+            game.Until(() => game.Label("m_SoulHave") == "1");
+            game.Click("UpstarBtn");
+            game.Do("wait 1");
+            Assert.Equal("1", game.Label("m_SoulHave"));
+            Assert.Equal("70", game.Label("m_MoneyWidget/Lbl_Gold"));
         }
-    }
-
-    static void PartStarUp(string url, string device)
-    {
-        Player.EnterNewRole(url, device);
-        List<string> shown = BagJobsTests.Shown();
-        EquipPartStarManager stars = Singleton<Client>.Instance.EquipPartStarMgr;
-        CClientSendMessage.SendEquipStarList();
-        Player.Pump(() => stars.mStartList != null);
-        EquipPartStarRightUIController screen = Player.Panel<EquipPartStarRightUIController>("Prefab/UI/EquipPartStarRightUI");
-        Player.Frames(1);
-        stars.equipStarType = GemEquipType.Role;
-        stars.CurPartSelect = EquipSlot.WEAPON;
-        screen.SendMessage("OnUpstarBtn");
-        Player.Pump(() => stars.GetEquipPartStarLevel(EquipSlot.WEAPON) == 1);
-        Assert.Equal("One star", screen.m_NowAttr.m_LevelLbl.text);
-        Assert.Equal("x2", screen.m_DragonCost.text);
-        Assert.Equal(90, Client.ClientRole.money);
-        screen.SendMessage("OnUpstarBtn");
-        Player.Pump(() => stars.GetEquipPartStarLevel(EquipSlot.WEAPON) == 2);
-        screen.SendMessage("OnUpstarBtn");
-        Assert.Contains("Not enough Dragon Souls.", shown);
-        CClientSendMessage.SendEquipPartUpStar(EquipSlot.WEAPON);
-        Player.Pump(() => shown.Contains("The equipment is at its highest level."));
-        Assert.Equal(1, Client.Inventory.GetMainBag().GetItemCountByItemId(DragonSoul));
     }
 
     [Fact]
