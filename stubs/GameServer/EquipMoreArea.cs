@@ -12,6 +12,7 @@ namespace GameServer
         //--- the compose luck of each orange combine type
         public Dictionary<int, int> OrangeLuck = new Dictionary<int, int>();
         public int EnchantPower;
+        public int EnchantProcess;
         public int StoneBagOpens;
     }
 
@@ -25,6 +26,9 @@ namespace GameServer
     /// Each crystal bag opening adds the asked slots to the bag's size (the main bag's at first)
     /// for (openings so far + 1) x BagCost diamonds.
     /// Breaking down a crystal (crystal bag) gives the Exp of its Enchant_Exp row as enchant power.
+    /// A refining pays the Expend gold of the Enchant_Progress row of the progress reached, moves
+    /// the progress one step on (after the last row back to the first) and gives the Money of the
+    /// new step's row as enchant power.
     /// </summary>
     public class EquipMoreArea : RequestArea
     {
@@ -44,6 +48,7 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_ENCHANT_STONE_BREAKDOWN] = (s, b) => BreakDown(s, Serializer.Deserialize<PBLong>(b).long_value);
             routes[NetOpcodes_C2SEnum.C2S_EQUIP_GROUP_UPDATE] = (s, b) => ChooseSet(s, Serializer.Deserialize<PBInt>(b).int_value);
             routes[NetOpcodes_C2SEnum.C2S_INCREASE_STONE_BAG] = (s, b) => IncreaseStoneBag(s, Serializer.Deserialize<PBInt>(b).int_value);
+            routes[NetOpcodes_C2SEnum.C2S_ENCHANT_REFINE] = (s, b) => Refine(s);
             routes[NetOpcodes_C2SEnum.C2S_RED_EQUIP_EXCHANGE_GEM] = (s, b) => ExchangeRedGem(s, Serializer.Deserialize<PBInt>(b).int_value);
         }
 
@@ -171,6 +176,31 @@ namespace GameServer
                 PBInt power = new PBInt();
                 power.int_value = role.EnchantPower;
                 session.Send(NetOpcodes_S2CEnum.S2C_ENCHANT_STONE_BREAK_DOWN, power);
+            }
+        }
+
+        private void Refine(GameSession session)
+        {
+            Role role = session.Role;
+            if (role == null)
+            {
+                return;
+            }
+            lock (role)
+            {
+                Tables progress = Tables.Get("Enchant_Progress");
+                if (!BagArea.PayMoney(session, progress.Int(role.EnchantProcess, "Expend")))
+                {
+                    return;
+                }
+                role.EnchantProcess = progress.Has(role.EnchantProcess + 1) ? role.EnchantProcess + 1 : 1;
+                int power = progress.Int(role.EnchantProcess, "Money");
+                role.EnchantPower += power;
+                S2CEnchantRefine answer = new S2CEnchantRefine();
+                answer.process = role.EnchantProcess;
+                answer.isSuc = 1;
+                answer.awards.Add(new PBAward() { type = 2, param1 = power });
+                session.Send(NetOpcodes_S2CEnum.S2C_ENCHANT_REFINE, answer);
             }
         }
 

@@ -31,6 +31,8 @@ namespace UnityEngine
                 case ".png": case ".jpg": case ".jpeg": case ".tga": case ".psd": return typeof(Texture2D);
                 case ".mp3": case ".ogg": case ".wav": return typeof(AudioClip);
                 case ".mat": return typeof(Material);
+                // The project's .asset art is EasyMotion2D's sprite animation clips.
+                case ".asset": return Type.GetType("EasyMotion2D.SpriteAnimationClip, EasyMotion2D") ?? typeof(TextAsset);
                 default: return typeof(TextAsset);
             }
         }

@@ -120,6 +120,30 @@ public class EquipMoreJobsTests
     }
 
     [Fact]
+    public void RefiningInTheCrystalSceneStepsTheProgressOnForGoldUntilTheGoldRunsShort()
+    {
+        using (HostRun run = new HostRun())
+        {
+            HostGame game = EquipJobsTests.InCity(run, 50);
+            game.Click("CrystalBtn");
+            game.Until(() => game.Level == "Crystal" && game.Shows("HardeningTap"));
+            game.Click("HardeningTap");
+            game.Until(() => game.Label("Hardening/goldCost") == "20");
+            game.Do("wait 1");
+            game.Click("HardeningBtn");
+            game.Until(() => game.Shows("Hardening/Step1") && game.Label("Hardening/goldCost") == "30");
+            Assert.True(game.ShowsText("Enchant power +5"));
+            game.Click("HardeningBtn");
+            game.Until(() => game.Shows("Hardening/Step2") && game.Label("Hardening/goldCost") == "40");
+            game.Click("HardeningBtn");
+            game.Do("wait 3");
+            Assert.False(game.Shows("Hardening/Step3"));
+            game.Click("CrystalUI/BackBtn");
+            game.Until(() => game.Level == "GameHall" && game.Label("m_MoneyWidget/Lbl_Gold") == "0");
+        }
+    }
+
+    [Fact]
     public void BreakingDownACrystalAddsItsPowerAndDiamondsOpenTheCrystalBag()
     {
         using (GameRun run = BagJobsTests.RunWith(new[] { FireCrystal, 1, InventoryFormula.MakeSlot(CrystalBagUIController.UIBagEnum, 0) },
