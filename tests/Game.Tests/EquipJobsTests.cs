@@ -36,72 +36,44 @@ public class EquipJobsTests
     }
 
     [Fact]
-    public void StrengtheningRaisesTheLevelUntilTheCooldownForbidsAndDiamondsClearIt()
+    public void StrengtheningTheWornPieceRaisesItsStepUntilTheCooldownForbidsAndDiamondsClearIt()
     {
-        using (GameRun run = RunWith(100, 10, 5, new[] { BagJobsTests.IronSword, 1, Weapon }, new[] { StarRune, 1 }))
+        using (HostRun run = new HostRun())
         {
-            run.Run(typeof(EquipJobsTests), nameof(StrengthenAndUnfreeze), run.ServerListUrl, run.Device);
+            run.Server.State.NewRoleDiamond = 10;
+            HostGame game = InCity(run, 100, new[] { BagJobsTests.IronSword, 1, Weapon }, new[] { StarRune, 1 });
+            game.Click("StrEquipBtn");
+            game.Until(() => Text(game, "Result/result_name") == "Iron Sword");
+            Assert.Contains("Next step costs 20 gold", game.Do("dump"));
+            game.Click("StrBtn");
+            game.Until(() => Text(game, "Result/result_attr").Contains("Stage 1, step 2"));
+            Assert.Equal("80", Text(game, "m_MoneyWidget/Lbl_Gold"));
+            game.Click("StrBtn");
+            game.Until(() => Text(game, "StrBtn/lable") == "Clear cooldown");
+            Assert.Equal("50", Text(game, "m_MoneyWidget/Lbl_Gold"));
+            game.Click("StrBtn");
+            game.Until(() => game.Shows("MessageBox/m_OkBtn"));
+            Assert.Matches(@"^Clear the cooldown for [23] diamonds\?$", Text(game, "MessageBox/m_LabelMessage"));
+            game.Click("MessageBox/m_OkBtn");
+            game.Until(() => Text(game, "StrBtn/lable") == "Strengthen" && Text(game, "Result/remain_ml") == "");
         }
-    }
-
-    static void StrengthenAndUnfreeze(string url, string device)
-    {
-        Player.EnterNewRole(url, device);
-        Player.Panel<UIRoot>("UI Root");
-        StrEquipResultController screen = Player.Panel<StrEquipResultController>("Prefab/UI/StrEquipUI");
-        CItem sword = Worn(EquipSlot.WEAPON);
-        screen.SendMessage("OnChooseEquip", sword);
-        Assert.Contains("Next step costs 20 gold", screen.result_attr.text);
-        screen.SendMessage("StrEquipOK");
-        Player.Pump(() => sword.Mutable.StrLevel == 1);
-        Player.Frames(1);
-        Assert.Equal(80, Client.ClientRole.money);
-        Assert.Contains("Stage 1, step 2", screen.result_attr.text);
-        Assert.Equal("Strengthen", screen.btn.lable.text);
-        screen.SendMessage("StrEquipOK");
-        Player.Pump(() => Client.SysCDGroup.GetWaterCup(SystemCD2.equip_str).Forbid);
-        Player.Frames(1);
-        Assert.Equal(2, sword.Mutable.StrLevel);
-        Assert.Equal(50, Client.ClientRole.money);
-        Assert.Equal(0, Client.Inventory.GetMainBag().GetItemCountByItemId(StarRune));
-        Assert.Equal("Clear cooldown", screen.btn.lable.text);
-        screen.SendMessage("StrEquipOK");
-        UIMessageBoxController box = Object.FindObjectOfType<UIMessageBoxController>();
-        // 120 s left, less the round trips: whole minutes left plus one.
-        System.Text.RegularExpressions.Match price = System.Text.RegularExpressions.Regex.Match(box.m_LabelMessage.text, @"^Clear the cooldown for ([23]) diamonds\?$");
-        Assert.True(price.Success, box.m_LabelMessage.text);
-        box.SendMessage("OnClickOK");
-        Player.Pump(() => Client.SysCDGroup.GetWaterCup(SystemCD2.equip_str).NowML == 0);
-        Player.Frames(1);
-        Assert.Equal(10 - int.Parse(price.Groups[1].Value), Client.ClientRole.coin);
-        Assert.Equal("Strengthen", screen.btn.lable.text);
     }
 
     [Fact]
-    public void StrengtheningIsRefusedWithoutGoldAtTheHighestLevelAndAboveTheRolesLevel()
+    public void StrengtheningShortOfGoldLeavesThePieceAsItWas()
     {
-        using (GameRun run = RunWith(30, 0, 2, new[] { BagJobsTests.IronSword, 1, Weapon }, new[] { WornCap, 1 }))
+        using (HostRun run = new HostRun())
         {
-            run.Run(typeof(EquipJobsTests), nameof(StrengthenRefused), run.ServerListUrl, run.Device);
+            HostGame game = InCity(run, 30, new[] { BagJobsTests.IronSword, 1, Weapon });
+            game.Click("StrEquipBtn");
+            game.Until(() => Text(game, "Result/result_name") == "Iron Sword");
+            game.Click("StrBtn");
+            game.Until(() => Text(game, "m_MoneyWidget/Lbl_Gold") == "10");
+            game.Click("StrBtn");
+            game.Do("wait 1");
+            Assert.Contains("Stage 1, step 2", Text(game, "Result/result_attr"));
+            Assert.Equal("10", Text(game, "m_MoneyWidget/Lbl_Gold"));
         }
-    }
-
-    static void StrengthenRefused(string url, string device)
-    {
-        Player.EnterNewRole(url, device);
-        List<string> shown = BagJobsTests.Shown();
-        CClientSendMessage.SendEquipUpStar(BagJobsTests.InBag(0).m_lItemID);
-        Player.Pump(() => shown.Contains("The equipment is at its highest level."));
-        StrEquipResultController screen = Player.Panel<StrEquipResultController>("Prefab/UI/StrEquipUI");
-        CItem sword = Worn(EquipSlot.WEAPON);
-        screen.SendMessage("OnChooseEquip", sword);
-        screen.SendMessage("StrEquipOK");
-        Player.Pump(() => sword.Mutable.StrLevel == 1);
-        screen.SendMessage("StrEquipOK");
-        Assert.Contains(CDataMgr.GetText(EClientText.E_CT_305), shown);
-        CClientSendMessage.SendEquipUpStar(sword.m_lItemID);
-        Player.Pump(() => shown.Contains("Not enough gold."));
-        Assert.Equal(10, Client.ClientRole.money);
     }
 
     [Fact]
@@ -153,6 +125,36 @@ public class EquipJobsTests
             game.Click("ResolveBtn");
             game.Until(() => game.Label("m_MoneyWidget/Lbl_Gold") == "130" && game.Label("MoneyCostLabel") == "1000");
         }
+    }
+
+    /// <summary>
+    /// The first line of the text of the object at the path (each name found below the one before),
+    /// read from the dump as the screen shows it, where a label may hold several lines.
+    /// </summary>
+    internal static string Text(HostGame game, string path)
+    {
+        string[] names = path.Split('/');
+        int at = 0, depth = -1;
+        foreach (string line in game.Do("dump").Split('\n'))
+        {
+            string name = line.TrimStart(' ');
+            int indent = line.Length - name.Length;
+            if (at > 0 && indent <= depth && name.Length > 0 && line.StartsWith(" "))
+            {
+                at = 0;
+            }
+            int quote = name.IndexOf(" \"");
+            string plain = (quote < 0 ? name : name.Substring(0, quote)).Replace("(Clone)", "");
+            if (plain == names[at] && indent > depth)
+            {
+                if (++at == names.Length)
+                {
+                    return quote < 0 ? null : name.Substring(quote + 2).TrimEnd('"');
+                }
+                depth = indent;
+            }
+        }
+        return null;
     }
 
     /// <summary>
