@@ -299,42 +299,26 @@ public class EquipJobsTests
     }
 
     [Fact]
-    public void MasteringASlotRaisesItsLevelForGoldUntilTheCooldownForbids()
+    public void MasteringAPartRaisesItsLevelForGoldUntilTheCooldownForbidsAndOffersToClearIt()
     {
-        using (GameRun run = RunWith(100, 0, 3))
+        using (HostRun run = new HostRun())
         {
-            run.Run(typeof(EquipJobsTests), nameof(MasterWeaponSlot), run.ServerListUrl, run.Device);
+            HostGame game = InCity(run, 100);
+            game.Click("BottomHorizontal/MasterBtn");
+            game.Until(() => game.Label("Result/equip_name_lbl") == "Weapon");
+            Assert.Equal("0/40", game.Label("Result/equip_level_lbl"));
+            Assert.Equal("20", game.Label("Result/money_lbl"));
+            game.Click("Result/MasterBtn");
+            game.Until(() => game.Label("Result/equip_level_lbl") == "1/40");
+            Assert.Equal("[fff8e7]Attack[-] [03cf0b]+5[-]", game.Label("Result/Now0"));
+            Assert.Equal("80", game.Label("m_MoneyWidget/Lbl_Gold"));
+            game.Click("Result/MasterBtn");
+            game.Until(() => game.Label("Result/MasterBtn/Label") == "Clear cooldown" && game.Label("Result/equip_level_lbl") == "2/40");
+            game.Do("wait 2");
+            game.Click("Result/MasterBtn");
+            game.Until(() => game.Shows("MessageBox/m_OkBtn"));
+            Assert.Matches(@"^Clear the cooldown for [23] diamonds\?$", game.Label("MessageBox/m_LabelMessage"));
         }
-    }
-
-    static void MasterWeaponSlot(string url, string device)
-    {
-        Player.EnterNewRole(url, device);
-        Player.Panel<UIRoot>("UI Root");
-        EquipMaster master = Player.Panel<EquipMaster>("Prefab/UI/EquipMasterUI");
-        Player.Pump(() => master.MasterMgr.getMasterItem(EquipSlot.MAX - 1) != null);
-        GameObject ui = (GameObject)Object.Instantiate(Resources.Load("Prefab/UI/MasterResultUI"));
-        ui.SetActive(false);
-        MasterResultController screen = ui.AddComponent<MasterResultController>();
-        screen.currEff = new[] { ui.transform.Find("Now0").gameObject, ui.transform.Find("Now1").gameObject };
-        screen.lateEff = new[] { ui.transform.Find("Next0").gameObject, ui.transform.Find("Next1").gameObject };
-        System.Array.ForEach(screen.currEff, e => e.AddComponent<UILabel>());
-        System.Array.ForEach(screen.lateEff, e => e.AddComponent<UILabel>());
-        ui.SetActive(true);
-        screen.InitUI();
-        Assert.Equal("Weapon", screen.equip_name_lbl.text);
-        Assert.Equal("0/3", screen.equip_level_lbl.text);
-        Assert.Equal("20", screen.money_lbl.text);
-        screen.SendMessage("EquipMasterResp");
-        Player.Pump(() => screen.CurrItem.Level == 1);
-        Assert.Equal("1/3", screen.equip_level_lbl.text);
-        Assert.Equal("[fff8e7]Attack[-] [03cf0b]+5[-]", screen.currEff[0].GetComponent<UILabel>().text);
-        Assert.Equal(80, Client.ClientRole.money);
-        screen.SendMessage("EquipMasterResp");
-        Player.Pump(() => Client.SysCDGroup.GetWaterCup(SystemCD2.equip_master).Forbid);
-        Assert.Equal(2, screen.CurrItem.Level);
-        screen.SendMessage("EquipMasterResp");
-        Assert.Matches(@"^Clear the cooldown for [23] diamonds\?$", Object.FindObjectOfType<UIMessageBoxController>().m_LabelMessage.text);
     }
 
     [Fact]
