@@ -169,6 +169,26 @@ public class EquipJobsTests
     }
 
     [Fact]
+    public void TheEquipmentScreensTabsSwitchItsPagesAndItsCloseButtonHidesIt()
+    {
+        using (HostRun run = new HostRun())
+        {
+            HostGame game = InCity(run, 0);
+            game.Click("EquipBtn");
+            game.Until(() => game.Shows("EquipUI/EquipMainUI/UpStarPage/EquipUpStarFunctionUI"));
+            Assert.False(game.Shows("EquipMainUI/Taps/WashTap"));
+            game.Click("Taps/ResolveTap");
+            game.Until(() => game.Shows("ResolvePage/EquipResolveFunctionUI") && !game.Shows("EquipMainUI/UpStarPage"));
+            game.Click("Taps/UpStarTap");
+            game.Until(() => game.Shows("UpStarPage/EquipUpStarFunctionUI") && !game.Shows("EquipMainUI/ResolvePage"));
+            game.Click("EquipMainUI/CloseBtn");
+            game.Until(() => !game.Shows("MainUIPanel/EquipUI"));
+            game.Click("EquipBtn");
+            game.Until(() => game.Shows("UpStarPage/EquipUpStarFunctionUI"));
+        }
+    }
+
+    [Fact]
     public void TheEquipButtonOpensTheUpStarPageWhoseTenTimesRaisesStarsUntilTheGoldRunsShort()
     {
         using (HostRun run = new HostRun())
