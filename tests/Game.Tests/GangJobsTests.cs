@@ -11,62 +11,72 @@ using Xunit;
 public class GangJobsTests
 {
     [Fact]
-    public void APlayerBrowsesTheGangsAppliesToOneAndThenFoundsHisOwn()
+    public void APlayerSearchesTheGangsAppliesToOneAndThenFoundsHisOwn()
     {
-        using (GameRun run = new GameRun())
+        using (HostRun run = new HostRun())
         {
             Gang oaks = run.Server.State.CreateGang(run.Server.State.CreateOtherRole("Brom", 12), "Old Oaks");
-            run.Run(typeof(GangJobsTests), nameof(BrowseApplyFound), run.ServerListUrl, run.Device, oaks.Id);
+            Gang wolves = run.Server.State.CreateGang(run.Server.State.CreateOtherRole("Vera", 12), "Wolves");
+            HostGame game = InGangScene(run);
+            game.Until(() => game.ShowsText("Old Oaks") && game.ShowsText("Wolves"));
+            game.Type("m_AddGangNode/SearchInput", "Wol");
+            game.Click("m_AddGangNode/SearchBtn");
+            game.Until(() => !game.ShowsText("Old Oaks") && game.ShowsText("Wolves"));
+            game.Click("Table/GangItem");
+            game.Click("GangEnter/BtnJoin");
+            game.Until(() => wolves.Applicants.Count == 1);
             Assert.Empty(oaks.Applicants);
-            Gang wolves = run.Server.State.Gangs.Find(g => g.Name == "Wolves");
-            Assert.Equal(GangArea.PositionLeader, wolves.Members[0].Position);
+
+            // a name taken stays on the create panel; a free one founds the gang
+            game.Click("GangEnter/BtnCreate");
+            game.Type("CreateGangUI/Inputtext", "Wolves");
+            game.Click("CreateGangUI/BtnCreate");
+            game.Do("wait 1");
+            Assert.True(game.Shows("GangEnter/CreateGangUI"));
+            Found(game, "Lions");
+            Assert.Equal(GangArea.PositionLeader, run.Server.State.Gangs.Find(g => g.Name == "Lions").Members[0].Position);
         }
-    }
-
-    static void BrowseApplyFound(string url, string device, long oaksId)
-    {
-        Player.EnterNewRole(url, device);
-        List<string> tips = Player.Tips();
-        GangSenceController gang = OpenGangScene();
-        Player.Pump(() => gang.GangMgr.GangListInited);
-        Assert.True(gang.m_GangUIs[(int)GangSenceController.eGangUI.GangEnter].activeSelf);
-        Assert.Equal("Old Oaks", gang.GangMgr.GlobalGangList[0].gang_name);
-
-        CClientSendMessage.SendGangApply(oaksId);
-        Player.Pump(() => tips.Contains(CDataMgr.GetText(9009)));
-
-        Found(gang, "Wolves");
-        Assert.Equal(9, gang.GangMgr.Me.gang_position);
-        Assert.Equal("Wolves", gang.GangMgr.CurGang.gang_name);
-        Assert.True(gang.m_GangUIs[(int)GangSenceController.eGangUI.GangMain].activeSelf);
     }
 
     [Fact]
-    public void ALeaderApprovesAnApplicantAndMakesHimAssistant()
+    public void ALeaderSeesHisGangChangesItsNoticeAndDisbandsItWithTwoConfirmations()
     {
-        using (GameRun run = new GameRun())
+        using (HostRun run = new HostRun())
         {
-            Role brom = run.Server.State.CreateOtherRole("Brom", 12);
-            run.Run(typeof(GangJobsTests), nameof(ApproveAndAppoint), run.ServerListUrl, run.Device, run.Server.State, brom);
-            Gang wolves = run.Server.State.GangOf(brom);
-            Assert.Equal(GangArea.PositionAssistant, wolves.Find(brom.RoleId).Position);
+            HostGame game = InGangScene(run);
+            Found(game, "Lions");
+            Assert.Equal("1", game.Label("GangMain/lblPeopleCount"));
+            Assert.Equal("Leader", game.Label("Members/MemberCell/lblJob"));
+            game.Type("GangMain/GongGaoInput", "Welcome");
+            game.Until(() => run.Server.State.Gangs[0].Intro == "Welcome");
+
+            game.Click("GangMain/QuitBtn");
+            game.Until(() => game.ShowsText(HostRun.Text(9004)));
+            game.Click("MessageBox/m_OkBtn");
+            game.Until(() => game.ShowsText(HostRun.Text(9005)));
+            game.Click("MessageBox/m_OkBtn");
+            game.Until(() => game.Shows("GangEnter/BtnCreate"));
+            Assert.Empty(run.Server.State.Gangs);
         }
     }
 
-    static void ApproveAndAppoint(string url, string device, ServerState state, Role brom)
+    /// <summary>
+    /// The hall's gang button: the gang scene, which shows the gangs to a player in none.
+    /// </summary>
+    static HostGame InGangScene(HostRun run)
     {
-        Player.EnterNewRole(url, device);
-        GangSenceController gang = OpenGangScene();
-        Player.Pump(() => gang.GangMgr.GangListInited);
-        Found(gang, "Wolves");
-        state.GangApply(state.FindGang(gang.GangMgr.CurGang.gang_id), brom);
-        Player.Pump(() => gang.GangMgr.GangMessageList != null && gang.GangMgr.GangMessageList.member.Count == 1);
+        HostGame game = run.InCity();
+        game.Click("GangBtn");
+        game.Until(() => game.Shows("GangEnter/BtnCreate"), 30f);
+        return game;
+    }
 
-        CClientSendMessage.SendGangApprove(brom.RoleId);
-        Player.Pump(() => gang.GangMgr.GangMemberList.member.Count == 2 && gang.GangMgr.GangMessageList.member.Count == 0);
-        CClientSendMessage.SendGangApoint(new C2SGangAppoint() { position = 8, role_id = brom.RoleId, gang_id = gang.GangMgr.CurGang.gang_id });
-        Player.Pump(() => gang.GangMgr.FindMemberById(brom.RoleId).gang_position == 8);
-        Assert.Equal(CDataMgr.GetText(9014), gang.GangMgr.GetJob(gang.GangMgr.FindMemberById(brom.RoleId).gang_position));
+    static void Found(HostGame game, string name)
+    {
+        game.Click("GangEnter/BtnCreate");
+        game.Type("CreateGangUI/Inputtext", name);
+        game.Click("CreateGangUI/BtnCreate");
+        game.Until(() => game.Label("GangMain/lblName") == name && game.Shows("Members/MemberCell"));
     }
 
     [Fact]
