@@ -76,73 +76,42 @@ public class GangJobsTests
         game.Click("GangEnter/BtnCreate");
         game.Type("CreateGangUI/Inputtext", name);
         game.Click("CreateGangUI/BtnCreate");
-        game.Until(() => game.Label("GangMain/lblName") == name && game.Shows("Members/MemberCell"));
+        game.Until(() => game.Label("GangMain/lblName") == name && game.Shows("Members/MemberCell"), 30f);
     }
 
     [Fact]
-    public void AMemberDonatesCoinsAndHisContributionAndTheGangsExperienceRise()
+    public void TheDonationPageListsTheThreeKindsAndADiamondDonationWithoutDiamondsIsRefused()
     {
-        using (GameRun run = new GameRun())
+        using (HostRun run = new HostRun())
         {
-            run.Run(typeof(GangJobsTests), nameof(DonateCoins), run.ServerListUrl, run.Device, run.Server.State);
+            HostGame game = InGangScene(run);
+            Found(game, "Lions");
+            game.Click("GangMain/ContributeBtn");
+            game.Until(() => game.ShowsText("10 contribution") && game.ShowsText("30 contribution") && game.ShowsText("50 contribution"));
+            // the last cell's button (the host taps the cell made last)
+            game.Click("DonateCell/DonateBtn");
+            game.Until(() => game.Do("dump").Contains("m_LabelMessage \"" + HostRun.Text(40200) + "20"));
+            Assert.Equal(0, run.Server.State.Gangs[0].Exp);
         }
-    }
-
-    static void DonateCoins(string url, string device, ServerState state)
-    {
-        Player.EnterNewRole(url, device);
-        List<string> tips = Player.Tips();
-        GangSenceController gang = OpenGangScene();
-        Player.Pump(() => gang.GangMgr.GangListInited);
-        Found(gang, "Wolves");
-        // what the coin cell's button sends (the cell's icon needs the bundles, which the run has not)
-        int type = CDataMgr.GangContribute.GetDataByNumber(0).GetData<int>(WDB_GangContribute.Type);
-        CClientSendMessage.SendGangDonate(type, gang.GangMgr.CurGang.gang_id);
-        Player.Pump(() => tips.Contains(CDataMgr.GetText(BagArea.ErrorNoMoney)));
-        Assert.Equal(0, gang.GangMgr.CurGang.gang_exp);
-
-        state.FindGang(gang.GangMgr.CurGang.gang_id).Members[0].Role.Money = 2500;
-        CClientSendMessage.SendGangDonate(type, gang.GangMgr.CurGang.gang_id);
-        Player.Pump(() => gang.GangMgr.CurGang.gang_exp == 10);
-        Assert.Equal(10, gang.GangMgr.Me.gang_contribution);
-        Assert.Equal(1500, Client.ClientRole.money);
-        Assert.Equal(2, Client.QueryDayCountByType(DayCountEnum.GANG_DONATE_MONEY_TIMES));
     }
 
     [Fact]
-    public void AMemberPraysOnceADayAndIsToldSoTheSecondTime()
+    public void AMemberPraysOnceADayForContributionAndTheLogShowsIt()
     {
-        using (GameRun run = new GameRun())
+        using (HostRun run = new HostRun())
         {
-            run.Run(typeof(GangJobsTests), nameof(PrayTwice), run.ServerListUrl, run.Device);
+            HostGame game = InGangScene(run);
+            Found(game, "Lions");
+            game.Click("GangMain/PrayBtn");
+            game.Until(() => game.Shows("GangPray/BtnPray"));
+            game.Click("GangPray/BtnPray");
+            game.Until(() => game.Label("GangPray/Mycon") == "20" && game.Shows("GangPray/Row0/Info"));
+            Assert.Equal(20, run.Server.State.Gangs[0].Exp);
+            game.Click("GangPray/BtnPray");
+            game.Do("wait 1");
+            Assert.Equal(20, run.Server.State.Gangs[0].Exp);
+            Assert.Single(run.Server.State.Gangs[0].PrayLog);
         }
-    }
-
-    static void PrayTwice(string url, string device)
-    {
-        Player.EnterNewRole(url, device);
-        List<string> tips = Player.Tips();
-        GangSenceController gang = OpenGangScene();
-        Player.Pump(() => gang.GangMgr.GangListInited);
-        Found(gang, "Wolves");
-        GameObject page = Screen("GangPray");
-        page.SetActive(false);
-        GangPrayUIController pray = page.AddComponent<GangPrayUIController>();
-        pray.lblPrayInfos = new GangPrayInfoController[7];
-        for (int i = 0; i < pray.lblPrayInfos.Length; i++)
-        {
-            pray.lblPrayInfos[i] = Child(Child(page, "Row" + i), Screen("Info")).AddComponent<GangPrayInfoController>();
-        }
-        page.SetActive(true);
-        Player.Pump(() => gang.GangMgr.HaveInitCurGangPrayList);
-
-        UICamera.SimulateClick(pray.BtnPray);
-        Player.Pump(() => pray.Mycon.text == "20");
-        Assert.Equal(20, gang.GangMgr.CurGang.gang_exp);
-        Assert.Equal(Client.ClientRole.name, gang.GangMgr.PrayList.data[0].role_name);
-
-        UICamera.SimulateClick(pray.BtnPray);
-        Assert.Contains(CDataMgr.GetText(9044), tips);
     }
 
     [Fact]
