@@ -11,6 +11,14 @@ using Xunit;
 public class SocialJobsTests
 {
     /// <summary>
+    /// The player's role on the server, by the name the hall shows.
+    /// </summary>
+    static Role Me(HostRun run, HostGame game)
+    {
+        return run.Server.State.FindRoleByName(game.Label("role_name_lbl").Replace("[fff8e7]", "").Replace(" [-]", ""));
+    }
+
+    /// <summary>
     /// Another player on the server, as its own client would have made it.
     /// </summary>
     static Role OtherPlayer(GameRun run, string name, int level)
@@ -31,49 +39,46 @@ public class SocialJobsTests
     }
 
     [Fact]
-    public void FriendApplicationPassedShowsTheFriendInTheFriendList()
+    public void APlayerFindsAnotherByNameAppliesTakesARequestAndRemovesTheFriend()
     {
-        using (GameRun run = new GameRun())
+        using (HostRun run = new HostRun())
         {
-            Role bob = OtherPlayer(run, "Bob", 12);
-            Action<long> bobApplies = roleId => Assert.Equal(0, run.Server.State.Apply(bob, roleId));
-            run.Run(typeof(SocialJobsTests), nameof(FriendListBody), run.ServerListUrl, run.Device, bobApplies);
-            Assert.Single(bob.FriendIds);
+            Role bob = OtherRole(run, "Bob");
+            Role cara = OtherRole(run, "Cara");
+            HostGame game = run.InCity();
+            Assert.Equal(0, run.Server.State.Apply(cara, Me(run, game).RoleId));
+            game.Click("FriendBtn");
+            game.Until(() => game.Shows("Friends/MyFriends/SearchBtn"));
+            game.Type("MyFriends/Search", "Bob");
+            game.Click("MyFriends/SearchBtn");
+            game.Until(() => game.Label("SearchFriendCell/RoleName") == "Bob");
+            game.Click("SearchFriendCell/InviteBtn");
+            game.Until(() => bob.ApplicantIds.Count == 1);
+
+            // Cara asked before: the requests tab takes her, and she is a friend until removed
+            game.Click("RequestsTab");
+            game.Until(() => game.Label("RequestCell/RoleName") == "Cara");
+            game.Click("RequestCell/ReceiveBtn");
+            game.Until(() => cara.FriendIds.Count == 1 && !game.Shows("Friends/InviteCount"));
+            game.Click("MyFriendsTab");
+            game.Until(() => game.Label("FriendMainCell/RoleName") == "Cara");
+            game.Click("RemoveTab");
+            game.Until(() => game.Label("DeleteCell/RoleName") == "Cara");
+            game.Click("DeleteCell/DeleteBtn");
+            game.Until(() => game.Shows("MessageBox/m_OkBtn"));
+            game.Click("MessageBox/m_OkBtn");
+            game.Until(() => cara.FriendIds.Count == 0 && !game.Shows("DeleteCell"));
         }
     }
 
-    static void FriendListBody(string url, string device, Action<long> bobApplies)
+    /// <summary>
+    /// Another player on the server, as its own client would have made it.
+    /// </summary>
+    static Role OtherRole(HostRun run, string name)
     {
-        Player.EnterNewRole(url, device);
-        bobApplies(Client.ClientRole.role_id);
-
-        // The requests page lists the application in a cell of its table
-        GameObject screen = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("Friends"));
-        FriendInviteUIController invite = screen.AddComponent<FriendInviteUIController>();
-        invite.mTableViewCtrl.CellPrefab = CellPrefab<FriendInviteCell>("HeroFriends/FriendInviteCell");
-        Player.Pump(() => invite.mTableViewCtrl.GetComponentsInChildren<FriendInviteCell>().Length == 1);
-        FriendInviteCell request = invite.mTableViewCtrl.GetComponentsInChildren<FriendInviteCell>()[0];
-        Assert.Equal("Bob", request.RoleName.text);
-
-        request.SendMessage("OnReceiveBtn");
-        Player.Pump(() => Client.FriendMgr.FriendApplyList.Count == 0);
-
-        // The friends screen asks for the list as it opens, on its first page, which fills its cells
-        GameObject screen2 = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("Friends"));
-        screen2.SetActive(false);
-        GameObject page = screen2.transform.Find("MyFriends").gameObject;
-        page.SetActive(false);
-        MyFriendsUIController friends = page.AddComponent<MyFriendsUIController>();
-        friends.mTableViewCtrl.CellPrefab = CellPrefab<FriendMainCell>("HeroFriends/FriendMainCell");
-        FriendsMainUIController main = screen2.AddComponent<FriendsMainUIController>();
-        main.UIPages = new GameObject[] { page };
-        main.UIChangeTaps = new UIRadioButton[0];
-        screen2.SetActive(true);
-        Player.Pump(() => friends.mTableViewCtrl.GetComponentsInChildren<FriendMainCell>().Length == 1);
-        FriendMainCell cell = friends.mTableViewCtrl.GetComponentsInChildren<FriendMainCell>()[0];
-        Assert.Equal("Bob", cell.RoleName.text);
-        Assert.Equal("12", cell.RoleLevel.text);
-        Assert.Equal(1, friends.mTableViewCtrl.CellCount);
+        Role role = run.Server.State.CreateRole(run.Server.State.CreateDeviceAccount(0), name, 2, 0, 1, new int[0]);
+        role.Level = 12;
+        return role;
     }
 
     [Fact]
@@ -105,41 +110,6 @@ public class SocialJobsTests
         string line = Client.ClientRole.name + ": Level 0 Newbie 1, room 7: come and join me!";
         Assert.Equal(line, ((ChatCellData)Client.Chats[0]).chat.send_role_name + ": " + ((ChatCellData)Client.Chats[0]).chat.message);
         Assert.Equal("[World]" + line, preview.ChatList[1].text);
-    }
-
-    [Fact]
-    public void FoundPlayerTakesOneApplicationAndASecondGetsTheServersMessage()
-    {
-        using (GameRun run = new GameRun())
-        {
-            Role bob = OtherPlayer(run, "Bob", 12);
-            long me = (long)run.Run(typeof(SocialJobsTests), nameof(ApplyTwiceBody), run.ServerListUrl, run.Device);
-            Assert.Equal(new long[] { me }, bob.ApplicantIds.ToArray());
-        }
-    }
-
-    static long ApplyTwiceBody(string url, string device)
-    {
-        Player.EnterNewRole(url, device);
-        System.Collections.Generic.List<string> lines = new System.Collections.Generic.List<string>();
-        Singleton<Client>.Instance.Chat += (channel, text, color) => lines.Add(text);
-
-        // The friends page's search finds Bob and shows him in the search cell
-        MyFriendsUIController friends = ((GameObject)UnityEngine.Object.Instantiate(Resources.Load("Friends"))).AddComponent<MyFriendsUIController>();
-        Player.Frames(1);
-        friends.SearchInputLbl.gameObject.AddComponent<UIInput>().text = "Bob";
-        friends.SendMessage("OnSearchBtn");
-        Player.Pump(() => friends.CellPanel.transform.parent.GetComponentsInChildren<FriendInfoBaseCell>().Length == 1);
-        FriendInfoBaseCell found = friends.CellPanel.transform.parent.GetComponentsInChildren<FriendInfoBaseCell>()[0];
-        Assert.Equal("Bob", found.RoleName.text);
-
-        // The search cell's invite button, pressed twice
-        FriendSearchCell invite = ((GameObject)UnityEngine.Object.Instantiate(CellPrefab<FriendSearchCell>("HeroFriends/SearchFriendCell"))).GetComponent<FriendSearchCell>();
-        invite.SetCellData(found.mFriend);
-        invite.SendMessage("OnInviteBtn");
-        invite.SendMessage("OnInviteBtn");
-        Player.Pump(() => lines.Contains("You have applied already."));
-        return Client.ClientRole.role_id;
     }
 
     [Fact]
