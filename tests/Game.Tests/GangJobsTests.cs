@@ -31,7 +31,7 @@ public class GangJobsTests
             game.Click("GangEnter/BtnCreate");
             game.Type("CreateGangUI/Inputtext", "Wolves");
             game.Click("CreateGangUI/BtnCreate");
-            game.Do("wait 1");
+            game.Until(() => game.Do("dump").Contains(HostRun.Text(GangArea.ErrorGangNameTaken)));
             Assert.True(game.Shows("GangEnter/CreateGangUI"));
             Found(game, "Lions");
             Assert.Equal(GangArea.PositionLeader, run.Server.State.Gangs.Find(g => g.Name == "Lions").Members[0].Position);

@@ -54,6 +54,8 @@ public class SocialJobsTests
             game.Until(() => game.Label("SearchFriendCell/RoleName") == "Bob");
             game.Click("SearchFriendCell/InviteBtn");
             game.Until(() => bob.ApplicantIds.Count == 1);
+            game.Click("SearchFriendCell/InviteBtn");
+            game.Until(() => game.Do("dump").Contains(HostRun.Text(SocialArea.ErrorAlreadyApplied)));
 
             // Cara asked before: the requests tab takes her, and she is a friend until removed
             game.Click("RequestsTab");
