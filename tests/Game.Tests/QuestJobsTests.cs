@@ -98,40 +98,35 @@ public class QuestJobsTests
     }
 
     [Fact]
-    public void TheQuestWindowListsTheEverydayTasksAndADoneOnesAwardIsTakenOnce()
+    public void TheQuestWindowsEverydayTabShowsADoneTaskWhoseAwardIsTakenOnce()
     {
-        using (GameRun run = new GameRun())
+        using (HostRun run = new HostRun())
         {
-            run.Run(typeof(QuestJobsTests), nameof(EverydayBody), run.ServerListUrl, run.Device, run.Server.State);
+            HostGame game = run.InCity();
+            Role me = Me(run, game);
+            me.QuestStars[101] = 1;
+            me.QuestStates[101] = QuestArea.StateFinished;
+            game.Click("QuestBtn");
+            game.Until(() => game.Label("EverydayCount/Label") == "1");
+            game.Click("Tabs/EverydayTab");
+            game.Until(() => game.Label("EverydayCellUI/m_QuestName") == "Wolf Hunt" && game.Label("EverydayCellUI/m_QuestDesc") == "1/1");
+            game.Click("EverydayCellUI/m_AcceptBtn");
+            game.Until(() => me.TaskAwards.Contains(101));
+            // the cell shown again has its button back (as the code resets a cell); a second take is refused
+            game.Click("Tabs/AcceptedTab");
+            game.Click("Tabs/EverydayTab");
+            game.Until(() => game.Shows("EverydayCellUI/m_AcceptBtn"));
+            game.Click("EverydayCellUI/m_AcceptBtn");
+            game.Until(() => game.Do("dump").Contains(HostRun.Text(QuestArea.ErrorTaskAward)));
+            Assert.Single(me.TaskAwards);
         }
     }
 
-    static void EverydayBody(string url, string device, ServerState state)
+    /// <summary>
+    /// The player's role on the server, by the name the hall shows.
+    /// </summary>
+    static Role Me(HostRun run, HostGame game)
     {
-        Player.EnterNewRole(url, device);
-        System.Collections.Generic.List<string> tips = new System.Collections.Generic.List<string>();
-        Singleton<Client>.Instance.Chat += (channel, text, color) => tips.Add(text);
-        Role me = state.FindRoleById(Client.ClientRole.role_id);
-        me.QuestStars[101] = 1;
-        me.QuestStates[101] = QuestArea.StateFinished;
-
-        // the window asks for the tasks as it opens and shows their count on the tab
-        GameObject window = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("QuestUI"));
-        window.SetActive(false);
-        QuestUI quest = window.AddComponent<QuestUI>();
-        UILabel count = NGUITools.AddChild(quest.EverydayCount).AddComponent<UILabel>();
-        window.SetActive(true);
-        Player.Pump(() => count.text == "1");
-        PBTaskInfo task = Client.QuestMgr.EverydayInfo[0];
-        QuestEverydayItem cell = NGUITools.AddChild(new GameObject("List"), (GameObject)Resources.Load("EverydayCellUI")).AddComponent<QuestEverydayItem>();
-        cell.InitItem(task, true);
-        Assert.Equal("Wolf Hunt", cell.m_QuestName.text);
-        Assert.Equal("1/1", cell.m_QuestDesc.text);
-        Assert.True(cell.m_AcceptBtn.activeSelf);
-
-        cell.SendMessage("OnAcceptBtnClick");
-        Player.Pump(() => Client.QuestMgr.EverydayInfo[0].is_award);
-        cell.SendMessage("OnAcceptBtnClick");
-        Player.Pump(() => tips.Contains(CDataMgr.GetText(QuestArea.ErrorTaskAward)));
+        return run.Server.State.FindRoleByName(game.Label("role_name_lbl").Replace("[fff8e7]", "").Replace(" [-]", ""));
     }
 }
