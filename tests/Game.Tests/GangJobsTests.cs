@@ -80,6 +80,25 @@ public class GangJobsTests
     }
 
     [Fact]
+    public void ALeaderApprovesAnApplicantFromTheManagePage()
+    {
+        using (HostRun run = new HostRun())
+        {
+            Role brom = run.Server.State.CreateRole(run.Server.State.CreateDeviceAccount(0), "Brom", 2, 0, 1, new int[0]);
+            HostGame game = InGangScene(run);
+            Found(game, "Lions");
+            run.Server.State.GangApply(run.Server.State.Gangs[0], brom);
+            game.Click("GangMain/ManageBtn");
+            game.Until(() => game.Label("ApplyCell/lblname") == "Brom");
+            game.Click("ApplyCell/BtnOk");
+            game.Until(() => game.ShowsText(HostRun.Text(7223)));
+            game.Click("MessageBox/m_OkBtn");
+            game.Until(() => game.Label("GangMain/lblPeopleCount") == "2");
+            Assert.Equal(GangArea.PositionMember, run.Server.State.Gangs[0].Find(brom.RoleId).Position);
+        }
+    }
+
+    [Fact]
     public void TheDonationPageListsTheThreeKindsAndADiamondDonationWithoutDiamondsIsRefused()
     {
         using (HostRun run = new HostRun())
