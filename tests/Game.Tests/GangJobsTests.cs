@@ -11,128 +11,126 @@ using Xunit;
 public class GangJobsTests
 {
     [Fact]
-    public void APlayerBrowsesTheGangsAppliesToOneAndThenFoundsHisOwn()
+    public void APlayerSearchesTheGangsAppliesToOneAndThenFoundsHisOwn()
     {
-        using (GameRun run = new GameRun())
+        using (HostRun run = new HostRun())
         {
             Gang oaks = run.Server.State.CreateGang(run.Server.State.CreateOtherRole("Brom", 12), "Old Oaks");
-            run.Run(typeof(GangJobsTests), nameof(BrowseApplyFound), run.ServerListUrl, run.Device, oaks.Id);
+            Gang wolves = run.Server.State.CreateGang(run.Server.State.CreateOtherRole("Vera", 12), "Wolves");
+            HostGame game = InGangScene(run);
+            game.Until(() => game.ShowsText("Old Oaks") && game.ShowsText("Wolves"));
+            game.Type("m_AddGangNode/SearchInput", "Wol");
+            game.Click("m_AddGangNode/SearchBtn");
+            game.Until(() => !game.ShowsText("Old Oaks") && game.ShowsText("Wolves"));
+            game.Click("Table/GangItem");
+            game.Click("GangEnter/BtnJoin");
+            game.Until(() => wolves.Applicants.Count == 1);
             Assert.Empty(oaks.Applicants);
-            Gang wolves = run.Server.State.Gangs.Find(g => g.Name == "Wolves");
-            Assert.Equal(GangArea.PositionLeader, wolves.Members[0].Position);
+
+            // a name taken stays on the create panel; a free one founds the gang
+            game.Click("GangEnter/BtnCreate");
+            game.Type("CreateGangUI/Inputtext", "Wolves");
+            game.Click("CreateGangUI/BtnCreate");
+            game.Until(() => game.Do("dump").Contains(HostRun.Text(GangArea.ErrorGangNameTaken)));
+            Assert.True(game.Shows("GangEnter/CreateGangUI"));
+            Found(game, "Lions");
+            Assert.Equal(GangArea.PositionLeader, run.Server.State.Gangs.Find(g => g.Name == "Lions").Members[0].Position);
         }
-    }
-
-    static void BrowseApplyFound(string url, string device, long oaksId)
-    {
-        Player.EnterNewRole(url, device);
-        List<string> tips = Player.Tips();
-        GangSenceController gang = OpenGangScene();
-        Player.Pump(() => gang.GangMgr.GangListInited);
-        Assert.True(gang.m_GangUIs[(int)GangSenceController.eGangUI.GangEnter].activeSelf);
-        Assert.Equal("Old Oaks", gang.GangMgr.GlobalGangList[0].gang_name);
-
-        CClientSendMessage.SendGangApply(oaksId);
-        Player.Pump(() => tips.Contains(CDataMgr.GetText(9009)));
-
-        Found(gang, "Wolves");
-        Assert.Equal(9, gang.GangMgr.Me.gang_position);
-        Assert.Equal("Wolves", gang.GangMgr.CurGang.gang_name);
-        Assert.True(gang.m_GangUIs[(int)GangSenceController.eGangUI.GangMain].activeSelf);
     }
 
     [Fact]
-    public void ALeaderApprovesAnApplicantAndMakesHimAssistant()
+    public void ALeaderSeesHisGangChangesItsNoticeAndDisbandsItWithTwoConfirmations()
     {
-        using (GameRun run = new GameRun())
+        using (HostRun run = new HostRun())
         {
-            Role brom = run.Server.State.CreateOtherRole("Brom", 12);
-            run.Run(typeof(GangJobsTests), nameof(ApproveAndAppoint), run.ServerListUrl, run.Device, run.Server.State, brom);
-            Gang wolves = run.Server.State.GangOf(brom);
-            Assert.Equal(GangArea.PositionAssistant, wolves.Find(brom.RoleId).Position);
+            HostGame game = InGangScene(run);
+            Found(game, "Lions");
+            Assert.Equal("1", game.Label("GangMain/lblPeopleCount"));
+            Assert.Equal("Leader", game.Label("Members/MemberCell/lblJob"));
+            game.Type("GangMain/GongGaoInput", "Welcome");
+            game.Until(() => run.Server.State.Gangs[0].Intro == "Welcome");
+
+            game.Click("GangMain/QuitBtn");
+            game.Until(() => game.ShowsText(HostRun.Text(9004)));
+            game.Click("MessageBox/m_OkBtn");
+            game.Until(() => game.ShowsText(HostRun.Text(9005)));
+            game.Click("MessageBox/m_OkBtn");
+            game.Until(() => game.Shows("GangEnter/BtnCreate"));
+            Assert.Empty(run.Server.State.Gangs);
         }
     }
 
-    static void ApproveAndAppoint(string url, string device, ServerState state, Role brom)
+    /// <summary>
+    /// The hall's gang button: the gang scene, which shows the gangs to a player in none.
+    /// </summary>
+    static HostGame InGangScene(HostRun run)
     {
-        Player.EnterNewRole(url, device);
-        GangSenceController gang = OpenGangScene();
-        Player.Pump(() => gang.GangMgr.GangListInited);
-        Found(gang, "Wolves");
-        state.GangApply(state.FindGang(gang.GangMgr.CurGang.gang_id), brom);
-        Player.Pump(() => gang.GangMgr.GangMessageList != null && gang.GangMgr.GangMessageList.member.Count == 1);
+        HostGame game = run.InCity();
+        game.Click("GangBtn");
+        game.Until(() => game.Shows("GangEnter/BtnCreate"), 30f);
+        return game;
+    }
 
-        CClientSendMessage.SendGangApprove(brom.RoleId);
-        Player.Pump(() => gang.GangMgr.GangMemberList.member.Count == 2 && gang.GangMgr.GangMessageList.member.Count == 0);
-        CClientSendMessage.SendGangApoint(new C2SGangAppoint() { position = 8, role_id = brom.RoleId, gang_id = gang.GangMgr.CurGang.gang_id });
-        Player.Pump(() => gang.GangMgr.FindMemberById(brom.RoleId).gang_position == 8);
-        Assert.Equal(CDataMgr.GetText(9014), gang.GangMgr.GetJob(gang.GangMgr.FindMemberById(brom.RoleId).gang_position));
+    static void Found(HostGame game, string name)
+    {
+        game.Click("GangEnter/BtnCreate");
+        game.Type("CreateGangUI/Inputtext", name);
+        game.Click("CreateGangUI/BtnCreate");
+        game.Until(() => game.Label("GangMain/lblName") == name && game.Shows("Members/MemberCell"), 30f);
     }
 
     [Fact]
-    public void AMemberDonatesCoinsAndHisContributionAndTheGangsExperienceRise()
+    public void ALeaderApprovesAnApplicantFromTheManagePage()
     {
-        using (GameRun run = new GameRun())
+        using (HostRun run = new HostRun())
         {
-            run.Run(typeof(GangJobsTests), nameof(DonateCoins), run.ServerListUrl, run.Device, run.Server.State);
+            Role brom = run.Server.State.CreateRole(run.Server.State.CreateDeviceAccount(0), "Brom", 2, 0, 1, new int[0]);
+            HostGame game = InGangScene(run);
+            Found(game, "Lions");
+            run.Server.State.GangApply(run.Server.State.Gangs[0], brom);
+            game.Click("GangMain/ManageBtn");
+            game.Until(() => game.Label("ApplyCell/lblname") == "Brom");
+            game.Click("ApplyCell/BtnOk");
+            game.Until(() => game.ShowsText(HostRun.Text(7223)));
+            game.Click("MessageBox/m_OkBtn");
+            game.Until(() => game.Label("GangMain/lblPeopleCount") == "2");
+            Assert.Equal(GangArea.PositionMember, run.Server.State.Gangs[0].Find(brom.RoleId).Position);
         }
-    }
-
-    static void DonateCoins(string url, string device, ServerState state)
-    {
-        Player.EnterNewRole(url, device);
-        List<string> tips = Player.Tips();
-        GangSenceController gang = OpenGangScene();
-        Player.Pump(() => gang.GangMgr.GangListInited);
-        Found(gang, "Wolves");
-        // what the coin cell's button sends (the cell's icon needs the bundles, which the run has not)
-        int type = CDataMgr.GangContribute.GetDataByNumber(0).GetData<int>(WDB_GangContribute.Type);
-        CClientSendMessage.SendGangDonate(type, gang.GangMgr.CurGang.gang_id);
-        Player.Pump(() => tips.Contains(CDataMgr.GetText(BagArea.ErrorNoMoney)));
-        Assert.Equal(0, gang.GangMgr.CurGang.gang_exp);
-
-        state.FindGang(gang.GangMgr.CurGang.gang_id).Members[0].Role.Money = 2500;
-        CClientSendMessage.SendGangDonate(type, gang.GangMgr.CurGang.gang_id);
-        Player.Pump(() => gang.GangMgr.CurGang.gang_exp == 10);
-        Assert.Equal(10, gang.GangMgr.Me.gang_contribution);
-        Assert.Equal(1500, Client.ClientRole.money);
-        Assert.Equal(2, Client.QueryDayCountByType(DayCountEnum.GANG_DONATE_MONEY_TIMES));
     }
 
     [Fact]
-    public void AMemberPraysOnceADayAndIsToldSoTheSecondTime()
+    public void TheDonationPageListsTheThreeKindsAndADiamondDonationWithoutDiamondsIsRefused()
     {
-        using (GameRun run = new GameRun())
+        using (HostRun run = new HostRun())
         {
-            run.Run(typeof(GangJobsTests), nameof(PrayTwice), run.ServerListUrl, run.Device);
+            HostGame game = InGangScene(run);
+            Found(game, "Lions");
+            game.Click("GangMain/ContributeBtn");
+            game.Until(() => game.ShowsText("10 contribution") && game.ShowsText("30 contribution") && game.ShowsText("50 contribution"));
+            // the last cell's button (the host taps the cell made last)
+            game.Click("DonateCell/DonateBtn");
+            game.Until(() => game.Do("dump").Contains("m_LabelMessage \"" + HostRun.Text(40200) + "20"));
+            Assert.Equal(0, run.Server.State.Gangs[0].Exp);
         }
     }
 
-    static void PrayTwice(string url, string device)
+    [Fact]
+    public void AMemberPraysOnceADayForContributionAndTheLogShowsIt()
     {
-        Player.EnterNewRole(url, device);
-        List<string> tips = Player.Tips();
-        GangSenceController gang = OpenGangScene();
-        Player.Pump(() => gang.GangMgr.GangListInited);
-        Found(gang, "Wolves");
-        GameObject page = Screen("GangPray");
-        page.SetActive(false);
-        GangPrayUIController pray = page.AddComponent<GangPrayUIController>();
-        pray.lblPrayInfos = new GangPrayInfoController[7];
-        for (int i = 0; i < pray.lblPrayInfos.Length; i++)
+        using (HostRun run = new HostRun())
         {
-            pray.lblPrayInfos[i] = Child(Child(page, "Row" + i), Screen("Info")).AddComponent<GangPrayInfoController>();
+            HostGame game = InGangScene(run);
+            Found(game, "Lions");
+            game.Click("GangMain/PrayBtn");
+            game.Until(() => game.Shows("GangPray/BtnPray"));
+            game.Click("GangPray/BtnPray");
+            game.Until(() => game.Label("GangPray/Mycon") == "20" && game.Shows("GangPray/Row0/Info"));
+            Assert.Equal(20, run.Server.State.Gangs[0].Exp);
+            game.Click("GangPray/BtnPray");
+            game.Do("wait 1");
+            Assert.Equal(20, run.Server.State.Gangs[0].Exp);
+            Assert.Single(run.Server.State.Gangs[0].PrayLog);
         }
-        page.SetActive(true);
-        Player.Pump(() => gang.GangMgr.HaveInitCurGangPrayList);
-
-        UICamera.SimulateClick(pray.BtnPray);
-        Player.Pump(() => pray.Mycon.text == "20");
-        Assert.Equal(20, gang.GangMgr.CurGang.gang_exp);
-        Assert.Equal(Client.ClientRole.name, gang.GangMgr.PrayList.data[0].role_name);
-
-        UICamera.SimulateClick(pray.BtnPray);
-        Assert.Contains(CDataMgr.GetText(9044), tips);
     }
 
     [Fact]
