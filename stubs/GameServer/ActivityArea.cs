@@ -458,11 +458,20 @@ namespace GameServer
         {
             Tables table = Tables.Get("Activity");
             S2CActivityLeftSecond left = new S2CActivityLeftSecond();
+            //--- the activities running now: every daily one open all day, and the timed ones within their hours
+            S2CActivity running = new S2CActivity();
             DateTime now = DateTime.Now;
             foreach (int id in table.Ids)
             {
-                if (table.Str(id, "OpenDay") != "0" || table.Str(id, "Hour0") == "-1")
+                if (table.Str(id, "OpenDay") != "0")
                 {
+                    continue;
+                }
+                PBActivity run = new PBActivity();
+                run.activity_id = id;
+                if (table.Str(id, "Hour0") == "-1")
+                {
+                    running.activity.Add(run);
                     continue;
                 }
                 DateTime open = now.Date.AddHours(table.Int(id, "Hour0")).AddMinutes(table.Int(id, "Minute0"));
@@ -471,7 +480,13 @@ namespace GameServer
                 item.id = id;
                 item.left_second = now >= open && now < close ? 0 : (int)((now < open ? open : open.AddDays(1)) - now).TotalSeconds;
                 left.item.Add(item);
+                if (item.left_second == 0)
+                {
+                    run.left_time = (int)(close - now).TotalSeconds;
+                    running.activity.Add(run);
+                }
             }
+            session.Send(NetOpcodes_S2CEnum.S2C_ACTIVITY_LIST, running);
             session.Send(NetOpcodes_S2CEnum.S2C_ACTIVITY_LEFT_SECOND, left);
         }
     }

@@ -21,6 +21,8 @@ namespace GameServer
         public const int ErrorNoRoom = -102005;
         public const int ErrorNoHonor = -102006;
         public const int ErrorSoldOut = -102007;
+        public const int ErrorNoArenaFights = -102008;
+        public const int ErrorNotAbove = -102009;
 
         //--- seconds a stock of the honor shop lasts
         public const int HonorShopSeconds = 2 * 3600;
@@ -40,6 +42,8 @@ namespace GameServer
         {
             routes[NetOpcodes_C2SEnum.C2S_ARENA_OPEN] = (s, b) => ArenaOpen(s);
             routes[NetOpcodes_C2SEnum.C2S_ARENA_RECORD] = (s, b) => ArenaRecord(s);
+            routes[NetOpcodes_C2SEnum.C2S_ARENA_START] = (s, b) => ArenaStart(s, Serializer.Deserialize<PBLong>(b).long_value);
+            routes[NetOpcodes_C2SEnum.C2S_ARENA_END] = (s, b) => ArenaEnd(s, Serializer.Deserialize<PBInt>(b).int_value);
             routes[NetOpcodes_C2SEnum.C2S_ROOM_LIST] = (s, b) => RoomList(s, Serializer.Deserialize<C2SRoomList>(b));
             routes[NetOpcodes_C2SEnum.C2S_ROOM_PVP_OPEN_ROOM] = (s, b) => OpenRoom(s, Serializer.Deserialize<C2SPvpOpenRoom>(b));
             routes[NetOpcodes_C2SEnum.C2S_ROOM_ENTER_ROOM] = (s, b) => EnterRoom(s, Serializer.Deserialize<C2SEnterRoom>(b));
@@ -57,7 +61,14 @@ namespace GameServer
 
         public override void FillEnter(Role role, S2CEnterData data)
         {
-            data.role_attr.honor = role.Honor;
+            lock (State.PvpLock)
+            {
+                if (role.Honor < 0)
+                {
+                    role.Honor = State.NewRoleHonor;
+                }
+                data.role_attr.honor = role.Honor;
+            }
             data.arena_count = ArenaFights - role.ArenaFought;
             AddDayCount(data, DayCountEnum.DC_ARENA, ArenaFights - role.ArenaFought);
             //--- 7v7: the stand-in starts no battle, so no free entry is spent
@@ -72,6 +83,7 @@ namespace GameServer
             attr.name = role.Name;
             attr.level = role.Level;
             attr.occupation = role.Occupation;
+            attr.battleAttr = new PlayerBattleAttr();
             return attr;
         }
 
@@ -117,6 +129,76 @@ namespace GameServer
                 resp.arenaRecords.AddRange(role.ArenaRecords);
             }
             session.Send(NetOpcodes_S2CEnum.S2C_ARENA_RECORD, resp);
+        }
+
+        /// <summary>
+        /// A fight against the copy of a role ranked above, while the day's fights last.
+        /// </summary>
+        void ArenaStart(GameSession session, long opponentId)
+        {
+            Role role = session.Role;
+            if (role == null)
+            {
+                return;
+            }
+            S2CPlayerAttrs resp = new S2CPlayerAttrs();
+            lock (State.PvpLock)
+            {
+                int place = State.ArenaRanking.IndexOf(role);
+                int above = State.ArenaRanking.FindIndex(r => r.RoleId == opponentId);
+                if (role.ArenaFought >= ArenaFights)
+                {
+                    Error(session, ErrorNoArenaFights);
+                    return;
+                }
+                if (above < 0 || place < 0 || above >= place)
+                {
+                    Error(session, ErrorNotAbove);
+                    return;
+                }
+                role.ArenaOpponent = State.ArenaRanking[above];
+                resp.player_attrs.Add(Attr(role.ArenaOpponent));
+            }
+            session.Send(NetOpcodes_S2CEnum.S2C_ARENA_STARTED, resp);
+        }
+
+        /// <summary>
+        /// The fight's end spends a fight; a win takes the opponent's place, who moves one down.
+        /// </summary>
+        void ArenaEnd(GameSession session, int result)
+        {
+            Role role = session.Role;
+            if (role == null || role.ArenaOpponent == null)
+            {
+                return;
+            }
+            S2CArenaEnded resp = new S2CArenaEnded();
+            lock (State.PvpLock)
+            {
+                Role opponent = role.ArenaOpponent;
+                role.ArenaOpponent = null;
+                role.ArenaFought++;
+                resp.adversary = opponent.Name;
+                resp.before_order = State.ArenaRanking.IndexOf(role) + 1;
+                resp.result = result == 1 ? 1 : 2;
+                if (result == 1)
+                {
+                    State.ArenaRanking.Remove(role);
+                    State.ArenaRanking.Insert(State.ArenaRanking.IndexOf(opponent), role);
+                }
+                resp.order = State.ArenaRanking.IndexOf(role) + 1;
+                PBArenaRecord record = new PBArenaRecord();
+                record.adversary = resp.adversary;
+                record.before_order = resp.before_order;
+                record.order = resp.order;
+                record.type = resp.result;
+                role.ArenaRecords.Add(record);
+            }
+            session.Send(NetOpcodes_S2CEnum.S2C_ARENA_ENDED, resp);
+            PBInt left = new PBInt();
+            left.int_value = ArenaFights - role.ArenaFought;
+            session.Send(NetOpcodes_S2CEnum.S2C_ARENA_COUNT, left);
+            DayCount(session, DayCountEnum.DC_ARENA, left.int_value);
         }
 
         //--- K02: the rooms
@@ -475,9 +557,10 @@ namespace GameServer
     public partial class Role
     {
         public int ArenaFought;
+        public Role ArenaOpponent;
         public List<PBArenaRecord> ArenaRecords = new List<PBArenaRecord>();
         public PvpQueue Queue;
-        public int Honor;
+        public int Honor = -1;
         public List<PBHonorShopItem> HonorShop = new List<PBHonorShopItem>();
         public DateTime HonorShopUntil;
     }
@@ -485,6 +568,7 @@ namespace GameServer
     public partial class ServerState
     {
         public readonly object PvpLock = new object();
+        public int NewRoleHonor;
         //--- first place first
         public List<Role> ArenaRanking = new List<Role>();
         public List<PvpRoom> Rooms = new List<PvpRoom>();

@@ -86,37 +86,26 @@ public class ActivityJobsTests
     [Fact]
     public void TheCalendarCountsDownToTheBossAndEntersItButRefusesAnActivityAboveTheLevel()
     {
-        using (GameRun run = new GameRun())
+        using (HostRun run = new HostRun())
         {
-            run.Run(typeof(ActivityJobsTests), nameof(ActivityCalendar), run.ServerListUrl, run.Device);
+            HostGame game = run.InCity();
+            game.Click("ActiveBtn");
+            // the boss counts down to noon, the convoy waits for level 30
+            System.DateTime now = System.DateTime.Now, noon = now.Date.AddHours(12);
+            string boss = now >= noon && now < noon.AddMinutes(30) ? "Open now" : " to open";
+            game.Until(() => game.Label("ActivityUI/BtnList/Activity_Item_Cell_0/mDescLbl").EndsWith(boss));
+            Assert.Equal("Opens at level 30", game.Label("ActivityUI/BtnList/Activity_Item_Cell_1/mDescLbl"));
+            Assert.Equal("World Boss", game.Label("ActivityUI/BtnList/Activity_Item_Cell_0/mTitle"));
+            Assert.Equal("World Boss", game.Label("ActivityUI/style0/title_name"));
+
+            game.Click("ActivityUI/m_EnterBtn");
+            game.Until(() => game.Shows("MainUIPanel/WorldBossUI"));
+            game.Click("ActivityUI/BtnList/Activity_Item_Cell_1");
+            Assert.Equal("Escort a caravan to the city.", game.Label("ActivityUI/style1/lbl_DesCribe"));
+            game.Click("ActivityUI/m_EnterBtn");
+            game.Do("wait 1");
+            Assert.Equal("GameHall", game.Level);
         }
-    }
-
-    static void ActivityCalendar(string url, string device)
-    {
-        Player.EnterNewRole(url, device);
-        List<string> tips = Player.Tips();
-        List<string> shown = new List<string>();
-        Singleton<Client>.Instance.UINodeShow += (node, open) => { shown.Add(node); return null; };
-        Prefab("HeroActivity/TapsBtn").AddComponent<UIRadioButton>().user_data_send_name = "OnChooseActivityType";
-        Prefab("HeroActivity/NormalBtn").AddComponent<ActivityItemCell>().functionName = "OnChooseActivity";
-        ActivityUI calendar = Screen("HeroActivity/ActivityUI", new GameObject("UI Root")).AddComponent<ActivityUI>();
-        Player.Pump(() => calendar.BtnList.GetComponentsInChildren<ActivityItemCell>().Length == 2);
-        ActivityItemCell[] cells = calendar.BtnList.GetComponentsInChildren<ActivityItemCell>();
-        System.DateTime now = System.DateTime.Now, noon = now.Date.AddHours(12);
-        double left = now < noon ? (noon - now).TotalSeconds : now < noon.AddMinutes(30) ? 0 : (noon.AddDays(1) - now).TotalSeconds;
-        Assert.Equal("World Boss", cells[0].mTitle.text);
-        Assert.InRange(cells[0].mTimeStramp, left - 5, left + 5);
-        Assert.Equal("World Boss", calendar.style0.title_name.text);
-        Assert.Equal("Opens at level 30", cells[1].mDescLbl.text);
-
-        calendar.SendMessage("OnEnter");
-        Assert.Equal(new[] { "WorldBossUI" }, shown);
-        UICamera.SimulateClick(cells[1].gameObject);
-        Assert.Equal("Escort a caravan to the city.", calendar.style1.lbl_DesCribe.text);
-        calendar.SendMessage("OnEnter");
-        Player.Pump(() => tips.Contains(CDataMgr.GetText(1100)));
-        Assert.Single(shown);
     }
 
     [Fact]

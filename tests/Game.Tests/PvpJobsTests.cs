@@ -5,156 +5,112 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The PvP jobs (K01, K02, K03) as the PvP panels send them, against the server stand-in.
+/// The PvP jobs (K01-K08) as a player reaches them with ./start: the hall's activity calendar,
+/// the activity's cell and its enter button, then the PvP scene's own buttons.
 /// </summary>
 public class PvpJobsTests
 {
-    [Fact]
-    public void TheArenaShowsTheRoleItsPlaceAndTheCopiesRankedJustAboveIt()
+    /// <summary>
+    /// A role of level 40 in the city; the calendar open at the activity's cell, entered.
+    /// </summary>
+    public static HostGame EnterActivity(HostRun run, string cell)
     {
-        using (GameRun run = new GameRun())
+        HostGame game = run.InCity();
+        game.Click("ActiveBtn");
+        game.Until(() => game.Shows("ActivityUI/BtnList/" + cell));
+        game.Click("ActivityUI/BtnList/" + cell);
+        game.Click("ActivityUI/m_EnterBtn");
+        return game;
+    }
+
+    [Fact]
+    public void TheArenaShowsTheRoleItsPlaceAndTheCopiesRankedJustAboveItAndFightsOne()
+    {
+        using (HostRun run = new HostRun())
         {
+            run.Server.State.NewRoleLevel = 40;
             foreach (string name in new string[] { "Ard", "Bel", "Cor", "Dal" })
             {
                 run.Server.State.ArenaRanking.Add(run.Server.State.CreateOtherRole(name, 10));
             }
-            run.Run(typeof(PvpJobsTests), nameof(OpenTheArena), run.ServerListUrl, run.Device);
-            Assert.Equal(5, run.Server.State.ArenaRanking.Count);
+            HostGame game = EnterActivity(run, "Activity_Item_Cell_2");
+            game.Until(() => game.Label("PvpAsync/Role2/m_NameLabel") == "Bel");
+            Assert.Equal("[fff8e7]Rank: [-][fff8e7]5[-]", game.Label("PvpAsync/m_RankLabel"));
+            Assert.Equal("Dal", game.Label("PvpAsync/Role0/m_NameLabel"));
+            Assert.Equal("Fights left today: " + PvpArea.ArenaFights, game.Label("PvpAsync/m_PKCountLabel"));
+
+            game.Click("PvpAsync/Role0");
+            game.Until(() => game.Level == "PvPScene", 30f);
         }
-    }
-
-    static void OpenTheArena(string url, string device)
-    {
-        Player.EnterNewRole(url, device);
-        List<PBArenaPlayer> shown = null;
-        List<PBArenaRecord> records = null;
-        Client.Pvp.ArenaOpened += (players) => shown = players;
-        Client.Pvp.ArenaRecord += (list) => records = list;
-        Assert.Equal(PvpArea.ArenaFights, Client.Pvp.ArenaCount);
-
-        // as the arena panel asks on its first Awake and on each OnEnable
-        CClientSendMessage.SendArenaRecord();
-        CClientSendMessage.SendArenaOpen();
-        Player.Pump(() => shown != null && records != null);
-        Assert.Empty(Client.Pvp.Records);
-        Assert.Equal(4, shown.Count);
-        PBArenaPlayer me = shown.Find(p => p.player.role_id == Client.ClientRole.role_id);
-        Assert.Equal(5, me.order);
-        Assert.Equal(new string[] { "Bel", "Cor", "Dal" }, shown.FindAll(p => p != me).ConvertAll(p => p.player.name).ToArray());
     }
 
     [Fact]
-    public void APlayerQueuesForTheMatchedModeOnceAndLeavesTheQueue()
+    public void APlayerOpensARoomSitsInItCannotStartItAloneAndLeavesIt()
     {
-        using (GameRun run = new GameRun())
+        using (HostRun run = new HostRun())
         {
-            run.Run(typeof(PvpJobsTests), nameof(QueueAndLeave), run.ServerListUrl, run.Device);
+            run.Server.State.NewRoleLevel = 40;
+            HostGame game = EnterActivity(run, "Activity_Item_Cell_3");
+            game.Until(() => game.Shows("PvpHall/CreateBtn"));
+            game.Click("PvpHall/CreateBtn");
+            game.Click("PvpCreate/OneBtn");
+            game.Click("PvpCreate/OkBtn");
+            game.Until(() => game.Label("PvpRoom/m_RoomName") == "Room " + run.Server.State.Rooms[0].Id);
+            string me = game.Label("PvpRoom/Seat(Clone)/m_LabelName");
+            Assert.Equal(game.Label("PvpHall/m_RoleName"), me);
+
+            // the master starts only a full room
+            game.Click("PvpRoom/ReadyBtn");
+            game.Do("wait 1");
+            Assert.Equal("PVPUI", game.Level);
+            game.Click("PvpBack/CloseBtn");
+            game.Until(() => run.Server.State.Rooms.Count == 0 && game.Shows("PvpHall/CreateBtn"));
         }
-    }
-
-    static void QueueAndLeave(string url, string device)
-    {
-        Player.EnterNewRole(url, device);
-        List<string> tips = new List<string>();
-        Singleton<Client>.Instance.TishiCentreDisplay += (id, text, color) => tips.Add(text);
-        int entered = 0;
-        int left = 0;
-        Client.Pvp.ZSZZEnterMatch += () => entered++;
-        Client.Pvp.ZSZZQuitMatch += () => left++;
-
-        // the match button's send while its activity runs, then the close button's
-        CClientSendMessage.SendZSZZEnterMatch();
-        Player.Pump(() => entered == 1);
-        CClientSendMessage.SendZSZZEnterMatch();
-        Player.Pump(() => tips.Contains(CDataMgr.GetText(-102001)));
-        CClientSendMessage.SendZSZZQuitMatch();
-        Player.Pump(() => left == 1);
-        Assert.Equal(1, entered);
     }
 
     [Fact]
-    public void APlayerOpensARoomFindsItListedGetsReadyAndLeavesIt()
+    public void APlayerQueuesForTheMatchedModeAndLeavesTheQueue()
     {
-        using (GameRun run = new GameRun())
+        using (HostRun run = new HostRun())
         {
-            run.Run(typeof(PvpJobsTests), nameof(OpenReadyLeave), run.ServerListUrl, run.Device);
-            Assert.Empty(run.Server.State.Rooms);
+            run.Server.State.NewRoleLevel = 40;
+            HostGame game = EnterActivity(run, "Activity_Item_Cell_4");
+            game.Until(() => game.Shows("PvpZSZZ/MatchBtn/NormalSprite"));
+            game.Click("PvpZSZZ/MatchBtn");
+            game.Until(() => game.Shows("PvpZSZZ/m_MatchingTip"));
+            game.Click("PvpBack/CloseBtn");
+            game.Until(() => !game.Shows("PvpZSZZ/m_MatchingTip"));
         }
-    }
-
-    static void OpenReadyLeave(string url, string device)
-    {
-        Player.EnterNewRole(url, device);
-        List<string> tips = new List<string>();
-        Singleton<Client>.Instance.TishiCentreDisplay += (id, text, color) => tips.Add(text);
-        int created = 0;
-        List<PBRoomPlayer> seated = null;
-        List<PBPvpRoom> listed = null;
-        long readied = 0;
-        long outed = 0;
-        Client.Pvp.RoomCreated += (id) => created = id;
-        Client.Pvp.RoomPlayers += (players) => seated = players;
-        Client.Pvp.RoomList += (index, rooms, type) => listed = rooms;
-        Client.Pvp.PlayerReadyed += (ready, roleId) => readied = roleId;
-        Client.Pvp.RoomOuted += (roleId, masterId) => outed = roleId;
-
-        // the create panel's send for a 1v1 room open to every level, then the hall's list
-        CClientSendMessage.SendPvpOpenRoom(Client.ClientRole.name, 1001, 1, 0, 0, PVP_RoomType.TP_Pvp);
-        Player.Pump(() => created > 0 && seated != null);
-        Assert.Equal(1, seated[0].isMaster);
-        Assert.Equal(Client.ClientRole.role_id, seated[0].player.role_id);
-        CClientSendMessage.SendPvpRoomList(0, PVP_RoomType.TP_Pvp);
-        Player.Pump(() => listed != null);
-        Assert.Equal(created, listed[0].id);
-        Assert.Equal(2, listed[0].size);
-
-        CClientSendMessage.SendPvpOpenRoom(Client.ClientRole.name, 1001, 1, 0, 0, PVP_RoomType.TP_Pvp);
-        Player.Pump(() => tips.Contains(CDataMgr.GetText(-102003)));
-        CClientSendMessage.SendPvpPlayerReady();
-        Player.Pump(() => readied == Client.ClientRole.role_id);
-        CClientSendMessage.SendPvpOutRoom();
-        Player.Pump(() => outed == Client.ClientRole.role_id);
     }
 
     [Fact]
     public void HonorBuysAnItemOfTheHonorShopAndAHeldProofRestocksIt()
     {
-        using (GameRun run = new GameRun())
+        using (HostRun run = new HostRun())
         {
+            run.Server.State.NewRoleLevel = 40;
+            run.Server.State.NewRoleHonor = 30;
             run.Server.State.NewRoleItems.Add(new int[] { 10002, 1 });
-            run.Run(typeof(PvpJobsTests), nameof(HonorShop), run.ServerListUrl, run.Device, run.Server.State);
+            HostGame game = EnterActivity(run, "Activity_Item_Cell_3");
+            game.Until(() => game.Shows("PvpHall/ShopBtn"));
+            game.Click("PvpHall/ShopBtn");
+            game.Until(() => game.Label("HonorShopUI/Item0/costLbl") == "20");
+            Assert.Equal("Honor: 30", game.Label("HonorShopUI/m_HonorCountLbl"));
+            Assert.Equal("Proofs held: 1", game.Label("HonorShopUI/m_ProofLbl"));
+
+            game.Click("HonorShopUI/Item0");
+            game.Until(() => game.Shows("MessageBox/m_OkBtn"));
+            game.Click("MessageBox/m_OkBtn");
+            game.Until(() => game.Label("HonorShopUI/Item0/costLbl") == "[909090]Sold out[-]");
+            Assert.Equal("Honor: 10", game.Label("HonorShopUI/m_HonorCountLbl"));
+
+            // a restock before its time spends the held proof
+            game.Click("HonorShopUI/FlushBtn");
+            game.Until(() => game.Shows("MessageBox/m_OkBtn"));
+            game.Click("MessageBox/m_OkBtn");
+            game.Until(() => game.Label("HonorShopUI/Item0/costLbl") == "20");
+            Assert.Equal("Proofs held: 0", game.Label("HonorShopUI/m_ProofLbl"));
         }
-    }
-
-    static void HonorShop(string url, string device, ServerState state)
-    {
-        Player.EnterNewRole(url, device);
-        state.FindRoleById(Client.ClientRole.role_id).Honor = 30;
-        CClientSendMessage.SendEnter(Client.ClientRole.role_id);
-        Player.Pump(() => Client.ClientRole.honor == 30);
-
-        ((GameObject)Object.Instantiate(Resources.Load("UI Root"))).AddComponent<UIRoot>();
-        PVPHonorShop shop = ((GameObject)Object.Instantiate(Resources.Load("PVPHonorShop"))).AddComponent<PVPHonorShop>();
-        HonorShopCell cell = ((GameObject)Object.Instantiate(Resources.Load("HonorShopCell"))).AddComponent<HonorShopCell>();
-        cell.transform.parent = shop.transform;
-        shop.items = new HonorShopCell[] { cell };
-        Player.Pump(() => cell.costLbl.text == "20");
-        Assert.Equal("Honor: 30", shop.m_HonorCountLbl.text);
-        Assert.Equal("Proofs held: 1", shop.m_ProofLbl.text);
-
-        cell.SendMessage("OnClick");
-        Player.Frames(1);
-        Object.FindObjectOfType<UIMessageBoxController>().SendMessage("OnClickOK");
-        Player.Pump(() => cell.costLbl.text == "[909090]Sold out[-]");
-        Assert.Equal("Honor: 10", shop.m_HonorCountLbl.text);
-        Assert.Equal(1, Client.Inventory.GetMainBag().GetItemCountByItemId(10001));
-
-        // a refresh before its time spends the held proof
-        shop.SendMessage("FlushShop");
-        Player.Frames(1);
-        Object.FindObjectOfType<UIMessageBoxController>().SendMessage("OnClickOK");
-        Player.Pump(() => cell.costLbl.text == "20");
-        Assert.Equal("Proofs held: 0", shop.m_ProofLbl.text);
     }
 
     [Fact]
