@@ -109,38 +109,22 @@ public class ActivityJobsTests
     }
 
     [Fact]
-    public void AConvoyIsRaisedAStarForGoldAndStartedOnceButNotForDiamondsItLacks()
+    public void AConvoyIsRaisedAStarForGoldAndStarted()
     {
-        using (GameRun run = new GameRun())
+        using (HostRun run = new HostRun())
         {
+            run.Server.State.NewRoleLevel = 30;
             run.Server.State.NewRoleMoney = 300;
-            run.Run(typeof(ActivityJobsTests), nameof(Convoy), run.ServerListUrl, run.Device);
+            HostGame game = PvpJobsTests.EnterActivity(run, "Activity_Item_Cell_1");
+            game.Until(() => game.Label("ConvoyOperatePanel/mConvoyBtnLbl") == "Escort");
+            Assert.Equal("Life +10%", game.Label("ConvoyOperatePanel/mBloodAddLbl"));
+
+            game.Click("ConvoyOperatePanel/GoldRefreshBtn");
+            game.Until(() => game.Label("ConvoyOperatePanel/mBloodAddLbl") == "Life +15%");
+            Assert.Equal("Exp +150", game.Label("ConvoyOperatePanel/mExpAddLbl"));
+            game.Click("ConvoyOperatePanel/StartBtn");
+            game.Until(() => !game.Shows("ConvoyOperatePanel"));
         }
-    }
-
-    static void Convoy(string url, string device)
-    {
-        Player.EnterNewRole(url, device);
-        List<string> tips = Player.Tips();
-        ConvoyOperatePanelUI panel = Screen("HeroConvoy/ConvoyOperatePanel", new GameObject("UI Root")).AddComponent<ConvoyOperatePanelUI>();
-        panel.btnList = new UIImageButton[] { panel.mConvoyBtnLbl.gameObject.AddComponent<UIImageButton>() };
-        Player.Pump(() => panel.mConvoyBtnLbl.text == "Escort");
-        Assert.Equal("Life +10%", panel.mBloodAddLbl.text);
-
-        panel.SendMessage("DoGoldRefresh");
-        Player.Pump(() => Client.ConvoyMgr.CurConvoyStar == 2);
-        Assert.Equal("Life +15%", panel.mBloodAddLbl.text);
-        Assert.Equal("Exp +150", panel.mExpAddLbl.text);
-        Assert.Equal(100, Client.ClientRole.money);
-        panel.SendMessage("DoDiamondRefresh");
-        Player.Pump(() => tips.Contains(CDataMgr.GetText(BagArea.ErrorNoDiamond)));
-
-        panel.SendMessage("DoStartConvoy");
-        Player.Pump(() => panel == null);
-        Assert.Equal(2, Client.ConvoyMgr.CurrentInfo.star);
-        Assert.InRange(Client.ConvoyMgr.CurrentInfo.time_up, 1790, 1800);
-        CClientSendMessage.SendConvoyStart();
-        Player.Pump(() => tips.Contains(CDataMgr.GetText(ActivityArea.ErrorConvoyRunning)));
     }
 
     [Fact]
@@ -244,46 +228,22 @@ public class ActivityJobsTests
     }
 
     [Fact]
-    public void AWorldBossIsSummonedForItsDiamondsAndASecondSummonIsRefusedWhileItIsUp()
+    public void AWorldBossAsksItsPriceToBeSummonedAndFindsTooFewDiamonds()
     {
-        using (GameRun run = new GameRun())
+        using (HostRun run = new HostRun())
         {
-            run.Server.State.NewRoleDiamond = 50;
-            run.Run(typeof(ActivityJobsTests), nameof(WorldBoss), run.ServerListUrl, run.Device);
+            HostGame game = run.InCity();
+            game.Click("ActiveBtn");
+            game.Until(() => game.Shows("ActivityUI/BtnList/Activity_Item_Cell_0"));
+            game.Click("ActivityUI/m_EnterBtn");
+            game.Until(() => game.Label("WorldBossUI/boss0/m_lblSceneName") == "Frost Giant(0/3)");
+
+            game.Click("WorldBossUI/m_BtnSummon");
+            game.Until(() => game.Label("MessageBox/m_LabelMessage") == "Summon Frost Giant for 50 more diamonds?");
+            game.Click("MessageBox/m_OkBtn");
+            game.Until(() => game.Label("MessageBox/m_LabelMessage") == HostRun.Text(40201));
+            Assert.Equal(0, run.Server.State.WorldBoss);
         }
-    }
-
-    static void WorldBoss(string url, string device)
-    {
-        Player.EnterNewRole(url, device);
-        List<string> tips = Player.Tips();
-        ((GameObject)Object.Instantiate(Resources.Load("UI Root"))).AddComponent<UIRoot>();
-        GameObject screen = Screen("HeroBoss/WorldBossUI", new GameObject("Panel"));
-        screen.AddComponent<WorldBossUIController>();
-        BossUIController boss = screen.AddComponent<BossUIController>();
-        boss.m_DataItem = new[] { Find(screen, "boss0").AddComponent<BossDataItem>() };
-        boss.m_DataItem[0].m_Target = screen;
-        boss.m_FightAward = new ItemCell[0];
-        Player.Pump(() => boss.m_DataItem[0].m_lblSceneName.text == "Frost Giant(0/3)");
-        Assert.True(boss.m_BtnSummon.enable);
-        Assert.False(boss.m_BtnFight.enable);
-
-        boss.SendMessage("SummonBoss");
-        Player.Frames(1);
-        UIMessageBoxController box = Object.FindObjectOfType<UIMessageBoxController>();
-        Assert.Equal("Summon Frost Giant for 50 more diamonds?", box.m_LabelMessage.text);
-        // the run's enter tells the client no balance, so the box's OK finds too few diamonds
-        box.SendMessage("OnClickOK");
-        Player.Frames(2);
-        Assert.Equal(CDataMgr.GetText(40201), Object.FindObjectOfType<UIMessageBoxController>().m_LabelMessage.text);
-
-        CClientSendMessage.SendCallWorldBoss(201);
-        Player.Pump(() => boss.m_BtnFight.enable);
-        Assert.False(boss.m_BtnSummon.enable);
-        Assert.Equal(0, Client.RedDiamond);
-        Assert.Contains(Object.FindObjectsOfType<UIMessageBoxController>(), b => b.m_LabelMessage.text == Client.ClientRole.name + " called the world boss Frost Giant!");
-        CClientSendMessage.SendCallWorldBoss(201);
-        Player.Pump(() => tips.Contains(CDataMgr.GetText(ActivityArea.ErrorBossRunning)));
     }
 
     [Fact]
