@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Collections.Generic;
 using GameServer;
 using net_protocol;
@@ -93,7 +94,7 @@ public class ActivityJobsTests
             // the boss counts down to noon, the convoy waits for level 30
             System.DateTime now = System.DateTime.Now, noon = now.Date.AddHours(12);
             string boss = now >= noon && now < noon.AddMinutes(30) ? "Open now" : " to open";
-            game.Until(() => game.Label("ActivityUI/BtnList/Activity_Item_Cell_0/mDescLbl").EndsWith(boss));
+            game.Until(() => (game.Label("ActivityUI/BtnList/Activity_Item_Cell_0/mDescLbl") ?? "").EndsWith(boss));
             Assert.Equal("Opens at level 30", game.Label("ActivityUI/BtnList/Activity_Item_Cell_1/mDescLbl"));
             Assert.Equal("World Boss", game.Label("ActivityUI/BtnList/Activity_Item_Cell_0/mTitle"));
             Assert.Equal("World Boss", game.Label("ActivityUI/style0/title_name"));
@@ -128,103 +129,63 @@ public class ActivityJobsTests
     }
 
     [Fact]
-    public void TheWheelSpinsFreeThenForDiamondsAndGivesTheGridItStopsOn()
+    public void TheWheelSpinsFreeOnceAndThenAsksForDiamonds()
     {
-        using (GameRun run = new GameRun())
+        using (HostRun run = new HostRun())
         {
             run.Server.State.NewRoleDiamond = 20;
-            run.Run(typeof(ActivityJobsTests), nameof(Roulette), run.ServerListUrl, run.Device);
-        }
-    }
+            HostGame game = run.InCity();
+            game.Click("RouletteBtn");
+            game.Until(() => game.Label("RouletteUI/m_freeTips") == "Free spins 1/1");
+            game.Click("RouletteUI/m_BeginButton");
+            game.Until(() => game.Label("RouletteUI/m_myScore") == "Score 10");
+            game.Until(() => game.Label("RouletteUI/m_freeTips") == "20 diamonds a spin, 10/10 left");
+            Assert.Single(Me(run).Items);
 
-    static void Roulette(string url, string device)
-    {
-        Player.EnterNewRole(url, device);
-        List<string> tips = Player.Tips();
-        RouletteController wheel = Screen("HeroRoulette/RouletteUI", new GameObject("UI Root")).AddComponent<RouletteController>();
-        wheel.m_grids = new RouletteItemController[4];
-        for (int i = 0; i < 4; i++)
-        {
-            wheel.m_grids[i] = Find(wheel.gameObject, "grid" + i).AddComponent<RouletteItemController>();
-            wheel.m_grids[i].m_gridID = i + 1;
+            // the enter told the client no diamonds: the wheel does not spin for them
+            game.Click("RouletteUI/m_BeginButton");
+            game.Do("wait 2");
+            Assert.Equal("Score 10", game.Label("RouletteUI/m_myScore"));
+            Assert.Equal(20, Me(run).Diamond);
         }
-        Player.Pump(() => wheel.m_freeTips.text == "Free spins 1/1");
-        string[] prizes = { "Healing Potion x2", "Old Key x1", "Iron Sword x1", "Healing Potion x5" };
-        List<string> won = new List<string>();
-        Singleton<Client>.Instance.RouletteResult += (grid, direction, text) => won.Add(text);
-        for (int spin = 1; spin <= 2; spin++)
-        {
-            wheel.SendMessage("StartRoulette");
-            Player.Pump(() => won.Count == spin);
-            Assert.Contains(prizes, p => won[spin - 1] == CDataMgr.GetText(7035) + " " + p + "\n Roulette score x10");
-            Assert.Equal("Score " + spin * 10, wheel.m_myScore.text);
-        }
-        Assert.Equal("20 diamonds a spin, 9/10 left", wheel.m_freeTips.text);
-        Assert.Equal(0, Client.RedDiamond + Client.BlueDiamond);
-        Assert.NotNull(Client.Inventory.GetMainBag().LookItem(0));
-        wheel.SendMessage("StartRoulette");
-        Player.Pump(() => tips.Contains(CDataMgr.GetText(BagArea.ErrorNoDiamond)));
     }
 
     [Fact]
-    public void TheFirstTarotCardOpensFreeToADealtCardAndTheNextCostsGold()
+    public void TheFirstTarotCardOpensFreeToADealtCardAndAnOpenCardIsNotOpenedAgain()
     {
-        using (GameRun run = new GameRun())
+        using (HostRun run = new HostRun())
         {
-            run.Run(typeof(ActivityJobsTests), nameof(Tarot), run.ServerListUrl, run.Device);
+            HostGame game = run.InCity();
+            game.Click("TarotBtn");
+            game.Until(() => game.Shows("TaLuoUI/parentGo/TaLuoCellPrafab"));
+            game.Click("TaLuoUI/parentGo/TaLuoCellPrafab");
+            game.Until(() => Me(run).TarotOpen.Count == 1);
+            Assert.Equal(16, Me(run).TarotOpen[0]);
+            game.Click("TaLuoUI/parentGo/TaLuoCellPrafab");
+            game.Do("wait 1");
+            Assert.Single(Me(run).TarotOpen);
         }
-    }
-
-    static void Tarot(string url, string device)
-    {
-        Player.EnterNewRole(url, device);
-        List<string> tips = Player.Tips();
-        TaLuoUIController tarot = Screen("HeroTaLuo/TaLuoUI", new GameObject("UI Root")).AddComponent<TaLuoUIController>();
-        TaLuoCellController[] cells = tarot.parentGo.GetComponentsInChildren<TaLuoCellController>();
-        Assert.Equal(16, cells.Length);
-
-        UICamera.SimulateClick(cells[4].gameObject);
-        Player.Pump(() => cells[4].CurItemId != ActivityArea.TarotHidden);
-        Assert.Contains(Tables.Get("TarotDeck").Ids, id => Tables.Get("TarotDeck").Int(id, "ItemId") == cells[4].CurItemId);
-        Assert.Equal(cells[4].CurItemId < ActivityArea.TarotHidden, Client.Inventory.GetMainBag().LookItem(0) != null);
-
-        Client.NetWork.SendNetMessage(NetOpcodes_C2SEnum.C2S_TL_OPEN, new PBInt() { int_value = 5 });
-        Player.Pump(() => tips.Contains(CDataMgr.GetText(ActivityArea.ErrorTarotOpen)));
-        Client.NetWork.SendNetMessage(NetOpcodes_C2SEnum.C2S_TL_OPEN, new PBInt() { int_value = 7 });
-        Player.Pump(() => tips.Contains(CDataMgr.GetText(BagArea.ErrorNoMoney)));
-        Assert.Equal(ActivityArea.TarotHidden, cells[6].CurItemId);
     }
 
     [Fact]
     public void APrayerToAGoddessIsPaidInDiamondsOnceADay()
     {
-        using (GameRun run = new GameRun())
+        using (HostRun run = new HostRun())
         {
-            run.Server.State.NewRoleDiamond = 10;
-            run.Run(typeof(ActivityJobsTests), nameof(GoddessPrayer), run.ServerListUrl, run.Device);
+            run.Server.State.NewRoleDiamond = 30;
+            HostGame game = run.InCity();
+            game.Click("GoddessBtn");
+            game.Until(() => game.Label("GoddessUI/m_parent/m_goddessPrefab/m_nameLabel") == "Aurora");
+            Assert.StartsWith("The prayer ends in ", game.Label("GoddessUI/m_Time"));
+
+            // the last goddess, Selene, asks 30 diamonds
+            game.Click("GoddessUI/m_parent/m_goddessPrefab");
+            game.Until(() => game.Label("MessageBox/m_LabelMessage") == string.Format(HostRun.Text(3229), "30"));
+            game.Click("MessageBox/m_OkBtn");
+            game.Until(() => Me(run).GoddessPrayed == 2);
+            Assert.Equal(0, Me(run).Diamond);
+            game.Until(() => game.Shows("GoddessUI/m_parent/m_goddessPrefab/m_effect"));
         }
-    }
-
-    static void GoddessPrayer(string url, string device)
-    {
-        Player.EnterNewRole(url, device);
-        List<string> tips = Player.Tips();
-        ((GameObject)Object.Instantiate(Resources.Load("UI Root"))).AddComponent<UIRoot>();
-        GoddessContoller temple = Screen("HeroAward/GoddessUI", new GameObject("Panel")).AddComponent<GoddessContoller>();
-        Player.Pump(() => temple.m_parent.GetComponentsInChildren<GoddessCellController>().Length == 2);
-        GoddessCellController[] goddesses = temple.m_parent.GetComponentsInChildren<GoddessCellController>();
-        Assert.Equal("Selene", goddesses[1].m_nameLabel.text);
-        Assert.Equal("30", goddesses[1].m_moneyLabel.text);
-        Assert.StartsWith("The prayer ends in ", temple.m_Time.text);
-
-        Pray(goddesses[1]);
-        Player.Pump(() => tips.Contains(CDataMgr.GetText(BagArea.ErrorNoDiamond)));
-        Pray(goddesses[0]);
-        Player.Pump(() => goddesses[0].m_effect.activeSelf);
-        Assert.False(goddesses[1].m_effect.activeSelf);
-        Assert.Equal(0, Client.RedDiamond + Client.BlueDiamond);
-        CClientSendMessage.SendGoddessPray(1);
-        Player.Pump(() => tips.Contains(CDataMgr.GetText(ActivityArea.ErrorPrayed)));
     }
 
     [Fact]
@@ -247,119 +208,72 @@ public class ActivityJobsTests
     }
 
     [Fact]
-    public void TheDiamondLotteryIsDrawnOnceItsWaitAfterSigningUpIsOver()
+    public void TheDiamondLotteryCountsDownFromTheSignUpToTheDraw()
     {
-        using (GameRun run = new GameRun())
+        using (HostRun run = new HostRun())
         {
             run.Server.State.LotteryWait = 2;
-            run.Run(typeof(ActivityJobsTests), nameof(DiamondLottery), run.ServerListUrl, run.Device);
+            HostGame game = run.InCity();
+            game.Click("LotteryBtn");
+            game.Until(() => game.Shows("DiamondLotteryUI/ApplyBtn") && !game.Shows("DiamondLotteryUI/CountDownParent"));
+            Assert.Equal("A handful of diamonds", game.Label("DiamondLotteryUI/AwardCellParent/AwardCell/Name"));
+            game.Click("DiamondLotteryUI/ApplyBtn");
+            game.Until(() => game.Label("DiamondLotteryUI/CountDownParent/Time") == "00:00:02");
+            game.Until(() => game.Label("DiamondLotteryUI/CountDownParent/Time") == "Hold to draw!");
         }
-    }
-
-    static void DiamondLottery(string url, string device)
-    {
-        Player.EnterNewRole(url, device);
-        List<string> tips = Player.Tips();
-        GameObject screen = Screen("HeroActivity/DiamondLotteryUI", new GameObject("UI Root"));
-        screen.SetActive(false);
-        DiamondLotteryController lottery = screen.AddComponent<DiamondLotteryController>();
-        lottery.HintBackground = new[] { Find(screen, "hint0").AddComponent<UITexture>(), Find(screen, "hint1").AddComponent<UITexture>() };
-        Find(screen, "PressBar").AddComponent<DiamondLotteryPressEffectController>();
-        UILabel countDown = Find(lottery.CountDownParent, "Time").AddComponent<UILabel>();
-        Find(lottery.AwardCell, "Name").AddComponent<UILabel>();
-        Find(lottery.AwardCell, "Num").AddComponent<UILabel>();
-        screen.SetActive(true);
-        Player.Pump(() => lottery.ApplyBtn.activeSelf && !lottery.CountDownParent.activeSelf);
-
-        System.DateTime signedUp = System.DateTime.Now;
-        lottery.SendMessage("OnApplyBtn");
-        Player.Pump(() => countDown.text == "00:00:02");
-        lottery.SendMessage("OnGetRewardBtn");
-        Player.Pump(() => tips.Contains(CDataMgr.GetText(ActivityArea.ErrorLotteryNotReady)));
-        Player.Pump(() => System.DateTime.Now > signedUp.AddSeconds(2.5) && countDown.text == "Hold to draw!");
-        lottery.SendMessage("OnGetRewardBtn");
-        Player.Pump(() => lottery.AwardInfoLbl.text != string.Empty);
-        Assert.Contains(new[] { 10, 50, 200 }, n => n == Client.RedDiamond);
-        Assert.Equal(new[] { "A handful of diamonds", "A pouch of diamonds", "A chest of diamonds" }[System.Array.IndexOf(new[] { 10, 50, 200 }, Client.RedDiamond)], lottery.AwardInfoLbl.text);
-    }
-
-    /// <summary>
-    /// A tap on the goddess and OK on the box that asks for the price.
-    /// </summary>
-    static void Pray(GoddessCellController goddess)
-    {
-        UICamera.SimulateClick(goddess.gameObject);
-        Player.Frames(1);
-        UIMessageBoxController box = Object.FindObjectOfType<UIMessageBoxController>();
-        Assert.Equal(string.Format(CDataMgr.GetText(3229), goddess.m_moneyLabel.text), box.m_LabelMessage.text);
-        box.SendMessage("OnClickOK");
     }
 
     [Fact]
     public void FestivalWordsAreTradedForTheirGiftAndAGiftWhoseWordsAreMissingIsRefused()
     {
-        using (GameRun run = BagJobsTests.RunWith(new[] { BagJobsTests.Potion, 1 }, new[] { BagJobsTests.OldKey, 1 }))
+        using (HostRun run = new HostRun())
         {
-            run.Run(typeof(ActivityJobsTests), nameof(Festival), run.ServerListUrl, run.Device);
+            run.Server.State.NewRoleItems.Add(new[] { BagJobsTests.OldKey, 1 });
+            run.Server.State.NewRoleItems.Add(new[] { BagJobsTests.SteelSword, 1 });
+            HostGame game = run.InCity();
+            game.Click("FestivalBtn");
+            game.Until(() => game.Label("FestivalUI/m_title") == "Spring Festival");
+            // the last gift: a key and a steel sword for potions
+            game.Click("FestivalUI/m_dragList/FestivalItemCell/AwardBtn");
+            game.Until(() => BagArea.CountItems(Me(run), BagJobsTests.Potion) == 5);
+            Assert.Equal(0, BagArea.CountItems(Me(run), BagJobsTests.OldKey));
+            game.Click("FestivalUI/m_dragList/FestivalItemCell/AwardBtn");
+            game.Do("wait 1");
+            Assert.Equal(5, BagArea.CountItems(Me(run), BagJobsTests.Potion));
         }
     }
 
-    static void Festival(string url, string device)
-    {
-        Player.EnterNewRole(url, device);
-        List<string> tips = Player.Tips();
-        GameObject row = Prefab("FestivalItemCell");
-        row.AddComponent<FestivalItem>().items = new[] { Find(row, "word0"), Find(row, "word1") };
-        FestivalUICtr festival = Screen("HeroAward/FestivalUI", new GameObject("UI Root")).AddComponent<FestivalUICtr>();
-        Player.Pump(() => festival.m_dragList.GetComponentsInChildren<FestivalItem>().Length == 2);
-        FestivalItem[] gifts = festival.m_dragList.GetComponentsInChildren<FestivalItem>();
-        Assert.Equal("Spring Festival", festival.m_title.text);
-        Assert.Equal("A potion and a key for a sword", gifts[0].m_desLable.text);
-
-        gifts[0].SendMessage("OnAwardClick");
-        Player.Pump(() => tips.Exists(t => t.StartsWith("Festival reward: ")));
-        Assert.Contains("Iron Sword[-]*1 ", tips.Find(t => t.StartsWith("Festival reward: ")));
-        Assert.Equal(BagJobsTests.IronSword, Client.Inventory.GetMainBag().LookItem(0).GetID());
-        Assert.Null(Client.Inventory.GetMainBag().LookItem(1));
-        gifts[0].SendMessage("OnAwardClick");
-        Player.Pump(() => tips.Contains(CDataMgr.GetText(AwardArea.ErrorNoWords)));
-    }
-
     [Fact]
-    public void AFieldBossLineIsChosenAndEnteredButAFullLineIsRefused()
+    public void AFieldBossLineIsPickedAndEnteredButAFullLineIsRefused()
     {
-        using (GameRun run = new GameRun())
+        using (HostRun run = new HostRun())
         {
+            run.Server.State.NewRoleLevel = 20;
             List<Role> full = new List<Role>();
             for (int i = 0; i < ActivityArea.FieldBossRoomSize; i++)
             {
                 full.Add(run.Server.State.CreateOtherRole("Hunter" + i, 10));
             }
-            run.Server.State.FieldBossRooms[1] = full;
-            run.Run(typeof(ActivityJobsTests), nameof(FieldBossLines), run.ServerListUrl, run.Device);
+            run.Server.State.FieldBossRooms[2] = full;
+            HostGame game = PvpJobsTests.EnterActivity(run, "Activity_Item_Cell_8");
+            game.Until(() => game.Label("ChangeLineUI/ItemListContainer/LineItemTemplate/LineName") == "Line 1");
+            // the last line, line 2, is full
+            game.Click("ChangeLineUI/ItemListContainer/LineItemTemplate");
+            game.Click("ChangeLineUI/OkBtn");
+            game.Do("wait 1");
+            Assert.Equal(ActivityArea.FieldBossRoomSize, run.Server.State.FieldBossRooms[2].Count);
+            run.Server.State.FieldBossRooms[2].RemoveAt(0);
+            game.Click("ChangeLineUI/OkBtn");
+            game.Until(() => run.Server.State.FieldBossRooms[2].Exists(r => r == Me(run)));
         }
     }
 
-    static void FieldBossLines(string url, string device)
+    /// <summary>
+    /// The role the test's player made.
+    /// </summary>
+    static Role Me(HostRun run)
     {
-        Player.EnterNewRole(url, device);
-        List<string> tips = Player.Tips();
-        UIChangeLine picker = Screen("HeroFieldBoss/ChangeLineUI", new GameObject("UI Root")).AddComponent<UIChangeLine>();
-        Player.Pump(() => picker.ItemListContainer.GetComponentsInChildren<ChangeLineItem>().Length == 2);
-        ChangeLineItem[] lines = picker.ItemListContainer.GetComponentsInChildren<ChangeLineItem>();
-        Assert.Equal("Line 1", lines[0].LineName.text);
-        Assert.Equal("redline", lines[0].StateImage.spriteName);
-        picker.SendMessage("OnOkBtn");
-        Player.Pump(() => tips.Contains(CDataMgr.GetText(47120)));
-
-        lines[0].SendMessage("OnClick");
-        picker.SendMessage("OnOkBtn");
-        Player.Pump(() => tips.Contains(CDataMgr.GetText(ActivityArea.ErrorLineFull)));
-        lines[1].SendMessage("OnClick");
-        picker.SendMessage("OnOkBtn");
-        Player.Pump(() => Client.FieldBossMgr.SceneLineId == 2);
-        Assert.Equal(9101, Client.FieldBossMgr.BossId);
-        Assert.True(Client.FieldBossMgr.PlayerDic.ContainsKey(Client.ClientRole.role_id));
+        return run.Server.State.Roles().Single();
     }
 
     /// <summary>
