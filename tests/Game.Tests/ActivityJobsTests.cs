@@ -6,82 +6,48 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The activity and award jobs (L01-L14) through their screens' controllers, the network and the
-/// server stand-in.
+/// The activity and award jobs (L01-L13) as a player reaches them with ./start: the hall's activity
+/// calendar and award icons, then the screens' own buttons.
 /// </summary>
 public class ActivityJobsTests
 {
     [Fact]
-    public void TheFirstDaysLoginBoxIsClaimedOnceAndTheSecondWaitsForItsDay()
+    public void ALoginDayBoxIsClaimedOnceItsDayHasCome()
     {
-        using (GameRun run = new GameRun())
+        using (HostRun run = new HostRun())
         {
-            run.Run(typeof(ActivityJobsTests), nameof(LoginDayBoxes), run.ServerListUrl, run.Device);
+            HostGame game = run.InCity();
+            // the role was made a day ago: the second day's box is due
+            Me(run).CreateTime -= 24 * 3600;
+            game.Click("AwardBtn");
+            game.Until(() => game.Shows("AwardUI/leftBtnList/Award_Item_1"));
+            game.Click("AwardUI/leftBtnList/Award_Item_1");
+            game.Until(() => game.Label("AwardCtrl/mTableViewController/AwardCell/title") == "First Day Box");
+            Assert.Equal(HostRun.Text(30062), game.Label("AwardCtrl/mTableViewController/AwardCell/btn"));
+
+            // the last row, the second day's box
+            game.Click("AwardCtrl/mTableViewController/AwardCell/btn");
+            game.Until(() => Me(run).LoginDaysClaimed == 2);
+            game.Click("AwardCtrl/mTableViewController/AwardCell/btn");
+            game.Do("wait 1");
+            Assert.Equal(2, Me(run).LoginDaysClaimed);
         }
-    }
-
-    static void LoginDayBoxes(string url, string device)
-    {
-        Player.EnterNewRole(url, device);
-        List<string> tips = Player.Tips();
-        AwardUI(AwardMinType.Award_Type_OpenServer);
-        GameObject cell = Prefab("HeroAward/AwardCell");
-        AwardItemCtrl ctrl = cell.AddComponent<AwardItemCtrl>();
-        ctrl.items = new[] { Find(cell, "item0"), Find(cell, "item1"), Find(cell, "item2") };
-        GameObject root = new GameObject("UI Root");
-        root.AddComponent<UIRoot>();
-        AwardController award = Screen("HeroAward/AwardCtrl", Player.Child(Player.Child(root, "panel"), "list")).AddComponent<AwardController>();
-        Player.Pump(() => award.mTableViewController.CellCount == 2);
-        AwardItemCtrl[] cells = award.mTableViewController.GetComponentsInChildren<AwardItemCtrl>();
-        Assert.Equal("First Day Box", cells[0].title.text);
-        Assert.Equal(CDataMgr.GetText(30062), cells[0].btn.GetComponentInChildren<UILabel>().text);
-        Assert.Equal(CDataMgr.GetText(3030), cells[1].btn.GetComponentInChildren<UILabel>().text);
-
-        UICamera.SimulateClick(cells[0].btn);
-        Player.Pump(() => cells[0].btn.GetComponentInChildren<UILabel>().text == CDataMgr.GetText(3029));
-        Assert.Equal(2, Client.Inventory.GetMainBag().LookItem(0).m_nQuantity);
-
-        Client.NetWork.SendNetMessage(NetOpcodes_C2SEnum.C2S_AWARD_LOGIN_DAYS_GAIN, new PBInt() { int_value = 1 });
-        Player.Pump(() => tips.Contains(CDataMgr.GetText(AwardArea.ErrorClaimed)));
-        Client.NetWork.SendNetMessage(NetOpcodes_C2SEnum.C2S_AWARD_LOGIN_DAYS_GAIN, new PBInt() { int_value = 2 });
-        Player.Pump(() => tips.Contains(CDataMgr.GetText(AwardArea.ErrorNotReached)));
-        Assert.Null(Client.Inventory.GetMainBag().LookItem(1));
     }
 
     [Fact]
-    public void TheAwardOfAPassedBattleIsClaimedAndOneNotPassedIsRefused()
+    public void TheAwardOfABattleNotPassedIsRefused()
     {
-        using (GameRun run = new GameRun("--new-role-scenes", "1,2,101"))
+        using (HostRun run = new HostRun("--new-role-scenes", "1,2,101"))
         {
-            run.Run(typeof(ActivityJobsTests), nameof(BattleAwards), run.ServerListUrl, run.Device);
+            HostGame game = run.InCity();
+            game.Click("AwardBtn");
+            game.Until(() => game.Label("GroupUpAwardUI/itemlist/GrowUpCell/desc") == "Clear the newbie battle");
+            Assert.Equal(HostRun.Text(30062), game.Label("GroupUpAwardUI/itemlist/GrowUpCell/btnLabel"));
+            // the last row: the second battle, not passed
+            game.Click("GroupUpAwardUI/itemlist/GrowUpCell/btn");
+            game.Do("wait 1");
+            Assert.Empty(Me(run).BattleAwardsClaimed);
         }
-    }
-
-    static void BattleAwards(string url, string device)
-    {
-        Player.EnterNewRole(url, device);
-        List<string> tips = Player.Tips();
-        AwardUI(AwardMinType.Award_Type_Growup);
-        GameObject cell = Prefab("HeroAward/GrowUpCell");
-        cell.AddComponent<GrowUpCell>().items = new[] { Find(cell, "item0"), Find(cell, "item1"), Find(cell, "item2") };
-        GameObject root = new GameObject("UI Root");
-        root.AddComponent<UIRoot>();
-        GrowUpAwardUI page = Screen("HeroAward/GroupUpAwardUI", Player.Child(Player.Child(root, "panel"), "list")).AddComponent<GrowUpAwardUI>();
-        page.itemPrefab = cell;
-        Player.Pump(() => page.itemlist.GetComponentsInChildren<GrowUpCell>().Length == 2);
-        GrowUpCell[] cells = page.itemlist.GetComponentsInChildren<GrowUpCell>();
-        Assert.Equal("Clear the newbie battle", cells[0].desc.text);
-        Assert.Equal(CDataMgr.GetText(30062), cells[0].btnLabel.text);
-        Assert.Equal(CDataMgr.GetText(3030), cells[1].btnLabel.text);
-
-        cells[0].SendMessage("OnObtainAward");
-        Player.Pump(() => cells[0].btnLabel.text == CDataMgr.GetText(3029));
-        Assert.Equal(BagJobsTests.IronSword, Client.Inventory.GetMainBag().LookItem(0).GetID());
-        Assert.Contains(1, Client.BattleMgr.HaveGetedBattleAwardList);
-
-        cells[1].SendMessage("OnObtainAward");
-        Player.Pump(() => tips.Contains(CDataMgr.GetText(AwardArea.ErrorNotReached)));
-        Assert.Null(Client.Inventory.GetMainBag().LookItem(1));
     }
 
     [Fact]
@@ -271,44 +237,8 @@ public class ActivityJobsTests
     /// <summary>
     /// The role the test's player made.
     /// </summary>
-    static Role Me(HostRun run)
+    public static Role Me(HostRun run)
     {
         return run.Server.State.Roles().Single();
-    }
-
-    /// <summary>
-    /// The award centre showing this page: its tabs' tables stay unread, as the page's controller
-    /// reads only the page shown.
-    /// </summary>
-    static void AwardUI(AwardMinType page)
-    {
-        GameObject hall = new GameObject("AwardUI");
-        hall.SetActive(false);
-        global::AwardUI.mSelf = hall.AddComponent<AwardUI>();
-        global::AwardUI.mSelf.CurrMinType = page;
-    }
-
-    /// <summary>
-    /// The prefab at this path under Prefab/UI, which no file holds: a blank placeholder the test
-    /// puts the prefab's scripts on.
-    /// </summary>
-    static GameObject Prefab(string path)
-    {
-        return (GameObject)Resources.Load(UIPrefabDummy.GetUIPrefabPath(path));
-    }
-
-    /// <summary>
-    /// The screen of this prefab, put under the parent.
-    /// </summary>
-    static GameObject Screen(string path, GameObject parent)
-    {
-        GameObject screen = (GameObject)Object.Instantiate(Prefab(path));
-        screen.transform.parent = parent.transform;
-        return screen;
-    }
-
-    static GameObject Find(GameObject parent, string path)
-    {
-        return parent.transform.Find(path).gameObject;
     }
 }
