@@ -37,12 +37,14 @@ public class ActivityJobsTests
     [Fact]
     public void TheAwardOfABattleNotPassedIsRefused()
     {
-        using (HostRun run = new HostRun("--new-role-scenes", "1,2,101"))
+        using (HostRun run = new HostRun())
         {
+            // the newbie battle's last scene passed
+            run.Server.Settings.NewRolePassedScenes = new[] { 1, 2, 101 };
             HostGame game = run.InCity();
             game.Click("AwardBtn");
-            game.Until(() => game.Label("GroupUpAwardUI/itemlist/GrowUpCell/desc") == "Clear the newbie battle");
-            Assert.Equal(HostRun.Text(30062), game.Label("GroupUpAwardUI/itemlist/GrowUpCell/btnLabel"));
+            game.Until(() => game.Label("GroupUpAwardUI/itemlist/GrowUpCell/btnLabel") == HostRun.Text(30062));
+            Assert.Equal("Clear the newbie battle", game.Label("GroupUpAwardUI/itemlist/GrowUpCell/desc"));
             // the last row: the second battle, not passed
             game.Click("GroupUpAwardUI/itemlist/GrowUpCell/btn");
             game.Do("wait 1");

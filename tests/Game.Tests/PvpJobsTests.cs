@@ -55,7 +55,7 @@ public class PvpJobsTests
             game.Click("PvpHall/CreateBtn");
             game.Click("PvpCreate/OneBtn");
             game.Click("PvpCreate/OkBtn");
-            game.Until(() => game.Label("PvpRoom/m_RoomName") == "Room " + run.Server.State.Rooms[0].Id);
+            game.Until(() => run.Server.State.Rooms.Count == 1 && game.Label("PvpRoom/m_RoomName") == "Room " + run.Server.State.Rooms[0].Id);
             string me = game.Label("PvpRoom/Seat(Clone)/m_LabelName");
             Assert.Equal(game.Label("PvpHall/m_RoleName"), me);
 
