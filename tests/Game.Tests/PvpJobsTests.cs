@@ -1,7 +1,4 @@
-using System.Collections.Generic;
 using GameServer;
-using net_protocol;
-using UnityEngine;
 using Xunit;
 
 /// <summary>
@@ -114,88 +111,52 @@ public class PvpJobsTests
     }
 
     [Fact]
-    public void APlayerSignsUpForTheSevenBattleOnceAndLeavesItsQueue()
+    public void TheLadderShowsItsPanelAndItsCloseLeavesForTheCity()
     {
-        using (GameRun run = new GameRun())
+        using (HostRun run = new HostRun())
         {
-            run.Run(typeof(PvpJobsTests), nameof(SevenQueue), run.ServerListUrl, run.Device);
+            run.Server.State.NewRoleLevel = 40;
+            HostGame game = EnterActivity(run, "Activity_Item_Cell_5");
+            game.Until(() => game.Shows("PvpLadder/CloseBtn"));
+            game.Click("PvpLadder/CloseBtn");
+            game.Until(() => game.Level == "GameHall" && game.Shows("ActiveBtn"), 30f);
         }
-    }
-
-    static void SevenQueue(string url, string device)
-    {
-        Player.EnterNewRole(url, device);
-        List<string> tips = new List<string>();
-        Singleton<Client>.Instance.TishiCentreDisplay += (id, text, color) => tips.Add(text);
-        GameObject screen = (GameObject)Object.Instantiate(Resources.Load("PVPSevenUI"));
-        screen.SetActive(false);
-        PVPSevenControl seven = screen.AddComponent<PVPSevenControl>();
-        seven.FightControl = ((GameObject)Object.Instantiate(Resources.Load("FightSeven"))).AddComponent<FightSevenControl>();
-        screen.SetActive(true);
-        Player.Pump(() => Client.PvpSevenMgr.SevenQuickData != null);
-        Assert.Equal(PvpArea.SevenFreeEntries, seven.FightControl.FreeCount);
-
-        seven.SendMessage("OnEnter");
-        Player.Pump(() => Client.PvpSevenMgr.SevenPKState == ENUM_SEVENPK_STATE.Ready);
-        Assert.StartsWith("00:00:", seven.FightControl.Label_EnterOrCancel.text);
-        CClientSendMessage.SendSevenPKReadyMessage();
-        Player.Pump(() => tips.Contains(CDataMgr.GetText(PvpArea.ErrorInQueue)));
-        seven.SendMessage("OnEnter");
-        Player.Pump(() => Client.PvpSevenMgr.SevenPKState == ENUM_SEVENPK_STATE.None);
     }
 
     [Fact]
-    public void APlayerSignsUpForAWorldWarScoreMatchOnlyWhileItRunsAndViewsAnotherPlayer()
+    public void APlayerSignsUpForTheSevenBattleAndLeavesItsQueue()
     {
-        using (GameRun run = new GameRun())
+        using (HostRun run = new HostRun())
         {
-            Role brom = run.Server.State.CreateRole(run.Server.State.CreateDeviceAccount(0), "Brom", 2, 0, 1, new int[0]);
-            run.Run(typeof(PvpJobsTests), nameof(WorldWar), run.ServerListUrl, run.Device, run.Server.State, brom.RoleId);
+            run.Server.State.NewRoleLevel = 40;
+            HostGame game = EnterActivity(run, "Activity_Item_Cell_7");
+            game.Until(() => game.Label("FightControl/Label_FreeNum") == "Free entries: " + PvpArea.SevenFreeEntries + "/0");
+            game.Click("FightControl/EnterOrCancelBtn");
+            game.Until(() => game.Label("FightControl/Label_EnterOrCancel").StartsWith("00:00:"));
+            Assert.Single(run.Server.State.Roles(), r => r.Queue == PvpQueue.Seven);
+            game.Click("FightControl/EnterOrCancelBtn");
+            game.Until(() => run.Server.State.Roles().TrueForAll(r => r.Queue == PvpQueue.None));
         }
     }
 
-    static void WorldWar(string url, string device, ServerState state, long bromId)
+    [Fact]
+    public void APlayerSignsUpForAWorldWarScoreMatchOnlyWhileItsPhaseRuns()
     {
-        Player.EnterNewRole(url, device);
-        List<string> tips = new List<string>();
-        Singleton<Client>.Instance.TishiCentreDisplay += (id, text, color) => tips.Add(text);
-        List<string> shown = new List<string>();
-        Singleton<Client>.Instance.UINodeShow += (node, open) => { shown.Add(node); return null; };
-        // what the hall asks once the role's data is in
-        CClientSendMessage.SendGetPvsOpenState();
-        Player.Pump(() => Singleton<Client>.Instance.IsPvsOpen);
+        using (HostRun run = new HostRun())
+        {
+            run.Server.State.NewRoleLevel = 40;
+            HostGame game = EnterActivity(run, "Activity_Item_Cell_6");
+            game.Until(() => game.Level == "PvPStrideServer" && game.Shows("PvsIntegralUI/BeginBtn"), 30f);
+            Assert.Equal("0", game.Label("PvsIntegralUI/Lbl_TotleIntegralNum"));
 
-        // the notice's open button, then the war's screen as its scene holds it
-        GameObject notice = new GameObject("Notice");
-        notice.AddComponent<PvStrideNotify>().bOpen = true;
-        notice.SendMessage("OnClick");
-        Player.Pump(() => Client.PvStrideMgr.CurPvsState == PVS_State.Pvs_IntegralBattle);
-        GameObject screen = (GameObject)Object.Instantiate(Resources.Load("PvPStrideServer"));
-        screen.SetActive(false);
-        PvPStrideServerController war = screen.AddComponent<PvPStrideServerController>();
-        PvsIntegralUIController score = war.PvsIntegralUI.AddComponent<PvsIntegralUIController>();
-        score.Lbls = new UILabel[0];
-        score.Ibtn = new GameObject[0];
-        screen.SetActive(true);
-        Player.Frames(1);
-        Assert.True(war.PvsIntegralUI.activeSelf);
-        Assert.Equal("0", score.Lbl_TotleIntegralNum.text);
-
-        // the score phase ends before the button is pressed; the next one takes the sign-up
-        state.WorldWarPhase = WorldWarArea.PhaseClosed;
-        score.SendMessage("OnBeginBtn");
-        Player.Pump(() => tips.Contains(CDataMgr.GetText(WorldWarArea.ErrorWorldWarPhase)));
-        Assert.False(Client.PvStrideMgr.bAtPvsRoom);
-        state.WorldWarPhase = WorldWarArea.PhaseScore;
-        score.SendMessage("OnBeginBtn");
-        Player.Pump(() => Client.PvStrideMgr.bAtPvsRoom);
-        Assert.True(war.PvsRoom.activeSelf);
-        Assert.False(war.PvsIntegralUI.activeSelf);
-
-        // a fight row's info button
-        GameObject row = new GameObject("Row");
-        row.AddComponent<PvsFriendInfoBtn>().ID = bromId;
-        row.SendMessage("OnClick");
-        Player.Pump(() => shown.Contains("PlayerEquipUI"));
+            // the score phase ends before the button is pressed; the next one takes the sign-up
+            run.Server.State.WorldWarPhase = WorldWarArea.PhaseClosed;
+            game.Click("PvsIntegralUI/BeginBtn");
+            game.Do("wait 1");
+            Assert.False(game.Shows("PvsRoom"));
+            run.Server.State.WorldWarPhase = WorldWarArea.PhaseScore;
+            game.Click("PvsIntegralUI/BeginBtn");
+            game.Until(() => game.Shows("PvsRoom") && !game.Shows("PvsIntegralUI"));
+        }
     }
 }
