@@ -37,10 +37,9 @@ public class ActivityJobsTests
     [Fact]
     public void TheAwardOfABattleNotPassedIsRefused()
     {
-        using (HostRun run = new HostRun())
+        // the newbie battle's last scene passed
+        using (HostRun run = new HostRun("--new-role-scenes", "1,2,101"))
         {
-            // the newbie battle's last scene passed
-            run.Server.Settings.NewRolePassedScenes = new[] { 1, 2, 101 };
             HostGame game = run.InCity();
             game.Click("AwardBtn");
             game.Until(() => game.Label("GroupUpAwardUI/itemlist/GrowUpCell/btnLabel") == HostRun.Text(30062));
@@ -80,10 +79,8 @@ public class ActivityJobsTests
     [Fact]
     public void AConvoyIsRaisedAStarForGoldAndStarted()
     {
-        using (HostRun run = new HostRun())
+        using (HostRun run = new HostRun("--new-role-level", "30", "--new-role-gold", "300"))
         {
-            run.Server.State.NewRoleLevel = 30;
-            run.Server.State.NewRoleMoney = 300;
             HostGame game = PvpJobsTests.EnterActivity(run, "Activity_Item_Cell_1");
             game.Until(() => game.Label("ConvoyOperatePanel/mConvoyBtnLbl") == "Escort");
             Assert.Equal("Life +10%", game.Label("ConvoyOperatePanel/mBloodAddLbl"));
@@ -97,24 +94,28 @@ public class ActivityJobsTests
     }
 
     [Fact]
-    public void TheWheelSpinsFreeOnceAndThenAsksForDiamonds()
+    public void TheWheelSpinsFreeThenForDiamondsAndNotWithoutThem()
     {
-        using (HostRun run = new HostRun())
+        using (HostRun run = new HostRun("--new-role-diamonds", "20"))
         {
-            run.Server.State.NewRoleDiamond = 20;
             HostGame game = run.InCity();
             game.Click("RouletteBtn");
             game.Until(() => game.Label("RouletteUI/m_freeTips") == "Free spins 1/1");
             game.Click("RouletteUI/m_BeginButton");
             game.Until(() => game.Label("RouletteUI/m_myScore") == "Score 10");
-            game.Until(() => game.Label("RouletteUI/m_freeTips") == "20 diamonds a spin, 10/10 left");
-            Assert.Single(Me(run).Items);
+            // the button waits for the wheel to stop; its prize's text has two lines, which the
+            // dump shows as they are
+            game.Do("wait 5");
+            game.Click("RouletteUI/m_BeginButton");
+            game.Until(() => Says(game, "m_myScore", "Score 20"));
+            game.Do("wait 5");
+            Assert.True(Says(game, "m_freeTips", "20 diamonds a spin, 9/10 left"));
+            Assert.Equal(0, Me(run).Diamond);
+            Assert.Equal(2, Me(run).Items.Count);
 
-            // the enter told the client no diamonds: the wheel does not spin for them
             game.Click("RouletteUI/m_BeginButton");
             game.Do("wait 2");
-            Assert.Equal("Score 10", game.Label("RouletteUI/m_myScore"));
-            Assert.Equal(20, Me(run).Diamond);
+            Assert.True(Says(game, "m_myScore", "Score 20"));
         }
     }
 
@@ -138,9 +139,8 @@ public class ActivityJobsTests
     [Fact]
     public void APrayerToAGoddessIsPaidInDiamondsOnceADay()
     {
-        using (HostRun run = new HostRun())
+        using (HostRun run = new HostRun("--new-role-diamonds", "30"))
         {
-            run.Server.State.NewRoleDiamond = 30;
             HostGame game = run.InCity();
             game.Click("GoddessBtn");
             game.Until(() => game.Label("GoddessUI/m_parent/m_goddessPrefab/m_nameLabel") == "Aurora");
@@ -157,9 +157,9 @@ public class ActivityJobsTests
     }
 
     [Fact]
-    public void AWorldBossAsksItsPriceToBeSummonedAndFindsTooFewDiamonds()
+    public void AWorldBossIsSummonedForItsDiamonds()
     {
-        using (HostRun run = new HostRun())
+        using (HostRun run = new HostRun("--new-role-diamonds", "50"))
         {
             HostGame game = run.InCity();
             game.Click("ActiveBtn");
@@ -170,8 +170,8 @@ public class ActivityJobsTests
             game.Click("WorldBossUI/m_BtnSummon");
             game.Until(() => game.Label("MessageBox/m_LabelMessage") == "Summon Frost Giant for 50 more diamonds?");
             game.Click("MessageBox/m_OkBtn");
-            game.Until(() => game.Label("MessageBox/m_LabelMessage") == HostRun.Text(40201));
-            Assert.Equal(0, run.Server.State.WorldBoss);
+            game.Until(() => run.Server.State.WorldBoss != 0);
+            Assert.Equal(0, Me(run).Diamond);
         }
     }
 
@@ -194,10 +194,8 @@ public class ActivityJobsTests
     [Fact]
     public void FestivalWordsAreTradedForTheirGiftAndAGiftWhoseWordsAreMissingIsRefused()
     {
-        using (HostRun run = new HostRun())
+        using (HostRun run = new HostRun("--new-role-items", BagJobsTests.OldKey + ":1," + BagJobsTests.SteelSword + ":1"))
         {
-            run.Server.State.NewRoleItems.Add(new[] { BagJobsTests.OldKey, 1 });
-            run.Server.State.NewRoleItems.Add(new[] { BagJobsTests.SteelSword, 1 });
             HostGame game = run.InCity();
             game.Click("FestivalBtn");
             game.Until(() => game.Label("FestivalUI/m_title") == "Spring Festival");
@@ -214,9 +212,8 @@ public class ActivityJobsTests
     [Fact]
     public void AFieldBossLineIsPickedAndEnteredButAFullLineIsRefused()
     {
-        using (HostRun run = new HostRun())
+        using (HostRun run = new HostRun("--new-role-level", "20"))
         {
-            run.Server.State.NewRoleLevel = 20;
             List<Role> full = new List<Role>();
             for (int i = 0; i < ActivityArea.FieldBossRoomSize; i++)
             {
@@ -234,6 +231,14 @@ public class ActivityJobsTests
             game.Click("ChangeLineUI/OkBtn");
             game.Until(() => run.Server.State.FieldBossRooms[2].Exists(r => r == Me(run)));
         }
+    }
+
+    /// <summary>
+    /// Whether the screen shows the label of that name with that text.
+    /// </summary>
+    static bool Says(HostGame game, string name, string text)
+    {
+        return game.Do("dump").Contains(name + " \"" + text + "\"");
     }
 
     /// <summary>

@@ -10,9 +10,8 @@ public class ActivityMoreJobsTests
     [Fact]
     public void TheDiceMoveTheBoatToAHoldThatGivesItsGoldAndTakesALifeAndABoatWithoutLivesAsksToBuyOne()
     {
-        using (HostRun run = new HostRun())
+        using (HostRun run = new HostRun("--new-role-level", "20"))
         {
-            run.Server.State.NewRoleLevel = 20;
             run.Server.State.NewBoatLife = 1;
             HostGame game = PvpJobsTests.EnterActivity(run, "Activity_Item_Cell_9");
             game.Until(() => game.Level == "StoreHouse" && game.Shows("m_HpSprite0"));

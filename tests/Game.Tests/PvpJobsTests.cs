@@ -23,17 +23,12 @@ public class PvpJobsTests
     [Fact]
     public void TheArenaShowsTheRoleItsPlaceAndTheCopiesRankedJustAboveItAndFightsOne()
     {
-        using (HostRun run = new HostRun())
+        using (HostRun run = new HostRun("--new-role-level", "40", "--other-roles", "4"))
         {
-            run.Server.State.NewRoleLevel = 40;
-            foreach (string name in new string[] { "Ard", "Bel", "Cor", "Dal" })
-            {
-                run.Server.State.ArenaRanking.Add(run.Server.State.CreateOtherRole(name, 10));
-            }
             HostGame game = EnterActivity(run, "Activity_Item_Cell_2");
-            game.Until(() => game.Label("PvpAsync/Role2/m_NameLabel") == "Bel");
+            game.Until(() => game.Label("PvpAsync/Role2/m_NameLabel") == run.Server.State.ArenaRanking[1].Name);
             Assert.Equal("[fff8e7]Rank: [-][fff8e7]5[-]", game.Label("PvpAsync/m_RankLabel"));
-            Assert.Equal("Dal", game.Label("PvpAsync/Role0/m_NameLabel"));
+            Assert.Equal(run.Server.State.ArenaRanking[3].Name, game.Label("PvpAsync/Role0/m_NameLabel"));
             Assert.Equal("Fights left today: " + PvpArea.ArenaFights, game.Label("PvpAsync/m_PKCountLabel"));
 
             game.Click("PvpAsync/Role0");
@@ -44,9 +39,8 @@ public class PvpJobsTests
     [Fact]
     public void APlayerOpensARoomSitsInItCannotStartItAloneAndLeavesIt()
     {
-        using (HostRun run = new HostRun())
+        using (HostRun run = new HostRun("--new-role-level", "40"))
         {
-            run.Server.State.NewRoleLevel = 40;
             HostGame game = EnterActivity(run, "Activity_Item_Cell_3");
             game.Until(() => game.Shows("PvpHall/CreateBtn"));
             game.Click("PvpHall/CreateBtn");
@@ -68,9 +62,8 @@ public class PvpJobsTests
     [Fact]
     public void APlayerQueuesForTheMatchedModeAndLeavesTheQueue()
     {
-        using (HostRun run = new HostRun())
+        using (HostRun run = new HostRun("--new-role-level", "40"))
         {
-            run.Server.State.NewRoleLevel = 40;
             HostGame game = EnterActivity(run, "Activity_Item_Cell_4");
             game.Until(() => game.Shows("PvpZSZZ/MatchBtn/NormalSprite"));
             game.Click("PvpZSZZ/MatchBtn");
@@ -83,11 +76,9 @@ public class PvpJobsTests
     [Fact]
     public void HonorBuysAnItemOfTheHonorShopAndAHeldProofRestocksIt()
     {
-        using (HostRun run = new HostRun())
+        using (HostRun run = new HostRun("--new-role-level", "40", "--new-role-items", "10002:1"))
         {
-            run.Server.State.NewRoleLevel = 40;
             run.Server.State.NewRoleHonor = 30;
-            run.Server.State.NewRoleItems.Add(new int[] { 10002, 1 });
             HostGame game = EnterActivity(run, "Activity_Item_Cell_3");
             game.Until(() => game.Shows("PvpHall/ShopBtn"));
             game.Click("PvpHall/ShopBtn");
@@ -113,9 +104,8 @@ public class PvpJobsTests
     [Fact]
     public void TheLadderShowsItsPanelAndItsCloseLeavesForTheCity()
     {
-        using (HostRun run = new HostRun())
+        using (HostRun run = new HostRun("--new-role-level", "40"))
         {
-            run.Server.State.NewRoleLevel = 40;
             HostGame game = EnterActivity(run, "Activity_Item_Cell_5");
             game.Until(() => game.Shows("PvpLadder/CloseBtn"));
             game.Click("PvpLadder/CloseBtn");
@@ -126,9 +116,8 @@ public class PvpJobsTests
     [Fact]
     public void APlayerSignsUpForTheSevenBattleAndLeavesItsQueue()
     {
-        using (HostRun run = new HostRun())
+        using (HostRun run = new HostRun("--new-role-level", "40"))
         {
-            run.Server.State.NewRoleLevel = 40;
             HostGame game = EnterActivity(run, "Activity_Item_Cell_7");
             game.Until(() => game.Label("FightControl/Label_FreeNum") == "Free entries: " + PvpArea.SevenFreeEntries + "/0");
             game.Click("FightControl/EnterOrCancelBtn");
@@ -142,9 +131,8 @@ public class PvpJobsTests
     [Fact]
     public void APlayerSignsUpForAWorldWarScoreMatchOnlyWhileItsPhaseRuns()
     {
-        using (HostRun run = new HostRun())
+        using (HostRun run = new HostRun("--new-role-level", "40"))
         {
-            run.Server.State.NewRoleLevel = 40;
             HostGame game = EnterActivity(run, "Activity_Item_Cell_6");
             game.Until(() => game.Level == "PvPStrideServer" && game.Shows("PvsIntegralUI/BeginBtn"), 30f);
             Assert.Equal("0", game.Label("PvsIntegralUI/Lbl_TotleIntegralNum"));
