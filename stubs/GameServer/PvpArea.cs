@@ -47,6 +47,7 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_ROOM_LIST] = (s, b) => RoomList(s, Serializer.Deserialize<C2SRoomList>(b));
             routes[NetOpcodes_C2SEnum.C2S_ROOM_PVP_OPEN_ROOM] = (s, b) => OpenRoom(s, Serializer.Deserialize<C2SPvpOpenRoom>(b));
             routes[NetOpcodes_C2SEnum.C2S_ROOM_ENTER_ROOM] = (s, b) => EnterRoom(s, Serializer.Deserialize<C2SEnterRoom>(b));
+            routes[NetOpcodes_C2SEnum.C2S_ROOM_FAST_ENTER_ROOM] = (s, b) => FastEnter(s, Serializer.Deserialize<C2SRoomFastEnter>(b).room_type);
             routes[NetOpcodes_C2SEnum.C2S_ROOM_PLAYER_READY] = (s, b) => Ready(s);
             routes[NetOpcodes_C2SEnum.C2S_ROOM_OUT_ROOM] = (s, b) => OutRoom(s);
             routes[NetOpcodes_C2SEnum.C2S_ROOM_PVP_ENTER_MATCH] = (s, b) => EnterQueue(s, PvpQueue.Zszz, NetOpcodes_S2CEnum.S2C_ENTER_PVP_ZSZZ);
@@ -256,6 +257,44 @@ namespace GameServer
             }
         }
 
+        /// <summary>
+        /// The first room of the type with a free seat, in the first free seat.
+        /// </summary>
+        void FastEnter(GameSession session, int roomType)
+        {
+            Role role = session.Role;
+            if (role == null)
+            {
+                return;
+            }
+            State.SetOnline(role, session);
+            lock (State.PvpLock)
+            {
+                if (State.RoomOf(role) != null)
+                {
+                    GangArea.Error(session, ErrorInRoom);
+                    return;
+                }
+                PvpRoom room = State.Rooms.Find(r => r.RoomType == roomType && r.Players.Count < r.Size);
+                if (room == null)
+                {
+                    GangArea.Error(session, ErrorNoRoom);
+                    return;
+                }
+                int seat = 0;
+                while (room.Players.Exists(p => p.Seat == seat))
+                {
+                    seat++;
+                }
+                room.Players.Add(new PvpRoomSeat(role, seat));
+                S2CRoomFastEntered resp = new S2CRoomFastEntered();
+                resp.room = room.Message();
+                resp.players.AddRange(Seats(room));
+                session.Send(NetOpcodes_S2CEnum.S2C_PVP_ROOM_FAST_ENTERED, resp);
+                SendPlayers(room);
+            }
+        }
+
         void EnterRoom(GameSession session, C2SEnterRoom req)
         {
             Role role = session.Role;
@@ -345,9 +384,9 @@ namespace GameServer
             }
         }
 
-        void SendPlayers(PvpRoom room)
+        static List<PBRoomPlayer> Seats(PvpRoom room)
         {
-            S2CRoomPlayers resp = new S2CRoomPlayers();
+            List<PBRoomPlayer> seats = new List<PBRoomPlayer>();
             foreach (PvpRoomSeat player in room.Players)
             {
                 PBRoomPlayer msg = new PBRoomPlayer();
@@ -355,8 +394,15 @@ namespace GameServer
                 msg.seat = player.Seat;
                 msg.isMaster = player == room.Players[0] ? 1 : 0;
                 msg.isReday = player.Ready ? 1 : 0;
-                resp.players.Add(msg);
+                seats.Add(msg);
             }
+            return seats;
+        }
+
+        void SendPlayers(PvpRoom room)
+        {
+            S2CRoomPlayers resp = new S2CRoomPlayers();
+            resp.players.AddRange(Seats(room));
             foreach (PvpRoomSeat player in room.Players.ToArray())
             {
                 State.SendTo(player.Role, NetOpcodes_S2CEnum.S2C_PVP_ROOM_PLAYERS, resp);

@@ -37,6 +37,23 @@ public class PvpJobsTests
     }
 
     [Fact]
+    public void AnArenaFightIsRefusedWhenTheDaysFightsAreSpent()
+    {
+        using (HostRun run = new HostRun("--new-role-level", "40", "--other-roles", "2"))
+        {
+            HostGame game = EnterActivity(run, "Activity_Item_Cell_2");
+            game.Until(() => game.Label("PvpAsync/Role0/m_NameLabel") == run.Server.State.ArenaRanking[1].Name);
+            Role me = run.Server.State.ArenaRanking[2];
+            Assert.Equal(game.Label("PvpAsync/m_NameLabel"), me.Name);
+            me.ArenaFought = PvpArea.ArenaFights;
+            game.Click("PvpAsync/Role0");
+            game.Do("wait 2");
+            Assert.Equal("PVPUI", game.Level);
+            Assert.Null(me.ArenaOpponent);
+        }
+    }
+
+    [Fact]
     public void APlayerOpensARoomSitsInItCannotStartItAloneAndLeavesIt()
     {
         using (HostRun run = new HostRun("--new-role-level", "40"))
@@ -56,6 +73,27 @@ public class PvpJobsTests
             Assert.Equal("PVPUI", game.Level);
             game.Click("PvpBack/CloseBtn");
             game.Until(() => run.Server.State.Rooms.Count == 0 && game.Shows("PvpHall/CreateBtn"));
+        }
+    }
+
+    [Fact]
+    public void APlayerFindsAnotherPlayersRoomListedJoinsItFastAndGetsReady()
+    {
+        using (HostRun run = new HostRun("--new-role-level", "40"))
+        {
+            Role other = run.Server.State.CreateOtherRole("Ardan", 40);
+            PvpRoom room = new PvpRoom() { Id = ++run.Server.State.LastRoomId, Name = other.Name, RoomType = 0, Size = 2 };
+            room.Players.Add(new PvpRoomSeat(other, 0));
+            run.Server.State.Rooms.Add(room);
+            HostGame game = EnterActivity(run, "Activity_Item_Cell_3");
+            game.Until(() => game.Shows("PvpHall/Grid/RoomItem"));
+            game.Click("PvpHall/FastEnterBtn");
+            game.Until(() => game.Label("PvpRoom/m_RoomName") == "Room " + room.Id);
+            Assert.Equal("Ardan", game.Label("PvpRoom/Seat/m_LabelName"));
+            Assert.Equal(2, room.Players.Count);
+
+            game.Click("PvpRoom/ReadyBtn");
+            game.Until(() => room.Players[1].Ready);
         }
     }
 
