@@ -7,7 +7,8 @@ using System.Collections.Generic;
 /// counts as one of Normal weight while it is open. A get-hint line kept for a level that was loading
 /// (ItemGetHintSheetLine) is acted on once the new level's controller starts. It answers
 /// Client.DoUINodeShow and Client.DoOpenUI: the node of that name under the panel is shown or hidden,
-/// and an opened one gets the caller's data through SetUIOpenData.
+/// and an opened one gets the caller's data through SetUIOpenData. Client.DoOpenVipUI shows the VipUI
+/// node and Client.DoPayment the PayUI node.
 /// </summary>
 public class UIViewController : MonoBehaviour
 {
@@ -19,12 +20,26 @@ public class UIViewController : MonoBehaviour
     {
         Singleton<Client>.Instance.UINodeShow += OnUINodeShow;
         Singleton<Client>.Instance.OpenUI += OnOpenUI;
+        Singleton<Client>.Instance.OpenVipUI += OnOpenVipUI;
+        Singleton<Client>.Instance.Payment += OnPayment;
     }
 
     void OnDestroy()
     {
         Singleton<Client>.Instance.UINodeShow -= OnUINodeShow;
         Singleton<Client>.Instance.OpenUI -= OnOpenUI;
+        Singleton<Client>.Instance.OpenVipUI -= OnOpenVipUI;
+        Singleton<Client>.Instance.Payment -= OnPayment;
+    }
+
+    private void OnOpenVipUI()
+    {
+        OnUINodeShow("VipUI", true);
+    }
+
+    private void OnPayment()
+    {
+        OnUINodeShow("PayUI", true);
     }
 
     private GameObject OnUINodeShow(string nodeName, bool openFlag)

@@ -13,7 +13,7 @@ namespace GameServer
     /// <summary>
     /// Serves the server list (in the form ServerlistAnalyse reads, naming the servers' game
     /// ports), the notice document, the update info, the update folder's apk list and bundles, and
-    /// the pay config (no product on sale). Anything else is 404.
+    /// the pay config (the Pay table's packs). Anything else is 404.
     /// </summary>
     public class HttpFileService
     {
@@ -178,11 +178,17 @@ namespace GameServer
         }
 
         /// <summary>
-        /// No product is on sale: nothing can be bought from the stand-in.
+        /// The packs on sale, one item a row of the shipped Pay table (type 1 diamonds, 2 the month card).
         /// </summary>
         private string PayConfig()
         {
-            return "<?xml version=\"1.0\" encoding=\"utf-8\"?>\n<payconfig>\n</payconfig>\n";
+            StringBuilder xml = new StringBuilder("<?xml version=\"1.0\" encoding=\"utf-8\"?>\n<payconfig>\n");
+            Tables pay = Tables.Get("Pay");
+            foreach (int id in pay.Ids)
+            {
+                xml.AppendFormat("<item id=\"{0}\" type=\"{1}\" icon=\"{2}\" price=\"{3}\" number=\"{4}\" pid=\"\"/>\n", id, pay.Int(id, "Type"), SecurityElement.Escape(pay.Str(id, "Icon")), pay.Int(id, "Price"), pay.Int(id, "Number"));
+            }
+            return xml.Append("</payconfig>\n").ToString();
         }
 
         /// <summary>
