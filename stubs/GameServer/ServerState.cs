@@ -153,7 +153,7 @@ namespace GameServer
         /// <summary>
         /// Roles of other players, each on a device account of its own, of the professions in turn
         /// and of varied levels, standing in the city and ranked in the arena, as players who have
-        /// played before.
+        /// played before, each with great star runes on sale on the player exchange.
         /// </summary>
         public void MakeOtherRoles(int count, int cityId, IList<int> passedScenes)
         {
@@ -163,6 +163,8 @@ namespace GameServer
                 role.Level = 30 - i * 7 % 29;
                 role.StartItemsGiven = true;
                 EnterCity(role, cityId, null);
+                // each has a stack of great star runes on the player exchange
+                ExchangeList(role, 10004, 1 + i % 3, string.Empty, 20 + 5 * i);
                 lock (PvpLock)
                 {
                     ArenaRanking.Add(role);

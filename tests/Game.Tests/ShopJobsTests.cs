@@ -17,11 +17,16 @@ public class ShopJobsTests
     }
 
     /// <summary>
-    /// The run's new player's role, the first the server made.
+    /// The run's new player's role, the last the server made.
     /// </summary>
     static Role Me(HostRun run)
     {
-        return run.Server.State.FindRoleById(1000001);
+        long id = 1000001;
+        while (run.Server.State.FindRoleById(id + 1) != null)
+        {
+            id++;
+        }
+        return run.Server.State.FindRoleById(id);
     }
 
     /// <summary>
@@ -75,6 +80,52 @@ public class ShopJobsTests
             game.Do("wait 2");
             Assert.Single(run.Server.State.Orders);
             Assert.True(Shows(game, "Lbl_Gold \"50\"") && Shows(game, "m_ExpLabel \"0/600\""));
+        }
+    }
+
+    /// <summary>
+    /// The exchange's search panel: a name, and the quality the panel keeps or one step down.
+    /// </summary>
+    static void Search(HostGame game, string name, bool qualityDown)
+    {
+        game.Click("ExchangeBuyUI/ConditionBtn");
+        game.Do("wait 1");
+        game.Type("Condition/Input", name);
+        if (qualityDown)
+        {
+            game.Click("Condition/DecreaseQualityBtn");
+        }
+        game.Click("Condition/SearchBtn");
+        game.Do("wait 3");
+    }
+
+    [Fact]
+    public void M04TheExchangeFindsOtherPlayersGoodsSellsOneForDiamondsAndHandsItOver()
+    {
+        using (HostRun run = new HostRun("--other-roles", "2", "--new-role-diamonds", "100"))
+        {
+            HostGame game = run.InCity();
+            game.Click("AuctionBtn");
+            game.Until(() => game.Label("ExchangeBuyUI/Page") == "Page 1/1");
+            // the runes are of quality 4, one step down from the panel's first
+            Search(game, "Rune", false);
+            Assert.Equal("0 goods found.", game.Label("ExchangeBuyUI/NoItemHint"));
+            Search(game, "Rune", true);
+            Assert.False(game.Shows("ExchangeBuyUI/NoItemHint"));
+            Assert.Equal(2, run.Server.State.Goods.Count);
+
+            game.Click("Goods/Goods/BuyBtn");
+            game.Until(() => game.Shows("MessageBox/m_OkBtn"));
+            string price = game.Label("MessageBox/m_LabelMessage").Split(' ')[2];
+            game.Click("MessageBox/m_OkBtn");
+            game.Until(() => game.Label("MoneyBar/RedDiamond/Money") == (100 - int.Parse(price)).ToString());
+            Assert.Single(run.Server.State.Goods);
+
+            game.Click("ExchangeMainUI/BoughtTab");
+            game.Do("wait 2");
+            game.Until(() => game.Label("BoughtPage/ExchangeBuyHistoryUI/Table/Bought/BuyHintLbl") == "You bought [0070dd]Great Star Rune[-].");
+            game.Click("Table/Bought/DrawBtn");
+            game.Until(() => BagArea.CountItems(Me(run), 10004) > 0);
         }
     }
 }
