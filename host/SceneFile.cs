@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Reflection;
+using System.Runtime.CompilerServices;
 using UnityEngine;
 using Object = UnityEngine.Object;
 
@@ -49,7 +50,12 @@ namespace Host
         static void Add(string kind, string name, List<string> lines)
         {
             List<string> scene;
-            if (kind == "prefab") BuildPrefab(name, lines);
+            if (kind == "prefab")
+            {
+                Action before;
+                Resources.Pending.TryGetValue(name, out before);
+                Resources.Pending[name] = before + (() => BuildPrefab(name, lines));
+            }
             else if (kind == "scene" && s_Scenes.TryGetValue(name, out scene)) scene.AddRange(lines);
             else if (kind == "scene")
             {
@@ -135,26 +141,27 @@ namespace Host
 
         static object Value(GameObject root, GameObject owner, Type type, string name, string value)
         {
-            if (type.IsArray && value.StartsWith("["))
+            bool list = type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>);
+            if ((type.IsArray || list) && value.StartsWith("["))
             {
-                Type e = type.GetElementType();
+                Type e = list ? type.GetGenericArguments()[0] : type.GetElementType();
                 if (value.StartsWith("[{"))
                 {
                     // [{field=VALUE;field=VALUE},{...}]: entries of a serializable class, their fields set as a component's
                     string[] entries = value.Substring(2, value.Length - 4).Split(new[] { "},{" }, StringSplitOptions.None);
-                    Array list = Array.CreateInstance(e, entries.Length);
+                    Array made = Array.CreateInstance(e, entries.Length);
                     for (int i = 0; i < entries.Length; i++)
                     {
-                        object entry = Activator.CreateInstance(e);
+                        object entry = e.GetConstructor(Type.EmptyTypes) != null ? Activator.CreateInstance(e) : RuntimeHelpers.GetUninitializedObject(e);
                         foreach (string pair in entries[i].Split(';'))
                         {
                             int eq = pair.IndexOf('=');
                             FieldInfo f = e.GetField(pair.Substring(0, eq));
                             f.SetValue(entry, Value(root, owner, f.FieldType, f.Name, pair.Substring(eq + 1)));
                         }
-                        list.SetValue(entry, i);
+                        made.SetValue(entry, i);
                     }
-                    return list;
+                    return list ? Activator.CreateInstance(type, made) : made;
                 }
                 string[] paths = value.Trim('[', ']').Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
                 int n;
@@ -164,7 +171,7 @@ namespace Host
                 for (int i = 0; i < n; i++)
                     a.SetValue(e == typeof(string) ? "" : e.IsValueType ? Activator.CreateInstance(e)
                         : Blank(blank ? owner.transform.Find(name + i).gameObject : At(root, paths[i]), e), i);
-                return a;
+                return list ? Activator.CreateInstance(type, a) : a;
             }
             if (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type))
                 return value == "null" ? null : Blank(At(root, value), type);

@@ -67,12 +67,20 @@ namespace UnityEngine
     public sealed class Resources
     {
         internal static readonly Dictionary<string, Object> s_Cache = new Dictionary<string, Object>();
+        // The host's prefabs, each filled when it is first loaded, as Unity reads an asset when first asked for it.
+        public static readonly Dictionary<string, Action> Pending = new Dictionary<string, Action>();
 
         public static Object Load(string path) { return Load(path, typeof(Object)); }
 
         // A file assets/Resources/<path>.* under the host's asset root; with none, a blank placeholder (data stays missing).
         public static Object Load(string path, Type systemTypeInstance)
         {
+            Action build;
+            if (Pending.TryGetValue(path, out build))
+            {
+                Pending.Remove(path);
+                build();
+            }
             string key = path + "|" + systemTypeInstance.FullName;
             if (s_Cache.TryGetValue(key, out Object cached) && cached) return cached;
             string full = Application.dataPath + "/Resources/" + path;

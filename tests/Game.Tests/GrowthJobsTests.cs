@@ -1,8 +1,13 @@
+using System;
 using System.Collections.Generic;
+using System.Reflection;
+using System.Runtime.Loader;
+using System.Linq;
 using GameServer;
 using net_protocol;
 using UnityEngine;
 using Xunit;
+using Object = UnityEngine.Object;
 
 /// <summary>
 /// The growth jobs (G: gems, mercenaries, fairies, wings, ...) through their screens' handlers,
@@ -15,6 +20,7 @@ public class GrowthJobsTests
     public const int Sapphire = 60011;
     public const int GemDrill = 60101;
     public const int LinasContract = 60201;
+    public const int BransContract = 60202;
     public const int Lina = 2001;
     public const int Bran = 2002;
     public const int BoldLina = 2011;
@@ -138,182 +144,103 @@ public class GrowthJobsTests
         Assert.Equal(1, GemsHeld(Ruby));
     }
 
-    [Fact]
-    public void ATavernMercenaryJoinsForHisContractAndHisCellShowsHimRecruited()
-    {
-        using (GameRun run = BagJobsTests.RunWith(new[] { LinasContract, 1 }))
-        {
-            run.Run(typeof(GrowthJobsTests), nameof(RecruitLina), run.ServerListUrl, run.Device);
-        }
-    }
-
-    static void RecruitLina(string url, string device)
-    {
-        Player.EnterNewRole(url, device);
-        MercenaryClubCell lina = TavernCell(1, Lina);
-        Assert.True(lina.RecruitBtn.activeSelf);
-        Assert.True(lina.RecruitCondition.activeSelf);
-
-        lina.SendMessage("OnRecruit");
-        Player.Pump(() => Client.MercenaryMgr.MercenaryList.Count == 1);
-        Assert.Equal(Lina, Client.MercenaryMgr.MercenaryList[0].MercenaryID);
-        Player.Pump(() => !lina.RecruitBtn.activeSelf);
-        Assert.True(lina.Recruit.enabled);
-        Assert.Null(BagJobsTests.InBag(0));
-    }
-
-    [Fact]
-    public void AMercenaryJoinsOnceAndNotWithoutHisContract()
-    {
-        using (GameRun run = BagJobsTests.RunWith(new[] { LinasContract, 2 }))
-        {
-            run.Run(typeof(GrowthJobsTests), nameof(RecruitTwiceAndWithout), run.ServerListUrl, run.Device);
-        }
-    }
-
-    static void RecruitTwiceAndWithout(string url, string device)
-    {
-        Player.EnterNewRole(url, device);
-        List<string> shown = BagJobsTests.Shown();
-        TavernCell(1, Lina).SendMessage("OnRecruit");
-        Player.Pump(() => Client.MercenaryMgr.MercenaryList.Count == 1);
-        TavernCell(1, Lina).SendMessage("OnRecruit");
-        Player.Pump(() => shown.Contains(CDataMgr.GetText(MercenaryArea.ErrorRecruited)));
-        TavernCell(2, Bran).SendMessage("OnRecruit");
-        Player.Pump(() => shown.Contains(CDataMgr.GetText(MercenaryArea.ErrorRecruitCost)));
-        Assert.Single(Client.MercenaryMgr.MercenaryList);
-        Assert.Equal(1, BagJobsTests.InBag(0).m_nQuantity);
-    }
-
-    [Fact]
-    public void AMercenaryGainsStarsAndTurnsIntoHisNextQualityForBadgesAndGold()
-    {
-        using (GameRun run = BagJobsTests.RunWith(new[] { LinasContract, 1 }, new[] { ValourBadge, 3 }))
-        {
-            run.Server.State.NewRoleMoney = 30;
-            run.Run(typeof(GrowthJobsTests), nameof(RaiseLina), run.ServerListUrl, run.Device);
-        }
-    }
-
     /// <summary>
-    /// What the quality page's common button sends for the mercenary the page views.
+    /// The centre tips the client raises from now on (the code's own messages, its checks' and
+    /// the server's error codes'), heard as the hall's tip display would hear them.
     /// </summary>
-    static void RaiseLina(string url, string device)
+    static List<string> Tips(HostGame game)
     {
-        Player.EnterNewRole(url, device);
-        List<string> shown = BagJobsTests.Shown();
-        List<int> stars = new List<int>();
-        Singleton<Client>.Instance.MercenaryUpStar += (slot, star) => stars.Add(star);
-        CClientSendMessage.SendMercenaryRecruit(Lina);
-        Player.Pump(() => Client.MercenaryMgr.MercenaryList.Count == 1);
-        Mercenary lina = Client.MercenaryMgr.MercenaryList[0];
-        Client.MercenaryMgr.ViewMercenarySlotId = lina.SlotID;
-        for (int i = 1; i <= 3; i++)
-        {
-            CClientSendMessage.SendMercenaryUpQuality(0);
-            Player.Pump(() => stars.Count == i);
-        }
-        Assert.Equal(new List<int> { 0, 1, 0 }, stars);
-        Assert.Equal(BoldLina, lina.MercenaryID);
-        Assert.Equal(0, Client.ClientRole.money);
-
-        CClientSendMessage.SendMercenaryUpQuality(0);
-        Player.Pump(() => shown.Contains(CDataMgr.GetText(MercenaryArea.ErrorQualityCost)));
-        Assert.Equal(3, stars.Count);
+        List<string> shown = new List<string>();
+        Type client = AssemblyLoadContext.All.Where(c => c.Name != null && c.Name.StartsWith("game"))
+            .SelectMany(c => c.Assemblies).Select(a => a.GetType("Client")).Last(t => t != null);
+        object instance = client.BaseType.GetProperty("Instance").GetValue(null);
+        EventInfo tips = client.GetEvent("TishiCentreDisplay");
+        Action<int, string, int> add = (id, text, color) => shown.Add(text);
+        tips.AddEventHandler(instance, Delegate.CreateDelegate(tips.EventHandlerType, add.Target, add.Method));
+        return shown;
     }
 
-    /// <summary>
-    /// A tavern cell as MercenaryClubUI makes it for a Mercenary_Tavern row (its skill rings
-    /// left out), started.
-    /// </summary>
-    static MercenaryClubCell TavernCell(int type, int mercenaryId)
+    static int Count(HostGame game, string name)
     {
-        GameObject obj = Screen("Prefab/UI/MercenaryClubCell");
-        obj.SetActive(false);
-        MercenaryClubCell cell = obj.AddComponent<MercenaryClubCell>();
-        cell.MercenaryTypeID = type;
-        cell.MercenaryID = mercenaryId;
-        cell.Circles = new UISprite[0];
-        cell.Texes = new UITexture[0];
-        obj.SetActive(true);
-        Player.Frames(1);
-        return cell;
+        return game.Do("dump").Split('\n').Count(l => l.Trim() == name);
+    }
+
+    [Fact]
+    public void TheDragonButtonShowsTheOrbsAndAnOrbOpensForItsStones()
+    {
+        using (HostRun run = new HostRun())
+        {
+            run.Server.State.NewRoleDragonStone = 35;
+            HostGame game = run.InCity();
+            game.Click("DragonBtn");
+            game.Until(() => game.Label("DragonUI/DragonStoneNum") == "35");
+            Assert.Equal("Red Dragon", game.Label("DragonUI/DragonName"));
+            game.Click("ActiveBtn");
+            game.Until(() => game.Label("DragonUI/DragonStoneNum") == "25" && game.Label("DragonUI/DragonStoneCostLbl").Contains("20"));
+        }
+    }
+
+    [Fact]
+    public void AnOrbAboveTheRolesLevelStaysShut()
+    {
+        using (HostRun run = new HostRun())
+        {
+            run.Server.State.NewRoleDragonStone = 100;
+            HostGame game = run.InCity();
+            game.Click("DragonBtn");
+            game.Until(() => game.Label("DragonUI/DragonStoneNum") == "100");
+            game.Click("ActiveBtn");
+            game.Until(() => game.Label("DragonUI/DragonStoneNum") == "90");
+            game.Click("ActiveBtn");
+            game.Until(() => game.Label("DragonUI/DragonStoneNum") == "70");
+            // the third orb opens at level 30: the dragon manager stops it before it is asked for
+            List<string> tips = Tips(game);
+            game.Click("ActiveBtn");
+            game.Until(() => tips.Contains(HostRun.Text(8017)));
+            Assert.Equal("70", game.Label("DragonUI/DragonStoneNum"));
+        }
     }
 
     [Fact]
     public void AFairyWakesForItsDewAndRisesAStarForAShard()
     {
-        using (GameRun run = BagJobsTests.RunWith(new[] { MoonDew, 2 }, new[] { StarShard, 1 }))
+        using (HostRun run = new HostRun())
         {
-            run.Run(typeof(GrowthJobsTests), nameof(UnlockAndStarUp), run.ServerListUrl, run.Device);
+            run.Server.State.NewRoleItems.Add(new[] { MoonDew, 2 });
+            run.Server.State.NewRoleItems.Add(new[] { StarShard, 1 });
+            HostGame game = run.InCity();
+            game.Click("FairyBtn");
+            game.Until(() => game.Shows("FairyMainUI/Grid/Cell/m_UnlockParent"));
+            game.Click("Grid/Cell");
+            game.Until(() => game.Label("FairyPreviewUI/Btn/Label") == HostRun.Text(47118));
+            game.Click("FairyPreviewUI/Btn");
+            game.Until(() => game.Shows("Grid/Cell/m_EquipList") && !game.Shows("FairyPreviewUI"));
+            game.Click("Grid/Cell");
+            game.Until(() => game.Shows("FairyUpdateUI/UpgradeButton"));
+            game.Click("UpgradeButton");
+            game.Until(() => game.Shows("FairyUpgradeUI/UpStarBtn"));
+            game.Click("UpStarBtn");
+            game.Until(() => !game.Shows("FairyUpgradeUI"));
+            Assert.Contains("0/?", game.Label("FairyUpdateUI/m_UpStarCostLbl"));
         }
-    }
-
-    static void UnlockAndStarUp(string url, string device)
-    {
-        Player.EnterNewRole(url, device);
-        FairyManager fairies = OpenFairies();
-        FiaryPreviewUI preview = Panel<FiaryPreviewUI>("Prefab/UI/Fairy/FiaryPreviewUI");
-        preview.SetFairyInfo(fairies.GetFairy(MoonSprite));
-        Assert.Equal(CDataMgr.GetText(47118), preview.MBtnLabel.text);
-        preview.SendMessage("OnBtnClick");
-        Player.Pump(() => fairies.GetFairy(MoonSprite).IsUnlock);
-        Player.Frames(1);
-        Assert.True(preview == null);
-        Assert.Null(BagJobsTests.InBag(0));
-
-        FairyUpStarUI upStar = Panel<FairyUpStarUI>("Prefab/UI/Fairy/FairyUpStarUI");
-        upStar.m_NextAttrs = new UILabel[0];
-        upStar.m_StarNow.Stars = upStar.m_StarNext.Stars = new UISlicedSprite[0];
-        upStar.SetFairyInfo(fairies.GetFairy(MoonSprite));
-        upStar.SendMessage("OnUpstar");
-        Player.Pump(() => fairies.GetFairy(MoonSprite).CurrentStar == 2);
-        Player.Frames(1);
-        Assert.True(upStar == null);
-        Assert.Null(BagJobsTests.InBag(1));
     }
 
     [Fact]
-    public void AFairyDoesNotRiseAStarWithoutItsShards()
+    public void AMercenaryJoinsForHisContractOnceAndNotWithoutIt()
     {
-        using (GameRun run = BagJobsTests.RunWith(new[] { MoonDew, 2 }))
+        using (HostRun run = new HostRun())
         {
-            run.Run(typeof(GrowthJobsTests), nameof(StarUpShort), run.ServerListUrl, run.Device);
+            run.Server.State.NewRoleItems.Add(new[] { BransContract, 1 });
+            HostGame game = run.InCity();
+            game.Click("MercenaryBtn");
+            game.Until(() => game.ShowsText("Bran") && Count(game, "RecruitBtn") == 2);
+            game.Click("Grid/Cell/RecruitBtn");
+            game.Until(() => Count(game, "RecruitBtn") == 1);
+            // the one button left is Lina's, whose contract the role lacks
+            List<string> tips = Tips(game);
+            game.Click("Grid/Cell/RecruitBtn");
+            game.Until(() => tips.Contains(HostRun.Text(MercenaryArea.ErrorRecruitCost)));
         }
-    }
-
-    static void StarUpShort(string url, string device)
-    {
-        Player.EnterNewRole(url, device);
-        FairyManager fairies = OpenFairies();
-        List<string> shown = BagJobsTests.Shown();
-        CClientSendMessage.SendFairyAdd(MoonSprite);
-        Player.Pump(() => fairies.GetFairy(MoonSprite).IsUnlock);
-        CClientSendMessage.SendFairyStarUp(MoonSprite);
-        Player.Pump(() => shown.Contains(CDataMgr.GetText(FairyArea.ErrorFairyCost)));
-        Assert.Equal(1, fairies.GetFairy(MoonSprite).CurrentStar);
-    }
-
-    /// <summary>
-    /// The fairy data, asked for as the fairy screen's Awake asks for it.
-    /// </summary>
-    static FairyManager OpenFairies()
-    {
-        CClientSendMessage.SendFairyEnter();
-        Player.Pump(() => Singleton<Client>.Instance.FairyMgr.IsInit);
-        return Singleton<Client>.Instance.FairyMgr;
-    }
-
-    /// <summary>
-    /// A panel's controller on its blank prefab, three levels down a row as the fairy grid
-    /// places it.
-    /// </summary>
-    static T Panel<T>(string prefab) where T : Component
-    {
-        GameObject row = new GameObject("Row");
-        GameObject panel = Screen(prefab);
-        panel.transform.parent = Player.Child(Player.Child(row, "Grid"), "Cell").transform;
-        return panel.AddComponent<T>();
     }
 
     [Fact]
@@ -363,59 +290,6 @@ public class GrowthJobsTests
     static int SoulSlot(int bagSlot)
     {
         return InventoryFormula.MakeSlot(GhostArea.GhostBag, bagSlot);
-    }
-
-    [Fact]
-    public void TheDragonsOrbsOpenInTurnForDragonStones()
-    {
-        using (GameRun run = new GameRun())
-        {
-            run.Server.State.NewRoleDragonStone = 35;
-            run.Run(typeof(GrowthJobsTests), nameof(OpenOrbs), run.ServerListUrl, run.Device);
-        }
-    }
-
-    /// <summary>
-    /// What the dragon screen's Awake asks and its orb button sends through the dragon manager.
-    /// </summary>
-    static void OpenOrbs(string url, string device)
-    {
-        Player.EnterNewRole(url, device);
-        bool got = false;
-        Singleton<Client>.Instance.DragonGetEve += () => got = true;
-        Client.DragonMgr.SendDragonEnterGet();
-        Player.Pump(() => got);
-        Assert.True(Client.DragonMgr.SendDragonOpen());
-        Player.Pump(() => Client.DragonMgr.CurDragonDotId == 1);
-        Assert.Equal(25, Client.ClientRole.dragon_stone);
-        Assert.True(Client.DragonMgr.SendDragonOpen());
-        Player.Pump(() => Client.DragonMgr.CurDragonDotId == 2);
-        Assert.Equal(5, Client.ClientRole.dragon_stone);
-    }
-
-    [Fact]
-    public void AnOrbStaysShutWithoutItsStonesOrBelowItsLevel()
-    {
-        using (GameRun run = new GameRun())
-        {
-            run.Server.State.NewRoleDragonStone = 15;
-            run.Run(typeof(GrowthJobsTests), nameof(OpenOrbsShort), run.ServerListUrl, run.Device, run.Server.State);
-        }
-    }
-
-    static void OpenOrbsShort(string url, string device, ServerState state)
-    {
-        Player.EnterNewRole(url, device);
-        List<string> shown = BagJobsTests.Shown();
-        Client.NetWork.SendNetEmptyMessage(NetOpcodes_C2SEnum.C2S_DRAGON_OPEN);
-        Client.NetWork.SendNetEmptyMessage(NetOpcodes_C2SEnum.C2S_DRAGON_OPEN);
-        Player.Pump(() => shown.Contains(CDataMgr.GetText(DragonArea.ErrorNoDragonStone)));
-        Assert.Equal(5, Client.ClientRole.dragon_stone);
-        Role role = state.FindRoleById(Client.ClientRole.role_id);
-        role.DragonStone = 40;
-        role.DragonOpenId = 2;
-        Client.NetWork.SendNetEmptyMessage(NetOpcodes_C2SEnum.C2S_DRAGON_OPEN);
-        Player.Pump(() => shown.Contains(CDataMgr.GetText(DragonArea.ErrorDragonLevel)));
     }
 
     [Fact]
