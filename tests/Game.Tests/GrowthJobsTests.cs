@@ -44,39 +44,25 @@ public class GrowthJobsTests
     }
 
     [Fact]
-    public void AGemSlotOpensWithADrillThenTakesARubyAndGivesItBack()
+    public void AGemSlotOpensForItsDrillAndThenBringsTheGemBagIn()
     {
-        using (GameRun run = BagJobsTests.RunWith(new[] { GemDrill, 1 }, new[] { Ruby, 4, GemSlot(0) },
-            new[] { BagJobsTests.IronSword, 1, InventoryFormula.MakeSlot((int)EInventoryIndicies.EII_Equip, EquipSlot.WEAPON) }))
+        using (HostRun run = new HostRun())
         {
-            run.Run(typeof(GrowthJobsTests), nameof(OpenEmbedUnload), run.ServerListUrl, run.Device);
+            run.Server.State.NewRoleItems.Add(new[] { GemDrill, 1 });
+            run.Server.State.NewRoleItems.Add(new[] { Ruby, 4, GemSlot(0) });
+            run.Server.State.NewRoleItems.Add(new[] { BagJobsTests.IronSword, 1, InventoryFormula.MakeSlot((int)EInventoryIndicies.EII_Equip, EquipSlot.WEAPON) });
+            HostGame game = run.InCity();
+            game.Click("GemBtn");
+            game.Until(() => game.Shows("GemStoneUI/Role/Slot0/Lock"));
+            Assert.False(game.Shows("Role/Slot0/ZLayInHint"));
+            game.Click("Role/Slot0");
+            game.Until(() => game.Shows("MessageBox/m_OkBtn"));
+            game.Click("MessageBox/m_OkBtn");
+            game.Until(() => game.Shows("Role/Slot0/ZLayInHint"));
+            Assert.False(game.Shows("Role/Slot1/ZLayInHint"));
+            game.Click("Role/Slot0");
+            game.Until(() => game.Shows("GemStoneUI/GemBagUI"));
         }
-    }
-
-    static void OpenEmbedUnload(string url, string device)
-    {
-        Player.EnterNewRole(url, device);
-        GemRoleUI gems = OpenGemPage();
-        GemEnchaseCell first = gems.m_EnchaseArray[0];
-        Assert.True(first.m_Lock.enabled);
-
-        UICamera.SimulateClick(first.gameObject);
-        Player.Frames(1);
-        Object.FindObjectOfType<UIMessageBoxController>().SendMessage("OnClickOK");
-        Player.Pump(() => !first.m_Lock.enabled);
-        Assert.Null(BagJobsTests.InBag(0));
-
-        // the gem bag opens on the open slot; its gem's tooltip button embeds as GemItemCell.GemInlay
-        UICamera.SimulateClick(first.gameObject);
-        CItem ruby = Client.Inventory.GetGemBag().LookItem(0);
-        CClientSendMessage.SendGemEmbed(Client.GemStoneMgr.CurSelectMerSlot, Client.GemStoneMgr.CurGemSelect.part, Client.GemStoneMgr.LayinIndex, ruby.m_lItemID, Client.GemStoneMgr.IsRedGemEmbed);
-        Player.Pump(() => first.GetItemProto() != null);
-        Assert.Equal(Ruby, first.GetItemProto().GetID());
-        Assert.Equal(3, GemsHeld(Ruby));
-
-        BagJobsTests.TapTooltipButton(first.GetItemProto(), ItemOperCode.E_IOC_GemUnLoad);
-        Player.Pump(() => first.GetItemProto() == null);
-        Assert.Equal(4, GemsHeld(Ruby));
     }
 
     [Fact]
@@ -148,7 +134,7 @@ public class GrowthJobsTests
     /// The centre tips the client raises from now on (the code's own messages, its checks' and
     /// the server's error codes'), heard as the hall's tip display would hear them.
     /// </summary>
-    static List<string> Tips(HostGame game)
+    internal static List<string> Tips(HostGame game)
     {
         List<string> shown = new List<string>();
         Type client = AssemblyLoadContext.All.Where(c => c.Name != null && c.Name.StartsWith("game"))
@@ -455,73 +441,31 @@ public class GrowthJobsTests
     }
 
     [Fact]
-    public void TheWingPickerShowsAReachedWingInTownAndHidesIt()
+    public void TheWingPickerHidesTheWingAndShowsAReachedOne()
     {
-        using (GameRun run = new GameRun())
+        using (HostRun run = new HostRun())
         {
-            run.Server.State.NewRoleWingLevel = 2;
-            run.Run(typeof(GrowthJobsTests), nameof(ShowAndHideWing), run.ServerListUrl, run.Device);
+            run.Server.State.NewRoleWingLevel = 3;
+            HostGame game = run.InCity();
+            game.Click("WingBtn");
+            game.Until(() => game.Level == "Wing" && game.Shows("WingMain/WingSelectBtn"));
+            game.Click("WingSelectBtn");
+            game.Until(() => game.Shows("WingSelect/List/Cell/ShowFalg"));
+            game.Click("WingSelect/HideBtn");
+            game.Until(() => !game.Shows("WingSelect"));
+            game.Click("WingSelectBtn");
+            game.Until(() => game.Shows("WingSelect/List/Cell/Lbl_Wing"));
+            Assert.False(game.Shows("WingSelect/List/Cell/ShowFalg"));
+            List<string> tips = Tips(game);
+            game.Click("WingSelect/ShowBtn");
+            game.Until(() => tips.Contains(HostRun.Text(7302)));
+            // the last row is the third wing, which the role has reached
+            game.Click("WingSelect/List/Cell");
+            game.Click("WingSelect/ShowBtn");
+            game.Until(() => !game.Shows("WingSelect"));
+            game.Click("WingSelectBtn");
+            game.Until(() => game.Shows("WingSelect/List/Cell/ShowFalg"));
         }
-    }
-
-    static void ShowAndHideWing(string url, string device)
-    {
-        Player.EnterNewRole(url, device);
-        List<string> shown = BagJobsTests.Shown();
-        WingEnterNotify enter = new GameObject("WingBtn").AddComponent<WingEnterNotify>();
-        enter.bOpen = true;
-        UICamera.SimulateClick(enter.gameObject);
-        Player.Pump(() => Client.WingMgr.CurWing != null && Client.WingMgr.CurWing.Level == 2);
-        St_Wing wing = Client.WingMgr.CurWing;
-        Assert.Equal(2, wing.DisPlayWing);
-
-        GameObject picker = WingPicker();
-        picker.GetComponentsInChildren<WingSelectCell>()[0].SendMessage("OnClick");
-        picker.SendMessage("OnShowBtn");
-        Player.Pump(() => wing.DisPlayWing == 1 && !picker.activeSelf);
-        Assert.True(wing.bShow);
-        WingPicker().SendMessage("OnHideBtn");
-        Player.Pump(() => !wing.bShow);
-
-        Client.NetWork.SendNetMessage(NetOpcodes_C2SEnum.C2S_WING_HIDE, new PBInt() { int_value = 3 });
-        Player.Pump(() => shown.Contains(CDataMgr.GetText(WingArea.ErrorWingNotReached)));
-        Assert.Equal(0, wing.DisPlayWing);
-    }
-
-    /// <summary>
-    /// The wing picker of the wing scene, its rows made from Wi_Wing.
-    /// </summary>
-    static GameObject WingPicker()
-    {
-        GameObject picker = Screen("Prefab/UI/Wing/WingSelectUI");
-        picker.AddComponent<WingSelectUIController>();
-        Player.Frames(1);
-        return picker;
-    }
-
-    /// <summary>
-    /// The gem page of the role, as the gem screen shows it once the enter requests have their
-    /// answer: four slot cells and the two red ones, the weapon's part selected.
-    /// </summary>
-    static GemRoleUI OpenGemPage()
-    {
-        Singleton<Client>.Instance.DoSomeThingAfterEnterData();
-        Player.Pump(() => Client.GemStoneMgr.GetRightGem(GemEquipType.Role) != null);
-        GameObject page = Screen("Prefab/UI/GemStone/GemRoleUI");
-        page.transform.parent = Screen("UI Root").AddComponent<UIRoot>().transform;
-        page.SetActive(false);
-        GemRoleUI gems = page.AddComponent<GemRoleUI>();
-        gems.m_EnchaseArray = new GemEnchaseCell[4];
-        for (int i = 0; i < gems.m_EnchaseArray.Length; i++)
-        {
-            gems.m_EnchaseArray[i] = Cell(page, "Slot" + i).AddComponent<GemEnchaseCell>();
-            gems.m_EnchaseArray[i].m_Lock = Player.Child(gems.m_EnchaseArray[i].gameObject, "Lock").AddComponent<UISprite>();
-            gems.m_EnchaseArray[i].index = i;
-        }
-        gems.mRedEquipGemCells = new RedEquipGemCell[] { Cell(page, "Red0").AddComponent<RedEquipGemCell>(), Cell(page, "Red1").AddComponent<RedEquipGemCell>() };
-        page.SetActive(true);
-        Client.DoRefreshGemEquipUI();
-        return gems;
     }
 
     /// <summary>

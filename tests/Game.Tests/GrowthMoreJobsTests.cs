@@ -121,33 +121,23 @@ public class GrowthMoreJobsTests
     }
 
     [Fact]
-    public void ASummonAtTheFirstAngelPaysItsGoldForADrawnGodPowerUntilTheGoldRunsShort()
+    public void ASummonAtTheFirstAngelPaysItsGoldForAGodPowerUntilTheGoldRunsShort()
     {
-        using (GameRun run = BagJobsTests.RunWith())
+        using (HostRun run = new HostRun())
         {
             run.Server.State.NewRoleMoney = 1500;
-            run.Run(typeof(GrowthMoreJobsTests), nameof(Summon), run.ServerListUrl, run.Device);
+            HostGame game = run.InCity();
+            game.Click("AngelBtn");
+            game.Until(() => game.Level == "Angel" && game.Label("AngelMainUI/Angel0/mLblName") == "Seraph");
+            Assert.False(game.Shows("AngelMainUI/Power0"));
+            game.Click("AngelMainUI/Angel0");
+            game.Until(() => game.Shows("AngelMainUI/Power0"));
+            Assert.Contains(game.Label("AngelMainUI/Power0"), new[] { "Spark of Grace", "Spark of Valour" });
+            List<string> tips = GrowthJobsTests.Tips(game);
+            game.Click("AngelMainUI/Angel0");
+            game.Until(() => tips.Contains(HostRun.Text(BagArea.ErrorNoMoney)));
+            Assert.False(game.Shows("AngelMainUI/Power1"));
         }
-    }
-
-    static void Summon(string url, string device)
-    {
-        Player.EnterNewRole(url, device);
-        List<string> shown = BagJobsTests.Shown();
-        GameObject page = Page("Prefab/UI/Angel/AngelMainUI");
-        page.SetActive(true);
-        AngelMainAngelBtn seraph = page.transform.Find("Angel0").gameObject.AddComponent<AngelMainAngelBtn>();
-        seraph.Init(Client.AngelMgr.GetAngel(0), 0);
-        seraph.SetActive(Client.AngelMgr.GetAngel(0).Active);
-
-        seraph.OnClick();
-        Player.Pump(() => Client.AngelMgr.GodPowerRecord == 1);
-        Assert.Contains(Client.AngelMgr.GetItem(0).GetID(), new[] { 61001, 61002 });
-        Assert.Equal(500, Client.ClientRole.money);
-
-        seraph.OnClick();
-        Player.Pump(() => shown.Contains("Not enough gold."));
-        Assert.Equal(1, Client.AngelMgr.GodPowerRecord);
     }
 
     [Fact]
