@@ -14,7 +14,7 @@ namespace GameServer
     /// GamePort + i - 1 and named "NAME i", a role belonging to the one it was made on. What a new
     /// role starts with: --city ID, --new-role-scenes ID,ID, --new-role-level N, --new-role-gold N,
     /// --new-role-diamonds N, --new-role-vip N, --new-role-items ID:COUNT,ID:COUNT (into the bag),
-    /// --new-role-quests ID,ID (finished). --other-roles N makes N roles of other players, standing
+    /// --new-role-quests ID,ID (finished), --new-role-wing-level N, --new-role-dragon-stones N. --other-roles N makes N roles of other players, standing
     /// in the city, on the first server.
     /// </summary>
     public class ServerSettings
@@ -38,6 +38,8 @@ namespace GameServer
         public long NewRoleGold;
         public int NewRoleDiamonds;
         public int NewRoleVip;
+        public int NewRoleWingLevel;
+        public int NewRoleDragonStones;
         //--- { item index, quantity }
         public List<int[]> NewRoleItems = new List<int[]>();
         public int[] NewRoleQuests = new int[0];
@@ -84,6 +86,8 @@ namespace GameServer
             settings.NewRoleGold = IntOption(args, "--new-role-gold", 0);
             settings.NewRoleDiamonds = IntOption(args, "--new-role-diamonds", 0);
             settings.NewRoleVip = IntOption(args, "--new-role-vip", 0);
+            settings.NewRoleWingLevel = IntOption(args, "--new-role-wing-level", 0);
+            settings.NewRoleDragonStones = IntOption(args, "--new-role-dragon-stones", 0);
             value = Option(args, "--new-role-items");
             if (value != null)
             {

@@ -22,6 +22,8 @@ namespace GameServer
             State.NewRoleMoney = settings.NewRoleGold;
             State.NewRoleDiamond = settings.NewRoleDiamonds;
             State.NewRoleVip = settings.NewRoleVip;
+            State.NewRoleWingLevel = settings.NewRoleWingLevel;
+            State.NewRoleDragonStone = settings.NewRoleDragonStones;
             State.NewRoleQuests.AddRange(settings.NewRoleQuests);
             foreach (int[] item in settings.NewRoleItems)
             {

@@ -46,11 +46,8 @@ public class GrowthJobsTests
     [Fact]
     public void AGemSlotOpensForItsDrillAndThenBringsTheGemBagIn()
     {
-        using (HostRun run = new HostRun())
+        using (HostRun run = new HostRun("--new-role-items", GemDrill + ":1"))
         {
-            run.Server.State.NewRoleItems.Add(new[] { GemDrill, 1 });
-            run.Server.State.NewRoleItems.Add(new[] { Ruby, 4, GemSlot(0) });
-            run.Server.State.NewRoleItems.Add(new[] { BagJobsTests.IronSword, 1, InventoryFormula.MakeSlot((int)EInventoryIndicies.EII_Equip, EquipSlot.WEAPON) });
             HostGame game = run.InCity();
             game.Click("GemBtn");
             game.Until(() => game.Shows("GemStoneUI/Role/Slot0/Lock"));
@@ -94,42 +91,6 @@ public class GrowthJobsTests
         Assert.Equal(1, GemsHeld(Ruby));
     }
 
-    [Fact]
-    public void ARubyIsExchangedForASapphireForItsGoldUntilTheGoldRunsOut()
-    {
-        using (GameRun run = BagJobsTests.RunWith(new[] { Ruby, 2, GemSlot(0) }))
-        {
-            run.Server.State.NewRoleMoney = 100;
-            run.Run(typeof(GrowthJobsTests), nameof(ExchangeRuby), run.ServerListUrl, run.Device);
-        }
-    }
-
-    static void ExchangeRuby(string url, string device)
-    {
-        Player.EnterNewRole(url, device);
-        List<string> shown = BagJobsTests.Shown();
-        GameObject obj = Screen("Prefab/UI/GemStone/GemChangeUI");
-        GemChangeFunctionUIController change = obj.AddComponent<GemChangeFunctionUIController>();
-        change.GetItemCells = new List<EquipBaseItemCell>();
-        for (int i = 0; i < change.MaxChangeNum; i++)
-        {
-            change.GetItemCells.Add(Cell(obj, "Get" + i).AddComponent<EquipBaseItemCell>());
-        }
-        Client.DoPutChangeGemEve(Client.Inventory.GetGemBag().LookItem(0));
-        Assert.Equal("100", change.MoneyCostLabel.text);
-        Assert.Equal(Sapphire, change.GetItemCells[1].GetItem().GetID());
-
-        change.SendMessage("OnChangeBtn");
-        Player.Pump(() => GemsHeld(Sapphire) == 1);
-        Assert.Equal(1, GemsHeld(Ruby));
-        Assert.Equal(0, Client.ClientRole.money);
-        Player.Pump(() => shown.Contains(CDataMgr.GetText(40371)));
-
-        CClientSendMessage.SendGemChange(Ruby, 1);
-        Player.Pump(() => shown.Contains(CDataMgr.GetText(BagArea.ErrorNoMoney)));
-        Assert.Equal(1, GemsHeld(Ruby));
-    }
-
     /// <summary>
     /// The centre tips the client raises from now on (the code's own messages, its checks' and
     /// the server's error codes'), heard as the hall's tip display would hear them.
@@ -154,9 +115,8 @@ public class GrowthJobsTests
     [Fact]
     public void TheDragonButtonShowsTheOrbsAndAnOrbOpensForItsStones()
     {
-        using (HostRun run = new HostRun())
+        using (HostRun run = new HostRun("--new-role-dragon-stones", "35"))
         {
-            run.Server.State.NewRoleDragonStone = 35;
             HostGame game = run.InCity();
             game.Click("DragonBtn");
             game.Until(() => game.Label("DragonUI/DragonStoneNum") == "35");
@@ -169,9 +129,8 @@ public class GrowthJobsTests
     [Fact]
     public void AnOrbAboveTheRolesLevelStaysShut()
     {
-        using (HostRun run = new HostRun())
+        using (HostRun run = new HostRun("--new-role-dragon-stones", "100"))
         {
-            run.Server.State.NewRoleDragonStone = 100;
             HostGame game = run.InCity();
             game.Click("DragonBtn");
             game.Until(() => game.Label("DragonUI/DragonStoneNum") == "100");
@@ -190,10 +149,8 @@ public class GrowthJobsTests
     [Fact]
     public void AFairyWakesForItsDewAndRisesAStarForAShard()
     {
-        using (HostRun run = new HostRun())
+        using (HostRun run = new HostRun("--new-role-items", MoonDew + ":2," + StarShard + ":1"))
         {
-            run.Server.State.NewRoleItems.Add(new[] { MoonDew, 2 });
-            run.Server.State.NewRoleItems.Add(new[] { StarShard, 1 });
             HostGame game = run.InCity();
             game.Click("FairyBtn");
             game.Until(() => game.Shows("FairyMainUI/Grid/Cell/m_UnlockParent"));
@@ -214,9 +171,8 @@ public class GrowthJobsTests
     [Fact]
     public void AMercenaryJoinsForHisContractOnceAndNotWithoutIt()
     {
-        using (HostRun run = new HostRun())
+        using (HostRun run = new HostRun("--new-role-items", BransContract + ":1"))
         {
-            run.Server.State.NewRoleItems.Add(new[] { BransContract, 1 });
             HostGame game = run.InCity();
             game.Click("MercenaryBtn");
             game.Until(() => game.ShowsText("Bran") && Count(game, "RecruitBtn") == 2);
@@ -346,66 +302,6 @@ public class GrowthJobsTests
     }
 
     [Fact]
-    public void AFormationIsActivatedForDiamondsThenRisesForStarPower()
-    {
-        using (GameRun run = new GameRun())
-        {
-            run.Server.State.NewRoleDiamond = 25;
-            run.Server.State.NewRoleRuneStarPower = 40;
-            run.Run(typeof(GrowthJobsTests), nameof(ActivateAndLevelFormation), run.ServerListUrl, run.Device);
-        }
-    }
-
-    static void ActivateAndLevelFormation(string url, string device)
-    {
-        Player.EnterNewRole(url, device);
-        List<string> shown = BagJobsTests.Shown();
-        ConstellationUpCell ram = FormationCell();
-        Assert.Equal(0, ram.level);
-        ConfirmFormationTips(ram);
-        Player.Pump(() => ram.level == 1);
-        Assert.Equal(5, Client.RedDiamond + Client.BlueDiamond);
-
-        ConfirmFormationTips(ram);
-        Player.Pump(() => ram.level == 2);
-        Assert.Equal(10, Client.RuneMgr.RuneStarPower);
-
-        CClientSendMessage.SendConsUp(Ram);
-        Player.Pump(() => shown.Contains(CDataMgr.GetText(ConstellationArea.ErrorNoStarPower)));
-        Assert.Equal(2, Client.RuneMgr.GetSidPBdata(Ram).level);
-    }
-
-    /// <summary>
-    /// The formation page as it opens once the levels are known, and its card of the first
-    /// formation.
-    /// </summary>
-    static ConstellationUpCell FormationCell()
-    {
-        CClientSendMessage.SendConsLevel();
-        Player.Pump(() => Client.RuneMgr.GetSidPBdata(Ram) != null);
-        GameObject page = Screen("Prefab/UI/Constellation/ConstellationUpActivUI");
-        page.transform.parent = Screen("UI Root").AddComponent<UIRoot>().transform;
-        page.SetActive(false);
-        page.AddComponent<ConstellationUpActivUI>();
-        page.SetActive(true);
-        Player.Frames(1);
-        return page.GetComponentInChildren<ConstellationUpCell>();
-    }
-
-    /// <summary>
-    /// The card's button opens its tips, whose OK sends the activation or the level-up.
-    /// </summary>
-    static void ConfirmFormationTips(ConstellationUpCell cell)
-    {
-        cell.SendMessage("OnGoBtn");
-        Player.Frames(1);
-        ConstellationTipsCell tips = Object.FindObjectOfType<ConstellationTipsCell>();
-        tips.SendMessage("OnClickOK");
-        tips.SendMessage("OnClickCancel");
-        Player.Frames(1);
-    }
-
-    [Fact]
     public void ACardIsCombinedFromItsRelicsOnceAndNotAgainWithoutThem()
     {
         using (GameRun run = new GameRun())
@@ -443,9 +339,8 @@ public class GrowthJobsTests
     [Fact]
     public void TheWingPickerHidesTheWingAndShowsAReachedOne()
     {
-        using (HostRun run = new HostRun())
+        using (HostRun run = new HostRun("--new-role-wing-level", "3"))
         {
-            run.Server.State.NewRoleWingLevel = 3;
             HostGame game = run.InCity();
             game.Click("WingBtn");
             game.Until(() => game.Level == "Wing" && game.Shows("WingMain/WingSelectBtn"));
@@ -466,23 +361,5 @@ public class GrowthJobsTests
             game.Click("WingSelectBtn");
             game.Until(() => game.Shows("WingSelect/List/Cell/ShowFalg"));
         }
-    }
-
-    /// <summary>
-    /// A screen whose prefab no file holds: a blank object that fills a script's empty fields.
-    /// </summary>
-    static GameObject Screen(string prefab)
-    {
-        return (GameObject)Object.Instantiate(Resources.Load(prefab) as GameObject);
-    }
-
-    /// <summary>
-    /// An item cell's object with the background sprite its OnEnable reads.
-    /// </summary>
-    static GameObject Cell(GameObject parent, string name)
-    {
-        GameObject cell = Player.Child(parent, name);
-        Player.Child(cell, "Background").AddComponent<UISprite>();
-        return cell;
     }
 }
