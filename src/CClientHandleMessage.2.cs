@@ -313,6 +313,7 @@ public partial class CClientHandleMessage : ILogicHandleMessage
 
 		Client.RuneMgr.Init();
 		Client.RuneMgr.ResonanceLevel = data.rune_resonance;
+		Client.GodWeaponMgr.init(data.godWeaponList);
 		
 		//神塔
 		Client.TowerMgr.Init();

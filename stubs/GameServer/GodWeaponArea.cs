@@ -25,6 +25,18 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_GODWEAPON_EMBED] = (s, b) => Embed(s, Serializer.Deserialize<C2SGodWeaponEmbed>(b));
         }
 
+        /// <summary>
+        /// The enter data names the role's god weapons with their souls.
+        /// </summary>
+        public override void FillEnter(Role role, S2CEnterData data)
+        {
+            lock (role)
+            {
+                data.godWeaponList = new S2CGodWeaponList();
+                data.godWeaponList.soul_weapon.AddRange(role.GodWeapons.Values);
+            }
+        }
+
         private void Embed(GameSession session, C2SGodWeaponEmbed req)
         {
             Tables weapons = Tables.Get("Gods_Weapon");

@@ -14,7 +14,8 @@ namespace GameServer
     /// GamePort + i - 1 and named "NAME i", a role belonging to the one it was made on. What a new
     /// role starts with: --city ID, --new-role-scenes ID,ID, --new-role-level N, --new-role-gold N,
     /// --new-role-diamonds N, --new-role-vip N, --new-role-items ID:COUNT,ID:COUNT (into the bag),
-    /// --new-role-quests ID,ID (finished), --new-role-wing-level N, --new-role-dragon-stones N. --other-roles N makes N roles of other players, standing
+    /// --new-role-quests ID,ID (finished), --new-role-wing-level N, --new-role-dragon-stones N,
+    /// --new-role-poker-relics ID:COUNT,ID:COUNT. --other-roles N makes N roles of other players, standing
     /// in the city, on the first server.
     /// </summary>
     public class ServerSettings
@@ -42,6 +43,7 @@ namespace GameServer
         public int NewRoleDragonStones;
         //--- { item index, quantity }
         public List<int[]> NewRoleItems = new List<int[]>();
+        public List<int[]> NewRolePokerRelics = new List<int[]>();
         public int[] NewRoleQuests = new int[0];
         public int OtherRoles;
         //--- the servers listed, and which of them this one is (from 1)
@@ -88,15 +90,8 @@ namespace GameServer
             settings.NewRoleVip = IntOption(args, "--new-role-vip", 0);
             settings.NewRoleWingLevel = IntOption(args, "--new-role-wing-level", 0);
             settings.NewRoleDragonStones = IntOption(args, "--new-role-dragon-stones", 0);
-            value = Option(args, "--new-role-items");
-            if (value != null)
-            {
-                foreach (string pair in value.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
-                {
-                    string[] parts = pair.Split(':');
-                    settings.NewRoleItems.Add(new int[] { int.Parse(parts[0]), parts.Length > 1 ? int.Parse(parts[1]) : 1 });
-                }
-            }
+            settings.NewRoleItems = Pairs(Option(args, "--new-role-items"));
+            settings.NewRolePokerRelics = Pairs(Option(args, "--new-role-poker-relics"));
             value = Option(args, "--new-role-quests");
             if (value != null)
             {
@@ -159,6 +154,18 @@ namespace GameServer
                 }
             }
             return value;
+        }
+
+        //--- ID:COUNT,ID:COUNT as { id, count } pairs (a count left out is 1)
+        private static List<int[]> Pairs(string value)
+        {
+            List<int[]> pairs = new List<int[]>();
+            foreach (string pair in (value ?? "").Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
+            {
+                string[] parts = pair.Split(':');
+                pairs.Add(new int[] { int.Parse(parts[0]), parts.Length > 1 ? int.Parse(parts[1]) : 1 });
+            }
+            return pairs;
         }
 
         private static int IntOption(string[] args, string name, int otherwise)

@@ -304,36 +304,24 @@ public class GrowthJobsTests
     [Fact]
     public void ACardIsCombinedFromItsRelicsOnceAndNotAgainWithoutThem()
     {
-        using (GameRun run = new GameRun())
+        using (HostRun run = new HostRun("--new-role-poker-relics", "90101:3,90102:1"))
         {
-            run.Server.State.NewRolePokerRelics.Add(new[] { 90101, 3 });
-            run.Server.State.NewRolePokerRelics.Add(new[] { 90102, 1 });
-            run.Run(typeof(GrowthJobsTests), nameof(CombineCard), run.ServerListUrl, run.Device);
+            HostGame game = run.InCity();
+            game.Click("PokerBtn");
+            game.Until(() => game.Level == "Poker" && game.Label("PokerMainUI/PokerNameLbl") == "Ace of Flames");
+            Assert.Equal("0", game.Label("PokerMainUI/PokerNumLbl"));
+            game.Click("Wheel/Poker4");
+            game.Until(() => game.Shows("PokerCombineUI/CombineBtn"));
+            game.Click("PokerCombineUI/CombineBtn");
+            game.Until(() => game.Label("PokerMainUI/PokerNumLbl") == "1");
+            Assert.Equal("1", game.Label("PokerMainUI/PokerRelicNumLbl"));
+            List<string> tips = Tips(game);
+            game.Click("Wheel/Poker4");
+            game.Until(() => game.Shows("PokerCombineUI/CombineBtn"));
+            game.Click("PokerCombineUI/CombineBtn");
+            game.Until(() => tips.Contains("残片不足"));
+            Assert.Equal("1", game.Label("PokerMainUI/PokerNumLbl"));
         }
-    }
-
-    /// <summary>
-    /// What the card wheel's entry asks and the combine panel's button sends once its relic
-    /// check passes.
-    /// </summary>
-    static void CombineCard(string url, string device)
-    {
-        Player.EnterNewRole(url, device);
-        List<string> shown = BagJobsTests.Shown();
-        int results = 0;
-        Client.PokerMgr.OnPokerCombineResult += () => results++;
-        Client.NetWork.SendNetEmptyMessage(NetOpcodes_C2SEnum.C2S_POKER_ENTER);
-        Player.Pump(() => Client.PokerMgr.IsInit);
-        Assert.Equal(3, Client.PokerMgr.GetRelicNum(90101));
-        CClientSendMessage.SendPokerCombine(90001);
-        Player.Pump(() => results == 1);
-        Assert.Equal(1, Client.PokerMgr.GetPokerNum(90001));
-        Assert.Equal(1, Client.PokerMgr.GetRelicNum(90101));
-        Assert.Equal(0, Client.PokerMgr.GetRelicNum(90102));
-
-        CClientSendMessage.SendPokerCombine(90001);
-        Player.Pump(() => shown.Contains(CDataMgr.GetText(PokerArea.ErrorNoRelics)));
-        Assert.Equal(1, Client.PokerMgr.GetPokerNum(90001));
     }
 
     [Fact]
@@ -348,6 +336,8 @@ public class GrowthJobsTests
             game.Until(() => game.Shows("WingSelect/List/Cell/ShowFalg"));
             game.Click("WingSelect/HideBtn");
             game.Until(() => !game.Shows("WingSelect"));
+            // the closed picker's rows go at the end of a frame
+            game.Do("wait 1");
             game.Click("WingSelectBtn");
             game.Until(() => game.Shows("WingSelect/List/Cell/Lbl_Wing"));
             Assert.False(game.Shows("WingSelect/List/Cell/ShowFalg"));
@@ -358,6 +348,7 @@ public class GrowthJobsTests
             game.Click("WingSelect/List/Cell");
             game.Click("WingSelect/ShowBtn");
             game.Until(() => !game.Shows("WingSelect"));
+            game.Do("wait 1");
             game.Click("WingSelectBtn");
             game.Until(() => game.Shows("WingSelect/List/Cell/ShowFalg"));
         }
