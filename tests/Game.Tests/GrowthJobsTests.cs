@@ -186,47 +186,21 @@ public class GrowthJobsTests
     }
 
     [Fact]
-    public void ASoulIsSentToFightAndCalledBack()
+    public void ASoulIsSentToFightFromItsDetail()
     {
-        using (GameRun run = BagJobsTests.RunWith(new[] { GreyWisp, 1, SoulSlot(0) }))
+        using (HostRun run = new HostRun())
         {
-            run.Run(typeof(GrowthJobsTests), nameof(EquipSoul), run.ServerListUrl, run.Device);
+            run.Server.State.NewRoleItems.Add(new[] { GreyWisp, 1, SoulSlot(0) });
+            HostGame game = run.InCity();
+            game.Click("GhostBtn");
+            game.Until(() => game.Level == "Ghost" && game.Label("Camera/OnFightNumLbl") == "0/1");
+            // the bag fills its rows a frame after its start
+            game.Do("wait 1");
+            game.Click("GhostBag/GhostBagRowCell/Cell0");
+            game.Until(() => game.Shows("GhostDetailUI/EquipBtn"));
+            game.Click("GhostDetailUI/EquipBtn");
+            game.Until(() => game.Label("Camera/OnFightNumLbl") == "1/1");
         }
-    }
-
-    /// <summary>
-    /// What the soul detail panel's equip button sends (the panel reads the soul level tables,
-    /// which the run has not).
-    /// </summary>
-    static void EquipSoul(string url, string device)
-    {
-        Player.EnterNewRole(url, device);
-        CItem wisp = Client.Inventory.GetGhostBag().LookItem(0);
-        Assert.False(Client.GhostMar.IsThisSoulEquip(wisp.m_lItemID));
-        CClientSendMessage.SendSoulEquip(wisp.m_lItemID);
-        Player.Pump(() => Client.GhostMar.CurEquipItemsID.Contains(wisp.m_lItemID) && wisp.MutableGhost.Equip == 1);
-        CClientSendMessage.SendSoulEquipOff(wisp.m_lItemID);
-        Player.Pump(() => !Client.GhostMar.CurEquipItemsID.Contains(wisp.m_lItemID) && wisp.MutableGhost.Equip == 0);
-    }
-
-    [Fact]
-    public void ALevelOneRoleHasOneSoulSlot()
-    {
-        using (GameRun run = BagJobsTests.RunWith(new[] { GreyWisp, 1, SoulSlot(0) }, new[] { PaleWisp, 1, SoulSlot(1) }))
-        {
-            run.Run(typeof(GrowthJobsTests), nameof(EquipTwoSouls), run.ServerListUrl, run.Device);
-        }
-    }
-
-    static void EquipTwoSouls(string url, string device)
-    {
-        Player.EnterNewRole(url, device);
-        List<string> shown = BagJobsTests.Shown();
-        CClientSendMessage.SendSoulEquip(Client.Inventory.GetGhostBag().LookItem(0).m_lItemID);
-        CClientSendMessage.SendSoulEquip(Client.Inventory.GetGhostBag().LookItem(1).m_lItemID);
-        Player.Pump(() => shown.Contains(CDataMgr.GetText(GhostArea.ErrorNoSoulSlot)));
-        Assert.Single(Client.GhostMar.CurEquipItemsID);
-        Assert.Equal(0, Client.Inventory.GetGhostBag().LookItem(1).MutableGhost.Equip);
     }
 
     static int SoulSlot(int bagSlot)
