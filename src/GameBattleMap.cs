@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -12,6 +13,7 @@ public class GameBattleMap : MonoBehaviour
     public static GameBattleMap GameBattleMapInstance;
 
     public GameObject m_SceneUI;
+    public PageViewController m_PageView;
     private GameObject mGuideOb;
 
     /// <summary>
@@ -27,8 +29,29 @@ public class GameBattleMap : MonoBehaviour
         GameBattleMapInstance = this;
     }
 
+    /// <summary>
+    /// One page a campaign the role may enter, turned to the guide scene's campaign, else the last.
+    /// </summary>
     void OnEnable()
     {
+        List<int> battles = new List<int>();
+        int page = 0;
+        int guideBattle = Client.BattleMgr.GuideScene != -1 ? CDataMgr.GameScene.GetData<int>(Client.BattleMgr.GuideScene, WDB_GameSceneField.BattleType) : Client.BattleMgr.LastBattle;
+        for (int i = 1; i <= MaxMapSize; i++)
+        {
+            if (Client.BattleMgr.BattleOpened(i) || Client.BattleMgr.IsBattleVarlid(i))
+            {
+                if (i == guideBattle)
+                {
+                    page = battles.Count;
+                }
+                battles.Add(i);
+            }
+        }
+        if (m_PageView != null)
+        {
+            m_PageView.SetDataSources(battles, page);
+        }
         if (BattleMapActive != null)
         {
             BattleMapActive();

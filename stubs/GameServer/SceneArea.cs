@@ -42,10 +42,38 @@ namespace GameServer
         public override void FillEnter(Role role, S2CEnterData data)
         {
             data.battle_attr = Attr(role);
+            OpenedBy(role, data.role_attr);
             foreach (KeyValuePair<int, int> used in role.SceneDayCounts)
             {
                 data.scene_day_count.scene_day_count.Add(DayCount(used.Key, used.Value));
             }
+        }
+
+        /// <summary>
+        /// The campaigns (BattleType) of the passed stages and of the stages their TurnOn opens, and
+        /// those opened stages not yet passed.
+        /// </summary>
+        static void OpenedBy(Role role, RoleAttr attr)
+        {
+            Tables scenes = Tables.Get("GameScene");
+            SortedSet<int> battles = new SortedSet<int>();
+            SortedSet<int> opened = new SortedSet<int>();
+            foreach (int sceneId in role.PassedScenes)
+            {
+                battles.Add(scenes.Int(sceneId, "BattleType"));
+                foreach (string next in (scenes.Str(sceneId, "TurnOn") ?? "").Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
+                {
+                    int id = int.Parse(next);
+                    if (scenes.Has(id) && !role.PassedScenes.Contains(id))
+                    {
+                        opened.Add(id);
+                        battles.Add(scenes.Int(id, "BattleType"));
+                    }
+                }
+            }
+            battles.Remove(0);
+            attr.open_battles = string.Join(",", battles);
+            attr.open_scenes = string.Join(",", opened);
         }
 
         static PlayerBattleAttr Attr(Role role)
