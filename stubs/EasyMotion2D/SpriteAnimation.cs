@@ -90,6 +90,7 @@ namespace EasyMotion2D
             {
                 return;
             }
+            newClip.Blank();
             SpriteAnimationState old = this[newName];
             if (old != null)
             {

@@ -12,6 +12,24 @@ namespace EasyMotion2D
         public SpriteAnimationEvent[] events = new SpriteAnimationEvent[0];
         public SpriteAnimationParticleKeyFrame[] particleKeyFrames = new SpriteAnimationParticleKeyFrame[0];
 
+        // A clip no file holds is blank: it lasts half a second, with one bone and no frames, the
+        // chest ("xiong") the code places damage numbers at. One that stands for an attack (its
+        // name says Attack) sends the hit the art's attack clips send (AttackHandler, the attack's
+        // first emitter) at its middle.
+        internal void Blank()
+        {
+            if (length > 0f || events.Length > 0 || root.keyFrames.Length > 0 || subComponents.Length > 0)
+            {
+                return;
+            }
+            root.name = "xiong";
+            length = 0.5f;
+            if (name != null && name.Contains("Attack"))
+            {
+                events = new SpriteAnimationEvent[] { new SpriteAnimationEvent { time = 0.25f, functionName = "AttackHandler" } };
+            }
+        }
+
         public static SpriteAnimationClip Duplicate(SpriteAnimationClip clip)
         {
             return Duplicate(clip, false);

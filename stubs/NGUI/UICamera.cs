@@ -1,4 +1,5 @@
 // A small replacement of the NGUI toolkit, written from its callers.
+using System.Reflection;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -86,6 +87,14 @@ public class UICamera : MonoBehaviour
 		hit.point = pos;
 		lastHit = hit;
 		lastTouchPosition = lastCamera != null ? (Vector2)lastCamera.WorldToScreenPoint(pos) : Vector2.zero;
+
+		// An object that takes no NGUI event (the battle's sticks, drawn by GL at their position as
+		// a fraction of the screen) gets the tap as a device touch there.
+		bool ui = false;
+		foreach (MonoBehaviour mb in target.GetComponents<MonoBehaviour>())
+			ui |= mb.GetType().GetMethod("OnClick", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) != null
+				|| mb.GetType().GetMethod("OnPress", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) != null;
+		if (!ui) Input.Tap(new Vector2(pos.x * Screen.width, pos.y * Screen.height));
 
 		TouchPressObject = target;
 		target.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);

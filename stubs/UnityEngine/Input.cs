@@ -1,4 +1,4 @@
-// Stands in for the Unity engine: Input of a device nobody touches (the host taps through the UI instead).
+// Stands in for the Unity engine: Input of a device touched only by the host's taps that the UI does not take.
 namespace UnityEngine
 {
     public enum KeyCode
@@ -16,10 +16,24 @@ namespace UnityEngine
 
     public static class Input
     {
-        public static int touchCount { get { return 0; } }
+        static Vector2 s_Tap;
+        static int s_TapFrame = -2;
+
+        // A tap is one touch, down through the frame after it lands.
+        public static int touchCount { get { return Time.frameCount - s_TapFrame == 1 ? 1 : 0; } }
+
+        public static void Tap(Vector2 position)
+        {
+            s_Tap = position;
+            s_TapFrame = Time.frameCount;
+        }
         public static Vector3 mousePosition { get { return Vector3.zero; } }
 
-        public static Touch GetTouch(int index) { throw new System.ArgumentException("Index out of bounds."); }
+        public static Touch GetTouch(int index)
+        {
+            if (index >= touchCount) throw new System.ArgumentException("Index out of bounds.");
+            return new Touch { position = s_Tap };
+        }
         public static bool GetKey(KeyCode key) { return false; }
         public static bool GetKeyDown(KeyCode key) { return false; }
         public static bool GetKeyUp(KeyCode key) { return false; }

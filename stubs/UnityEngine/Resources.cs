@@ -31,6 +31,8 @@ namespace UnityEngine
                 case ".png": case ".jpg": case ".jpeg": case ".tga": case ".psd": return typeof(Texture2D);
                 case ".mp3": case ".ogg": case ".wav": return typeof(AudioClip);
                 case ".mat": return typeof(Material);
+                // the .asset files the code loads without a type are the art's EasyMotion2D clips
+                case ".asset": return Type.GetType("EasyMotion2D.SpriteAnimationClip, EasyMotion2D") ?? typeof(TextAsset);
                 default: return typeof(TextAsset);
             }
         }

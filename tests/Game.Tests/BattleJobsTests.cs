@@ -1,3 +1,9 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.Loader;
 using Xunit;
 
 /// <summary>
@@ -27,6 +33,50 @@ public class BattleJobsTests
             game.Until(() => game.Label("SceneUI/m_Title") == "Forest Road");
             game.Click("SceneUI/m_EnterButton");
             game.Until(() => game.Level == "PvPScene" && game.Shows("MainControl"), 30f);
+        }
+    }
+
+    /// <summary>
+    /// The stage's panel's enter button: the battle scene, its fight begun.
+    /// </summary>
+    static void Enter(HostGame game)
+    {
+        game.Click("SceneUI/m_EnterButton");
+        game.Until(() => game.Level == "PvPScene" && game.Shows("MainControl") && !game.Shows("Camera2D/Ready"), 30f);
+    }
+
+    /// <summary>
+    /// The life of each monster of the battle (its enemy group, 1).
+    /// </summary>
+    static List<int> Lives(HostGame game)
+    {
+        AssemblyLoadContext context = (AssemblyLoadContext)typeof(HostGame).GetField("m_Context", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(game);
+        Type type = context.Assemblies.Select(a => a.GetType("SceneControl")).First(t => t != null);
+        object scene = type.GetField("mSelf").GetValue(null);
+        List<int> lives = new List<int>();
+        foreach (object model in ((IDictionary)type.GetField("mAllModelGoDic").GetValue(scene)).Values)
+        {
+            object underAttack = model.GetType().GetField("CUnderAttack").GetValue(model);
+            if ((int)model.GetType().GetProperty("GroupType").GetValue(model) == 1)
+                lives.Add((int)underAttack.GetType().GetProperty("Life").GetValue(underAttack));
+        }
+        return lives;
+    }
+
+    [Fact]
+    public void D02_TheAttackButtonsTapLandsABlowOnTheWolvesWithItsDamageNumber()
+    {
+        using (HostRun run = new HostRun())
+        {
+            HostGame game = run.InCity();
+            OpenStage(game, 5);
+            Enter(game);
+            game.Until(() => Lives(game).SequenceEqual(new[] { 300, 300 }));
+            // the wolves come at the role; one tap on the attack button as they reach it
+            game.Do("wait 2");
+            game.Click("Attackstick");
+            game.Until(() => Lives(game).All(life => life < 300) && game.Shows("DamageNum"));
+            Assert.True(game.ShowsText("Lv1 Forest Wolf"));
         }
     }
 }
