@@ -79,4 +79,25 @@ public class BattleJobsTests
             Assert.True(game.ShowsText("Lv1 Forest Wolf"));
         }
     }
+
+    [Fact]
+    public void D05_AStageWonByKillingItsWolvesShowsItsResultWithItsMoneyAward()
+    {
+        using (HostRun run = new HostRun())
+        {
+            HostGame game = run.InCity();
+            OpenStage(game, 5);
+            Enter(game);
+            game.Do("wait 2");
+            for (int i = 0; i < 20 && game.Shows("Attackstick"); i++)
+            {
+                game.Click("Attackstick");
+                game.Do("wait 0.6");
+            }
+            game.Until(() => game.Label("SummaryUI/Win/Panel/BattleKillNumLabel") == "2");
+            // a tap on the result turns it to its prize page
+            game.Click("SummaryUI/Win/Panel");
+            game.Until(() => (game.Label("SummaryUI/Win/Panel/RoleExpNumLabel") ?? "").Contains("100"));
+        }
+    }
 }
