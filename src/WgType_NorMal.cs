@@ -3,24 +3,24 @@ using ProtoBuf;
 [ProtoContract(Name=@"WgType_NorMal")]
 public enum WgType_NorMal
 {
-    [ProtoEnum(Name=@"PV_NORMAL", Value=0)]
-    PV_NORMAL = 0,
+    [ProtoEnum(Name=@"PV_NORMAL", Value=100)]
+    PV_NORMAL = 100,
 
-    [ProtoEnum(Name=@"CHANPVE_NEW", Value=1)]
-    CHANPVE_NEW = 1,
+    [ProtoEnum(Name=@"CHANPVE_NEW", Value=101)]
+    CHANPVE_NEW = 101,
 
-    [ProtoEnum(Name=@"CHANPVE_HUODONG", Value=2)]
-    CHANPVE_HUODONG = 2,
+    [ProtoEnum(Name=@"CHANPVE_HUODONG", Value=102)]
+    CHANPVE_HUODONG = 102,
 
-    [ProtoEnum(Name=@"PV_TEST", Value=3)]
-    PV_TEST = 3,
+    [ProtoEnum(Name=@"PV_TEST", Value=103)]
+    PV_TEST = 103,
 
-    [ProtoEnum(Name=@"CHANPVE_HOME", Value=4)]
-    CHANPVE_HOME = 4,
+    [ProtoEnum(Name=@"CHANPVE_HOME", Value=104)]
+    CHANPVE_HOME = 104,
 
-    [ProtoEnum(Name=@"CHANPVE_ELITE", Value=5)]
-    CHANPVE_ELITE = 5,
+    [ProtoEnum(Name=@"CHANPVE_ELITE", Value=105)]
+    CHANPVE_ELITE = 105,
 
-    [ProtoEnum(Name=@"CHANPVE_TOWER", Value=6)]
-    CHANPVE_TOWER = 6
+    [ProtoEnum(Name=@"CHANPVE_TOWER", Value=14)]
+    CHANPVE_TOWER = 14
 }

@@ -126,9 +126,14 @@ public class DungeonJobsTests
         Assert.True(Client.RuneMgr.CheckSceneOpened(2002));
         Assert.Equal(2, Client.QueryDayCountByType(DayCountEnum.ZODIAC_DAY_COUNT));
 
-        // the auto-fight panel's mop-up twice, then once more with no attempt left
+        // the auto-fight panel's mop-up twice (its scene type and mode as its Start sets them: each
+        // run's award list reaches its sweep list), then once more with no attempt left
+        Client.CurrentScene.Type = 0;
+        Client.CurrentScene.PveOne_Type = 14;
+        Singleton<Client>.Instance.FreshSweepAwards += (sceneId, awards) => swept.Add(sceneId);
         CClientSendMessage.SendConstellationMopUp(2001, 2);
         Player.Pump(() => Client.QueryDayCountByType(DayCountEnum.ZODIAC_DAY_COUNT) == 0);
+        Player.Pump(() => swept.Count == 2);
         Player.Pump(() => Client.Inventory.GetMainBag().GetItemCountByItemId(10001) == 2);
         Assert.Equal(10001, Client.CurrentScene.Award[0].param1);
         CClientSendMessage.SendConstellationMopUp(2001, 1);
