@@ -128,4 +128,23 @@ public class ShopJobsTests
             game.Until(() => BagArea.CountItems(Me(run), 10004) > 0);
         }
     }
+
+    [Fact]
+    public void M04ABuyerShortOfDiamondsIsToldSoAndSentToTheVipScreenAndTheGoodsStay()
+    {
+        using (HostRun run = new HostRun("--other-roles", "1", "--new-role-diamonds", "10"))
+        {
+            HostGame game = run.InCity();
+            game.Click("AuctionBtn");
+            game.Until(() => game.Label("Goods/Goods/RedDiamondLbl") == "20");
+            game.Click("Goods/Goods/BuyBtn");
+            game.Until(() => game.Shows("MessageBox/m_OkBtn"));
+            // the box's second line asks to get diamonds
+            Assert.True(Shows(game, "\n" + HostRun.Text(40201) + "\""));
+            game.Click("MessageBox/m_OkBtn");
+            game.Until(() => game.Shows("VipUI/VipUI/CashBtn"));
+            Assert.Single(run.Server.State.Goods);
+            Assert.Equal(10, Me(run).Diamond);
+        }
+    }
 }
