@@ -147,4 +147,19 @@ public class ShopJobsTests
             Assert.Equal(10, Me(run).Diamond);
         }
     }
+
+    [Fact]
+    public void M02TheLimitedTimeShopShowsItsOffersByKindWithPriceStockAndTheRolesLimit()
+    {
+        using (HostRun run = new HostRun())
+        {
+            HostGame game = run.InCity();
+            game.Click("LimitMarketBtn");
+            game.Until(() => game.Label("Offers/Offer/Lbl_ItemName") == "[ffffff]Healing Potion[-]");
+            Assert.True(Shows(game, "LblTarget \"Potions\"") && Shows(game, "LblTarget \"Arms\""));
+            Assert.Equal("5", game.Label("Offers/Offer/Lbl_Expend"));
+            Assert.Equal("10", game.Label("Offers/Offer/Lbl_RemainNum"));
+            Assert.Equal("[ffff00]You may buy 1 of 1[-]", game.Label("Offers/Offer/Lbl_LimitNum"));
+        }
+    }
 }
