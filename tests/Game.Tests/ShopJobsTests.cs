@@ -65,7 +65,7 @@ public class ShopJobsTests
     }
 
     [Fact]
-    public void M05AChargePackGetsTheServersOrderAndStaysUnpaidAsTheChannelAnswers()
+    public void M05AChargePackAndTheMonthCardGetTheServersOrdersAndStayUnpaidAsTheChannelAnswers()
     {
         using (HostRun run = new HostRun("--new-role-diamonds", "50"))
         {
@@ -80,6 +80,13 @@ public class ShopJobsTests
             game.Do("wait 2");
             Assert.Single(run.Server.State.Orders);
             Assert.True(Shows(game, "Lbl_Gold \"50\"") && Shows(game, "m_ExpLabel \"0/600\""));
+
+            // the month card: the server takes the card's charge, then gives its order; unpaid too
+            game.Click("PayUI/Packs/Payment_Cell_1");
+            game.Until(() => run.Server.State.MonthCardOrders.Count == 1);
+            game.Do("wait 2");
+            Assert.Equal(2, run.Server.State.Orders.Count);
+            Assert.Equal(System.DateTime.MinValue, Me(run).MonthCardEnd);
         }
     }
 
