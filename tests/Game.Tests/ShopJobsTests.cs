@@ -65,7 +65,7 @@ public class ShopJobsTests
     }
 
     [Fact]
-    public void M05AChargePackGetsTheServersOrderAndStaysUnpaidAsTheChannelAnswers()
+    public void M05AChargePackAndTheMonthCardGetTheServersOrdersAndStayUnpaidAsTheChannelAnswers()
     {
         using (HostRun run = new HostRun("--new-role-diamonds", "50"))
         {
@@ -80,6 +80,13 @@ public class ShopJobsTests
             game.Do("wait 2");
             Assert.Single(run.Server.State.Orders);
             Assert.True(Shows(game, "Lbl_Gold \"50\"") && Shows(game, "m_ExpLabel \"0/600\""));
+
+            // the month card: the server takes the card's charge, then gives its order; unpaid too
+            game.Click("PayUI/Packs/Payment_Cell_1");
+            game.Until(() => run.Server.State.MonthCardOrders.Count == 1);
+            game.Do("wait 2");
+            Assert.Equal(2, run.Server.State.Orders.Count);
+            Assert.Equal(System.DateTime.MinValue, Me(run).MonthCardEnd);
         }
     }
 
@@ -126,6 +133,40 @@ public class ShopJobsTests
             game.Until(() => game.Label("BoughtPage/ExchangeBuyHistoryUI/Table/Bought/BuyHintLbl") == "You bought [0070dd]Great Star Rune[-].");
             game.Click("Table/Bought/DrawBtn");
             game.Until(() => BagArea.CountItems(Me(run), 10004) > 0);
+        }
+    }
+
+    [Fact]
+    public void M04ABuyerShortOfDiamondsIsToldSoAndSentToTheVipScreenAndTheGoodsStay()
+    {
+        using (HostRun run = new HostRun("--other-roles", "1", "--new-role-diamonds", "10"))
+        {
+            HostGame game = run.InCity();
+            game.Click("AuctionBtn");
+            game.Until(() => game.Label("Goods/Goods/RedDiamondLbl") == "20");
+            game.Click("Goods/Goods/BuyBtn");
+            game.Until(() => game.Shows("MessageBox/m_OkBtn"));
+            // the box's second line asks to get diamonds
+            Assert.True(Shows(game, "\n" + HostRun.Text(40201) + "\""));
+            game.Click("MessageBox/m_OkBtn");
+            game.Until(() => game.Shows("VipUI/VipUI/CashBtn"));
+            Assert.Single(run.Server.State.Goods);
+            Assert.Equal(10, Me(run).Diamond);
+        }
+    }
+
+    [Fact]
+    public void M02TheLimitedTimeShopShowsItsOffersByKindWithPriceStockAndTheRolesLimit()
+    {
+        using (HostRun run = new HostRun())
+        {
+            HostGame game = run.InCity();
+            game.Click("LimitMarketBtn");
+            game.Until(() => game.Label("Offers/Offer/Lbl_ItemName") == "[ffffff]Healing Potion[-]");
+            Assert.True(Shows(game, "LblTarget \"Potions\"") && Shows(game, "LblTarget \"Arms\""));
+            Assert.Equal("5", game.Label("Offers/Offer/Lbl_Expend"));
+            Assert.Equal("10", game.Label("Offers/Offer/Lbl_RemainNum"));
+            Assert.Equal("[ffff00]You may buy 1 of 1[-]", game.Label("Offers/Offer/Lbl_LimitNum"));
         }
     }
 }
