@@ -103,6 +103,21 @@ public class BagJobsTests
     }
 
     [Fact]
+    public void WearingAPieceFromItsTooltipPutsItOnInTheCharacterPanel()
+    {
+        using (HostRun run = new HostRun("--new-role-items", SteelSword + ":1"))
+        {
+            HostGame game = InBagScreen(run);
+            game.Click(Cell(0));
+            game.Until(() => game.ShowsText("Steel Sword") && game.Label("TooltipsButton0/Label") == "Wear");
+            game.Click("TooltipsButton0");
+            game.Until(() => game.Shows("RoleUI/RoleEquipPage/Equip0"));
+            Role role = run.Server.State.Roles()[0];
+            game.Until(() => role.Items.Exists(i => i.item_data.item_index == SteelSword && BagArea.BagOf(i.item_slot) == BagArea.EquipBag));
+        }
+    }
+
+    [Fact]
     public void SortingTheBagMergesStacksAndLaysItemsInIndexOrder()
     {
         using (HostRun run = new HostRun())
