@@ -88,31 +88,29 @@ public class RoleJobsTests
     }
 
     [Fact]
-    public void ACostumeBoughtWithDiamondsIsWornAndASecondWantsMoreDiamonds()
+    public void ACostumeOfTheClassIsBoughtForDiamondsAndADearerOneSaysWhatIsMissing()
     {
-        using (GameRun run = new GameRun())
+        using (HostRun run = new HostRun("--new-role-diamonds", "60"))
         {
-            run.Server.State.NewRoleDiamond = 80;
-            run.Run(typeof(RoleJobsTests), nameof(FashionBody), run.ServerListUrl, run.Device);
+            HostGame game = run.InCity();
+            game.Click("PersonBtn");
+            game.Until(() => game.Shows("RoleUI/Btns/FashionBtn"));
+            game.Click("RoleUI/Btns/FashionBtn");
+            game.Until(() => game.Label("Fashion/Name") == "Starry Robe");
+            Assert.Equal("50", game.Label("Fashion/Cost/Price"));
+            Assert.Equal("Buy", game.Label("BuyBtn/Label"));
+            game.Click("BuyBtn");
+            Role role = run.Server.State.Roles()[0];
+            game.Until(() => role.Fashions.Contains(1003));
+            Assert.Equal(10, role.Diamond);
+
+            game.Click("FashionLeftCell#1");
+            game.Until(() => game.Label("Fashion/Name") == "Moon Robe");
+            game.Click("BuyBtn");
+            game.Until(() => game.Shows("m_OkBtn"));
+            Assert.Contains("m_LabelMessage \"" + HostRun.Text(40200) + "80", game.Do("dump"));
+            Assert.DoesNotContain(1004, role.Fashions);
         }
-    }
-
-    static void FashionBody(string url, string device)
-    {
-        Player.EnterNewRole(url, device);
-        List<string> shown = BagJobsTests.Shown();
-        RoleInfoHall hud = Player.Panel<RoleInfoHall>("RoleInfo_TopLeft");
-
-        // what the costume screen's buttons send (its avatar needs the bundles, which the run has not)
-        CClientSendMessage.SendBuyFashionId(1001);
-        Player.Pump(() => Client.ClientRole.fashionInfo_list.Count == 1);
-        Assert.Equal(30, hud.m_RedDymondWidget.Money);
-        CClientSendMessage.SendUpdateFashionId(1001);
-        Player.Pump(() => Client.ClientRole.fashion_id == 1001);
-
-        CClientSendMessage.SendBuyFashionId(1002);
-        Player.Pump(() => shown.Contains(CDataMgr.GetText(BagArea.ErrorNoDiamond)));
-        Assert.Single(Client.ClientRole.fashionInfo_list);
     }
 
     [Fact]
