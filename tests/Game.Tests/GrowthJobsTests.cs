@@ -98,8 +98,7 @@ public class GrowthJobsTests
     internal static List<string> Tips(HostGame game)
     {
         List<string> shown = new List<string>();
-        Type client = AssemblyLoadContext.All.Where(c => c.Name != null && c.Name.StartsWith("game"))
-            .SelectMany(c => c.Assemblies).Select(a => a.GetType("Client")).Last(t => t != null);
+        Type client = game.GameType("Client");
         object instance = client.BaseType.GetProperty("Instance").GetValue(null);
         EventInfo tips = client.GetEvent("TishiCentreDisplay");
         Action<int, string, int> add = (id, text, color) => shown.Add(text);

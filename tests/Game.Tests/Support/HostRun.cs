@@ -152,9 +152,17 @@ public sealed class HostGame : IDisposable
         Call("Host.GameHost", "Start", checkout, device);
     }
 
+    /// <summary>
+    /// The program's type of that name, as this run loaded it.
+    /// </summary>
+    public Type GameType(string type)
+    {
+        return m_Context.Assemblies.Select(a => a.GetType(type)).First(x => x != null);
+    }
+
     public object Call(string type, string method, params object[] args)
     {
-        Type t = m_Context.Assemblies.Select(a => a.GetType(type)).First(x => x != null);
+        Type t = GameType(type);
         return t.GetMethod(method, args.Select(a => a.GetType()).ToArray()).Invoke(null, args);
     }
 
