@@ -7,29 +7,21 @@ using GameServer;
 using net_protocol;
 using UnityEngine;
 using Xunit;
-using Object = UnityEngine.Object;
 
 /// <summary>
-/// The growth jobs (G: gems, mercenaries, fairies, wings, ...) through their screens' handlers,
-/// the server stand-in's answers and the client's handlers.
+/// The growth jobs (G: gems, dragon, fairies, mercenaries, souls, cards, wings) as a new player
+/// reaches them with ./start, and the rules under them (gem merge, soul slots, runes) through the
+/// client's handlers and the server stand-in's answers.
 /// </summary>
 public class GrowthJobsTests
 {
     public const int Ruby = 60001;
     public const int FineRuby = 60002;
-    public const int Sapphire = 60011;
     public const int GemDrill = 60101;
-    public const int LinasContract = 60201;
     public const int BransContract = 60202;
-    public const int Lina = 2001;
-    public const int Bran = 2002;
-    public const int BoldLina = 2011;
-    public const int ValourBadge = 60203;
     public const int MoonDew = 60301;
     public const int StarShard = 60302;
-    public const int MoonSprite = 1;
     public const int GreyWisp = 70001;
-    public const int PaleWisp = 70002;
     public const int FireRune = 80001;
     public const int Ram = 1;
 
