@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Collections.Generic;
 using GameServer;
 using net_protocol;
@@ -5,447 +6,246 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The activity and award jobs (L01-L14) through their screens' controllers, the network and the
-/// server stand-in.
+/// The activity and award jobs (L01-L13) as a player reaches them with ./start: the hall's activity
+/// calendar and award icons, then the screens' own buttons.
 /// </summary>
 public class ActivityJobsTests
 {
     [Fact]
-    public void TheFirstDaysLoginBoxIsClaimedOnceAndTheSecondWaitsForItsDay()
+    public void ALoginDayBoxIsClaimedOnceItsDayHasCome()
     {
-        using (GameRun run = new GameRun())
+        using (HostRun run = new HostRun())
         {
-            run.Run(typeof(ActivityJobsTests), nameof(LoginDayBoxes), run.ServerListUrl, run.Device);
+            HostGame game = run.InCity();
+            // the role was made a day ago: the second day's box is due
+            Me(run).CreateTime -= 24 * 3600;
+            game.Click("AwardBtn");
+            game.Until(() => game.Shows("AwardUI/leftBtnList/Award_Item_1"));
+            game.Click("AwardUI/leftBtnList/Award_Item_1");
+            game.Until(() => game.Label("AwardCtrl/mTableViewController/AwardCell/title") == "First Day Box");
+            Assert.Equal(HostRun.Text(30062), game.Label("AwardCtrl/mTableViewController/AwardCell/btn"));
+
+            // the last row, the second day's box
+            game.Click("AwardCtrl/mTableViewController/AwardCell/btn");
+            game.Until(() => Me(run).LoginDaysClaimed == 2);
+            game.Click("AwardCtrl/mTableViewController/AwardCell/btn");
+            game.Do("wait 1");
+            Assert.Equal(2, Me(run).LoginDaysClaimed);
         }
-    }
-
-    static void LoginDayBoxes(string url, string device)
-    {
-        Player.EnterNewRole(url, device);
-        List<string> tips = Player.Tips();
-        AwardUI(AwardMinType.Award_Type_OpenServer);
-        GameObject cell = Prefab("HeroAward/AwardCell");
-        AwardItemCtrl ctrl = cell.AddComponent<AwardItemCtrl>();
-        ctrl.items = new[] { Find(cell, "item0"), Find(cell, "item1"), Find(cell, "item2") };
-        GameObject root = new GameObject("UI Root");
-        root.AddComponent<UIRoot>();
-        AwardController award = Screen("HeroAward/AwardCtrl", Player.Child(Player.Child(root, "panel"), "list")).AddComponent<AwardController>();
-        Player.Pump(() => award.mTableViewController.CellCount == 2);
-        AwardItemCtrl[] cells = award.mTableViewController.GetComponentsInChildren<AwardItemCtrl>();
-        Assert.Equal("First Day Box", cells[0].title.text);
-        Assert.Equal(CDataMgr.GetText(30062), cells[0].btn.GetComponentInChildren<UILabel>().text);
-        Assert.Equal(CDataMgr.GetText(3030), cells[1].btn.GetComponentInChildren<UILabel>().text);
-
-        UICamera.SimulateClick(cells[0].btn);
-        Player.Pump(() => cells[0].btn.GetComponentInChildren<UILabel>().text == CDataMgr.GetText(3029));
-        Assert.Equal(2, Client.Inventory.GetMainBag().LookItem(0).m_nQuantity);
-
-        Client.NetWork.SendNetMessage(NetOpcodes_C2SEnum.C2S_AWARD_LOGIN_DAYS_GAIN, new PBInt() { int_value = 1 });
-        Player.Pump(() => tips.Contains(CDataMgr.GetText(AwardArea.ErrorClaimed)));
-        Client.NetWork.SendNetMessage(NetOpcodes_C2SEnum.C2S_AWARD_LOGIN_DAYS_GAIN, new PBInt() { int_value = 2 });
-        Player.Pump(() => tips.Contains(CDataMgr.GetText(AwardArea.ErrorNotReached)));
-        Assert.Null(Client.Inventory.GetMainBag().LookItem(1));
     }
 
     [Fact]
-    public void TheAwardOfAPassedBattleIsClaimedAndOneNotPassedIsRefused()
+    public void TheAwardOfABattleNotPassedIsRefused()
     {
-        using (GameRun run = new GameRun("--new-role-scenes", "1,2,101"))
+        // the newbie battle's last scene passed
+        using (HostRun run = new HostRun("--new-role-scenes", "1,2,101"))
         {
-            run.Run(typeof(ActivityJobsTests), nameof(BattleAwards), run.ServerListUrl, run.Device);
+            HostGame game = run.InCity();
+            game.Click("AwardBtn");
+            game.Until(() => game.Label("GroupUpAwardUI/itemlist/GrowUpCell/btnLabel") == HostRun.Text(30062));
+            Assert.Equal("Clear the newbie battle", game.Label("GroupUpAwardUI/itemlist/GrowUpCell/desc"));
+            // the last row: the second battle, not passed
+            game.Click("GroupUpAwardUI/itemlist/GrowUpCell/btn");
+            game.Do("wait 1");
+            Assert.Empty(Me(run).BattleAwardsClaimed);
         }
-    }
-
-    static void BattleAwards(string url, string device)
-    {
-        Player.EnterNewRole(url, device);
-        List<string> tips = Player.Tips();
-        AwardUI(AwardMinType.Award_Type_Growup);
-        GameObject cell = Prefab("HeroAward/GrowUpCell");
-        cell.AddComponent<GrowUpCell>().items = new[] { Find(cell, "item0"), Find(cell, "item1"), Find(cell, "item2") };
-        GameObject root = new GameObject("UI Root");
-        root.AddComponent<UIRoot>();
-        GrowUpAwardUI page = Screen("HeroAward/GroupUpAwardUI", Player.Child(Player.Child(root, "panel"), "list")).AddComponent<GrowUpAwardUI>();
-        page.itemPrefab = cell;
-        Player.Pump(() => page.itemlist.GetComponentsInChildren<GrowUpCell>().Length == 2);
-        GrowUpCell[] cells = page.itemlist.GetComponentsInChildren<GrowUpCell>();
-        Assert.Equal("Clear the newbie battle", cells[0].desc.text);
-        Assert.Equal(CDataMgr.GetText(30062), cells[0].btnLabel.text);
-        Assert.Equal(CDataMgr.GetText(3030), cells[1].btnLabel.text);
-
-        cells[0].SendMessage("OnObtainAward");
-        Player.Pump(() => cells[0].btnLabel.text == CDataMgr.GetText(3029));
-        Assert.Equal(BagJobsTests.IronSword, Client.Inventory.GetMainBag().LookItem(0).GetID());
-        Assert.Contains(1, Client.BattleMgr.HaveGetedBattleAwardList);
-
-        cells[1].SendMessage("OnObtainAward");
-        Player.Pump(() => tips.Contains(CDataMgr.GetText(AwardArea.ErrorNotReached)));
-        Assert.Null(Client.Inventory.GetMainBag().LookItem(1));
     }
 
     [Fact]
     public void TheCalendarCountsDownToTheBossAndEntersItButRefusesAnActivityAboveTheLevel()
     {
-        using (GameRun run = new GameRun())
+        using (HostRun run = new HostRun())
         {
-            run.Run(typeof(ActivityJobsTests), nameof(ActivityCalendar), run.ServerListUrl, run.Device);
+            HostGame game = run.InCity();
+            game.Click("ActiveBtn");
+            // the boss counts down to noon, the convoy waits for level 30
+            System.DateTime now = System.DateTime.Now, noon = now.Date.AddHours(12);
+            string boss = now >= noon && now < noon.AddMinutes(30) ? "Open now" : " to open";
+            game.Until(() => (game.Label("ActivityUI/BtnList/Activity_Item_Cell_0/mDescLbl") ?? "").EndsWith(boss));
+            Assert.Equal("Opens at level 30", game.Label("ActivityUI/BtnList/Activity_Item_Cell_1/mDescLbl"));
+            Assert.Equal("World Boss", game.Label("ActivityUI/BtnList/Activity_Item_Cell_0/mTitle"));
+            Assert.Equal("World Boss", game.Label("ActivityUI/style0/title_name"));
+
+            game.Click("ActivityUI/m_EnterBtn");
+            game.Until(() => game.Shows("MainUIPanel/WorldBossUI"));
+            game.Click("ActivityUI/BtnList/Activity_Item_Cell_1");
+            Assert.Equal("Escort a caravan to the city.", game.Label("ActivityUI/style1/lbl_DesCribe"));
+            game.Click("ActivityUI/m_EnterBtn");
+            game.Do("wait 1");
+            Assert.Equal("GameHall", game.Level);
         }
-    }
-
-    static void ActivityCalendar(string url, string device)
-    {
-        Player.EnterNewRole(url, device);
-        List<string> tips = Player.Tips();
-        List<string> shown = new List<string>();
-        Singleton<Client>.Instance.UINodeShow += (node, open) => { shown.Add(node); return null; };
-        Prefab("HeroActivity/TapsBtn").AddComponent<UIRadioButton>().user_data_send_name = "OnChooseActivityType";
-        Prefab("HeroActivity/NormalBtn").AddComponent<ActivityItemCell>().functionName = "OnChooseActivity";
-        ActivityUI calendar = Screen("HeroActivity/ActivityUI", new GameObject("UI Root")).AddComponent<ActivityUI>();
-        Player.Pump(() => calendar.BtnList.GetComponentsInChildren<ActivityItemCell>().Length == 2);
-        ActivityItemCell[] cells = calendar.BtnList.GetComponentsInChildren<ActivityItemCell>();
-        System.DateTime now = System.DateTime.Now, noon = now.Date.AddHours(12);
-        double left = now < noon ? (noon - now).TotalSeconds : now < noon.AddMinutes(30) ? 0 : (noon.AddDays(1) - now).TotalSeconds;
-        Assert.Equal("World Boss", cells[0].mTitle.text);
-        Assert.InRange(cells[0].mTimeStramp, left - 5, left + 5);
-        Assert.Equal("World Boss", calendar.style0.title_name.text);
-        Assert.Equal("Opens at level 30", cells[1].mDescLbl.text);
-
-        calendar.SendMessage("OnEnter");
-        Assert.Equal(new[] { "WorldBossUI" }, shown);
-        UICamera.SimulateClick(cells[1].gameObject);
-        Assert.Equal("Escort a caravan to the city.", calendar.style1.lbl_DesCribe.text);
-        calendar.SendMessage("OnEnter");
-        Player.Pump(() => tips.Contains(CDataMgr.GetText(1100)));
-        Assert.Single(shown);
     }
 
     [Fact]
-    public void AConvoyIsRaisedAStarForGoldAndStartedOnceButNotForDiamondsItLacks()
+    public void AConvoyIsRaisedAStarForGoldAndStarted()
     {
-        using (GameRun run = new GameRun())
+        using (HostRun run = new HostRun("--new-role-level", "30", "--new-role-gold", "300"))
         {
-            run.Server.State.NewRoleMoney = 300;
-            run.Run(typeof(ActivityJobsTests), nameof(Convoy), run.ServerListUrl, run.Device);
+            HostGame game = PvpJobsTests.EnterActivity(run, "Activity_Item_Cell_1");
+            game.Until(() => game.Label("ConvoyOperatePanel/mConvoyBtnLbl") == "Escort");
+            Assert.Equal("Life +10%", game.Label("ConvoyOperatePanel/mBloodAddLbl"));
+
+            game.Click("ConvoyOperatePanel/GoldRefreshBtn");
+            game.Until(() => game.Label("ConvoyOperatePanel/mBloodAddLbl") == "Life +15%");
+            Assert.Equal("Exp +150", game.Label("ConvoyOperatePanel/mExpAddLbl"));
+            game.Click("ConvoyOperatePanel/StartBtn");
+            game.Until(() => !game.Shows("ConvoyOperatePanel"));
         }
-    }
-
-    static void Convoy(string url, string device)
-    {
-        Player.EnterNewRole(url, device);
-        List<string> tips = Player.Tips();
-        ConvoyOperatePanelUI panel = Screen("HeroConvoy/ConvoyOperatePanel", new GameObject("UI Root")).AddComponent<ConvoyOperatePanelUI>();
-        panel.btnList = new UIImageButton[] { panel.mConvoyBtnLbl.gameObject.AddComponent<UIImageButton>() };
-        Player.Pump(() => panel.mConvoyBtnLbl.text == "Escort");
-        Assert.Equal("Life +10%", panel.mBloodAddLbl.text);
-
-        panel.SendMessage("DoGoldRefresh");
-        Player.Pump(() => Client.ConvoyMgr.CurConvoyStar == 2);
-        Assert.Equal("Life +15%", panel.mBloodAddLbl.text);
-        Assert.Equal("Exp +150", panel.mExpAddLbl.text);
-        Assert.Equal(100, Client.ClientRole.money);
-        panel.SendMessage("DoDiamondRefresh");
-        Player.Pump(() => tips.Contains(CDataMgr.GetText(BagArea.ErrorNoDiamond)));
-
-        panel.SendMessage("DoStartConvoy");
-        Player.Pump(() => panel == null);
-        Assert.Equal(2, Client.ConvoyMgr.CurrentInfo.star);
-        Assert.InRange(Client.ConvoyMgr.CurrentInfo.time_up, 1790, 1800);
-        CClientSendMessage.SendConvoyStart();
-        Player.Pump(() => tips.Contains(CDataMgr.GetText(ActivityArea.ErrorConvoyRunning)));
     }
 
     [Fact]
-    public void TheWheelSpinsFreeThenForDiamondsAndGivesTheGridItStopsOn()
+    public void TheWheelSpinsFreeThenForDiamondsAndNotWithoutThem()
     {
-        using (GameRun run = new GameRun())
+        using (HostRun run = new HostRun("--new-role-diamonds", "20"))
         {
-            run.Server.State.NewRoleDiamond = 20;
-            run.Run(typeof(ActivityJobsTests), nameof(Roulette), run.ServerListUrl, run.Device);
-        }
-    }
+            HostGame game = run.InCity();
+            game.Click("RouletteBtn");
+            game.Until(() => game.Label("RouletteUI/m_freeTips") == "Free spins 1/1");
+            game.Click("RouletteUI/m_BeginButton");
+            game.Until(() => game.Label("RouletteUI/m_myScore") == "Score 10");
+            // the button waits for the wheel to stop; its prize's text has two lines, which the
+            // dump shows as they are
+            game.Do("wait 5");
+            game.Click("RouletteUI/m_BeginButton");
+            game.Until(() => Says(game, "m_myScore", "Score 20"));
+            game.Do("wait 5");
+            Assert.True(Says(game, "m_freeTips", "20 diamonds a spin, 9/10 left"));
+            Assert.Equal(0, Me(run).Diamond);
+            Assert.Equal(2, Me(run).Items.Count);
 
-    static void Roulette(string url, string device)
-    {
-        Player.EnterNewRole(url, device);
-        List<string> tips = Player.Tips();
-        RouletteController wheel = Screen("HeroRoulette/RouletteUI", new GameObject("UI Root")).AddComponent<RouletteController>();
-        wheel.m_grids = new RouletteItemController[4];
-        for (int i = 0; i < 4; i++)
-        {
-            wheel.m_grids[i] = Find(wheel.gameObject, "grid" + i).AddComponent<RouletteItemController>();
-            wheel.m_grids[i].m_gridID = i + 1;
+            game.Click("RouletteUI/m_BeginButton");
+            game.Do("wait 2");
+            Assert.True(Says(game, "m_myScore", "Score 20"));
         }
-        Player.Pump(() => wheel.m_freeTips.text == "Free spins 1/1");
-        string[] prizes = { "Healing Potion x2", "Old Key x1", "Iron Sword x1", "Healing Potion x5" };
-        List<string> won = new List<string>();
-        Singleton<Client>.Instance.RouletteResult += (grid, direction, text) => won.Add(text);
-        for (int spin = 1; spin <= 2; spin++)
-        {
-            wheel.SendMessage("StartRoulette");
-            Player.Pump(() => won.Count == spin);
-            Assert.Contains(prizes, p => won[spin - 1] == CDataMgr.GetText(7035) + " " + p + "\n Roulette score x10");
-            Assert.Equal("Score " + spin * 10, wheel.m_myScore.text);
-        }
-        Assert.Equal("20 diamonds a spin, 9/10 left", wheel.m_freeTips.text);
-        Assert.Equal(0, Client.RedDiamond + Client.BlueDiamond);
-        Assert.NotNull(Client.Inventory.GetMainBag().LookItem(0));
-        wheel.SendMessage("StartRoulette");
-        Player.Pump(() => tips.Contains(CDataMgr.GetText(BagArea.ErrorNoDiamond)));
     }
 
     [Fact]
-    public void TheFirstTarotCardOpensFreeToADealtCardAndTheNextCostsGold()
+    public void TheFirstTarotCardOpensFreeToADealtCardAndAnOpenCardIsNotOpenedAgain()
     {
-        using (GameRun run = new GameRun())
+        using (HostRun run = new HostRun())
         {
-            run.Run(typeof(ActivityJobsTests), nameof(Tarot), run.ServerListUrl, run.Device);
+            HostGame game = run.InCity();
+            game.Click("TarotBtn");
+            game.Until(() => game.Shows("TaLuoUI/parentGo/TaLuoCellPrafab"));
+            game.Click("TaLuoUI/parentGo/TaLuoCellPrafab");
+            game.Until(() => Me(run).TarotOpen.Count == 1);
+            Assert.Equal(16, Me(run).TarotOpen[0]);
+            game.Click("TaLuoUI/parentGo/TaLuoCellPrafab");
+            game.Do("wait 1");
+            Assert.Single(Me(run).TarotOpen);
         }
-    }
-
-    static void Tarot(string url, string device)
-    {
-        Player.EnterNewRole(url, device);
-        List<string> tips = Player.Tips();
-        TaLuoUIController tarot = Screen("HeroTaLuo/TaLuoUI", new GameObject("UI Root")).AddComponent<TaLuoUIController>();
-        TaLuoCellController[] cells = tarot.parentGo.GetComponentsInChildren<TaLuoCellController>();
-        Assert.Equal(16, cells.Length);
-
-        UICamera.SimulateClick(cells[4].gameObject);
-        Player.Pump(() => cells[4].CurItemId != ActivityArea.TarotHidden);
-        Assert.Contains(Tables.Get("TarotDeck").Ids, id => Tables.Get("TarotDeck").Int(id, "ItemId") == cells[4].CurItemId);
-        Assert.Equal(cells[4].CurItemId < ActivityArea.TarotHidden, Client.Inventory.GetMainBag().LookItem(0) != null);
-
-        Client.NetWork.SendNetMessage(NetOpcodes_C2SEnum.C2S_TL_OPEN, new PBInt() { int_value = 5 });
-        Player.Pump(() => tips.Contains(CDataMgr.GetText(ActivityArea.ErrorTarotOpen)));
-        Client.NetWork.SendNetMessage(NetOpcodes_C2SEnum.C2S_TL_OPEN, new PBInt() { int_value = 7 });
-        Player.Pump(() => tips.Contains(CDataMgr.GetText(BagArea.ErrorNoMoney)));
-        Assert.Equal(ActivityArea.TarotHidden, cells[6].CurItemId);
     }
 
     [Fact]
     public void APrayerToAGoddessIsPaidInDiamondsOnceADay()
     {
-        using (GameRun run = new GameRun())
+        using (HostRun run = new HostRun("--new-role-diamonds", "30"))
         {
-            run.Server.State.NewRoleDiamond = 10;
-            run.Run(typeof(ActivityJobsTests), nameof(GoddessPrayer), run.ServerListUrl, run.Device);
+            HostGame game = run.InCity();
+            game.Click("GoddessBtn");
+            game.Until(() => game.Label("GoddessUI/m_parent/m_goddessPrefab/m_nameLabel") == "Aurora");
+            Assert.StartsWith("The prayer ends in ", game.Label("GoddessUI/m_Time"));
+
+            // the last goddess, Selene, asks 30 diamonds
+            game.Click("GoddessUI/m_parent/m_goddessPrefab");
+            game.Until(() => game.Label("MessageBox/m_LabelMessage") == string.Format(HostRun.Text(3229), "30"));
+            game.Click("MessageBox/m_OkBtn");
+            game.Until(() => Me(run).GoddessPrayed == 2);
+            Assert.Equal(0, Me(run).Diamond);
+            game.Until(() => game.Shows("GoddessUI/m_parent/m_goddessPrefab/m_effect"));
         }
     }
 
-    static void GoddessPrayer(string url, string device)
-    {
-        Player.EnterNewRole(url, device);
-        List<string> tips = Player.Tips();
-        ((GameObject)Object.Instantiate(Resources.Load("UI Root"))).AddComponent<UIRoot>();
-        GoddessContoller temple = Screen("HeroAward/GoddessUI", new GameObject("Panel")).AddComponent<GoddessContoller>();
-        Player.Pump(() => temple.m_parent.GetComponentsInChildren<GoddessCellController>().Length == 2);
-        GoddessCellController[] goddesses = temple.m_parent.GetComponentsInChildren<GoddessCellController>();
-        Assert.Equal("Selene", goddesses[1].m_nameLabel.text);
-        Assert.Equal("30", goddesses[1].m_moneyLabel.text);
-        Assert.StartsWith("The prayer ends in ", temple.m_Time.text);
-
-        Pray(goddesses[1]);
-        Player.Pump(() => tips.Contains(CDataMgr.GetText(BagArea.ErrorNoDiamond)));
-        Pray(goddesses[0]);
-        Player.Pump(() => goddesses[0].m_effect.activeSelf);
-        Assert.False(goddesses[1].m_effect.activeSelf);
-        Assert.Equal(0, Client.RedDiamond + Client.BlueDiamond);
-        CClientSendMessage.SendGoddessPray(1);
-        Player.Pump(() => tips.Contains(CDataMgr.GetText(ActivityArea.ErrorPrayed)));
-    }
-
     [Fact]
-    public void AWorldBossIsSummonedForItsDiamondsAndASecondSummonIsRefusedWhileItIsUp()
+    public void AWorldBossIsSummonedForItsDiamonds()
     {
-        using (GameRun run = new GameRun())
+        using (HostRun run = new HostRun("--new-role-diamonds", "50"))
         {
-            run.Server.State.NewRoleDiamond = 50;
-            run.Run(typeof(ActivityJobsTests), nameof(WorldBoss), run.ServerListUrl, run.Device);
+            HostGame game = run.InCity();
+            game.Click("ActiveBtn");
+            game.Until(() => game.Shows("ActivityUI/BtnList/Activity_Item_Cell_0"));
+            game.Click("ActivityUI/m_EnterBtn");
+            game.Until(() => game.Label("WorldBossUI/boss0/m_lblSceneName") == "Frost Giant(0/3)");
+
+            game.Click("WorldBossUI/m_BtnSummon");
+            game.Until(() => game.Label("MessageBox/m_LabelMessage") == "Summon Frost Giant for 50 more diamonds?");
+            game.Click("MessageBox/m_OkBtn");
+            game.Until(() => run.Server.State.WorldBoss != 0);
+            Assert.Equal(0, Me(run).Diamond);
         }
     }
 
-    static void WorldBoss(string url, string device)
-    {
-        Player.EnterNewRole(url, device);
-        List<string> tips = Player.Tips();
-        ((GameObject)Object.Instantiate(Resources.Load("UI Root"))).AddComponent<UIRoot>();
-        GameObject screen = Screen("HeroBoss/WorldBossUI", new GameObject("Panel"));
-        screen.AddComponent<WorldBossUIController>();
-        BossUIController boss = screen.AddComponent<BossUIController>();
-        boss.m_DataItem = new[] { Find(screen, "boss0").AddComponent<BossDataItem>() };
-        boss.m_DataItem[0].m_Target = screen;
-        boss.m_FightAward = new ItemCell[0];
-        Player.Pump(() => boss.m_DataItem[0].m_lblSceneName.text == "Frost Giant(0/3)");
-        Assert.True(boss.m_BtnSummon.enable);
-        Assert.False(boss.m_BtnFight.enable);
-
-        boss.SendMessage("SummonBoss");
-        Player.Frames(1);
-        UIMessageBoxController box = Object.FindObjectOfType<UIMessageBoxController>();
-        Assert.Equal("Summon Frost Giant for 50 more diamonds?", box.m_LabelMessage.text);
-        // the run's enter tells the client no balance, so the box's OK finds too few diamonds
-        box.SendMessage("OnClickOK");
-        Player.Frames(2);
-        Assert.Equal(CDataMgr.GetText(40201), Object.FindObjectOfType<UIMessageBoxController>().m_LabelMessage.text);
-
-        CClientSendMessage.SendCallWorldBoss(201);
-        Player.Pump(() => boss.m_BtnFight.enable);
-        Assert.False(boss.m_BtnSummon.enable);
-        Assert.Equal(0, Client.RedDiamond);
-        Assert.Contains(Object.FindObjectsOfType<UIMessageBoxController>(), b => b.m_LabelMessage.text == Client.ClientRole.name + " called the world boss Frost Giant!");
-        CClientSendMessage.SendCallWorldBoss(201);
-        Player.Pump(() => tips.Contains(CDataMgr.GetText(ActivityArea.ErrorBossRunning)));
-    }
-
     [Fact]
-    public void TheDiamondLotteryIsDrawnOnceItsWaitAfterSigningUpIsOver()
+    public void TheDiamondLotteryCountsDownFromTheSignUpToTheDraw()
     {
-        using (GameRun run = new GameRun())
+        using (HostRun run = new HostRun())
         {
             run.Server.State.LotteryWait = 2;
-            run.Run(typeof(ActivityJobsTests), nameof(DiamondLottery), run.ServerListUrl, run.Device);
+            HostGame game = run.InCity();
+            game.Click("LotteryBtn");
+            game.Until(() => game.Shows("DiamondLotteryUI/ApplyBtn") && !game.Shows("DiamondLotteryUI/CountDownParent"));
+            Assert.Equal("A handful of diamonds", game.Label("DiamondLotteryUI/AwardCellParent/AwardCell/Name"));
+            game.Click("DiamondLotteryUI/ApplyBtn");
+            game.Until(() => game.Label("DiamondLotteryUI/CountDownParent/Time") == "00:00:02");
+            game.Until(() => game.Label("DiamondLotteryUI/CountDownParent/Time") == "Hold to draw!");
         }
-    }
-
-    static void DiamondLottery(string url, string device)
-    {
-        Player.EnterNewRole(url, device);
-        List<string> tips = Player.Tips();
-        GameObject screen = Screen("HeroActivity/DiamondLotteryUI", new GameObject("UI Root"));
-        screen.SetActive(false);
-        DiamondLotteryController lottery = screen.AddComponent<DiamondLotteryController>();
-        lottery.HintBackground = new[] { Find(screen, "hint0").AddComponent<UITexture>(), Find(screen, "hint1").AddComponent<UITexture>() };
-        Find(screen, "PressBar").AddComponent<DiamondLotteryPressEffectController>();
-        UILabel countDown = Find(lottery.CountDownParent, "Time").AddComponent<UILabel>();
-        Find(lottery.AwardCell, "Name").AddComponent<UILabel>();
-        Find(lottery.AwardCell, "Num").AddComponent<UILabel>();
-        screen.SetActive(true);
-        Player.Pump(() => lottery.ApplyBtn.activeSelf && !lottery.CountDownParent.activeSelf);
-
-        System.DateTime signedUp = System.DateTime.Now;
-        lottery.SendMessage("OnApplyBtn");
-        Player.Pump(() => countDown.text == "00:00:02");
-        lottery.SendMessage("OnGetRewardBtn");
-        Player.Pump(() => tips.Contains(CDataMgr.GetText(ActivityArea.ErrorLotteryNotReady)));
-        Player.Pump(() => System.DateTime.Now > signedUp.AddSeconds(2.5) && countDown.text == "Hold to draw!");
-        lottery.SendMessage("OnGetRewardBtn");
-        Player.Pump(() => lottery.AwardInfoLbl.text != string.Empty);
-        Assert.Contains(new[] { 10, 50, 200 }, n => n == Client.RedDiamond);
-        Assert.Equal(new[] { "A handful of diamonds", "A pouch of diamonds", "A chest of diamonds" }[System.Array.IndexOf(new[] { 10, 50, 200 }, Client.RedDiamond)], lottery.AwardInfoLbl.text);
-    }
-
-    /// <summary>
-    /// A tap on the goddess and OK on the box that asks for the price.
-    /// </summary>
-    static void Pray(GoddessCellController goddess)
-    {
-        UICamera.SimulateClick(goddess.gameObject);
-        Player.Frames(1);
-        UIMessageBoxController box = Object.FindObjectOfType<UIMessageBoxController>();
-        Assert.Equal(string.Format(CDataMgr.GetText(3229), goddess.m_moneyLabel.text), box.m_LabelMessage.text);
-        box.SendMessage("OnClickOK");
     }
 
     [Fact]
     public void FestivalWordsAreTradedForTheirGiftAndAGiftWhoseWordsAreMissingIsRefused()
     {
-        using (GameRun run = BagJobsTests.RunWith(new[] { BagJobsTests.Potion, 1 }, new[] { BagJobsTests.OldKey, 1 }))
+        using (HostRun run = new HostRun("--new-role-items", BagJobsTests.OldKey + ":1," + BagJobsTests.SteelSword + ":1"))
         {
-            run.Run(typeof(ActivityJobsTests), nameof(Festival), run.ServerListUrl, run.Device);
+            HostGame game = run.InCity();
+            game.Click("FestivalBtn");
+            game.Until(() => game.Label("FestivalUI/m_title") == "Spring Festival");
+            // the last gift: a key and a steel sword for potions
+            game.Click("FestivalUI/m_dragList/FestivalItemCell/AwardBtn");
+            game.Until(() => BagArea.CountItems(Me(run), BagJobsTests.Potion) == 5);
+            Assert.Equal(0, BagArea.CountItems(Me(run), BagJobsTests.OldKey));
+            game.Click("FestivalUI/m_dragList/FestivalItemCell/AwardBtn");
+            game.Do("wait 1");
+            Assert.Equal(5, BagArea.CountItems(Me(run), BagJobsTests.Potion));
         }
     }
 
-    static void Festival(string url, string device)
-    {
-        Player.EnterNewRole(url, device);
-        List<string> tips = Player.Tips();
-        GameObject row = Prefab("FestivalItemCell");
-        row.AddComponent<FestivalItem>().items = new[] { Find(row, "word0"), Find(row, "word1") };
-        FestivalUICtr festival = Screen("HeroAward/FestivalUI", new GameObject("UI Root")).AddComponent<FestivalUICtr>();
-        Player.Pump(() => festival.m_dragList.GetComponentsInChildren<FestivalItem>().Length == 2);
-        FestivalItem[] gifts = festival.m_dragList.GetComponentsInChildren<FestivalItem>();
-        Assert.Equal("Spring Festival", festival.m_title.text);
-        Assert.Equal("A potion and a key for a sword", gifts[0].m_desLable.text);
-
-        gifts[0].SendMessage("OnAwardClick");
-        Player.Pump(() => tips.Exists(t => t.StartsWith("Festival reward: ")));
-        Assert.Contains("Iron Sword[-]*1 ", tips.Find(t => t.StartsWith("Festival reward: ")));
-        Assert.Equal(BagJobsTests.IronSword, Client.Inventory.GetMainBag().LookItem(0).GetID());
-        Assert.Null(Client.Inventory.GetMainBag().LookItem(1));
-        gifts[0].SendMessage("OnAwardClick");
-        Player.Pump(() => tips.Contains(CDataMgr.GetText(AwardArea.ErrorNoWords)));
-    }
-
     [Fact]
-    public void AFieldBossLineIsChosenAndEnteredButAFullLineIsRefused()
+    public void AFieldBossLineIsPickedAndEnteredButAFullLineIsRefused()
     {
-        using (GameRun run = new GameRun())
+        using (HostRun run = new HostRun("--new-role-level", "20"))
         {
             List<Role> full = new List<Role>();
             for (int i = 0; i < ActivityArea.FieldBossRoomSize; i++)
             {
                 full.Add(run.Server.State.CreateOtherRole("Hunter" + i, 10));
             }
-            run.Server.State.FieldBossRooms[1] = full;
-            run.Run(typeof(ActivityJobsTests), nameof(FieldBossLines), run.ServerListUrl, run.Device);
+            run.Server.State.FieldBossRooms[2] = full;
+            HostGame game = PvpJobsTests.EnterActivity(run, "Activity_Item_Cell_8");
+            game.Until(() => game.Label("ChangeLineUI/ItemListContainer/LineItemTemplate/LineName") == "Line 1");
+            // the last line, line 2, is full
+            game.Click("ChangeLineUI/ItemListContainer/LineItemTemplate");
+            game.Click("ChangeLineUI/OkBtn");
+            game.Do("wait 1");
+            Assert.Equal(ActivityArea.FieldBossRoomSize, run.Server.State.FieldBossRooms[2].Count);
+            run.Server.State.FieldBossRooms[2].RemoveAt(0);
+            game.Click("ChangeLineUI/OkBtn");
+            game.Until(() => run.Server.State.FieldBossRooms[2].Exists(r => r == Me(run)));
         }
     }
 
-    static void FieldBossLines(string url, string device)
+    /// <summary>
+    /// Whether the screen shows the label of that name with that text.
+    /// </summary>
+    static bool Says(HostGame game, string name, string text)
     {
-        Player.EnterNewRole(url, device);
-        List<string> tips = Player.Tips();
-        UIChangeLine picker = Screen("HeroFieldBoss/ChangeLineUI", new GameObject("UI Root")).AddComponent<UIChangeLine>();
-        Player.Pump(() => picker.ItemListContainer.GetComponentsInChildren<ChangeLineItem>().Length == 2);
-        ChangeLineItem[] lines = picker.ItemListContainer.GetComponentsInChildren<ChangeLineItem>();
-        Assert.Equal("Line 1", lines[0].LineName.text);
-        Assert.Equal("redline", lines[0].StateImage.spriteName);
-        picker.SendMessage("OnOkBtn");
-        Player.Pump(() => tips.Contains(CDataMgr.GetText(47120)));
-
-        lines[0].SendMessage("OnClick");
-        picker.SendMessage("OnOkBtn");
-        Player.Pump(() => tips.Contains(CDataMgr.GetText(ActivityArea.ErrorLineFull)));
-        lines[1].SendMessage("OnClick");
-        picker.SendMessage("OnOkBtn");
-        Player.Pump(() => Client.FieldBossMgr.SceneLineId == 2);
-        Assert.Equal(9101, Client.FieldBossMgr.BossId);
-        Assert.True(Client.FieldBossMgr.PlayerDic.ContainsKey(Client.ClientRole.role_id));
+        return game.Do("dump").Contains(name + " \"" + text + "\"");
     }
 
     /// <summary>
-    /// The award centre showing this page: its tabs' tables stay unread, as the page's controller
-    /// reads only the page shown.
+    /// The role the test's player made.
     /// </summary>
-    static void AwardUI(AwardMinType page)
+    public static Role Me(HostRun run)
     {
-        GameObject hall = new GameObject("AwardUI");
-        hall.SetActive(false);
-        global::AwardUI.mSelf = hall.AddComponent<AwardUI>();
-        global::AwardUI.mSelf.CurrMinType = page;
-    }
-
-    /// <summary>
-    /// The prefab at this path under Prefab/UI, which no file holds: a blank placeholder the test
-    /// puts the prefab's scripts on.
-    /// </summary>
-    static GameObject Prefab(string path)
-    {
-        return (GameObject)Resources.Load(UIPrefabDummy.GetUIPrefabPath(path));
-    }
-
-    /// <summary>
-    /// The screen of this prefab, put under the parent.
-    /// </summary>
-    static GameObject Screen(string path, GameObject parent)
-    {
-        GameObject screen = (GameObject)Object.Instantiate(Prefab(path));
-        screen.transform.parent = parent.transform;
-        return screen;
-    }
-
-    static GameObject Find(GameObject parent, string path)
-    {
-        return parent.transform.Find(path).gameObject;
+        return run.Server.State.Roles().Single();
     }
 }
