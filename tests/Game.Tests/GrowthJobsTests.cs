@@ -1,7 +1,4 @@
-using System;
 using System.Collections.Generic;
-using System.Reflection;
-using System.Runtime.Loader;
 using System.Linq;
 using GameServer;
 using net_protocol;
@@ -83,22 +80,6 @@ public class GrowthJobsTests
         Assert.Equal(1, GemsHeld(Ruby));
     }
 
-    /// <summary>
-    /// The centre tips the client raises from now on (the code's own messages, its checks' and
-    /// the server's error codes'), heard as the hall's tip display would hear them.
-    /// </summary>
-    internal static List<string> Tips(HostGame game)
-    {
-        List<string> shown = new List<string>();
-        Type client = AssemblyLoadContext.All.Where(c => c.Name != null && c.Name.StartsWith("game"))
-            .SelectMany(c => c.Assemblies).Select(a => a.GetType("Client")).Last(t => t != null);
-        object instance = client.BaseType.GetProperty("Instance").GetValue(null);
-        EventInfo tips = client.GetEvent("TishiCentreDisplay");
-        Action<int, string, int> add = (id, text, color) => shown.Add(text);
-        tips.AddEventHandler(instance, Delegate.CreateDelegate(tips.EventHandlerType, add.Target, add.Method));
-        return shown;
-    }
-
     static int Count(HostGame game, string name)
     {
         return game.Do("dump").Split('\n').Count(l => l.Trim() == name);
@@ -131,9 +112,8 @@ public class GrowthJobsTests
             game.Click("ActiveBtn");
             game.Until(() => game.Label("DragonUI/DragonStoneNum") == "70");
             // the third orb opens at level 30: the dragon manager stops it before it is asked for
-            List<string> tips = Tips(game);
             game.Click("ActiveBtn");
-            game.Until(() => tips.Contains(HostRun.Text(8017)));
+            game.Until(() => game.ShowsText(HostRun.Text(8017)));
             Assert.Equal("70", game.Label("DragonUI/DragonStoneNum"));
         }
     }
@@ -171,9 +151,8 @@ public class GrowthJobsTests
             game.Click("Grid/Cell/RecruitBtn");
             game.Until(() => Count(game, "RecruitBtn") == 1);
             // the one button left is Lina's, whose contract the role lacks
-            List<string> tips = Tips(game);
             game.Click("Grid/Cell/RecruitBtn");
-            game.Until(() => tips.Contains(HostRun.Text(MercenaryArea.ErrorRecruitCost)));
+            game.Until(() => game.ShowsText(HostRun.Text(MercenaryArea.ErrorRecruitCost)));
         }
     }
 
@@ -188,7 +167,7 @@ public class GrowthJobsTests
             game.Until(() => game.Level == "Ghost" && game.Label("Camera/OnFightNumLbl") == "0/1");
             // the bag fills its rows a frame after its start
             game.Do("wait 1");
-            game.Click("GhostBag/GhostBagRowCell/Cell0");
+            game.Click("GhostBag/Row0/Cell0");
             game.Until(() => game.Shows("GhostDetailUI/EquipBtn"));
             game.Click("GhostDetailUI/EquipBtn");
             game.Until(() => game.Label("Camera/OnFightNumLbl") == "1/1");
@@ -281,11 +260,10 @@ public class GrowthJobsTests
             game.Click("PokerCombineUI/CombineBtn");
             game.Until(() => game.Label("PokerMainUI/PokerNumLbl") == "1");
             Assert.Equal("1", game.Label("PokerMainUI/PokerRelicNumLbl"));
-            List<string> tips = Tips(game);
             game.Click("Wheel/Poker4");
             game.Until(() => game.Shows("PokerCombineUI/CombineBtn"));
             game.Click("PokerCombineUI/CombineBtn");
-            game.Until(() => tips.Contains("残片不足"));
+            game.Until(() => game.ShowsText("残片不足"));
             Assert.Equal("1", game.Label("PokerMainUI/PokerNumLbl"));
         }
     }
@@ -307,9 +285,8 @@ public class GrowthJobsTests
             game.Click("WingSelectBtn");
             game.Until(() => game.Shows("WingSelect/List/Cell/Lbl_Wing"));
             Assert.False(game.Shows("WingSelect/List/Cell/ShowFalg"));
-            List<string> tips = Tips(game);
             game.Click("WingSelect/ShowBtn");
-            game.Until(() => tips.Contains(HostRun.Text(7302)));
+            game.Until(() => game.ShowsText(HostRun.Text(7302)));
             // the last row is the third wing, which the role has reached
             game.Click("WingSelect/List/Cell");
             game.Click("WingSelect/ShowBtn");

@@ -22,9 +22,8 @@ public class GrowthMoreJobsTests
             game.Click("AngelMainUI/Angel0");
             game.Until(() => game.Shows("AngelMainUI/Power0"));
             Assert.Contains(game.Label("AngelMainUI/Power0"), new[] { "Spark of Grace", "Spark of Valour" });
-            List<string> tips = GrowthJobsTests.Tips(game);
             game.Click("AngelMainUI/Angel0");
-            game.Until(() => tips.Contains(HostRun.Text(BagArea.ErrorNoMoney)));
+            game.Until(() => game.ShowsText(HostRun.Text(BagArea.ErrorNoMoney)));
             Assert.False(game.Shows("AngelMainUI/Power1"));
         }
     }
