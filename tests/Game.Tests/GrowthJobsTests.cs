@@ -33,10 +33,11 @@ public class GrowthJobsTests
     }
 
     [Fact]
-    public void AGemSlotOpensForItsDrillAndThenBringsTheGemBagIn()
+    public void AGemSlotOpensForItsDrillAndThenBringsTheGemBagInWithItsRubies()
     {
         using (HostRun run = new HostRun("--new-role-items", GemDrill + ":1"))
         {
+            run.Server.State.NewRoleItems.Add(new[] { Ruby, 4, GemSlot(0) });
             HostGame game = run.InCity();
             game.Click("GemBtn");
             game.Until(() => game.Shows("GemStoneUI/Role/Slot0/Lock"));
@@ -47,7 +48,7 @@ public class GrowthJobsTests
             game.Until(() => game.Shows("Role/Slot0/ZLayInHint"));
             Assert.False(game.Shows("Role/Slot1/ZLayInHint"));
             game.Click("Role/Slot0");
-            game.Until(() => game.Shows("GemStoneUI/GemBagUI"));
+            game.Until(() => game.Label("GemBagUI/BaseBag/Row0/Cell0/m_ItemCountLable") == "4");
         }
     }
 
