@@ -1,35 +1,24 @@
-using System;
 using System.Collections.Generic;
-using System.Reflection;
-using System.Runtime.Loader;
 using System.Linq;
 using GameServer;
 using net_protocol;
 using UnityEngine;
 using Xunit;
-using Object = UnityEngine.Object;
 
 /// <summary>
-/// The growth jobs (G: gems, mercenaries, fairies, wings, ...) through their screens' handlers,
-/// the server stand-in's answers and the client's handlers.
+/// The growth jobs (G: gems, dragon, fairies, mercenaries, souls, cards, wings) as a new player
+/// reaches them with ./start, and the rules under them (gem merge, soul slots, runes) through the
+/// client's handlers and the server stand-in's answers.
 /// </summary>
 public class GrowthJobsTests
 {
     public const int Ruby = 60001;
     public const int FineRuby = 60002;
-    public const int Sapphire = 60011;
     public const int GemDrill = 60101;
-    public const int LinasContract = 60201;
     public const int BransContract = 60202;
-    public const int Lina = 2001;
-    public const int Bran = 2002;
-    public const int BoldLina = 2011;
-    public const int ValourBadge = 60203;
     public const int MoonDew = 60301;
     public const int StarShard = 60302;
-    public const int MoonSprite = 1;
     public const int GreyWisp = 70001;
-    public const int PaleWisp = 70002;
     public const int FireRune = 80001;
     public const int Ram = 1;
 
@@ -44,10 +33,11 @@ public class GrowthJobsTests
     }
 
     [Fact]
-    public void AGemSlotOpensForItsDrillAndThenBringsTheGemBagIn()
+    public void AGemSlotOpensForItsDrillAndThenBringsTheGemBagInWithItsRubies()
     {
         using (HostRun run = new HostRun("--new-role-items", GemDrill + ":1"))
         {
+            run.Server.State.NewRoleItems.Add(new[] { Ruby, 4, GemSlot(0) });
             HostGame game = run.InCity();
             game.Click("GemBtn");
             game.Until(() => game.Shows("GemStoneUI/Role/Slot0/Lock"));
@@ -58,7 +48,7 @@ public class GrowthJobsTests
             game.Until(() => game.Shows("Role/Slot0/ZLayInHint"));
             Assert.False(game.Shows("Role/Slot1/ZLayInHint"));
             game.Click("Role/Slot0");
-            game.Until(() => game.Shows("GemStoneUI/GemBagUI"));
+            game.Until(() => game.Label("GemBagUI/BaseBag/Row0/Cell0/m_ItemCountLable") == "4");
         }
     }
 
@@ -89,21 +79,6 @@ public class GrowthJobsTests
         CClientSendMessage.SendGemEmbed(-1, EquipSlot.WEAPON, 0, Client.Inventory.GetGemBag().LookItem(0).m_lItemID);
         Player.Pump(() => shown.Contains(CDataMgr.GetText(GemArea.ErrorSlotClosed)));
         Assert.Equal(1, GemsHeld(Ruby));
-    }
-
-    /// <summary>
-    /// The centre tips the client raises from now on (the code's own messages, its checks' and
-    /// the server's error codes'), heard as the hall's tip display would hear them.
-    /// </summary>
-    internal static List<string> Tips(HostGame game)
-    {
-        List<string> shown = new List<string>();
-        Type client = game.GameType("Client");
-        object instance = client.BaseType.GetProperty("Instance").GetValue(null);
-        EventInfo tips = client.GetEvent("TishiCentreDisplay");
-        Action<int, string, int> add = (id, text, color) => shown.Add(text);
-        tips.AddEventHandler(instance, Delegate.CreateDelegate(tips.EventHandlerType, add.Target, add.Method));
-        return shown;
     }
 
     static int Count(HostGame game, string name)
@@ -138,9 +113,8 @@ public class GrowthJobsTests
             game.Click("ActiveBtn");
             game.Until(() => game.Label("DragonUI/DragonStoneNum") == "70");
             // the third orb opens at level 30: the dragon manager stops it before it is asked for
-            List<string> tips = Tips(game);
             game.Click("ActiveBtn");
-            game.Until(() => tips.Contains(HostRun.Text(8017)));
+            game.Until(() => game.ShowsText(HostRun.Text(8017)));
             Assert.Equal("70", game.Label("DragonUI/DragonStoneNum"));
         }
     }
@@ -178,9 +152,8 @@ public class GrowthJobsTests
             game.Click("Grid/Cell/RecruitBtn");
             game.Until(() => Count(game, "RecruitBtn") == 1);
             // the one button left is Lina's, whose contract the role lacks
-            List<string> tips = Tips(game);
             game.Click("Grid/Cell/RecruitBtn");
-            game.Until(() => tips.Contains(HostRun.Text(MercenaryArea.ErrorRecruitCost)));
+            game.Until(() => game.ShowsText(HostRun.Text(MercenaryArea.ErrorRecruitCost)));
         }
     }
 
@@ -195,7 +168,7 @@ public class GrowthJobsTests
             game.Until(() => game.Level == "Ghost" && game.Label("Camera/OnFightNumLbl") == "0/1");
             // the bag fills its rows a frame after its start
             game.Do("wait 1");
-            game.Click("GhostBag/GhostBagRowCell/Cell0");
+            game.Click("GhostBag/Row0/Cell0");
             game.Until(() => game.Shows("GhostDetailUI/EquipBtn"));
             game.Click("GhostDetailUI/EquipBtn");
             game.Until(() => game.Label("Camera/OnFightNumLbl") == "1/1");
@@ -288,11 +261,10 @@ public class GrowthJobsTests
             game.Click("PokerCombineUI/CombineBtn");
             game.Until(() => game.Label("PokerMainUI/PokerNumLbl") == "1");
             Assert.Equal("1", game.Label("PokerMainUI/PokerRelicNumLbl"));
-            List<string> tips = Tips(game);
             game.Click("Wheel/Poker4");
             game.Until(() => game.Shows("PokerCombineUI/CombineBtn"));
             game.Click("PokerCombineUI/CombineBtn");
-            game.Until(() => tips.Contains("残片不足"));
+            game.Until(() => game.ShowsText("残片不足"));
             Assert.Equal("1", game.Label("PokerMainUI/PokerNumLbl"));
         }
     }
@@ -314,9 +286,8 @@ public class GrowthJobsTests
             game.Click("WingSelectBtn");
             game.Until(() => game.Shows("WingSelect/List/Cell/Lbl_Wing"));
             Assert.False(game.Shows("WingSelect/List/Cell/ShowFalg"));
-            List<string> tips = Tips(game);
             game.Click("WingSelect/ShowBtn");
-            game.Until(() => tips.Contains(HostRun.Text(7302)));
+            game.Until(() => game.ShowsText(HostRun.Text(7302)));
             // the last row is the third wing, which the role has reached
             game.Click("WingSelect/List/Cell");
             game.Click("WingSelect/ShowBtn");
