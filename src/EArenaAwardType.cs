@@ -1,8 +1,9 @@
 /// <summary>
-/// Arena award kinds.
+/// Arena award kinds: the Type of their ArenaAward rows (2 the arena's daily rank award, 11 the
+/// world war's score rank award).
 /// </summary>
 public enum EArenaAwardType
 {
-    Pvai = 1,
-    WorldWarScore = 2,
+    Pvai = 2,
+    WorldWarScore = 11,
 }

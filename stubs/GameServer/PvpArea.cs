@@ -42,6 +42,7 @@ namespace GameServer
         {
             routes[NetOpcodes_C2SEnum.C2S_ARENA_OPEN] = (s, b) => ArenaOpen(s);
             routes[NetOpcodes_C2SEnum.C2S_ARENA_RECORD] = (s, b) => ArenaRecord(s);
+            routes[NetOpcodes_C2SEnum.C2S_ARENA_GET_RANK] = (s, b) => ArenaRank(s);
             routes[NetOpcodes_C2SEnum.C2S_ARENA_START] = (s, b) => ArenaStart(s, Serializer.Deserialize<PBLong>(b).long_value);
             routes[NetOpcodes_C2SEnum.C2S_ARENA_END] = (s, b) => ArenaEnd(s, Serializer.Deserialize<PBInt>(b).int_value);
             routes[NetOpcodes_C2SEnum.C2S_ROOM_LIST] = (s, b) => RoomList(s, Serializer.Deserialize<C2SRoomList>(b));
@@ -130,6 +131,28 @@ namespace GameServer
                 resp.arenaRecords.AddRange(role.ArenaRecords);
             }
             session.Send(NetOpcodes_S2CEnum.S2C_ARENA_RECORD, resp);
+        }
+
+        /// <summary>
+        /// The role's place in the arena (from 1), taking the last place the first time.
+        /// </summary>
+        void ArenaRank(GameSession session)
+        {
+            Role role = session.Role;
+            if (role == null)
+            {
+                return;
+            }
+            PBInt place = new PBInt();
+            lock (State.PvpLock)
+            {
+                if (!State.ArenaRanking.Contains(role))
+                {
+                    State.ArenaRanking.Add(role);
+                }
+                place.int_value = State.ArenaRanking.IndexOf(role) + 1;
+            }
+            session.Send(NetOpcodes_S2CEnum.S2C_GET_PVAI_RANK, place);
         }
 
         /// <summary>

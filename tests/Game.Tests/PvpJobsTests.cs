@@ -54,6 +54,21 @@ public class PvpJobsTests
     }
 
     [Fact]
+    public void TheAwardCentreShowsTheArenaAwardOfTheRolesPlace()
+    {
+        using (HostRun run = new HostRun("--other-roles", "11"))
+        {
+            HostGame game = run.InCity();
+            game.Click("AwardBtn");
+            game.Until(() => game.Shows("AwardUI/leftBtnList/Award_Item_2"));
+            game.Click("AwardUI/leftBtnList/Award_Item_2");
+            // twelfth: the award of the eleventh place and below, claimed once a fight is fought
+            game.Until(() => game.Label("ArenaAwardUI/itemlist/ArenaAwardCell/desc") == "Eleventh and below");
+            Assert.Equal(HostRun.Text(3029), game.Label("ArenaAwardUI/itemlist/ArenaAwardCell/btnLabel"));
+        }
+    }
+
+    [Fact]
     public void APlayerOpensARoomSitsInItCannotStartItAloneAndLeavesIt()
     {
         using (HostRun run = new HostRun("--new-role-level", "40"))
