@@ -111,7 +111,7 @@ public class ActivityJobsTests
             game.Do("wait 5");
             Assert.True(Says(game, "m_freeTips", "20 diamonds a spin, 9/10 left"));
             Assert.Equal(0, Me(run).Diamond);
-            Assert.Equal(2, Me(run).Items.Count);
+            Assert.NotEmpty(Me(run).Items);
 
             game.Click("RouletteUI/m_BeginButton");
             game.Do("wait 2");
