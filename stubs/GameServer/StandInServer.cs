@@ -22,6 +22,9 @@ namespace GameServer
             State.NewRoleMoney = settings.NewRoleGold;
             State.NewRoleDiamond = settings.NewRoleDiamonds;
             State.NewRoleVip = settings.NewRoleVip;
+            State.NewRoleWingLevel = settings.NewRoleWingLevel;
+            State.NewRoleDragonStone = settings.NewRoleDragonStones;
+            State.NewRolePokerRelics.AddRange(settings.NewRolePokerRelics);
             State.NewRoleQuests.AddRange(settings.NewRoleQuests);
             foreach (int[] item in settings.NewRoleItems)
             {
