@@ -12,42 +12,44 @@ using Xunit;
 public class ActivityJobsTests
 {
     [Fact]
-    public void ALoginDayBoxIsClaimedOnceItsDayHasCome()
+    public void TheFirstDaysLoginBoxIsClaimedOnceAndTheSecondWaitsForItsDay()
     {
         using (HostRun run = new HostRun())
         {
             HostGame game = run.InCity();
-            // the role was made a day ago: the second day's box is due
-            Me(run).CreateTime -= 24 * 3600;
             game.Click("AwardBtn");
             game.Until(() => game.Shows("AwardUI/leftBtnList/Award_Item_1"));
             game.Click("AwardUI/leftBtnList/Award_Item_1");
-            game.Until(() => game.Label("AwardCtrl/mTableViewController/AwardCell/title") == "First Day Box");
-            Assert.Equal(HostRun.Text(30062), game.Label("AwardCtrl/mTableViewController/AwardCell/btn"));
+            game.Until(() => game.Label("AwardCtrl/mTableViewController/Row0/title") == "First Day Box");
+            Assert.Equal(HostRun.Text(30062), game.Label("AwardCtrl/mTableViewController/Row0/btn"));
+            Assert.Equal(HostRun.Text(3030), game.Label("AwardCtrl/mTableViewController/Row1/btn"));
 
-            // the last row, the second day's box
-            game.Click("AwardCtrl/mTableViewController/AwardCell/btn");
-            game.Until(() => Me(run).LoginDaysClaimed == 2);
-            game.Click("AwardCtrl/mTableViewController/AwardCell/btn");
+            game.Click("AwardCtrl/mTableViewController/Row0/btn");
+            game.Until(() => game.Label("AwardCtrl/mTableViewController/Row0/btn") == HostRun.Text(3029));
+            Assert.Equal(1, Me(run).LoginDaysClaimed);
+            game.Click("AwardCtrl/mTableViewController/Row1/btn");
             game.Do("wait 1");
-            Assert.Equal(2, Me(run).LoginDaysClaimed);
+            Assert.Equal(1, Me(run).LoginDaysClaimed);
         }
     }
 
     [Fact]
-    public void TheAwardOfABattleNotPassedIsRefused()
+    public void TheAwardOfAPassedBattleIsClaimedAndOneNotPassedIsRefused()
     {
         // the newbie battle's last scene passed
         using (HostRun run = new HostRun("--new-role-scenes", "1,2,101"))
         {
             HostGame game = run.InCity();
             game.Click("AwardBtn");
-            game.Until(() => game.Label("GroupUpAwardUI/itemlist/GrowUpCell/btnLabel") == HostRun.Text(30062));
-            Assert.Equal("Clear the newbie battle", game.Label("GroupUpAwardUI/itemlist/GrowUpCell/desc"));
-            // the last row: the second battle, not passed
-            game.Click("GroupUpAwardUI/itemlist/GrowUpCell/btn");
+            game.Until(() => game.Label("GroupUpAwardUI/itemlist/Row0/btnLabel") == HostRun.Text(30062));
+            Assert.Equal("Clear the newbie battle", game.Label("GroupUpAwardUI/itemlist/Row0/desc"));
+            game.Click("GroupUpAwardUI/itemlist/Row0/btn");
+            game.Until(() => game.Label("GroupUpAwardUI/itemlist/Row0/btnLabel") == HostRun.Text(3029));
+            Assert.Equal(new[] { 1 }, Me(run).BattleAwardsClaimed);
+            // the second battle is not passed
+            game.Click("GroupUpAwardUI/itemlist/Row1/btn");
             game.Do("wait 1");
-            Assert.Empty(Me(run).BattleAwardsClaimed);
+            Assert.Single(Me(run).BattleAwardsClaimed);
         }
     }
 

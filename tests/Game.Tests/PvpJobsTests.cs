@@ -63,8 +63,8 @@ public class PvpJobsTests
             game.Until(() => game.Shows("AwardUI/leftBtnList/Award_Item_2"));
             game.Click("AwardUI/leftBtnList/Award_Item_2");
             // twelfth: the award of the eleventh place and below, claimed once a fight is fought
-            game.Until(() => game.Label("ArenaAwardUI/itemlist/ArenaAwardCell/desc") == "Eleventh and below");
-            Assert.Equal(HostRun.Text(3029), game.Label("ArenaAwardUI/itemlist/ArenaAwardCell/btnLabel"));
+            game.Until(() => game.Label("ArenaAwardUI/itemlist/Row0/desc") == "Eleventh and below");
+            Assert.Equal(HostRun.Text(3029), game.Label("ArenaAwardUI/itemlist/Row0/btnLabel"));
         }
     }
 
@@ -84,8 +84,7 @@ public class PvpJobsTests
 
             // the master starts only a full room
             game.Click("PvpRoom/ReadyBtn");
-            game.Do("wait 1");
-            Assert.Equal("PVPUI", game.Level);
+            game.Until(() => game.ShowsText(HostRun.Text(4035)));
             game.Click("PvpBack/CloseBtn");
             game.Until(() => run.Server.State.Rooms.Count == 0 && game.Shows("PvpHall/CreateBtn"));
         }
