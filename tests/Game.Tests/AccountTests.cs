@@ -192,6 +192,17 @@ public class AccountTests
         }
     }
 
+    [Fact]
+    public void TheServerGoingAwayShowsTheDisconnectPrompt()
+    {
+        using (HostRun run = new HostRun())
+        {
+            HostGame game = run.InCity();
+            run.Server.Stop();
+            game.Until(() => game.Shows("MainUIPanel/disconnect/disconnect"));
+        }
+    }
+
     /// <summary>
     /// Another device's auth with the account, on a connection of its own; returns once the
     /// server has answered it.
