@@ -8,12 +8,11 @@ using System.Collections.Generic;
 /// (ItemGetHintSheetLine) is acted on once the new level's controller starts. It answers
 /// Client.DoUINodeShow and Client.DoOpenUI: the node of that name under the panel is shown or hidden,
 /// and an opened one gets the caller's data through SetUIOpenData. A centre tip shows in a copy of
-/// TipsCentre, which goes when it has faded.
+/// the panel's TipsCentre node, which goes when it has faded.
 /// </summary>
 public class UIViewController : MonoBehaviour
 {
     public static WDBSheetLine ItemGetHintSheetLine;
-    public TishiCentreUIController TipsCentre;
 
     private Dictionary<GameObject, MutexWeight> mMutexWidgets = new Dictionary<GameObject, MutexWeight>();
 
@@ -33,9 +32,10 @@ public class UIViewController : MonoBehaviour
 
     void OnTishiCentreDisplay(int text_id, string text, int color)
     {
-        if (TipsCentre == null)
+        GameObject template = FindNode("TipsCentre");
+        if (template == null)
             return;
-        GameObject tips = NGUITools.AddChild(gameObject, TipsCentre.gameObject);
+        GameObject tips = NGUITools.AddChild(gameObject, template);
         tips.SetActive(true);
         tips.GetComponent<TishiCentreUIController>().SetText(text_id, text, color);
     }
