@@ -8,7 +8,8 @@ using System.Collections.Generic;
 /// (ItemGetHintSheetLine) is acted on once the new level's controller starts. It answers
 /// Client.DoUINodeShow and Client.DoOpenUI: the node of that name under the panel is shown or hidden,
 /// and an opened one gets the caller's data through SetUIOpenData. A centre tip shows in a copy of
-/// the panel's TipsCentre node, which goes when it has faded.
+/// the panel's TipsCentre node, which goes when it has faded. Client.DoOpenVipUI shows the VipUI node
+/// and Client.DoPayment the PayUI node.
 /// </summary>
 public class UIViewController : MonoBehaviour
 {
@@ -21,6 +22,8 @@ public class UIViewController : MonoBehaviour
         Singleton<Client>.Instance.UINodeShow += OnUINodeShow;
         Singleton<Client>.Instance.OpenUI += OnOpenUI;
         Singleton<Client>.Instance.TishiCentreDisplay += OnTishiCentreDisplay;
+        Singleton<Client>.Instance.OpenVipUI += OnOpenVipUI;
+        Singleton<Client>.Instance.Payment += OnPayment;
     }
 
     void OnDestroy()
@@ -28,6 +31,8 @@ public class UIViewController : MonoBehaviour
         Singleton<Client>.Instance.UINodeShow -= OnUINodeShow;
         Singleton<Client>.Instance.OpenUI -= OnOpenUI;
         Singleton<Client>.Instance.TishiCentreDisplay -= OnTishiCentreDisplay;
+        Singleton<Client>.Instance.OpenVipUI -= OnOpenVipUI;
+        Singleton<Client>.Instance.Payment -= OnPayment;
     }
 
     void OnTishiCentreDisplay(int text_id, string text, int color)
@@ -38,6 +43,16 @@ public class UIViewController : MonoBehaviour
         GameObject tips = NGUITools.AddChild(gameObject, template);
         tips.SetActive(true);
         tips.GetComponent<TishiCentreUIController>().SetText(text_id, text, color);
+    }
+
+    private void OnOpenVipUI()
+    {
+        OnUINodeShow("VipUI", true);
+    }
+
+    private void OnPayment()
+    {
+        OnUINodeShow("PayUI", true);
     }
 
     private GameObject OnUINodeShow(string nodeName, bool openFlag)

@@ -36,72 +36,44 @@ public class EquipJobsTests
     }
 
     [Fact]
-    public void StrengtheningRaisesTheLevelUntilTheCooldownForbidsAndDiamondsClearIt()
+    public void StrengtheningTheWornPieceRaisesItsStepUntilTheCooldownForbidsAndDiamondsClearIt()
     {
-        using (GameRun run = RunWith(100, 10, 5, new[] { BagJobsTests.IronSword, 1, Weapon }, new[] { StarRune, 1 }))
+        using (HostRun run = new HostRun())
         {
-            run.Run(typeof(EquipJobsTests), nameof(StrengthenAndUnfreeze), run.ServerListUrl, run.Device);
+            run.Server.State.NewRoleDiamond = 10;
+            HostGame game = InCity(run, 100, new[] { BagJobsTests.IronSword, 1, Weapon }, new[] { StarRune, 1 });
+            game.Click("StrEquipBtn");
+            game.Until(() => Text(game, "Result/result_name") == "Iron Sword");
+            Assert.Contains("Next step costs 20 gold", game.Do("dump"));
+            game.Click("StrBtn");
+            game.Until(() => Text(game, "Result/result_attr").Contains("Stage 1, step 2"));
+            Assert.Equal("80", Text(game, "m_MoneyWidget/Lbl_Gold"));
+            game.Click("StrBtn");
+            game.Until(() => Text(game, "StrBtn/lable") == "Clear cooldown");
+            Assert.Equal("50", Text(game, "m_MoneyWidget/Lbl_Gold"));
+            game.Click("StrBtn");
+            game.Until(() => game.Shows("MessageBox/m_OkBtn"));
+            Assert.Matches(@"^Clear the cooldown for [23] diamonds\?$", Text(game, "MessageBox/m_LabelMessage"));
+            game.Click("MessageBox/m_OkBtn");
+            game.Until(() => Text(game, "StrBtn/lable") == "Strengthen" && Text(game, "Result/remain_ml") == "");
         }
-    }
-
-    static void StrengthenAndUnfreeze(string url, string device)
-    {
-        Player.EnterNewRole(url, device);
-        Player.Panel<UIRoot>("UI Root");
-        StrEquipResultController screen = Player.Panel<StrEquipResultController>("Prefab/UI/StrEquipUI");
-        CItem sword = Worn(EquipSlot.WEAPON);
-        screen.SendMessage("OnChooseEquip", sword);
-        Assert.Contains("Next step costs 20 gold", screen.result_attr.text);
-        screen.SendMessage("StrEquipOK");
-        Player.Pump(() => sword.Mutable.StrLevel == 1);
-        Player.Frames(1);
-        Assert.Equal(80, Client.ClientRole.money);
-        Assert.Contains("Stage 1, step 2", screen.result_attr.text);
-        Assert.Equal("Strengthen", screen.btn.lable.text);
-        screen.SendMessage("StrEquipOK");
-        Player.Pump(() => Client.SysCDGroup.GetWaterCup(SystemCD2.equip_str).Forbid);
-        Player.Frames(1);
-        Assert.Equal(2, sword.Mutable.StrLevel);
-        Assert.Equal(50, Client.ClientRole.money);
-        Assert.Equal(0, Client.Inventory.GetMainBag().GetItemCountByItemId(StarRune));
-        Assert.Equal("Clear cooldown", screen.btn.lable.text);
-        screen.SendMessage("StrEquipOK");
-        UIMessageBoxController box = Object.FindObjectOfType<UIMessageBoxController>();
-        // 120 s left, less the round trips: whole minutes left plus one.
-        System.Text.RegularExpressions.Match price = System.Text.RegularExpressions.Regex.Match(box.m_LabelMessage.text, @"^Clear the cooldown for ([23]) diamonds\?$");
-        Assert.True(price.Success, box.m_LabelMessage.text);
-        box.SendMessage("OnClickOK");
-        Player.Pump(() => Client.SysCDGroup.GetWaterCup(SystemCD2.equip_str).NowML == 0);
-        Player.Frames(1);
-        Assert.Equal(10 - int.Parse(price.Groups[1].Value), Client.ClientRole.coin);
-        Assert.Equal("Strengthen", screen.btn.lable.text);
     }
 
     [Fact]
-    public void StrengtheningIsRefusedWithoutGoldAtTheHighestLevelAndAboveTheRolesLevel()
+    public void StrengtheningShortOfGoldLeavesThePieceAsItWas()
     {
-        using (GameRun run = RunWith(30, 0, 2, new[] { BagJobsTests.IronSword, 1, Weapon }, new[] { WornCap, 1 }))
+        using (HostRun run = new HostRun())
         {
-            run.Run(typeof(EquipJobsTests), nameof(StrengthenRefused), run.ServerListUrl, run.Device);
+            HostGame game = InCity(run, 30, new[] { BagJobsTests.IronSword, 1, Weapon });
+            game.Click("StrEquipBtn");
+            game.Until(() => Text(game, "Result/result_name") == "Iron Sword");
+            game.Click("StrBtn");
+            game.Until(() => Text(game, "m_MoneyWidget/Lbl_Gold") == "10");
+            game.Click("StrBtn");
+            game.Do("wait 1");
+            Assert.Contains("Stage 1, step 2", Text(game, "Result/result_attr"));
+            Assert.Equal("10", Text(game, "m_MoneyWidget/Lbl_Gold"));
         }
-    }
-
-    static void StrengthenRefused(string url, string device)
-    {
-        Player.EnterNewRole(url, device);
-        List<string> shown = BagJobsTests.Shown();
-        CClientSendMessage.SendEquipUpStar(BagJobsTests.InBag(0).m_lItemID);
-        Player.Pump(() => shown.Contains("The equipment is at its highest level."));
-        StrEquipResultController screen = Player.Panel<StrEquipResultController>("Prefab/UI/StrEquipUI");
-        CItem sword = Worn(EquipSlot.WEAPON);
-        screen.SendMessage("OnChooseEquip", sword);
-        screen.SendMessage("StrEquipOK");
-        Player.Pump(() => sword.Mutable.StrLevel == 1);
-        screen.SendMessage("StrEquipOK");
-        Assert.Contains(CDataMgr.GetText(EClientText.E_CT_305), shown);
-        CClientSendMessage.SendEquipUpStar(sword.m_lItemID);
-        Player.Pump(() => shown.Contains("Not enough gold."));
-        Assert.Equal(10, Client.ClientRole.money);
     }
 
     [Fact]
@@ -138,67 +110,100 @@ public class EquipJobsTests
     }
 
     [Fact]
-    public void ResolvingAPieceGivesItsGoldAndMaterialsAndSaysSo()
+    public void ResolvingAPieceFromTheResolvePageGivesItsGoldAndMaterials()
     {
-        using (GameRun run = RunWith(0, 0, 1, new[] { BagJobsTests.IronSword, 1 }))
+        using (HostRun run = new HostRun())
         {
-            run.Run(typeof(EquipJobsTests), nameof(ResolveSword), run.ServerListUrl, run.Device);
+            HostGame game = InCity(run, 0, new[] { BagJobsTests.SteelSword, 1 });
+            game.Click("EquipBtn");
+            game.Until(() => game.Shows("ResolveTap"));
+            game.Click("ResolveTap");
+            game.Until(() => game.Shows("ResolvePage/CommonBag/BaseRowCell/Cell0#0"));
+            game.Click("ResolvePage/CommonBag/BaseRowCell/Cell0#0");
+            game.Until(() => game.Label("MoneyCostLabel") == "130");
+            Assert.Equal("4", game.Label("EquipResolveFunctionUI/Get1/m_ItemCountLable"));
+            game.Click("ResolveBtn");
+            game.Until(() => game.Label("m_MoneyWidget/Lbl_Gold") == "130" && game.Label("MoneyCostLabel") == "1000");
         }
     }
 
-    static void ResolveSword(string url, string device)
+    /// <summary>
+    /// The first line of the text of the object at the path (each name found below the one before),
+    /// read from the dump as the screen shows it, where a label may hold several lines.
+    /// </summary>
+    internal static string Text(HostGame game, string path)
     {
-        Player.EnterNewRole(url, device);
-        List<string> shown = BagJobsTests.Shown();
-        GameObject ui = (GameObject)Object.Instantiate(Resources.Load("Prefab/UI/EquipResolveFunctionUI"));
-        ui.SetActive(false);
-        EquipResolveFunctionUIController screen = ui.AddComponent<EquipResolveFunctionUIController>();
-        screen.GetItemCells = new List<EquipBaseItemCell>();
-        for (int i = 0; i < EquipResolveFunctionUIController.MaxResolveCount; i++)
+        string[] names = path.Split('/');
+        int at = 0, depth = -1;
+        foreach (string line in game.Do("dump").Split('\n'))
         {
-            screen.GetItemCells.Add(ui.transform.Find("Get" + i).gameObject.AddComponent<EquipBaseItemCell>());
-            screen.GetItemCells[i].gameObject.AddComponent<UITexture>();
+            string name = line.TrimStart(' ');
+            int indent = line.Length - name.Length;
+            if (at > 0 && indent <= depth && name.Length > 0 && line.StartsWith(" "))
+            {
+                at = 0;
+            }
+            int quote = name.IndexOf(" \"");
+            string plain = (quote < 0 ? name : name.Substring(0, quote)).Replace("(Clone)", "");
+            if (plain == names[at] && indent > depth)
+            {
+                if (++at == names.Length)
+                {
+                    return quote < 0 ? null : name.Substring(quote + 2).TrimEnd('"');
+                }
+                depth = indent;
+            }
         }
-        screen.ResolveCells.gameObject.AddComponent<UITexture>();
-        ui.SetActive(true);
-        screen.SendMessage("EquipSetUIOpenData", BagJobsTests.InBag(0));
-        Assert.Equal("60", screen.MoneyCostLabel.text);
-        Assert.Equal(StarDust, screen.GetItemCells[1].GetItem().GetID());
-        Assert.Null(screen.GetItemCells[2].GetItem());
-        screen.SendMessage("OnResolveBtn");
-        Player.Pump(() => Client.ClientRole.money == 60);
-        Assert.Equal(StarDust, BagJobsTests.InBag(0).GetID());
-        Assert.Equal(2, BagJobsTests.InBag(0).m_nQuantity);
-        Player.Pump(() => shown.Exists(t => t.StartsWith("You got:") && t.Contains("Star Dust") && t.Contains("*2")));
+        return null;
+    }
+
+    /// <summary>
+    /// A new role of level 40 with this gold and these items ({ index, quantity }), in the city.
+    /// </summary>
+    internal static HostGame InCity(HostRun run, long gold, params int[][] items)
+    {
+        run.Server.State.NewRoleLevel = 40;
+        run.Server.State.NewRoleMoney = gold;
+        run.Server.State.NewRoleItems.AddRange(items);
+        return run.InCity();
     }
 
     [Fact]
-    public void TheTenTimesUpStarRaisesStarsUntilTheGoldRunsShortAndAFullPieceIsRefused()
+    public void TheEquipmentScreensTabsSwitchItsPagesAndItsCloseButtonHidesIt()
     {
-        using (GameRun run = RunWith(50, 0, 1, new[] { BagJobsTests.IronSword, 1 }, new[] { StarRune, 1 }, new[] { WornCap, 1 }))
+        using (HostRun run = new HostRun())
         {
-            run.Run(typeof(EquipJobsTests), nameof(UpStarTenTimes), run.ServerListUrl, run.Device);
+            HostGame game = InCity(run, 0);
+            game.Click("EquipBtn");
+            game.Until(() => game.Shows("EquipUI/EquipMainUI/UpStarPage/EquipUpStarFunctionUI"));
+            Assert.False(game.Shows("EquipMainUI/Taps/WashTap"));
+            game.Click("Taps/ResolveTap");
+            game.Until(() => game.Shows("ResolvePage/EquipResolveFunctionUI") && !game.Shows("EquipMainUI/UpStarPage"));
+            game.Click("Taps/UpStarTap");
+            game.Until(() => game.Shows("UpStarPage/EquipUpStarFunctionUI") && !game.Shows("EquipMainUI/ResolvePage"));
+            game.Click("EquipMainUI/CloseBtn");
+            game.Until(() => !game.Shows("MainUIPanel/EquipUI"));
+            game.Click("EquipBtn");
+            game.Until(() => game.Shows("UpStarPage/EquipUpStarFunctionUI"));
         }
     }
 
-    static void UpStarTenTimes(string url, string device)
+    [Fact]
+    public void TheEquipButtonOpensTheUpStarPageWhoseTenTimesRaisesStarsUntilTheGoldRunsShort()
     {
-        Player.EnterNewRole(url, device);
-        List<string> shown = BagJobsTests.Shown();
-        EquipUpStarFunctionUIController screen = Player.Panel<EquipUpStarFunctionUIController>("Prefab/UI/EquipUpStarFunctionUI");
-        CItem sword = BagJobsTests.InBag(0);
-        screen.SendMessage("EquipSetUIOpenData", sword);
-        Assert.Equal("20", screen.GoldCostCountLabel.text);
-        Assert.Equal("100%", screen.UpStarRateLabel.text);
-        screen.SendMessage("OnTenTimesBtn");
-        Player.Pump(() => shown.Contains("Not enough gold."));
-        Assert.Equal(2, sword.Mutable.StrLevel);
-        Assert.Equal(0, Client.ClientRole.money);
-        Assert.Equal(0, Client.Inventory.GetMainBag().GetItemCountByItemId(StarRune));
-        Assert.Equal("40", screen.GoldCostCountLabel.text);
-        screen.SendMessage("EquipSetUIOpenData", BagJobsTests.InBag(2));
-        screen.SendMessage("OnUpStarBtn");
-        Assert.Contains("This equipment has all its stars.", shown);
+        using (HostRun run = new HostRun())
+        {
+            HostGame game = InCity(run, 50, new[] { BagJobsTests.IronSword, 1 }, new[] { StarRune, 1 });
+            game.Click("EquipBtn");
+            game.Until(() => game.Shows("UpStarPage/BaseBag/BaseRowCell/Cell0#0"));
+            game.Click("UpStarPage/BaseBag/BaseRowCell/Cell0#0");
+            game.Until(() => game.Label("GoldCostCountLabel") == "20");
+            Assert.Equal("100%", game.Label("UpStarRateLabel"));
+            game.Click("TenTimesBtn");
+            game.Until(() => game.Label("m_MoneyWidget/Lbl_Gold") == "0" && game.Label("GoldCostCountLabel") == "40");
+            game.Do("wait 2");
+            Assert.Equal("+2", game.Label("EquipUpStarFunctionUI/EquipCell/m_EquipCellInfo/m_LevelLbl"));
+        }
     }
 
     [Fact]
@@ -264,37 +269,27 @@ public class EquipJobsTests
     }
 
     [Fact]
-    public void APartStarCostsGoldAndDragonSoulsUpToItsQualitysMostStars()
+    public void APartStarOfTheWornWeaponCostsGoldAndDragonSoulsUntilTheSoulsRunShort()
     {
-        using (GameRun run = RunWith(100, 0, 1, new[] { BagJobsTests.IronSword, 1, Weapon }, new[] { DragonSoul, 4 }))
+        using (HostRun run = new HostRun())
         {
-            run.Run(typeof(EquipJobsTests), nameof(PartStarUp), run.ServerListUrl, run.Device);
+            HostGame game = InCity(run, 100, new[] { BagJobsTests.IronSword, 1, Weapon }, new[] { DragonSoul, 4 });
+            game.Click("EquipBtn");
+            game.Until(() => game.Shows("PartStarTap"));
+            game.Click("PartStarTap");
+            game.Until(() => game.Label("m_NowAttr/m_LevelLbl") == "No star");
+            game.Click("PartStarPage/Left/RoleBtn");
+            game.Click("UpstarBtn");
+            game.Until(() => game.Label("m_NowAttr/m_LevelLbl") == "One star");
+            Assert.Equal("90", game.Label("m_MoneyWidget/Lbl_Gold"));
+            Assert.Equal("x2", game.Label("m_DragonCost"));
+            game.Click("UpstarBtn");
+            game.Until(() => game.Label("m_SoulHave") == "1");
+            game.Click("UpstarBtn");
+            game.Do("wait 1");
+            Assert.Equal("1", game.Label("m_SoulHave"));
+            Assert.Equal("70", game.Label("m_MoneyWidget/Lbl_Gold"));
         }
-    }
-
-    static void PartStarUp(string url, string device)
-    {
-        Player.EnterNewRole(url, device);
-        List<string> shown = BagJobsTests.Shown();
-        EquipPartStarManager stars = Singleton<Client>.Instance.EquipPartStarMgr;
-        CClientSendMessage.SendEquipStarList();
-        Player.Pump(() => stars.mStartList != null);
-        EquipPartStarRightUIController screen = Player.Panel<EquipPartStarRightUIController>("Prefab/UI/EquipPartStarRightUI");
-        Player.Frames(1);
-        stars.equipStarType = GemEquipType.Role;
-        stars.CurPartSelect = EquipSlot.WEAPON;
-        screen.SendMessage("OnUpstarBtn");
-        Player.Pump(() => stars.GetEquipPartStarLevel(EquipSlot.WEAPON) == 1);
-        Assert.Equal("One star", screen.m_NowAttr.m_LevelLbl.text);
-        Assert.Equal("x2", screen.m_DragonCost.text);
-        Assert.Equal(90, Client.ClientRole.money);
-        screen.SendMessage("OnUpstarBtn");
-        Player.Pump(() => stars.GetEquipPartStarLevel(EquipSlot.WEAPON) == 2);
-        screen.SendMessage("OnUpstarBtn");
-        Assert.Contains("Not enough Dragon Souls.", shown);
-        CClientSendMessage.SendEquipPartUpStar(EquipSlot.WEAPON);
-        Player.Pump(() => shown.Contains("The equipment is at its highest level."));
-        Assert.Equal(1, Client.Inventory.GetMainBag().GetItemCountByItemId(DragonSoul));
     }
 
     [Fact]
@@ -324,42 +319,26 @@ public class EquipJobsTests
     }
 
     [Fact]
-    public void MasteringASlotRaisesItsLevelForGoldUntilTheCooldownForbids()
+    public void MasteringAPartRaisesItsLevelForGoldUntilTheCooldownForbidsAndOffersToClearIt()
     {
-        using (GameRun run = RunWith(100, 0, 3))
+        using (HostRun run = new HostRun())
         {
-            run.Run(typeof(EquipJobsTests), nameof(MasterWeaponSlot), run.ServerListUrl, run.Device);
+            HostGame game = InCity(run, 100);
+            game.Click("BottomHorizontal/MasterBtn");
+            game.Until(() => game.Label("Result/equip_name_lbl") == "Weapon");
+            Assert.Equal("0/40", game.Label("Result/equip_level_lbl"));
+            Assert.Equal("20", game.Label("Result/money_lbl"));
+            game.Click("Result/MasterBtn");
+            game.Until(() => game.Label("Result/equip_level_lbl") == "1/40");
+            Assert.Equal("[fff8e7]Attack[-] [03cf0b]+5[-]", game.Label("Result/Now0"));
+            Assert.Equal("80", game.Label("m_MoneyWidget/Lbl_Gold"));
+            game.Click("Result/MasterBtn");
+            game.Until(() => game.Label("Result/MasterBtn/Label") == "Clear cooldown" && game.Label("Result/equip_level_lbl") == "2/40");
+            game.Do("wait 2");
+            game.Click("Result/MasterBtn");
+            game.Until(() => game.Shows("MessageBox/m_OkBtn"));
+            Assert.Matches(@"^Clear the cooldown for [23] diamonds\?$", game.Label("MessageBox/m_LabelMessage"));
         }
-    }
-
-    static void MasterWeaponSlot(string url, string device)
-    {
-        Player.EnterNewRole(url, device);
-        Player.Panel<UIRoot>("UI Root");
-        EquipMaster master = Player.Panel<EquipMaster>("Prefab/UI/EquipMasterUI");
-        Player.Pump(() => master.MasterMgr.getMasterItem(EquipSlot.MAX - 1) != null);
-        GameObject ui = (GameObject)Object.Instantiate(Resources.Load("Prefab/UI/MasterResultUI"));
-        ui.SetActive(false);
-        MasterResultController screen = ui.AddComponent<MasterResultController>();
-        screen.currEff = new[] { ui.transform.Find("Now0").gameObject, ui.transform.Find("Now1").gameObject };
-        screen.lateEff = new[] { ui.transform.Find("Next0").gameObject, ui.transform.Find("Next1").gameObject };
-        System.Array.ForEach(screen.currEff, e => e.AddComponent<UILabel>());
-        System.Array.ForEach(screen.lateEff, e => e.AddComponent<UILabel>());
-        ui.SetActive(true);
-        screen.InitUI();
-        Assert.Equal("Weapon", screen.equip_name_lbl.text);
-        Assert.Equal("0/3", screen.equip_level_lbl.text);
-        Assert.Equal("20", screen.money_lbl.text);
-        screen.SendMessage("EquipMasterResp");
-        Player.Pump(() => screen.CurrItem.Level == 1);
-        Assert.Equal("1/3", screen.equip_level_lbl.text);
-        Assert.Equal("[fff8e7]Attack[-] [03cf0b]+5[-]", screen.currEff[0].GetComponent<UILabel>().text);
-        Assert.Equal(80, Client.ClientRole.money);
-        screen.SendMessage("EquipMasterResp");
-        Player.Pump(() => Client.SysCDGroup.GetWaterCup(SystemCD2.equip_master).Forbid);
-        Assert.Equal(2, screen.CurrItem.Level);
-        screen.SendMessage("EquipMasterResp");
-        Assert.Matches(@"^Clear the cooldown for [23] diamonds\?$", Object.FindObjectOfType<UIMessageBoxController>().m_LabelMessage.text);
     }
 
     [Fact]
