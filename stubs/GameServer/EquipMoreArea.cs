@@ -27,8 +27,9 @@ namespace GameServer
     /// for (openings so far + 1) x BagCost diamonds.
     /// Breaking down a crystal (crystal bag) gives the Exp of its Enchant_Exp row as enchant power.
     /// A refining pays the Expend gold of the Enchant_Progress row of the progress reached, moves
-    /// the progress one step on (after the last row back to the first) and gives the Money of the
-    /// new step's row as enchant power.
+    /// the progress one step on (after the fifth back to the first) and gives the Money of the new
+    /// step's row as enchant power. A call-up pays the Expend_2 diamonds of row 6 and puts the
+    /// progress at the fifth step.
     /// </summary>
     public class EquipMoreArea : RequestArea
     {
@@ -39,6 +40,10 @@ namespace GameServer
         public const int CrystalBag = 6;
         //--- the client's DataCountEnum.OPEN_STONE_BAG
         public const int CountOpenStoneBag = 8;
+        public const int EnchantTopProcess = 5;
+        public const int EnchantCallUpRow = 6;
+        //--- the client's HardeningUIControl.CallUp type: straight to the top step
+        public const int EnchantCallUpToTop = 2;
 
         public override void Register(Dictionary<int, Action<GameSession, MemoryStream>> routes)
         {
@@ -49,6 +54,7 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_EQUIP_GROUP_UPDATE] = (s, b) => ChooseSet(s, Serializer.Deserialize<PBInt>(b).int_value);
             routes[NetOpcodes_C2SEnum.C2S_INCREASE_STONE_BAG] = (s, b) => IncreaseStoneBag(s, Serializer.Deserialize<PBInt>(b).int_value);
             routes[NetOpcodes_C2SEnum.C2S_ENCHANT_REFINE] = (s, b) => Refine(s);
+            routes[NetOpcodes_C2SEnum.C2S_ENCHANT_PROGRESS_ACTIVE] = (s, b) => CallUp(s);
             routes[NetOpcodes_C2SEnum.C2S_RED_EQUIP_EXCHANGE_GEM] = (s, b) => ExchangeRedGem(s, Serializer.Deserialize<PBInt>(b).int_value);
         }
 
@@ -193,7 +199,7 @@ namespace GameServer
                 {
                     return;
                 }
-                role.EnchantProcess = progress.Has(role.EnchantProcess + 1) ? role.EnchantProcess + 1 : 1;
+                role.EnchantProcess = role.EnchantProcess >= EnchantTopProcess ? 1 : role.EnchantProcess + 1;
                 int power = progress.Int(role.EnchantProcess, "Money");
                 role.EnchantPower += power;
                 S2CEnchantRefine answer = new S2CEnchantRefine();
@@ -201,6 +207,24 @@ namespace GameServer
                 answer.isSuc = 1;
                 answer.awards.Add(new PBAward() { type = 2, param1 = power });
                 session.Send(NetOpcodes_S2CEnum.S2C_ENCHANT_REFINE, answer);
+            }
+        }
+
+        private void CallUp(GameSession session)
+        {
+            Role role = session.Role;
+            if (role == null)
+            {
+                return;
+            }
+            lock (role)
+            {
+                if (!BagArea.PayDiamond(session, Tables.Get("Enchant_Progress").Int(EnchantCallUpRow, "Expend_2")))
+                {
+                    return;
+                }
+                role.EnchantProcess = EnchantTopProcess;
+                session.Send(NetOpcodes_S2CEnum.S2C_ENCHANT_PROGRESS_ACTIVE, new PBInt() { int_value = EnchantCallUpToTop });
             }
         }
 

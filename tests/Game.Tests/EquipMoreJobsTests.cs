@@ -144,6 +144,34 @@ public class EquipMoreJobsTests
     }
 
     [Fact]
+    public void ACallUpPutsTheRefiningAtTheTopForDiamondsAndIsRefusedWhenTheyRunShort()
+    {
+        using (HostRun run = new HostRun())
+        {
+            run.Server.State.NewRoleDiamond = 10;
+            HostGame game = EquipJobsTests.InCity(run, 100);
+            game.Click("CrystalBtn");
+            game.Until(() => game.Level == "Crystal" && game.Shows("HardeningTap"));
+            game.Click("HardeningTap");
+            game.Until(() => game.Label("Hardening/goldCost") == "20");
+            game.Do("wait 1");
+            game.Click("Hardening/CallUpBtn");
+            game.Until(() => game.Shows("MessageBox/m_OkBtn"));
+            Assert.Equal("Call the progress up to the top for 10 diamonds?", game.Label("MessageBox/m_LabelMessage"));
+            game.Click("MessageBox/m_OkBtn");
+            game.Until(() => game.Shows("Hardening/Step5") && game.Label("Hardening/goldCost") == "80");
+            game.Click("HardeningBtn");
+            game.Until(() => !game.Shows("Hardening/Step2") && game.Label("Hardening/goldCost") == "30");
+            game.Click("Hardening/CallUpBtn");
+            game.Until(() => game.Shows("MessageBox/m_OkBtn"));
+            game.Click("MessageBox/m_OkBtn");
+            game.Do("wait 2");
+            Assert.False(game.Shows("Hardening/Step2"));
+            Assert.Equal("30", game.Label("Hardening/goldCost"));
+        }
+    }
+
+    [Fact]
     public void BreakingDownACrystalAddsItsPowerAndDiamondsOpenTheCrystalBag()
     {
         using (GameRun run = BagJobsTests.RunWith(new[] { FireCrystal, 1, InventoryFormula.MakeSlot(CrystalBagUIController.UIBagEnum, 0) },
