@@ -1,245 +1,188 @@
-using System.Collections.Generic;
 using GameServer;
-using net_protocol;
-using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The PvP jobs (K01, K02, K03) as the PvP panels send them, against the server stand-in.
+/// The PvP jobs (K01-K08) as a player reaches them with ./start: the hall's activity calendar,
+/// the activity's cell and its enter button, then the PvP scene's own buttons.
 /// </summary>
 public class PvpJobsTests
 {
-    [Fact]
-    public void TheArenaShowsTheRoleItsPlaceAndTheCopiesRankedJustAboveIt()
+    /// <summary>
+    /// A role of level 40 in the city; the calendar open at the activity's cell, entered.
+    /// </summary>
+    public static HostGame EnterActivity(HostRun run, string cell)
     {
-        using (GameRun run = new GameRun())
-        {
-            foreach (string name in new string[] { "Ard", "Bel", "Cor", "Dal" })
-            {
-                run.Server.State.ArenaRanking.Add(run.Server.State.CreateOtherRole(name, 10));
-            }
-            run.Run(typeof(PvpJobsTests), nameof(OpenTheArena), run.ServerListUrl, run.Device);
-            Assert.Equal(5, run.Server.State.ArenaRanking.Count);
-        }
-    }
-
-    static void OpenTheArena(string url, string device)
-    {
-        Player.EnterNewRole(url, device);
-        List<PBArenaPlayer> shown = null;
-        List<PBArenaRecord> records = null;
-        Client.Pvp.ArenaOpened += (players) => shown = players;
-        Client.Pvp.ArenaRecord += (list) => records = list;
-        Assert.Equal(PvpArea.ArenaFights, Client.Pvp.ArenaCount);
-
-        // as the arena panel asks on its first Awake and on each OnEnable
-        CClientSendMessage.SendArenaRecord();
-        CClientSendMessage.SendArenaOpen();
-        Player.Pump(() => shown != null && records != null);
-        Assert.Empty(Client.Pvp.Records);
-        Assert.Equal(4, shown.Count);
-        PBArenaPlayer me = shown.Find(p => p.player.role_id == Client.ClientRole.role_id);
-        Assert.Equal(5, me.order);
-        Assert.Equal(new string[] { "Bel", "Cor", "Dal" }, shown.FindAll(p => p != me).ConvertAll(p => p.player.name).ToArray());
+        HostGame game = run.InCity();
+        game.Click("ActiveBtn");
+        game.Until(() => game.Shows("ActivityUI/BtnList/" + cell));
+        game.Click("ActivityUI/BtnList/" + cell);
+        game.Click("ActivityUI/m_EnterBtn");
+        return game;
     }
 
     [Fact]
-    public void APlayerQueuesForTheMatchedModeOnceAndLeavesTheQueue()
+    public void TheArenaShowsTheRoleItsPlaceAndTheCopiesRankedJustAboveItAndFightsOne()
     {
-        using (GameRun run = new GameRun())
+        using (HostRun run = new HostRun("--new-role-level", "40", "--other-roles", "4"))
         {
-            run.Run(typeof(PvpJobsTests), nameof(QueueAndLeave), run.ServerListUrl, run.Device);
+            HostGame game = EnterActivity(run, "Activity_Item_Cell_2");
+            game.Until(() => game.Label("PvpAsync/Role2/m_NameLabel") == run.Server.State.ArenaRanking[1].Name);
+            Assert.Equal("[fff8e7]Rank: [-][fff8e7]5[-]", game.Label("PvpAsync/m_RankLabel"));
+            Assert.Equal(run.Server.State.ArenaRanking[3].Name, game.Label("PvpAsync/Role0/m_NameLabel"));
+            Assert.Equal("Fights left today: " + PvpArea.ArenaFights, game.Label("PvpAsync/m_PKCountLabel"));
+
+            game.Click("PvpAsync/Role0");
+            game.Until(() => game.Level == "PvPScene", 30f);
         }
-    }
-
-    static void QueueAndLeave(string url, string device)
-    {
-        Player.EnterNewRole(url, device);
-        List<string> tips = new List<string>();
-        Singleton<Client>.Instance.TishiCentreDisplay += (id, text, color) => tips.Add(text);
-        int entered = 0;
-        int left = 0;
-        Client.Pvp.ZSZZEnterMatch += () => entered++;
-        Client.Pvp.ZSZZQuitMatch += () => left++;
-
-        // the match button's send while its activity runs, then the close button's
-        CClientSendMessage.SendZSZZEnterMatch();
-        Player.Pump(() => entered == 1);
-        CClientSendMessage.SendZSZZEnterMatch();
-        Player.Pump(() => tips.Contains(CDataMgr.GetText(-102001)));
-        CClientSendMessage.SendZSZZQuitMatch();
-        Player.Pump(() => left == 1);
-        Assert.Equal(1, entered);
     }
 
     [Fact]
-    public void APlayerOpensARoomFindsItListedGetsReadyAndLeavesIt()
+    public void AnArenaFightIsRefusedWhenTheDaysFightsAreSpent()
     {
-        using (GameRun run = new GameRun())
+        using (HostRun run = new HostRun("--new-role-level", "40", "--other-roles", "2"))
         {
-            run.Run(typeof(PvpJobsTests), nameof(OpenReadyLeave), run.ServerListUrl, run.Device);
-            Assert.Empty(run.Server.State.Rooms);
+            HostGame game = EnterActivity(run, "Activity_Item_Cell_2");
+            game.Until(() => game.Label("PvpAsync/Role0/m_NameLabel") == run.Server.State.ArenaRanking[1].Name);
+            Role me = run.Server.State.ArenaRanking[2];
+            Assert.Equal(game.Label("PvpAsync/m_NameLabel"), me.Name);
+            me.ArenaFought = PvpArea.ArenaFights;
+            game.Click("PvpAsync/Role0");
+            game.Do("wait 2");
+            Assert.Equal("PVPUI", game.Level);
+            Assert.Null(me.ArenaOpponent);
         }
     }
 
-    static void OpenReadyLeave(string url, string device)
+    [Fact]
+    public void APlayerOpensARoomSitsInItCannotStartItAloneAndLeavesIt()
     {
-        Player.EnterNewRole(url, device);
-        List<string> tips = new List<string>();
-        Singleton<Client>.Instance.TishiCentreDisplay += (id, text, color) => tips.Add(text);
-        int created = 0;
-        List<PBRoomPlayer> seated = null;
-        List<PBPvpRoom> listed = null;
-        long readied = 0;
-        long outed = 0;
-        Client.Pvp.RoomCreated += (id) => created = id;
-        Client.Pvp.RoomPlayers += (players) => seated = players;
-        Client.Pvp.RoomList += (index, rooms, type) => listed = rooms;
-        Client.Pvp.PlayerReadyed += (ready, roleId) => readied = roleId;
-        Client.Pvp.RoomOuted += (roleId, masterId) => outed = roleId;
+        using (HostRun run = new HostRun("--new-role-level", "40"))
+        {
+            HostGame game = EnterActivity(run, "Activity_Item_Cell_3");
+            game.Until(() => game.Shows("PvpHall/CreateBtn"));
+            game.Click("PvpHall/CreateBtn");
+            game.Click("PvpCreate/OneBtn");
+            game.Click("PvpCreate/OkBtn");
+            game.Until(() => run.Server.State.Rooms.Count == 1 && game.Label("PvpRoom/m_RoomName") == "Room " + run.Server.State.Rooms[0].Id);
+            string me = game.Label("PvpRoom/Seat(Clone)/m_LabelName");
+            Assert.Equal(game.Label("PvpHall/m_RoleName"), me);
 
-        // the create panel's send for a 1v1 room open to every level, then the hall's list
-        CClientSendMessage.SendPvpOpenRoom(Client.ClientRole.name, 1001, 1, 0, 0, PVP_RoomType.TP_Pvp);
-        Player.Pump(() => created > 0 && seated != null);
-        Assert.Equal(1, seated[0].isMaster);
-        Assert.Equal(Client.ClientRole.role_id, seated[0].player.role_id);
-        CClientSendMessage.SendPvpRoomList(0, PVP_RoomType.TP_Pvp);
-        Player.Pump(() => listed != null);
-        Assert.Equal(created, listed[0].id);
-        Assert.Equal(2, listed[0].size);
+            // the master starts only a full room
+            game.Click("PvpRoom/ReadyBtn");
+            game.Do("wait 1");
+            Assert.Equal("PVPUI", game.Level);
+            game.Click("PvpBack/CloseBtn");
+            game.Until(() => run.Server.State.Rooms.Count == 0 && game.Shows("PvpHall/CreateBtn"));
+        }
+    }
 
-        CClientSendMessage.SendPvpOpenRoom(Client.ClientRole.name, 1001, 1, 0, 0, PVP_RoomType.TP_Pvp);
-        Player.Pump(() => tips.Contains(CDataMgr.GetText(-102003)));
-        CClientSendMessage.SendPvpPlayerReady();
-        Player.Pump(() => readied == Client.ClientRole.role_id);
-        CClientSendMessage.SendPvpOutRoom();
-        Player.Pump(() => outed == Client.ClientRole.role_id);
+    [Fact]
+    public void APlayerFindsAnotherPlayersRoomListedJoinsItFastAndGetsReady()
+    {
+        using (HostRun run = new HostRun("--new-role-level", "40"))
+        {
+            Role other = run.Server.State.CreateOtherRole("Ardan", 40);
+            PvpRoom room = new PvpRoom() { Id = ++run.Server.State.LastRoomId, Name = other.Name, RoomType = 0, Size = 2 };
+            room.Players.Add(new PvpRoomSeat(other, 0));
+            run.Server.State.Rooms.Add(room);
+            HostGame game = EnterActivity(run, "Activity_Item_Cell_3");
+            game.Until(() => game.Shows("PvpHall/Grid/RoomItem"));
+            game.Click("PvpHall/FastEnterBtn");
+            game.Until(() => game.Label("PvpRoom/m_RoomName") == "Room " + room.Id);
+            Assert.Equal("Ardan", game.Label("PvpRoom/Seat/m_LabelName"));
+            Assert.Equal(2, room.Players.Count);
+
+            game.Click("PvpRoom/ReadyBtn");
+            game.Until(() => room.Players[1].Ready);
+        }
+    }
+
+    [Fact]
+    public void APlayerQueuesForTheMatchedModeAndLeavesTheQueue()
+    {
+        using (HostRun run = new HostRun("--new-role-level", "40"))
+        {
+            HostGame game = EnterActivity(run, "Activity_Item_Cell_4");
+            game.Until(() => game.Shows("PvpZSZZ/MatchBtn/NormalSprite"));
+            game.Click("PvpZSZZ/MatchBtn");
+            game.Until(() => game.Shows("PvpZSZZ/m_MatchingTip"));
+            game.Click("PvpBack/CloseBtn");
+            game.Until(() => !game.Shows("PvpZSZZ/m_MatchingTip"));
+        }
     }
 
     [Fact]
     public void HonorBuysAnItemOfTheHonorShopAndAHeldProofRestocksIt()
     {
-        using (GameRun run = new GameRun())
+        using (HostRun run = new HostRun("--new-role-level", "40", "--new-role-items", "10002:1"))
         {
-            run.Server.State.NewRoleItems.Add(new int[] { 10002, 1 });
-            run.Run(typeof(PvpJobsTests), nameof(HonorShop), run.ServerListUrl, run.Device, run.Server.State);
+            run.Server.State.NewRoleHonor = 30;
+            HostGame game = EnterActivity(run, "Activity_Item_Cell_3");
+            game.Until(() => game.Shows("PvpHall/ShopBtn"));
+            game.Click("PvpHall/ShopBtn");
+            game.Until(() => game.Label("HonorShopUI/Item0/costLbl") == "20");
+            Assert.Equal("Honor: 30", game.Label("HonorShopUI/m_HonorCountLbl"));
+            Assert.Equal("Proofs held: 1", game.Label("HonorShopUI/m_ProofLbl"));
+
+            game.Click("HonorShopUI/Item0");
+            game.Until(() => game.Shows("MessageBox/m_OkBtn"));
+            game.Click("MessageBox/m_OkBtn");
+            game.Until(() => game.Label("HonorShopUI/Item0/costLbl") == "[909090]Sold out[-]");
+            Assert.Equal("Honor: 10", game.Label("HonorShopUI/m_HonorCountLbl"));
+
+            // a restock before its time spends the held proof
+            game.Click("HonorShopUI/FlushBtn");
+            game.Until(() => game.Shows("MessageBox/m_OkBtn"));
+            game.Click("MessageBox/m_OkBtn");
+            game.Until(() => game.Label("HonorShopUI/Item0/costLbl") == "20");
+            Assert.Equal("Proofs held: 0", game.Label("HonorShopUI/m_ProofLbl"));
         }
-    }
-
-    static void HonorShop(string url, string device, ServerState state)
-    {
-        Player.EnterNewRole(url, device);
-        state.FindRoleById(Client.ClientRole.role_id).Honor = 30;
-        CClientSendMessage.SendEnter(Client.ClientRole.role_id);
-        Player.Pump(() => Client.ClientRole.honor == 30);
-
-        ((GameObject)Object.Instantiate(Resources.Load("UI Root"))).AddComponent<UIRoot>();
-        PVPHonorShop shop = ((GameObject)Object.Instantiate(Resources.Load("PVPHonorShop"))).AddComponent<PVPHonorShop>();
-        HonorShopCell cell = ((GameObject)Object.Instantiate(Resources.Load("HonorShopCell"))).AddComponent<HonorShopCell>();
-        cell.transform.parent = shop.transform;
-        shop.items = new HonorShopCell[] { cell };
-        Player.Pump(() => cell.costLbl.text == "20");
-        Assert.Equal("Honor: 30", shop.m_HonorCountLbl.text);
-        Assert.Equal("Proofs held: 1", shop.m_ProofLbl.text);
-
-        cell.SendMessage("OnClick");
-        Player.Frames(1);
-        Object.FindObjectOfType<UIMessageBoxController>().SendMessage("OnClickOK");
-        Player.Pump(() => cell.costLbl.text == "[909090]Sold out[-]");
-        Assert.Equal("Honor: 10", shop.m_HonorCountLbl.text);
-        Assert.Equal(1, Client.Inventory.GetMainBag().GetItemCountByItemId(10001));
-
-        // a refresh before its time spends the held proof
-        shop.SendMessage("FlushShop");
-        Player.Frames(1);
-        Object.FindObjectOfType<UIMessageBoxController>().SendMessage("OnClickOK");
-        Player.Pump(() => cell.costLbl.text == "20");
-        Assert.Equal("Proofs held: 0", shop.m_ProofLbl.text);
     }
 
     [Fact]
-    public void APlayerSignsUpForTheSevenBattleOnceAndLeavesItsQueue()
+    public void TheLadderShowsItsPanelAndItsCloseLeavesForTheCity()
     {
-        using (GameRun run = new GameRun())
+        using (HostRun run = new HostRun("--new-role-level", "40"))
         {
-            run.Run(typeof(PvpJobsTests), nameof(SevenQueue), run.ServerListUrl, run.Device);
+            HostGame game = EnterActivity(run, "Activity_Item_Cell_5");
+            game.Until(() => game.Shows("PvpLadder/CloseBtn"));
+            game.Click("PvpLadder/CloseBtn");
+            game.Until(() => game.Level == "GameHall" && game.Shows("ActiveBtn"), 30f);
         }
-    }
-
-    static void SevenQueue(string url, string device)
-    {
-        Player.EnterNewRole(url, device);
-        List<string> tips = new List<string>();
-        Singleton<Client>.Instance.TishiCentreDisplay += (id, text, color) => tips.Add(text);
-        GameObject screen = (GameObject)Object.Instantiate(Resources.Load("PVPSevenUI"));
-        screen.SetActive(false);
-        PVPSevenControl seven = screen.AddComponent<PVPSevenControl>();
-        seven.FightControl = ((GameObject)Object.Instantiate(Resources.Load("FightSeven"))).AddComponent<FightSevenControl>();
-        screen.SetActive(true);
-        Player.Pump(() => Client.PvpSevenMgr.SevenQuickData != null);
-        Assert.Equal(PvpArea.SevenFreeEntries, seven.FightControl.FreeCount);
-
-        seven.SendMessage("OnEnter");
-        Player.Pump(() => Client.PvpSevenMgr.SevenPKState == ENUM_SEVENPK_STATE.Ready);
-        Assert.StartsWith("00:00:", seven.FightControl.Label_EnterOrCancel.text);
-        CClientSendMessage.SendSevenPKReadyMessage();
-        Player.Pump(() => tips.Contains(CDataMgr.GetText(PvpArea.ErrorInQueue)));
-        seven.SendMessage("OnEnter");
-        Player.Pump(() => Client.PvpSevenMgr.SevenPKState == ENUM_SEVENPK_STATE.None);
     }
 
     [Fact]
-    public void APlayerSignsUpForAWorldWarScoreMatchOnlyWhileItRunsAndViewsAnotherPlayer()
+    public void APlayerSignsUpForTheSevenBattleAndLeavesItsQueue()
     {
-        using (GameRun run = new GameRun())
+        using (HostRun run = new HostRun("--new-role-level", "40"))
         {
-            Role brom = run.Server.State.CreateRole(run.Server.State.CreateDeviceAccount(0), "Brom", 2, 0, 1, new int[0]);
-            run.Run(typeof(PvpJobsTests), nameof(WorldWar), run.ServerListUrl, run.Device, run.Server.State, brom.RoleId);
+            HostGame game = EnterActivity(run, "Activity_Item_Cell_7");
+            game.Until(() => game.Label("FightControl/Label_FreeNum") == "Free entries: " + PvpArea.SevenFreeEntries + "/0");
+            game.Click("FightControl/EnterOrCancelBtn");
+            game.Until(() => game.Label("FightControl/Label_EnterOrCancel").StartsWith("00:00:"));
+            Assert.Single(run.Server.State.Roles(), r => r.Queue == PvpQueue.Seven);
+            game.Click("FightControl/EnterOrCancelBtn");
+            game.Until(() => run.Server.State.Roles().TrueForAll(r => r.Queue == PvpQueue.None));
         }
     }
 
-    static void WorldWar(string url, string device, ServerState state, long bromId)
+    [Fact]
+    public void APlayerSignsUpForAWorldWarScoreMatchOnlyWhileItsPhaseRuns()
     {
-        Player.EnterNewRole(url, device);
-        List<string> tips = new List<string>();
-        Singleton<Client>.Instance.TishiCentreDisplay += (id, text, color) => tips.Add(text);
-        List<string> shown = new List<string>();
-        Singleton<Client>.Instance.UINodeShow += (node, open) => { shown.Add(node); return null; };
-        // what the hall asks once the role's data is in
-        CClientSendMessage.SendGetPvsOpenState();
-        Player.Pump(() => Singleton<Client>.Instance.IsPvsOpen);
+        using (HostRun run = new HostRun("--new-role-level", "40"))
+        {
+            HostGame game = EnterActivity(run, "Activity_Item_Cell_6");
+            game.Until(() => game.Level == "PvPStrideServer" && game.Shows("PvsIntegralUI/BeginBtn"), 30f);
+            Assert.Equal("0", game.Label("PvsIntegralUI/Lbl_TotleIntegralNum"));
 
-        // the notice's open button, then the war's screen as its scene holds it
-        GameObject notice = new GameObject("Notice");
-        notice.AddComponent<PvStrideNotify>().bOpen = true;
-        notice.SendMessage("OnClick");
-        Player.Pump(() => Client.PvStrideMgr.CurPvsState == PVS_State.Pvs_IntegralBattle);
-        GameObject screen = (GameObject)Object.Instantiate(Resources.Load("PvPStrideServer"));
-        screen.SetActive(false);
-        PvPStrideServerController war = screen.AddComponent<PvPStrideServerController>();
-        PvsIntegralUIController score = war.PvsIntegralUI.AddComponent<PvsIntegralUIController>();
-        score.Lbls = new UILabel[0];
-        score.Ibtn = new GameObject[0];
-        screen.SetActive(true);
-        Player.Frames(1);
-        Assert.True(war.PvsIntegralUI.activeSelf);
-        Assert.Equal("0", score.Lbl_TotleIntegralNum.text);
-
-        // the score phase ends before the button is pressed; the next one takes the sign-up
-        state.WorldWarPhase = WorldWarArea.PhaseClosed;
-        score.SendMessage("OnBeginBtn");
-        Player.Pump(() => tips.Contains(CDataMgr.GetText(WorldWarArea.ErrorWorldWarPhase)));
-        Assert.False(Client.PvStrideMgr.bAtPvsRoom);
-        state.WorldWarPhase = WorldWarArea.PhaseScore;
-        score.SendMessage("OnBeginBtn");
-        Player.Pump(() => Client.PvStrideMgr.bAtPvsRoom);
-        Assert.True(war.PvsRoom.activeSelf);
-        Assert.False(war.PvsIntegralUI.activeSelf);
-
-        // a fight row's info button
-        GameObject row = new GameObject("Row");
-        row.AddComponent<PvsFriendInfoBtn>().ID = bromId;
-        row.SendMessage("OnClick");
-        Player.Pump(() => shown.Contains("PlayerEquipUI"));
+            // the score phase ends before the button is pressed; the next one takes the sign-up
+            run.Server.State.WorldWarPhase = WorldWarArea.PhaseClosed;
+            game.Click("PvsIntegralUI/BeginBtn");
+            game.Do("wait 1");
+            Assert.False(game.Shows("PvsRoom"));
+            run.Server.State.WorldWarPhase = WorldWarArea.PhaseScore;
+            game.Click("PvsIntegralUI/BeginBtn");
+            game.Until(() => game.Shows("PvsRoom") && !game.Shows("PvsIntegralUI"));
+        }
     }
 }

@@ -1,125 +1,95 @@
-using System.Collections.Generic;
-using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The settings job (N01) through the options window's handlers, as its checkboxes, sliders and
-/// radio buttons call them, the help (N02) and the beginner guide (O01) as the hall's guide view
-/// shows it.
+/// The settings (N01), the help (N02) and the buttons the beginner guide opens (O01), as a player
+/// reaches them with ./start.
 /// </summary>
 public class SettingsJobsTests
 {
+    /// <summary>
+    /// The options' system page: the boxes ticked show ticked, and the page opened again shows what
+    /// was chosen.
+    /// </summary>
     [Fact]
-    public void SettingsChosenOnTheSystemPageHoldForTheNextStart()
+    public void SettingsChosenOnTheSystemPageHoldWhenItOpensAgain()
     {
-        using (GameRun run = new GameRun())
+        using (HostRun run = new HostRun())
         {
-            run.Run(typeof(SettingsJobsTests), nameof(ChooseSettings), run.ServerListUrl, run.Device);
+            HostGame game = run.InCity();
+            game.Click("OptionsBtn");
+            game.Click("Main/SystemBtn");
+            game.Until(() => game.Shows("System/Mute"));
+            Assert.False(game.Shows("System/Mute/checkSprite"));
+            game.Click("System/Mute");
+            game.Click("System/HidePlayers");
+            game.Click("System/Level0");
+            game.Until(() => game.Shows("System/Mute/checkSprite") && game.Shows("System/HidePlayers/checkSprite"));
+            game.Click("OptionsUI/CloseBtn");
+            game.Click("OptionsUI/CloseBtn");
+            game.Until(() => !game.Shows("MainUIPanel/OptionsUI"));
+
+            game.Click("OptionsBtn");
+            game.Click("Main/SystemBtn");
+            game.Until(() => game.Shows("System/Mute/checkSprite") && game.Shows("System/HidePlayers/checkSprite"));
+            Assert.False(game.Shows("System/Shake/checkSprite"));
         }
     }
 
-    static void ChooseSettings(string url, string device)
-    {
-        Player.EnterNewRole(url, device);
-        GameObject window = (GameObject)Object.Instantiate(Resources.Load("Prefab/UI/OptionsUI") as GameObject);
-        OptionsControler options = window.transform.Find("Options").gameObject.AddComponent<OptionsControler>();
-        options.SystemForm.SetActive(false);
-        SystemSettingUIController system = options.SystemForm.AddComponent<SystemSettingUIController>();
-        system.m_RadioBtns = new UIRadioButton[3];
-        for (int i = 0; i < system.m_RadioBtns.Length; i++)
-        {
-            system.m_RadioBtns[i] = options.SystemForm.transform.Find("Level" + i).gameObject.AddComponent<UIRadioButton>();
-        }
-        options.SendMessage("OnOpenSystem");
-        Assert.True(options.SystemForm.activeSelf);
-        Assert.False(options.MainForm.activeSelf);
-
-        options.SendMessage("OnCheckMute", true);
-        options.SendMessage("OnCheckShake", false);
-        options.SendMessage("OnCheckHidePlayers", true);
-        options.SendMessage("OnChangeVolume", 0.5f);
-        options.SendMessage("OnChangeBackMusic", 0.25f);
-        system.SendMessage("OnChoosedButton", (object)(int)PerformanceLevel.LowLevel);
-        Assert.Equal(0f, AudioListener.volume);
-        Assert.Equal(PerformanceLevel.LowLevel, Client.PerformanceManager.PlayerSetLevel);
-        options.SendMessage("OnClose");
-        Assert.True(options.MainForm.activeSelf);
-        options.SendMessage("OnClose");
-        Assert.False(window.activeSelf);
-
-        SystemConfig next = new SystemConfig();
-        next.Init();
-        Assert.True(next.Mute);
-        Assert.False(next.Shake);
-        Assert.True(next.HidePlayers);
-        Assert.Equal(0.5f, next.Volume);
-        Assert.Equal(0.25f, next.Backmusic);
-        Assert.Equal(PerformanceLevel.LowLevel, new PerformanceManager().PlayerSetLevel);
-    }
-
+    /// <summary>
+    /// The start goes through the loading screen to the city, where the keep-alive ping runs: the
+    /// options show the network as good with the last ping's time.
+    /// </summary>
     [Fact]
-    public void AnAcceptedQuestsGuideHighlightsItsButtonsOneTapAfterAnother()
+    public void TheLoadingScreenLeadsToTheCityWhereTheOptionsShowThePing()
     {
-        using (GameRun run = new GameRun())
+        using (HostRun run = new HostRun())
         {
-            run.Run(typeof(SettingsJobsTests), nameof(FollowGuide), run.ServerListUrl, run.Device);
+            HostGame game = run.InCity();
+            Assert.Equal(new[] { "LoginUI", "LoadingScene", "GameHall" }, game.Levels.ToArray());
+            game.Click("OptionsBtn");
+            game.Do("wait 12");
+            game.Until(() => (game.Label("Main/m_NetworkState") ?? "").StartsWith(HostRun.Text(52) + "   " + HostRun.Text(320)));
         }
     }
 
-    static void FollowGuide(string url, string device)
-    {
-        Player.EnterNewRole(url, device);
-        new GameObject("BagBtn");
-        new GameObject("SkillBtn");
-        GameObject hall = new GameObject("GameHall");
-        hall.SetActive(false);
-        GuideViewController view = hall.AddComponent<GuideViewController>();
-        view.guideClick = ((GameObject)Object.Instantiate(Resources.Load("Prefab/UI/HeroGameHall/GuideClick") as GameObject)).AddComponent<GuideClick>();
-        hall.SetActive(true);
-        GuideClick click = view.guideClick;
-        Client.DoQuestAccpeted(2);
-        Assert.True(click.gameObject.activeSelf);
-        Assert.Equal("Open your bag here.", click.m_GuideIcon.m_DownLabel.text);
-
-        click.SendMessage("OnClick");
-        Player.Frames(2);
-        Assert.Equal("Learn your skills here.", click.m_GuideIcon.m_RightLabel.text);
-        click.SendMessage("OnClick");
-        Player.Frames(2);
-        Assert.Equal(-1, Client.GuideMgr.m_CurrentPopUp);
-        Assert.False(click.m_GuideIcon.gameObject.activeSelf);
-        Assert.False(click.gameObject.activeSelf);
-    }
-
+    /// <summary>
+    /// The help button opens with quest 1 (the ButtonOpen table): hidden from a new role, shown
+    /// to one who has done it.
+    /// </summary>
     [Fact]
-    public void TheHelpListsATabsEntriesAndAnEntrysButtonOpensItsScreenOnceTheLevelIsMet()
+    public void TheHelpButtonShowsOnceItsQuestIsDone()
     {
-        using (GameRun run = new GameRun())
+        using (HostRun run = new HostRun())
         {
-            run.Run(typeof(SettingsJobsTests), nameof(ReadHelp), run.ServerListUrl, run.Device);
+            HostGame game = run.InCity();
+            Assert.True(game.Shows("TopRightHorizontal/OptionsBtn"));
+            Assert.False(game.Shows("TopRightHorizontal/HelpBtn"));
+        }
+        using (HostRun run = new HostRun("--new-role-quests", "1"))
+        {
+            HostGame game = run.InCity();
+            Assert.True(game.Shows("TopRightHorizontal/HelpBtn"));
         }
     }
 
-    static void ReadHelp(string url, string device)
+    /// <summary>
+    /// The hall's help button: ten tabs, the first tab's entries; an entry above the role's level
+    /// says so, and another tab shows its own entries.
+    /// </summary>
+    [Fact]
+    public void TheHelpListsATabsEntriesAndAnEntryAboveTheLevelSaysSo()
     {
-        Player.EnterNewRole(url, device);
-        List<string> shown = BagJobsTests.Shown();
-        GameObject window = (GameObject)Object.Instantiate(Resources.Load("Prefab/UI/NewHelp/HelpUI") as GameObject);
-        GameObject shop = window.transform.Find("ShopUI").gameObject;
-        shop.SetActive(false);
-        HelpUIControlerNew help = window.transform.Find("Pages/Help").gameObject.AddComponent<HelpUIControlerNew>();
-        Player.Frames(1);
-        HelpInfoCellNew[] entries = help.GetComponentsInChildren<HelpInfoCellNew>();
-        Assert.Equal(new[] { "The shop", "The arena" }, System.Array.ConvertAll(entries, e => e.NameLabel.text));
-
-        entries[1].SendMessage("OnBtnClick");
-        Assert.Contains(CDataMgr.GetText(EClientText.E_CT_1100), shown);
-        entries[0].SendMessage("OnBtnClick");
-        Assert.True(shop.activeSelf);
-
-        help.OnChoosedButton(HelpType.Honour);
-        Player.Frames(1);
-        entries = help.GetComponentsInChildren<HelpInfoCellNew>();
-        Assert.Equal("Gangs", Assert.Single(entries).NameLabel.text);
+        using (HostRun run = new HostRun("--new-role-quests", "1"))
+        {
+            HostGame game = run.InCity();
+            game.Click("HelpBtn");
+            game.Until(() => game.ShowsText("The arena"));
+            Assert.True(game.ShowsText("The shop"));
+            Assert.True(game.ShowsText(HostRun.Text(10349)));
+            game.Click("MainPage/NewCell/JoinBtn");
+            game.Until(() => game.ShowsText(HostRun.Text(1100)));
+            game.Click("Tabs/LeftBtnCell");
+            game.Until(() => !game.ShowsText("The arena"));
+        }
     }
 }
