@@ -70,7 +70,7 @@ public class EquipJobsTests
             game.Click("StrBtn");
             game.Until(() => Text(game, "m_MoneyWidget/Lbl_Gold") == "10");
             game.Click("StrBtn");
-            game.Do("wait 1");
+            game.Until(() => Text(game, "TishiCentre/Tips") == "Not enough gold.");
             Assert.Contains("Stage 1, step 2", Text(game, "Result/result_attr"));
             Assert.Equal("10", Text(game, "m_MoneyWidget/Lbl_Gold"));
         }
@@ -201,6 +201,7 @@ public class EquipJobsTests
             Assert.Equal("100%", game.Label("UpStarRateLabel"));
             game.Click("TenTimesBtn");
             game.Until(() => game.Label("m_MoneyWidget/Lbl_Gold") == "0" && game.Label("GoldCostCountLabel") == "40");
+            game.Until(() => game.Label("TishiCentre/Tips") == "Not enough gold.");
             game.Do("wait 2");
             Assert.Equal("+2", game.Label("EquipUpStarFunctionUI/EquipCell/m_EquipCellInfo/m_LevelLbl"));
         }
@@ -286,7 +287,7 @@ public class EquipJobsTests
             game.Click("UpstarBtn");
             game.Until(() => game.Label("m_SoulHave") == "1");
             game.Click("UpstarBtn");
-            game.Do("wait 1");
+            game.Until(() => game.Label("TishiCentre/Tips") == "Not enough Dragon Souls.");
             Assert.Equal("1", game.Label("m_SoulHave"));
             Assert.Equal("70", game.Label("m_MoneyWidget/Lbl_Gold"));
         }
