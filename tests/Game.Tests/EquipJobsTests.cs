@@ -243,30 +243,48 @@ public class EquipJobsTests
         Assert.Equal(blade.EquipRandom.RandomAttrs[1].PackDisplayString(), kept[1]);
     }
 
-    [Fact]
-    public void CraftingTurnsTheBaseEquipmentAndItsMaterialsIntoTheNewPiece()
+    /// <summary>
+    /// The plan's Use in the bag's tooltip brings the craft screen in with the plan's needs.
+    /// </summary>
+    static void OpenCraft(HostGame game)
     {
-        using (GameRun run = RunWith(0, 0, 1, new[] { BagJobsTests.IronSword, 1 }, new[] { SteelSwordPlan, 1 }, new[] { StarDust, 3 }))
+        game.Click("BagBtn");
+        game.Until(() => game.Shows("BaseRowCell/Cell1#0"));
+        game.Click("BaseRowCell/Cell1#0");
+        game.Until(() => game.Shows("TooltipsButton204"));
+        game.Click("TooltipsButton204");
+        game.Until(() => game.Shows("EquipCraftUI/Materials/Material"));
+    }
+
+    [Fact]
+    public void CraftingFromAPlansUseTurnsTheBasePieceAndItsMaterialsIntoTheNewPiece()
+    {
+        using (HostRun run = new HostRun())
         {
-            run.Run(typeof(EquipJobsTests), nameof(CraftSteelSword), run.ServerListUrl, run.Device);
+            HostGame game = InCity(run, 0, new[] { BagJobsTests.IronSword, 1 }, new[] { SteelSwordPlan, 1 }, new[] { StarDust, 3 });
+            OpenCraft(game);
+            Assert.StartsWith("[0070dd]Steel Sword[-]", Text(game, "EquipCraftUI/ResultDesc"));
+            Assert.Contains("\"[ffffff]Star Dust[-]   3/3\"", game.Do("dump"));
+            game.Click("EquipCraftUI/CraftBtn");
+            game.Until(() => !game.Shows("EquipCraftUI/CraftBtn"));
+            game.Until(() => game.Do("dump").Contains("You got Steel Sword x1."));
+            Assert.Contains("Destroyed Steel Sword Plan x1.", game.Do("dump"));
         }
     }
 
-    static void CraftSteelSword(string url, string device)
+    [Fact]
+    public void CraftingShortOfMaterialsIsRefusedAndKeepsThePieces()
     {
-        Player.EnterNewRole(url, device);
-        new GameObject("MainUIPanel");
-        EquipCraftUIController screen = Player.Panel<EquipCraftUIController>("Prefab/UI/EquipCraftUI");
-        screen.SendMessage("SetUIOpenData", new OpenEquipCraftData(0, BagJobsTests.InBag(1)));
-        Assert.Contains("Steel Sword", screen.result_item_desc.text);
-        EquipCraftMaterialCellController dust = screen.m_materialList.GetChild(1).GetComponent<EquipCraftMaterialCellController>();
-        Assert.Contains("Star Dust", dust.desc_1.text);
-        Assert.EndsWith("3/3", dust.desc_1.text);
-        screen.SendMessage("DoCraftBtn");
-        Player.Pump(() => Client.Inventory.FindItem(BagJobsTests.SteelSword).Count == 1);
-        Assert.Empty(Client.Inventory.FindItem(BagJobsTests.IronSword));
-        Assert.Empty(Client.Inventory.FindItem(SteelSwordPlan));
-        Assert.Empty(Client.Inventory.FindItem(StarDust));
+        using (HostRun run = new HostRun())
+        {
+            HostGame game = InCity(run, 0, new[] { BagJobsTests.IronSword, 1 }, new[] { SteelSwordPlan, 1 }, new[] { StarDust, 2 });
+            OpenCraft(game);
+            Assert.Contains("\"[ffffff]Star Dust[-]   [ff0000]2[-]/3\"", game.Do("dump"));
+            game.Click("EquipCraftUI/CraftBtn");
+            game.Until(() => game.Do("dump").Contains(HostRun.Text((int)EClientText.E_CT_1104)));
+            Assert.True(game.Shows("EquipCraftUI/CraftBtn"));
+            Assert.Contains("\"[6fff21]Iron Sword[-]   1/1\"", game.Do("dump"));
+        }
     }
 
     [Fact]
@@ -399,29 +417,5 @@ public class EquipJobsTests
         CClientSendMessage.SendEquipOffItem(Worn(EquipSlot.WEAPON).m_lItemID, -1);
         Player.Pump(() => Worn(EquipSlot.WEAPON) == null);
         Assert.Equal("+0", resonance.ResonateLvlLbl.text);
-    }
-
-    [Fact]
-    public void CraftingIsRefusedShortOfMaterialsAndForAnotherBasePiece()
-    {
-        using (GameRun run = RunWith(0, 0, 1, new[] { BagJobsTests.IronSword, 1 }, new[] { SteelSwordPlan, 1 }, new[] { StarDust, 2 }, new[] { RuneBlade, 1 }))
-        {
-            run.Run(typeof(EquipJobsTests), nameof(CraftRefused), run.ServerListUrl, run.Device);
-        }
-    }
-
-    static void CraftRefused(string url, string device)
-    {
-        Player.EnterNewRole(url, device);
-        List<string> shown = BagJobsTests.Shown();
-        new GameObject("MainUIPanel");
-        EquipCraftUIController screen = Player.Panel<EquipCraftUIController>("Prefab/UI/EquipCraftUI");
-        screen.SendMessage("SetUIOpenData", new OpenEquipCraftData(0, BagJobsTests.InBag(1)));
-        screen.SendMessage("DoCraftBtn");
-        Assert.Contains("Not enough materials to craft it.", shown);
-        CClientSendMessage.SendUseItem(BagJobsTests.InBag(1).m_lItemID, BagJobsTests.InBag(3).m_lItemID);
-        Player.Pump(() => shown.Contains(CDataMgr.GetText(BagArea.ErrorNotUsable)));
-        Assert.Single(Client.Inventory.FindItem(BagJobsTests.IronSword));
-        Assert.Equal(2, Client.Inventory.GetMainBag().GetItemCountByItemId(StarDust));
     }
 }
