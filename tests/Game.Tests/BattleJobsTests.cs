@@ -20,7 +20,7 @@ public class BattleJobsTests
         game.Click("BattleBtn");
         game.Until(() => game.Shows("BattleMap/Pages/Page/Flags/Flag" + sceneId));
         game.Click("Flag" + sceneId);
-        game.Until(() => game.Shows("BattleMap/SceneUI/m_EnterButton"));
+        game.Until(() => game.Shows("BattleMap/SceneUI/m_EnterButton") && game.Label("SceneUI/m_Title") != "");
     }
 
     [Fact]
@@ -98,6 +98,30 @@ public class BattleJobsTests
             // a tap on the result turns it to its prize page
             game.Click("SummaryUI/Win/Panel");
             game.Until(() => (game.Label("SummaryUI/Win/Panel/RoleExpNumLabel") ?? "").Contains("100"));
+        }
+    }
+
+    [Fact]
+    public void D03_APassedStageIsSweptFromItsPanelForItsStaminaAndAwardARun()
+    {
+        using (HostRun run = new HostRun())
+        {
+            HostGame game = run.InCity();
+            // stage 3 is won by living through its two seconds; its result's confirm leads back
+            OpenStage(game, 3);
+            Enter(game);
+            game.Until(() => game.Shows("SummaryUI/Win/Panel"), 30f);
+            game.Click("SummaryUI/Win/Panel");
+            game.Until(() => game.Shows("SummaryUI/Win/Panel/ConfirmButton"));
+            game.Do("wait 1");
+            game.Click("SummaryUI/Win/Panel/ConfirmButton");
+            game.Until(() => game.Level == "GameHall" && game.Shows("role_name_lbl"), 40f);
+            OpenStage(game, 3);
+            game.Click("SceneUI/m_AutoPlayButton");
+            game.Until(() => game.Shows("AutoFight/AutoFight/StartBtn"));
+            game.Click("AutoFight/Five");
+            game.Click("AutoFight/StartBtn");
+            game.Until(() => game.ShowsText("Run 5"));
         }
     }
 }
