@@ -124,4 +124,40 @@ public class BattleJobsTests
             game.Until(() => game.ShowsText("Run 5"));
         }
     }
+
+    /// <summary>
+    /// The campaign page's hero tab and the hero version of stage 3's flag: its panel.
+    /// </summary>
+    static void OpenHeroStage(HostGame game)
+    {
+        game.Click("BattleBtn");
+        game.Until(() => game.Shows("BattleMap/Pages/Page/RadioBtns/HeroBtn"));
+        game.Click("RadioBtns/HeroBtn");
+        game.Until(() => game.Label("Flags/Flag3/Lbl_Name") == "Forest Road (Hero)");
+        game.Click("Flag3");
+        game.Until(() => game.Label("SceneUI/m_Title") == "Forest Road (Hero)");
+    }
+
+    [Fact]
+    public void D01_AHeroStagesDailyAttemptIsTakenAndTheNextIsRefusedWithItsMessage()
+    {
+        using (HostRun run = new HostRun("--new-role-scenes", "1,2,3"))
+        {
+            HostGame game = run.InCity();
+            OpenHeroStage(game);
+            Enter(game);
+            game.Until(() => game.Shows("SummaryUI/Win/Panel"), 30f);
+            game.Click("SummaryUI/Win/Panel");
+            game.Until(() => game.Shows("SummaryUI/Win/Panel/ConfirmButton"));
+            game.Do("wait 1");
+            game.Click("SummaryUI/Win/Panel/ConfirmButton");
+            game.Until(() => game.Level == "GameHall" && game.Shows("role_name_lbl"), 40f);
+
+            OpenHeroStage(game);
+            Assert.Equal("(0/1)", game.Label("SceneUI/m_Count"));
+            game.Click("SceneUI/m_EnterButton");
+            game.Until(() => game.ShowsText(HostRun.Text(-103004)));
+            Assert.Equal("GameHall", game.Level);
+        }
+    }
 }
