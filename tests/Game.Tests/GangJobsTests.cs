@@ -134,34 +134,32 @@ public class GangJobsTests
     }
 
     [Fact]
-    public void TheLeaderBuildsWithTheGangsExperienceUpToTheGangsLevel()
+    public void TheLeaderLevelsTheGangUpAndBuildsUpToItsLevel()
     {
-        using (GameRun run = new GameRun())
+        using (HostRun run = new HostRun())
         {
-            run.Run(typeof(GangJobsTests), nameof(BuildTheHall), run.ServerListUrl, run.Device, run.Server.State);
+            HostGame game = InGangScene(run);
+            Found(game, "Lions");
+            Assert.False(game.Shows("GangMain/BuildingBtn"));
+            run.Server.State.Gangs[0].Exp = 1000;
+            game.Click("GangMain/LevelUpBtn");
+            game.Until(() => game.Shows("GangMain/BuildingBtn") && game.Label("GangMain/lblLevel") == "2");
+            game.Click("GangMain/BuildingBtn");
+            game.Until(() => game.ShowsText("ForgeLv0"));
+            foreach (string level in new[] { "ForgeLv1", "ForgeLv2" })
+            {
+                // the last cell's button (the host taps the cell made last)
+                game.Click("BuildingCell/UpgradeBtn");
+                game.Until(() => game.Shows("MessageBox/m_OkBtn"));
+                game.Click("MessageBox/m_OkBtn");
+                game.Until(() => game.ShowsText(level));
+            }
+            game.Click("BuildingCell/UpgradeBtn");
+            game.Until(() => game.Shows("MessageBox/m_OkBtn"));
+            game.Click("MessageBox/m_OkBtn");
+            game.Until(() => game.Do("dump").Contains(HostRun.Text(GangArea.ErrorBuildingLevel)));
+            Assert.Equal(2, run.Server.State.Gangs[0].Buildings[2]);
         }
-    }
-
-    static void BuildTheHall(string url, string device, ServerState state)
-    {
-        Player.EnterNewRole(url, device);
-        List<string> tips = Player.Tips();
-        GangSenceController gang = OpenGangScene();
-        Player.Pump(() => gang.GangMgr.GangListInited);
-        Found(gang, "Wolves");
-        state.FindGang(gang.GangMgr.CurGang.gang_id).Exp = 150;
-        gang.GangMgr.CurGang.gang_exp = 150;
-        Screen("GangBuilding").AddComponent<GangSkillController>();
-        Player.Pump(() => gang.GangMgr.HaveInitCurBuildingList);
-        Assert.Equal(0, gang.GangMgr.GetBuildingByCategory(1).building_level);
-
-        CClientSendMessage.SendGangBuildingUpgrade(1, gang.GangMgr);
-        Player.Pump(() => gang.GangMgr.GetBuildingByCategory(1).building_level == 1);
-        Assert.Equal(50, gang.GangMgr.CurGang.gang_exp);
-
-        CClientSendMessage.SendGangBuildingUpgrade(1, gang.GangMgr);
-        Player.Pump(() => tips.Contains(CDataMgr.GetText(-101011)));
-        Assert.Equal(1, gang.GangMgr.GetBuildingByCategory(1).building_level);
     }
 
     [Fact]
