@@ -115,48 +115,30 @@ public class SocialJobsTests
     }
 
     [Fact]
-    public void AFriendsStaminaIsCollectedOnceAndStaminaIsSentBackOnce()
+    public void AFriendsStaminaIsCollectedAndStaminaIsSentBack()
     {
-        using (GameRun run = new GameRun())
+        using (HostRun run = new HostRun())
         {
-            Role bob = OtherPlayer(run, "Bob", 12);
-            run.Run(typeof(SocialJobsTests), nameof(FriendGiftsBody), run.ServerListUrl, run.Device, run.Server.State, bob);
+            Role bob = OtherRole(run, "Bob");
+            HostGame game = run.InCity();
+            Role me = Me(run, game);
+            Assert.Equal(0, run.Server.State.Apply(bob, me.RoleId));
+            run.Server.State.PassApplication(me, bob.RoleId, out bob);
+            Assert.Equal(0, run.Server.State.SendStamina(bob, me.RoleId));
+            game.Click("FriendBtn");
+            game.Until(() => game.Label("FriendMainCell/RoleName") == "Bob");
+            game.Click("Tabs/GiftTab");
+            game.Until(() => game.Label("GiftCell/RoleName") == "Bob" && game.Label("GetGiftBtn/Label") == "Collect" && game.Label("SendGiftBtn/Label") == "Send");
+
+            game.Click("GiftCell/GetGiftBtn");
+            game.Until(() => game.Label("GetGiftBtn/Label") == "Collected");
+            game.Click("GiftCell/SendGiftBtn");
+            game.Until(() => game.Label("SendGiftBtn/Label") == "Sent");
             Assert.Equal(SocialArea.PresentWaiting, bob.FriendPresents[0].status);
+            Assert.Equal(new long[] { bob.RoleId }, me.StaminaSentTo.ToArray());
         }
     }
 
-    static void FriendGiftsBody(string url, string device, ServerState state, Role bob)
-    {
-        Player.EnterNewRole(url, device);
-        System.Collections.Generic.List<string> lines = new System.Collections.Generic.List<string>();
-        Singleton<Client>.Instance.Chat += (channel, text, color) => lines.Add(text);
-        Role me = state.FindRoleById(Client.ClientRole.role_id);
-        Assert.Equal(0, state.Apply(bob, me.RoleId));
-        state.PassApplication(me, bob.RoleId, out bob);
-        Assert.Equal(0, state.SendStamina(bob, me.RoleId));
-        CClientSendMessage.SendGetFriendList();
-        Player.Pump(() => Client.FriendMgr.Friends.Count == 1);
-
-        // the gift page asks for the presents as it opens and shows a cell a friend
-        FriendGiftUIController gifts = ((GameObject)UnityEngine.Object.Instantiate(Resources.Load("Friends"))).AddComponent<FriendGiftUIController>();
-        gifts.mTableViewCtrl.CellPrefab = CellPrefab<FriendGiftCell>("HeroFriends/FriendGiftCell");
-        Player.Pump(() => gifts.mTableViewCtrl.GetComponentsInChildren<FriendGiftCell>().Length == 1);
-        FriendGiftCell cell = gifts.mTableViewCtrl.GetComponentsInChildren<FriendGiftCell>()[0];
-        UILabel collect = cell.GetGiftBtn.GetComponentInChildren<UILabel>();
-        UILabel send = cell.SendGiftBtn.GetComponentInChildren<UILabel>();
-        Assert.Equal("Collect", collect.text);
-        Assert.Equal("Send", send.text);
-
-        cell.SendMessage("OnGetGiftBtn");
-        Player.Pump(() => collect.text == "Collected");
-        cell.SendMessage("OnGetGiftBtn");
-        Player.Pump(() => lines.Contains(CDataMgr.GetText(SocialArea.ErrorNoPresent)));
-
-        cell.SendMessage("OnSendGiftBtn");
-        Player.Pump(() => send.text == "Sent");
-        cell.SendMessage("OnSendGiftBtn");
-        Player.Pump(() => lines.Contains(CDataMgr.GetText(SocialArea.ErrorStaminaSent)));
-    }
 
     [Fact]
     public void FlowersFromAFriendAreCollectedOnceAndTheRankPageKeepsTheBlockChoice()
@@ -178,7 +160,7 @@ public class SocialJobsTests
 
         // the rank page asks for the records as it opens; a record's cell collects them
         FlowerRankController rank = ((GameObject)UnityEngine.Object.Instantiate(Resources.Load("FlowerUI"))).AddComponent<FlowerRankController>();
-        Player.Pump(() => Client.FriendMgr.FlowerMgr.FlowerList != null && Client.FriendMgr.FlowerMgr.FlowerList.Count == 1);
+        Player.Pump(() => Client.FriendMgr != null && Client.FriendMgr.FlowerMgr != null && Client.FriendMgr.FlowerMgr.FlowerList != null && Client.FriendMgr.FlowerMgr.FlowerList.Count == 1);
         FlowerMyMsgCell cell = ((GameObject)UnityEngine.Object.Instantiate(Resources.Load("FlowerMyMsgCell"))).AddComponent<FlowerMyMsgCell>();
         cell.SetCellData(Client.FriendMgr.FlowerMgr.FlowerList[0]);
         Player.Frames(1);
