@@ -205,14 +205,7 @@ public class CNetWorkGlobal : IReaderHandleMessage
         {
             return;
         }
-        // Only what came before this call: an answer to a request sent while handling it waits for
-        // the next frame, as it would on a real link.
-        int count;
-        lock (m_RecvLock)
-        {
-            count = m_RecvQueue.Count;
-        }
-        for (; count > 0; count--)
+        while (true)
         {
             object item;
             lock (m_RecvLock)
