@@ -152,7 +152,6 @@ public class TableViewController : MonoBehaviour
                 return;
             }
             mShownCells[row] = cell;
-            cell.name = "Row" + row;
             cell.transform.localPosition = new Vector3(0f, -row * step, 0f);
             GameObjectOperator.SetGameObjectActive(cell.gameObject);
             cell.SetCellData(mDataSources[row]);

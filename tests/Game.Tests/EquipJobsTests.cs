@@ -118,8 +118,8 @@ public class EquipJobsTests
             game.Click("EquipBtn");
             game.Until(() => game.Shows("ResolveTap"));
             game.Click("ResolveTap");
-            game.Until(() => game.Shows("ResolvePage/CommonBag/Row0/Cell0"));
-            game.Click("ResolvePage/CommonBag/Row0/Cell0");
+            game.Until(() => game.Shows("ResolvePage/CommonBag/BaseRowCell/Cell0#0"));
+            game.Click("ResolvePage/CommonBag/BaseRowCell/Cell0#0");
             game.Until(() => game.Label("MoneyCostLabel") == "130");
             Assert.Equal("4", game.Label("EquipResolveFunctionUI/Get1/m_ItemCountLable"));
             game.Click("ResolveBtn");
@@ -195,8 +195,8 @@ public class EquipJobsTests
         {
             HostGame game = InCity(run, 50, new[] { BagJobsTests.IronSword, 1 }, new[] { StarRune, 1 });
             game.Click("EquipBtn");
-            game.Until(() => game.Shows("UpStarPage/BaseBag/Row0/Cell0"));
-            game.Click("UpStarPage/BaseBag/Row0/Cell0");
+            game.Until(() => game.Shows("UpStarPage/BaseBag/BaseRowCell/Cell0#0"));
+            game.Click("UpStarPage/BaseBag/BaseRowCell/Cell0#0");
             game.Until(() => game.Label("GoldCostCountLabel") == "20");
             Assert.Equal("100%", game.Label("UpStarRateLabel"));
             game.Click("TenTimesBtn");
@@ -249,8 +249,8 @@ public class EquipJobsTests
     static void OpenCraft(HostGame game)
     {
         game.Click("BagBtn");
-        game.Until(() => game.Shows("Bag/Table/Row0/Cell1"));
-        game.Click("Bag/Table/Row0/Cell1");
+        game.Until(() => game.Shows("BaseRowCell/Cell1#0"));
+        game.Click("BaseRowCell/Cell1#0");
         game.Until(() => game.Shows("TooltipsButton204"));
         game.Click("TooltipsButton204");
         game.Until(() => game.Shows("EquipCraftUI/Materials/Material"));

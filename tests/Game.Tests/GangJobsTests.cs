@@ -46,7 +46,7 @@ public class GangJobsTests
             HostGame game = InGangScene(run);
             Found(game, "Lions");
             Assert.Equal("1", game.Label("GangMain/lblPeopleCount"));
-            Assert.Equal("Leader", game.Label("Members/Row0/lblJob"));
+            Assert.Equal("Leader", game.Label("Members/MemberCell/lblJob"));
             game.Type("GangMain/GongGaoInput", "Welcome");
             game.Until(() => run.Server.State.Gangs[0].Intro == "Welcome");
 
@@ -76,7 +76,7 @@ public class GangJobsTests
         game.Click("GangEnter/BtnCreate");
         game.Type("CreateGangUI/Inputtext", name);
         game.Click("CreateGangUI/BtnCreate");
-        game.Until(() => game.Label("GangMain/lblName") == name && game.Shows("Members/Row0"), 30f);
+        game.Until(() => game.Label("GangMain/lblName") == name && game.Shows("Members/MemberCell"), 30f);
     }
 
     [Fact]

@@ -130,8 +130,8 @@ public class ShopJobsTests
 
             game.Click("ExchangeMainUI/BoughtTab");
             game.Do("wait 2");
-            game.Until(() => game.Label("BoughtPage/ExchangeBuyHistoryUI/Table/Row0/BuyHintLbl") == "You bought [0070dd]Great Star Rune[-].");
-            game.Click("Table/Row0/DrawBtn");
+            game.Until(() => game.Label("BoughtPage/ExchangeBuyHistoryUI/Table/Bought/BuyHintLbl") == "You bought [0070dd]Great Star Rune[-].");
+            game.Click("Table/Bought/DrawBtn");
             game.Until(() => BagArea.CountItems(Me(run), 10004) > 0);
         }
     }
