@@ -80,14 +80,14 @@ public class BagJobsTests
         using (HostRun run = new HostRun("--new-role-items", Potion + ":3," + OldKey + ":1," + StarRune + ":1"))
         {
             HostGame game = InBagScreen(run);
-            Assert.Equal("3", game.Label("Row0/Cell0/Count"));
+            Assert.Equal("3", game.Label("BaseRowCell/Cell0/Count"));
             Assert.Equal("[FFF8E3]3/40[-]", game.Label("BagUI/Count"));
             game.Click(Cell(0));
             game.Until(() => game.Shows("ToolTips/Move/TooltipsButton202"));
             Assert.True(game.ShowsText("Healing Potion") && game.ShowsText("Sells for 5 gold"));
             game.Click("TooltipsButton202");
             game.Until(() => game.Label("m_MoneyWidget/Lbl_Gold") == "15");
-            Assert.Equal("", game.Label("Row0/Cell0/Count"));
+            Assert.Equal("", game.Label("BaseRowCell/Cell0/Count"));
 
             // the key's row of the item table says it is neither sold nor discarded
             game.Click(Cell(1));
@@ -124,9 +124,9 @@ public class BagJobsTests
         {
             run.Server.State.NewRoleItems.AddRange(new[] { new[] { OldKey, 1, 0 }, new[] { Potion, 3, 2 }, new[] { Potion, 5, 4 } });
             HostGame game = InBagScreen(run);
-            Assert.Equal("3", game.Label("Row0/Cell2/Count"));
+            Assert.Equal("3", game.Label("BaseRowCell/Cell2/Count"));
             game.Click("RearrangeBtn");
-            game.Until(() => game.Label("Row0/Cell0/Count") == "8");
+            game.Until(() => game.Label("BaseRowCell/Cell0/Count") == "8");
             Assert.Equal(2, run.Server.State.Roles()[0].Items.Count);
             game.Click(Cell(1));
             game.Until(() => game.ShowsText("Old Key"));

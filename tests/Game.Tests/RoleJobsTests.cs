@@ -233,10 +233,10 @@ public class RoleJobsTests
         {
             HostGame game = run.InCity();
             game.Click("PersonBtn");
-            game.Until(() => game.Shows("RoleUI/RoleEquipPage/Equip0") && game.Shows("RoleUI/MainBag/Bag/Table/Row0/Cell0"));
+            game.Until(() => game.Shows("RoleUI/RoleEquipPage/Equip0") && game.Shows("RoleUI/MainBag/Bag/Table/BaseRowCell/Cell0"));
             Assert.EndsWith(" " + game.Label("role_name_lbl").Replace("[fff8e7]", "").Replace(" [-]", ""), game.Label("RoleEquipPage/Name"));
             Assert.Equal("Lv1", game.Label("RoleEquipPage/Level"));
-            Assert.Equal("3", game.Label("RoleUI/MainBag/Bag/Table/Row0/Cell0/Count"));
+            Assert.Equal("3", game.Label("RoleUI/MainBag/Bag/Table/BaseRowCell/Cell0/Count"));
             Assert.Equal(HostRun.Text(8275), game.Label("RightBtn/Label"));
 
             game.Click("RightBtn");
