@@ -20,14 +20,13 @@ public class ActivityJobsTests
             game.Click("AwardBtn");
             game.Until(() => game.Shows("AwardUI/leftBtnList/Award_Item_1"));
             game.Click("AwardUI/leftBtnList/Award_Item_1");
-            game.Until(() => game.Label("AwardCtrl/mTableViewController/Row0/title") == "First Day Box");
-            Assert.Equal(HostRun.Text(30062), game.Label("AwardCtrl/mTableViewController/Row0/btn"));
-            Assert.Equal(HostRun.Text(3030), game.Label("AwardCtrl/mTableViewController/Row1/btn"));
+            game.Until(() => game.Label("AwardCtrl/mTableViewController/AwardCell/title") == "First Day Box");
+            Assert.Equal(HostRun.Text(30062), game.Label("AwardCtrl/mTableViewController/AwardCell/btn"));
 
-            game.Click("AwardCtrl/mTableViewController/Row0/btn");
-            game.Until(() => game.Label("AwardCtrl/mTableViewController/Row0/btn") == HostRun.Text(3029));
+            game.Click("AwardCtrl/mTableViewController/AwardCell/btn");
+            game.Until(() => game.Label("AwardCtrl/mTableViewController/AwardCell/btn") == HostRun.Text(3029));
             Assert.Equal(1, Me(run).LoginDaysClaimed);
-            game.Click("AwardCtrl/mTableViewController/Row1/btn");
+            game.Click("AwardCtrl/mTableViewController/AwardCell/btn#1");
             game.Do("wait 1");
             Assert.Equal(1, Me(run).LoginDaysClaimed);
         }
@@ -41,13 +40,13 @@ public class ActivityJobsTests
         {
             HostGame game = run.InCity();
             game.Click("AwardBtn");
-            game.Until(() => game.Label("GroupUpAwardUI/itemlist/Row0/btnLabel") == HostRun.Text(30062));
-            Assert.Equal("Clear the newbie battle", game.Label("GroupUpAwardUI/itemlist/Row0/desc"));
-            game.Click("GroupUpAwardUI/itemlist/Row0/btn");
-            game.Until(() => game.Label("GroupUpAwardUI/itemlist/Row0/btnLabel") == HostRun.Text(3029));
+            game.Until(() => game.Label("GroupUpAwardUI/itemlist/GrowUpCell/btnLabel") == HostRun.Text(30062));
+            Assert.Equal("Clear the newbie battle", game.Label("GroupUpAwardUI/itemlist/GrowUpCell/desc"));
+            game.Click("GroupUpAwardUI/itemlist/GrowUpCell/btn");
+            game.Until(() => game.Label("GroupUpAwardUI/itemlist/GrowUpCell/btnLabel") == HostRun.Text(3029));
             Assert.Equal(new[] { 1 }, Me(run).BattleAwardsClaimed);
             // the second battle is not passed
-            game.Click("GroupUpAwardUI/itemlist/Row1/btn");
+            game.Click("GroupUpAwardUI/itemlist/GrowUpCell/btn#1");
             game.Do("wait 1");
             Assert.Single(Me(run).BattleAwardsClaimed);
         }

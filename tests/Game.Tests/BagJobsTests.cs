@@ -63,7 +63,7 @@ public class BagJobsTests
     /// </summary>
     static string Cell(int slot)
     {
-        return "Bag/Table/Row" + slot / 3 + "/Cell" + slot % 3;
+        return "BaseRowCell/Cell" + slot % 3 + "#" + slot / 3;
     }
 
     static HostGame InBagScreen(HostRun run)

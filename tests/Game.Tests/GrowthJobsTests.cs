@@ -48,7 +48,7 @@ public class GrowthJobsTests
             game.Until(() => game.Shows("Role/Slot0/ZLayInHint"));
             Assert.False(game.Shows("Role/Slot1/ZLayInHint"));
             game.Click("Role/Slot0");
-            game.Until(() => game.Label("GemBagUI/BaseBag/Row0/Cell0/m_ItemCountLable") == "4");
+            game.Until(() => game.Label("GemBagUI/BaseBag/BaseRowCell/Cell0/m_ItemCountLable") == "4");
         }
     }
 
@@ -168,7 +168,7 @@ public class GrowthJobsTests
             game.Until(() => game.Level == "Ghost" && game.Label("Camera/OnFightNumLbl") == "0/1");
             // the bag fills its rows a frame after its start
             game.Do("wait 1");
-            game.Click("GhostBag/Row0/Cell0");
+            game.Click("GhostBag/GhostBagRowCell/Cell0");
             game.Until(() => game.Shows("GhostDetailUI/EquipBtn"));
             game.Click("GhostDetailUI/EquipBtn");
             game.Until(() => game.Label("Camera/OnFightNumLbl") == "1/1");

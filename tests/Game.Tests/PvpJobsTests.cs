@@ -63,8 +63,8 @@ public class PvpJobsTests
             game.Until(() => game.Shows("AwardUI/leftBtnList/Award_Item_2"));
             game.Click("AwardUI/leftBtnList/Award_Item_2");
             // twelfth: the award of the eleventh place and below, claimed once a fight is fought
-            game.Until(() => game.Label("ArenaAwardUI/itemlist/Row0/desc") == "Eleventh and below");
-            Assert.Equal(HostRun.Text(3029), game.Label("ArenaAwardUI/itemlist/Row0/btnLabel"));
+            game.Until(() => game.Label("ArenaAwardUI/itemlist/ArenaAwardCell/desc") == "Eleventh and below");
+            Assert.Equal(HostRun.Text(3029), game.Label("ArenaAwardUI/itemlist/ArenaAwardCell/btnLabel"));
         }
     }
 

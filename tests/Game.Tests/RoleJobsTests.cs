@@ -214,8 +214,8 @@ public class RoleJobsTests
         {
             HostGame game = run.InCity();
             game.Click("BagBtn");
-            game.Until(() => game.Shows("Bag/Table/Row0/Cell0"));
-            game.Click("Bag/Table/Row0/Cell0");
+            game.Until(() => game.Shows("BaseRowCell/Cell0#0"));
+            game.Click("BaseRowCell/Cell0#0");
             game.Until(() => game.Shows("TooltipsButton203"));
             game.Click("TooltipsButton203");
             game.Until(() => game.Shows("EquipImproveHint/EquipBtn"));
