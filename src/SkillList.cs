@@ -298,8 +298,19 @@ public class SkillList
         return (count == 4);
     }
 
+    /// <summary>
+    /// The x-th active skill, counting the classes' sub-skills in order.
+    /// </summary>
     public RoleSkillData GetSkillData(int x)
     {
+        for (int i = 0; i < skills.Count; ++i)
+        {
+            if (x >= 0 && x < skills[i].subSkills.Count)
+            {
+                return skills[i].subSkills[x];
+            }
+            x -= skills[i].subSkills.Count;
+        }
         return null;
     }
     /// <summary>
@@ -401,8 +412,17 @@ public class SkillList
 
     public int GetSkill(int Id)
     {
-        
-
+        int pos = 0;
+        for (int i = 0; i < skills.Count; ++i)
+        {
+            for (int j = 0; j < skills[i].subSkills.Count; ++j, ++pos)
+            {
+                if (Id == skills[i].subSkills[j].GetID())
+                {
+                    return pos;
+                }
+            }
+        }
         return -1;
     }
 

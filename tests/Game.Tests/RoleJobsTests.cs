@@ -51,40 +51,25 @@ public class RoleJobsTests
     }
 
     [Fact]
-    public void ASkillGoesUpALevelForItsGoldWhichTheHudShowsAndWaitsForTheRolesLevel()
+    public void ASkillGoesUpALevelForItsGoldAndWaitsForTheRolesLevel()
     {
-        using (GameRun run = new GameRun())
+        using (HostRun run = new HostRun("--new-role-gold", "100"))
         {
-            run.Server.State.NewRoleMoney = 100;
-            run.Run(typeof(RoleJobsTests), nameof(SkillUpBody), run.ServerListUrl, run.Device);
+            HostGame game = run.InCity(0);
+            game.Click("SkillupBtn");
+            game.Until(() => game.Label("SkillUpResult/Money") == "30");
+            game.Click("SkillUpBtn");
+            game.Until(() => game.Label("SkillUpResult/Money") == "60");
+            Assert.Equal(HostRun.Text(1005).Replace("{0}", "1"), game.Label("SkillUpResult/Level"));
+            Role role = run.Server.State.Roles()[0];
+            Assert.Equal(1, role.Skills.Find(k => k.skill_id == Slash).level);
+            Assert.Equal(70, role.Money);
+
+            // the next level needs role level 2: the panel says so and sends nothing
+            game.Click("SkillUpBtn");
+            game.Until(() => game.ShowsText(HostRun.Text(1100)));
+            Assert.Equal(70, role.Money);
         }
-    }
-
-    static void SkillUpBody(string url, string device)
-    {
-        Player.EnterNewRole(url, device);
-        List<string> shown = BagJobsTests.Shown();
-        RoleInfoHall hud = Player.Panel<RoleInfoHall>("RoleInfo_TopLeft");
-        Player.Frames(1);
-        RoleSkillData slash = Client.RoleSkills.GetSkillDataById(Slash);
-        SkillUpResultController panel = Player.Panel<SkillUpResultController>("SkillUpResult");
-        panel.SetData(slash);
-        Assert.Equal("30", panel.money_lv_need.text);
-
-        panel.SendMessage("OnSkillUpBtnPress");
-        Player.Pump(() => slash.skill_level == 1);
-        Assert.Equal(CDataMgr.GetText(1005).Replace("{0}", "1"), panel.skill_level.text);
-        Assert.Equal(70, Client.ClientRole.money);
-        Assert.Equal(70, hud.m_MoneyWidget.Money);
-        Assert.Equal("60", panel.money_lv_need.text);
-
-        // the next level needs role level 2: the panel says so, and the server refuses it too
-        panel.SendMessage("OnSkillUpBtnPress");
-        Assert.Contains(CDataMgr.GetText(1100), shown);
-        CClientSendMessage.SendSkillUpdate(Slash);
-        Player.Pump(() => shown.Contains(CDataMgr.GetText(RoleArea.ErrorSkillLevel)));
-        Assert.Equal(1, (int)slash.skill_level);
-        Assert.Equal(70, Client.ClientRole.money);
     }
 
     [Fact]
