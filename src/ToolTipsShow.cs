@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 /// <summary>
 /// Brings the item tooltip (Prefab/UI/ToolTips and its ToolTipsCtrl) in under this object when
-/// Client.DoItemTooltips, DoCustomItemToolTips or DoLoginAwardToolTips asks for one; a new one
+/// Client.DoItemTooltips, DoShopItemTooltips, DoCustomItemToolTips or DoLoginAwardToolTips asks for one; a new one
 /// takes the place of the one shown.
 /// </summary>
 public class ToolTipsShow : MonoBehaviour
@@ -13,6 +13,7 @@ public class ToolTipsShow : MonoBehaviour
     void Awake()
     {
         Singleton<Client>.Instance.ItemToolTips += OnItemToolTips;
+        Singleton<Client>.Instance.ShopItemToolTips += OnShopItemToolTips;
         Singleton<Client>.Instance.CustomItemToolTips += OnCustomItemToolTips;
         Singleton<Client>.Instance.LoginAwardToolTips += OnLoginAwardToolTips;
     }
@@ -20,6 +21,7 @@ public class ToolTipsShow : MonoBehaviour
     void OnDestroy()
     {
         Singleton<Client>.Instance.ItemToolTips -= OnItemToolTips;
+        Singleton<Client>.Instance.ShopItemToolTips -= OnShopItemToolTips;
         Singleton<Client>.Instance.CustomItemToolTips -= OnCustomItemToolTips;
         Singleton<Client>.Instance.LoginAwardToolTips -= OnLoginAwardToolTips;
     }
@@ -37,6 +39,11 @@ public class ToolTipsShow : MonoBehaviour
     void OnItemToolTips(CItemProto item, Vector3 position, float offset)
     {
         NewTips().OnItemToolTips(item, position, offset);
+    }
+
+    void OnShopItemToolTips(CItemProto item, Vector3 position, float offset)
+    {
+        NewTips().OnShopItemToolTips(item, position, offset);
     }
 
     void OnCustomItemToolTips(CItemProto item, Vector3 position, float offset, List<ToolTipButton> tipsBtnList)

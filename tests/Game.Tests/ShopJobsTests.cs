@@ -169,4 +169,24 @@ public class ShopJobsTests
             Assert.Equal("[ffff00]You may buy 1 of 1[-]", game.Label("Offers/Offer/Lbl_LimitNum"));
         }
     }
+
+    [Fact]
+    public void M01TheGemPagesShopSellsAnItemForDiamondsThroughItsTooltip()
+    {
+        using (HostRun run = new HostRun("--new-role-diamonds", "30"))
+        {
+            HostGame game = run.InCity();
+            game.Click("GemBtn");
+            game.Until(() => game.Shows("GemStoneUI/Role/ShopBtn"));
+            game.Click("GemStoneUI/Role/ShopBtn");
+            game.Until(() => game.Shows("ShopUI/Pages/Page0/ShopItemCell(Clone)/Name"));
+            Assert.Equal("10", game.Label("Page0/ShopItemCell/Price"));
+            game.Click("ShopUI/Pages/Page0/ShopItemCell(Clone)");
+            game.Until(() => game.Shows("TooltipsButton220"));
+            game.Click("TooltipsButton220");
+            Role role = Me(run);
+            game.Until(() => role.Diamond == 20);
+            Assert.Contains(role.Items, i => i.item_data.item_index == 10001);
+        }
+    }
 }
