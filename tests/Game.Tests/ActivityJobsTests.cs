@@ -23,7 +23,7 @@ public class ActivityJobsTests
             game.Until(() => game.Label("AwardCtrl/mTableViewController/AwardCell/title") == "First Day Box");
             Assert.Equal(HostRun.Text(30062), game.Label("AwardCtrl/mTableViewController/AwardCell/btn"));
 
-            game.Click("AwardCtrl/mTableViewController/AwardCell/btn");
+            game.Click("AwardCtrl/mTableViewController/AwardCell/btn#0");
             game.Until(() => game.Label("AwardCtrl/mTableViewController/AwardCell/btn") == HostRun.Text(3029));
             Assert.Equal(1, Me(run).LoginDaysClaimed);
             game.Click("AwardCtrl/mTableViewController/AwardCell/btn#1");
@@ -42,7 +42,7 @@ public class ActivityJobsTests
             game.Click("AwardBtn");
             game.Until(() => game.Label("GroupUpAwardUI/itemlist/GrowUpCell/btnLabel") == HostRun.Text(30062));
             Assert.Equal("Clear the newbie battle", game.Label("GroupUpAwardUI/itemlist/GrowUpCell/desc"));
-            game.Click("GroupUpAwardUI/itemlist/GrowUpCell/btn");
+            game.Click("GroupUpAwardUI/itemlist/GrowUpCell/btn#0");
             game.Until(() => game.Label("GroupUpAwardUI/itemlist/GrowUpCell/btnLabel") == HostRun.Text(3029));
             Assert.Equal(new[] { 1 }, Me(run).BattleAwardsClaimed);
             // the second battle is not passed

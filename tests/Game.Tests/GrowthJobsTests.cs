@@ -168,7 +168,7 @@ public class GrowthJobsTests
             game.Until(() => game.Level == "Ghost" && game.Label("Camera/OnFightNumLbl") == "0/1");
             // the bag fills its rows a frame after its start
             game.Do("wait 1");
-            game.Click("GhostBag/GhostBagRowCell/Cell0");
+            game.Click("GhostBag/GhostBagRowCell/Cell0#0");
             game.Until(() => game.Shows("GhostDetailUI/EquipBtn"));
             game.Click("GhostDetailUI/EquipBtn");
             game.Until(() => game.Label("Camera/OnFightNumLbl") == "1/1");
