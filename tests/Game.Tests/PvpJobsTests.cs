@@ -85,6 +85,7 @@ public class PvpJobsTests
             // the master starts only a full room
             game.Click("PvpRoom/ReadyBtn");
             game.Until(() => game.ShowsText(HostRun.Text(4035)));
+            game.Do("wait 1");
             game.Click("PvpBack/CloseBtn");
             game.Until(() => run.Server.State.Rooms.Count == 0 && game.Shows("PvpHall/CreateBtn"));
         }
