@@ -20,7 +20,7 @@ namespace GameServer
     /// or the role's, the quest before it) and its pass-scene conditions are met; it gives its
     /// award items. An achievement battle (AchieveScene table) opens once the role's progress in
     /// its condition Type reaches Para and the battle before it (ParentNum) is passed; the
-    /// stand-in counts type 1 as the role's level and knows no other.
+    /// stand-in counts type 1 as the role's level and knows no other; its fight is a stage's.
     /// </summary>
     public class DungeonArea : RequestArea
     {
@@ -458,6 +458,7 @@ namespace GameServer
                 return;
             }
             role.AchieveIn = sceneId;
+            role.InScene = sceneId;
             PBInt resp = new PBInt();
             resp.int_value = sceneId;
             session.Send(NetOpcodes_S2CEnum.S2C_ACHIEVE_SCENE_ENTER, resp);
@@ -474,6 +475,7 @@ namespace GameServer
                 return;
             }
             role.AchieveIn = 0;
+            role.InScene = 0;
             if (req.is_pass)
             {
                 role.AchievesPassed.Add(req.scene_id);

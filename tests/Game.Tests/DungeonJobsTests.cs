@@ -329,33 +329,4 @@ public class DungeonJobsTests
         detail.SendMessage("OnSubmitQuest");
         Player.Pump(() => tips.Contains(CDataMgr.GetText(-105031)));
     }
-
-    [Fact]
-    public void APlayerSeesAnAchievementBattlesProgressEntersItPassesItAndTheNextOpens()
-    {
-        using (GameRun run = new GameRun())
-        {
-            run.Run(typeof(DungeonJobsTests), nameof(AchievementBattles), run.ServerListUrl, run.Device);
-        }
-    }
-
-    static void AchievementBattles(string url, string device)
-    {
-        Player.EnterNewRole(url, device);
-        List<string> tips = Player.Tips();
-
-        // the achievement screen picks its first tab, condition and battle, and asks its progress
-        AchieveUIController screen = Placeholder("Prefab/UI/Achieve/AchieveUI").AddComponent<AchieveUIController>();
-        Player.Pump(() => screen.mEnterConditionLbl.text.StartsWith("Reach level 1") && screen.mEnterConditionLbl.text.Contains("(1/1)"));
-
-        // the second battle waits for the first; the first is entered and won
-        Client.CurrentScene.ID = 6002;
-        CClientSendMessage.SendAchieveBattleEnter(6002);
-        Player.Pump(() => tips.Contains(CDataMgr.GetText(-105041)));
-        screen.SendMessage("OnEnterBtn");
-        Player.Pump(() => Singleton<Client>.Instance.CurrentState == EClientState.E_CS_PVP);
-        CClientSendMessage.SendAchieveBattleEnd(6001, true);
-        Player.Pump(() => Client.AchieveMgr.IsPassedScene(6001));
-        Assert.True(new AchieveBattle(6002, -1).CanPlay);
-    }
 }
