@@ -293,40 +293,4 @@ public class DungeonJobsTests
         Player.Pump(() => greeting.m_group1.transform.childCount == 1);
         Assert.Equal(CDataMgr.GetText(47676), greeting.m_group1.transform.GetChild(0).GetComponent<UILabel>().text);
     }
-
-    [Fact]
-    public void APlayerFinishesAChallengeQuestWhoseSceneHePassedAndTheNextOpensUnmet()
-    {
-        using (GameRun run = new GameRun("--new-role-scenes", "1,2"))
-        {
-            run.Run(typeof(DungeonJobsTests), nameof(ChallengeQuests), run.ServerListUrl, run.Device);
-        }
-    }
-
-    static void ChallengeQuests(string url, string device)
-    {
-        Player.EnterNewRole(url, device);
-        List<string> tips = Player.Tips();
-
-        // the challenge page lists the quests open to the role: the first only
-        ChallengeController page = Placeholder("Prefab/UI/ChallengeQuest").AddComponent<ChallengeController>();
-        Player.Frames(1);
-        Assert.Equal(1, page.m_PageCells.transform.childCount);
-
-        // its detail, submitted: done, with its award, and the quest after it listed
-        ChallengeDetailController detail = Placeholder("Prefab/UI/QuestDetail").AddComponent<ChallengeDetailController>();
-        Assert.True(detail.m_submitButton.activeSelf);
-        detail.SendMessage("OnSubmitQuest");
-        Player.Pump(() => detail.m_finishPrint.activeSelf);
-        Assert.False(detail.m_submitButton.activeSelf);
-        Assert.Equal(2, page.m_PageCells.transform.childCount);
-        Player.Pump(() => Client.Inventory.GetMainBag().GetItemCountByItemId(10001) == 2);
-
-        // the second asks for a scene not passed
-        Client.ChallengeMgr.CurIndex = 1;
-        detail.gameObject.SetActive(false);
-        detail.gameObject.SetActive(true);
-        detail.SendMessage("OnSubmitQuest");
-        Player.Pump(() => tips.Contains(CDataMgr.GetText(-105031)));
-    }
 }

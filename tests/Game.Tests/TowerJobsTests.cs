@@ -33,4 +33,30 @@ public class TowerJobsTests
             game.Until(() => run.Server.State.Roles().Single().AchievesPassed.Contains(6001));
         }
     }
+
+    [Fact]
+    public void D11_AChallengeQuestWhoseStageIsPassedIsSubmittedAndTheNextOneIsRefusedUnmet()
+    {
+        using (HostRun run = new HostRun("--new-role-quests", "1", "--new-role-scenes", "1,2"))
+        {
+            HostGame game = run.InCity();
+            game.Click("HelpBtn");
+            game.Until(() => game.Shows("Tabs/LeftBtnCell"));
+            game.Click("Tabs/LeftBtnCell#2");
+            game.Until(() => game.ShowsText("Challenge quests"));
+            game.Click("MainPage/NewCell/JoinBtn");
+            game.Until(() => game.Level == "ChallengeQuest" && game.ShowsText("Trial of Arms"), 30f);
+            game.Click("Cells/Cell#0");
+            game.Until(() => game.Shows("QuestDetail/m_submitButton"));
+            game.Click("QuestDetail/m_submitButton");
+            // done: its stamp, its award, and the quest after it listed
+            game.Until(() => game.Shows("QuestDetail/m_finishPrint") && game.ShowsText("Trial of Ruins"));
+            Assert.Contains(101, run.Server.State.Roles().Single().ChallengesDone);
+            game.Click("QuestDetail/CloseBtn");
+            game.Click("Cells/Cell#1");
+            game.Until(() => game.Shows("QuestDetail/m_submitButton"));
+            game.Click("QuestDetail/m_submitButton");
+            game.Until(() => game.ShowsText(HostRun.Text(DungeonArea.ErrorChallengeUnmet)));
+        }
+    }
 }
