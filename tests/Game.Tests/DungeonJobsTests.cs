@@ -258,11 +258,10 @@ public class DungeonJobsTests
     }
 
     [Fact]
-    public void APlayerBuysABalanceTowerAttemptAndGreetsHisOpponentInTheFight()
+    public void AGreetingInTheBalanceTowerFightShowsAboveThePlayersOwnSide()
     {
         using (GameRun run = new GameRun())
         {
-            run.Server.State.NewRoleDiamond = 40;
             Role brom = run.Server.State.CreateOtherRole("Brom", 10);
             run.Run(typeof(DungeonJobsTests), nameof(BalanceTower), run.ServerListUrl, run.Device, brom.RoleId);
         }
@@ -271,17 +270,6 @@ public class DungeonJobsTests
     static void BalanceTower(string url, string device, long brom)
     {
         Player.EnterNewRole(url, device);
-        int bought = 0;
-        Singleton<Client>.Instance.OnPushCount += (count, id) => bought = count;
-
-        // the add-count button's confirmed send (the client learns its diamonds from the first
-        // payment), then one the diamonds left don't pay
-        List<string> tips = Player.Tips();
-        CClientSendMessage.SendBalancePushAddCount();
-        Player.Pump(() => bought == 1 && Client.RedDiamond == 10);
-        CClientSendMessage.SendBalancePushAddCount();
-        Player.Pump(() => tips.Contains(CDataMgr.GetText(BagArea.ErrorNoDiamond)));
-        Assert.Equal(1, bought);
 
         // in the tower fight against Brom, a greeting shows above the player's own side
         Client.CurrentScene.Type = SceneType.ST_PVEMORE;

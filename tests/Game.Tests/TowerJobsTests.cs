@@ -59,4 +59,32 @@ public class TowerJobsTests
             game.Until(() => game.ShowsText(HostRun.Text(DungeonArea.ErrorChallengeUnmet)));
         }
     }
+
+    /// <summary>
+    /// The calendar's row (11 hero tower, 12 balance tower, 13 challenge), entered.
+    /// </summary>
+    static void EnterRow(HostGame game, int row)
+    {
+        game.Click("ActiveBtn");
+        game.Until(() => game.Shows("ActivityUI/BtnList/Activity_Item_Cell_" + row));
+        game.Click("ActivityUI/BtnList/Activity_Item_Cell_" + row);
+        game.Click("ActivityUI/m_EnterBtn");
+    }
+
+    [Fact]
+    public void D10_ABalanceTowerAttemptIsBoughtForItsDiamondsAndTheNextIsNotPaid()
+    {
+        using (HostRun run = new HostRun("--new-role-diamonds", "40"))
+        {
+            HostGame game = run.InCity();
+            EnterRow(game, 12);
+            game.Until(() => game.Level == "BalanceTowerUIScene" && game.Label("RedDiamond/Money/Lbl_Gold") == "40", 30f);
+            game.Click("AddCountBtn");
+            game.Click("MessageBox/m_OkBtn");
+            game.Until(() => game.Label("RedDiamond/Money/Lbl_Gold") == "10" && run.Server.State.Roles().Single().BalanceBought == 1);
+            // 30 more are not there: the code says how many are missing
+            game.Click("AddCountBtn");
+            game.Until(() => game.Do("dump").Contains("30 " + HostRun.Text(7006) + "\n" + HostRun.Text(40201)));
+        }
+    }
 }
