@@ -15,8 +15,9 @@ namespace GameServer
     /// by one as each is won; a won scene can be mopped up, each fight or mop-up taking one of the
     /// day's attempts (GameConfig 174), with its Item_1 as the reward; attempts are bought only
     /// as far as the Vip table's Constellation allows. In the balance tower a greeting goes to
-    /// its sender and the player it names; an attempt costs GameConfig 342 diamonds. A challenge
-    /// quest (ChallengeQuest table) is finished once it is open to the role (level, occupation 5
+    /// its sender and the player it names; an attempt costs GameConfig 342 diamonds. The boss
+    /// challenge's screen is told the role's combat power, which the stand-in does not keep (0). A
+    /// challenge quest (ChallengeQuest table) is finished once it is open to the role (level, occupation 5
     /// or the role's, the quest before it) and its pass-scene conditions are met; it gives its
     /// award items. An achievement battle (AchieveScene table) opens once the role's progress in
     /// its condition Type reaches Para and the battle before it (ParentNum) is passed; the
@@ -55,6 +56,7 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_CONSTELLATION_ADD_DAYCOUNT] = (s, b) => ZodiacBuy(s, Serializer.Deserialize<PBInt>(b).int_value);
             routes[NetOpcodes_C2SEnum.C2S_HERO_BALANCE_MESSAGE] = (s, b) => BalanceGreet(s, Serializer.Deserialize<PBHeroBalanceMsg>(b));
             routes[NetOpcodes_C2SEnum.C2S_HERO_BALANCE_ADD_DAYCOUNT] = (s, b) => BalanceBuy(s);
+            routes[NetOpcodes_C2SEnum.C2S_CHALLENGE_INFO] = (s, b) => ChallengeInfo(s);
             routes[NetOpcodes_C2SEnum.C2S_NEW_OCCUPATION_TASK_SUBMIT] = (s, b) => ChallengeSubmit(s, Serializer.Deserialize<PBInt>(b).int_value);
             routes[NetOpcodes_C2SEnum.C2S_ACHIEVE_SCENE_STATUS] = (s, b) => AchieveStatus(s, Serializer.Deserialize<PBInt>(b).int_value);
             routes[NetOpcodes_C2SEnum.C2S_ACHIEVE_SCENE_ENTER] = (s, b) => AchieveEnter(s, Serializer.Deserialize<PBInt>(b).int_value);
@@ -367,7 +369,15 @@ namespace GameServer
             session.Send(NetOpcodes_S2CEnum.S2C_PUSH_TOWER_COUNT, resp);
         }
 
-        //--- D11: the challenge quests
+        //--- D11: the boss challenge and the challenge quests
+
+        void ChallengeInfo(GameSession session)
+        {
+            if (session.Role != null)
+            {
+                session.Send(NetOpcodes_S2CEnum.S2C_CHALLENGE_INFO, new S2CChallenge());
+            }
+        }
 
         static bool ChallengeMet(Role role, Tables quests, int id)
         {
