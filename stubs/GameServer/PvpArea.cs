@@ -23,6 +23,7 @@ namespace GameServer
         public const int ErrorSoldOut = -102007;
         public const int ErrorNoArenaFights = -102008;
         public const int ErrorNotAbove = -102009;
+        public const int ErrorNoArenaBuys = -102010;
 
         //--- seconds a stock of the honor shop lasts
         public const int HonorShopSeconds = 2 * 3600;
@@ -45,6 +46,7 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_ARENA_GET_RANK] = (s, b) => ArenaRank(s);
             routes[NetOpcodes_C2SEnum.C2S_ARENA_START] = (s, b) => ArenaStart(s, Serializer.Deserialize<PBLong>(b).long_value);
             routes[NetOpcodes_C2SEnum.C2S_ARENA_END] = (s, b) => ArenaEnd(s, Serializer.Deserialize<PBInt>(b).int_value);
+            routes[NetOpcodes_C2SEnum.C2S_ARENA_ADD_DAYCOUNT] = (s, b) => ArenaBuy(s);
             routes[NetOpcodes_C2SEnum.C2S_ROOM_LIST] = (s, b) => RoomList(s, Serializer.Deserialize<C2SRoomList>(b));
             routes[NetOpcodes_C2SEnum.C2S_ROOM_PVP_OPEN_ROOM] = (s, b) => OpenRoom(s, Serializer.Deserialize<C2SPvpOpenRoom>(b));
             routes[NetOpcodes_C2SEnum.C2S_ROOM_ENTER_ROOM] = (s, b) => EnterRoom(s, Serializer.Deserialize<C2SEnterRoom>(b));
@@ -73,6 +75,7 @@ namespace GameServer
             }
             data.arena_count = ArenaFights - role.ArenaFought;
             AddDayCount(data, DayCountEnum.DC_ARENA, ArenaFights - role.ArenaFought);
+            AddDayCount(data, DayCountEnum.DC_ARENA_COUNT_BUY, role.ArenaBought);
             //--- 7v7: the stand-in starts no battle, so no free entry is spent
             AddDayCount(data, DayCountEnum.SEVEN_VS_SEVEN, SevenFreeEntries);
             data.dataFor7vs7 = new PB7vs7Data();
@@ -219,6 +222,40 @@ namespace GameServer
                 role.ArenaRecords.Add(record);
             }
             session.Send(NetOpcodes_S2CEnum.S2C_ARENA_ENDED, resp);
+            PBInt left = new PBInt();
+            left.int_value = ArenaFights - role.ArenaFought;
+            session.Send(NetOpcodes_S2CEnum.S2C_ARENA_COUNT, left);
+            DayCount(session, DayCountEnum.DC_ARENA, left.int_value);
+        }
+
+        /// <summary>
+        /// A fight more, as many a day as the role's Vip row's Pvp, at the client's price (GameConfig
+        /// 76, 77 more each three buys, at most 129).
+        /// </summary>
+        void ArenaBuy(GameSession session)
+        {
+            Role role = session.Role;
+            if (role == null)
+            {
+                return;
+            }
+            Tables config = Tables.Get("GameConfig");
+            int cost = Math.Min(config.Int(76, "Param") + role.ArenaBought / 3 * config.Int(77, "Param"), config.Int(129, "Param"));
+            if (role.ArenaBought >= Tables.Get("Vip").Int(role.VipLevel, "Pvp"))
+            {
+                Error(session, ErrorNoArenaBuys);
+                return;
+            }
+            if (role.Diamond < cost)
+            {
+                Error(session, BagArea.ErrorNoDiamond);
+                return;
+            }
+            role.Diamond -= cost;
+            role.ArenaBought++;
+            role.ArenaFought--;
+            BagArea.SendBalance(session);
+            DayCount(session, DayCountEnum.DC_ARENA_COUNT_BUY, role.ArenaBought);
             PBInt left = new PBInt();
             left.int_value = ArenaFights - role.ArenaFought;
             session.Send(NetOpcodes_S2CEnum.S2C_ARENA_COUNT, left);
@@ -626,6 +663,7 @@ namespace GameServer
     public partial class Role
     {
         public int ArenaFought;
+        public int ArenaBought;
         public Role ArenaOpponent;
         public List<PBArenaRecord> ArenaRecords = new List<PBArenaRecord>();
         public PvpQueue Queue;

@@ -54,6 +54,33 @@ public class PvpJobsTests
     }
 
     [Fact]
+    public void AnArenaFightLeftIsRecordedLostAndAVipBuysAFightMore()
+    {
+        using (HostRun run = new HostRun("--new-role-level", "40", "--other-roles", "2", "--new-role-vip", "1", "--new-role-diamonds", "100"))
+        {
+            HostGame game = EnterActivity(run, "Activity_Item_Cell_2");
+            game.Until(() => game.Label("PvpAsync/Role0/m_NameLabel") == run.Server.State.ArenaRanking[1].Name);
+            Role me = run.Server.State.ArenaRanking[2];
+            me.ArenaFought = PvpArea.ArenaFights - 1;
+            game.Click("PvpAsync/Role0");
+            game.Until(() => game.Level == "PvPScene", 30f);
+            game.Click("ExitBtn");
+            game.Until(() => game.Shows("PvpAsync/Info0/Label"), 30f);
+            Assert.Equal("You lost to " + run.Server.State.ArenaRanking[1].Name + ".", game.Label("PvpAsync/Info0/Label"));
+            Assert.Equal("Fights left today: 0", game.Label("PvpAsync/m_PKCountLabel"));
+
+            game.Click("PvpAsync/VipAddNumBtn");
+            game.Until(() => game.Shows("MessageBox/m_OkBtn"));
+            game.Click("MessageBox/m_OkBtn");
+            game.Until(() => game.Label("PvpAsync/m_PKCountLabel") == "Fights left today: 1");
+            Assert.Equal(80, me.Diamond);
+            // the Vip row of level 1 buys one a day
+            game.Click("PvpAsync/VipAddNumBtn");
+            game.Until(() => game.ShowsText(HostRun.Text(900040)));
+        }
+    }
+
+    [Fact]
     public void TheAwardCentreShowsTheArenaAwardOfTheRolesPlace()
     {
         using (HostRun run = new HostRun("--other-roles", "11"))
