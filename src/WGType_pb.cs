@@ -6,6 +6,6 @@ public enum WGType_pb
     [ProtoEnum(Name=@"E_WEGAME_SCENE_NORMAL", Value=0)]
     E_WEGAME_SCENE_NORMAL = 0,
 
-    [ProtoEnum(Name=@"E_WEGAME_SCENE_PVP", Value=3)]
-    E_WEGAME_SCENE_PVP = 3
+    [ProtoEnum(Name=@"E_WEGAME_SCENE_PVP", Value=2)]
+    E_WEGAME_SCENE_PVP = 2
 }

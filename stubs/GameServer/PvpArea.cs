@@ -36,6 +36,10 @@ namespace GameServer
         public const int Opponents = 3;
         //--- 7v7 entries free a day
         public const int SevenFreeEntries = 3;
+        //--- the GameScene row of the rooms' fights
+        public const int RoomSceneId = 9001;
+        //--- seconds of a room's fight
+        public const int FightSeconds = 180;
         //--- arena fights a day
         public const int ArenaFights = 5;
 
@@ -53,6 +57,11 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_ROOM_FAST_ENTER_ROOM] = (s, b) => FastEnter(s, Serializer.Deserialize<C2SRoomFastEnter>(b).room_type);
             routes[NetOpcodes_C2SEnum.C2S_ROOM_PLAYER_READY] = (s, b) => Ready(s);
             routes[NetOpcodes_C2SEnum.C2S_ROOM_OUT_ROOM] = (s, b) => OutRoom(s);
+            //--- a ready player (and one leaving a room's fight) quits
+            routes[NetOpcodes_C2SEnum.C2S_ROOM_QUIT] = (s, b) => OutRoom(s);
+            routes[NetOpcodes_C2SEnum.C2S_ROOM_KICK_ROLE] = (s, b) => Kick(s, Serializer.Deserialize<PBLong>(b).long_value);
+            routes[NetOpcodes_C2SEnum.C2S_ROOM_START_GAME] = (s, b) => StartGame(s);
+            routes[NetOpcodes_C2SEnum.C2S_ROOM_GAME_LOAD] = (s, b) => GameLoad(s);
             routes[NetOpcodes_C2SEnum.C2S_ROOM_PVP_ENTER_MATCH] = (s, b) => EnterQueue(s, PvpQueue.Zszz, NetOpcodes_S2CEnum.S2C_ENTER_PVP_ZSZZ);
             routes[NetOpcodes_C2SEnum.C2S_ROOM_PVP_QUIT_MATCH] = (s, b) => QuitQueue(s, PvpQueue.Zszz, NetOpcodes_S2CEnum.S2C_QUIT_PVP_ZSZZ);
             routes[NetOpcodes_C2SEnum.C2S_SEVEN_VS_SEVEN_ENTER] = (s, b) => EnterQueue(s, PvpQueue.Seven, NetOpcodes_S2CEnum.S2C_PVP_SEVEN_PK_ENTER);
@@ -313,6 +322,12 @@ namespace GameServer
                 PBInt created = new PBInt();
                 created.int_value = room.Id;
                 session.Send(NetOpcodes_S2CEnum.S2C_PVP_ROOM_OPENED, created);
+                // another player not playing now (one of the other roles) takes the next seat, ready
+                Role waiting = State.Roles().Find(r => r != role && State.SessionOf(r) == null && State.RoomOf(r) == null);
+                if (waiting != null && room.Size > 1)
+                {
+                    room.Players.Add(new PvpRoomSeat(waiting, 1) { Ready = true });
+                }
                 SendPlayers(room);
             }
         }
@@ -444,6 +459,84 @@ namespace GameServer
             }
         }
 
+        /// <summary>
+        /// The master puts another player out of the room; all of them hear it.
+        /// </summary>
+        void Kick(GameSession session, long roleId)
+        {
+            Role role = session.Role;
+            lock (State.PvpLock)
+            {
+                PvpRoom room = role == null ? null : State.RoomOf(role);
+                if (room == null || room.Players[0].Role != role || roleId == role.RoleId || !room.Players.Exists(p => p.Role.RoleId == roleId))
+                {
+                    GangArea.Error(session, ErrorNoRoom);
+                    return;
+                }
+                PBLong resp = new PBLong();
+                resp.long_value = roleId;
+                foreach (PvpRoomSeat player in room.Players.ToArray())
+                {
+                    State.SendTo(player.Role, NetOpcodes_S2CEnum.S2C_PVP_ROOM_KICK_ROLE, resp);
+                }
+                room.Players.RemoveAll(p => p.Role.RoleId == roleId);
+            }
+        }
+
+        /// <summary>
+        /// The master starts a full room whose others are ready: each player loads the PvP map; a
+        /// player with no client (one of the other roles) counts as loaded.
+        /// </summary>
+        void StartGame(GameSession session)
+        {
+            Role role = session.Role;
+            lock (State.PvpLock)
+            {
+                PvpRoom room = role == null ? null : State.RoomOf(role);
+                if (room == null || room.Players[0].Role != role || room.Players.Count < room.Size
+                    || room.Players.Exists(p => p.Role != role && !p.Ready))
+                {
+                    GangArea.Error(session, ErrorNoRoom);
+                    return;
+                }
+                room.Loading = new List<Role>(room.Players.ConvertAll(p => p.Role).FindAll(r => State.SessionOf(r) != null));
+                PBInt scene = new PBInt();
+                scene.int_value = RoomSceneId;
+                foreach (PvpRoomSeat player in room.Players.ToArray())
+                {
+                    State.SendTo(player.Role, NetOpcodes_S2CEnum.S2C_PVP_PRACTICE_STARTED, scene);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Once all the room's clients have loaded the map, the fight begins for its seconds.
+        /// </summary>
+        void GameLoad(GameSession session)
+        {
+            Role role = session.Role;
+            lock (State.PvpLock)
+            {
+                PvpRoom room = role == null ? null : State.RoomOf(role);
+                if (room == null || room.Loading == null)
+                {
+                    return;
+                }
+                room.Loading.Remove(role);
+                if (room.Loading.Count > 0)
+                {
+                    return;
+                }
+                room.Loading = null;
+                PBInt seconds = new PBInt();
+                seconds.int_value = FightSeconds;
+                foreach (PvpRoomSeat player in room.Players.ToArray())
+                {
+                    State.SendTo(player.Role, NetOpcodes_S2CEnum.S2C_PVP_GAME_LOADED, seconds);
+                }
+            }
+        }
+
         static List<PBRoomPlayer> Seats(PvpRoom room)
         {
             List<PBRoomPlayer> seats = new List<PBRoomPlayer>();
@@ -453,7 +546,8 @@ namespace GameServer
                 msg.player = Attr(player.Role);
                 msg.seat = player.Seat;
                 msg.isMaster = player == room.Players[0] ? 1 : 0;
-                msg.isReday = player.Ready ? 1 : 0;
+                //--- the master starts the room, so counts as ready
+                msg.isReday = player.Ready || msg.isMaster == 1 ? 1 : 0;
                 seats.Add(msg);
             }
             return seats;
@@ -627,6 +721,8 @@ namespace GameServer
         public int Size;
         //--- the master first
         public List<PvpRoomSeat> Players = new List<PvpRoomSeat>();
+        //--- the clients yet to load the map of a started game
+        public List<Role> Loading;
 
         public PBPvpRoom Message()
         {

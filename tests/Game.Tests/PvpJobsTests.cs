@@ -119,6 +119,34 @@ public class PvpJobsTests
     }
 
     [Fact]
+    public void TheMasterKicksAPlayerOutOfTheRoomAndStartsTheFightWithAReadyOne()
+    {
+        using (HostRun run = new HostRun("--new-role-level", "40", "--other-roles", "1"))
+        {
+            Role other = run.Server.State.ArenaRanking[0];
+            HostGame game = EnterActivity(run, "Activity_Item_Cell_3");
+            game.Until(() => game.Shows("PvpHall/CreateBtn"));
+            game.Click("PvpHall/CreateBtn");
+            game.Click("PvpCreate/OneBtn");
+            game.Click("PvpCreate/OkBtn");
+            game.Until(() => game.ShowsText(other.Name));
+            game.Click("PvpRoom/Seat(Clone)#1");
+            game.Until(() => !game.ShowsText(other.Name) && run.Server.State.Rooms[0].Players.Count == 1);
+
+            // a room opened again: the player takes the seat ready, and the master starts
+            game.Click("PvpBack/CloseBtn");
+            game.Until(() => run.Server.State.Rooms.Count == 0 && game.Shows("PvpHall/CreateBtn"));
+            game.Click("PvpHall/CreateBtn");
+            game.Click("PvpCreate/OneBtn");
+            game.Click("PvpCreate/OkBtn");
+            game.Until(() => game.ShowsText(other.Name));
+            game.Click("PvpRoom/ReadyBtn");
+            game.Until(() => game.Level == "PvPScene" && run.Server.State.Rooms[0].Loading == null, 30f);
+            game.Until(() => game.ShowsText(other.Name));
+        }
+    }
+
+    [Fact]
     public void APlayerFindsAnotherPlayersRoomListedJoinsItFastAndGetsReady()
     {
         using (HostRun run = new HostRun("--new-role-level", "40"))
