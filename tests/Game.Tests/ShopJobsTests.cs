@@ -189,4 +189,26 @@ public class ShopJobsTests
             Assert.Contains(role.Items, i => i.item_data.item_index == 10001);
         }
     }
+    [Fact]
+    public void M06TheMonthCardPageListsTheDaysLeftAndClaimsTodaysDiamonds()
+    {
+        using (HostRun run = new HostRun())
+        {
+            HostGame game = run.InCity();
+            // a month card bought (the charge answers unpaid here): two days left after today
+            Role me = Me(run);
+            me.MonthCardEnd = System.DateTime.Today.AddDays(2);
+            game.Click("AwardBtn");
+            game.Until(() => game.ShowsText("Month Card"));
+            game.Click("AwardUI/leftBtnList/Award_Item_3");
+            game.Until(() => game.Shows("Table/MonthCardCell(Clone)#2"));
+            string end = System.DateTime.Today.AddDays(2).ToString("yyyy-M-d");
+            Assert.Equal("Month card until " + end + " 23:59:59", game.Label("AwardUI/loginNode/Title"));
+
+            game.Click("Table/MonthCardCell(Clone)/btn#0");
+            game.Until(() => me.Diamond == 10 && !game.Shows("Table/MonthCardCell(Clone)#2"));
+            Assert.True(game.Shows("Table/MonthCardCell(Clone)#1"));
+            Assert.Equal("10", game.Label("MoneyBar/RedDiamond/Money"));
+        }
+    }
 }
