@@ -211,4 +211,26 @@ public class ShopJobsTests
             Assert.Equal("10", game.Label("MoneyBar/RedDiamond/Money"));
         }
     }
+    [Fact]
+    public void M03APartStarShortOfDragonSoulsOpensTheQuickBuyWhichSellsThemForDiamonds()
+    {
+        using (HostRun run = new HostRun("--new-role-diamonds", "10"))
+        {
+            HostGame game = EquipJobsTests.InCity(run, 100, new[] { BagJobsTests.IronSword, 1, InventoryFormula.MakeSlot((int)EInventoryIndicies.EII_Equip, EquipSlot.WEAPON) });
+            game.Click("EquipBtn");
+            game.Until(() => game.Shows("PartStarTap"));
+            game.Click("PartStarTap");
+            game.Click("PartStarPage/Left/RoleBtn");
+            game.Click("UpstarBtn");
+            game.Until(() => game.Shows("QuickBuyUI(Clone)/Cells/Cell(Clone)#4"));
+            Assert.True(game.ShowsText("x 5"));
+
+            // five souls and one more for 8 diamonds
+            game.Click("Cells/Cell(Clone)#1");
+            game.Until(() => game.Shows("MessageBox/m_OkBtn"));
+            game.Click("MessageBox/m_OkBtn");
+            game.Until(() => !game.Shows("QuickBuyUI(Clone)") && game.Label("m_SoulHave") == "6");
+            Assert.Equal(2, Me(run).Diamond);
+        }
+    }
 }
