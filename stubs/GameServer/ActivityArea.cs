@@ -17,6 +17,7 @@ namespace GameServer
     {
         //--- error codes, shown by the client as the Texts line of that id
         public const int ErrorConvoyRunning = -109011;
+        public const int ErrorNoWrest = -109012;
 
         //--- the convoy's settings in GameConfig: minutes on the road, gold and diamond star-up prices
         public const int ConfigConvoyMinutes = 298;
@@ -59,6 +60,10 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_CONVOY_INFO] = (s, b) => ConvoyInfo(s, NetOpcodes_S2CEnum.S2C_CONVOY_MAIN_INFO);
             routes[NetOpcodes_C2SEnum.C2S_CONVOY_STAR_UP] = (s, b) => ConvoyStarUp(s, Serializer.Deserialize<PBInt>(b).int_value);
             routes[NetOpcodes_C2SEnum.C2S_CONVOY_ACTION] = (s, b) => ConvoyStart(s);
+            routes[NetOpcodes_C2SEnum.C2S_CONVOY_ENTER] = (s, b) => ShipEnter(s);
+            routes[NetOpcodes_C2SEnum.C2S_CONVOY_WREST] = (s, b) => Wrest(s, Serializer.Deserialize<C2SConvoyWrest>(b).role_id);
+            routes[NetOpcodes_C2SEnum.C2S_CONVOY_WREST_END] = (s, b) => WrestEnd(s, Serializer.Deserialize<PBInt>(b).int_value);
+            routes[NetOpcodes_C2SEnum.C2S_CONVOY_LOG] = (s, b) => ConvoyLog(s);
             routes[NetOpcodes_C2SEnum.C2S_ROULETTE_SHOW] = (s, b) => RouletteShow(s);
             routes[NetOpcodes_C2SEnum.C2S_ROULETTE_BUY] = (s, b) => RouletteBuy(s);
             routes[NetOpcodes_C2SEnum.C2S_TL_SHOW] = (s, b) => TarotShow(s);
@@ -78,6 +83,67 @@ namespace GameServer
         {
             AddDayCount(data, DayCountEnum.DC_ROULETTE_FREE_PLAY, role.RouletteFreeSpins);
             AddDayCount(data, DayCountEnum.DC_ROULEETE_PLAY_COUNT, role.RoulettePaidSpins);
+            AddDayCount(data, DayCountEnum.DC_WREST_COUNT, Tables.Get("ConvoyExplain").Int(1, "WrestCount") - role.Wrests);
+            //--- the escort ship's own escorts: the stand-in sends none on its road
+            AddDayCount(data, DayCountEnum.DC_CONVOY_COUNT, 0);
+        }
+
+        //--- the escort ship (L04): each other player with no client escorts a caravan on the road
+
+        private void ShipEnter(GameSession session)
+        {
+            S2CConvoyPlayers resp = new S2CConvoyPlayers();
+            int seconds = Tables.GameConfig.Int(ConfigConvoyMinutes, "Param") * 60;
+            foreach (Role other in State.Roles().FindAll(r => r != session.Role && State.SessionOf(r) == null))
+            {
+                resp.convoy_players.Add(new PBConvoyPlayer() { role_id = other.RoleId, convoy_id = (int)(other.RoleId % 100000), role_name = other.Name, role_level = other.Level, convoy_obj = 1, left_time = seconds, state = 1 });
+            }
+            session.Send(NetOpcodes_S2CEnum.S2C_CONVOY_ENTER, resp);
+        }
+
+        private void ConvoyLog(GameSession session)
+        {
+            S2CConvoyLog resp = new S2CConvoyLog();
+            resp.log_list.AddRange(session.Role.ConvoyLogs);
+            session.Send(NetOpcodes_S2CEnum.S2C_CONVOY_LOG, resp);
+        }
+
+        /// <summary>
+        /// A rob of another player's caravan is a fight against a copy of its escort, while the
+        /// day's robs last.
+        /// </summary>
+        private void Wrest(GameSession session, long roleId)
+        {
+            Role role = session.Role;
+            Role target = State.FindRoleById(roleId);
+            if (role.Wrests >= Tables.Get("ConvoyExplain").Int(1, "WrestCount") || target == null || target == role)
+            {
+                Error(session, ErrorNoWrest);
+                return;
+            }
+            role.WrestTarget = target;
+            session.Send(NetOpcodes_S2CEnum.S2C_CONVOY_WREST, new S2CConvoyWrest() { player_attr = PvpArea.Attr(target), convoy_obj = 1 });
+        }
+
+        /// <summary>
+        /// The fight's end spends a rob; both sides' logs tell of it (the stand-in's caravans carry
+        /// no goods to take).
+        /// </summary>
+        private void WrestEnd(GameSession session, int result)
+        {
+            Role role = session.Role;
+            Role target = role.WrestTarget;
+            if (target == null)
+            {
+                return;
+            }
+            role.WrestTarget = null;
+            role.Wrests++;
+            bool won = result == 1;
+            role.ConvoyLogs.Insert(0, new PBConvoyLog() { type = won ? 2 : 3, obj_name = target.Name });
+            target.ConvoyLogs.Insert(0, new PBConvoyLog() { type = won ? 4 : 5, obj_name = role.Name });
+            session.Send(NetOpcodes_S2CEnum.S2C_CONVOY_WREST_END, new S2CConvoyWrestEnd());
+            DayCount(session, DayCountEnum.DC_WREST_COUNT, Tables.Get("ConvoyExplain").Int(1, "WrestCount") - role.Wrests);
         }
 
         private static int ConvoyTimeUp(Role role)
@@ -519,5 +585,9 @@ namespace GameServer
         public int ConvoyStar = 1;
         //--- when the caravan on the road arrives (unix seconds)
         public long ConvoyEnd;
+        //--- robs today, the caravan's escort being robbed, the escort ship's log (newest first)
+        public int Wrests;
+        public Role WrestTarget;
+        public List<PBConvoyLog> ConvoyLogs = new List<PBConvoyLog>();
     }
 }

@@ -51,4 +51,27 @@ public class ActivityMoreJobsTests
             game.Until(() => game.Shows("AwardBtn/MAwardCont") && game.Shows("AwardBtn/mCorner"));
         }
     }
+    [Fact]
+    public void APlayerRobsAnotherPlayersCaravanOnTheEscortShipAndItsLogTellsOfTheRob()
+    {
+        using (HostRun run = new HostRun("--new-role-level", "30", "--other-roles", "1"))
+        {
+            Role other = run.Server.State.ArenaRanking[0];
+            HostGame game = PvpJobsTests.EnterActivity(run, "Activity_Item_Cell_11");
+            game.Until(() => game.Level == "GuardianShip" && game.Label("Way/Caravan/Name") == other.Name, 30f);
+            Assert.Equal("Robs left today: 5/5", game.Label("m_RobOtherNumLabel"));
+
+            // the rob is a fight against a copy of its escort; the fight left, the rob is lost
+            game.Click("Way/Caravan#0");
+            game.Until(() => game.Shows("MessageBox/m_OkBtn"));
+            game.Click("MessageBox/m_OkBtn");
+            game.Until(() => game.Level == "PvPScene", 30f);
+            game.Click("ExitBtn");
+            game.Until(() => game.Level == "GuardianShip" && game.Label("m_RobOtherNumLabel") == "Robs left today: 4/5", 30f);
+            game.Click("LogBtn");
+            game.Until(() => game.ShowsText("You failed to rob " + other.Name + "."));
+            // the robbed player's log tells of it too
+            Assert.Equal(5, other.ConvoyLogs[0].type);
+        }
+    }
 }
