@@ -61,6 +61,7 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_ROOM_QUIT] = (s, b) => OutRoom(s);
             routes[NetOpcodes_C2SEnum.C2S_ROOM_KICK_ROLE] = (s, b) => Kick(s, Serializer.Deserialize<PBLong>(b).long_value);
             routes[NetOpcodes_C2SEnum.C2S_ROOM_START_GAME] = (s, b) => StartGame(s);
+            routes[NetOpcodes_C2SEnum.C2S_ROOM_MOVE_SEAT] = (s, b) => MoveSeat(s, Serializer.Deserialize<PBInt>(b).int_value);
             routes[NetOpcodes_C2SEnum.C2S_ROOM_GAME_LOAD] = (s, b) => GameLoad(s);
             routes[NetOpcodes_C2SEnum.C2S_ROOM_PVP_ENTER_MATCH] = (s, b) => EnterQueue(s, PvpQueue.Zszz, NetOpcodes_S2CEnum.S2C_ENTER_PVP_ZSZZ);
             routes[NetOpcodes_C2SEnum.C2S_ROOM_PVP_QUIT_MATCH] = (s, b) => QuitQueue(s, PvpQueue.Zszz, NetOpcodes_S2CEnum.S2C_QUIT_PVP_ZSZZ);
@@ -480,6 +481,31 @@ namespace GameServer
                     State.SendTo(player.Role, NetOpcodes_S2CEnum.S2C_PVP_ROOM_KICK_ROLE, resp);
                 }
                 room.Players.RemoveAll(p => p.Role.RoleId == roleId);
+            }
+        }
+
+        /// <summary>
+        /// A player moves to a free seat of the room; all of them hear it.
+        /// </summary>
+        void MoveSeat(GameSession session, int seat)
+        {
+            Role role = session.Role;
+            lock (State.PvpLock)
+            {
+                PvpRoom room = role == null ? null : State.RoomOf(role);
+                if (room == null || seat < 0 || seat >= room.Size || room.Players.Exists(p => p.Seat == seat))
+                {
+                    GangArea.Error(session, ErrorNoRoom);
+                    return;
+                }
+                room.Players.Find(p => p.Role == role).Seat = seat;
+                S2CSeatMoved resp = new S2CSeatMoved();
+                resp.player = role.RoleId;
+                resp.seat = seat;
+                foreach (PvpRoomSeat player in room.Players.ToArray())
+                {
+                    State.SendTo(player.Role, NetOpcodes_S2CEnum.S2C_PVP_ROOM_SEAT_MOVED, resp);
+                }
             }
         }
 

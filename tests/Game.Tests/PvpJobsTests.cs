@@ -96,7 +96,7 @@ public class PvpJobsTests
     }
 
     [Fact]
-    public void APlayerOpensARoomSitsInItCannotStartItAloneAndLeavesIt()
+    public void APlayerOpensARoomSitsInItMovesSeatCannotStartItAloneAndLeavesIt()
     {
         using (HostRun run = new HostRun("--new-role-level", "40"))
         {
@@ -108,6 +108,10 @@ public class PvpJobsTests
             game.Until(() => run.Server.State.Rooms.Count == 1 && game.Label("PvpRoom/m_RoomName") == "Room " + run.Server.State.Rooms[0].Id);
             string me = game.Label("PvpRoom/Seat(Clone)/m_LabelName");
             Assert.Equal(game.Label("PvpHall/m_RoleName"), me);
+
+            // a tap on the free seat moves there
+            game.Click("PvpRoom/Seat(Clone)#1");
+            game.Until(() => run.Server.State.Rooms[0].Players[0].Seat == 1 && game.Label("PvpRoom/Seat(Clone)/m_LabelName") == me);
 
             // the master starts only a full room
             game.Click("PvpRoom/ReadyBtn");
