@@ -72,6 +72,14 @@ public class ActivityMoreJobsTests
             game.Until(() => game.ShowsText("You failed to rob " + other.Name + "."));
             // the robbed player's log tells of it too
             Assert.Equal(5, other.ConvoyLogs[0].type);
+
+            // the day's robs spent, the server refuses one more
+            run.Server.State.Roles().Find(r => r != other).Wrests = 5;
+            game.Click("Way/Caravan#0");
+            game.Until(() => game.Shows("MessageBox/m_OkBtn"));
+            game.Click("MessageBox/m_OkBtn");
+            game.Until(() => game.ShowsText(HostRun.Text(ActivityArea.ErrorNoWrest)));
+            Assert.Equal("GuardianShip", game.Level);
         }
     }
 }
