@@ -23,6 +23,7 @@ namespace GameServer
         public const int ErrorSoldOut = -102007;
         public const int ErrorNoArenaFights = -102008;
         public const int ErrorNotAbove = -102009;
+        public const int ErrorNoArenaBuys = -102010;
 
         //--- seconds a stock of the honor shop lasts
         public const int HonorShopSeconds = 2 * 3600;
@@ -35,6 +36,10 @@ namespace GameServer
         public const int Opponents = 3;
         //--- 7v7 entries free a day
         public const int SevenFreeEntries = 3;
+        //--- the GameScene row of the rooms' fights
+        public const int RoomSceneId = 9001;
+        //--- seconds of a room's fight
+        public const int FightSeconds = 180;
         //--- arena fights a day
         public const int ArenaFights = 5;
 
@@ -45,12 +50,19 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_ARENA_GET_RANK] = (s, b) => ArenaRank(s);
             routes[NetOpcodes_C2SEnum.C2S_ARENA_START] = (s, b) => ArenaStart(s, Serializer.Deserialize<PBLong>(b).long_value);
             routes[NetOpcodes_C2SEnum.C2S_ARENA_END] = (s, b) => ArenaEnd(s, Serializer.Deserialize<PBInt>(b).int_value);
+            routes[NetOpcodes_C2SEnum.C2S_ARENA_ADD_DAYCOUNT] = (s, b) => ArenaBuy(s);
             routes[NetOpcodes_C2SEnum.C2S_ROOM_LIST] = (s, b) => RoomList(s, Serializer.Deserialize<C2SRoomList>(b));
             routes[NetOpcodes_C2SEnum.C2S_ROOM_PVP_OPEN_ROOM] = (s, b) => OpenRoom(s, Serializer.Deserialize<C2SPvpOpenRoom>(b));
             routes[NetOpcodes_C2SEnum.C2S_ROOM_ENTER_ROOM] = (s, b) => EnterRoom(s, Serializer.Deserialize<C2SEnterRoom>(b));
             routes[NetOpcodes_C2SEnum.C2S_ROOM_FAST_ENTER_ROOM] = (s, b) => FastEnter(s, Serializer.Deserialize<C2SRoomFastEnter>(b).room_type);
             routes[NetOpcodes_C2SEnum.C2S_ROOM_PLAYER_READY] = (s, b) => Ready(s);
             routes[NetOpcodes_C2SEnum.C2S_ROOM_OUT_ROOM] = (s, b) => OutRoom(s);
+            //--- a ready player (and one leaving a room's fight) quits
+            routes[NetOpcodes_C2SEnum.C2S_ROOM_QUIT] = (s, b) => OutRoom(s);
+            routes[NetOpcodes_C2SEnum.C2S_ROOM_KICK_ROLE] = (s, b) => Kick(s, Serializer.Deserialize<PBLong>(b).long_value);
+            routes[NetOpcodes_C2SEnum.C2S_ROOM_START_GAME] = (s, b) => StartGame(s);
+            routes[NetOpcodes_C2SEnum.C2S_ROOM_MOVE_SEAT] = (s, b) => MoveSeat(s, Serializer.Deserialize<PBInt>(b).int_value);
+            routes[NetOpcodes_C2SEnum.C2S_ROOM_GAME_LOAD] = (s, b) => GameLoad(s);
             routes[NetOpcodes_C2SEnum.C2S_ROOM_PVP_ENTER_MATCH] = (s, b) => EnterQueue(s, PvpQueue.Zszz, NetOpcodes_S2CEnum.S2C_ENTER_PVP_ZSZZ);
             routes[NetOpcodes_C2SEnum.C2S_ROOM_PVP_QUIT_MATCH] = (s, b) => QuitQueue(s, PvpQueue.Zszz, NetOpcodes_S2CEnum.S2C_QUIT_PVP_ZSZZ);
             routes[NetOpcodes_C2SEnum.C2S_SEVEN_VS_SEVEN_ENTER] = (s, b) => EnterQueue(s, PvpQueue.Seven, NetOpcodes_S2CEnum.S2C_PVP_SEVEN_PK_ENTER);
@@ -73,6 +85,7 @@ namespace GameServer
             }
             data.arena_count = ArenaFights - role.ArenaFought;
             AddDayCount(data, DayCountEnum.DC_ARENA, ArenaFights - role.ArenaFought);
+            AddDayCount(data, DayCountEnum.DC_ARENA_COUNT_BUY, role.ArenaBought);
             //--- 7v7: the stand-in starts no battle, so no free entry is spent
             AddDayCount(data, DayCountEnum.SEVEN_VS_SEVEN, SevenFreeEntries);
             data.dataFor7vs7 = new PB7vs7Data();
@@ -225,6 +238,40 @@ namespace GameServer
             DayCount(session, DayCountEnum.DC_ARENA, left.int_value);
         }
 
+        /// <summary>
+        /// A fight more, as many a day as the role's Vip row's Pvp, at the client's price (GameConfig
+        /// 76, 77 more each three buys, at most 129).
+        /// </summary>
+        void ArenaBuy(GameSession session)
+        {
+            Role role = session.Role;
+            if (role == null)
+            {
+                return;
+            }
+            Tables config = Tables.Get("GameConfig");
+            int cost = Math.Min(config.Int(76, "Param") + role.ArenaBought / 3 * config.Int(77, "Param"), config.Int(129, "Param"));
+            if (role.ArenaBought >= Tables.Get("Vip").Int(role.VipLevel, "Pvp"))
+            {
+                Error(session, ErrorNoArenaBuys);
+                return;
+            }
+            if (role.Diamond < cost)
+            {
+                Error(session, BagArea.ErrorNoDiamond);
+                return;
+            }
+            role.Diamond -= cost;
+            role.ArenaBought++;
+            role.ArenaFought--;
+            BagArea.SendBalance(session);
+            DayCount(session, DayCountEnum.DC_ARENA_COUNT_BUY, role.ArenaBought);
+            PBInt left = new PBInt();
+            left.int_value = ArenaFights - role.ArenaFought;
+            session.Send(NetOpcodes_S2CEnum.S2C_ARENA_COUNT, left);
+            DayCount(session, DayCountEnum.DC_ARENA, left.int_value);
+        }
+
         //--- K02: the rooms
 
         /// <summary>
@@ -276,6 +323,12 @@ namespace GameServer
                 PBInt created = new PBInt();
                 created.int_value = room.Id;
                 session.Send(NetOpcodes_S2CEnum.S2C_PVP_ROOM_OPENED, created);
+                // another player not playing now (one of the other roles) takes the next seat, ready
+                Role waiting = State.Roles().Find(r => r != role && State.SessionOf(r) == null && State.RoomOf(r) == null);
+                if (waiting != null && room.Size > 1)
+                {
+                    room.Players.Add(new PvpRoomSeat(waiting, 1) { Ready = true });
+                }
                 SendPlayers(room);
             }
         }
@@ -407,6 +460,109 @@ namespace GameServer
             }
         }
 
+        /// <summary>
+        /// The master puts another player out of the room; all of them hear it.
+        /// </summary>
+        void Kick(GameSession session, long roleId)
+        {
+            Role role = session.Role;
+            lock (State.PvpLock)
+            {
+                PvpRoom room = role == null ? null : State.RoomOf(role);
+                if (room == null || room.Players[0].Role != role || roleId == role.RoleId || !room.Players.Exists(p => p.Role.RoleId == roleId))
+                {
+                    GangArea.Error(session, ErrorNoRoom);
+                    return;
+                }
+                PBLong resp = new PBLong();
+                resp.long_value = roleId;
+                foreach (PvpRoomSeat player in room.Players.ToArray())
+                {
+                    State.SendTo(player.Role, NetOpcodes_S2CEnum.S2C_PVP_ROOM_KICK_ROLE, resp);
+                }
+                room.Players.RemoveAll(p => p.Role.RoleId == roleId);
+            }
+        }
+
+        /// <summary>
+        /// A player moves to a free seat of the room; all of them hear it.
+        /// </summary>
+        void MoveSeat(GameSession session, int seat)
+        {
+            Role role = session.Role;
+            lock (State.PvpLock)
+            {
+                PvpRoom room = role == null ? null : State.RoomOf(role);
+                if (room == null || seat < 0 || seat >= room.Size || room.Players.Exists(p => p.Seat == seat))
+                {
+                    GangArea.Error(session, ErrorNoRoom);
+                    return;
+                }
+                room.Players.Find(p => p.Role == role).Seat = seat;
+                S2CSeatMoved resp = new S2CSeatMoved();
+                resp.player = role.RoleId;
+                resp.seat = seat;
+                foreach (PvpRoomSeat player in room.Players.ToArray())
+                {
+                    State.SendTo(player.Role, NetOpcodes_S2CEnum.S2C_PVP_ROOM_SEAT_MOVED, resp);
+                }
+            }
+        }
+
+        /// <summary>
+        /// The master starts a full room whose others are ready: each player loads the PvP map; a
+        /// player with no client (one of the other roles) counts as loaded.
+        /// </summary>
+        void StartGame(GameSession session)
+        {
+            Role role = session.Role;
+            lock (State.PvpLock)
+            {
+                PvpRoom room = role == null ? null : State.RoomOf(role);
+                if (room == null || room.Players[0].Role != role || room.Players.Count < room.Size
+                    || room.Players.Exists(p => p.Role != role && !p.Ready))
+                {
+                    GangArea.Error(session, ErrorNoRoom);
+                    return;
+                }
+                room.Loading = new List<Role>(room.Players.ConvertAll(p => p.Role).FindAll(r => State.SessionOf(r) != null));
+                PBInt scene = new PBInt();
+                scene.int_value = RoomSceneId;
+                foreach (PvpRoomSeat player in room.Players.ToArray())
+                {
+                    State.SendTo(player.Role, NetOpcodes_S2CEnum.S2C_PVP_PRACTICE_STARTED, scene);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Once all the room's clients have loaded the map, the fight begins for its seconds.
+        /// </summary>
+        void GameLoad(GameSession session)
+        {
+            Role role = session.Role;
+            lock (State.PvpLock)
+            {
+                PvpRoom room = role == null ? null : State.RoomOf(role);
+                if (room == null || room.Loading == null)
+                {
+                    return;
+                }
+                room.Loading.Remove(role);
+                if (room.Loading.Count > 0)
+                {
+                    return;
+                }
+                room.Loading = null;
+                PBInt seconds = new PBInt();
+                seconds.int_value = FightSeconds;
+                foreach (PvpRoomSeat player in room.Players.ToArray())
+                {
+                    State.SendTo(player.Role, NetOpcodes_S2CEnum.S2C_PVP_GAME_LOADED, seconds);
+                }
+            }
+        }
+
         static List<PBRoomPlayer> Seats(PvpRoom room)
         {
             List<PBRoomPlayer> seats = new List<PBRoomPlayer>();
@@ -416,7 +572,8 @@ namespace GameServer
                 msg.player = Attr(player.Role);
                 msg.seat = player.Seat;
                 msg.isMaster = player == room.Players[0] ? 1 : 0;
-                msg.isReday = player.Ready ? 1 : 0;
+                //--- the master starts the room, so counts as ready
+                msg.isReday = player.Ready || msg.isMaster == 1 ? 1 : 0;
                 seats.Add(msg);
             }
             return seats;
@@ -590,6 +747,8 @@ namespace GameServer
         public int Size;
         //--- the master first
         public List<PvpRoomSeat> Players = new List<PvpRoomSeat>();
+        //--- the clients yet to load the map of a started game
+        public List<Role> Loading;
 
         public PBPvpRoom Message()
         {
@@ -626,6 +785,7 @@ namespace GameServer
     public partial class Role
     {
         public int ArenaFought;
+        public int ArenaBought;
         public Role ArenaOpponent;
         public List<PBArenaRecord> ArenaRecords = new List<PBArenaRecord>();
         public PvpQueue Queue;

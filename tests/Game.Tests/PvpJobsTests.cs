@@ -54,6 +54,33 @@ public class PvpJobsTests
     }
 
     [Fact]
+    public void AnArenaFightLeftIsRecordedLostAndAVipBuysAFightMore()
+    {
+        using (HostRun run = new HostRun("--new-role-level", "40", "--other-roles", "2", "--new-role-vip", "1", "--new-role-diamonds", "100"))
+        {
+            HostGame game = EnterActivity(run, "Activity_Item_Cell_2");
+            game.Until(() => game.Label("PvpAsync/Role0/m_NameLabel") == run.Server.State.ArenaRanking[1].Name);
+            Role me = run.Server.State.ArenaRanking[2];
+            me.ArenaFought = PvpArea.ArenaFights - 1;
+            game.Click("PvpAsync/Role0");
+            game.Until(() => game.Level == "PvPScene", 30f);
+            game.Click("ExitBtn");
+            game.Until(() => game.Shows("PvpAsync/Info0/Label"), 30f);
+            Assert.Equal("You lost to " + run.Server.State.ArenaRanking[1].Name + ".", game.Label("PvpAsync/Info0/Label"));
+            Assert.Equal("Fights left today: 0", game.Label("PvpAsync/m_PKCountLabel"));
+
+            game.Click("PvpAsync/VipAddNumBtn");
+            game.Until(() => game.Shows("MessageBox/m_OkBtn"));
+            game.Click("MessageBox/m_OkBtn");
+            game.Until(() => game.Label("PvpAsync/m_PKCountLabel") == "Fights left today: 1");
+            Assert.Equal(80, me.Diamond);
+            // the Vip row of level 1 buys one a day
+            game.Click("PvpAsync/VipAddNumBtn");
+            game.Until(() => game.ShowsText(HostRun.Text(900040)));
+        }
+    }
+
+    [Fact]
     public void TheAwardCentreShowsTheArenaAwardOfTheRolesPlace()
     {
         using (HostRun run = new HostRun("--other-roles", "11"))
@@ -69,7 +96,7 @@ public class PvpJobsTests
     }
 
     [Fact]
-    public void APlayerOpensARoomSitsInItCannotStartItAloneAndLeavesIt()
+    public void APlayerOpensARoomSitsInItMovesSeatCannotStartItAloneAndLeavesIt()
     {
         using (HostRun run = new HostRun("--new-role-level", "40"))
         {
@@ -82,12 +109,44 @@ public class PvpJobsTests
             string me = game.Label("PvpRoom/Seat(Clone)/m_LabelName");
             Assert.Equal(game.Label("PvpHall/m_RoleName"), me);
 
+            // a tap on the free seat moves there
+            game.Click("PvpRoom/Seat(Clone)#1");
+            game.Until(() => run.Server.State.Rooms[0].Players[0].Seat == 1 && game.Label("PvpRoom/Seat(Clone)/m_LabelName") == me);
+
             // the master starts only a full room
             game.Click("PvpRoom/ReadyBtn");
             game.Until(() => game.ShowsText(HostRun.Text(4035)));
             game.Do("wait 1");
             game.Click("PvpBack/CloseBtn");
             game.Until(() => run.Server.State.Rooms.Count == 0 && game.Shows("PvpHall/CreateBtn"));
+        }
+    }
+
+    [Fact]
+    public void TheMasterKicksAPlayerOutOfTheRoomAndStartsTheFightWithAReadyOne()
+    {
+        using (HostRun run = new HostRun("--new-role-level", "40", "--other-roles", "1"))
+        {
+            Role other = run.Server.State.ArenaRanking[0];
+            HostGame game = EnterActivity(run, "Activity_Item_Cell_3");
+            game.Until(() => game.Shows("PvpHall/CreateBtn"));
+            game.Click("PvpHall/CreateBtn");
+            game.Click("PvpCreate/OneBtn");
+            game.Click("PvpCreate/OkBtn");
+            game.Until(() => game.ShowsText(other.Name));
+            game.Click("PvpRoom/Seat(Clone)#1");
+            game.Until(() => !game.ShowsText(other.Name) && run.Server.State.Rooms[0].Players.Count == 1);
+
+            // a room opened again: the player takes the seat ready, and the master starts
+            game.Click("PvpBack/CloseBtn");
+            game.Until(() => run.Server.State.Rooms.Count == 0 && game.Shows("PvpHall/CreateBtn"));
+            game.Click("PvpHall/CreateBtn");
+            game.Click("PvpCreate/OneBtn");
+            game.Click("PvpCreate/OkBtn");
+            game.Until(() => game.ShowsText(other.Name));
+            game.Click("PvpRoom/ReadyBtn");
+            game.Until(() => game.Level == "PvPScene" && run.Server.State.Rooms[0].Loading == null, 30f);
+            game.Until(() => game.ShowsText(other.Name));
         }
     }
 

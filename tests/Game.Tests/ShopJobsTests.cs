@@ -189,4 +189,48 @@ public class ShopJobsTests
             Assert.Contains(role.Items, i => i.item_data.item_index == 10001);
         }
     }
+    [Fact]
+    public void M06TheMonthCardPageListsTheDaysLeftAndClaimsTodaysDiamonds()
+    {
+        using (HostRun run = new HostRun())
+        {
+            HostGame game = run.InCity();
+            // a month card bought (the charge answers unpaid here): two days left after today
+            Role me = Me(run);
+            me.MonthCardEnd = System.DateTime.Today.AddDays(2);
+            game.Click("AwardBtn");
+            game.Until(() => game.ShowsText("Month Card"));
+            game.Click("AwardUI/leftBtnList/Award_Item_3");
+            game.Until(() => game.Shows("Table/MonthCardCell(Clone)#2"));
+            string end = System.DateTime.Today.AddDays(2).ToString("yyyy-M-d");
+            Assert.Equal("Month card until " + end + " 23:59:59", game.Label("AwardUI/loginNode/Title"));
+
+            game.Click("Table/MonthCardCell(Clone)/btn#0");
+            game.Until(() => me.Diamond == 10 && !game.Shows("Table/MonthCardCell(Clone)#2"));
+            Assert.True(game.Shows("Table/MonthCardCell(Clone)#1"));
+            Assert.Equal("10", game.Label("MoneyBar/RedDiamond/Money"));
+        }
+    }
+    [Fact]
+    public void M03APartStarShortOfDragonSoulsOpensTheQuickBuyWhichSellsThemForDiamonds()
+    {
+        using (HostRun run = new HostRun("--new-role-diamonds", "10"))
+        {
+            HostGame game = EquipJobsTests.InCity(run, 100, new[] { BagJobsTests.IronSword, 1, InventoryFormula.MakeSlot((int)EInventoryIndicies.EII_Equip, EquipSlot.WEAPON) });
+            game.Click("EquipBtn");
+            game.Until(() => game.Shows("PartStarTap"));
+            game.Click("PartStarTap");
+            game.Click("PartStarPage/Left/RoleBtn");
+            game.Click("UpstarBtn");
+            game.Until(() => game.Shows("QuickBuyUI(Clone)/Cells/Cell(Clone)#4"));
+            Assert.True(game.ShowsText("x 5"));
+
+            // five souls and one more for 8 diamonds
+            game.Click("Cells/Cell(Clone)#1");
+            game.Until(() => game.Shows("MessageBox/m_OkBtn"));
+            game.Click("MessageBox/m_OkBtn");
+            game.Until(() => !game.Shows("QuickBuyUI(Clone)") && game.Label("m_SoulHave") == "6");
+            Assert.Equal(2, Me(run).Diamond);
+        }
+    }
 }
