@@ -160,4 +160,41 @@ public class BattleJobsTests
             Assert.Equal("GameHall", game.Level);
         }
     }
+
+    /// <summary>
+    /// Stage 6's dire wolf kills the role at its first bite: the lose window with its relive.
+    /// </summary>
+    static void Die(HostGame game)
+    {
+        OpenStage(game, 6);
+        Enter(game);
+        game.Until(() => game.Shows("SummaryUI/Lose/Panel/ReliveButton"), 30f);
+        Assert.Equal("Defeated", game.Label("SummaryUI/Lose/Panel/TitleLabel"));
+    }
+
+    [Fact]
+    public void D04_ARoleKilledInAStageRelivesForItsDiamondsAndFightsOn()
+    {
+        using (HostRun run = new HostRun("--new-role-diamonds", "10"))
+        {
+            HostGame game = run.InCity();
+            Die(game);
+            game.Click("SummaryUI/Lose/Panel/ReliveButton");
+            game.Until(() => !game.Shows("SummaryUI/Lose") && game.Shows("Attackstick"));
+            Assert.Equal(0, ActivityJobsTests.Me(run).Diamond);
+        }
+    }
+
+    [Fact]
+    public void D04_ARoleWithoutDiamondsIsToldHowManyItsReliveLacks()
+    {
+        using (HostRun run = new HostRun())
+        {
+            HostGame game = run.InCity();
+            Die(game);
+            game.Click("SummaryUI/Lose/Panel/ReliveButton");
+            game.Until(() => game.ShowsText("You need 10 more diamonds to relive\n" + HostRun.Text(40201)));
+            Assert.True(game.Shows("SummaryUI/Lose/Panel/ReliveButton"));
+        }
+    }
 }
