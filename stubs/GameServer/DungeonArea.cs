@@ -99,6 +99,7 @@ namespace GameServer
                 Error(session, ErrorFloorClosed);
                 return;
             }
+            role.InScene = Tables.Get("SceneThrough").Int(floor, "SceneID");
             PBInt resp = new PBInt();
             resp.int_value = floor;
             session.Send(NetOpcodes_S2CEnum.S2C_SCENE_THROUGH_ENTER, resp);
@@ -129,6 +130,7 @@ namespace GameServer
             {
                 return;
             }
+            role.InScene = 0;
             S2CSceneThroughPassed resp = new S2CSceneThroughPassed();
             if (req.isPassed && req.scene_no == role.ThroughFloor && Tables.Get("SceneThrough").Has(req.scene_no))
             {

@@ -2,8 +2,8 @@
 using UnityEngine;
 
 /// <summary>
-/// A box that a click checks or unchecks. Until it starts, isChecked is startsChecked; after
-/// that, each change calls functionName on eventReceiver with the new state.
+/// A box that a click checks or unchecks. Until it starts, isChecked is startsChecked; its start
+/// and each change after it call functionName on eventReceiver with the new state.
 /// </summary>
 public class UICheckbox : MonoBehaviour
 {
@@ -22,8 +22,9 @@ public class UICheckbox : MonoBehaviour
 
 	void Start ()
 	{
-		mChecked = startsChecked;
+		mChecked = !startsChecked;
 		mStarted = true;
+		Set(startsChecked);
 	}
 
 	void OnClick ()

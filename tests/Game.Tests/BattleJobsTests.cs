@@ -197,4 +197,31 @@ public class BattleJobsTests
             Assert.True(game.Shows("SummaryUI/Lose/Panel/ReliveButton"));
         }
     }
+
+    [Fact]
+    public void D06_TheTrialTowersFirstFloorIsFoughtFromTheCalendarAndItsPointsWon()
+    {
+        using (HostRun run = new HostRun())
+        {
+            HostGame game = run.InCity();
+            game.Click("ActiveBtn");
+            game.Until(() => game.Label("ActivityUI/BtnList/Activity_Item_Cell_11/mTitle") == "Trial Tower");
+            game.Click("ActivityUI/BtnList/Activity_Item_Cell_11");
+            game.Click("ActivityUI/m_EnterBtn");
+            game.Until(() => game.Level == "SceneThrough" && game.Label("Camera/CurrentSceneCharacteristicLabel") == "Foot soldiers");
+            Assert.Equal("Floor 1", game.Label("Floor0/Label"));
+            game.Click("ContinueThroughButton");
+            game.Until(() => game.Level == "PvPScene" && game.Shows("MainControl") && !game.Shows("Camera2D/Ready"), 30f);
+            game.Do("wait 2");
+            for (int i = 0; i < 20 && game.Shows("Attackstick"); i++)
+            {
+                game.Click("Attackstick");
+                game.Do("wait 0.6");
+            }
+            game.Until(() => game.Label("SummaryUI/ThroughWin/Panel/IndexLabel") == "1");
+            Assert.Equal(10, ActivityJobsTests.Me(run).ThroughPoints);
+            game.Click("SummaryUI/ThroughWin/Panel/ExitButton");
+            game.Until(() => game.Level == "GameHall" && game.Shows("role_name_lbl"), 40f);
+        }
+    }
 }
