@@ -198,16 +198,24 @@ public class BattleJobsTests
         }
     }
 
+    /// <summary>
+    /// The activity calendar's Trial Tower: the tower's scene.
+    /// </summary>
+    static void OpenTower(HostGame game)
+    {
+        game.Click("ActiveBtn");
+        game.Until(() => game.Label("ActivityUI/BtnList/Activity_Item_Cell_11/mTitle") == "Trial Tower");
+        game.Click("ActivityUI/BtnList/Activity_Item_Cell_11");
+        game.Click("ActivityUI/m_EnterBtn");
+    }
+
     [Fact]
     public void D06_TheTrialTowersFirstFloorIsFoughtFromTheCalendarAndItsPointsWon()
     {
         using (HostRun run = new HostRun())
         {
             HostGame game = run.InCity();
-            game.Click("ActiveBtn");
-            game.Until(() => game.Label("ActivityUI/BtnList/Activity_Item_Cell_11/mTitle") == "Trial Tower");
-            game.Click("ActivityUI/BtnList/Activity_Item_Cell_11");
-            game.Click("ActivityUI/m_EnterBtn");
+            OpenTower(game);
             game.Until(() => game.Level == "SceneThrough" && game.Label("Camera/CurrentSceneCharacteristicLabel") == "Foot soldiers");
             Assert.Equal("Floor 1", game.Label("Floor0/Label"));
             game.Click("ContinueThroughButton");
@@ -222,6 +230,20 @@ public class BattleJobsTests
             Assert.Equal(10, ActivityJobsTests.Me(run).ThroughPoints);
             game.Click("SummaryUI/ThroughWin/Panel/ExitButton");
             game.Until(() => game.Level == "GameHall" && game.Shows("role_name_lbl"), 40f);
+        }
+    }
+
+    [Fact]
+    public void D06_ATowerWithNoFloorPassedHasNothingToSweep()
+    {
+        using (HostRun run = new HostRun())
+        {
+            HostGame game = run.InCity();
+            OpenTower(game);
+            game.Until(() => game.Level == "SceneThrough" && game.Shows("FastThroughButton"));
+            game.Click("FastThroughButton");
+            game.Until(() => game.ShowsText(HostRun.Text(-105002)));
+            Assert.Equal(1, ActivityJobsTests.Me(run).ThroughFloor);
         }
     }
 }
