@@ -26,6 +26,8 @@ namespace GameServer
         public const int ErrorNotPassed = -103006;
 
         public const int DifficultyHero = 2;
+        //--- the newbie battle, whose fight begins at the server's word
+        public const int NewbieShowScene = 1;
         public const int AwardMoney = 2;
         public const int ReliveCoinConfig = 55;
         public const int RelivePriceItem = 150009;
@@ -37,6 +39,7 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_SCENE_OUT_SCENE] = (s, b) => Out(s, Serializer.Deserialize<C2SOutScene>(b));
             routes[NetOpcodes_C2SEnum.C2S_SCENE_RELIVE] = (s, b) => Relive(s, Serializer.Deserialize<PBInt>(b).int_value);
             routes[NetOpcodes_C2SEnum.C2S_HANG_ACTION] = (s, b) => Sweep(s, Serializer.Deserialize<C2SHangAction>(b));
+            routes[NetOpcodes_C2SEnum.C2S_SHOW_SCENE_DATA] = (s, b) => ShowScene(s);
         }
 
         public override void FillEnter(Role role, S2CEnterData data)
@@ -133,13 +136,31 @@ namespace GameServer
         }
 
         /// <summary>
-        /// In a stage the client waits for the refresh to begin the fight; elsewhere it shows them.
+        /// In a stage the client waits for the refresh to begin the fight (in the newbie battle, for the
+        /// word to play it too); elsewhere it shows them.
         /// </summary>
         void BattleAttr(GameSession session)
         {
             if (session.Role != null)
             {
                 session.Send(session.Role.InScene != 0 ? NetOpcodes_S2CEnum.S2C_PLAYER_BATTLE_ATTR_REFRESH_DONE : NetOpcodes_S2CEnum.S2C_PLAYER_BATTLE_ATTR, Attr(session.Role));
+                if (session.Role.InScene == NewbieShowScene)
+                {
+                    session.SendEmpty(NetOpcodes_S2CEnum.S2C_PLAY_FIGHT);
+                }
+            }
+        }
+
+        /// <summary>
+        /// A role that has passed no stage is shown the newbie battle: the fighters in it (the role).
+        /// </summary>
+        void ShowScene(GameSession session)
+        {
+            if (session.Role != null)
+            {
+                S2CPlayerAttrs resp = new S2CPlayerAttrs();
+                resp.player_attrs.Add(CityArea.Attr(session.Role));
+                session.Send(NetOpcodes_S2CEnum.S2C_SHOW_SCENE_ROLES, resp);
             }
         }
 

@@ -246,4 +246,23 @@ public class BattleJobsTests
             Assert.Equal(1, ActivityJobsTests.Me(run).ThroughFloor);
         }
     }
+
+    [Fact]
+    public void D13_ANewRoleWithNoStagePassedStartsInTheNewbieBattle()
+    {
+        using (HostRun run = new HostRun("--new-role-scenes", ""))
+        {
+            HostGame game = run.Game(HostRun.NewDevice());
+            game.LogIn();
+            game.CreateRole(2);
+            game.Until(() => game.Level == "PvPScene" && Lives(game).Count == 2, 40f);
+            for (int i = 0; i < 20 && game.Shows("Attackstick"); i++)
+            {
+                game.Click("Attackstick");
+                game.Do("wait 0.6");
+            }
+            game.Until(() => game.Label("SummaryUI/Win/Panel/BattleKillNumLabel") == "2");
+            Assert.Contains(1, ActivityJobsTests.Me(run).PassedScenes);
+        }
+    }
 }
