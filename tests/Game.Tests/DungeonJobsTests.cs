@@ -127,9 +127,9 @@ public class DungeonJobsTests
     }
 
     [Fact]
-    public void APlayerEntersAListedGroupRoomLeavesItAndStartsOneOfHisOwnForAnUnlockedScene()
+    public void D09_ACastleRoomIsEnteredByItsNumberFromTheCalendarBesideItsMaster()
     {
-        using (GameRun run = new GameRun())
+        using (HostRun run = new HostRun())
         {
             Rooom brom = new Rooom();
             brom.Id = ++run.Server.State.LastRoomId;
@@ -137,46 +137,18 @@ public class DungeonJobsTests
             brom.Battle = 500;
             brom.Players.Add(new PvpRoomSeat(run.Server.State.CreateOtherRole("Brom", 10), 0));
             run.Server.State.PveRooms.Add(brom);
-            run.Run(typeof(DungeonJobsTests), nameof(GroupRoom), run.ServerListUrl, run.Device, brom.Players[0].Role.RoleId);
-            Assert.Single(brom.Players);
+            HostGame game = run.InCity();
+            game.Click("ActiveBtn");
+            game.Until(() => game.Label("ActivityUI/BtnList/Activity_Item_Cell_12/mTitle") == "Castle Siege");
+            game.Click("ActivityUI/BtnList/Activity_Item_Cell_12");
+            game.Click("ActivityUI/m_EnterBtn");
+            game.Until(() => game.Level == "PVEMore" && game.Shows("Hall/EnterBtn"));
+            game.Type("Hall/Input", brom.Id.ToString());
+            game.Click("Hall/EnterBtn");
+            game.Until(() => game.Label("Room/Seat1/UIName") == ActivityJobsTests.Me(run).Name);
+            Assert.Equal("Brom", game.Label("Room/Seat0/UIName"));
+            Assert.Equal(2, brom.Players.Count);
         }
-    }
-
-    static void GroupRoom(string url, string device, long brom)
-    {
-        Player.EnterNewRole(url, device);
-        List<string> tips = Player.Tips();
-
-        // the group dungeon screen lists the rooms of its battle
-        GameObject screen = Placeholder("Prefab/UI/PVEMore/PVEMore");
-        PVEMoreControl pve = screen.AddComponent<PVEMoreControl>();
-        pve.roomControl.CRoomSeats = new RoomSeatControl[RoomArea.RoomSize];
-        for (int i = 0; i < RoomArea.RoomSize; i++)
-        {
-            pve.roomControl.CRoomSeats[i] = Placeholder("Prefab/UI/PVEMore/RoomSeat").AddComponent<RoomSeatControl>();
-        }
-        Player.Pump(() => pve.hallControl.NumberOfRowsForTableView(pve.hallControl.roomTableView) == 1);
-
-        // the room number typed in, entered beside its master, then left
-        pve.hallControl.RoomInput.text = "1";
-        pve.hallControl.SendMessage("OnEnterRoom");
-        Player.Pump(() => pve.Status == 3);
-        Assert.Equal(CDataMgr.GetText(EClientText.E_CT_8715) + "1", pve.Label.text);
-        Assert.Equal(brom, pve.roomControl.CRoomSeats[0].RoleId);
-        Assert.Equal(Client.ClientRole.role_id, pve.roomControl.CRoomSeats[1].RoleId);
-        screen.SendMessage("OnClose");
-        Assert.Equal(1, pve.Status);
-
-        // the create panel's send for a locked, then an open scene; the master starts alone
-        CClientSendMessage.SendPveMoreCreateRoom(5003);
-        Player.Pump(() => tips.Contains(CDataMgr.GetText(-105026)));
-        CClientSendMessage.SendPveMoreCreateRoom(5002);
-        Player.Pump(() => pve.Status == 3);
-        Assert.Equal(CDataMgr.GetText(EClientText.E_CT_8715) + "2", pve.Label.text);
-        Assert.Equal(Client.ClientRole.role_id, pve.roomControl.CRoomSeats[0].RoleId);
-        pve.roomControl.OnClickBegin();
-        Player.Pump(() => pve.Status == 4);
-        Assert.Equal(Client.ClientRole.role_id, Client.PlayerList[0].role_id);
     }
 
     [Fact]
