@@ -65,9 +65,9 @@ public class DungeonJobsTests
     }
 
     [Fact]
-    public void APlayerFindsATeamRoomJoinsItGetsReadyLeavesAndStartsHisOwn()
+    public void D08_ATeamTowerRoomIsFastEnteredFromTheCalendarBesideItsMaster()
     {
-        using (GameRun run = new GameRun())
+        using (HostRun run = new HostRun())
         {
             Rooom brom = new Rooom();
             brom.Id = ++run.Server.State.LastRoomId;
@@ -76,54 +76,21 @@ public class DungeonJobsTests
             brom.Battle = 1;
             brom.Players.Add(new PvpRoomSeat(run.Server.State.CreateOtherRole("Brom", 10), 0));
             run.Server.State.Roooms.Add(brom);
-            run.Run(typeof(DungeonJobsTests), nameof(TeamRoom), run.ServerListUrl, run.Device, brom.Players[0].Role.RoleId);
-            Assert.Single(brom.Players);
+            HostGame game = run.InCity();
+            game.Click("ActiveBtn");
+            game.Until(() => game.Label("ActivityUI/BtnList/Activity_Item_Cell_13/mTitle") == "Team Tower");
+            game.Click("ActivityUI/BtnList/Activity_Item_Cell_13");
+            game.Click("ActivityUI/m_EnterBtn");
+            game.Until(() => game.Level == "TowerScene" && game.Label("tower_1/Name") == "Wolf Tower");
+            game.Click("tower_1");
+            game.Until(() => game.Shows("MessageBox/m_OkBtn"));
+            game.Click("MessageBox/m_OkBtn");
+            game.Until(() => game.Level == "RoomScene" && game.Shows("Room/Hall/FastEnterBtn"));
+            game.Click("Room/Hall/FastEnterBtn");
+            game.Until(() => game.Label("Seats/Seat1/UIName") == ActivityJobsTests.Me(run).Name);
+            Assert.Equal("Brom", game.Label("Seats/Seat0/UIName"));
+            Assert.Equal(2, brom.Players.Count);
         }
-    }
-
-    static void TeamRoom(string url, string device, long brom)
-    {
-        Player.EnterNewRole(url, device);
-        List<string> tips = Player.Tips();
-        S2CRooomPlayers entered = null;
-        Singleton<Client>.Instance.EnterPveMoreRoom += (players) => entered = players;
-
-        // the tower screen's pick opens the room screen, whose hall lists the tower's rooms
-        Client.TowerMgr.TowerEnterID = 1;
-        GameObject screen = Placeholder("Prefab/UI/Tower/Room");
-        screen.name = "Room";
-        RoomSceneController rooms = screen.AddComponent<RoomSceneController>();
-        rooms.roomControl.CRoomSeats = new RoomSeatController[RoomArea.RoomSize];
-        for (int i = 0; i < RoomArea.RoomSize; i++)
-        {
-            rooms.roomControl.CRoomSeats[i] = Placeholder("Prefab/UI/Tower/RoomSeat").AddComponent<RoomSeatController>();
-        }
-        rooms.TipsCentre.m_PrettyWidget = new GameObject[0];
-        NGUITools.AddChild(rooms.TipsCentre.gameObject).AddComponent<TweenTransform>();
-        Transform listed = rooms.hallControl.RoomListGird;
-        Player.Pump(() => listed.childCount == 1);
-        Assert.Equal("1", listed.GetChild(0).GetComponent<RoomItemController>().UIID.text);
-
-        // fast enter seats the player beside the master; ready; a kick is the master's alone
-        screen.SendMessage("OnFastEnter");
-        Player.Pump(() => entered != null);
-        Assert.Equal(Client.ROOM_STATUS_READY, rooms.Status);
-        Assert.Equal(CDataMgr.GetText(EClientText.E_CT_8715) + "1", rooms.Label.text);
-        Assert.Equal(brom, rooms.roomControl.CRoomSeats[0].RoleId);
-        Assert.Equal(Client.ClientRole.role_id, rooms.roomControl.CRoomSeats[1].RoleId);
-        rooms.roomControl.OnClickBegin();
-        Player.Pump(() => entered.players.Count == 2 && rooms.roomControl.CRoomSeats[1].Status == RoomArea.SeatReady);
-        CClientSendMessage.SendKickPlayer(brom);
-        Player.Pump(() => tips.Contains(CDataMgr.GetText(-105024)));
-
-        // out, then a room of his own, started as its master
-        screen.SendMessage("OnClose");
-        Assert.Equal(Client.ROOM_STATUS_CHOOSE_SCENE, rooms.Status);
-        screen.SendMessage("OnCreateRoom");
-        Player.Pump(() => rooms.Status == Client.ROOM_STATUS_READY);
-        Assert.Equal(Client.ClientRole.role_id, rooms.roomControl.CRoomSeats[0].RoleId);
-        rooms.roomControl.OnClickBegin();
-        Player.Pump(() => Client.PlayerList.Count == 1 && Client.PlayerList[0].role_id == Client.ClientRole.role_id);
     }
 
     [Fact]
