@@ -64,6 +64,22 @@ public class DungeonJobsTests
         Player.Pump(() => tips.Contains(CDataMgr.GetText(-105013)));
     }
 
+    /// <summary>
+    /// The calendar's Team Tower, its tower confirmed: the tower's room hall.
+    /// </summary>
+    static void OpenTowerRooms(HostGame game)
+    {
+        game.Click("ActiveBtn");
+        game.Until(() => game.Label("ActivityUI/BtnList/Activity_Item_Cell_13/mTitle") == "Team Tower");
+        game.Click("ActivityUI/BtnList/Activity_Item_Cell_13");
+        game.Click("ActivityUI/m_EnterBtn");
+        game.Until(() => game.Level == "TowerScene" && game.Label("tower_1/Name") == "Wolf Tower");
+        game.Click("tower_1");
+        game.Until(() => game.Shows("MessageBox/m_OkBtn"));
+        game.Click("MessageBox/m_OkBtn");
+        game.Until(() => game.Level == "RoomScene" && game.Shows("Room/Hall/FastEnterBtn"));
+    }
+
     [Fact]
     public void D08_ATeamTowerRoomIsFastEnteredFromTheCalendarBesideItsMaster()
     {
@@ -77,19 +93,24 @@ public class DungeonJobsTests
             brom.Players.Add(new PvpRoomSeat(run.Server.State.CreateOtherRole("Brom", 10), 0));
             run.Server.State.Roooms.Add(brom);
             HostGame game = run.InCity();
-            game.Click("ActiveBtn");
-            game.Until(() => game.Label("ActivityUI/BtnList/Activity_Item_Cell_13/mTitle") == "Team Tower");
-            game.Click("ActivityUI/BtnList/Activity_Item_Cell_13");
-            game.Click("ActivityUI/m_EnterBtn");
-            game.Until(() => game.Level == "TowerScene" && game.Label("tower_1/Name") == "Wolf Tower");
-            game.Click("tower_1");
-            game.Until(() => game.Shows("MessageBox/m_OkBtn"));
-            game.Click("MessageBox/m_OkBtn");
-            game.Until(() => game.Level == "RoomScene" && game.Shows("Room/Hall/FastEnterBtn"));
+            OpenTowerRooms(game);
             game.Click("Room/Hall/FastEnterBtn");
             game.Until(() => game.Label("Seats/Seat1/UIName") == ActivityJobsTests.Me(run).Name);
             Assert.Equal("Brom", game.Label("Seats/Seat0/UIName"));
             Assert.Equal(2, brom.Players.Count);
+        }
+    }
+
+    [Fact]
+    public void D08_AFastEnterWithNoRoomOfTheTowerOpenIsRefused()
+    {
+        using (HostRun run = new HostRun())
+        {
+            HostGame game = run.InCity();
+            OpenTowerRooms(game);
+            game.Click("Room/Hall/FastEnterBtn");
+            game.Until(() => game.ShowsText(HostRun.Text(RoomArea.ErrorNoRoom)));
+            Assert.Empty(run.Server.State.Roooms);
         }
     }
 
