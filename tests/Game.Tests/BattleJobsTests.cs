@@ -7,8 +7,8 @@ using System.Runtime.Loader;
 using Xunit;
 
 /// <summary>
-/// The battle jobs (D01..D05, D13) as a new player plays them with ./start: the campaign map from
-/// the hall, a stage's panel, the fight in the battle scene and its result.
+/// The battle jobs (D01..D06, D13) as a new player plays them with ./start: the campaign map from
+/// the hall, a stage's panel (or the calendar's tower, or a new role's newbie battle), the fight and its result.
 /// </summary>
 public class BattleJobsTests
 {

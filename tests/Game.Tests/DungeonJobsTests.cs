@@ -5,8 +5,8 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The dungeon jobs (D06-D12) as their screens send them, against the server stand-in, up to the
-/// fight that another part runs.
+/// The dungeon jobs: the team and castle rooms (D08, D09) reached from the calendar, and the towers,
+/// challenge and achievement battles (D10-D12) as their screens send them, up to the fight.
 /// </summary>
 public class DungeonJobsTests
 {
