@@ -7,8 +7,8 @@ using System.Runtime.Loader;
 using Xunit;
 
 /// <summary>
-/// The battle jobs (D01..D05, D13) as a new player plays them with ./start: the campaign map from
-/// the hall, a stage's panel, the fight in the battle scene and its result.
+/// The battle jobs (D01..D06, D13) as a new player plays them with ./start: the campaign map from
+/// the hall, a stage's panel (or the calendar's tower, or a new role's newbie battle), the fight and its result.
 /// </summary>
 public class BattleJobsTests
 {
@@ -158,6 +158,111 @@ public class BattleJobsTests
             game.Click("SceneUI/m_EnterButton");
             game.Until(() => game.ShowsText(HostRun.Text(-103004)));
             Assert.Equal("GameHall", game.Level);
+        }
+    }
+
+    /// <summary>
+    /// Stage 6's dire wolf kills the role at its first bite: the lose window with its relive.
+    /// </summary>
+    static void Die(HostGame game)
+    {
+        OpenStage(game, 6);
+        Enter(game);
+        game.Until(() => game.Shows("SummaryUI/Lose/Panel/ReliveButton"), 30f);
+        Assert.Equal("Defeated", game.Label("SummaryUI/Lose/Panel/TitleLabel"));
+    }
+
+    [Fact]
+    public void D04_ARoleKilledInAStageRelivesForItsDiamondsAndFightsOn()
+    {
+        using (HostRun run = new HostRun("--new-role-diamonds", "10"))
+        {
+            HostGame game = run.InCity();
+            Die(game);
+            game.Click("SummaryUI/Lose/Panel/ReliveButton");
+            game.Until(() => !game.Shows("SummaryUI/Lose") && game.Shows("Attackstick"));
+            Assert.Equal(0, ActivityJobsTests.Me(run).Diamond);
+        }
+    }
+
+    [Fact]
+    public void D04_ARoleWithoutDiamondsIsToldHowManyItsReliveLacks()
+    {
+        using (HostRun run = new HostRun())
+        {
+            HostGame game = run.InCity();
+            Die(game);
+            game.Click("SummaryUI/Lose/Panel/ReliveButton");
+            game.Until(() => game.ShowsText("You need 10 more diamonds to relive\n" + HostRun.Text(40201)));
+            Assert.True(game.Shows("SummaryUI/Lose/Panel/ReliveButton"));
+        }
+    }
+
+    /// <summary>
+    /// The activity calendar's Trial Tower: the tower's scene.
+    /// </summary>
+    static void OpenTower(HostGame game)
+    {
+        game.Click("ActiveBtn");
+        game.Until(() => game.Label("ActivityUI/BtnList/Activity_Item_Cell_11/mTitle") == "Trial Tower");
+        game.Click("ActivityUI/BtnList/Activity_Item_Cell_11");
+        game.Click("ActivityUI/m_EnterBtn");
+    }
+
+    [Fact]
+    public void D06_TheTrialTowersFirstFloorIsFoughtFromTheCalendarAndItsPointsWon()
+    {
+        using (HostRun run = new HostRun())
+        {
+            HostGame game = run.InCity();
+            OpenTower(game);
+            game.Until(() => game.Level == "SceneThrough" && game.Label("Camera/CurrentSceneCharacteristicLabel") == "Foot soldiers");
+            Assert.Equal("Floor 1", game.Label("Floor0/Label"));
+            game.Click("ContinueThroughButton");
+            game.Until(() => game.Level == "PvPScene" && game.Shows("MainControl") && !game.Shows("Camera2D/Ready"), 30f);
+            game.Do("wait 2");
+            for (int i = 0; i < 20 && game.Shows("Attackstick"); i++)
+            {
+                game.Click("Attackstick");
+                game.Do("wait 0.6");
+            }
+            game.Until(() => game.Label("SummaryUI/ThroughWin/Panel/IndexLabel") == "1");
+            Assert.Equal(10, ActivityJobsTests.Me(run).ThroughPoints);
+            game.Click("SummaryUI/ThroughWin/Panel/ExitButton");
+            game.Until(() => game.Level == "GameHall" && game.Shows("role_name_lbl"), 40f);
+        }
+    }
+
+    [Fact]
+    public void D06_ATowerWithNoFloorPassedHasNothingToSweep()
+    {
+        using (HostRun run = new HostRun())
+        {
+            HostGame game = run.InCity();
+            OpenTower(game);
+            game.Until(() => game.Level == "SceneThrough" && game.Shows("FastThroughButton"));
+            game.Click("FastThroughButton");
+            game.Until(() => game.ShowsText(HostRun.Text(-105002)));
+            Assert.Equal(1, ActivityJobsTests.Me(run).ThroughFloor);
+        }
+    }
+
+    [Fact]
+    public void D13_ANewRoleWithNoStagePassedStartsInTheNewbieBattle()
+    {
+        using (HostRun run = new HostRun("--new-role-scenes", ""))
+        {
+            HostGame game = run.Game(HostRun.NewDevice());
+            game.LogIn();
+            game.CreateRole(2);
+            game.Until(() => game.Level == "PvPScene" && Lives(game).Count == 2, 40f);
+            for (int i = 0; i < 20 && game.Shows("Attackstick"); i++)
+            {
+                game.Click("Attackstick");
+                game.Do("wait 0.6");
+            }
+            game.Until(() => game.Label("SummaryUI/Win/Panel/BattleKillNumLabel") == "2");
+            Assert.Contains(1, ActivityJobsTests.Me(run).PassedScenes);
         }
     }
 }

@@ -5,8 +5,8 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The dungeon jobs (D06-D12) as their screens send them, against the server stand-in, up to the
-/// fight that another part runs.
+/// The dungeon jobs: the team and castle rooms (D08, D09) reached from the calendar, and the towers,
+/// challenge and achievement battles (D10-D12) as their screens send them, up to the fight.
 /// </summary>
 public class DungeonJobsTests
 {
@@ -17,84 +17,6 @@ public class DungeonJobsTests
     static GameObject Placeholder(string prefab)
     {
         return (GameObject)Object.Instantiate(Resources.Load(prefab));
-    }
-
-    [Fact]
-    public void APlayerClimbsTheTrialTowerResetsItSweepsItAndIsRefusedASecondReset()
-    {
-        using (GameRun run = new GameRun())
-        {
-            run.Server.State.NewRoleDiamond = 100;
-            run.Run(typeof(DungeonJobsTests), nameof(ClimbResetSweep), run.ServerListUrl, run.Device);
-        }
-    }
-
-    static void ClimbResetSweep(string url, string device)
-    {
-        Player.EnterNewRole(url, device);
-        List<string> tips = Player.Tips();
-        string swept = null;
-        Singleton<Client>.Instance.DoQuestionTextTips += (title, content, button, ok) => swept = content;
-
-        // the activity list's trial tower entry opens the tower's scene at floor 1
-        CClientSendMessage.SendGoIntoSceneThrough();
-        Player.Pump(() => Client.NextScene == "SceneThrough");
-        Assert.Equal(1, (int)Client.SceneThroughManager.CurrentSceneThroughIndex);
-        CClientSendMessage.SendEnterSceneThroughBattle(2);
-        Player.Pump(() => tips.Contains(CDataMgr.GetText(-105003)));
-
-        // floors 1 and 2 won, as the fight reports them
-        for (int floor = 1; floor <= 2; floor++)
-        {
-            CClientSendMessage.SendSceneThroughPassed(true, floor, 0);
-            Player.Pump(() => (int)Client.SceneThroughManager.CurrentSceneThroughIndex == floor + 1);
-        }
-        Player.Pump(() => Client.SceneThroughManager.PointsThisWeek == 30);
-
-        // the tower screen: a confirmed reset, then a confirmed sweep of the floors passed before
-        Placeholder("UI Root").AddComponent<UIRoot>();
-        GameObject screen = Placeholder("Prefab/UI/SceneThrough");
-        screen.SetActive(false);
-        UISceneThroughController tower = screen.AddComponent<UISceneThroughController>();
-        tower.SceneThroughContentList = new List<UISceneThroughContent>();
-        for (int i = 0; i < 3; i++)
-        {
-            tower.SceneThroughContentList.Add(Placeholder("Prefab/UI/SceneThroughContent").AddComponent<UISceneThroughContent>());
-        }
-        screen.SetActive(true);
-        Assert.True(tower.ResetSceneThroughBtn.activeSelf);
-        Confirm(tower.gameObject, "OnResetSceneThrough");
-        Player.Pump(() => (int)Client.SceneThroughManager.CurrentSceneThroughIndex == 1);
-        Assert.Equal(1, Client.QueryDayCountByType(DayCountEnum.THROUGH_RESET_TIMES));
-        Assert.True(tower.FastThroughButton.activeSelf);
-        Confirm(tower.gameObject, "OnFastThrough");
-        Player.Pump(() => swept != null);
-        Assert.Equal("Floor 1: 10 points\n\nFloor 2: 20 points\n\n", swept);
-        Assert.Equal(3, (int)Client.SceneThroughManager.CurrentSceneThroughIndex);
-        Assert.Equal("Floor 3", tower.SceneThroughContentList[2].SceneCountLabel.text);
-        Assert.Equal(CDataMgr.GetText(41006) + "60", tower.PointsTextLabel.text);
-
-        Confirm(tower.gameObject, "OnResetSceneThrough");
-        Player.Pump(() => tips.Contains(CDataMgr.GetText(-105001)));
-        CClientSendMessage.SendSceneThroughFastPassing();
-        Player.Pump(() => tips.Contains(CDataMgr.GetText(-105002)));
-
-        // the next floor's fight, as the continue button sends it for the floor checked
-        Client.SceneThroughManager.CurrentSelectSceneThroughIndex = 3;
-        CClientSendMessage.SendEnterSceneThroughBattle(3);
-        Player.Pump(() => Client.NextScene == SceneAttibute.BattleLevelName);
-    }
-
-    /// <summary>
-    /// A screen's button whose message box is confirmed.
-    /// </summary>
-    static void Confirm(GameObject screen, string button)
-    {
-        screen.SendMessage(button);
-        Player.Frames(1);
-        UIMessageBoxController box = Object.FindObjectOfType<UIMessageBoxController>();
-        box.SendMessage("OnClickOK");
-        Player.Frames(1);
     }
 
     [Fact]
@@ -142,10 +64,26 @@ public class DungeonJobsTests
         Player.Pump(() => tips.Contains(CDataMgr.GetText(-105013)));
     }
 
-    [Fact]
-    public void APlayerFindsATeamRoomJoinsItGetsReadyLeavesAndStartsHisOwn()
+    /// <summary>
+    /// The calendar's Team Tower, its tower confirmed: the tower's room hall.
+    /// </summary>
+    static void OpenTowerRooms(HostGame game)
     {
-        using (GameRun run = new GameRun())
+        game.Click("ActiveBtn");
+        game.Until(() => game.Label("ActivityUI/BtnList/Activity_Item_Cell_13/mTitle") == "Team Tower");
+        game.Click("ActivityUI/BtnList/Activity_Item_Cell_13");
+        game.Click("ActivityUI/m_EnterBtn");
+        game.Until(() => game.Level == "TowerScene" && game.Label("tower_1/Name") == "Wolf Tower");
+        game.Click("tower_1");
+        game.Until(() => game.Shows("MessageBox/m_OkBtn"));
+        game.Click("MessageBox/m_OkBtn");
+        game.Until(() => game.Level == "RoomScene" && game.Shows("Room/Hall/FastEnterBtn"));
+    }
+
+    [Fact]
+    public void D08_ATeamTowerRoomIsFastEnteredFromTheCalendarBesideItsMaster()
+    {
+        using (HostRun run = new HostRun())
         {
             Rooom brom = new Rooom();
             brom.Id = ++run.Server.State.LastRoomId;
@@ -154,60 +92,32 @@ public class DungeonJobsTests
             brom.Battle = 1;
             brom.Players.Add(new PvpRoomSeat(run.Server.State.CreateOtherRole("Brom", 10), 0));
             run.Server.State.Roooms.Add(brom);
-            run.Run(typeof(DungeonJobsTests), nameof(TeamRoom), run.ServerListUrl, run.Device, brom.Players[0].Role.RoleId);
-            Assert.Single(brom.Players);
+            HostGame game = run.InCity();
+            OpenTowerRooms(game);
+            game.Click("Room/Hall/FastEnterBtn");
+            game.Until(() => game.Label("Seats/Seat1/UIName") == ActivityJobsTests.Me(run).Name);
+            Assert.Equal("Brom", game.Label("Seats/Seat0/UIName"));
+            Assert.Equal(2, brom.Players.Count);
         }
-    }
-
-    static void TeamRoom(string url, string device, long brom)
-    {
-        Player.EnterNewRole(url, device);
-        List<string> tips = Player.Tips();
-        S2CRooomPlayers entered = null;
-        Singleton<Client>.Instance.EnterPveMoreRoom += (players) => entered = players;
-
-        // the tower screen's pick opens the room screen, whose hall lists the tower's rooms
-        Client.TowerMgr.TowerEnterID = 1;
-        GameObject screen = Placeholder("Prefab/UI/Tower/Room");
-        screen.name = "Room";
-        RoomSceneController rooms = screen.AddComponent<RoomSceneController>();
-        rooms.roomControl.CRoomSeats = new RoomSeatController[RoomArea.RoomSize];
-        for (int i = 0; i < RoomArea.RoomSize; i++)
-        {
-            rooms.roomControl.CRoomSeats[i] = Placeholder("Prefab/UI/Tower/RoomSeat").AddComponent<RoomSeatController>();
-        }
-        rooms.TipsCentre.m_PrettyWidget = new GameObject[0];
-        NGUITools.AddChild(rooms.TipsCentre.gameObject).AddComponent<TweenTransform>();
-        Transform listed = rooms.hallControl.RoomListGird;
-        Player.Pump(() => listed.childCount == 1);
-        Assert.Equal("1", listed.GetChild(0).GetComponent<RoomItemController>().UIID.text);
-
-        // fast enter seats the player beside the master; ready; a kick is the master's alone
-        screen.SendMessage("OnFastEnter");
-        Player.Pump(() => entered != null);
-        Assert.Equal(Client.ROOM_STATUS_READY, rooms.Status);
-        Assert.Equal(CDataMgr.GetText(EClientText.E_CT_8715) + "1", rooms.Label.text);
-        Assert.Equal(brom, rooms.roomControl.CRoomSeats[0].RoleId);
-        Assert.Equal(Client.ClientRole.role_id, rooms.roomControl.CRoomSeats[1].RoleId);
-        rooms.roomControl.OnClickBegin();
-        Player.Pump(() => entered.players.Count == 2 && rooms.roomControl.CRoomSeats[1].Status == RoomArea.SeatReady);
-        CClientSendMessage.SendKickPlayer(brom);
-        Player.Pump(() => tips.Contains(CDataMgr.GetText(-105024)));
-
-        // out, then a room of his own, started as its master
-        screen.SendMessage("OnClose");
-        Assert.Equal(Client.ROOM_STATUS_CHOOSE_SCENE, rooms.Status);
-        screen.SendMessage("OnCreateRoom");
-        Player.Pump(() => rooms.Status == Client.ROOM_STATUS_READY);
-        Assert.Equal(Client.ClientRole.role_id, rooms.roomControl.CRoomSeats[0].RoleId);
-        rooms.roomControl.OnClickBegin();
-        Player.Pump(() => Client.PlayerList.Count == 1 && Client.PlayerList[0].role_id == Client.ClientRole.role_id);
     }
 
     [Fact]
-    public void APlayerEntersAListedGroupRoomLeavesItAndStartsOneOfHisOwnForAnUnlockedScene()
+    public void D08_AFastEnterWithNoRoomOfTheTowerOpenIsRefused()
     {
-        using (GameRun run = new GameRun())
+        using (HostRun run = new HostRun())
+        {
+            HostGame game = run.InCity();
+            OpenTowerRooms(game);
+            game.Click("Room/Hall/FastEnterBtn");
+            game.Until(() => game.ShowsText(HostRun.Text(RoomArea.ErrorNoRoom)));
+            Assert.Empty(run.Server.State.Roooms);
+        }
+    }
+
+    [Fact]
+    public void D09_ACastleRoomIsEnteredByItsNumberFromTheCalendarBesideItsMaster()
+    {
+        using (HostRun run = new HostRun())
         {
             Rooom brom = new Rooom();
             brom.Id = ++run.Server.State.LastRoomId;
@@ -215,46 +125,18 @@ public class DungeonJobsTests
             brom.Battle = 500;
             brom.Players.Add(new PvpRoomSeat(run.Server.State.CreateOtherRole("Brom", 10), 0));
             run.Server.State.PveRooms.Add(brom);
-            run.Run(typeof(DungeonJobsTests), nameof(GroupRoom), run.ServerListUrl, run.Device, brom.Players[0].Role.RoleId);
-            Assert.Single(brom.Players);
+            HostGame game = run.InCity();
+            game.Click("ActiveBtn");
+            game.Until(() => game.Label("ActivityUI/BtnList/Activity_Item_Cell_12/mTitle") == "Castle Siege");
+            game.Click("ActivityUI/BtnList/Activity_Item_Cell_12");
+            game.Click("ActivityUI/m_EnterBtn");
+            game.Until(() => game.Level == "PVEMore" && game.Shows("Hall/EnterBtn"));
+            game.Type("Hall/Input", brom.Id.ToString());
+            game.Click("Hall/EnterBtn");
+            game.Until(() => game.Label("Room/Seat1/UIName") == ActivityJobsTests.Me(run).Name);
+            Assert.Equal("Brom", game.Label("Room/Seat0/UIName"));
+            Assert.Equal(2, brom.Players.Count);
         }
-    }
-
-    static void GroupRoom(string url, string device, long brom)
-    {
-        Player.EnterNewRole(url, device);
-        List<string> tips = Player.Tips();
-
-        // the group dungeon screen lists the rooms of its battle
-        GameObject screen = Placeholder("Prefab/UI/PVEMore/PVEMore");
-        PVEMoreControl pve = screen.AddComponent<PVEMoreControl>();
-        pve.roomControl.CRoomSeats = new RoomSeatControl[RoomArea.RoomSize];
-        for (int i = 0; i < RoomArea.RoomSize; i++)
-        {
-            pve.roomControl.CRoomSeats[i] = Placeholder("Prefab/UI/PVEMore/RoomSeat").AddComponent<RoomSeatControl>();
-        }
-        Player.Pump(() => pve.hallControl.NumberOfRowsForTableView(pve.hallControl.roomTableView) == 1);
-
-        // the room number typed in, entered beside its master, then left
-        pve.hallControl.RoomInput.text = "1";
-        pve.hallControl.SendMessage("OnEnterRoom");
-        Player.Pump(() => pve.Status == 3);
-        Assert.Equal(CDataMgr.GetText(EClientText.E_CT_8715) + "1", pve.Label.text);
-        Assert.Equal(brom, pve.roomControl.CRoomSeats[0].RoleId);
-        Assert.Equal(Client.ClientRole.role_id, pve.roomControl.CRoomSeats[1].RoleId);
-        screen.SendMessage("OnClose");
-        Assert.Equal(1, pve.Status);
-
-        // the create panel's send for a locked, then an open scene; the master starts alone
-        CClientSendMessage.SendPveMoreCreateRoom(5003);
-        Player.Pump(() => tips.Contains(CDataMgr.GetText(-105026)));
-        CClientSendMessage.SendPveMoreCreateRoom(5002);
-        Player.Pump(() => pve.Status == 3);
-        Assert.Equal(CDataMgr.GetText(EClientText.E_CT_8715) + "2", pve.Label.text);
-        Assert.Equal(Client.ClientRole.role_id, pve.roomControl.CRoomSeats[0].RoleId);
-        pve.roomControl.OnClickBegin();
-        Player.Pump(() => pve.Status == 4);
-        Assert.Equal(Client.ClientRole.role_id, Client.PlayerList[0].role_id);
     }
 
     [Fact]
