@@ -204,8 +204,8 @@ public class BattleJobsTests
     static void OpenTower(HostGame game)
     {
         game.Click("ActiveBtn");
-        game.Until(() => game.Label("ActivityUI/BtnList/Activity_Item_Cell_11/mTitle") == "Trial Tower");
-        game.Click("ActivityUI/BtnList/Activity_Item_Cell_11");
+        game.Until(() => game.Label("ActivityUI/BtnList/Activity_Item_Cell_13/mTitle") == "Trial Tower");
+        game.Click("ActivityUI/BtnList/Activity_Item_Cell_13");
         game.Click("ActivityUI/m_EnterBtn");
     }
 

@@ -70,8 +70,8 @@ public class DungeonJobsTests
     static void OpenTowerRooms(HostGame game)
     {
         game.Click("ActiveBtn");
-        game.Until(() => game.Label("ActivityUI/BtnList/Activity_Item_Cell_13/mTitle") == "Team Tower");
-        game.Click("ActivityUI/BtnList/Activity_Item_Cell_13");
+        game.Until(() => game.Label("ActivityUI/BtnList/Activity_Item_Cell_15/mTitle") == "Team Tower");
+        game.Click("ActivityUI/BtnList/Activity_Item_Cell_15");
         game.Click("ActivityUI/m_EnterBtn");
         game.Until(() => game.Level == "TowerScene" && game.Label("tower_1/Name") == "Wolf Tower");
         game.Click("tower_1");
@@ -127,8 +127,8 @@ public class DungeonJobsTests
             run.Server.State.PveRooms.Add(brom);
             HostGame game = run.InCity();
             game.Click("ActiveBtn");
-            game.Until(() => game.Label("ActivityUI/BtnList/Activity_Item_Cell_12/mTitle") == "Castle Siege");
-            game.Click("ActivityUI/BtnList/Activity_Item_Cell_12");
+            game.Until(() => game.Label("ActivityUI/BtnList/Activity_Item_Cell_14/mTitle") == "Castle Siege");
+            game.Click("ActivityUI/BtnList/Activity_Item_Cell_14");
             game.Click("ActivityUI/m_EnterBtn");
             game.Until(() => game.Level == "PVEMore" && game.Shows("Hall/EnterBtn"));
             game.Type("Hall/Input", brom.Id.ToString());

@@ -61,7 +61,7 @@ public class TowerJobsTests
     }
 
     /// <summary>
-    /// The calendar's row (12 hero tower, 13 balance tower, 14 challenge), entered.
+    /// The calendar's row (12 hero tower, 16 balance tower, 17 challenge), entered.
     /// </summary>
     static void EnterRow(HostGame game, int row)
     {
@@ -77,7 +77,7 @@ public class TowerJobsTests
         using (HostRun run = new HostRun("--new-role-diamonds", "40"))
         {
             HostGame game = run.InCity();
-            EnterRow(game, 13);
+            EnterRow(game, 16);
             game.Until(() => game.Level == "BalanceTowerUIScene" && game.Label("RedDiamond/Money/Lbl_Gold") == "40", 30f);
             game.Click("AddCountBtn");
             game.Click("MessageBox/m_OkBtn");
