@@ -1,13 +1,11 @@
 using UnityEngine;
 
 /// <summary>
-/// The hall's centre notice: what Client.DoTishiCentre says shows in a TishiCentreUIController
-/// (Prefab/UI/TishiCentre) under this object, brought in again once the last one has faded.
+/// The centre notices: each thing Client.DoTishiCentre says shows in its own copy of
+/// Prefab/UI/TishiCentre (a TishiCentreUIController) under this object, which goes when it has faded.
 /// </summary>
 public class TishiCentreShow : MonoBehaviour
 {
-    private TishiCentreUIController mTipsCentre;
-
     void Awake()
     {
         Singleton<Client>.Instance.TishiCentreDisplay += OnTishiCentreDisplay;
@@ -20,11 +18,7 @@ public class TishiCentreShow : MonoBehaviour
 
     void OnTishiCentreDisplay(int text_id, string text, int color)
     {
-        if (mTipsCentre == null)
-        {
-            GameObject prefab = Resources.Load(UIPrefabDummy.GetUIPrefabPath("TishiCentre"), typeof(GameObject)) as GameObject;
-            mTipsCentre = NGUITools.AddChild(gameObject, prefab).GetComponent<TishiCentreUIController>();
-        }
-        mTipsCentre.SetText(text_id, text, color);
+        GameObject prefab = Resources.Load(UIPrefabDummy.GetUIPrefabPath("TishiCentre"), typeof(GameObject)) as GameObject;
+        NGUITools.AddChild(gameObject, prefab).GetComponent<TishiCentreUIController>().SetText(text_id, text, color);
     }
 }

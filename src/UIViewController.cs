@@ -7,9 +7,8 @@ using System.Collections.Generic;
 /// counts as one of Normal weight while it is open. A get-hint line kept for a level that was loading
 /// (ItemGetHintSheetLine) is acted on once the new level's controller starts. It answers
 /// Client.DoUINodeShow and Client.DoOpenUI: the node of that name under the panel is shown or hidden,
-/// and an opened one gets the caller's data through SetUIOpenData. A centre tip shows in a copy of
-/// the panel's TipsCentre node, which goes when it has faded. Client.DoOpenVipUI shows the VipUI node
-/// and Client.DoPayment the PayUI node.
+/// and an opened one gets the caller's data through SetUIOpenData. Client.DoOpenVipUI shows the VipUI
+/// node and Client.DoPayment the PayUI node.
 /// </summary>
 public class UIViewController : MonoBehaviour
 {
@@ -21,7 +20,6 @@ public class UIViewController : MonoBehaviour
     {
         Singleton<Client>.Instance.UINodeShow += OnUINodeShow;
         Singleton<Client>.Instance.OpenUI += OnOpenUI;
-        Singleton<Client>.Instance.TishiCentreDisplay += OnTishiCentreDisplay;
         Singleton<Client>.Instance.OpenVipUI += OnOpenVipUI;
         Singleton<Client>.Instance.Payment += OnPayment;
     }
@@ -30,19 +28,8 @@ public class UIViewController : MonoBehaviour
     {
         Singleton<Client>.Instance.UINodeShow -= OnUINodeShow;
         Singleton<Client>.Instance.OpenUI -= OnOpenUI;
-        Singleton<Client>.Instance.TishiCentreDisplay -= OnTishiCentreDisplay;
         Singleton<Client>.Instance.OpenVipUI -= OnOpenVipUI;
         Singleton<Client>.Instance.Payment -= OnPayment;
-    }
-
-    void OnTishiCentreDisplay(int text_id, string text, int color)
-    {
-        GameObject template = FindNode("TipsCentre");
-        if (template == null)
-            return;
-        GameObject tips = NGUITools.AddChild(gameObject, template);
-        tips.SetActive(true);
-        tips.GetComponent<TishiCentreUIController>().SetText(text_id, text, color);
     }
 
     private void OnOpenVipUI()
