@@ -181,6 +181,29 @@ public class AccountTests
         }
     }
 
+    /// <summary>
+    /// A06: the rename card used from the bag opens the rename screen; the new name is the role's,
+    /// and the game goes back to the login screen.
+    /// </summary>
+    [Fact]
+    public void ARenameCardUsedFromTheBagRenamesTheRole()
+    {
+        using (HostRun run = new HostRun("--new-role-items", "10101:1"))
+        {
+            HostGame game = run.InCity();
+            game.Click("BagBtn");
+            game.Until(() => game.Shows("BaseRowCell/Cell0#0"));
+            game.Click("BaseRowCell/Cell0#0");
+            game.Until(() => game.Shows("TooltipsButton204"));
+            game.Click("TooltipsButton204");
+            game.Until(() => game.Shows("ChangeNameUI/OkBtn"));
+            game.Type("ChangeNameUI/Input", "Zed");
+            game.Click("ChangeNameUI/OkBtn");
+            game.Until(() => game.Level == "LoginUI" && game.Shows("enterBtn"));
+            Assert.Equal("Zed", run.Server.State.Roles()[0].Name);
+        }
+    }
+
     [Fact]
     public void LoggingInElsewhereShowsTheDisconnectPrompt()
     {
