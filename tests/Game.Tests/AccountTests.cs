@@ -205,6 +205,25 @@ public class AccountTests
     }
 
     [Fact]
+    public void ChangingRoleFromTheOptionsGoesToTheLoginAndChooseRoleScreens()
+    {
+        using (HostRun run = new HostRun())
+        {
+            HostGame game = run.InCity();
+            game.Click("OptionsBtn");
+            game.Click("Main/ChangeRoleBtn");
+            game.Until(() => game.Level == "LoginUI" && game.Shows("enterBtn"));
+            game.Do("wait 2");
+            game.Click("enterBtn");
+            game.Until(() => game.Shows("ChooseRoleUI/StartBtn"));
+            game.Do("wait 1");
+            game.Click("mRoleList0");
+            game.Click("ChooseRoleUI/StartBtn");
+            game.Until(() => game.Level == "GameHall" && game.Shows("role_name_lbl"), 40f);
+        }
+    }
+
+    [Fact]
     public void LoggingInElsewhereShowsTheDisconnectPrompt()
     {
         using (HostRun run = new HostRun())
