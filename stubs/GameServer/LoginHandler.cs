@@ -285,6 +285,35 @@ namespace GameServer
             }
 
             CityEnter(session, role.CityId);
+            if (m_Settings.ShutdownIn > 0)
+            {
+                ShutdownNotice(session, m_Settings.ShutdownIn);
+            }
+        }
+
+        /// <summary>
+        /// Counts down to the shutdown, telling the player each second how many are left, then
+        /// puts him off.
+        /// </summary>
+        private void ShutdownNotice(GameSession session, int seconds)
+        {
+            System.Threading.Tasks.Task.Run(() =>
+            {
+                try
+                {
+                    for (int left = seconds; left > 0; left--)
+                    {
+                        PBInt time = new PBInt();
+                        time.int_value = left;
+                        session.Send(NetOpcodes_S2CEnum.S2C_SERVER_WILL_SHUTDOWN, time);
+                        System.Threading.Thread.Sleep(1000);
+                    }
+                    session.SendEmpty(NetOpcodes_S2CEnum.S2C_FORCE_DISCONNECT);
+                }
+                catch (Exception)
+                {
+                }
+            });
         }
 
         private void CityEnter(GameSession session, int cityId)

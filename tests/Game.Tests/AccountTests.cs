@@ -234,6 +234,20 @@ public class AccountTests
         }
     }
 
+    /// <summary>
+    /// A08: the server's shutdown countdown shows in the hall's centre notice.
+    /// </summary>
+    [Fact]
+    public void TheServersShutdownNoticeShowsInTheHall()
+    {
+        using (HostRun run = new HostRun("--shutdown-in", "8"))
+        {
+            HostGame game = run.InCity();
+            string notice = "\"" + HostRun.Text(9029).Split('{')[0];
+            game.Until(() => game.Do("dump").Contains(notice));
+        }
+    }
+
     [Fact]
     public void TheServerGoingAwayShowsTheDisconnectPrompt()
     {
