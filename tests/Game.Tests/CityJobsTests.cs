@@ -93,4 +93,20 @@ public class CityJobsTests
             game.Until(() => game.ShowsText(HostRun.Text(49)));
         }
     }
+
+    /// <summary>
+    /// B04: a tap on the city's NPC opens its dialog with its name and words.
+    /// </summary>
+    [Fact]
+    public void TappingAnNpcInTheCityOpensItsDialog()
+    {
+        using (HostRun run = new HostRun("--new-role-quests", "1"))
+        {
+            HostGame game = run.InCity();
+            game.Until(() => game.Shows("NPC/NPC"));
+            game.Click("NPC/NPC");
+            game.Until(() => game.Label("NpcDialog/Name") == "Smith");
+            Assert.True(game.ShowsText("Good blades need good steel, and good steel needs gold."));
+        }
+    }
 }
