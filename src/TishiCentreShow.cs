@@ -1,30 +1,37 @@
 using UnityEngine;
 
 /// <summary>
-/// The hall's centre notice: what Client.DoTishiCentre says shows in a TishiCentreUIController
-/// (Prefab/UI/TishiCentre) under this object, brought in again once the last one has faded.
+/// The centre notices: each thing Client.DoTishiCentre says shows in its own copy of
+/// Prefab/UI/TishiCentre (a TishiCentreUIController) under this object, which goes when it has faded.
+/// What Client.DoPrettyTishiCentre says (the server's bulletins) shows the same way in the pretty box.
 /// </summary>
 public class TishiCentreShow : MonoBehaviour
 {
-    private TishiCentreUIController mTipsCentre;
-
     void Awake()
     {
         Singleton<Client>.Instance.TishiCentreDisplay += OnTishiCentreDisplay;
+        Singleton<Client>.Instance.PrettyTishiCentreDisplay += OnPrettyTishiCentreDisplay;
     }
 
     void OnDestroy()
     {
         Singleton<Client>.Instance.TishiCentreDisplay -= OnTishiCentreDisplay;
+        Singleton<Client>.Instance.PrettyTishiCentreDisplay -= OnPrettyTishiCentreDisplay;
     }
 
     void OnTishiCentreDisplay(int text_id, string text, int color)
     {
-        if (mTipsCentre == null)
-        {
-            GameObject prefab = Resources.Load(UIPrefabDummy.GetUIPrefabPath("TishiCentre"), typeof(GameObject)) as GameObject;
-            mTipsCentre = NGUITools.AddChild(gameObject, prefab).GetComponent<TishiCentreUIController>();
-        }
-        mTipsCentre.SetText(text_id, text, color);
+        NewTipsCentre().SetText(text_id, text, color);
+    }
+
+    void OnPrettyTishiCentreDisplay(int textid, string text, int color)
+    {
+        NewTipsCentre().SetText(textid, text, color, true);
+    }
+
+    private TishiCentreUIController NewTipsCentre()
+    {
+        GameObject prefab = Resources.Load(UIPrefabDummy.GetUIPrefabPath("TishiCentre"), typeof(GameObject)) as GameObject;
+        return NGUITools.AddChild(gameObject, prefab).GetComponent<TishiCentreUIController>();
     }
 }

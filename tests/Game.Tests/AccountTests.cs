@@ -181,6 +181,48 @@ public class AccountTests
         }
     }
 
+    /// <summary>
+    /// A06: the rename card used from the bag opens the rename screen; the new name is the role's,
+    /// and the game goes back to the login screen.
+    /// </summary>
+    [Fact]
+    public void ARenameCardUsedFromTheBagRenamesTheRole()
+    {
+        using (HostRun run = new HostRun("--new-role-items", "10101:1"))
+        {
+            HostGame game = run.InCity();
+            game.Click("BagBtn");
+            game.Until(() => game.Shows("BaseRowCell/Cell0#0"));
+            game.Click("BaseRowCell/Cell0#0");
+            game.Until(() => game.Shows("TooltipsButton204"));
+            game.Click("TooltipsButton204");
+            game.Until(() => game.Shows("ChangeNameUI/OkBtn"));
+            game.Type("ChangeNameUI/Input", "Zed");
+            game.Click("ChangeNameUI/OkBtn");
+            game.Until(() => game.Level == "LoginUI" && game.Shows("enterBtn"));
+            Assert.Equal("Zed", run.Server.State.Roles()[0].Name);
+        }
+    }
+
+    [Fact]
+    public void ChangingRoleFromTheOptionsGoesToTheLoginAndChooseRoleScreens()
+    {
+        using (HostRun run = new HostRun())
+        {
+            HostGame game = run.InCity();
+            game.Click("OptionsBtn");
+            game.Click("Main/ChangeRoleBtn");
+            game.Until(() => game.Level == "LoginUI" && game.Shows("enterBtn"));
+            game.Do("wait 2");
+            game.Click("enterBtn");
+            game.Until(() => game.Shows("ChooseRoleUI/StartBtn"));
+            game.Do("wait 1");
+            game.Click("mRoleList0");
+            game.Click("ChooseRoleUI/StartBtn");
+            game.Until(() => game.Level == "GameHall" && game.Shows("role_name_lbl"), 40f);
+        }
+    }
+
     [Fact]
     public void LoggingInElsewhereShowsTheDisconnectPrompt()
     {
@@ -189,6 +231,20 @@ public class AccountTests
             HostGame game = run.InCity();
             LogInFrom(run.Server, game.Pref("arther_user"), game.Pref("arther_pwd"));
             game.Until(() => game.Shows("MainUIPanel/disconnect/disconnect"));
+        }
+    }
+
+    /// <summary>
+    /// A08: the server's shutdown countdown shows in the hall's centre notice.
+    /// </summary>
+    [Fact]
+    public void TheServersShutdownNoticeShowsInTheHall()
+    {
+        using (HostRun run = new HostRun("--shutdown-in", "8"))
+        {
+            HostGame game = run.InCity();
+            string notice = "\"" + HostRun.Text(9029).Split('{')[0];
+            game.Until(() => game.Do("dump").Contains(notice));
         }
     }
 
