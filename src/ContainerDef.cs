@@ -6,7 +6,7 @@ public class ContainerDef
 {
     public const int imnormal = 0;
     public const int imsuit = 8;
-    public const int immaterial = 10;
+    public const int immaterial = 6;
 
     public enum ContainerType
     {

@@ -80,7 +80,7 @@ namespace GameServer
                     role.Level = Math.Max(role.Level, State.NewRoleLevel);
                     foreach (int[] seed in State.NewRoleItems)
                     {
-                        int slot = seed.Length > 2 ? seed[2] : FirstFreeSlot(role, MainBag);
+                        int slot = seed.Length > 2 ? seed[2] : FirstFreeSlot(role, Tables.Item.Int(seed[0], "Function") == EquipMoreArea.CrystalFunction ? EquipMoreArea.CrystalBag : MainBag);
                         role.Items.Add(NewItem(role, seed[0], seed[1], slot, seed.Length > 3 ? "sl=" + seed[3] + "#" : string.Empty));
                     }
                 }
@@ -122,7 +122,7 @@ namespace GameServer
 
         public static int BagSize(Role role, int bag)
         {
-            return bag == MainBag ? role.BagSize : bag == EquipBag ? EquipSlotCount : 0;
+            return bag == MainBag || bag == EquipMoreArea.CrystalBag ? role.BagSize : bag == EquipBag ? EquipSlotCount : 0;
         }
 
         //--- the client's EquipSlot.MAX

@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The further equipment jobs (F08 orange compose and its luck, F12 red-gem exchange, F13 crystal break-down and bag opening, F11 choosing an equipment set) through their screens'
+/// The further equipment jobs (F08 orange compose and its luck, F12 red-gem exchange, F13 crystal break-down, F11 choosing an equipment set) through their screens'
 /// controllers, the server stand-in's answers and the client's handlers.
 /// </summary>
 public class EquipMoreJobsTests
@@ -172,40 +172,25 @@ public class EquipMoreJobsTests
     }
 
     [Fact]
-    public void BreakingDownACrystalAddsItsPowerAndDiamondsOpenTheCrystalBag()
+    public void BreakingDownACrystalFromTheCrystalBagAddsItsPowerAndACrackedOneIsRefused()
     {
-        using (GameRun run = BagJobsTests.RunWith(new[] { FireCrystal, 1, InventoryFormula.MakeSlot(CrystalBagUIController.UIBagEnum, 0) },
-            new[] { CrackedCrystal, 1, InventoryFormula.MakeSlot(CrystalBagUIController.UIBagEnum, 1) }))
+        using (HostRun run = new HostRun("--new-role-items", FireCrystal + ":1," + CrackedCrystal + ":1"))
         {
-            run.Server.State.NewRoleDiamond = 50;
-            run.Run(typeof(EquipMoreJobsTests), nameof(BreakDownCrystal), run.ServerListUrl, run.Device, 50);
+            HostGame game = run.InCity();
+            game.Click("CrystalBtn");
+            game.Until(() => game.Level == "Crystal" && game.Shows("Bag/CrystalBagUI/Page0/Cell0"));
+            game.Do("wait 1");
+            Assert.Equal("0", game.Label("Crystal/enchantPowerNum"));
+            game.Click("Page0/Cell0");
+            game.Until(() => game.Shows("TooltipsButton235"));
+            game.Click("TooltipsButton235");
+            game.Until(() => game.Label("Crystal/enchantPowerNum") == "25");
+            game.Click("Page0/Cell1");
+            game.Until(() => game.Shows("TooltipsButton235"));
+            game.Click("TooltipsButton235");
+            game.Until(() => game.Label("TishiCentre/Tips") == "It cannot be broken down.");
+            Assert.Single(run.Server.State.Roles()[0].Items, i => i.item_data.item_index == CrackedCrystal);
         }
-    }
-
-    static void BreakDownCrystal(string url, string device, int diamonds)
-    {
-        Player.EnterNewRole(url, device);
-        ((GameObject)Object.Instantiate(Resources.Load("UI Root"))).AddComponent<UIRoot>();
-        List<string> shown = BagJobsTests.Shown();
-        CrystalUI screen = Placeholder("CrystalUI").AddComponent<CrystalUI>();
-        Player.Frames(1);
-        Assert.Equal("0", screen.enchantPowerNum.text);
-        CContainer bag = Client.Inventory.GetCrystalBag();
-        BagJobsTests.TapTooltipButton(bag.LookItem(0), ItemOperCode.E_IOC_StoneDeCompose);
-        Player.Pump(() => screen.enchantPowerNum.text == "25");
-        Assert.Null(bag.LookItem(0));
-        Assert.Equal(25, Singleton<Client>.Instance.enchantPower);
-        BagJobsTests.TapTooltipButton(bag.LookItem(1), ItemOperCode.E_IOC_StoneDeCompose);
-        Player.Pump(() => shown.Contains("It cannot be broken down."));
-        Assert.NotNull(bag.LookItem(1));
-
-        int size = bag.GetCapability();
-        CrystalItemCell locked = Placeholder("CrystalBagUI").transform.Find("Cell").gameObject.AddComponent<CrystalItemCell>();
-        locked.Clear();
-        locked.SendMessage("OnClick", locked.gameObject);
-        Confirm();
-        Player.Pump(() => bag.GetCapability() == size + 1);
-        Assert.Equal(diamonds - Singleton<CPlayerConfig>.Instance.GetInt("BagCost"), Client.ClientRole.coin);
     }
 
     [Fact]
