@@ -38,8 +38,8 @@ namespace GameServer
         public const int ErrorNoBreakDown = -106012;
         public const int ErrorSetShort = -106013;
         public const int CrystalBag = 6;
-        //--- the item table's Function of a crystal (a new role's goes into the crystal bag)
-        public const int CrystalFunction = 10;
+        //--- the client's ItemFunctionType.IFT_STONE, a crystal (a new role's goes into the crystal bag)
+        public const int CrystalFunction = 600;
         //--- the client's DataCountEnum.OPEN_STONE_BAG
         public const int CountOpenStoneBag = 8;
         public const int EnchantTopProcess = 5;
