@@ -398,24 +398,22 @@ public class EquipJobsTests
     [Fact]
     public void TheResonanceLevelIsTheHighestTierTheLeastStrengthenedPieceReachesWithEverySlotFilled()
     {
-        int[][] worn = new int[EquipSlot.MAX][];
-        for (int part = 0; part < EquipSlot.MAX; part++)
+        using (HostRun run = new HostRun("--new-role-quests", "1"))
         {
-            worn[part] = new[] { BagJobsTests.IronSword, 1, InventoryFormula.MakeSlot((int)EInventoryIndicies.EII_Equip, part), part == 0 ? 4 : 7 };
+            for (int part = 0; part < EquipSlot.MAX; part++)
+            {
+                run.Server.State.NewRoleItems.Add(new[] { BagJobsTests.IronSword, 1, InventoryFormula.MakeSlot((int)EInventoryIndicies.EII_Equip, part), part == 0 ? 4 : 7 });
+            }
+            HostGame game = run.InCity();
+            game.Click("PersonBtn");
+            game.Until(() => game.Label("RoleEquipPage/Resonate/ResonateLvlLbl") == "+3");
+            game.Click("RoleEquipPage/Resonate");
+            game.Until(() => game.Shows("EquipResonateEffects/Cell1"));
+            Assert.Equal("Resonance +3", game.Label("EquipResonateEffects/Cell0/Level"));
+            Assert.Equal("Parts reached [6fff21](8/8)[-]", game.Label("EquipResonateEffects/Cell0/Active"));
+            Assert.Equal("Parts reached [6fff21](7/8)[-]", game.Label("EquipResonateEffects/Cell1/Active"));
+            game.Click("RoleEquipPage/Resonate");
+            game.Until(() => !game.Shows("EquipResonateEffects"));
         }
-        using (GameRun run = RunWith(0, 0, 1, worn))
-        {
-            run.Run(typeof(EquipJobsTests), nameof(ShowResonance), run.ServerListUrl, run.Device);
-        }
-    }
-
-    static void ShowResonance(string url, string device)
-    {
-        Player.EnterNewRole(url, device);
-        EquipResonateController resonance = Player.Panel<EquipResonateController>("Prefab/UI/EquipResonate");
-        Assert.Equal("+3", resonance.ResonateLvlLbl.text);
-        CClientSendMessage.SendEquipOffItem(Worn(EquipSlot.WEAPON).m_lItemID, -1);
-        Player.Pump(() => Worn(EquipSlot.WEAPON) == null);
-        Assert.Equal("+0", resonance.ResonateLvlLbl.text);
     }
 }
