@@ -81,7 +81,12 @@ namespace GameServer
                     foreach (int[] seed in State.NewRoleItems)
                     {
                         int slot = seed.Length > 2 ? seed[2] : FirstFreeSlot(role, Tables.Item.Int(seed[0], "Function") == EquipMoreArea.CrystalFunction ? EquipMoreArea.CrystalBag : MainBag);
-                        role.Items.Add(NewItem(role, seed[0], seed[1], slot, seed.Length > 3 ? "sl=" + seed[3] + "#" : string.Empty));
+                        S2CInventoryAddItem item = NewItem(role, seed[0], seed[1], slot, seed.Length > 3 ? "sl=" + seed[3] + "#" : string.Empty);
+                        if (Tables.Equip.Has(seed[0]))
+                        {
+                            item.item_data.equip_random_attrs.AddRange(EquipArea.RandomAttrs(seed[0]));
+                        }
+                        role.Items.Add(item);
                     }
                 }
                 data.role_attr.money = role.Money;

@@ -375,6 +375,38 @@ namespace GameServer
         }
 
         /// <summary>
+        /// RandomEffectNum different effects of Equip_RandomValue whose levels hold the equipment's EquiLv,
+        /// each at a rise 0-6 (a wash's roll, and what a new role's piece comes with).
+        /// </summary>
+        public static List<PBEquipAttr> RandomAttrs(int index)
+        {
+            Tables values = Tables.Get("Equip_RandomValue");
+            int level = Tables.Equip.Int(index, "EquiLv");
+            List<int> effects = new List<int>();
+            foreach (int v in values.Ids)
+            {
+                int effect = values.Int(v, "Effect");
+                if (values.Int(v, "EquiLvMin") <= level && level <= values.Int(v, "EquiLvMax") && !effects.Contains(effect))
+                {
+                    effects.Add(effect);
+                }
+            }
+            Random random = new Random();
+            List<PBEquipAttr> attrs = new List<PBEquipAttr>();
+            for (int i = 0; i < Tables.Equip.Int(index, "RandomEffectNum") && effects.Count > 0; i++)
+            {
+                PBEquipAttr attr = new PBEquipAttr();
+                int pick = random.Next(effects.Count);
+                attr.id = effects[pick];
+                attr.pos = i;
+                attr.rise = random.Next(7);
+                effects.RemoveAt(pick);
+                attrs.Add(attr);
+            }
+            return attrs;
+        }
+
+        /// <summary>
         /// A wash costs MoneyCord0 ten-thousandths of the Price in gold and UseItems of UseItem
         /// (its Equip_Wash row), each times its Equip_WashCost multiplier for the mode (1 plain, 2
         /// advanced) and quality; it rolls RandomEffectNum different effects of Equip_RandomValue
@@ -424,30 +456,9 @@ namespace GameServer
                 {
                     BagArea.TakeItems(session, useItem, useCount);
                 }
-                Tables values = Tables.Get("Equip_RandomValue");
-                int level = Tables.Equip.Int(index, "EquiLv");
-                List<int> effects = new List<int>();
-                foreach (int v in values.Ids)
-                {
-                    int effect = values.Int(v, "Effect");
-                    if (values.Int(v, "EquiLvMin") <= level && level <= values.Int(v, "EquiLvMax") && !effects.Contains(effect))
-                    {
-                        effects.Add(effect);
-                    }
-                }
-                Random random = new Random();
                 S2CEquipWash answer = new S2CEquipWash();
                 answer.itemId = req.itemId;
-                for (int i = 0; i < Tables.Equip.Int(index, "RandomEffectNum") && effects.Count > 0; i++)
-                {
-                    PBEquipAttr attr = new PBEquipAttr();
-                    int pick = random.Next(effects.Count);
-                    attr.id = effects[pick];
-                    attr.pos = i;
-                    attr.rise = random.Next(7);
-                    effects.RemoveAt(pick);
-                    answer.equipRandomAttr.Add(attr);
-                }
+                answer.equipRandomAttr.AddRange(RandomAttrs(index));
                 role.Washes[item.item_id] = answer.equipRandomAttr;
                 session.Send(NetOpcodes_S2CEnum.S2C_EQUIP_WASH_RESULT, answer);
             }

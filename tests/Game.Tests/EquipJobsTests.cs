@@ -208,39 +208,32 @@ public class EquipJobsTests
     }
 
     [Fact]
-    public void WashingShowsNewAttributesBesideTheOldAndSavingKeepsThem()
+    public void WashingTheWornPieceShowsNewAttributesBesideTheOldSavingKeepsThemAndShortGoldStopsIt()
     {
-        using (GameRun run = RunWith(100, 0, 1, new[] { RuneBlade, 1 }, new[] { StarRune, 2 }))
+        using (HostRun run = new HostRun("--new-role-quests", "1", "--new-role-gold", "50", "--new-role-items", StarRune + ":2"))
         {
-            run.Run(typeof(EquipJobsTests), nameof(WashAndSave), run.ServerListUrl, run.Device);
+            // a Rune Blade worn at the top of its strengthening, whose tooltip offers the wash
+            run.Server.State.NewRoleItems.Add(new[] { RuneBlade, 1, Weapon, 10 });
+            HostGame game = run.InCity();
+            game.Click("PersonBtn");
+            game.Until(() => game.Shows("RoleEquipPage/Equip0"));
+            game.Do("wait 1");
+            game.Click("RoleEquipPage/Equip0");
+            game.Until(() => game.Label("TooltipsButton0/Label") == "Wash");
+            game.Click("TooltipsButton0");
+            game.Until(() => game.Label("EquipWashFunctionUI/GoldBox/Gold") == "50");
+            game.Click("WashBtn");
+            game.Until(() => game.Shows("EquipWashFunctionUI/SaveBtn"));
+            Role role = run.Server.State.Roles()[0];
+            Assert.Equal(0, role.Money);
+            string fresh = game.Label("EquipWashFunctionUI/NewAttrs/EquipWashAttr");
+            Assert.Contains(" +", fresh);
+            game.Click("SaveBtn");
+            game.Until(() => game.Shows("EquipWashFunctionUI/WashBtn") && game.Label("EquipWashFunctionUI/OldAttrs/EquipWashAttr") == fresh);
+            game.Click("WashBtn");
+            game.Until(() => game.ShowsText(HostRun.Text(BagArea.ErrorNoMoney)));
+            Assert.False(game.Shows("EquipWashFunctionUI/SaveBtn"));
         }
-    }
-
-    static void WashAndSave(string url, string device)
-    {
-        Player.EnterNewRole(url, device);
-        GameObject ui = (GameObject)Object.Instantiate(Resources.Load("Prefab/UI/EquipWashFunctionUI"));
-        ui.SetActive(false);
-        EquipWashFunctionUIController screen = ui.AddComponent<EquipWashFunctionUIController>();
-        screen.GoldCost.transform.parent = new GameObject("GoldBox").transform;
-        screen.ImproveLbl.transform.parent = new GameObject("ImproveBox").transform;
-        screen.SaveBtn.SetActive(false);
-        screen.CancleBtn.SetActive(false);
-        ui.SetActive(true);
-        CItem blade = BagJobsTests.InBag(0);
-        screen.SendMessage("EquipSetUIOpenData", blade);
-        Assert.Equal("50", screen.GoldCost.text);
-        screen.SendMessage("OnWashBtn");
-        Player.Pump(() => screen.SaveBtn.activeSelf);
-        Assert.Equal(50, Client.ClientRole.money);
-        Assert.Equal(1, Client.Inventory.GetMainBag().GetItemCountByItemId(StarRune));
-        string[] fresh = System.Array.ConvertAll(screen.NewAttrParent.GetComponentsInChildren<UILabel>(), l => l.text);
-        Assert.Equal(2, System.Array.FindAll(fresh, t => t.Contains(" +")).Length);
-        screen.SendMessage("OnSaveBtn");
-        Player.Pump(() => blade.EquipRandom.RandomAttrs.Count == 2 && screen.WashBtn.activeSelf);
-        string[] kept = System.Array.ConvertAll(screen.OriginalAttrParent.GetComponentsInChildren<UILabel>(), l => l.text);
-        Assert.Equal(fresh, kept);
-        Assert.Equal(blade.EquipRandom.RandomAttrs[1].PackDisplayString(), kept[1]);
     }
 
     /// <summary>
