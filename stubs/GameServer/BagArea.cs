@@ -85,6 +85,7 @@ namespace GameServer
                         if (Tables.Equip.Has(seed[0]))
                         {
                             item.item_data.equip_random_attrs.AddRange(EquipArea.RandomAttrs(seed[0]));
+                            item.item_data.addAddEffectProId = EquipArea.NewPrefix(seed[0]);
                         }
                         role.Items.Add(item);
                     }

@@ -375,6 +375,22 @@ namespace GameServer
         }
 
         /// <summary>
+        /// The prefix a new piece comes with: one of the Equip_AddEffectPro rows of prefix level 0,
+        /// for AddEffectRan pieces in 10000; 0 for none.
+        /// </summary>
+        public static int NewPrefix(int index)
+        {
+            Random random = new Random();
+            Tables pro = Tables.Get("Equip_AddEffectPro");
+            List<int> common = pro.Ids.FindAll(id => pro.Int(id, "PrefixLevel") == 0);
+            if (common.Count == 0 || random.Next(10000) >= Tables.Equip.Int(index, "AddEffectRan"))
+            {
+                return 0;
+            }
+            return common[random.Next(common.Count)];
+        }
+
+        /// <summary>
         /// RandomEffectNum different effects of Equip_RandomValue whose levels hold the equipment's EquiLv,
         /// each at a rise 0-6 (a wash's roll, and what a new role's piece comes with).
         /// </summary>

@@ -354,38 +354,34 @@ public class EquipJobsTests
     }
 
     [Fact]
-    public void RefactoringRollsANewPrefixAndSavingPutsItOnThePiece()
+    public void RefactoringRollsANewPrefixAndSavingPutsItOnThePieceUntilTheGoldRunsShort()
     {
-        using (GameRun run = RunWith(100, 0, 1, new[] { BagJobsTests.IronSword, 1 }, new[] { StarRune, 1 }))
+        using (HostRun run = new HostRun())
         {
-            run.Run(typeof(EquipJobsTests), nameof(RefactorAndSave), run.ServerListUrl, run.Device);
+            // a Rune Blade always comes with a prefix (its AddEffectRan), which opens the refactor tab
+            HostGame game = InCity(run, 40, new[] { RuneBlade, 1 }, new[] { StarRune, 2 });
+            game.Click("EquipBtn");
+            game.Until(() => game.Shows("Taps/RefactorTap"));
+            game.Click("Taps/RefactorTap");
+            game.Until(() => game.Shows("RefactorPage/BaseBag/BaseRowCell/Cell0#0"));
+            game.Do("wait 1");
+            game.Click("RefactorPage/BaseBag/BaseRowCell/Cell0#0");
+            game.Until(() => game.Shows("TooltipsButton0"));
+            game.Click("TooltipsButton0");
+            game.Until(() => game.Label("EquipRefactorFunctionUI/GoldBox/Gold") == "40");
+            string old = game.Label("EquipRefactorFunctionUI/OldPrefix");
+            Assert.Contains(old, new[] { "Fierce", "Sturdy", "Keen", "Guarded" });
+            game.Click("WashBtn");
+            game.Until(() => game.Shows("EquipRefactorFunctionUI/SaveBtn"));
+            string prefix = game.Label("EquipRefactorFunctionUI/NewPrefix");
+            Assert.NotEqual(old, prefix);
+            game.Click("SaveBtn");
+            game.Until(() => game.Label("EquipRefactorFunctionUI/OldPrefix") == prefix && game.Shows("EquipRefactorFunctionUI/WashBtn"));
+            Assert.Equal(0, run.Server.State.Roles()[0].Money);
+            game.Click("WashBtn");
+            game.Until(() => game.ShowsText(HostRun.Text(BagArea.ErrorNoMoney)));
+            Assert.False(game.Shows("EquipRefactorFunctionUI/SaveBtn"));
         }
-    }
-
-    static void RefactorAndSave(string url, string device)
-    {
-        Player.EnterNewRole(url, device);
-        GameObject ui = (GameObject)Object.Instantiate(Resources.Load("Prefab/UI/EquipRefactorFunctionUI"));
-        ui.SetActive(false);
-        EquipRefactorFunctionUIController screen = ui.AddComponent<EquipRefactorFunctionUIController>();
-        screen.GoldCost.transform.parent = new GameObject("GoldBox").transform;
-        screen.ImproveLbl.transform.parent = new GameObject("ImproveBox").transform;
-        screen.SaveBtn.SetActive(false);
-        screen.CancleBtn.SetActive(false);
-        ui.SetActive(true);
-        CEquipItem sword = (CEquipItem)BagJobsTests.InBag(0);
-        screen.SendMessage("EquipSetUIOpenData", sword);
-        Assert.Equal("40", screen.GoldCost.text);
-        screen.SendMessage("OnWashBtn");
-        Player.Pump(() => screen.SaveBtn.activeSelf);
-        Assert.Equal(60, Client.ClientRole.money);
-        Assert.Equal(0, Client.Inventory.GetMainBag().GetItemCountByItemId(StarRune));
-        string prefix = screen.m_NewPrefix.text;
-        Assert.Contains(prefix, new[] { "Fierce", "Sturdy", "Keen", "Guarded" });
-        screen.SendMessage("OnSaveBtn");
-        Player.Pump(() => sword.mExtraEffectId > 0 && screen.WashBtn.activeSelf);
-        Assert.Equal(prefix, sword.GetExtraEffectName(false));
-        Assert.Equal(prefix, screen.m_OldPrefix.text);
     }
 
     [Fact]
