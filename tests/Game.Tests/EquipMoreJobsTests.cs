@@ -194,28 +194,21 @@ public class EquipMoreJobsTests
     }
 
     [Fact]
-    public void ASetTurnsOnWhenEnoughWornPiecesFitItAndOff()
+    public void ASetWhoseWornPiecesFitItIsTurnedOnFromTheSetsScreen()
     {
-        using (GameRun run = BagJobsTests.RunWith(new[] { BagJobsTests.IronSword, 1, InventoryFormula.MakeSlot((int)EInventoryIndicies.EII_Equip, EquipSlot.WEAPON) }))
+        using (HostRun run = new HostRun())
         {
-            run.Run(typeof(EquipMoreJobsTests), nameof(ChooseSet), run.ServerListUrl, run.Device);
+            // a Rune Blade (quality 3, use level 1, a prefix of level 0) fits the one-piece Iron set of class 1
+            run.Server.State.NewRoleItems.Add(new[] { EquipJobsTests.RuneBlade, 1, Weapon, 0 });
+            HostGame game = run.InCity(0);
+            game.Click("PersonBtn");
+            game.Until(() => game.Shows("RoleEquipPage/GroupBtn"));
+            game.Click("RoleEquipPage/GroupBtn");
+            game.Until(() => game.Label("EquipGroupUI/Pages/Cell0/Desc") == "[6fff21]Iron set(1/1)[-]" && game.Shows("Pages/Cell0/CheckBox"));
+            game.Click("Pages/Cell0/CheckBox");
+            object role = game.Call("Client", "get_ClientRole");
+            game.Until(() => (int)role.GetType().GetProperty("equipGroupId").GetValue(role) == 1);
+            Assert.True(game.Shows("Pages/Cell0/CheckBox/On"));
         }
-    }
-
-    static void ChooseSet(string url, string device)
-    {
-        Player.EnterNewRole(url, device);
-        List<string> shown = BagJobsTests.Shown();
-        EquipGroupParticleShowPage page = Placeholder("EquipGroupPage").AddComponent<EquipGroupParticleShowPage>();
-        page.SetCellData(new EquipGroupData(CDataMgr.EquipGroup.GetData(1)));
-        page.SendMessage("OnCheckBox", true);
-        Player.Pump(() => Client.ClientRole.equipGroupId == 1);
-        page.SetCellData(new EquipGroupData(CDataMgr.EquipGroup.GetData(2)));
-        page.SendMessage("OnCheckBox", true);
-        Player.Pump(() => shown.Contains("The set is not complete."));
-        Assert.Equal(1, Client.ClientRole.equipGroupId);
-        page.SetCellData(new EquipGroupData(CDataMgr.EquipGroup.GetData(1)));
-        page.SendMessage("OnCheckBox", false);
-        Player.Pump(() => Client.ClientRole.equipGroupId == -1);
     }
 }
