@@ -80,8 +80,14 @@ namespace GameServer
                     role.Level = Math.Max(role.Level, State.NewRoleLevel);
                     foreach (int[] seed in State.NewRoleItems)
                     {
-                        int slot = seed.Length > 2 ? seed[2] : FirstFreeSlot(role, MainBag);
-                        role.Items.Add(NewItem(role, seed[0], seed[1], slot, seed.Length > 3 ? "sl=" + seed[3] + "#" : string.Empty));
+                        int slot = seed.Length > 2 ? seed[2] : FirstFreeSlot(role, Tables.Item.Int(seed[0], "Function") == EquipMoreArea.CrystalFunction ? EquipMoreArea.CrystalBag : MainBag);
+                        S2CInventoryAddItem item = NewItem(role, seed[0], seed[1], slot, seed.Length > 3 ? "sl=" + seed[3] + "#" : string.Empty);
+                        if (Tables.Equip.Has(seed[0]))
+                        {
+                            item.item_data.equip_random_attrs.AddRange(EquipArea.RandomAttrs(seed[0]));
+                            item.item_data.addAddEffectProId = EquipArea.NewPrefix(seed[0]);
+                        }
+                        role.Items.Add(item);
                     }
                 }
                 data.role_attr.money = role.Money;
@@ -122,7 +128,7 @@ namespace GameServer
 
         public static int BagSize(Role role, int bag)
         {
-            return bag == MainBag ? role.BagSize : bag == EquipBag ? EquipSlotCount : 0;
+            return bag == MainBag || bag == EquipMoreArea.CrystalBag ? role.BagSize : bag == EquipBag ? EquipSlotCount : 0;
         }
 
         //--- the client's EquipSlot.MAX

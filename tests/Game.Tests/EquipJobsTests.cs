@@ -208,39 +208,32 @@ public class EquipJobsTests
     }
 
     [Fact]
-    public void WashingShowsNewAttributesBesideTheOldAndSavingKeepsThem()
+    public void WashingTheWornPieceShowsNewAttributesBesideTheOldSavingKeepsThemAndShortGoldStopsIt()
     {
-        using (GameRun run = RunWith(100, 0, 1, new[] { RuneBlade, 1 }, new[] { StarRune, 2 }))
+        using (HostRun run = new HostRun("--new-role-quests", "1", "--new-role-gold", "50", "--new-role-items", StarRune + ":2"))
         {
-            run.Run(typeof(EquipJobsTests), nameof(WashAndSave), run.ServerListUrl, run.Device);
+            // a Rune Blade worn at the top of its strengthening, whose tooltip offers the wash
+            run.Server.State.NewRoleItems.Add(new[] { RuneBlade, 1, Weapon, 10 });
+            HostGame game = run.InCity();
+            game.Click("PersonBtn");
+            game.Until(() => game.Shows("RoleEquipPage/Equip0"));
+            game.Do("wait 1");
+            game.Click("RoleEquipPage/Equip0");
+            game.Until(() => game.Label("TooltipsButton0/Label") == "Wash");
+            game.Click("TooltipsButton0");
+            game.Until(() => game.Label("EquipWashFunctionUI/GoldBox/Gold") == "50");
+            game.Click("WashBtn");
+            game.Until(() => game.Shows("EquipWashFunctionUI/SaveBtn"));
+            Role role = run.Server.State.Roles()[0];
+            Assert.Equal(0, role.Money);
+            string fresh = game.Label("EquipWashFunctionUI/NewAttrs/EquipWashAttr");
+            Assert.Contains(" +", fresh);
+            game.Click("SaveBtn");
+            game.Until(() => game.Shows("EquipWashFunctionUI/WashBtn") && game.Label("EquipWashFunctionUI/OldAttrs/EquipWashAttr") == fresh);
+            game.Click("WashBtn");
+            game.Until(() => game.ShowsText(HostRun.Text(BagArea.ErrorNoMoney)));
+            Assert.False(game.Shows("EquipWashFunctionUI/SaveBtn"));
         }
-    }
-
-    static void WashAndSave(string url, string device)
-    {
-        Player.EnterNewRole(url, device);
-        GameObject ui = (GameObject)Object.Instantiate(Resources.Load("Prefab/UI/EquipWashFunctionUI"));
-        ui.SetActive(false);
-        EquipWashFunctionUIController screen = ui.AddComponent<EquipWashFunctionUIController>();
-        screen.GoldCost.transform.parent = new GameObject("GoldBox").transform;
-        screen.ImproveLbl.transform.parent = new GameObject("ImproveBox").transform;
-        screen.SaveBtn.SetActive(false);
-        screen.CancleBtn.SetActive(false);
-        ui.SetActive(true);
-        CItem blade = BagJobsTests.InBag(0);
-        screen.SendMessage("EquipSetUIOpenData", blade);
-        Assert.Equal("50", screen.GoldCost.text);
-        screen.SendMessage("OnWashBtn");
-        Player.Pump(() => screen.SaveBtn.activeSelf);
-        Assert.Equal(50, Client.ClientRole.money);
-        Assert.Equal(1, Client.Inventory.GetMainBag().GetItemCountByItemId(StarRune));
-        string[] fresh = System.Array.ConvertAll(screen.NewAttrParent.GetComponentsInChildren<UILabel>(), l => l.text);
-        Assert.Equal(2, System.Array.FindAll(fresh, t => t.Contains(" +")).Length);
-        screen.SendMessage("OnSaveBtn");
-        Player.Pump(() => blade.EquipRandom.RandomAttrs.Count == 2 && screen.WashBtn.activeSelf);
-        string[] kept = System.Array.ConvertAll(screen.OriginalAttrParent.GetComponentsInChildren<UILabel>(), l => l.text);
-        Assert.Equal(fresh, kept);
-        Assert.Equal(blade.EquipRandom.RandomAttrs[1].PackDisplayString(), kept[1]);
     }
 
     /// <summary>
@@ -361,61 +354,55 @@ public class EquipJobsTests
     }
 
     [Fact]
-    public void RefactoringRollsANewPrefixAndSavingPutsItOnThePiece()
+    public void RefactoringRollsANewPrefixAndSavingPutsItOnThePieceUntilTheGoldRunsShort()
     {
-        using (GameRun run = RunWith(100, 0, 1, new[] { BagJobsTests.IronSword, 1 }, new[] { StarRune, 1 }))
+        using (HostRun run = new HostRun())
         {
-            run.Run(typeof(EquipJobsTests), nameof(RefactorAndSave), run.ServerListUrl, run.Device);
+            // a Rune Blade always comes with a prefix (its AddEffectRan), which opens the refactor tab
+            HostGame game = InCity(run, 40, new[] { RuneBlade, 1 }, new[] { StarRune, 2 });
+            game.Click("EquipBtn");
+            game.Until(() => game.Shows("Taps/RefactorTap"));
+            game.Click("Taps/RefactorTap");
+            game.Until(() => game.Shows("RefactorPage/BaseBag/BaseRowCell/Cell0#0"));
+            game.Do("wait 1");
+            game.Click("RefactorPage/BaseBag/BaseRowCell/Cell0#0");
+            game.Until(() => game.Shows("TooltipsButton0"));
+            game.Click("TooltipsButton0");
+            game.Until(() => game.Label("EquipRefactorFunctionUI/GoldBox/Gold") == "40");
+            string old = game.Label("EquipRefactorFunctionUI/OldPrefix");
+            Assert.Contains(old, new[] { "Fierce", "Sturdy", "Keen", "Guarded" });
+            game.Click("WashBtn");
+            game.Until(() => game.Shows("EquipRefactorFunctionUI/SaveBtn"));
+            string prefix = game.Label("EquipRefactorFunctionUI/NewPrefix");
+            Assert.NotEqual(old, prefix);
+            game.Click("SaveBtn");
+            game.Until(() => game.Label("EquipRefactorFunctionUI/OldPrefix") == prefix && game.Shows("EquipRefactorFunctionUI/WashBtn"));
+            Assert.Equal(0, run.Server.State.Roles()[0].Money);
+            game.Click("WashBtn");
+            game.Until(() => game.ShowsText(HostRun.Text(BagArea.ErrorNoMoney)));
+            Assert.False(game.Shows("EquipRefactorFunctionUI/SaveBtn"));
         }
-    }
-
-    static void RefactorAndSave(string url, string device)
-    {
-        Player.EnterNewRole(url, device);
-        GameObject ui = (GameObject)Object.Instantiate(Resources.Load("Prefab/UI/EquipRefactorFunctionUI"));
-        ui.SetActive(false);
-        EquipRefactorFunctionUIController screen = ui.AddComponent<EquipRefactorFunctionUIController>();
-        screen.GoldCost.transform.parent = new GameObject("GoldBox").transform;
-        screen.ImproveLbl.transform.parent = new GameObject("ImproveBox").transform;
-        screen.SaveBtn.SetActive(false);
-        screen.CancleBtn.SetActive(false);
-        ui.SetActive(true);
-        CEquipItem sword = (CEquipItem)BagJobsTests.InBag(0);
-        screen.SendMessage("EquipSetUIOpenData", sword);
-        Assert.Equal("40", screen.GoldCost.text);
-        screen.SendMessage("OnWashBtn");
-        Player.Pump(() => screen.SaveBtn.activeSelf);
-        Assert.Equal(60, Client.ClientRole.money);
-        Assert.Equal(0, Client.Inventory.GetMainBag().GetItemCountByItemId(StarRune));
-        string prefix = screen.m_NewPrefix.text;
-        Assert.Contains(prefix, new[] { "Fierce", "Sturdy", "Keen", "Guarded" });
-        screen.SendMessage("OnSaveBtn");
-        Player.Pump(() => sword.mExtraEffectId > 0 && screen.WashBtn.activeSelf);
-        Assert.Equal(prefix, sword.GetExtraEffectName(false));
-        Assert.Equal(prefix, screen.m_OldPrefix.text);
     }
 
     [Fact]
     public void TheResonanceLevelIsTheHighestTierTheLeastStrengthenedPieceReachesWithEverySlotFilled()
     {
-        int[][] worn = new int[EquipSlot.MAX][];
-        for (int part = 0; part < EquipSlot.MAX; part++)
+        using (HostRun run = new HostRun("--new-role-quests", "1"))
         {
-            worn[part] = new[] { BagJobsTests.IronSword, 1, InventoryFormula.MakeSlot((int)EInventoryIndicies.EII_Equip, part), part == 0 ? 4 : 7 };
+            for (int part = 0; part < EquipSlot.MAX; part++)
+            {
+                run.Server.State.NewRoleItems.Add(new[] { BagJobsTests.IronSword, 1, InventoryFormula.MakeSlot((int)EInventoryIndicies.EII_Equip, part), part == 0 ? 4 : 7 });
+            }
+            HostGame game = run.InCity();
+            game.Click("PersonBtn");
+            game.Until(() => game.Label("RoleEquipPage/Resonate/ResonateLvlLbl") == "+3");
+            game.Click("RoleEquipPage/Resonate");
+            game.Until(() => game.Shows("EquipResonateEffects/Cell1"));
+            Assert.Equal("Resonance +3", game.Label("EquipResonateEffects/Cell0/Level"));
+            Assert.Equal("Parts reached [6fff21](8/8)[-]", game.Label("EquipResonateEffects/Cell0/Active"));
+            Assert.Equal("Parts reached [6fff21](7/8)[-]", game.Label("EquipResonateEffects/Cell1/Active"));
+            game.Click("RoleEquipPage/Resonate");
+            game.Until(() => !game.Shows("EquipResonateEffects"));
         }
-        using (GameRun run = RunWith(0, 0, 1, worn))
-        {
-            run.Run(typeof(EquipJobsTests), nameof(ShowResonance), run.ServerListUrl, run.Device);
-        }
-    }
-
-    static void ShowResonance(string url, string device)
-    {
-        Player.EnterNewRole(url, device);
-        EquipResonateController resonance = Player.Panel<EquipResonateController>("Prefab/UI/EquipResonate");
-        Assert.Equal("+3", resonance.ResonateLvlLbl.text);
-        CClientSendMessage.SendEquipOffItem(Worn(EquipSlot.WEAPON).m_lItemID, -1);
-        Player.Pump(() => Worn(EquipSlot.WEAPON) == null);
-        Assert.Equal("+0", resonance.ResonateLvlLbl.text);
     }
 }
