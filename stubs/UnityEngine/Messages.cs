@@ -41,7 +41,8 @@ namespace UnityEngine
         {
             MethodInfo[] methods = Find(target.GetType(), name);
             if (methods.Length == 0) return null;
-            MethodInfo m = Array.Find(methods, x => x.GetParameters().Length == (hasValue ? 1 : 0)) ?? methods[0];
+            // As Unity, the most derived class's method of that name answers (a cell's OnClick(object) over its base's OnClick()).
+            MethodInfo m = Array.Find(methods, x => x.DeclaringType == methods[0].DeclaringType && x.GetParameters().Length == (hasValue ? 1 : 0)) ?? methods[0];
             object[] args = null;
             ParameterInfo[] ps = m.GetParameters();
             if (ps.Length == 1) args = new[] { Convert(value, ps[0].ParameterType) };

@@ -49,6 +49,17 @@ public class GrowthJobsTests
             Assert.False(game.Shows("Role/Slot1/ZLayInHint"));
             game.Click("Role/Slot0");
             game.Until(() => game.Label("GemBagUI/BaseBag/BaseRowCell/Cell0/m_ItemCountLable") == "4");
+            // the gem's tooltip inlays it in the slot and closes the bag; the laid gem's unloads it
+            game.Click("GemBagUI/BaseBag/BaseRowCell/Cell0#0");
+            game.Until(() => game.Shows("TooltipsButton0"));
+            game.Click("TooltipsButton0");
+            game.Until(() => !game.Shows("GemBagUI"));
+            game.Click("Role/Slot0");
+            game.Until(() => game.Shows("TooltipsButton212"));
+            game.Click("TooltipsButton212");
+            game.Do("wait 1");
+            game.Click("Role/Slot0");
+            game.Until(() => game.Label("GemBagUI/BaseBag/BaseRowCell/Cell0/m_ItemCountLable") == "4");
         }
     }
 
