@@ -64,6 +64,28 @@ public class GrowthJobsTests
     }
 
     [Fact]
+    public void TheGemScreensExchangeTabTradesARubyForASapphire()
+    {
+        using (HostRun run = new HostRun("--new-role-gold", "1000"))
+        {
+            run.Server.State.NewRoleItems.Add(new[] { Ruby, 4, GemSlot(0) });
+            HostGame game = run.InCity();
+            game.Click("GemBtn");
+            game.Until(() => game.Shows("GemStoneUI/Tab3"));
+            game.Click("GemStoneUI/Tab3");
+            game.Until(() => game.Shows("GemChangeFunctionUI/ChangeBtn"));
+            game.Click("GemChangeFunctionUI/ChangeBtn");
+            game.Until(() => game.ShowsText(HostRun.Text(-202010)));
+            game.Do("wait 1");
+            game.Click("Change/BaseBag/BaseRowCell/Cell0#0");
+            game.Until(() => game.Label("GemChangeFunctionUI/Cost") == "100");
+            game.Click("GemChangeFunctionUI/ChangeBtn");
+            // the sapphire goes to the gem bag; only the ruby's kind is offered for exchange here
+            game.Until(() => game.Label("Change/BaseBag/BaseRowCell/Cell0/m_ItemCountLable") == "3");
+        }
+    }
+
+    [Fact]
     public void ThreeRubiesMergeIntoAFineRubyAndShortMaterialsAreRefused()
     {
         using (GameRun run = BagJobsTests.RunWith(new[] { Ruby, 4, GemSlot(0) }))
