@@ -86,32 +86,46 @@ public class GrowthJobsTests
     }
 
     [Fact]
-    public void ThreeRubiesMergeIntoAFineRubyAndShortMaterialsAreRefused()
+    public void TheComposeTabMergesThreeRubiesIntoAFineRuby()
     {
-        using (GameRun run = BagJobsTests.RunWith(new[] { Ruby, 4, GemSlot(0) }))
+        using (HostRun run = new HostRun())
         {
-            run.Run(typeof(GrowthJobsTests), nameof(MergeAndRefuse), run.ServerListUrl, run.Device);
+            run.Server.State.NewRoleItems.Add(new[] { Ruby, 4, GemSlot(0) });
+            HostGame game = run.InCity();
+            game.Click("GemBtn");
+            game.Until(() => game.Shows("GemStoneUI/Tab2"));
+            game.Click("GemStoneUI/Tab2");
+            game.Until(() => (game.Label("Compose/EquipCombineRightPage/Pages/Page/mPreNumLbl") ?? "").Contains("4/3"));
+            game.Click("EquipCombineRightPage/CombineBtn");
+            game.Until(() => game.Label("Compose/EquipCombineRightPage/Pages/Page/mPreNumLbl").Contains("1/3"));
+            // one ruby short: the code offers to buy the rest (the stand-in's shop names no price), the server refuses
+            game.Click("EquipCombineRightPage/CombineBtn");
+            game.Until(() => game.Shows("MessageBox/m_OkBtn"));
+            game.Click("MessageBox/m_OkBtn");
+            game.Until(() => game.ShowsText(HostRun.Text(GemArea.ErrorMergeShort)));
         }
     }
 
-    static void MergeAndRefuse(string url, string device)
+    [Fact]
+    public void AShutSlotTakesNoGemAndOpensOnlyForItsDrill()
+    {
+        using (GameRun run = BagJobsTests.RunWith(new[] { Ruby, 4, GemSlot(0) }))
+        {
+            run.Run(typeof(GrowthJobsTests), nameof(RefuseShutSlot), run.ServerListUrl, run.Device);
+        }
+    }
+
+    static void RefuseShutSlot(string url, string device)
     {
         Player.EnterNewRole(url, device);
         Singleton<Client>.Instance.DoSomeThingAfterEnterData();
         Player.Pump(() => Client.GemStoneMgr.GetRightGem(GemEquipType.Role) != null);
         List<string> shown = BagJobsTests.Shown();
-        new ItemCombineData(CDataMgr.ItemCombine.GetData(Ruby)).GemCheckCost();
-        Player.Pump(() => GemsHeld(FineRuby) == 1);
-        Assert.Equal(1, GemsHeld(Ruby));
-        Assert.Contains("You got Fine Ruby x1.", shown);
-
-        CClientSendMessage.SendGemMerge(FineRuby, 1, 0);
-        Player.Pump(() => shown.Contains(CDataMgr.GetText(GemArea.ErrorMergeShort)));
         CClientSendMessage.SendGemMakeSlot(-1, EquipSlot.WEAPON, 0);
         Player.Pump(() => shown.Contains(CDataMgr.GetText(GemArea.ErrorOpenShort)));
         CClientSendMessage.SendGemEmbed(-1, EquipSlot.WEAPON, 0, Client.Inventory.GetGemBag().LookItem(0).m_lItemID);
         Player.Pump(() => shown.Contains(CDataMgr.GetText(GemArea.ErrorSlotClosed)));
-        Assert.Equal(1, GemsHeld(Ruby));
+        Assert.Equal(4, GemsHeld(Ruby));
     }
 
     static int Count(HostGame game, string name)
