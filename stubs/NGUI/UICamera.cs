@@ -1,4 +1,5 @@
 // A small replacement of the NGUI toolkit, written from its callers.
+using System;
 using System.Reflection;
 using System.Collections.Generic;
 using UnityEngine;
@@ -92,8 +93,7 @@ public class UICamera : MonoBehaviour
 		// a fraction of the screen) gets the tap as a device touch there.
 		bool ui = false;
 		foreach (MonoBehaviour mb in target.GetComponents<MonoBehaviour>())
-			ui |= mb.GetType().GetMethod("OnClick", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) != null
-				|| mb.GetType().GetMethod("OnPress", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) != null;
+			ui |= Array.Exists(mb.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic), m => m.Name == "OnClick" || m.Name == "OnPress");
 		if (!ui) Input.Tap(new Vector2(pos.x * Screen.width, pos.y * Screen.height));
 
 		TouchPressObject = target;

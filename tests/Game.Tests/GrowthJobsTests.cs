@@ -228,30 +228,28 @@ public class GrowthJobsTests
     }
 
     [Fact]
-    public void ARuneIsLaidIntoAConstellationAndTakenOutAgain()
+    public void ARuneOfTheBagIsLaidIntoTheRamAndTakenOutAgain()
     {
-        using (GameRun run = BagJobsTests.RunWith(new[] { FireRune, 1, RuneSlot(0) }))
+        using (HostRun run = new HostRun())
         {
-            run.Run(typeof(GrowthJobsTests), nameof(EmbedAndUnloadRune), run.ServerListUrl, run.Device);
+            run.Server.State.NewRoleItems.Add(new[] { FireRune, 1, RuneSlot(0) });
+            HostGame game = run.InCity();
+            game.Click("StarBtn");
+            game.Until(() => game.Level == "Star" && game.Shows("StarMainUI/BagBtn"));
+            game.Click("StarMainUI/BagBtn");
+            game.Until(() => game.Label("ConstellationUI/Pages/Page/ConstellationNameLbl") == "The Ram");
+            game.Do("wait 1");
+            game.Click("BagParent/Bag/Table/RuneBagRowCell/Cell0#0");
+            game.Until(() => game.ShowsText(HostRun.Text(46008)));
+            game.Click("TooltipsButton0");
+            game.Until(() => game.Shows("Pages/Page/Hole0/RuneForShortName"));
+            game.Click("Pages/Page/Hole0");
+            game.Until(() => game.ShowsText(HostRun.Text(44010)));
+            game.Click("TooltipsButton2");
+            game.Until(() => !game.Shows("Pages/Page/Hole0/RuneForShortName"));
+            game.Click("BagParent/Bag/Table/RuneBagRowCell/Cell0#0");
+            game.Until(() => game.ShowsText(HostRun.Text(46008)));
         }
-    }
-
-    /// <summary>
-    /// What the rune cell's inlay button and the laid rune's unload button send for the
-    /// constellation the rune page selects.
-    /// </summary>
-    static void EmbedAndUnloadRune(string url, string device)
-    {
-        Player.EnterNewRole(url, device);
-        List<PBRuneSlot> ram = OpenRunes();
-        CItem rune = Client.Inventory.GetRuneBag().LookItem(0);
-        CClientSendMessage.SendRuneEmbed(rune.m_lItemID, Client.RuneMgr.CurSelectCons, -1);
-        Player.Pump(() => ram.Count == 1 && Client.Inventory.GetRuneBag().LookItem(0) == null);
-        Assert.Equal(FireRune, ram[0].rune_id);
-
-        CClientSendMessage.SendRuneUnLoad(Client.RuneMgr.CurSelectCons, ram[0].slot, -1);
-        Player.Pump(() => ram.Count == 0 && Client.Inventory.GetRuneBag().LookItem(0) != null);
-        Assert.Equal(FireRune, Client.Inventory.GetRuneBag().LookItem(0).GetID());
     }
 
     [Fact]
