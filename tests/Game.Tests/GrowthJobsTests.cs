@@ -222,6 +222,22 @@ public class GrowthJobsTests
         }
     }
 
+    [Fact]
+    public void TheGhostScreensSoulFieldButtonLoadsTheSoulField()
+    {
+        using (HostRun run = new HostRun())
+        {
+            run.Server.State.NewRoleItems.Add(new[] { GreyWisp, 1, SoulSlot(0) });
+            HostGame game = run.InCity();
+            game.Click("GhostBtn");
+            game.Until(() => game.Level == "Ghost" && game.Shows("Camera/SoulCollectBtn"));
+            game.Click("Camera/SoulCollectBtn");
+            // the loader brings the soul field's scene in (the SoulCollect scene is the battle helper's part)
+            game.Until(() => game.Levels[game.Levels.Count - 1] != "Ghost");
+            Assert.Equal("LoadingScene", game.Levels[game.Levels.Count - 1]);
+        }
+    }
+
     static int SoulSlot(int bagSlot)
     {
         return InventoryFormula.MakeSlot(GhostArea.GhostBag, bagSlot);
