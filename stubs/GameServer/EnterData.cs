@@ -23,7 +23,7 @@ namespace GameServer
             attr.createTime = role.CreateTime;
             attr.inventory_bag_size = role.BagSize;
             attr.bank_bag_size = role.BagSize;
-            attr.gem_bag_size = role.BagSize;
+            attr.gem_bag_size = role.BagSize + role.GemBagOpens;
             attr.godpower_bag_size = role.BagSize;
             attr.rune_bag_size = role.BagSize;
             attr.soul_bag_size = role.BagSize;

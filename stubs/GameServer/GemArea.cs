@@ -11,6 +11,7 @@ namespace GameServer
     {
         //--- the gem slots of the role (-1) and of each mercenary slot
         public Dictionary<int, PBGem> Gems = new Dictionary<int, PBGem>();
+        public int GemBagOpens;
     }
 
     /// <summary>
@@ -31,6 +32,7 @@ namespace GameServer
         public const int GemBag = 2;
         public const int SlotsAPart = 4;
         public const int FunctionGem = 507;
+        public const int CountOpenGemBag = 5;
 
         public override void Register(Dictionary<int, Action<GameSession, MemoryStream>> routes)
         {
@@ -40,6 +42,7 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_GEM_UNLOAD] = (s, b) => Unload(s, Serializer.Deserialize<C2SGemUnload>(b));
             routes[NetOpcodes_C2SEnum.C2S_GEM_MERGE] = (s, b) => Merge(s, Serializer.Deserialize<C2SGemMerge>(b));
             routes[NetOpcodes_C2SEnum.C2S_GEM_EXCHANGE] = (s, b) => Exchange(s, Serializer.Deserialize<C2SGemExchange>(b));
+            routes[NetOpcodes_C2SEnum.C2S_INCREASE_GEM_BAG] = (s, b) => IncreaseBag(s, Serializer.Deserialize<PBInt>(b).int_value);
         }
 
         public static PBGem GemsOf(Role role, int mercenarySlot)
@@ -98,7 +101,7 @@ namespace GameServer
                 BagArea.SetQuantity(session, stack, stack.item_data.quantity + count);
                 return true;
             }
-            for (int i = 0; i < role.BagSize; i++)
+            for (int i = 0; i < role.BagSize + role.GemBagOpens; i++)
             {
                 if (BagArea.ItemAt(role, BagArea.Slot(GemBag, i)) == null)
                 {
@@ -252,6 +255,33 @@ namespace GameServer
                 BagArea.TakeItems(session, req.item_index, req.exchange_num, GemBag, false);
                 GiveGem(session, to, req.exchange_num * Tables.Get("Gem_Change").Int(type, "Num0"));
                 session.SendEmpty(NetOpcodes_S2CEnum.S2C_GEM_CHANGE);
+            }
+        }
+
+        /// <summary>
+        /// The gem bag's next slots, for (opens so far + 1) times the BagCost diamonds.
+        /// </summary>
+        private void IncreaseBag(GameSession session, int slots)
+        {
+            Role role = session.Role;
+            if (role == null || slots <= 0)
+            {
+                return;
+            }
+            lock (role)
+            {
+                if (!BagArea.PayDiamond(session, (role.GemBagOpens + 1) * Tables.GameConfig.IntBy("Name", "BagCost", "Param")))
+                {
+                    return;
+                }
+                role.GemBagOpens++;
+                PBCount opens = new PBCount();
+                opens.id = CountOpenGemBag;
+                opens.count = role.GemBagOpens;
+                session.Send(NetOpcodes_S2CEnum.S2C_DATA_COUNT, opens);
+                PBInt size = new PBInt();
+                size.int_value = role.BagSize + role.GemBagOpens * slots;
+                session.Send(NetOpcodes_S2CEnum.S2C_GEM_INCREASE_BAG, size);
             }
         }
     }

@@ -35,7 +35,7 @@ public class GrowthJobsTests
     [Fact]
     public void AGemSlotOpensForItsDrillAndThenBringsTheGemBagInWithItsRubies()
     {
-        using (HostRun run = new HostRun("--new-role-items", GemDrill + ":1"))
+        using (HostRun run = new HostRun("--new-role-items", GemDrill + ":1", "--new-role-diamonds", "100"))
         {
             run.Server.State.NewRoleItems.Add(new[] { Ruby, 4, GemSlot(0) });
             HostGame game = run.InCity();
@@ -60,6 +60,16 @@ public class GrowthJobsTests
             game.Do("wait 1");
             game.Click("Role/Slot0");
             game.Until(() => game.Label("GemBagUI/BaseBag/BaseRowCell/Cell0/m_ItemCountLable") == "4");
+            // the bag's 40 slots end in the fourteenth row: its second cell opens for diamonds, and then takes no more asking
+            game.Click("GemBagUI/BaseBag/BaseRowCell/Cell1#13");
+            game.Until(() => game.Shows("MessageBox/m_OkBtn"));
+            game.Click("MessageBox/m_OkBtn");
+            game.Do("wait 10");
+            game.Click("GemBagUI/BaseBag/BaseRowCell/Cell1#13");
+            game.Do("wait 10");
+            Assert.False(game.Shows("MessageBox/m_OkBtn"));
+            game.Click("GemBagUI/BaseBag/BaseRowCell/Cell2#13");
+            game.Until(() => game.Shows("MessageBox/m_OkBtn"));
         }
     }
 
