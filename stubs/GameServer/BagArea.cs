@@ -80,7 +80,7 @@ namespace GameServer
                     role.Level = Math.Max(role.Level, State.NewRoleLevel);
                     foreach (int[] seed in State.NewRoleItems)
                     {
-                        int slot = seed.Length > 2 ? seed[2] : FirstFreeSlot(role, MainBag);
+                        int slot = seed.Length > 2 ? seed[2] : SeedSlot(role, seed[0]);
                         role.Items.Add(NewItem(role, seed[0], seed[1], slot, seed.Length > 3 ? "sl=" + seed[3] + "#" : string.Empty));
                     }
                 }
@@ -144,6 +144,25 @@ namespace GameServer
                 }
             }
             return InvalidSlot;
+        }
+
+        /// <summary>
+        /// A new role's item goes where the game keeps its kind: gems, runes and souls into their
+        /// own bags, the rest into the main bag.
+        /// </summary>
+        private static int SeedSlot(Role role, int index)
+        {
+            int function = Tables.Item.Int(index, "Function");
+            int bag = function == GemArea.FunctionGem ? GemArea.GemBag : function == RuneArea.FunctionRune ? RuneArea.RuneBag
+                : function == GhostArea.FunctionGhost ? GhostArea.GhostBag : MainBag;
+            for (int i = 0; bag != MainBag && i < role.BagSize; i++)
+            {
+                if (ItemAt(role, Slot(bag, i)) == null)
+                {
+                    return Slot(bag, i);
+                }
+            }
+            return FirstFreeSlot(role, MainBag);
         }
 
         public static int Slot(int bag, int bagSlot)

@@ -13,7 +13,7 @@ namespace GameServer
     /// --http-port N, --game-port N, --name TEXT; --servers N lists N servers, server i on game port
     /// GamePort + i - 1 and named "NAME i", a role belonging to the one it was made on. What a new
     /// role starts with: --city ID, --new-role-scenes ID,ID, --new-role-level N, --new-role-gold N,
-    /// --new-role-diamonds N, --new-role-vip N, --new-role-items ID:COUNT,ID:COUNT (into the bag),
+    /// --new-role-diamonds N, --new-role-vip N, --new-role-items ID:COUNT,ID:COUNT (into the bag of their kind),
     /// --new-role-quests ID,ID (finished), --new-role-wing-level N, --new-role-dragon-stones N,
     /// --new-role-poker-relics ID:COUNT,ID:COUNT. --other-roles N makes N roles of other players, standing
     /// in the city, on the first server.

@@ -35,9 +35,8 @@ public class GrowthJobsTests
     [Fact]
     public void AGemSlotOpensForItsDrillAndThenBringsTheGemBagInWithItsRubies()
     {
-        using (HostRun run = new HostRun("--new-role-items", GemDrill + ":1", "--new-role-diamonds", "100"))
+        using (HostRun run = new HostRun("--new-role-items", GemDrill + ":1," + Ruby + ":4", "--new-role-diamonds", "100"))
         {
-            run.Server.State.NewRoleItems.Add(new[] { Ruby, 4, GemSlot(0) });
             HostGame game = run.InCity();
             game.Click("GemBtn");
             game.Until(() => game.Shows("GemStoneUI/Role/Slot0/Lock"));
@@ -76,9 +75,8 @@ public class GrowthJobsTests
     [Fact]
     public void TheGemScreensExchangeTabTradesARubyForASapphire()
     {
-        using (HostRun run = new HostRun("--new-role-gold", "1000"))
+        using (HostRun run = new HostRun("--new-role-gold", "1000", "--new-role-items", Ruby + ":4"))
         {
-            run.Server.State.NewRoleItems.Add(new[] { Ruby, 4, GemSlot(0) });
             HostGame game = run.InCity();
             game.Click("GemBtn");
             game.Until(() => game.Shows("GemStoneUI/Tab3"));
@@ -98,9 +96,8 @@ public class GrowthJobsTests
     [Fact]
     public void TheComposeTabMergesThreeRubiesIntoAFineRuby()
     {
-        using (HostRun run = new HostRun())
+        using (HostRun run = new HostRun("--new-role-items", Ruby + ":4"))
         {
-            run.Server.State.NewRoleItems.Add(new[] { Ruby, 4, GemSlot(0) });
             HostGame game = run.InCity();
             game.Click("GemBtn");
             game.Until(() => game.Shows("GemStoneUI/Tab2"));
@@ -256,9 +253,8 @@ public class GrowthJobsTests
     [Fact]
     public void ARuneOfTheBagIsLaidIntoTheRamAndTakenOutAgain()
     {
-        using (HostRun run = new HostRun())
+        using (HostRun run = new HostRun("--new-role-items", FireRune + ":1"))
         {
-            run.Server.State.NewRoleItems.Add(new[] { FireRune, 1, RuneSlot(0) });
             HostGame game = run.InCity();
             game.Click("StarBtn");
             game.Until(() => game.Level == "Star" && game.Shows("StarMainUI/BagBtn"));
