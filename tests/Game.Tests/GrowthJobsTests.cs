@@ -13,7 +13,6 @@ using Xunit;
 public class GrowthJobsTests
 {
     public const int Ruby = 60001;
-    public const int FineRuby = 60002;
     public const int GemDrill = 60101;
     public const int BransContract = 60202;
     public const int MoonDew = 60301;
