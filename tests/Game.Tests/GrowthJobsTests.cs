@@ -13,7 +13,6 @@ using Xunit;
 public class GrowthJobsTests
 {
     public const int Ruby = 60001;
-    public const int FineRuby = 60002;
     public const int GemDrill = 60101;
     public const int BransContract = 60202;
     public const int MoonDew = 60301;
@@ -35,9 +34,8 @@ public class GrowthJobsTests
     [Fact]
     public void AGemSlotOpensForItsDrillAndThenBringsTheGemBagInWithItsRubies()
     {
-        using (HostRun run = new HostRun("--new-role-items", GemDrill + ":1"))
+        using (HostRun run = new HostRun("--new-role-items", GemDrill + ":1," + Ruby + ":4", "--new-role-diamonds", "100"))
         {
-            run.Server.State.NewRoleItems.Add(new[] { Ruby, 4, GemSlot(0) });
             HostGame game = run.InCity();
             game.Click("GemBtn");
             game.Until(() => game.Shows("GemStoneUI/Role/Slot0/Lock"));
@@ -49,36 +47,91 @@ public class GrowthJobsTests
             Assert.False(game.Shows("Role/Slot1/ZLayInHint"));
             game.Click("Role/Slot0");
             game.Until(() => game.Label("GemBagUI/BaseBag/BaseRowCell/Cell0/m_ItemCountLable") == "4");
+            // the gem's tooltip inlays it in the slot and closes the bag; the laid gem's unloads it
+            game.Click("GemBagUI/BaseBag/BaseRowCell/Cell0#0");
+            game.Until(() => game.Shows("TooltipsButton0"));
+            game.Click("TooltipsButton0");
+            game.Until(() => !game.Shows("GemBagUI"));
+            game.Click("Role/Slot0");
+            game.Until(() => game.Shows("TooltipsButton212"));
+            game.Click("TooltipsButton212");
+            game.Do("wait 1");
+            game.Click("Role/Slot0");
+            game.Until(() => game.Label("GemBagUI/BaseBag/BaseRowCell/Cell0/m_ItemCountLable") == "4");
+            // the bag's 40 slots end in the fourteenth row: its second cell opens for diamonds, and then takes no more asking
+            game.Click("GemBagUI/BaseBag/BaseRowCell/Cell1#13");
+            game.Until(() => game.Shows("MessageBox/m_OkBtn"));
+            game.Click("MessageBox/m_OkBtn");
+            game.Do("wait 10");
+            game.Click("GemBagUI/BaseBag/BaseRowCell/Cell1#13");
+            game.Do("wait 10");
+            Assert.False(game.Shows("MessageBox/m_OkBtn"));
+            game.Click("GemBagUI/BaseBag/BaseRowCell/Cell2#13");
+            game.Until(() => game.Shows("MessageBox/m_OkBtn"));
         }
     }
 
     [Fact]
-    public void ThreeRubiesMergeIntoAFineRubyAndShortMaterialsAreRefused()
+    public void TheGemScreensExchangeTabTradesARubyForASapphire()
     {
-        using (GameRun run = BagJobsTests.RunWith(new[] { Ruby, 4, GemSlot(0) }))
+        using (HostRun run = new HostRun("--new-role-gold", "1000", "--new-role-items", Ruby + ":4"))
         {
-            run.Run(typeof(GrowthJobsTests), nameof(MergeAndRefuse), run.ServerListUrl, run.Device);
+            HostGame game = run.InCity();
+            game.Click("GemBtn");
+            game.Until(() => game.Shows("GemStoneUI/Tab3"));
+            game.Click("GemStoneUI/Tab3");
+            game.Until(() => game.Shows("GemChangeFunctionUI/ChangeBtn"));
+            game.Click("GemChangeFunctionUI/ChangeBtn");
+            game.Until(() => game.ShowsText(HostRun.Text(-202010)));
+            game.Do("wait 1");
+            game.Click("Change/BaseBag/BaseRowCell/Cell0#0");
+            game.Until(() => game.Label("GemChangeFunctionUI/Cost") == "100");
+            game.Click("GemChangeFunctionUI/ChangeBtn");
+            // the sapphire goes to the gem bag; only the ruby's kind is offered for exchange here
+            game.Until(() => game.Label("Change/BaseBag/BaseRowCell/Cell0/m_ItemCountLable") == "3");
         }
     }
 
-    static void MergeAndRefuse(string url, string device)
+    [Fact]
+    public void TheComposeTabMergesThreeRubiesIntoAFineRuby()
+    {
+        using (HostRun run = new HostRun("--new-role-items", Ruby + ":4"))
+        {
+            HostGame game = run.InCity();
+            game.Click("GemBtn");
+            game.Until(() => game.Shows("GemStoneUI/Tab2"));
+            game.Click("GemStoneUI/Tab2");
+            game.Until(() => (game.Label("Compose/EquipCombineRightPage/Pages/Page/mPreNumLbl") ?? "").Contains("4/3"));
+            game.Click("EquipCombineRightPage/CombineBtn");
+            game.Until(() => game.Label("Compose/EquipCombineRightPage/Pages/Page/mPreNumLbl").Contains("1/3"));
+            // one ruby short: the code offers to buy the rest (the stand-in's shop names no price), the server refuses
+            game.Click("EquipCombineRightPage/CombineBtn");
+            game.Until(() => game.Shows("MessageBox/m_OkBtn"));
+            game.Click("MessageBox/m_OkBtn");
+            game.Until(() => game.ShowsText(HostRun.Text(GemArea.ErrorMergeShort)));
+        }
+    }
+
+    [Fact]
+    public void AShutSlotTakesNoGemAndOpensOnlyForItsDrill()
+    {
+        using (GameRun run = BagJobsTests.RunWith(new[] { Ruby, 4, GemSlot(0) }))
+        {
+            run.Run(typeof(GrowthJobsTests), nameof(RefuseShutSlot), run.ServerListUrl, run.Device);
+        }
+    }
+
+    static void RefuseShutSlot(string url, string device)
     {
         Player.EnterNewRole(url, device);
         Singleton<Client>.Instance.DoSomeThingAfterEnterData();
         Player.Pump(() => Client.GemStoneMgr.GetRightGem(GemEquipType.Role) != null);
         List<string> shown = BagJobsTests.Shown();
-        new ItemCombineData(CDataMgr.ItemCombine.GetData(Ruby)).GemCheckCost();
-        Player.Pump(() => GemsHeld(FineRuby) == 1);
-        Assert.Equal(1, GemsHeld(Ruby));
-        Assert.Contains("You got Fine Ruby x1.", shown);
-
-        CClientSendMessage.SendGemMerge(FineRuby, 1, 0);
-        Player.Pump(() => shown.Contains(CDataMgr.GetText(GemArea.ErrorMergeShort)));
         CClientSendMessage.SendGemMakeSlot(-1, EquipSlot.WEAPON, 0);
         Player.Pump(() => shown.Contains(CDataMgr.GetText(GemArea.ErrorOpenShort)));
         CClientSendMessage.SendGemEmbed(-1, EquipSlot.WEAPON, 0, Client.Inventory.GetGemBag().LookItem(0).m_lItemID);
         Player.Pump(() => shown.Contains(CDataMgr.GetText(GemArea.ErrorSlotClosed)));
-        Assert.Equal(1, GemsHeld(Ruby));
+        Assert.Equal(4, GemsHeld(Ruby));
     }
 
     static int Count(HostGame game, string name)
@@ -175,36 +228,49 @@ public class GrowthJobsTests
         }
     }
 
+    [Fact]
+    public void TheGhostScreensSoulFieldButtonLoadsTheSoulField()
+    {
+        using (HostRun run = new HostRun())
+        {
+            run.Server.State.NewRoleItems.Add(new[] { GreyWisp, 1, SoulSlot(0) });
+            HostGame game = run.InCity();
+            game.Click("GhostBtn");
+            game.Until(() => game.Level == "Ghost" && game.Shows("Camera/SoulCollectBtn"));
+            game.Click("Camera/SoulCollectBtn");
+            // the loader brings the soul field's scene in (the SoulCollect scene is the battle helper's part)
+            game.Until(() => game.Levels[game.Levels.Count - 1] != "Ghost");
+            Assert.Equal("LoadingScene", game.Levels[game.Levels.Count - 1]);
+        }
+    }
+
     static int SoulSlot(int bagSlot)
     {
         return InventoryFormula.MakeSlot(GhostArea.GhostBag, bagSlot);
     }
 
     [Fact]
-    public void ARuneIsLaidIntoAConstellationAndTakenOutAgain()
+    public void ARuneOfTheBagIsLaidIntoTheRamAndTakenOutAgain()
     {
-        using (GameRun run = BagJobsTests.RunWith(new[] { FireRune, 1, RuneSlot(0) }))
+        using (HostRun run = new HostRun("--new-role-items", FireRune + ":1"))
         {
-            run.Run(typeof(GrowthJobsTests), nameof(EmbedAndUnloadRune), run.ServerListUrl, run.Device);
+            HostGame game = run.InCity();
+            game.Click("StarBtn");
+            game.Until(() => game.Level == "Star" && game.Shows("StarMainUI/BagBtn"));
+            game.Click("StarMainUI/BagBtn");
+            game.Until(() => game.Label("ConstellationUI/Pages/Page/ConstellationNameLbl") == "The Ram");
+            game.Do("wait 1");
+            game.Click("BagParent/Bag/Table/RuneBagRowCell/Cell0#0");
+            game.Until(() => game.ShowsText(HostRun.Text(46008)));
+            game.Click("TooltipsButton0");
+            game.Until(() => game.Shows("Pages/Page/Hole0/RuneForShortName"));
+            game.Click("Pages/Page/Hole0");
+            game.Until(() => game.ShowsText(HostRun.Text(44010)));
+            game.Click("TooltipsButton2");
+            game.Until(() => !game.Shows("Pages/Page/Hole0/RuneForShortName"));
+            game.Click("BagParent/Bag/Table/RuneBagRowCell/Cell0#0");
+            game.Until(() => game.ShowsText(HostRun.Text(46008)));
         }
-    }
-
-    /// <summary>
-    /// What the rune cell's inlay button and the laid rune's unload button send for the
-    /// constellation the rune page selects.
-    /// </summary>
-    static void EmbedAndUnloadRune(string url, string device)
-    {
-        Player.EnterNewRole(url, device);
-        List<PBRuneSlot> ram = OpenRunes();
-        CItem rune = Client.Inventory.GetRuneBag().LookItem(0);
-        CClientSendMessage.SendRuneEmbed(rune.m_lItemID, Client.RuneMgr.CurSelectCons, -1);
-        Player.Pump(() => ram.Count == 1 && Client.Inventory.GetRuneBag().LookItem(0) == null);
-        Assert.Equal(FireRune, ram[0].rune_id);
-
-        CClientSendMessage.SendRuneUnLoad(Client.RuneMgr.CurSelectCons, ram[0].slot, -1);
-        Player.Pump(() => ram.Count == 0 && Client.Inventory.GetRuneBag().LookItem(0) != null);
-        Assert.Equal(FireRune, Client.Inventory.GetRuneBag().LookItem(0).GetID());
     }
 
     [Fact]
