@@ -494,6 +494,10 @@ public partial class CClientHandleMessage : ILogicHandleMessage
         if (Client.RuneMgr != null)
         {
             Client.RuneMgr.ConsLevelData = data.constellation_level_list;
+            foreach (PBConstellationLevel level in data.constellation_level_list)
+            {
+                Client.DoOnConstellationUp(level);
+            }
         }
     }
 

@@ -75,6 +75,7 @@ public class ConstellationUpActivUI : MonoBehaviour
                 = obj.GetComponent<ConstellationUpCell>();
             if (cell != null)
             {
+                cell.id = i;
                 cell.InitInfo(Client.RuneMgr.GetSidPBdata(i));
                 cell.transform.localPosition = new Vector3(x,y + length*(i-1), 0);
             }

@@ -1,0 +1,29 @@
+using Xunit;
+
+/// <summary>
+/// The last growth jobs (G13-G16) as a new player reaches them from the city with ./start: the
+/// constellations' levels, the Pandora box, the god weapons.
+/// </summary>
+public class GrowthLastJobsTests
+{
+    [Fact]
+    public void AFormationIsActivatedForItsDiamondsAndItsLevelUpWantsStarPower()
+    {
+        using (HostRun run = new HostRun("--new-role-diamonds", "20"))
+        {
+            HostGame game = run.InCity();
+            game.Click("StarBtn");
+            game.Until(() => game.Level == "Star");
+            game.Click("ConsUpBtn");
+            game.Until(() => game.Label("ConstellationUpCell/Label_Button") == HostRun.Text(8312));
+            game.Click("GoBtn");
+            game.Click("ConstellationTipsCell(Clone)/OkBtn");
+            game.Until(() => game.Label("ConstellationUpCell/Label_Button") == HostRun.Text(6081));
+            Assert.Equal(string.Format(HostRun.Text(47669), 30), game.Label("ConstellationUpCell/Label_Cost"));
+            game.Click("ConstellationTipsCell(Clone)/CancelBtn");
+            game.Click("GoBtn");
+            game.Click("ConstellationTipsCell(Clone)/OkBtn");
+            game.Until(() => game.ShowsText(HostRun.Text(-201404)));
+        }
+    }
+}
