@@ -53,6 +53,7 @@ public class WeaponController : MonoBehaviour {
             WeaponNewAvatar mAvatar = go.GetComponent<WeaponNewAvatar>();
             mAvatar.m_weaponID = weaponId;
             mAvatar.PlayAnimation(strName, Client.GodWeaponMgr.isExistWeapon(weaponId));
+            go.GetComponent<WeaponUI>().SetData(weaponId, Client.GodWeaponMgr.isExistWeapon(weaponId));
 
         }
 	}

@@ -7,6 +7,11 @@ using ProtoBuf;
 
 namespace GameServer
 {
+    public partial class ServerState
+    {
+        public int[] NewRoleGodWeapons = new int[0];
+    }
+
     public partial class Role
     {
         public Dictionary<int, S2CGodWeapon> GodWeapons = new Dictionary<int, S2CGodWeapon>();
@@ -26,12 +31,18 @@ namespace GameServer
         }
 
         /// <summary>
-        /// The enter data names the role's god weapons with their souls.
+        /// The enter data names the role's god weapons with their souls (a new role's open ones
+        /// empty).
         /// </summary>
         public override void FillEnter(Role role, S2CEnterData data)
         {
             lock (role)
             {
+                foreach (int id in role.GodWeapons.Count == 0 ? State.NewRoleGodWeapons : new int[0])
+                {
+                    role.GodWeapons[id] = new S2CGodWeapon();
+                    role.GodWeapons[id].weapon_id = id;
+                }
                 data.godWeaponList = new S2CGodWeaponList();
                 data.godWeaponList.soul_weapon.AddRange(role.GodWeapons.Values);
             }

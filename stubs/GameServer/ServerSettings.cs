@@ -15,7 +15,7 @@ namespace GameServer
     /// role starts with: --city ID, --new-role-scenes ID,ID, --new-role-level N, --new-role-gold N,
     /// --new-role-diamonds N, --new-role-vip N, --new-role-items ID:COUNT,ID:COUNT (into the bag),
     /// --new-role-quests ID,ID (finished), --new-role-wing-level N, --new-role-dragon-stones N,
-    /// --new-role-poker-relics ID:COUNT,ID:COUNT. --other-roles N makes N roles of other players, standing
+    /// --new-role-poker-relics ID:COUNT,ID:COUNT, --new-role-god-weapons ID,ID (open). --other-roles N makes N roles of other players, standing
     /// in the city, on the first server.
     /// </summary>
     public class ServerSettings
@@ -45,6 +45,7 @@ namespace GameServer
         public List<int[]> NewRoleItems = new List<int[]>();
         public List<int[]> NewRolePokerRelics = new List<int[]>();
         public int[] NewRoleQuests = new int[0];
+        public int[] NewRoleGodWeapons = new int[0];
         public int OtherRoles;
         //--- the servers listed, and which of them this one is (from 1)
         public int Servers = 1;
@@ -92,6 +93,7 @@ namespace GameServer
             settings.NewRoleDragonStones = IntOption(args, "--new-role-dragon-stones", 0);
             settings.NewRoleItems = Pairs(Option(args, "--new-role-items"));
             settings.NewRolePokerRelics = Pairs(Option(args, "--new-role-poker-relics"));
+            settings.NewRoleGodWeapons = Ids(Option(args, "--new-role-god-weapons") ?? "");
             value = Option(args, "--new-role-quests");
             if (value != null)
             {

@@ -26,6 +26,7 @@ namespace GameServer
             State.NewRoleDragonStone = settings.NewRoleDragonStones;
             State.NewRolePokerRelics.AddRange(settings.NewRolePokerRelics);
             State.NewRoleQuests.AddRange(settings.NewRoleQuests);
+            State.NewRoleGodWeapons = settings.NewRoleGodWeapons;
             foreach (int[] item in settings.NewRoleItems)
             {
                 int stack = BagArea.FixStack(Tables.Item.Int(item[0], "StackSum"));

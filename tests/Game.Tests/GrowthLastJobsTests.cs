@@ -26,4 +26,26 @@ public class GrowthLastJobsTests
             game.Until(() => game.ShowsText(HostRun.Text(-201404)));
         }
     }
+
+    [Fact]
+    public void AGodSoulIsInlaidIntoTheWeaponsOnlyHoleAndASecondIsRefused()
+    {
+        using (HostRun run = new HostRun("--new-role-god-weapons", "1", "--new-role-items", "62001:2"))
+        {
+            HostGame game = run.InCity();
+            game.Click("GodWeaponBtn");
+            game.Until(() => game.Level == "GodWeapon" && game.Label("Weapons/Weapon/Name") == "Dawn Blade");
+            game.Click("Weapons/Weapon(Clone)");
+            game.Until(() => game.Label("Page0/Cell0/Count") == "2" && game.Label("WeaponBagUI/m_gongming") == HostRun.Text(3124));
+            game.Click("Page0/Cell0");
+            game.Until(() => game.Shows("TooltipsButton227"));
+            game.Click("TooltipsButton227");
+            game.Until(() => game.Label("WeaponBagUI/m_gongming") == string.Format(HostRun.Text(3125), 0, 10));
+            Assert.Equal("", game.Label("Page0/Cell0/Count"));
+            game.Click("Page0/Cell0");
+            game.Until(() => game.Shows("TooltipsButton227"));
+            game.Click("TooltipsButton227");
+            game.Until(() => game.ShowsText(HostRun.Text(-107931)));
+        }
+    }
 }

@@ -5,8 +5,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// More growth jobs (G: angels, god weapons): the angels' summon as a new player reaches it with
-/// ./start, the god weapons' hole rule through the client's handlers.
+/// More growth jobs (G: angels): the angels' summon as a new player reaches it with ./start.
 /// </summary>
 public class GrowthMoreJobsTests
 {
@@ -26,29 +25,5 @@ public class GrowthMoreJobsTests
             game.Until(() => game.ShowsText(HostRun.Text(BagArea.ErrorNoMoney)));
             Assert.False(game.Shows("AngelMainUI/Power1"));
         }
-    }
-
-    [Fact]
-    public void AGodSoulFillsTheWeaponsOnlyHoleAndASecondIsRefused()
-    {
-        using (GameRun run = BagJobsTests.RunWith(new[] { 62001, 2 }))
-        {
-            run.Run(typeof(GrowthMoreJobsTests), nameof(EmbedSoul), run.ServerListUrl, run.Device);
-        }
-    }
-
-    static void EmbedSoul(string url, string device)
-    {
-        Player.EnterNewRole(url, device);
-        List<string> shown = BagJobsTests.Shown();
-        Client.GodWeaponMgr.CurWeaponID = 1;
-        CClientSendMessage.SendGodWeaponEmbed(BagJobsTests.InBag(0));
-        Player.Pump(() => Client.GodWeaponMgr.isExistWeapon(1));
-        Assert.Equal(62001, Client.GodWeaponMgr.GWList[0].god_soul[0].god_soul_id);
-        Assert.Equal(1, BagJobsTests.InBag(0).m_nQuantity);
-
-        CClientSendMessage.SendGodWeaponEmbed(BagJobsTests.InBag(0));
-        Player.Pump(() => shown.Contains("The god weapon has no free hole."));
-        Assert.Single(Client.GodWeaponMgr.GWList[0].god_soul);
     }
 }
