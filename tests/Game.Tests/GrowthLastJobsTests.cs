@@ -48,4 +48,33 @@ public class GrowthLastJobsTests
             game.Until(() => game.ShowsText(HostRun.Text(-107931)));
         }
     }
+
+    [Fact]
+    public void ThreeRubiesSmeltIntoAFineRubyInThePandoraBoxAndAnEmptyBoxIsRefused()
+    {
+        using (HostRun run = new HostRun("--new-role-god-weapons", "1", "--new-role-items", "60001:3"))
+        {
+            HostGame game = run.InCity();
+            game.Click("GodWeaponBtn");
+            game.Until(() => game.Level == "GodWeapon" && game.Shows("Weapons/Weapon(Clone)"));
+            game.Click("Weapons/Weapon(Clone)");
+            game.Until(() => game.Shows("WeaponBagUI/BoxBtn"));
+            game.Click("WeaponBagUI/BoxBtn");
+            game.Until(() => game.Label("MagicBoxUI/Bag/Pages/Page0/Cell0/Count") == "3");
+            // the box as the server holds it (empty: its value meets the standard of none, so a smelt asks first)
+            game.Do("wait 1");
+            game.Click("MagicBoxUI/ComposeBtn");
+            game.Until(() => game.Shows("MessageBox/m_OkBtn"));
+            game.Click("MessageBox/m_OkBtn");
+            game.Until(() => game.ShowsText(HostRun.Text(-107911)));
+            game.Click("MagicBoxUI/Bag/Pages/Page0/Cell0");
+            game.Until(() => game.Shows("TooltipsButton228"));
+            game.Click("TooltipsButton228");
+            game.Until(() => game.Label("MagicBoxUI/Slot0/Count") == "3");
+            game.Click("MagicBoxUI/ComposeBtn");
+            game.Until(() => game.Shows("MessageBox/m_OkBtn"));
+            game.Click("MessageBox/m_OkBtn");
+            game.Until(() => game.Label("MagicBoxUI/Result/Count") == "1" && game.Label("MagicBoxUI/Slot0/Count") == "");
+        }
+    }
 }
