@@ -1,0 +1,80 @@
+using Xunit;
+
+/// <summary>
+/// The last growth jobs (G13-G16) as a new player reaches them from the city with ./start: the
+/// constellations' levels, the Pandora box, the god weapons.
+/// </summary>
+public class GrowthLastJobsTests
+{
+    [Fact]
+    public void AFormationIsActivatedForItsDiamondsAndItsLevelUpWantsStarPower()
+    {
+        using (HostRun run = new HostRun("--new-role-diamonds", "20"))
+        {
+            HostGame game = run.InCity();
+            game.Click("StarBtn");
+            game.Until(() => game.Level == "Star");
+            game.Click("ConsUpBtn");
+            game.Until(() => game.Label("ConstellationUpCell/Label_Button") == HostRun.Text(8312));
+            game.Click("GoBtn");
+            game.Click("ConstellationTipsCell(Clone)/OkBtn");
+            game.Until(() => game.Label("ConstellationUpCell/Label_Button") == HostRun.Text(6081));
+            Assert.Equal(string.Format(HostRun.Text(47669), 30), game.Label("ConstellationUpCell/Label_Cost"));
+            game.Click("ConstellationTipsCell(Clone)/CancelBtn");
+            game.Click("GoBtn");
+            game.Click("ConstellationTipsCell(Clone)/OkBtn");
+            game.Until(() => game.ShowsText(HostRun.Text(-201404)));
+        }
+    }
+
+    [Fact]
+    public void AGodSoulIsInlaidIntoTheWeaponsOnlyHoleAndASecondIsRefused()
+    {
+        using (HostRun run = new HostRun("--new-role-god-weapons", "1", "--new-role-items", "62001:2"))
+        {
+            HostGame game = run.InCity();
+            game.Click("GodWeaponBtn");
+            game.Until(() => game.Level == "GodWeapon" && game.Label("Weapons/Weapon/Name") == "Dawn Blade");
+            game.Click("Weapons/Weapon(Clone)");
+            game.Until(() => game.Label("Page0/Cell0/Count") == "2" && game.Label("WeaponBagUI/m_gongming") == HostRun.Text(3124));
+            game.Click("Page0/Cell0");
+            game.Until(() => game.Shows("TooltipsButton227"));
+            game.Click("TooltipsButton227");
+            game.Until(() => game.Label("WeaponBagUI/m_gongming") == string.Format(HostRun.Text(3125), 0, 10));
+            Assert.Equal("", game.Label("Page0/Cell0/Count"));
+            game.Click("Page0/Cell0");
+            game.Until(() => game.Shows("TooltipsButton227"));
+            game.Click("TooltipsButton227");
+            game.Until(() => game.ShowsText(HostRun.Text(-107931)));
+        }
+    }
+
+    [Fact]
+    public void ThreeRubiesSmeltIntoAFineRubyInThePandoraBoxAndAnEmptyBoxIsRefused()
+    {
+        using (HostRun run = new HostRun("--new-role-god-weapons", "1", "--new-role-items", "60001:3"))
+        {
+            HostGame game = run.InCity();
+            game.Click("GodWeaponBtn");
+            game.Until(() => game.Level == "GodWeapon" && game.Shows("Weapons/Weapon(Clone)"));
+            game.Click("Weapons/Weapon(Clone)");
+            game.Until(() => game.Shows("WeaponBagUI/BoxBtn"));
+            game.Click("WeaponBagUI/BoxBtn");
+            game.Until(() => game.Label("MagicBoxUI/Bag/Pages/Page0/Cell0/Count") == "3");
+            // the box as the server holds it (empty: its value meets the standard of none, so a smelt asks first)
+            game.Do("wait 1");
+            game.Click("MagicBoxUI/ComposeBtn");
+            game.Until(() => game.Shows("MessageBox/m_OkBtn"));
+            game.Click("MessageBox/m_OkBtn");
+            game.Until(() => game.ShowsText(HostRun.Text(-107911)));
+            game.Click("MagicBoxUI/Bag/Pages/Page0/Cell0");
+            game.Until(() => game.Shows("TooltipsButton228"));
+            game.Click("TooltipsButton228");
+            game.Until(() => game.Label("MagicBoxUI/Slot0/Count") == "3");
+            game.Click("MagicBoxUI/ComposeBtn");
+            game.Until(() => game.Shows("MessageBox/m_OkBtn"));
+            game.Click("MessageBox/m_OkBtn");
+            game.Until(() => game.Label("MagicBoxUI/Result/Count") == "1" && game.Label("MagicBoxUI/Slot0/Count") == "");
+        }
+    }
+}
