@@ -13,7 +13,7 @@ namespace GameServer
     /// --http-port N, --game-port N, --name TEXT; --servers N lists N servers, server i on game port
     /// GamePort + i - 1 and named "NAME i", a role belonging to the one it was made on. What a new
     /// role starts with: --city ID, --new-role-scenes ID,ID, --new-role-level N, --new-role-gold N,
-    /// --new-role-diamonds N, --new-role-vip N, --new-role-items ID:COUNT,ID:COUNT (into the bag of their kind),
+    /// --new-role-diamonds N, --new-role-vip N, --new-role-items ID:COUNT[:SLOT],... (into the bag of their kind, or that slot),
     /// --new-role-quests ID,ID (finished), --new-role-wing-level N, --new-role-dragon-stones N,
     /// --new-role-poker-relics ID:COUNT,ID:COUNT, --new-role-god-weapons ID,ID (open). --other-roles N
     /// makes N roles of other players, standing in the city, on the first server. --shutdown-in N: a role
@@ -169,7 +169,7 @@ namespace GameServer
             foreach (string pair in (value ?? "").Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
             {
                 string[] parts = pair.Split(':');
-                pairs.Add(new int[] { int.Parse(parts[0]), parts.Length > 1 ? int.Parse(parts[1]) : 1 });
+                pairs.Add(parts.Length > 1 ? Array.ConvertAll(parts, int.Parse) : new int[] { int.Parse(parts[0]), 1 });
             }
             return pairs;
         }

@@ -52,7 +52,7 @@ public class GrowthLastJobsTests
     [Fact]
     public void ThreeRubiesSmeltIntoAFineRubyInThePandoraBoxAndAnEmptyBoxIsRefused()
     {
-        using (HostRun run = new HostRun("--new-role-god-weapons", "1", "--new-role-items", "60001:3"))
+        using (HostRun run = new HostRun("--new-role-god-weapons", "1", "--new-role-items", "60001:3:0"))
         {
             HostGame game = run.InCity();
             game.Click("GodWeaponBtn");
