@@ -22,7 +22,8 @@ public class LKUITableView : MonoBehaviour
     private List<LKUITableViewCell> mUnactivedCells = new List<LKUITableViewCell>();
 
     /// <summary>
-    /// A put-aside cell made under this identifier, or null.
+    /// A put-aside cell made under this identifier, active again (its OnEnable resets it before the
+    /// data source fills it), or null.
     /// </summary>
     public LKUITableViewCell GetUnactivedCell(string cellName)
     {
@@ -32,6 +33,7 @@ public class LKUITableView : MonoBehaviour
             if (cell != null && cell.cachedCellName == cellName)
             {
                 mUnactivedCells.RemoveAt(i);
+                GameObjectOperator.SetGameObjectActive(cell.gameObject);
                 return cell;
             }
         }

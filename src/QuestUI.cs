@@ -510,7 +510,7 @@ public class QuestUI : MonoBehaviour, ILKUITableViewDataSourceInterface
     {
         QuestDailyItem questDailyItem = cell.GetComponent<QuestDailyItem>();
         QuestItem questItem = cell.GetComponent<QuestItem>();
-        QuestEverydayItem questEverydayItem = cell.GetComponent<QuestEverydayItem>();
+        QuestDailyItem questEverydayItem = cell.GetComponent<QuestDailyItem>();
 
         if (questDailyItem != null)
         {

@@ -128,7 +128,9 @@ namespace GameServer
         //--- H02: the daily quests, the Quest table's everyday rows; one at a time is taken
 
         /// <summary>
-        /// Every daily quest not finished today, with its state and stars (from 1).
+        /// Every daily quest not finished today, with its state and stars (from 1). While none is
+        /// taken, the first one offered is handed out taken (the client's daily tab lists and hands
+        /// in only taken ones), finishable at once when its conditions are met.
         /// </summary>
         private void DailyQuests(GameSession session)
         {
@@ -152,6 +154,14 @@ namespace GameServer
                         }
                         resp.quest.Add(DailyState(role, questId));
                     }
+                }
+                PBQuestState first = resp.quest.Find(q => q.state == StateAcceptable);
+                if (first != null && !resp.quest.Exists(q => q.state == StateAccepted || q.state == StateFinishable))
+                {
+                    first.state = role.QuestStates[first.quest_id] = ConditionsMet(role, first.quest_id, "Complete_", "Com_") ? StateFinishable : StateAccepted;
+                    S2CQuestData progress = new S2CQuestData();
+                    progress.questData.AddRange(Progress(role, first.quest_id));
+                    session.Send(NetOpcodes_S2CEnum.S2C_QUEST_CONDITION, progress);
                 }
                 session.Send(NetOpcodes_S2CEnum.S2C_GET_DAILY_QUEST, resp);
             }

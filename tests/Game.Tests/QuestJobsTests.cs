@@ -50,51 +50,27 @@ public class QuestJobsTests
     }
 
     [Fact]
-    public void ADailyQuestIsTakenGainsAStarForTheHeldItemAndIsHandedInOnce()
+    public void TheDailyTabsQuestGainsAStarAndIsFinishedForTheDearerTiersDiamonds()
     {
-        using (GameRun run = new GameRun())
+        using (HostRun run = new HostRun("--new-role-level", "20", "--new-role-diamonds", "25"))
         {
-            run.Server.State.NewRoleItems.Add(new int[] { 10002, 1 });
-            run.Run(typeof(QuestJobsTests), nameof(DailyQuestBody), run.ServerListUrl, run.Device);
+            HostGame game = run.InCity();
+            Role me = Me(run, game);
+            game.Click("QuestBtn");
+            game.Click("Tabs/DailyTab");
+            game.Until(() => game.Do("dump").Contains("Wolf Hunt") && game.Shows("DailyItem/m_DiamondBtn"));
+            game.Click("DailyItem/RefreshBtn");
+            game.Until(() => game.Shows("MessageBox/m_OkBtn"));
+            game.Click("MessageBox/m_OkBtn");
+            game.Until(() => me.QuestStars[101] == 2 && me.Diamond == 15);
+
+            game.Click("DailyItem/m_DiamondBtn");
+            game.Until(() => game.Shows("DailyQuestBuy/FinishBtn"));
+            game.Click("DailyQuestBuy/Tier2");
+            game.Click("DailyQuestBuy/FinishBtn");
+            game.Until(() => me.QuestStates[101] == QuestArea.StateFinished && !game.Shows("DailyItem/m_DiamondBtn"));
+            Assert.Equal(5, me.Diamond);
         }
-    }
-
-    static void DailyQuestBody(string url, string device)
-    {
-        Player.EnterNewRole(url, device);
-        ((GameObject)UnityEngine.Object.Instantiate(Resources.Load("UI Root"))).AddComponent<UIRoot>();
-        System.Collections.Generic.List<string> tips = new System.Collections.Generic.List<string>();
-        Singleton<Client>.Instance.Chat += (channel, text, color) => tips.Add(text);
-
-        // what the quest window's daily tab asks, and a cell of its list
-        Client.QuestMgr.GetDailyQuestData();
-        Player.Pump(() => Client.QuestMgr.DailyQuests.Contains(101));
-        Quest quest = Client.QuestMgr.GetQuest(101);
-        Assert.Equal(1, quest.Level);
-        GameObject list = new GameObject("List");
-        QuestDailyItem item = NGUITools.AddChild(NGUITools.AddChild(list), (GameObject)Resources.Load("QuestDailyItem")).AddComponent<QuestDailyItem>();
-        item.InitItem(quest, true);
-        item.SendMessage("OnAcceptBtnClick");
-        Player.Pump(() => quest.State == QuestState.QS_Finishable);
-
-        item.SendMessage("OnRefreshBtnClick");
-        Player.Frames(1);
-        UnityEngine.Object.FindObjectOfType<UIMessageBoxController>().SendMessage("OnClickOK");
-        Player.Pump(() => quest.Level == 2);
-        Assert.Equal(0, Client.Inventory.GetMainBag().GetItemCountByItemId(10002));
-
-        // the buy window's first tier costs nothing for a quest already done
-        DailyQuestBuyController buy = ((GameObject)UnityEngine.Object.Instantiate(Resources.Load("DailyQuestBuy"))).AddComponent<DailyQuestBuyController>();
-        DailyQuestBuyAwardCell tier = NGUITools.AddChild(buy.gameObject, (GameObject)Resources.Load("DailyQuestBuyAwardCell")).AddComponent<DailyQuestBuyAwardCell>();
-        NGUITools.AddChild(tier.BlueGemCost.gameObject).AddComponent<UILabel>();
-        buy.mAwardCells = new DailyQuestBuyAwardCell[] { tier };
-        buy.SetQuestData(quest);
-        buy.SendMessage("OnFinishBtn");
-        Player.Pump(() => !Client.QuestMgr.DailyQuests.Contains(101));
-        Assert.Equal(QuestState.QS_Finished, quest.State);
-
-        CClientSendMessage.SendAcceptedDailyQuest(101);
-        Player.Pump(() => tips.Contains(CDataMgr.GetText(QuestArea.ErrorQuestNotAcceptable)));
     }
 
     [Fact]
