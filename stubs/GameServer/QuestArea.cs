@@ -23,6 +23,7 @@ namespace GameServer
         public const int ErrorQuestStars = -108104;
         public const int ErrorTaskAward = -108105;
         public const int EverydayActivity = 1;
+        public const int AchiStagesPassed = 1;
 
         //--- the client's CPlayerConfig: stars at most, diamonds a refresh and an unfinished quest's finish cost
         public const int MaxQuestStar = 5;
@@ -56,6 +57,22 @@ namespace GameServer
 
         public override void FillEnter(Role role, S2CEnterData data)
         {
+            // H03: the achievements of the Achi table whose first requirement the role meets (the
+            // stand-in judges ReqType1 1, the stages passed, against ReqValue1 by ReqCon1)
+            Tables achi = Tables.Get("Achi");
+            foreach (int id in achi.Ids)
+            {
+                int have = achi.Int(id, "ReqType1") == AchiStagesPassed ? role.PassedScenes.Count : -1;
+                int want = achi.Int(id, "ReqValue1");
+                int con = achi.Int(id, "ReqCon1");
+                if (have >= 0 && (con == 1 ? have == want : con == 2 ? have != want : con == 3 ? have > want : con == 4 ? have >= want : con == 5 ? have < want : have <= want))
+                {
+                    PBAchievement done = new PBAchievement();
+                    done.achi_id = id;
+                    done.complete_time = role.CreateTime;
+                    data.completeAchi.achievements.Add(done);
+                }
+            }
             lock (role.QuestStates)
             {
                 UpdateAcceptable(role);

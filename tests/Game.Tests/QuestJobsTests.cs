@@ -98,6 +98,17 @@ public class QuestJobsTests
         }
     }
 
+    [Fact]
+    public void TheAchievementWindowShowsThePointsAndTheCountDoneOfTheStagesWon()
+    {
+        using (HostRun run = new HostRun())
+        {
+            HostGame game = run.InCity();
+            game.Click("AchiBtn");
+            game.Until(() => game.Label("AchiUI/Point") == "10" && game.Label("AchiUI/Count") == "1/2" && game.Label("AchiUI/Percent") == "50%");
+        }
+    }
+
     /// <summary>
     /// The player's role on the server, by the name the hall shows.
     /// </summary>
