@@ -45,6 +45,7 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_FLOWER_LIST] = (s, b) => FlowerList(s);
             routes[NetOpcodes_C2SEnum.C2S_FLOWER_FORBID] = (s, b) => FlowerForbid(s, Serializer.Deserialize<PBInt>(b).int_value);
             routes[NetOpcodes_C2SEnum.C2S_FLOWER_GET] = (s, b) => FlowerGet(s, Serializer.Deserialize<PBLong>(b).long_value);
+            routes[NetOpcodes_C2SEnum.C2S_FLOWER_GRANT] = (s, b) => FlowerGrant(s, Serializer.Deserialize<C2SSendFlower>(b));
             routes[NetOpcodes_C2SEnum.C2S_WORLD_CHAT_MESSAGE] = (s, b) => WorldChat(s, Serializer.Deserialize<C2SWorldChatMessage>(b));
             routes[NetOpcodes_C2SEnum.C2S_PRIVATE_CHAT_MESSAGE] = (s, b) => PrivateChat(s, Serializer.Deserialize<C2SPrivateChatMessage>(b));
         }
@@ -276,6 +277,34 @@ namespace GameServer
             }
             session.Send(NetOpcodes_S2CEnum.S2C_FLOWER_GET, record);
             session.Send(NetOpcodes_S2CEnum.S2C_REFRESH_TOTLE_FLOWER, total);
+        }
+
+        /// <summary>
+        /// I04: the FlowerExpend row's flowers (the FlowerNumber row's FlowerID item) go from the bag to
+        /// the other player's records, for the row's price (MoneyType 2: diamonds).
+        /// </summary>
+        private void FlowerGrant(GameSession session, C2SSendFlower req)
+        {
+            Role role = Online(session);
+            Role to = State.FindRoleById(req.role_id_to);
+            Tables expend = Tables.Get("FlowerExpend");
+            if (role == null || to == null || !expend.Has(req.type))
+            {
+                return;
+            }
+            int count = expend.Int(req.type, "Flower");
+            int cost = expend.Int(req.type, "MoneyType") == 2 ? expend.Int(req.type, "Expend") : 0;
+            if (!BagArea.TakeItems(session, Tables.Get("FlowerNumber").Int(1, "FlowerID"), count))
+            {
+                Error(session, ErrorNoFlower);
+                return;
+            }
+            if (cost > 0 && !BagArea.PayDiamond(session, cost))
+            {
+                return;
+            }
+            State.GrantFlower(role, to, count);
+            session.Send(NetOpcodes_S2CEnum.S2C_PRESSENT_FLOWER, new PBInt());
         }
 
         private void WorldChat(GameSession session, C2SWorldChatMessage req)
