@@ -99,13 +99,17 @@ public class QuestJobsTests
     }
 
     [Fact]
-    public void TheAchievementWindowShowsThePointsAndTheCountDoneOfTheStagesWon()
+    public void TheAchievementWindowShowsThePointsAndTheBattleAchievementsDoneOrNot()
     {
         using (HostRun run = new HostRun())
         {
             HostGame game = run.InCity();
             game.Click("AchiBtn");
             game.Until(() => game.Label("AchiUI/Point") == "10" && game.Label("AchiUI/Count") == "1/2" && game.Label("AchiUI/Percent") == "50%");
+            game.Click("Left/Type1#4");
+            game.Until(() => game.ShowsText("Stages won"));
+            game.Click("Rows/Type2");
+            game.Until(() => game.ShowsText("First Steps") && game.ShowsText("Road Warrior") && game.ShowsText("in progress"));
         }
     }
 
