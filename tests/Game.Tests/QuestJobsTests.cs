@@ -59,7 +59,7 @@ public class QuestJobsTests
             game.Click("QuestBtn");
             game.Click("Tabs/DailyTab");
             game.Until(() => game.Do("dump").Contains("Wolf Hunt") && game.Shows("DailyItem/m_DiamondBtn"));
-            game.Click("DailyItem/RefreshBtn");
+            game.Click("DailyItem/m_AwardsParent/RefreshBtn");
             game.Until(() => game.Shows("MessageBox/m_OkBtn"));
             game.Click("MessageBox/m_OkBtn");
             game.Until(() => me.QuestStars[101] == 2 && me.Diamond == 15);
@@ -88,12 +88,12 @@ public class QuestJobsTests
             game.Until(() => game.Label("EverydayCellUI/m_QuestName") == "Wolf Hunt" && game.Label("EverydayCellUI/m_QuestDesc") == "1/1");
             game.Click("EverydayCellUI/m_AcceptBtn");
             game.Until(() => me.TaskAwards.Contains(101));
-            // the cell shown again has its button back (as the code resets a cell); a second take is refused
+            // the cell shown again (a put-aside one, reset as it comes back) has no button for a taken award
             game.Click("Tabs/AcceptedTab");
             game.Click("Tabs/EverydayTab");
-            game.Until(() => game.Shows("EverydayCellUI/m_AcceptBtn"));
-            game.Click("EverydayCellUI/m_AcceptBtn");
-            game.Until(() => game.Do("dump").Contains(HostRun.Text(QuestArea.ErrorTaskAward)));
+            game.Until(() => game.Label("EverydayCellUI/m_QuestDesc") == "1/1");
+            game.Do("wait 1");
+            Assert.False(game.Shows("EverydayCellUI/m_AcceptBtn"));
             Assert.Single(me.TaskAwards);
         }
     }
