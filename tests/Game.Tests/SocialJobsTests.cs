@@ -163,6 +163,28 @@ public class SocialJobsTests
     }
 
     [Fact]
+    public void WithoutFlowersTheGiftIsRefusedBeforeItIsSent()
+    {
+        using (HostRun run = new HostRun())
+        {
+            Role bob = OtherRole(run, "Bob");
+            HostGame game = run.InCity();
+            Role me = Me(run, game);
+            Assert.Equal(0, run.Server.State.Apply(bob, me.RoleId));
+            run.Server.State.PassApplication(me, bob.RoleId, out bob);
+            game.Click("FriendBtn");
+            game.Until(() => game.Label("FriendMainCell/RoleName") == "Bob");
+            game.Click("FriendMainCell/FlowerBtn");
+            game.Until(() => game.Shows("FlowerUI/Cells/FlowerCell"));
+            game.Click("FlowerCell#0");
+            game.Until(() => game.Shows("MessageBox/m_OkBtn"));
+            game.Click("MessageBox/m_OkBtn");
+            game.Until(() => game.Do("dump").Contains(HostRun.Text(7336)));
+            Assert.Empty(bob.FlowerRecords);
+        }
+    }
+
+    [Fact]
     public void FlowersFromAFriendAreCollectedOnceAndTheRankPageKeepsTheBlockChoice()
     {
         using (GameRun run = new GameRun())
