@@ -23,6 +23,7 @@ namespace GameServer
         public const int ErrorQuestStars = -108104;
         public const int ErrorTaskAward = -108105;
         public const int EverydayActivity = 1;
+        public const int AchiStagesPassed = 1;
 
         //--- the client's CPlayerConfig: stars at most, diamonds a refresh and an unfinished quest's finish cost
         public const int MaxQuestStar = 5;
@@ -56,6 +57,22 @@ namespace GameServer
 
         public override void FillEnter(Role role, S2CEnterData data)
         {
+            // H03: the achievements of the Achi table whose first requirement the role meets (the
+            // stand-in judges ReqType1 1, the stages passed, against ReqValue1 by ReqCon1)
+            Tables achi = Tables.Get("Achi");
+            foreach (int id in achi.Ids)
+            {
+                int have = achi.Int(id, "ReqType1") == AchiStagesPassed ? role.PassedScenes.Count : -1;
+                int want = achi.Int(id, "ReqValue1");
+                int con = achi.Int(id, "ReqCon1");
+                if (have >= 0 && (con == 1 ? have == want : con == 2 ? have != want : con == 3 ? have > want : con == 4 ? have >= want : con == 5 ? have < want : have <= want))
+                {
+                    PBAchievement done = new PBAchievement();
+                    done.achi_id = id;
+                    done.complete_time = role.CreateTime;
+                    data.completeAchi.achievements.Add(done);
+                }
+            }
             lock (role.QuestStates)
             {
                 UpdateAcceptable(role);
@@ -128,7 +145,9 @@ namespace GameServer
         //--- H02: the daily quests, the Quest table's everyday rows; one at a time is taken
 
         /// <summary>
-        /// Every daily quest not finished today, with its state and stars (from 1).
+        /// Every daily quest not finished today, with its state and stars (from 1). While none is
+        /// taken, the first one offered is handed out taken (the client's daily tab lists and hands
+        /// in only taken ones), finishable at once when its conditions are met.
         /// </summary>
         private void DailyQuests(GameSession session)
         {
@@ -152,6 +171,14 @@ namespace GameServer
                         }
                         resp.quest.Add(DailyState(role, questId));
                     }
+                }
+                PBQuestState first = resp.quest.Find(q => q.state == StateAcceptable);
+                if (first != null && !resp.quest.Exists(q => q.state == StateAccepted || q.state == StateFinishable))
+                {
+                    first.state = role.QuestStates[first.quest_id] = ConditionsMet(role, first.quest_id, "Complete_", "Com_") ? StateFinishable : StateAccepted;
+                    S2CQuestData progress = new S2CQuestData();
+                    progress.questData.AddRange(Progress(role, first.quest_id));
+                    session.Send(NetOpcodes_S2CEnum.S2C_QUEST_CONDITION, progress);
                 }
                 session.Send(NetOpcodes_S2CEnum.S2C_GET_DAILY_QUEST, resp);
             }
