@@ -275,6 +275,13 @@ namespace GameServer
                 }
                 gang = State.CreateGang(role, name);
                 session.Send(NetOpcodes_S2CEnum.S2C_GANG_CREATE, Message(gang));
+                foreach (Role seeker in State.GangSeekers)
+                {
+                    if (State.GangOf(seeker) == null)
+                    {
+                        State.GangApply(gang, seeker);
+                    }
+                }
             }
         }
 
@@ -1147,6 +1154,8 @@ namespace GameServer
     {
         public readonly object GangLock = new object();
         public List<Gang> Gangs = new List<Gang>();
+        //--- other roles with no gang of their own, who apply to the gangs players found
+        public List<Role> GangSeekers = new List<Role>();
         private long m_NextGangId = 1;
 
         public Gang FindGang(long gangId)
@@ -1234,6 +1243,26 @@ namespace GameServer
                 GangMember member = new GangMember(role, GangArea.PositionMember);
                 gang.Members.Add(member);
                 SendToGang(gang, NetOpcodes_S2CEnum.S2C_GANG_APPROVE, GangArea.Message(this, gang, member));
+            }
+        }
+
+        /// <summary>
+        /// Of the other roles (at the start the only ones in the arena's ranking), the first count
+        /// lead a gang each, named after its leader, which takes applicants on its own; the rest
+        /// apply to each gang a player founds.
+        /// </summary>
+        public void MakeOtherGangs(int count)
+        {
+            for (int i = 0; i < ArenaRanking.Count && count > 0; i++)
+            {
+                if (i < count)
+                {
+                    CreateGang(ArenaRanking[i], ArenaRanking[i].Name).AutoApprove = true;
+                }
+                else
+                {
+                    GangSeekers.Add(ArenaRanking[i]);
+                }
             }
         }
 

@@ -16,7 +16,7 @@ namespace GameServer
     /// --new-role-diamonds N, --new-role-vip N, --new-role-items ID:COUNT,ID:COUNT (into the bag),
     /// --new-role-quests ID,ID (finished), --new-role-wing-level N, --new-role-dragon-stones N,
     /// --new-role-poker-relics ID:COUNT,ID:COUNT. --other-roles N makes N roles of other players, standing
-    /// in the city, on the first server.
+    /// in the city, on the first server; with --other-gangs N the first N of them lead a gang each.
     /// </summary>
     public class ServerSettings
     {
@@ -46,6 +46,7 @@ namespace GameServer
         public List<int[]> NewRolePokerRelics = new List<int[]>();
         public int[] NewRoleQuests = new int[0];
         public int OtherRoles;
+        public int OtherGangs;
         //--- the servers listed, and which of them this one is (from 1)
         public int Servers = 1;
         public int ServerId = 1;
@@ -98,6 +99,7 @@ namespace GameServer
                 settings.NewRoleQuests = Ids(value);
             }
             settings.OtherRoles = IntOption(args, "--other-roles", 0);
+            settings.OtherGangs = IntOption(args, "--other-gangs", 0);
             settings.Servers = Math.Max(1, IntOption(args, "--servers", 1));
             return settings;
         }

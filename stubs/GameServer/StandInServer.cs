@@ -35,6 +35,7 @@ namespace GameServer
                 }
             }
             State.MakeOtherRoles(settings.OtherRoles, settings.CityId, settings.NewRolePassedScenes);
+            State.MakeOtherGangs(settings.OtherGangs);
             for (int id = 1; id <= settings.Servers; id++)
             {
                 Servers.Add(id == settings.ServerId ? settings : settings.ForServer(id));

@@ -71,6 +71,11 @@ public class GangJobsTests
         return game;
     }
 
+    static int Cells(HostGame game, string name)
+    {
+        return game.Do("dump").Split(" " + name + "(Clone)\n").Length - 1;
+    }
+
     static void Found(HostGame game, string name)
     {
         game.Click("GangEnter/BtnCreate");
@@ -80,21 +85,77 @@ public class GangJobsTests
     }
 
     [Fact]
-    public void ALeaderApprovesAnApplicantFromTheManagePage()
+    public void ALeaderTakesInTheApplicantsAppointsOneKicksHimAndSetsTheJoiningRules()
     {
-        using (HostRun run = new HostRun())
+        using (HostRun run = new HostRun("--other-roles", "3", "--other-gangs", "1"))
         {
-            Role brom = run.Server.State.CreateRole(run.Server.State.CreateDeviceAccount(0), "Brom", 2, 0, 1, new int[0]);
             HostGame game = InGangScene(run);
             Found(game, "Lions");
-            run.Server.State.GangApply(run.Server.State.Gangs[0], brom);
+            Gang lions = run.Server.State.Gangs.Find(g => g.Name == "Lions");
             game.Click("GangMain/ManageBtn");
-            game.Until(() => game.Label("ApplyCell/lblname") == "Brom");
-            game.Click("ApplyCell/BtnOk");
-            game.Until(() => game.ShowsText(HostRun.Text(7223)));
-            game.Click("MessageBox/m_OkBtn");
+            game.Until(() => game.ShowsText(lions.Applicants[0].Name) && game.ShowsText(lions.Applicants[1].Name));
+            for (int members = 2; members <= 3; members++)
+            {
+                game.Click("ApplyCell/BtnOk");
+                game.Until(() => game.ShowsText(HostRun.Text(7223)));
+                game.Click("MessageBox/m_OkBtn");
+                game.Until(() => game.Label("GangMain/lblPeopleCount") == members.ToString() && Cells(game, "ApplyCell") == 3 - members);
+            }
+
+            // the members' page: the last one made assistant, then chosen and put out
+            game.Click("ManagerUI/GroupTab");
+            game.Until(() => game.Shows("GroupCell/BtnUp"));
+            game.Click("GroupCell/BtnUp");
+            game.Until(() => lions.Members.Exists(m => m.Position == GangArea.PositionAssistant) && game.ShowsText(HostRun.Text(9014)));
+            game.Click("GroupCell");
+            game.Click("GroupUI/BtnKick");
             game.Until(() => game.Label("GangMain/lblPeopleCount") == "2");
-            Assert.Equal(GangArea.PositionMember, run.Server.State.Gangs[0].Find(brom.RoleId).Position);
+            Assert.Equal(2, lions.Members.Count);
+
+            game.Click("ManagerUI/ApplyTab");
+            game.Click("ApplyUI/SettingBtn");
+            game.Type("Setting/MinLevel", "20");
+            game.Click("Setting/AutoApprove");
+            game.Click("Setting/SaveBtn");
+            game.Until(() => !game.Shows("Setting/SaveBtn"));
+            Assert.True(lions.AutoApprove);
+            Assert.Equal(20, lions.MinLevel);
+        }
+    }
+
+    [Fact]
+    public void ALeaderHandsHisGangOverQuitsItAndJoinsAGangThatTakesApplicantsOnItsOwn()
+    {
+        using (HostRun run = new HostRun("--other-roles", "2", "--other-gangs", "1"))
+        {
+            HostGame game = InGangScene(run);
+            Gang band = run.Server.State.Gangs[0];
+            Found(game, "Lions");
+            Gang lions = run.Server.State.Gangs.Find(g => g.Name == "Lions");
+            Role heir = lions.Applicants[0];
+            run.Server.State.GangJoin(lions, heir);
+            game.Until(() => game.Label("GangMain/lblPeopleCount") == "2");
+            game.Click("GangMain/ManageBtn");
+            game.Click("ManagerUI/GiveUpTab");
+            game.Until(() => game.Shows("GiveUpCell/BtnGiveUp"));
+            game.Click("GiveUpCell/BtnGiveUp");
+            game.Until(() => game.ShowsText(string.Format(HostRun.Text(9046), heir.Name)));
+            game.Click("MessageBox/m_OkBtn");
+            game.Until(() => game.Label("GangMain/lblMasterName") == heir.Name);
+            Assert.Equal(GangArea.PositionMember, lions.Members.Find(m => m.Role != heir).Position);
+
+            // a member quits with one confirmation
+            game.Click("GangMain/QuitBtn");
+            game.Until(() => game.ShowsText(HostRun.Text(9003)));
+            game.Click("MessageBox/m_OkBtn");
+            game.Until(() => game.Shows("GangEnter/BtnCreate"));
+            game.Type("m_AddGangNode/SearchInput", band.Name);
+            game.Click("m_AddGangNode/SearchBtn");
+            game.Until(() => game.Shows("Table/GangItem") && !game.ShowsText("Lions"));
+            game.Click("Table/GangItem");
+            game.Click("GangEnter/BtnJoin");
+            game.Until(() => game.Label("GangMain/lblName") == band.Name, 30f);
+            Assert.Equal(2, band.Members.Count);
         }
     }
 
