@@ -11,7 +11,7 @@ public partial class Client : Singleton<Client>
 
     public enum em_Shop_Type
     {
-        em_gang_shop,
+        em_gang_shop = ContainerDef.ContainerType.imoffshop,
     }
 
     public class Scene

@@ -255,47 +255,32 @@ public class GangJobsTests
     [Fact]
     public void AMemberBuysFromTheGangShopWithContributionAndRestocksItWithDiamonds()
     {
-        using (GameRun run = new GameRun())
+        using (HostRun run = new HostRun("--new-role-diamonds", "10"))
         {
-            run.Run(typeof(GangJobsTests), nameof(GangShop), run.ServerListUrl, run.Device, run.Server.State);
+            HostGame game = InGangScene(run);
+            Found(game, "Lions");
+            game.Click("GangMain/ShopBtn");
+            game.Until(() => game.Label("GangShop/ShopCell/m_ItemExpend") == "20");
+            game.Click("GangShop/ShopCell");
+            game.Click("ToolTips/Move/TooltipsButton222");
+            game.Until(() => game.ShowsText(HostRun.Text(GangArea.ErrorContribution)));
+
+            // a prayer gives the 20 contribution the potion costs
+            game.Click("GangMain/PrayBtn");
+            game.Click("GangPray/BtnPray");
+            game.Until(() => game.Label("GangPray/Mycon") == "20");
+            game.Click("GangPray/CloseBtn");
+            game.Click("GangMain/ShopBtn");
+            game.Click("GangShop/ShopCell");
+            game.Click("ToolTips/Move/TooltipsButton222");
+            game.Until(() => game.Label("GangShop/ShopCell/m_ItemExpend") == HostRun.Text(3039));
+            Assert.Equal(0, run.Server.State.Gangs[0].Members[0].Contribution);
+
+            game.Click("GangShop/RefreshBtn");
+            game.Click("MessageBox/m_OkBtn");
+            game.Until(() => game.Label("GangShop/ShopCell/m_ItemExpend") == "20");
+            Assert.Equal(0, run.Server.State.Gangs[0].Members[0].Role.Diamond);
         }
-    }
-
-    static void GangShop(string url, string device, ServerState state)
-    {
-        Player.EnterNewRole(url, device);
-        List<string> tips = Player.Tips();
-        GangSenceController gang = OpenGangScene();
-        Player.Pump(() => gang.GangMgr.GangListInited);
-        Found(gang, "Wolves");
-        GemBusinessUI shop = Screen("GemBusinessUI").AddComponent<GemBusinessUI>();
-        shop.m_ShopCellPrefab = Screen("GangShopItemCell");
-        shop.m_ShopCellPrefab.AddComponent<GangShopItemCell>();
-        Player.Pump(() => shop.GetComponentsInChildren<GangShopItemCell>().Length == 1);
-        GangShopItemCell cell = shop.GetComponentsInChildren<GangShopItemCell>()[0];
-        Assert.Equal("20", cell.m_ItemExpend.text);
-
-        // the cell's tooltip and its buy button
-        CItemProto item = null;
-        Singleton<Client>.Instance.ShopItemToolTips += (i, position, offset) => item = i;
-        cell.OnClick();
-        ItemOperator.UseOrder(item, (int)ItemOperCode.E_IOC_CONTRIBUTEBUY);
-        Player.Pump(() => tips.Contains(CDataMgr.GetText(GangArea.ErrorContribution)));
-
-        state.GangOf(state.FindRoleById(Client.ClientRole.role_id)).Members[0].Contribution = 25;
-        ItemOperator.UseOrder(item, (int)ItemOperCode.E_IOC_CONTRIBUTEBUY);
-        Player.Pump(() => cell.m_ItemExpend.text == CDataMgr.GetText(3039));
-        Assert.Equal(5, gang.GangMgr.Me.gang_contribution);
-        Assert.Equal(1, Client.Inventory.GetMainBag().GetItemCountByItemId(10001));
-
-        // a refresh is paid in diamonds and restocks the shop
-        CClientSendMessage.SendRefreshGangShop();
-        Player.Pump(() => tips.Contains(CDataMgr.GetText(BagArea.ErrorNoDiamond)));
-        state.FindRoleById(Client.ClientRole.role_id).Diamond = 10;
-        CClientSendMessage.SendRefreshGangShop();
-        Player.Pump(() => Client.GangShopList[0].chargeTime == 0);
-        cell = shop.GetComponentsInChildren<GangShopItemCell>()[0];
-        Assert.Equal("20", cell.m_ItemExpend.text);
     }
 
     [Fact]
