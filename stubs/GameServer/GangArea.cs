@@ -28,6 +28,7 @@ namespace GameServer
         public const int ErrorBuildingLevel = -101011;
         public const int ErrorSoldOut = -101012;
         public const int ErrorGvgReady = -101013;
+        public const int ErrorNoBoss = -101014;
 
         public const int PositionMember = 0;
         //--- a gang battle lobby member's status (the client's MemberState)
@@ -67,6 +68,7 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_GANG_BUILD_UPGRADE_SKILL] = (s, b) => UpgradeSkill(s, Serializer.Deserialize<PBInt>(b).int_value);
             routes[NetOpcodes_C2SEnum.C2S_GANG_BOSS_OPEN] = (s, b) => BossOpen(s);
             routes[NetOpcodes_C2SEnum.C2S_GANG_BOSS_CALL] = (s, b) => BossCall(s, Serializer.Deserialize<PBInt>(b).int_value);
+            routes[NetOpcodes_C2SEnum.C2S_GANG_BOSS_SCENE_ENTER] = (s, b) => BossEnter(s, Serializer.Deserialize<PBInt>(b).int_value);
             routes[NetOpcodes_C2SEnum.C2S_GANG_SHOP_DATA_GET] = (s, b) => Shop(s, false);
             routes[NetOpcodes_C2SEnum.C2S_GANG_GVG_OPEN] = (s, b) => GvgLobby(s, false);
             routes[NetOpcodes_C2SEnum.C2S_GANG_GVG_READY] = (s, b) => GvgLobby(s, true);
@@ -1092,6 +1094,32 @@ namespace GameServer
                 gang.BossCaller = role.Name;
                 gang.BossCalls[sceneId] = times + 1;
                 State.SendToGang(gang, NetOpcodes_S2CEnum.S2C_GANG_BOSS_OPEN, BossStatus(gang, 1));
+            }
+        }
+
+        /// <summary>
+        /// A member enters the scene of the boss the gang called, as a stage is entered.
+        /// </summary>
+        void BossEnter(GameSession session, int sceneId)
+        {
+            lock (State.GangLock)
+            {
+                Role role; Gang gang; GangMember me;
+                if (!Manager(session, PositionMember, out role, out gang, out me))
+                {
+                    return;
+                }
+                Tables bosses = Tables.Get("Build_Boss");
+                if (gang.BossId == 0 || bosses.Int(gang.BossId, "SenceId") != sceneId)
+                {
+                    Error(session, ErrorNoBoss);
+                    return;
+                }
+                role.InScene = sceneId;
+                role.Relives = 0;
+                S2CBossEnter resp = new S2CBossEnter();
+                resp.scene_id = sceneId;
+                session.Send(NetOpcodes_S2CEnum.S2C_ENTER_GANG_BOSS_SCENE, resp);
             }
         }
     }

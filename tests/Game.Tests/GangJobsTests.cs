@@ -224,32 +224,38 @@ public class GangJobsTests
     }
 
     [Fact]
-    public void TheLeaderCallsTheGangBossAndTheMembersHearWhoCalledIt()
+    public void TheLeaderSummonsTheGangBossFromTheGangsActivitiesAndFightsIt()
     {
-        using (GameRun run = new GameRun())
+        using (HostRun run = new HostRun())
         {
-            run.Run(typeof(GangJobsTests), nameof(CallTheBoss), run.ServerListUrl, run.Device);
+            HostGame game = InGangActivities(run);
+            game.Click("GangActivity/ActivityUI/BtnList/Activity_Item_Cell_0");
+            game.Click("GangActivity/ActivityUI/m_EnterBtn");
+            // the summon waits for the server's answer of the boss's state
+            game.Until(() => game.Label("GangBossUI/m_WaitCallCDTime") == string.Format(HostRun.Text(30092), 0, 0));
+            game.Click("GangBossUI/m_SummonBtn");
+            game.Until(() => game.Shows("MessageBox/m_OkBtn"));
+            game.Click("MessageBox/m_OkBtn");
+            game.Until(() => run.Server.State.Gangs[0].BossId == 1);
+            game.Click("GangBossUI/m_FightBtn");
+            game.Until(() => game.Level == "PvPScene" && game.Shows("MainControl") && !game.Shows("Camera2D/Ready"), 30f);
         }
     }
 
-    static void CallTheBoss(string url, string device)
+    /// <summary>
+    /// A founded gang raised to level 2, whose home then shows the activity button: the gang's
+    /// activities.
+    /// </summary>
+    static HostGame InGangActivities(HostRun run)
     {
-        Player.EnterNewRole(url, device);
-        GangSenceController gang = OpenGangScene();
-        Player.Pump(() => gang.GangMgr.GangListInited);
-        Found(gang, "Wolves");
-        List<string> callers = new List<string>();
-        List<int> opens = new List<int>();
-        Singleton<Client>.Instance.GangBossOpen += (open, id, fight, call, awards, history, caller) => { opens.Add(open); callers.Add(caller); };
-
-        CClientSendMessage.SendOpenGangBoss();
-        Player.Pump(() => opens.Count == 1);
-        Assert.Equal(0, opens[0]);
-        CClientSendMessage.SendGangBossCall(CDataMgr.BuildBoss.GetData<int>(1, BuildBossTable.SceneId));
-        Player.Pump(() => opens.Count == 2);
-        Assert.Equal(1, opens[1]);
-        Assert.Equal(Client.ClientRole.name, callers[1]);
-        Assert.NotNull(Object.FindObjectOfType<UIMessageBoxController>());
+        HostGame game = InGangScene(run);
+        Found(game, "Lions");
+        run.Server.State.Gangs[0].Exp = 1000;
+        game.Click("GangMain/LevelUpBtn");
+        game.Until(() => game.Shows("GangMain/ActivityBtn"));
+        game.Click("GangMain/ActivityBtn");
+        game.Until(() => game.Shows("GangActivity/ActivityUI/BtnList/Activity_Item_Cell_0"));
+        return game;
     }
 
     [Fact]
