@@ -242,6 +242,21 @@ public class GangJobsTests
         }
     }
 
+    [Fact]
+    public void AMemberEntersTheDungeonHisGangsLevelOpens()
+    {
+        using (HostRun run = new HostRun())
+        {
+            HostGame game = InGangActivities(run);
+            game.Click("GangActivity/ActivityUI/BtnList/Activity_Item_Cell_1");
+            game.Click("GangActivity/ActivityUI/m_EnterBtn");
+            game.Until(() => game.Label("GangPveUI/Cell0/m_SceneName") == "Gang Cellar(0/0)" && game.Label("GangPveUI/m_CostTili") == HostRun.Text(7376) + ":0");
+            game.Click("GangPveUI/EnterBtn");
+            game.Until(() => game.Level == "PvPScene" && game.Shows("MainControl") && !game.Shows("Camera2D/Ready"), 30f);
+            Assert.Equal(9101, run.Server.State.Gangs[0].Members[0].Role.InScene);
+        }
+    }
+
     /// <summary>
     /// A founded gang raised to level 2, whose home then shows the activity button: the gang's
     /// activities.
