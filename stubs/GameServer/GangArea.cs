@@ -38,6 +38,8 @@ namespace GameServer
         public const int PageSize = 10;
         //--- diamonds a refresh of the gang shop costs (the client's CPlayerConfig.GemBusinessRefreshNum)
         public const int ShopRefreshDiamonds = 10;
+        //--- the gang battle's Activity row
+        public const int GvgActivity = 503;
         const string NameTail = "$@concat@$";
 
         public override void Register(Dictionary<int, Action<GameSession, MemoryStream>> routes)
@@ -215,6 +217,7 @@ namespace GameServer
                 if (gang != null)
                 {
                     session.Send(NetOpcodes_S2CEnum.S2C_GET_CURRENT_GANG, Message(gang));
+                    GvgRunning(session);
                     return;
                 }
                 S2CAppliedGangDataList applied = new S2CAppliedGangDataList();
@@ -230,6 +233,16 @@ namespace GameServer
                 session.Send(NetOpcodes_S2CEnum.S2C_GANG_APPLIED_LIST, applied);
                 List(session, 1, string.Empty);
             }
+        }
+
+        /// <summary>
+        /// The gang battle runs all day (its Activity row): a member hears it on the way into his gang.
+        /// </summary>
+        static void GvgRunning(GameSession session)
+        {
+            PBActivity battle = new PBActivity();
+            battle.activity_id = GvgActivity;
+            session.Send(NetOpcodes_S2CEnum.S2C_ACTIVITY_START, battle);
         }
 
         /// <summary>
@@ -277,6 +290,7 @@ namespace GameServer
                 }
                 gang = State.CreateGang(role, name);
                 session.Send(NetOpcodes_S2CEnum.S2C_GANG_CREATE, Message(gang));
+                GvgRunning(session);
                 foreach (Role seeker in State.GangSeekers)
                 {
                     if (State.GangOf(seeker) == null)

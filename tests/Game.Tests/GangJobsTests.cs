@@ -307,50 +307,21 @@ public class GangJobsTests
     [Fact]
     public void AMemberOpensTheGangBattleLobbyJoinsOnceAndLeavesIt()
     {
-        using (GameRun run = new GameRun())
+        using (HostRun run = new HostRun("--new-role-level", "10"))
         {
-            run.Run(typeof(GangJobsTests), nameof(GvgLobby), run.ServerListUrl, run.Device, run.Server.State);
+            HostGame game = InGangActivities(run);
+            game.Click("GangActivity/ActivityUI/BtnList/Activity_Item_Cell_2");
+            Assert.Equal(HostRun.Text(30061), game.Label("ActivityUI/BtnList/Activity_Item_Cell_2/mDescLbl"));
+            game.Click("GangActivity/ActivityUI/m_EnterBtn");
+            game.Until(() => game.Level == "GangGvG" && game.Label("GangGvGUI/Members/State/Label") == "Waiting", 30f);
+            game.Click("GangGvGUI/JoinBtn");
+            game.Until(() => game.Label("GangGvGUI/Members/State/Label") == "Joined");
+            game.Click("GangGvGUI/JoinBtn");
+            game.Until(() => game.ShowsText(HostRun.Text(GangArea.ErrorGvgReady)));
+            game.Click("GangGvGUI/CloseBtn");
+            game.Until(() => game.Level == "GameHall", 30f);
             Assert.Empty(run.Server.State.Gangs[0].GvgLobby);
         }
-    }
-
-    static void GvgLobby(string url, string device, ServerState state)
-    {
-        Player.EnterNewRole(url, device);
-        List<string> tips = Player.Tips();
-        GangSenceController gang = OpenGangScene();
-        Player.Pump(() => gang.GangMgr.GangListInited);
-        Found(gang, "Wolves");
-        int closed = 0;
-        Singleton<Client>.Instance.GangGvGClose += () => closed++;
-
-        // the lobby panel with its three columns of the members and of the ranking
-        GameObject panel = Screen("GangGvGUI");
-        panel.SetActive(false);
-        GangGvGConroller lobby = panel.AddComponent<GangGvGConroller>();
-        lobby.mCloneHost = Screen("Label");
-        lobby.mCloneHost.AddComponent<UILabel>();
-        lobby.mOnlineMember = new UILineFlowLayout[3];
-        lobby.mDamageRankList = new UILineFlowLayout[3];
-        for (int i = 0; i < 3; i++)
-        {
-            lobby.mOnlineMember[i] = Child(panel, "Member" + i).AddComponent<UILineFlowLayout>();
-            lobby.mDamageRankList[i] = Child(panel, "Rank" + i).AddComponent<UILineFlowLayout>();
-        }
-        lobby.mTab = new UIRadioButton[] { Child(panel, "Tab").AddComponent<UIRadioButton>() };
-        panel.SetActive(true);
-        Player.Pump(() => lobby.mOnlineMember[2].GetComponentsInChildren<UILabel>().Length == 1);
-        UILabel status = lobby.mOnlineMember[2].GetComponentsInChildren<UILabel>()[0];
-        Assert.Equal("Waiting", status.text);
-        string name = Client.ClientRole.name;
-        Assert.Equal(name.Length > 5 ? name.Substring(0, 5) + ".." : name, lobby.mOnlineMember[0].GetComponentsInChildren<UILabel>()[0].text);
-
-        lobby.SendMessage("AwardOrJoinBtnClick");
-        Player.Pump(() => status.text == "Joined");
-        CClientSendMessage.SendGangGvGReady();
-        Player.Pump(() => tips.Contains(CDataMgr.GetText(GangArea.ErrorGvgReady)));
-        lobby.SendMessage("OnClose");
-        Player.Pump(() => closed == 1);
     }
 
     [Fact]
