@@ -224,6 +224,38 @@ public class GangJobsTests
     }
 
     [Fact]
+    public void AMemberLearnsTheForgesSkillWithHisContribution()
+    {
+        using (HostRun run = new HostRun())
+        {
+            HostGame game = InGangScene(run);
+            Found(game, "Lions");
+            game.Click("GangMain/PrayBtn");
+            game.Click("GangPray/BtnPray");
+            game.Until(() => game.Label("GangPray/Mycon") == "20");
+            game.Click("GangPray/CloseBtn");
+            run.Server.State.Gangs[0].Exp = 1000;
+            game.Click("GangMain/LevelUpBtn");
+            game.Until(() => game.Shows("GangMain/BuildingBtn"));
+            game.Click("GangMain/BuildingBtn");
+            game.Until(() => game.ShowsText("ForgeLv0"));
+            game.Click("BuildingCell/UpgradeBtn");
+            game.Click("MessageBox/m_OkBtn");
+            game.Until(() => game.ShowsText("ForgeLv1"));
+
+            // the forge's skills: the first chosen, raised for 10 contribution; the next level's 20 is too much
+            game.Click("GangBuilding/List/BuildingCell");
+            game.Until(() => game.Label("SkillUI/CurSkillName") == "Forge Might [6fff21]0[-]/10");
+            game.Click("SkillUI/UpgradeBtn");
+            game.Until(() => game.Label("SkillUI/CurSkillName") == "Forge Might [6fff21]1[-]/10");
+            Assert.Equal(10, run.Server.State.Gangs[0].Members[0].Contribution);
+            game.Click("SkillUI/UpgradeBtn");
+            game.Until(() => game.ShowsText(HostRun.Text(GangArea.ErrorContribution)));
+            Assert.Equal(1, run.Server.State.Gangs[0].Members[0].Role.GangSkills[7001]);
+        }
+    }
+
+    [Fact]
     public void TheLeaderSummonsTheGangBossFromTheGangsActivitiesAndFightsIt()
     {
         using (HostRun run = new HostRun())
