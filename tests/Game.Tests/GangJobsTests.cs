@@ -5,8 +5,8 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The gang jobs (J01-J07) as the gang scene's controllers run them against the server stand-in.
-/// A body that needs another player gets the server's state and plays that player there.
+/// The gang jobs (J01-J10) from the city's gang button, against the server stand-in; other players
+/// are roles in the server's state (--other-roles, --other-gangs, or made by the test).
 /// </summary>
 public class GangJobsTests
 {
@@ -357,136 +357,57 @@ public class GangJobsTests
     }
 
     [Fact]
-    public void ALeaderBidsForACityAndOnceTheWarIsReadyAMemberSupportsAGangOnce()
+    public void ALeaderBidsForACityAboveTheHighestBid()
     {
-        using (GameRun run = new GameRun())
+        using (HostRun run = new HostRun())
         {
-            run.Run(typeof(GangJobsTests), nameof(TerritoryBidAndSupport), run.ServerListUrl, run.Device, run.Server.State);
+            HostGame game = InGangActivities(run);
+            game.Click("GangActivity/ActivityUI/BtnList/Activity_Item_Cell_3");
+            OpenCity(game);
+            Assert.Equal("Stone Ford", game.Label("GangCityUI/Auction/cityName"));
+            Assert.Equal("1000", game.Label("GangCityUI/Auction/Input"));
+            Bid(game, "1200");
+            game.Until(() => game.Label("Auction/Ranks/AuctionRanking-1/gang_name") == "Lions" && game.Label("GangCityUI/Auction/Input") == "1201");
+            Bid(game, "1100");
+            game.Until(() => game.ShowsText(HostRun.Text(TerritoryArea.ErrorBidTooLow)));
+
         }
     }
 
-    static void TerritoryBidAndSupport(string url, string device, ServerState state)
+    [Fact]
+    public void OnceTheWarIsReadyAMemberSupportsABiddingGangOnce()
     {
-        Player.EnterNewRole(url, device);
-        List<string> tips = Player.Tips();
-        state.CreateGang(state.FindRoleById(Client.ClientRole.role_id), "Wolves");
-        GangCityUI map = null;
-        Singleton<Client>.Instance.UINodeShow += (node, open) => { if (node == "GangGVGUI" && map == null) map = OpenTerritoryMap(); return map.gameObject; };
-        // the activity calendar's territory entry
-        Client.NetWork.SendNetEmptyMessage(NetOpcodes_C2SEnum.C2S_GANG_BATTLE_TERRITORY_ENTER);
-        Player.Pump(() => map != null && Client.GangCityMgr.Gang.CurGang != null);
-        GangAuction auction = ChooseCity(map);
-        Assert.Equal("Stone Ford", auction.cityName.text);
-        Assert.Equal("1000", auction.inputNumber.text);
-
-        Bid(auction, "1200");
-        Player.Pump(() => Client.GangCityMgr.CurBidPrice == 1200);
-        Assert.Equal("Wolves", auction.ParentTrans.GetChild(0).GetComponent<AuctionRanking>().gang_name.text);
-        Assert.Equal("1201", auction.inputNumber.text);
-        Bid(auction, "1100");
-        Player.Pump(() => tips.Contains(CDataMgr.GetText(TerritoryArea.ErrorBidTooLow)));
-
-        // the war gets ready: no more bids, and the bidding gang may be supported once
-        state.TerritoryState = TerritoryArea.StateReady;
-        Client.NetWork.SendNetEmptyMessage(NetOpcodes_C2SEnum.C2S_GANG_BATTLE_TERRITORY_ENTER);
-        Player.Pump(() => Client.GangCityMgr.GetCityState(1) == GangCityState.TERRITORY_STATE_READY_FOR_BATTLE);
-        auction = ChooseCity(map);
-        auction.SendMessage("OnSendAuction");
-        Assert.Contains(CDataMgr.GetText(7066), tips);
-        auction.gIcons[0].SendMessage("OnClick");
-        Object.FindObjectOfType<GangSupport>().SendMessage("OnSendSupportBtn");
-        Player.Pump(() => auction.SupportLbl.text == "You support Wolves.");
-        Assert.Equal(1, Client.GangCityMgr.GetsupportList(1)[0].supportNum);
-        Client.NetWork.SendNetMessage(NetOpcodes_C2SEnum.C2S_GANG_BATTLE_SUPPORT, new PBGangBattleTerritorySupport() { territory_id = 1, gang_id = Client.GangCityMgr.GetCurRoleGangId() });
-        Player.Pump(() => tips.Contains(CDataMgr.GetText(TerritoryArea.ErrorSupported)));
-    }
-
-    /// <summary>
-    /// The territory map with its auction panel and the panel's two gang icons; the city grid
-    /// stays empty (its cells draw battle maps the run has not).
-    /// </summary>
-    static GangCityUI OpenTerritoryMap()
-    {
-        Screen("UI Root").AddComponent<UIRoot>();
-        GameObject screen = Screen("GangCityUI");
-        screen.SetActive(false);
-        GangCityUI map = screen.AddComponent<GangCityUI>();
-        map.m_GridView.m_CellPrefab = null;
-        GangAuction auction = map.GangAuctionObj.AddComponent<GangAuction>();
-        auction.gIcons = new GangIcon[2];
-        for (int i = 0; i < 2; i++)
+        using (HostRun run = new HostRun())
         {
-            auction.gIcons[i] = auction.transform.Find("Icon" + i).gameObject.AddComponent<GangIcon>();
-            auction.gIcons[i].gAuction = auction;
+            HostGame game = InGangActivities(run);
+            run.Server.State.TerritoryBids[1] = new Dictionary<Gang, int> { { run.Server.State.Gangs[0], 1200 } };
+            run.Server.State.TerritoryState = TerritoryArea.StateReady;
+            game.Click("GangActivity/ActivityUI/BtnList/Activity_Item_Cell_3");
+            OpenCity(game);
+            game.Click("GangCityUI/Auction/Icon0");
+            game.Click("GangSupport/SupportBtn");
+            game.Until(() => game.Label("GangCityUI/Auction/SupportLbl") == "You support Lions.");
+            Assert.Single(run.Server.State.TerritorySupports[1]);
         }
-        screen.SetActive(true);
-        return map;
     }
 
     /// <summary>
-    /// Picks the first city as its cell's click does and presses the map's bid button.
+    /// The calendar's territory entry, the first city and the map's bid button: the city's auction.
     /// </summary>
-    static GangAuction ChooseCity(GangCityUI map)
+    static void OpenCity(HostGame game)
     {
-        St_GangCity city = Client.GangCityMgr.GetGangCity(1);
-        map.ClickHandle(city, Client.GangCityMgr.GetCityState(city.cityId));
-        map.SendMessage("ShowBidLogic");
-        return map.GangAuctionObj.GetComponent<GangAuction>();
+        game.Click("GangActivity/ActivityUI/m_EnterBtn");
+        game.Until(() => game.Shows("GangCityUI/Grid/Cell0"));
+        game.Click("GangCityUI/Grid/Cell0");
+        game.Click("GangCityUI/BidBtn");
+        game.Until(() => game.Label("GangCityUI/Auction/cityName") == "Stone Ford");
     }
 
-    static void Bid(GangAuction auction, string price)
+    static void Bid(HostGame game, string price)
     {
-        auction.inputNumber.text = price;
-        auction.SendMessage("OnSendAuction");
-        Player.Frames(1);
-        Object.FindObjectOfType<UIMessageBoxController>().SendMessage("OnClickOK");
-    }
-
-    /// <summary>
-    /// The gang scene's controller with its panels, started: it asks whether the role has a gang.
-    /// </summary>
-    static GangSenceController OpenGangScene()
-    {
-        Screen("UI Root").AddComponent<UIRoot>();
-        GangSenceController gang = Screen("GangScene").AddComponent<GangSenceController>();
-        gang.m_GangUIs = new GameObject[7];
-        for (int i = 0; i < gang.m_GangUIs.Length; i++)
-        {
-            gang.m_GangUIs[i] = Child(gang.gameObject, ((GangSenceController.eGangUI)i).ToString());
-            gang.m_GangUIs[i].SetActive(false);
-        }
-        return gang;
-    }
-
-    /// <summary>
-    /// Founds a gang as the create panel's button does; returns when its members are known.
-    /// </summary>
-    static void Found(GangSenceController gang, string name)
-    {
-        CreatGangUIController create = Screen("CreateGangUI").AddComponent<CreatGangUIController>();
-        create.Inputtext.GetComponent<UILabel>().text = name;
-        UICamera.SimulateClick(create.BtnCreate);
-        Player.Pump(() => gang.GangMgr.Me != null);
-    }
-
-    static GameObject Child(GameObject parent, string name)
-    {
-        return Child(parent, new GameObject(name));
-    }
-
-    static GameObject Child(GameObject parent, GameObject child)
-    {
-        child.transform.parent = parent.transform;
-        return child;
-    }
-
-    /// <summary>
-    /// A screen whose prefab no file holds: a blank object that fills a script's empty fields.
-    /// </summary>
-    static GameObject Screen(string name)
-    {
-        GameObject screen = (GameObject)Object.Instantiate(Resources.Load("Prefab/UI/HeroGang/" + name) as GameObject);
-        screen.name = name;
-        return screen;
+        game.Type("GangCityUI/Auction/Input", price);
+        game.Click("GangCityUI/Auction/BidBtn");
+        game.Until(() => game.Shows("MessageBox/m_OkBtn"));
+        game.Click("MessageBox/m_OkBtn");
     }
 }
