@@ -28,6 +28,7 @@ namespace GameServer
         public const int ErrorBuildingLevel = -101011;
         public const int ErrorSoldOut = -101012;
         public const int ErrorGvgReady = -101013;
+        public const int ErrorNoBoss = -101014;
 
         public const int PositionMember = 0;
         //--- a gang battle lobby member's status (the client's MemberState)
@@ -37,6 +38,8 @@ namespace GameServer
         public const int PageSize = 10;
         //--- diamonds a refresh of the gang shop costs (the client's CPlayerConfig.GemBusinessRefreshNum)
         public const int ShopRefreshDiamonds = 10;
+        //--- the gang battle's Activity row
+        public const int GvgActivity = 503;
         const string NameTail = "$@concat@$";
 
         public override void Register(Dictionary<int, Action<GameSession, MemoryStream>> routes)
@@ -67,6 +70,7 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_GANG_BUILD_UPGRADE_SKILL] = (s, b) => UpgradeSkill(s, Serializer.Deserialize<PBInt>(b).int_value);
             routes[NetOpcodes_C2SEnum.C2S_GANG_BOSS_OPEN] = (s, b) => BossOpen(s);
             routes[NetOpcodes_C2SEnum.C2S_GANG_BOSS_CALL] = (s, b) => BossCall(s, Serializer.Deserialize<PBInt>(b).int_value);
+            routes[NetOpcodes_C2SEnum.C2S_GANG_BOSS_SCENE_ENTER] = (s, b) => BossEnter(s, Serializer.Deserialize<PBInt>(b).int_value);
             routes[NetOpcodes_C2SEnum.C2S_GANG_SHOP_DATA_GET] = (s, b) => Shop(s, false);
             routes[NetOpcodes_C2SEnum.C2S_GANG_GVG_OPEN] = (s, b) => GvgLobby(s, false);
             routes[NetOpcodes_C2SEnum.C2S_GANG_GVG_READY] = (s, b) => GvgLobby(s, true);
@@ -213,6 +217,7 @@ namespace GameServer
                 if (gang != null)
                 {
                     session.Send(NetOpcodes_S2CEnum.S2C_GET_CURRENT_GANG, Message(gang));
+                    GvgRunning(session);
                     return;
                 }
                 S2CAppliedGangDataList applied = new S2CAppliedGangDataList();
@@ -228,6 +233,16 @@ namespace GameServer
                 session.Send(NetOpcodes_S2CEnum.S2C_GANG_APPLIED_LIST, applied);
                 List(session, 1, string.Empty);
             }
+        }
+
+        /// <summary>
+        /// The gang battle runs all day (its Activity row): a member hears it on the way into his gang.
+        /// </summary>
+        static void GvgRunning(GameSession session)
+        {
+            PBActivity battle = new PBActivity();
+            battle.activity_id = GvgActivity;
+            session.Send(NetOpcodes_S2CEnum.S2C_ACTIVITY_START, battle);
         }
 
         /// <summary>
@@ -275,6 +290,14 @@ namespace GameServer
                 }
                 gang = State.CreateGang(role, name);
                 session.Send(NetOpcodes_S2CEnum.S2C_GANG_CREATE, Message(gang));
+                GvgRunning(session);
+                foreach (Role seeker in State.GangSeekers)
+                {
+                    if (State.GangOf(seeker) == null)
+                    {
+                        State.GangApply(gang, seeker);
+                    }
+                }
             }
         }
 
@@ -1087,6 +1110,32 @@ namespace GameServer
                 State.SendToGang(gang, NetOpcodes_S2CEnum.S2C_GANG_BOSS_OPEN, BossStatus(gang, 1));
             }
         }
+
+        /// <summary>
+        /// A member enters the scene of the boss the gang called, as a stage is entered.
+        /// </summary>
+        void BossEnter(GameSession session, int sceneId)
+        {
+            lock (State.GangLock)
+            {
+                Role role; Gang gang; GangMember me;
+                if (!Manager(session, PositionMember, out role, out gang, out me))
+                {
+                    return;
+                }
+                Tables bosses = Tables.Get("Build_Boss");
+                if (gang.BossId == 0 || bosses.Int(gang.BossId, "SenceId") != sceneId)
+                {
+                    Error(session, ErrorNoBoss);
+                    return;
+                }
+                role.InScene = sceneId;
+                role.Relives = 0;
+                S2CBossEnter resp = new S2CBossEnter();
+                resp.scene_id = sceneId;
+                session.Send(NetOpcodes_S2CEnum.S2C_ENTER_GANG_BOSS_SCENE, resp);
+            }
+        }
     }
 
     public class Gang
@@ -1147,6 +1196,8 @@ namespace GameServer
     {
         public readonly object GangLock = new object();
         public List<Gang> Gangs = new List<Gang>();
+        //--- other roles with no gang of their own, who apply to the gangs players found
+        public List<Role> GangSeekers = new List<Role>();
         private long m_NextGangId = 1;
 
         public Gang FindGang(long gangId)
@@ -1234,6 +1285,26 @@ namespace GameServer
                 GangMember member = new GangMember(role, GangArea.PositionMember);
                 gang.Members.Add(member);
                 SendToGang(gang, NetOpcodes_S2CEnum.S2C_GANG_APPROVE, GangArea.Message(this, gang, member));
+            }
+        }
+
+        /// <summary>
+        /// Of the other roles (at the start the only ones in the arena's ranking), the first count
+        /// lead a gang each, named after its leader, which takes applicants on its own; the rest
+        /// apply to each gang a player founds.
+        /// </summary>
+        public void MakeOtherGangs(int count)
+        {
+            for (int i = 0; i < ArenaRanking.Count && count > 0; i++)
+            {
+                if (i < count)
+                {
+                    CreateGang(ArenaRanking[i], ArenaRanking[i].Name).AutoApprove = true;
+                }
+                else
+                {
+                    GangSeekers.Add(ArenaRanking[i]);
+                }
             }
         }
 

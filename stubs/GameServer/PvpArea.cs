@@ -37,7 +37,7 @@ namespace GameServer
         //--- 7v7 entries free a day
         public const int SevenFreeEntries = 3;
         //--- the GameScene row of the rooms' fights
-        public const int RoomSceneId = 9001;
+        public const int RoomSceneId = 9002;
         //--- seconds of a room's fight
         public const int FightSeconds = 180;
         //--- arena fights a day

@@ -16,9 +16,9 @@ namespace GameServer
     /// --new-role-diamonds N, --new-role-vip N, --new-role-items ID:COUNT[:SLOT],... (into the bag of their kind, or that slot),
     /// --new-role-quests ID,ID (finished), --new-role-wing-level N, --new-role-dragon-stones N,
     /// --new-role-poker-relics ID:COUNT,ID:COUNT, --new-role-god-weapons ID,ID (open). --other-roles N
-    /// makes N roles of other players, standing in the city, on the first server. --shutdown-in N: a role
-    /// entering the game is told each second that the server shuts down in N, N-1, ... seconds, then the
-    /// server puts it off (a forced disconnect).
+    /// makes N roles of other players, standing in the city, on the first server; with --other-gangs N the
+    /// first N of them lead a gang each. --shutdown-in N: a role entering the game is told each second that
+    /// the server shuts down in N, N-1, ... seconds, then the server puts it off (a forced disconnect).
     /// </summary>
     public class ServerSettings
     {
@@ -50,6 +50,7 @@ namespace GameServer
         public int[] NewRoleGodWeapons = new int[0];
         public int OtherRoles;
         public int ShutdownIn;
+        public int OtherGangs;
         //--- the servers listed, and which of them this one is (from 1)
         public int Servers = 1;
         public int ServerId = 1;
@@ -104,6 +105,7 @@ namespace GameServer
             }
             settings.OtherRoles = IntOption(args, "--other-roles", 0);
             settings.ShutdownIn = IntOption(args, "--shutdown-in", 0);
+            settings.OtherGangs = IntOption(args, "--other-gangs", 0);
             settings.Servers = Math.Max(1, IntOption(args, "--servers", 1));
             return settings;
         }

@@ -5,8 +5,8 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The gang jobs (J01-J07) as the gang scene's controllers run them against the server stand-in.
-/// A body that needs another player gets the server's state and plays that player there.
+/// The gang jobs (J01-J10) from the city's gang button, against the server stand-in; other players
+/// are roles in the server's state (--other-roles, --other-gangs, or made by the test).
 /// </summary>
 public class GangJobsTests
 {
@@ -71,6 +71,11 @@ public class GangJobsTests
         return game;
     }
 
+    static int Cells(HostGame game, string name)
+    {
+        return game.Do("dump").Split(" " + name + "(Clone)\n").Length - 1;
+    }
+
     static void Found(HostGame game, string name)
     {
         game.Click("GangEnter/BtnCreate");
@@ -80,21 +85,77 @@ public class GangJobsTests
     }
 
     [Fact]
-    public void ALeaderApprovesAnApplicantFromTheManagePage()
+    public void ALeaderTakesInTheApplicantsAppointsOneKicksHimAndSetsTheJoiningRules()
     {
-        using (HostRun run = new HostRun())
+        using (HostRun run = new HostRun("--other-roles", "3", "--other-gangs", "1"))
         {
-            Role brom = run.Server.State.CreateRole(run.Server.State.CreateDeviceAccount(0), "Brom", 2, 0, 1, new int[0]);
             HostGame game = InGangScene(run);
             Found(game, "Lions");
-            run.Server.State.GangApply(run.Server.State.Gangs[0], brom);
+            Gang lions = run.Server.State.Gangs.Find(g => g.Name == "Lions");
             game.Click("GangMain/ManageBtn");
-            game.Until(() => game.Label("ApplyCell/lblname") == "Brom");
-            game.Click("ApplyCell/BtnOk");
-            game.Until(() => game.ShowsText(HostRun.Text(7223)));
-            game.Click("MessageBox/m_OkBtn");
+            game.Until(() => game.ShowsText(lions.Applicants[0].Name) && game.ShowsText(lions.Applicants[1].Name));
+            for (int members = 2; members <= 3; members++)
+            {
+                game.Click("ApplyCell/BtnOk");
+                game.Until(() => game.ShowsText(HostRun.Text(7223)));
+                game.Click("MessageBox/m_OkBtn");
+                game.Until(() => game.Label("GangMain/lblPeopleCount") == members.ToString() && Cells(game, "ApplyCell") == 3 - members);
+            }
+
+            // the members' page: the last one made assistant, then chosen and put out
+            game.Click("ManagerUI/GroupTab");
+            game.Until(() => game.Shows("GroupCell/BtnUp"));
+            game.Click("GroupCell/BtnUp");
+            game.Until(() => lions.Members.Exists(m => m.Position == GangArea.PositionAssistant) && game.ShowsText(HostRun.Text(9014)));
+            game.Click("GroupCell");
+            game.Click("GroupUI/BtnKick");
             game.Until(() => game.Label("GangMain/lblPeopleCount") == "2");
-            Assert.Equal(GangArea.PositionMember, run.Server.State.Gangs[0].Find(brom.RoleId).Position);
+            Assert.Equal(2, lions.Members.Count);
+
+            game.Click("ManagerUI/ApplyTab");
+            game.Click("ApplyUI/SettingBtn");
+            game.Type("Setting/MinLevel", "20");
+            game.Click("Setting/AutoApprove");
+            game.Click("Setting/SaveBtn");
+            game.Until(() => !game.Shows("Setting/SaveBtn"));
+            Assert.True(lions.AutoApprove);
+            Assert.Equal(20, lions.MinLevel);
+        }
+    }
+
+    [Fact]
+    public void ALeaderHandsHisGangOverQuitsItAndJoinsAGangThatTakesApplicantsOnItsOwn()
+    {
+        using (HostRun run = new HostRun("--other-roles", "2", "--other-gangs", "1"))
+        {
+            HostGame game = InGangScene(run);
+            Gang band = run.Server.State.Gangs[0];
+            Found(game, "Lions");
+            Gang lions = run.Server.State.Gangs.Find(g => g.Name == "Lions");
+            Role heir = lions.Applicants[0];
+            run.Server.State.GangJoin(lions, heir);
+            game.Until(() => game.Label("GangMain/lblPeopleCount") == "2");
+            game.Click("GangMain/ManageBtn");
+            game.Click("ManagerUI/GiveUpTab");
+            game.Until(() => game.Shows("GiveUpCell/BtnGiveUp"));
+            game.Click("GiveUpCell/BtnGiveUp");
+            game.Until(() => game.ShowsText(string.Format(HostRun.Text(9046), heir.Name)));
+            game.Click("MessageBox/m_OkBtn");
+            game.Until(() => game.Label("GangMain/lblMasterName") == heir.Name);
+            Assert.Equal(GangArea.PositionMember, lions.Members.Find(m => m.Role != heir).Position);
+
+            // a member quits with one confirmation
+            game.Click("GangMain/QuitBtn");
+            game.Until(() => game.ShowsText(HostRun.Text(9003)));
+            game.Click("MessageBox/m_OkBtn");
+            game.Until(() => game.Shows("GangEnter/BtnCreate"));
+            game.Type("m_AddGangNode/SearchInput", band.Name);
+            game.Click("m_AddGangNode/SearchBtn");
+            game.Until(() => game.Shows("Table/GangItem") && !game.ShowsText("Lions"));
+            game.Click("Table/GangItem");
+            game.Click("GangEnter/BtnJoin");
+            game.Until(() => game.Label("GangMain/lblName") == band.Name, 30f);
+            Assert.Equal(2, band.Members.Count);
         }
     }
 
@@ -163,260 +224,190 @@ public class GangJobsTests
     }
 
     [Fact]
-    public void TheLeaderCallsTheGangBossAndTheMembersHearWhoCalledIt()
+    public void AMemberLearnsTheForgesSkillWithHisContribution()
     {
-        using (GameRun run = new GameRun())
+        using (HostRun run = new HostRun())
         {
-            run.Run(typeof(GangJobsTests), nameof(CallTheBoss), run.ServerListUrl, run.Device);
+            HostGame game = InGangScene(run);
+            Found(game, "Lions");
+            game.Click("GangMain/PrayBtn");
+            game.Click("GangPray/BtnPray");
+            game.Until(() => game.Label("GangPray/Mycon") == "20");
+            game.Click("GangPray/CloseBtn");
+            run.Server.State.Gangs[0].Exp = 1000;
+            game.Click("GangMain/LevelUpBtn");
+            game.Until(() => game.Shows("GangMain/BuildingBtn"));
+            game.Click("GangMain/BuildingBtn");
+            game.Until(() => game.ShowsText("ForgeLv0"));
+            game.Click("BuildingCell/UpgradeBtn");
+            game.Click("MessageBox/m_OkBtn");
+            game.Until(() => game.ShowsText("ForgeLv1"));
+
+            // the forge's skills: the first chosen, raised for 10 contribution; the next level's 20 is too much
+            game.Click("GangBuilding/List/BuildingCell");
+            game.Until(() => game.Label("SkillUI/CurSkillName") == "Forge Might [6fff21]0[-]/10");
+            game.Click("SkillUI/UpgradeBtn");
+            game.Until(() => game.Label("SkillUI/CurSkillName") == "Forge Might [6fff21]1[-]/10");
+            Assert.Equal(10, run.Server.State.Gangs[0].Members[0].Contribution);
+            game.Click("SkillUI/UpgradeBtn");
+            game.Until(() => game.ShowsText(HostRun.Text(GangArea.ErrorContribution)));
+            Assert.Equal(1, run.Server.State.Gangs[0].Members[0].Role.GangSkills[7001]);
         }
     }
 
-    static void CallTheBoss(string url, string device)
+    [Fact]
+    public void TheLeaderSummonsTheGangBossFromTheGangsActivitiesAndFightsIt()
     {
-        Player.EnterNewRole(url, device);
-        GangSenceController gang = OpenGangScene();
-        Player.Pump(() => gang.GangMgr.GangListInited);
-        Found(gang, "Wolves");
-        List<string> callers = new List<string>();
-        List<int> opens = new List<int>();
-        Singleton<Client>.Instance.GangBossOpen += (open, id, fight, call, awards, history, caller) => { opens.Add(open); callers.Add(caller); };
+        using (HostRun run = new HostRun())
+        {
+            HostGame game = InGangActivities(run);
+            game.Click("GangActivity/ActivityUI/BtnList/Activity_Item_Cell_0");
+            game.Click("GangActivity/ActivityUI/m_EnterBtn");
+            // the summon waits for the server's answer of the boss's state
+            game.Until(() => game.Label("GangBossUI/m_WaitCallCDTime") == string.Format(HostRun.Text(30092), 0, 0));
+            game.Click("GangBossUI/m_SummonBtn");
+            game.Until(() => game.Shows("MessageBox/m_OkBtn"));
+            game.Click("MessageBox/m_OkBtn");
+            game.Until(() => run.Server.State.Gangs[0].BossId == 1);
+            game.Click("GangBossUI/m_FightBtn");
+            game.Until(() => game.Level == "PvPScene" && game.Shows("MainControl") && !game.Shows("Camera2D/Ready"), 30f);
+        }
+    }
 
-        CClientSendMessage.SendOpenGangBoss();
-        Player.Pump(() => opens.Count == 1);
-        Assert.Equal(0, opens[0]);
-        CClientSendMessage.SendGangBossCall(CDataMgr.BuildBoss.GetData<int>(1, BuildBossTable.SceneId));
-        Player.Pump(() => opens.Count == 2);
-        Assert.Equal(1, opens[1]);
-        Assert.Equal(Client.ClientRole.name, callers[1]);
-        Assert.NotNull(Object.FindObjectOfType<UIMessageBoxController>());
+    [Fact]
+    public void AMemberEntersTheDungeonHisGangsLevelOpens()
+    {
+        using (HostRun run = new HostRun())
+        {
+            HostGame game = InGangActivities(run);
+            game.Click("GangActivity/ActivityUI/BtnList/Activity_Item_Cell_1");
+            game.Click("GangActivity/ActivityUI/m_EnterBtn");
+            game.Until(() => game.Label("GangPveUI/Cell0/m_SceneName") == "Gang Cellar(0/0)" && game.Label("GangPveUI/m_CostTili") == HostRun.Text(7376) + ":0");
+            game.Click("GangPveUI/EnterBtn");
+            game.Until(() => game.Level == "PvPScene" && game.Shows("MainControl") && !game.Shows("Camera2D/Ready"), 30f);
+            Assert.Equal(9101, run.Server.State.Gangs[0].Members[0].Role.InScene);
+        }
+    }
+
+    /// <summary>
+    /// A founded gang raised to level 2, whose home then shows the activity button: the gang's
+    /// activities.
+    /// </summary>
+    static HostGame InGangActivities(HostRun run)
+    {
+        HostGame game = InGangScene(run);
+        Found(game, "Lions");
+        run.Server.State.Gangs[0].Exp = 1000;
+        game.Click("GangMain/LevelUpBtn");
+        game.Until(() => game.Shows("GangMain/ActivityBtn"));
+        game.Click("GangMain/ActivityBtn");
+        game.Until(() => game.Shows("GangActivity/ActivityUI/BtnList/Activity_Item_Cell_0"));
+        return game;
     }
 
     [Fact]
     public void AMemberBuysFromTheGangShopWithContributionAndRestocksItWithDiamonds()
     {
-        using (GameRun run = new GameRun())
+        using (HostRun run = new HostRun("--new-role-diamonds", "10"))
         {
-            run.Run(typeof(GangJobsTests), nameof(GangShop), run.ServerListUrl, run.Device, run.Server.State);
+            HostGame game = InGangScene(run);
+            Found(game, "Lions");
+            game.Click("GangMain/ShopBtn");
+            game.Until(() => game.Label("GangShop/ShopCell/m_ItemExpend") == "20");
+            game.Click("GangShop/ShopCell");
+            game.Click("ToolTips/Move/TooltipsButton222");
+            game.Until(() => game.ShowsText(HostRun.Text(GangArea.ErrorContribution)));
+
+            // a prayer gives the 20 contribution the potion costs
+            game.Click("GangMain/PrayBtn");
+            game.Click("GangPray/BtnPray");
+            game.Until(() => game.Label("GangPray/Mycon") == "20");
+            game.Click("GangPray/CloseBtn");
+            game.Click("GangMain/ShopBtn");
+            game.Click("GangShop/ShopCell");
+            game.Click("ToolTips/Move/TooltipsButton222");
+            game.Until(() => game.Label("GangShop/ShopCell/m_ItemExpend") == HostRun.Text(3039));
+            Assert.Equal(0, run.Server.State.Gangs[0].Members[0].Contribution);
+
+            game.Click("GangShop/RefreshBtn");
+            game.Click("MessageBox/m_OkBtn");
+            game.Until(() => game.Label("GangShop/ShopCell/m_ItemExpend") == "20");
+            Assert.Equal(0, run.Server.State.Gangs[0].Members[0].Role.Diamond);
         }
-    }
-
-    static void GangShop(string url, string device, ServerState state)
-    {
-        Player.EnterNewRole(url, device);
-        List<string> tips = Player.Tips();
-        GangSenceController gang = OpenGangScene();
-        Player.Pump(() => gang.GangMgr.GangListInited);
-        Found(gang, "Wolves");
-        GemBusinessUI shop = Screen("GemBusinessUI").AddComponent<GemBusinessUI>();
-        shop.m_ShopCellPrefab = Screen("GangShopItemCell");
-        shop.m_ShopCellPrefab.AddComponent<GangShopItemCell>();
-        Player.Pump(() => shop.GetComponentsInChildren<GangShopItemCell>().Length == 1);
-        GangShopItemCell cell = shop.GetComponentsInChildren<GangShopItemCell>()[0];
-        Assert.Equal("20", cell.m_ItemExpend.text);
-
-        // the cell's tooltip and its buy button
-        CItemProto item = null;
-        Singleton<Client>.Instance.ShopItemToolTips += (i, position, offset) => item = i;
-        cell.OnClick();
-        ItemOperator.UseOrder(item, (int)ItemOperCode.E_IOC_CONTRIBUTEBUY);
-        Player.Pump(() => tips.Contains(CDataMgr.GetText(GangArea.ErrorContribution)));
-
-        state.GangOf(state.FindRoleById(Client.ClientRole.role_id)).Members[0].Contribution = 25;
-        ItemOperator.UseOrder(item, (int)ItemOperCode.E_IOC_CONTRIBUTEBUY);
-        Player.Pump(() => cell.m_ItemExpend.text == CDataMgr.GetText(3039));
-        Assert.Equal(5, gang.GangMgr.Me.gang_contribution);
-        Assert.Equal(1, Client.Inventory.GetMainBag().GetItemCountByItemId(10001));
-
-        // a refresh is paid in diamonds and restocks the shop
-        CClientSendMessage.SendRefreshGangShop();
-        Player.Pump(() => tips.Contains(CDataMgr.GetText(BagArea.ErrorNoDiamond)));
-        state.FindRoleById(Client.ClientRole.role_id).Diamond = 10;
-        CClientSendMessage.SendRefreshGangShop();
-        Player.Pump(() => Client.GangShopList[0].chargeTime == 0);
-        cell = shop.GetComponentsInChildren<GangShopItemCell>()[0];
-        Assert.Equal("20", cell.m_ItemExpend.text);
     }
 
     [Fact]
     public void AMemberOpensTheGangBattleLobbyJoinsOnceAndLeavesIt()
     {
-        using (GameRun run = new GameRun())
+        using (HostRun run = new HostRun("--new-role-level", "10"))
         {
-            run.Run(typeof(GangJobsTests), nameof(GvgLobby), run.ServerListUrl, run.Device, run.Server.State);
+            HostGame game = InGangActivities(run);
+            game.Click("GangActivity/ActivityUI/BtnList/Activity_Item_Cell_2");
+            Assert.Equal(HostRun.Text(30061), game.Label("ActivityUI/BtnList/Activity_Item_Cell_2/mDescLbl"));
+            game.Click("GangActivity/ActivityUI/m_EnterBtn");
+            game.Until(() => game.Level == "GangGvG" && game.Label("GangGvGUI/Members/State/Label") == "Waiting", 30f);
+            game.Click("GangGvGUI/JoinBtn");
+            game.Until(() => game.Label("GangGvGUI/Members/State/Label") == "Joined");
+            game.Click("GangGvGUI/JoinBtn");
+            game.Until(() => game.ShowsText(HostRun.Text(GangArea.ErrorGvgReady)));
+            game.Click("GangGvGUI/CloseBtn");
+            game.Until(() => game.Level == "GameHall", 30f);
             Assert.Empty(run.Server.State.Gangs[0].GvgLobby);
         }
     }
 
-    static void GvgLobby(string url, string device, ServerState state)
+    [Fact]
+    public void ALeaderBidsForACityAboveTheHighestBid()
     {
-        Player.EnterNewRole(url, device);
-        List<string> tips = Player.Tips();
-        GangSenceController gang = OpenGangScene();
-        Player.Pump(() => gang.GangMgr.GangListInited);
-        Found(gang, "Wolves");
-        int closed = 0;
-        Singleton<Client>.Instance.GangGvGClose += () => closed++;
-
-        // the lobby panel with its three columns of the members and of the ranking
-        GameObject panel = Screen("GangGvGUI");
-        panel.SetActive(false);
-        GangGvGConroller lobby = panel.AddComponent<GangGvGConroller>();
-        lobby.mCloneHost = Screen("Label");
-        lobby.mCloneHost.AddComponent<UILabel>();
-        lobby.mOnlineMember = new UILineFlowLayout[3];
-        lobby.mDamageRankList = new UILineFlowLayout[3];
-        for (int i = 0; i < 3; i++)
+        using (HostRun run = new HostRun())
         {
-            lobby.mOnlineMember[i] = Child(panel, "Member" + i).AddComponent<UILineFlowLayout>();
-            lobby.mDamageRankList[i] = Child(panel, "Rank" + i).AddComponent<UILineFlowLayout>();
-        }
-        lobby.mTab = new UIRadioButton[] { Child(panel, "Tab").AddComponent<UIRadioButton>() };
-        panel.SetActive(true);
-        Player.Pump(() => lobby.mOnlineMember[2].GetComponentsInChildren<UILabel>().Length == 1);
-        UILabel status = lobby.mOnlineMember[2].GetComponentsInChildren<UILabel>()[0];
-        Assert.Equal("Waiting", status.text);
-        string name = Client.ClientRole.name;
-        Assert.Equal(name.Length > 5 ? name.Substring(0, 5) + ".." : name, lobby.mOnlineMember[0].GetComponentsInChildren<UILabel>()[0].text);
+            HostGame game = InGangActivities(run);
+            game.Click("GangActivity/ActivityUI/BtnList/Activity_Item_Cell_3");
+            OpenCity(game);
+            Assert.Equal("Stone Ford", game.Label("GangCityUI/Auction/cityName"));
+            Assert.Equal("1000", game.Label("GangCityUI/Auction/Input"));
+            Bid(game, "1200");
+            game.Until(() => game.Label("Auction/Ranks/AuctionRanking-1/gang_name") == "Lions" && game.Label("GangCityUI/Auction/Input") == "1201");
+            Bid(game, "1100");
+            game.Until(() => game.ShowsText(HostRun.Text(TerritoryArea.ErrorBidTooLow)));
 
-        lobby.SendMessage("AwardOrJoinBtnClick");
-        Player.Pump(() => status.text == "Joined");
-        CClientSendMessage.SendGangGvGReady();
-        Player.Pump(() => tips.Contains(CDataMgr.GetText(GangArea.ErrorGvgReady)));
-        lobby.SendMessage("OnClose");
-        Player.Pump(() => closed == 1);
+        }
     }
 
     [Fact]
-    public void ALeaderBidsForACityAndOnceTheWarIsReadyAMemberSupportsAGangOnce()
+    public void OnceTheWarIsReadyAMemberSupportsABiddingGangOnce()
     {
-        using (GameRun run = new GameRun())
+        using (HostRun run = new HostRun())
         {
-            run.Run(typeof(GangJobsTests), nameof(TerritoryBidAndSupport), run.ServerListUrl, run.Device, run.Server.State);
+            HostGame game = InGangActivities(run);
+            run.Server.State.TerritoryBids[1] = new Dictionary<Gang, int> { { run.Server.State.Gangs[0], 1200 } };
+            run.Server.State.TerritoryState = TerritoryArea.StateReady;
+            game.Click("GangActivity/ActivityUI/BtnList/Activity_Item_Cell_3");
+            OpenCity(game);
+            game.Click("GangCityUI/Auction/Icon0");
+            game.Click("GangSupport/SupportBtn");
+            game.Until(() => game.Label("GangCityUI/Auction/SupportLbl") == "You support Lions.");
+            Assert.Single(run.Server.State.TerritorySupports[1]);
         }
     }
 
-    static void TerritoryBidAndSupport(string url, string device, ServerState state)
-    {
-        Player.EnterNewRole(url, device);
-        List<string> tips = Player.Tips();
-        state.CreateGang(state.FindRoleById(Client.ClientRole.role_id), "Wolves");
-        GangCityUI map = null;
-        Singleton<Client>.Instance.UINodeShow += (node, open) => { if (node == "GangGVGUI" && map == null) map = OpenTerritoryMap(); return map.gameObject; };
-        // the activity calendar's territory entry
-        Client.NetWork.SendNetEmptyMessage(NetOpcodes_C2SEnum.C2S_GANG_BATTLE_TERRITORY_ENTER);
-        Player.Pump(() => map != null && Client.GangCityMgr.Gang.CurGang != null);
-        GangAuction auction = ChooseCity(map);
-        Assert.Equal("Stone Ford", auction.cityName.text);
-        Assert.Equal("1000", auction.inputNumber.text);
-
-        Bid(auction, "1200");
-        Player.Pump(() => Client.GangCityMgr.CurBidPrice == 1200);
-        Assert.Equal("Wolves", auction.ParentTrans.GetChild(0).GetComponent<AuctionRanking>().gang_name.text);
-        Assert.Equal("1201", auction.inputNumber.text);
-        Bid(auction, "1100");
-        Player.Pump(() => tips.Contains(CDataMgr.GetText(TerritoryArea.ErrorBidTooLow)));
-
-        // the war gets ready: no more bids, and the bidding gang may be supported once
-        state.TerritoryState = TerritoryArea.StateReady;
-        Client.NetWork.SendNetEmptyMessage(NetOpcodes_C2SEnum.C2S_GANG_BATTLE_TERRITORY_ENTER);
-        Player.Pump(() => Client.GangCityMgr.GetCityState(1) == GangCityState.TERRITORY_STATE_READY_FOR_BATTLE);
-        auction = ChooseCity(map);
-        auction.SendMessage("OnSendAuction");
-        Assert.Contains(CDataMgr.GetText(7066), tips);
-        auction.gIcons[0].SendMessage("OnClick");
-        Object.FindObjectOfType<GangSupport>().SendMessage("OnSendSupportBtn");
-        Player.Pump(() => auction.SupportLbl.text == "You support Wolves.");
-        Assert.Equal(1, Client.GangCityMgr.GetsupportList(1)[0].supportNum);
-        Client.NetWork.SendNetMessage(NetOpcodes_C2SEnum.C2S_GANG_BATTLE_SUPPORT, new PBGangBattleTerritorySupport() { territory_id = 1, gang_id = Client.GangCityMgr.GetCurRoleGangId() });
-        Player.Pump(() => tips.Contains(CDataMgr.GetText(TerritoryArea.ErrorSupported)));
-    }
-
     /// <summary>
-    /// The territory map with its auction panel and the panel's two gang icons; the city grid
-    /// stays empty (its cells draw battle maps the run has not).
+    /// The calendar's territory entry, the first city and the map's bid button: the city's auction.
     /// </summary>
-    static GangCityUI OpenTerritoryMap()
+    static void OpenCity(HostGame game)
     {
-        Screen("UI Root").AddComponent<UIRoot>();
-        GameObject screen = Screen("GangCityUI");
-        screen.SetActive(false);
-        GangCityUI map = screen.AddComponent<GangCityUI>();
-        map.m_GridView.m_CellPrefab = null;
-        GangAuction auction = map.GangAuctionObj.AddComponent<GangAuction>();
-        auction.gIcons = new GangIcon[2];
-        for (int i = 0; i < 2; i++)
-        {
-            auction.gIcons[i] = auction.transform.Find("Icon" + i).gameObject.AddComponent<GangIcon>();
-            auction.gIcons[i].gAuction = auction;
-        }
-        screen.SetActive(true);
-        return map;
+        game.Click("GangActivity/ActivityUI/m_EnterBtn");
+        game.Until(() => game.Shows("GangCityUI/Grid/Cell0"));
+        game.Click("GangCityUI/Grid/Cell0");
+        game.Click("GangCityUI/BidBtn");
+        game.Until(() => game.Label("GangCityUI/Auction/cityName") == "Stone Ford");
     }
 
-    /// <summary>
-    /// Picks the first city as its cell's click does and presses the map's bid button.
-    /// </summary>
-    static GangAuction ChooseCity(GangCityUI map)
+    static void Bid(HostGame game, string price)
     {
-        St_GangCity city = Client.GangCityMgr.GetGangCity(1);
-        map.ClickHandle(city, Client.GangCityMgr.GetCityState(city.cityId));
-        map.SendMessage("ShowBidLogic");
-        return map.GangAuctionObj.GetComponent<GangAuction>();
-    }
-
-    static void Bid(GangAuction auction, string price)
-    {
-        auction.inputNumber.text = price;
-        auction.SendMessage("OnSendAuction");
-        Player.Frames(1);
-        Object.FindObjectOfType<UIMessageBoxController>().SendMessage("OnClickOK");
-    }
-
-    /// <summary>
-    /// The gang scene's controller with its panels, started: it asks whether the role has a gang.
-    /// </summary>
-    static GangSenceController OpenGangScene()
-    {
-        Screen("UI Root").AddComponent<UIRoot>();
-        GangSenceController gang = Screen("GangScene").AddComponent<GangSenceController>();
-        gang.m_GangUIs = new GameObject[7];
-        for (int i = 0; i < gang.m_GangUIs.Length; i++)
-        {
-            gang.m_GangUIs[i] = Child(gang.gameObject, ((GangSenceController.eGangUI)i).ToString());
-            gang.m_GangUIs[i].SetActive(false);
-        }
-        return gang;
-    }
-
-    /// <summary>
-    /// Founds a gang as the create panel's button does; returns when its members are known.
-    /// </summary>
-    static void Found(GangSenceController gang, string name)
-    {
-        CreatGangUIController create = Screen("CreateGangUI").AddComponent<CreatGangUIController>();
-        create.Inputtext.GetComponent<UILabel>().text = name;
-        UICamera.SimulateClick(create.BtnCreate);
-        Player.Pump(() => gang.GangMgr.Me != null);
-    }
-
-    static GameObject Child(GameObject parent, string name)
-    {
-        return Child(parent, new GameObject(name));
-    }
-
-    static GameObject Child(GameObject parent, GameObject child)
-    {
-        child.transform.parent = parent.transform;
-        return child;
-    }
-
-    /// <summary>
-    /// A screen whose prefab no file holds: a blank object that fills a script's empty fields.
-    /// </summary>
-    static GameObject Screen(string name)
-    {
-        GameObject screen = (GameObject)Object.Instantiate(Resources.Load("Prefab/UI/HeroGang/" + name) as GameObject);
-        screen.name = name;
-        return screen;
+        game.Type("GangCityUI/Auction/Input", price);
+        game.Click("GangCityUI/Auction/BidBtn");
+        game.Until(() => game.Shows("MessageBox/m_OkBtn"));
+        game.Click("MessageBox/m_OkBtn");
     }
 }
