@@ -68,8 +68,7 @@ public class AccountTests
             game.Until(() => game.Pref("arther_user") != "player01");
             Fill(game, "player03", "secret3");
             game.Click("Form/BindBtn");
-            game.Until(() => game.ShowsText(HostRun.Text(41)) && !game.Shows("AccountUI"));
-            Assert.Equal("player03", game.Pref("arther_user"));
+            game.Until(() => game.ShowsText(HostRun.Text(41)) && !game.Shows("AccountUI") && game.Pref("arther_user") == "player03");
 
             game.Click("Acount/PasswordBtn");
             game.Until(() => game.Shows("PasswordUI/OkBtn"));
