@@ -29,6 +29,7 @@ namespace GameServer
         public const int ErrorSkillLevel = -104003;
         public const int ErrorNoFashion = -104004;
         public const int ErrorNoTitle = -104005;
+        public const int ErrorNoResetItem = -104020;
 
         public const int RenameCard = 1003;
 
@@ -36,6 +37,7 @@ namespace GameServer
         {
             routes[NetOpcodes_C2SEnum.C2S_RENAME_ROLE] = (s, b) => Rename(s, Serializer.Deserialize<C2SRenameRole>(b));
             routes[NetOpcodes_C2SEnum.C2S_SKILL_UPDATE] = (s, b) => SkillUpdate(s, Serializer.Deserialize<PBInt>(b).int_value);
+            routes[NetOpcodes_C2SEnum.C2S_SKILL_POINTS_RESET] = (s, b) => SkillReset(s);
             routes[NetOpcodes_C2SEnum.C2S_FASHION_BUY] = (s, b) => FashionBuy(s, Serializer.Deserialize<PBInt>(b).int_value);
             routes[NetOpcodes_C2SEnum.C2S_FASHION_UPDATE] = (s, b) => FashionWear(s, Serializer.Deserialize<PBInt>(b).int_value);
             routes[NetOpcodes_C2SEnum.C2S_TITLE_DATA] = (s, b) => TitleList(s);
@@ -184,6 +186,39 @@ namespace GameServer
             }
             skill.level = level + 1;
             session.Send(NetOpcodes_S2CEnum.S2C_SKILL_UPDATE_RESP, skill);
+        }
+
+        /// <summary>
+        /// Takes one reset item (GameConfig 105) and resets the skills of the role's class as the
+        /// client's SkillList.SkillReset does: a skill learned with points (StudySpCost) is lost,
+        /// the others are back at level 1, off the battle bar.
+        /// </summary>
+        void SkillReset(GameSession session)
+        {
+            Role role = session.Role;
+            Tables skills = Tables.Get("Skills");
+            if (role == null)
+            {
+                return;
+            }
+            if (!BagArea.TakeItems(session, Tables.Get("GameConfig").Int(105, "Param"), 1))
+            {
+                Error(session, ErrorNoResetItem);
+                return;
+            }
+            role.Skills.Clear();
+            foreach (int id in skills.Ids)
+            {
+                if ((skills.Int(id, "UseProfession") & (1 << role.Occupation)) != 0 && skills.Int(id, "StudySpCost") == 0)
+                {
+                    Skill skill = new Skill();
+                    skill.skill_id = id;
+                    skill.level = 1;
+                    skill.pos = -1;
+                    role.Skills.Add(skill);
+                }
+            }
+            session.SendEmpty(NetOpcodes_S2CEnum.S2C_SKILL_POINTS_RESET);
         }
 
         void Rename(GameSession session, C2SRenameRole req)

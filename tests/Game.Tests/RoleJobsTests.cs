@@ -72,6 +72,36 @@ public class RoleJobsTests
         }
     }
 
+    public const int SkillResetScroll = 10120;
+
+    [Fact]
+    public void AResetScrollFromTheBagTakesTheSkillsBackToTheirFirstLevel()
+    {
+        using (HostRun run = new HostRun("--new-role-level", "2", "--new-role-gold", "100", "--new-role-items", SkillResetScroll + ":1"))
+        {
+            HostGame game = run.InCity(0);
+            game.Click("SkillupBtn");
+            game.Until(() => game.Label("SkillUpResult/Money") == "30");
+            game.Click("SkillUpBtn");
+            game.Until(() => game.Label("SkillUpResult/Money") == "60");
+            game.Click("SkillUpBtn");
+            game.Until(() => game.Label("SkillUpResult/Level") == HostRun.Text(1005).Replace("{0}", "2"));
+
+            game.Click("BagBtn");
+            game.Until(() => game.Shows("BaseRowCell/Cell0#0"));
+            game.Click("BaseRowCell/Cell0#0");
+            game.Until(() => game.Shows("TooltipsButton203"));
+            game.Click("TooltipsButton203");
+            game.Until(() => game.Shows("m_OkBtn"));
+            game.Click("m_OkBtn");
+            Role role = run.Server.State.Roles()[0];
+            game.Until(() => role.Skills.Find(k => k.skill_id == Slash).level == 1);
+            Assert.Equal(0, BagArea.CountItems(role, SkillResetScroll));
+            game.Click("Skills/Skill0");
+            game.Until(() => game.Label("SkillUpResult/Level") == HostRun.Text(1005).Replace("{0}", "1"));
+        }
+    }
+
     [Fact]
     public void ACostumeOfTheClassIsBoughtForDiamondsAndADearerOneSaysWhatIsMissing()
     {
