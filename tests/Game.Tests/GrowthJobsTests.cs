@@ -363,4 +363,21 @@ public class GrowthJobsTests
             game.Until(() => game.Shows("WingSelect/List/Cell/ShowFalg"));
         }
     }
+
+    [Fact]
+    public void AHiredMercenarysQualityRisesForHisBadge()
+    {
+        using (HostRun run = new HostRun("--new-role-items", "60201:1,60203:1", "--new-role-gold", "100"))
+        {
+            HostGame game = run.InCity();
+            game.Click("MercenaryBtn");
+            game.Until(() => game.ShowsText("Lina") && Count(game, "RecruitBtn") == 2);
+            game.Click("Grid/Cell/RecruitBtn#0");
+            game.Until(() => Count(game, "RecruitBtn") == 1);
+            game.Click("MercenaryUIBtn");
+            game.Until(() => game.Level == "Angel" && game.Label("Update/ExpBar/Exp") == "0/20");
+            game.Click("Update/CommonBtn");
+            game.Until(() => game.Label("Update/ExpBar/Exp") == "10/20" && game.ShowsText("Quality +10"));
+        }
+    }
 }
