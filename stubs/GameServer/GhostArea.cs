@@ -1,4 +1,4 @@
-// A plain stand-in for the game's servers: the souls (ghosts) of the soul bag sent to fight and called back.
+// A plain stand-in for the game's servers: the souls (ghosts) of the soul bag sent to fight, called back and released.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -20,10 +20,13 @@ namespace GameServer
         public const int GhostBag = 5;
         public const int FunctionGhost = 800;
 
+        private Random m_Random = new Random();
+
         public override void Register(Dictionary<int, Action<GameSession, MemoryStream>> routes)
         {
             routes[NetOpcodes_C2SEnum.C2S_SOUL_EQUIP] = (s, b) => Equip(s, Serializer.Deserialize<PBLong>(b).long_value, true);
             routes[NetOpcodes_C2SEnum.C2S_SOUL_EQUIP_OFF] = (s, b) => Equip(s, Serializer.Deserialize<PBLong>(b).long_value, false);
+            routes[NetOpcodes_C2SEnum.C2S_SOUL_DELETE] = (s, b) => Delete(s, Serializer.Deserialize<C2SSoulDelete>(b).itemId);
         }
 
         private static bool Equipped(S2CInventoryAddItem item)
@@ -70,6 +73,49 @@ namespace GameServer
                 PBLong msg = new PBLong();
                 msg.long_value = itemId;
                 session.Send(on ? NetOpcodes_S2CEnum.S2C_GHOST_EQUIP_ON : NetOpcodes_S2CEnum.S2C_GHOST_EQUIP_OFF, msg);
+            }
+        }
+
+        /// <summary>
+        /// A soul that does not fight leaves the soul bag (the detail asks the player first) for
+        /// the GetMoney gold of its level's Soul_Level row and QaMin to QaMax of the ItemID of its
+        /// quality's Soul_Star row, as the detail's question tells.
+        /// </summary>
+        private void Delete(GameSession session, long itemId)
+        {
+            Role role = session.Role;
+            if (role == null)
+            {
+                return;
+            }
+            lock (role)
+            {
+                S2CInventoryAddItem item = BagArea.FindItem(role, itemId);
+                if (item == null || BagArea.BagOf(item.item_slot) != GhostBag || Equipped(item))
+                {
+                    return;
+                }
+                int level = 1, quality = 10;
+                foreach (string d in item.item_data.data.Split('#'))
+                {
+                    if (d.StartsWith("lvl="))
+                    {
+                        level = int.Parse(d.Substring(4));
+                    }
+                    else if (d.StartsWith("q="))
+                    {
+                        quality = int.Parse(d.Substring(2));
+                    }
+                }
+                BagArea.TakeItem(session, item, item.item_data.quantity, true);
+                BagArea.SetMoney(session, role.Money + Tables.Get("Soul_Level").IntBy("Level", level.ToString(), "GetMoney"));
+                Tables stars = Tables.Get("Soul_Star");
+                int star = stars.Find("StarID", quality);
+                if (star >= 0 && stars.Int(star, "QaMax") > 0)
+                {
+                    BagArea.GiveItem(session, stars.Int(star, "ItemID"), m_Random.Next(stars.Int(star, "QaMin"), stars.Int(star, "QaMax") + 1));
+                }
+                session.SendEmpty(NetOpcodes_S2CEnum.S2C_GHOST_OPERATE_SUCCESS);
             }
         }
     }

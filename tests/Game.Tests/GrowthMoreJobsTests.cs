@@ -5,10 +5,13 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// More growth jobs (G: angels): the angels' summon as a new player reaches it with ./start.
+/// More growth jobs (G: angels, ghosts): the angels' summon and a soul's release as a new player
+/// reaches them with ./start.
 /// </summary>
 public class GrowthMoreJobsTests
 {
+    public const int TamingStone = 70101;
+
     [Fact]
     public void ASummonAtTheFirstAngelPaysItsGoldForAGodPowerUntilTheGoldRunsShort()
     {
@@ -24,6 +27,31 @@ public class GrowthMoreJobsTests
             game.Click("AngelMainUI/Angel0");
             game.Until(() => game.ShowsText(HostRun.Text(BagArea.ErrorNoMoney)));
             Assert.False(game.Shows("AngelMainUI/Power1"));
+        }
+    }
+
+    [Fact]
+    public void ASoulThatDoesNotFightIsReleasedFromItsDetailOnceConfirmed()
+    {
+        using (HostRun run = new HostRun("--new-role-items", GrowthJobsTests.GreyWisp + ":1"))
+        {
+            HostGame game = run.InCity();
+            game.Click("GhostBtn");
+            game.Until(() => game.Level == "Ghost");
+            game.Do("wait 1");
+            game.Click("GhostBag/GhostBagRowCell/Cell0#0");
+            game.Until(() => game.Shows("GhostDetailUI/DelBtn"));
+            game.Click("GhostDetailUI/DelBtn");
+            game.Until(() => game.Shows("MessageBox/m_OkBtn"));
+            Assert.Contains("the soul leaves 100 gold and 1~2 ", game.Do("dump"));
+            Role role = run.Server.State.Roles()[0];
+            long gold = role.Money;
+            game.Click("MessageBox/m_OkBtn");
+            game.Until(() => !game.Shows("GhostDetailUI/DelBtn"));
+            // the soul gone, its level's gold and its quality's taming stones (Soul_Level, Soul_Star) in
+            Assert.DoesNotContain(role.Items, i => i.item_data.item_index == GrowthJobsTests.GreyWisp);
+            Assert.Equal(gold + 100, role.Money);
+            Assert.InRange(BagArea.CountItems(role, TamingStone), 1, 2);
         }
     }
 }
