@@ -1,4 +1,4 @@
-// A plain stand-in for the game's servers: summoning god powers at the angel NPCs, by the shipped Angel and GodPower tables.
+// A plain stand-in for the game's servers: summoning god powers at the angel NPCs and collecting them, by the shipped Angel and GodPower tables.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -15,15 +15,19 @@ namespace GameServer
     /// <summary>
     /// One NPC flag for each Angel row; the first is always lit. A summon at a lit NPC pays its
     /// row's Money and draws a power from the GodPower rows; it puts out that NPC (but the first)
-    /// and lights the next one on a coin toss.
+    /// and lights the next one on a coin toss. A power collected goes into the angel bag (bag 4)
+    /// while it has room (the client sells quality 1 and turns quality 2 into chips instead).
     /// </summary>
     public class AngelArea : RequestArea
     {
         private static readonly Random s_Draw = new Random();
 
+        public const int AngelBag = 4;
+
         public override void Register(Dictionary<int, Action<GameSession, MemoryStream>> routes)
         {
             routes[NetOpcodes_C2SEnum.C2S_POWER_GENERATE] = (s, b) => Generate(s, Serializer.Deserialize<PBInt>(b).int_value);
+            routes[NetOpcodes_C2SEnum.C2S_POWER_COLLECT] = (s, b) => Collect(s, Serializer.Deserialize<PBInt>(b).int_value);
         }
 
         private static S2CPowers PowersOf(Role role)
@@ -60,6 +64,39 @@ namespace GameServer
                 powers.npc[npc + 1] = 1;
             }
             session.Send(NetOpcodes_S2CEnum.S2C_GOD_POWER_RESP, powers);
+        }
+
+        /// <summary>
+        /// The power at the index (every one of quality above 2 for -1) into the first free slot of
+        /// the angel bag, which has the role's bag size (the enter data's godpower_bag_size).
+        /// </summary>
+        private void Collect(GameSession session, int index)
+        {
+            Role role = session.Role;
+            S2CPowers powers = role == null ? null : PowersOf(role);
+            if (powers == null || index < -1 || index >= powers.power.Count)
+            {
+                return;
+            }
+            S2CGodPowerResp resp = new S2CGodPowerResp();
+            for (int i = powers.power.Count - 1; i >= 0; i--)
+            {
+                int slot = BagArea.InvalidSlot;
+                for (int n = role.BagSize - 1; n >= 0; n--)
+                {
+                    slot = BagArea.ItemAt(role, BagArea.Slot(AngelBag, n)) == null ? BagArea.Slot(AngelBag, n) : slot;
+                }
+                if ((index == i || index == -1 && Tables.Item.Int(powers.power[i], "Quality") > 2) && slot != BagArea.InvalidSlot)
+                {
+                    S2CInventoryAddItem item = BagArea.NewItem(role, powers.power[i], 1, slot, "");
+                    role.Items.Add(item);
+                    session.Send(NetOpcodes_S2CEnum.S2C_INVENTORY_CREATE_ITEM, item);
+                    powers.power.RemoveAt(i);
+                    resp.change.Add(i);
+                }
+            }
+            resp.godPower = powers;
+            session.Send(NetOpcodes_S2CEnum.S2C_POW_PICK_UP, resp);
         }
     }
 }

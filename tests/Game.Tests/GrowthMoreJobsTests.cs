@@ -5,7 +5,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// More growth jobs (G: angels, ghosts): the angels' summon and a soul's release as a new player
+/// More growth jobs (G: angels, ghosts): the angels' summon and collect and a soul's release as a new player
 /// reaches them with ./start.
 /// </summary>
 public class GrowthMoreJobsTests
@@ -27,6 +27,23 @@ public class GrowthMoreJobsTests
             game.Click("AngelMainUI/Angel0");
             game.Until(() => game.ShowsText(HostRun.Text(BagArea.ErrorNoMoney)));
             Assert.False(game.Shows("AngelMainUI/Power1"));
+        }
+    }
+
+    [Fact]
+    public void ASummonedGodPowerTappedGoesIntoTheAngelBag()
+    {
+        using (HostRun run = new HostRun("--new-role-gold", "1000"))
+        {
+            HostGame game = run.InCity();
+            game.Click("AngelBtn");
+            game.Until(() => game.Level == "Angel" && game.Shows("AngelMainUI/Angel0"));
+            game.Click("AngelMainUI/Angel0");
+            game.Until(() => game.Shows("AngelMainUI/Power0"));
+            game.Click("AngelMainUI/Power0");
+            game.Until(() => !game.Shows("AngelMainUI/Power0"));
+            Role role = run.Server.State.Roles()[0];
+            Assert.Single(role.Items, i => BagArea.BagOf(i.item_slot) == AngelArea.AngelBag && i.item_data.item_index / 1000 == 61);
         }
     }
 
