@@ -95,8 +95,10 @@ public class RoleJobsTests
             game.Until(() => game.Shows("m_OkBtn"));
             game.Click("m_OkBtn");
             Role role = run.Server.State.Roles()[0];
-            game.Until(() => role.Skills.Find(k => k.skill_id == Slash).level == 1);
+            // the server's thread clears and refills the list
+            game.Until(() => role.Skills.Find(k => k != null && k.skill_id == Slash)?.level == 1);
             Assert.Equal(0, BagArea.CountItems(role, SkillResetScroll));
+            game.Do("wait 1");
             game.Click("Skills/Skill0");
             game.Until(() => game.Label("SkillUpResult/Level") == HostRun.Text(1005).Replace("{0}", "1"));
         }
