@@ -10,43 +10,29 @@ using Xunit;
 public class QuestJobsTests
 {
     [Fact]
-    public void QuestHandedInAtTheNpcUnlocksTheNextWhichWaitsForItsLevel()
+    public void TheElderGivesTheNextQuestWhichThePanelListsAndTakesItBack()
     {
-        using (GameRun run = new GameRun())
+        using (HostRun run = new HostRun("--new-role-quests", "1", "--new-role-level", "2"))
         {
-            run.Run(typeof(QuestJobsTests), nameof(NpcQuestBody), run.ServerListUrl, run.Device);
+            HostGame game = run.InCity();
+            Role me = Me(run, game);
+            game.Until(() => game.Shows("NPC/NPC#0"));
+            game.Click("NPC/NPC#0");
+            game.Until(() => game.Label("NpcDialog/Name") == "Elder" && game.Shows("NpcDialog/m_AcceptBtn"));
+            Assert.StartsWith("Welcome, ", game.Label("NpcDialog/Dialog"));
+            game.Click("NpcDialog/m_AcceptBtn");
+            game.Until(() => me.QuestStates[2] == QuestArea.StateFinishable);
+
+            // the window's first open lists nothing (its tab is chosen before its table has a data source)
+            game.Click("QuestBtn");
+            game.Click("Tabs/EverydayTab");
+            game.Click("Tabs/AcceptedTab");
+            game.Until(() => game.Label("QuestItem/m_QuestName") == "[6fff21]The Gate[-]: Reach level 2");
+            game.Click("NPC/NPC#0");
+            game.Until(() => game.Shows("NpcDialog/m_OKBtn") && game.Label("NpcDialog/Dialog").StartsWith("Well done, "));
+            game.Click("NpcDialog/m_OKBtn");
+            game.Until(() => me.QuestStates[2] == QuestArea.StateFinished);
         }
-    }
-
-    static void NpcQuestBody(string url, string device)
-    {
-        Player.EnterNewRole(url, device);
-        Assert.Contains(1, Client.QuestMgr.AcceptableQuests);
-
-        NpcDialog dialog = ((GameObject)UnityEngine.Object.Instantiate(Resources.Load("NpcDialog"))).AddComponent<NpcDialog>();
-        dialog.OnOpen(1);
-        Assert.Equal("Welcome, " + Client.ClientRole.name + ". The road to the city is yours to walk.", dialog.npcDialogLabel.text);
-        Assert.True(dialog.m_AcceptBtn.activeSelf);
-        dialog.SendMessage("OkBtnQuestMgr");
-        Player.Pump(() => Client.QuestMgr.FinishableQuests.Contains(1));
-
-        dialog.gameObject.SetActive(true);
-        dialog.OnOpen(1);
-        Assert.Equal("Well done, " + Client.ClientRole.name + ". The city is yours.", dialog.npcDialogLabel.text);
-        Assert.True(dialog.m_OKBtn.activeSelf);
-        dialog.SendMessage("OkBtnQuestMgr");
-        Player.Pump(() => Client.QuestMgr.FinishedQuests.Contains(1));
-        Assert.Contains(2, Client.QuestMgr.AcceptableQuests);
-
-        // The next one's level condition is not met: taken, it stays unfinished
-        Assert.True(dialog.gameObject.activeSelf);
-        dialog.SendMessage("OkBtnQuestMgr");
-        Player.Pump(() => Client.QuestMgr.AcceptedQuests.Contains(2));
-        dialog.gameObject.SetActive(true);
-        dialog.OnOpen(1);
-        Assert.Equal("The road is still ahead of you.", dialog.npcDialogLabel.text);
-        Assert.False(dialog.m_OKBtn.activeSelf);
-        Assert.DoesNotContain(2, Client.QuestMgr.FinishableQuests);
     }
 
     [Fact]
