@@ -12,7 +12,7 @@ public class QuestJobsTests
     [Fact]
     public void TheElderGivesTheNextQuestWhichThePanelListsAndTakesItBack()
     {
-        using (HostRun run = new HostRun("--new-role-quests", "1", "--new-role-level", "2"))
+        using (HostRun run = new HostRun("--new-role-quests", "1", "--new-role-level", "2", "--new-role-scenes", "1,2"))
         {
             HostGame game = run.InCity();
             Role me = Me(run, game);
@@ -27,7 +27,7 @@ public class QuestJobsTests
             game.Click("QuestBtn");
             game.Click("Tabs/EverydayTab");
             game.Click("Tabs/AcceptedTab");
-            game.Until(() => game.Label("QuestItem/m_QuestName") == "[6fff21]The Gate[-]: Reach level 2");
+            game.Until(() => game.ShowsText("[6fff21]The Gate[-]: Reach level 2"));
             game.Click("NPC/NPC#0");
             game.Until(() => game.Shows("NpcDialog/m_OKBtn") && game.Label("NpcDialog/Dialog").StartsWith("Well done, "));
             game.Click("NpcDialog/m_OKBtn");
