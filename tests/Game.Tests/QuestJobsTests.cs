@@ -23,9 +23,8 @@ public class QuestJobsTests
             game.Click("NpcDialog/m_AcceptBtn");
             game.Until(() => me.QuestStates[2] == QuestArea.StateFinishable);
 
-            // the window's first open lists nothing (its tab is chosen before its table has a data source)
+            // the first open lists nothing (its tab is chosen before its table has a data source): the tab again
             game.Click("QuestBtn");
-            game.Click("Tabs/EverydayTab");
             game.Click("Tabs/AcceptedTab");
             game.Until(() => game.ShowsText("[6fff21]The Gate[-]: Reach level 2"));
             game.Click("NPC/NPC#0");
