@@ -269,6 +269,7 @@ public class GangJobsTests
             game.Until(() => game.Shows("MessageBox/m_OkBtn"));
             game.Click("MessageBox/m_OkBtn");
             game.Until(() => run.Server.State.Gangs[0].BossId == 1);
+            game.Do("wait 1"); // the server's word of the call reaches the panel
             game.Click("GangBossUI/m_FightBtn");
             game.Until(() => game.Level == "PvPScene" && game.Shows("MainControl") && !game.Shows("Camera2D/Ready"), 30f);
         }
