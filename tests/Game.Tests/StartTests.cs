@@ -9,6 +9,9 @@ using System.Runtime.Loader;
 using GameServer;
 using Xunit;
 
+// Each run is a whole client and a server at 30 frames a second: half the cores at once keeps their waits in time.
+[assembly: CollectionBehavior(MaxParallelThreads = 4)]
+
 /// <summary>
 /// A test of the start, skipped while the start's classes are still left out of the build.
 /// </summary>
