@@ -108,9 +108,7 @@ public class ActivityJobsTests
             // dump shows as they are
             game.Do("wait 5");
             game.Click("RouletteUI/m_BeginButton");
-            game.Until(() => Says(game, "m_myScore", "Score 20"));
-            game.Do("wait 5");
-            Assert.True(Says(game, "m_freeTips", "20 diamonds a spin, 9/10 left"));
+            game.Until(() => Says(game, "m_myScore", "Score 20") && Says(game, "m_freeTips", "20 diamonds a spin, 9/10 left"));
             Assert.Equal(0, Me(run).Diamond);
             Assert.NotEmpty(Me(run).Items);
 

@@ -51,10 +51,7 @@ public class CityJobsTests
         {
             HostGame game = run.InCity();
             game.Click("RankBtn");
-            game.Until(() => game.Shows("List/ItemPrefab"));
-            game.Do("wait 1");
-            string[] names = Rows(game, "NameLable");
-            Assert.Equal(3, names.Length);
+            game.Until(() => Rows(game, "NameLable").Length == 3);
             Assert.Equal(new[] { "30", "23", "5" }, Rows(game, "ValueLabe1"));
             Assert.Contains(HostRun.Text(7029) + ": [fff8e7]3[-]", game.Do("dump"));
 

@@ -21,7 +21,8 @@ public class QuestJobsTests
             game.Until(() => game.Label("NpcDialog/Name") == "Elder" && game.Shows("NpcDialog/m_AcceptBtn"));
             Assert.StartsWith("Welcome, ", game.Label("NpcDialog/Dialog"));
             game.Click("NpcDialog/m_AcceptBtn");
-            game.Until(() => me.QuestStates[2] == QuestArea.StateFinishable);
+            dynamic quests = game.GameType("Client").GetProperty("QuestMgr").GetValue(null);
+            game.Until(() => me.QuestStates[2] == QuestArea.StateFinishable && quests.FinishableQuests.Contains(2));
 
             // the first open lists nothing (its tab is chosen before its table has a data source): the tab again
             game.Click("QuestBtn");
@@ -72,13 +73,13 @@ public class QuestJobsTests
             game.Click("Tabs/EverydayTab");
             game.Until(() => game.Label("EverydayCellUI/m_QuestName") == "Wolf Hunt" && game.Label("EverydayCellUI/m_QuestDesc") == "1/1");
             game.Click("EverydayCellUI/m_AcceptBtn");
-            game.Until(() => me.TaskAwards.Contains(101));
+            // the client keeps the task list the server sends after the award
+            dynamic quests = game.GameType("Client").GetProperty("QuestMgr").GetValue(null);
+            game.Until(() => me.TaskAwards.Contains(101) && quests.EverydayInfo[0].is_award);
             // the cell shown again (a put-aside one, reset as it comes back) has no button for a taken award
             game.Click("Tabs/AcceptedTab");
             game.Click("Tabs/EverydayTab");
-            game.Until(() => game.Label("EverydayCellUI/m_QuestDesc") == "1/1");
-            game.Do("wait 1");
-            Assert.False(game.Shows("EverydayCellUI/m_AcceptBtn"));
+            game.Until(() => game.Label("EverydayCellUI/m_QuestDesc") == "1/1" && !game.Shows("EverydayCellUI/m_AcceptBtn"));
             Assert.Single(me.TaskAwards);
         }
     }

@@ -83,7 +83,7 @@ public class ShopJobsTests
 
             // the month card: the server takes the card's charge, then gives its order; unpaid too
             game.Click("PayUI/Packs/Payment_Cell_1");
-            game.Until(() => run.Server.State.MonthCardOrders.Count == 1);
+            game.Until(() => run.Server.State.MonthCardOrders.Count == 1 && run.Server.State.Orders.Count == 2);
             game.Do("wait 2");
             Assert.Equal(2, run.Server.State.Orders.Count);
             Assert.Equal(System.DateTime.MinValue, Me(run).MonthCardEnd);
