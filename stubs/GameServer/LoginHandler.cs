@@ -31,6 +31,7 @@ namespace GameServer
         private Dictionary<int, Action<GameSession, MemoryStream>> m_Routes = new Dictionary<int, Action<GameSession, MemoryStream>>();
         //--- the session each logged-in account plays on
         private Dictionary<long, GameSession> m_Online = new Dictionary<long, GameSession>();
+        private HashSet<GameSession> m_GmPopped = new HashSet<GameSession>();
 
         public LoginHandler(ServerSettings settings, ServerState state)
         {
@@ -108,6 +109,10 @@ namespace GameServer
                 case NetOpcodes_C2SEnum.C2S_MONITOR_ALIVE:
                     break;
                 default:
+                    if (msgID == NetOpcodes_C2SEnum.C2S_TIME_DIAMOND_SHOW && m_Settings.GmPopUi != null)
+                    {
+                        PopGmUi(session);
+                    }
                     Action<GameSession, MemoryStream> route;
                     if (m_Routes.TryGetValue(msgID, out route))
                     {
@@ -314,6 +319,25 @@ namespace GameServer
                 {
                 }
             });
+        }
+
+        /// <summary>
+        /// The GM's push, once a session: "TYPE:TEXT" as S2CSendMail's type and body.
+        /// </summary>
+        private void PopGmUi(GameSession session)
+        {
+            lock (m_GmPopped)
+            {
+                if (!m_GmPopped.Add(session))
+                {
+                    return;
+                }
+            }
+            string[] parts = m_Settings.GmPopUi.Split(new char[] { ':' }, 2);
+            S2CSendMail mail = new S2CSendMail();
+            mail.type = int.Parse(parts[0]);
+            mail.body = parts.Length > 1 ? parts[1] : string.Empty;
+            session.Send(NetOpcodes_S2CEnum.S2C_POP_GM_UI, mail);
         }
 
         private void CityEnter(GameSession session, int cityId)

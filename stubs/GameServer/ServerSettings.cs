@@ -19,6 +19,8 @@ namespace GameServer
     /// makes N roles of other players, standing in the city, on the first server; with --other-gangs N the
     /// first N of them lead a gang each. --shutdown-in N: a role entering the game is told each second that
     /// the server shuts down in N, N-1, ... seconds, then the server puts it off (a forced disconnect).
+    /// --gm-pop-ui TYPE:TEXT: the GM's push (S2C_POP_GM_UI) to a role once it is in the hall (its first
+    /// C2S_TIME_DIAMOND_SHOW): type 36 a GM mail of TEXT, another type the call to customer service.
     /// </summary>
     public class ServerSettings
     {
@@ -50,6 +52,7 @@ namespace GameServer
         public int[] NewRoleGodWeapons = new int[0];
         public int OtherRoles;
         public int ShutdownIn;
+        public string GmPopUi;
         public int OtherGangs;
         //--- the servers listed, and which of them this one is (from 1)
         public int Servers = 1;
@@ -105,6 +108,7 @@ namespace GameServer
             }
             settings.OtherRoles = IntOption(args, "--other-roles", 0);
             settings.ShutdownIn = IntOption(args, "--shutdown-in", 0);
+            settings.GmPopUi = Option(args, "--gm-pop-ui");
             settings.OtherGangs = IntOption(args, "--other-gangs", 0);
             settings.Servers = Math.Max(1, IntOption(args, "--servers", 1));
             return settings;

@@ -2,6 +2,7 @@ using System;
 using GameServer;
 using net_protocol;
 using UnityEngine;
+using WebServices;
 using Xunit;
 
 /// <summary>
@@ -220,5 +221,59 @@ public class SocialJobsTests
         rank.SendMessage("OnSel1Btn");
         Player.Pump(() => rank.SelOne.gameObject.activeSelf);
         Assert.False(rank.SelTwo.gameObject.activeSelf);
+    }
+
+    /// <summary>
+    /// The GM web service's stand-in on a free port, the run's gameDefine.txt pointing at it.
+    /// </summary>
+    static GmQuestionService GmWeb(HostRun run)
+    {
+        string define = System.IO.Path.Combine(run.Checkout, "assets", "StreamingAssets", "gameDefine.txt");
+        for (int tries = 1; ; tries++)
+        {
+            System.Net.Sockets.TcpListener free = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            free.Start();
+            string url = "http://127.0.0.1:" + ((System.Net.IPEndPoint)free.LocalEndpoint).Port + "/gm";
+            free.Stop();
+            System.IO.File.WriteAllText(define, System.IO.File.ReadAllText(define).Replace("http://127.0.0.1:18083/gm", url));
+            GmQuestionService gm = new GmQuestionService();
+            try
+            {
+                gm.Start(url);
+                return gm;
+            }
+            catch (System.Net.HttpListenerException) when (tries < 5)
+            {
+                System.IO.File.WriteAllText(define, System.IO.File.ReadAllText(define).Replace(url, "http://127.0.0.1:18083/gm"));
+            }
+        }
+    }
+
+    [Fact]
+    public void TheGmsCallOpensCustomerServiceWhereAQuestionIsSentAndListed()
+    {
+        using (HostRun run = new HostRun("--gm-pop-ui", "1"))
+        {
+            GmQuestionService gm = GmWeb(run);
+            try
+            {
+                HostGame game = run.InCity();
+                game.Until(() => game.Shows("GameHallUI/PopGmBtn"));
+                game.Click("GameHallUI/PopGmBtn");
+                game.Until(() => game.Shows("GMrelationUI/Pages/Ask/SendBtn"));
+                game.Click("Ask/Type3");
+                game.Type("Ask/Title", "Lost my sword");
+                game.Type("Ask/Content", "It was gone after the battle");
+                game.Click("Ask/SendBtn");
+                game.Until(() => game.ShowsText(HostRun.Text(7243)) && gm.Questions.Count == 1);
+                game.Click("ListTab");
+                game.Until(() => game.Label("QuestCell/Title") == "Lost my sword" && game.Label("QuestCell/Type") == HostRun.Text(7236)
+                    && game.Label("QuestCell/Answer") == HostRun.Text(7252));
+            }
+            finally
+            {
+                gm.Stop();
+            }
+        }
     }
 }
