@@ -276,4 +276,18 @@ public class SocialJobsTests
             }
         }
     }
+
+    [Fact]
+    public void TheGmsMailShowsFromTheChatPreviewsMailButtonAndCloses()
+    {
+        using (HostRun run = new HostRun("--gm-pop-ui", "36:Your lost sword is back in your bag"))
+        {
+            HostGame game = run.InCity();
+            game.Until(() => game.Shows("ChatSimple/GMChatBtn"));
+            game.Click("ChatSimple/GMChatBtn");
+            game.Until(() => game.Label("GMMail/Content") == "Your lost sword is back in your bag");
+            game.Click("GMMail/NextBtn");
+            game.Until(() => !game.Shows("GMMail") && !game.Shows("ChatSimple/GMChatBtn"));
+        }
+    }
 }
