@@ -36,7 +36,8 @@ public class CrystalBagPageController : MonoBehaviour {
     {
     }
     /// <summary>
-    /// Not started anywhere here; OnEnable fills the page directly.
+    /// Fills the page again once the cells' own OnEnable has unlocked them, so the cells past the
+    /// bag's size lock.
     /// </summary>
     System.Collections.IEnumerator ItemLoad()
     {
@@ -49,6 +50,7 @@ public class CrystalBagPageController : MonoBehaviour {
 	/// </summary>
 	void OnEnable(){
         OnItemLoaded();
+        StartCoroutine(ItemLoad());
         Singleton<Client>.Instance.ItemQuantityChanged += new Client.OnItemQuantityChanged(this.OnItemQuantityChanged);
         Singleton<Client>.Instance.ItemSet += new Client.OnItemSet(this.OnItemSet);
 		Singleton<Client>.Instance.ItemCreated += new Client.OnItemCreated( this.OnItemCreated );

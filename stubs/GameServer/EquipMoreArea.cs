@@ -26,6 +26,9 @@ namespace GameServer
     /// Each crystal bag opening adds the asked slots to the bag's size (the main bag's at first)
     /// for (openings so far + 1) x BagCost diamonds.
     /// Breaking down a crystal (crystal bag) gives the Exp of its Enchant_Exp row as enchant power.
+    /// Embedding a crystal (crystal bag) puts its Enchant_Power row (stone=ID,Lv,0) into the piece worn
+    /// at the row's PartID (the asked piece, or with none asked the one worn there), in place of its
+    /// crystal before.
     /// A refining pays the Expend gold of the Enchant_Progress row of the progress reached, moves
     /// the progress one step on (after the fifth back to the first) and gives the Money of the new
     /// step's row as enchant power. A call-up pays the Expend_2 diamonds of row 6 and puts the
@@ -37,6 +40,8 @@ namespace GameServer
         public const int ErrorGemShort = -106011;
         public const int ErrorNoBreakDown = -106012;
         public const int ErrorSetShort = -106013;
+        public const int ErrorNoEmbed = -106014;
+        public const int ErrorNoPartWorn = -106015;
         public const int CrystalBag = 6;
         //--- the client's ItemFunctionType.IFT_STONE, a crystal (a new role's goes into the crystal bag)
         public const int CrystalFunction = 600;
@@ -52,6 +57,7 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_EQUIP_MERGE] = (s, b) => Merge(s, Serializer.Deserialize<C2SMergeEquip>(b));
             routes[NetOpcodes_C2SEnum.C2S_EQUIP_MERGE_LUCK] = (s, b) => SendLuck(s, NetOpcodes_S2CEnum.S2C_ORANGE_COMPOSE_LUCK);
             routes[NetOpcodes_C2SEnum.C2S_EQUIP_SWALLOW] = (s, b) => Swallow(s, Serializer.Deserialize<C2SEquipSwallow>(b));
+            routes[NetOpcodes_C2SEnum.C2S_ENCHANT_EMBED] = (s, b) => Embed(s, Serializer.Deserialize<C2SEnchantEmbed>(b));
             routes[NetOpcodes_C2SEnum.C2S_ENCHANT_STONE_BREAKDOWN] = (s, b) => BreakDown(s, Serializer.Deserialize<PBLong>(b).long_value);
             routes[NetOpcodes_C2SEnum.C2S_EQUIP_GROUP_UPDATE] = (s, b) => ChooseSet(s, Serializer.Deserialize<PBInt>(b).int_value);
             routes[NetOpcodes_C2SEnum.C2S_INCREASE_STONE_BAG] = (s, b) => IncreaseStoneBag(s, Serializer.Deserialize<PBInt>(b).int_value);
@@ -184,6 +190,42 @@ namespace GameServer
                 PBInt power = new PBInt();
                 power.int_value = role.EnchantPower;
                 session.Send(NetOpcodes_S2CEnum.S2C_ENCHANT_STONE_BREAK_DOWN, power);
+            }
+        }
+
+        private void Embed(GameSession session, C2SEnchantEmbed req)
+        {
+            Role role = session.Role;
+            if (role == null)
+            {
+                return;
+            }
+            lock (role)
+            {
+                S2CInventoryAddItem stone = BagArea.FindItem(role, req.stone_item_id);
+                Tables power = Tables.Get("Enchant_Power");
+                if (stone == null || BagArea.BagOf(stone.item_slot) != CrystalBag)
+                {
+                    return;
+                }
+                int id = stone.item_data.item_index;
+                if (!power.Has(id))
+                {
+                    Error(session, ErrorNoEmbed);
+                    return;
+                }
+                int slot = BagArea.Slot(BagArea.EquipBag, power.Int(id, "PartID"));
+                S2CInventoryAddItem equip = req.equip_item_id != 0 ? BagArea.FindItem(role, req.equip_item_id) : role.Items.Find(i => i.item_slot == slot);
+                if (equip == null || equip.item_slot != slot)
+                {
+                    Error(session, ErrorNoPartWorn);
+                    return;
+                }
+                List<string> parts = new List<string>(equip.item_data.data.Split(new char[] { '#' }, StringSplitOptions.RemoveEmptyEntries));
+                parts.RemoveAll(p => p.StartsWith("stone="));
+                parts.Add("stone=" + id + "," + power.Int(id, "Lv") + ",0");
+                BagArea.TakeItem(session, stone, 1, true);
+                BagArea.SetItemData(session, equip, string.Join("#", parts) + "#");
             }
         }
 

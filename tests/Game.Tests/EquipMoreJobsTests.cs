@@ -174,7 +174,7 @@ public class EquipMoreJobsTests
     [Fact]
     public void BreakingDownACrystalFromTheCrystalBagAddsItsPowerAndACrackedOneIsRefused()
     {
-        using (HostRun run = new HostRun("--new-role-items", FireCrystal + ":1," + CrackedCrystal + ":1"))
+        using (HostRun run = new HostRun("--new-role-items", FireCrystal + ":1," + CrackedCrystal + ":1", "--new-role-diamonds", "10"))
         {
             HostGame game = run.InCity();
             game.Click("CrystalBtn");
@@ -190,6 +190,33 @@ public class EquipMoreJobsTests
             game.Click("TooltipsButton235");
             game.Until(() => game.Label("TishiCentre/Tips") == "It cannot be broken down.");
             Assert.Single(run.Server.State.Roles()[0].Items, i => i.item_data.item_index == CrackedCrystal);
+            // the bag's 40 slots: the ninth cell of the third page is locked and opens for BagCost diamonds
+            game.Click("Page2/Cell8");
+            game.Until(() => game.Shows("MessageBox/m_OkBtn"));
+            game.Click("MessageBox/m_OkBtn");
+            object role = game.Call("Client", "get_ClientRole");
+            game.Until(() => (int)role.GetType().GetProperty("stone_bag_size").GetValue(role) == 41 && run.Server.State.Roles()[0].Diamond == 0);
+        }
+    }
+
+    [Fact]
+    public void EmbeddingACrystalPutsItIntoTheWornPieceOfItsPartAndACrackedOneIsRefused()
+    {
+        using (HostRun run = new HostRun("--new-role-items", BagJobsTests.IronSword + ":1:" + Weapon + "," + CrackedCrystal + ":1," + FireCrystal + ":1"))
+        {
+            HostGame game = run.InCity();
+            game.Click("CrystalBtn");
+            game.Until(() => game.Level == "Crystal" && game.Shows("Bag/CrystalBagUI/Page0/Cell0"));
+            game.Do("wait 1");
+            game.Click("Page0/Cell0");
+            game.Until(() => game.Shows("TooltipsButton234"));
+            game.Click("TooltipsButton234");
+            game.Until(() => game.Label("TishiCentre/Tips") == "It cannot be embedded.");
+            game.Click("Page0/Cell1");
+            game.Until(() => game.Shows("TooltipsButton234"));
+            game.Click("TooltipsButton234");
+            game.Until(() => run.Server.State.Roles()[0].Items.TrueForAll(i => i.item_data.item_index != FireCrystal)
+                && run.Server.State.Roles()[0].Items.Exists(i => i.item_slot == Weapon && i.item_data.data.Contains("stone=" + FireCrystal + ",1,0")));
         }
     }
 
