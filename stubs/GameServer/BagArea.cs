@@ -95,6 +95,11 @@ namespace GameServer
                 data.role_attr.level = role.Level;
                 data.role_attr.inventory_bag_size = role.BagSize;
                 data.item_attrs.items.AddRange(role.Items);
+                // the parts of the red pieces worn, whose look the role may change
+                foreach (S2CInventoryAddItem item in role.Items.FindAll(i => BagOf(i.item_slot) == EquipBag && Tables.Item.Int(i.item_data.item_index, "Quality") == EquipMoreArea.RedQuality))
+                {
+                    data.red_equip_enable_change_parts.Add(Tables.Equip.Int(item.item_data.item_index, "PartID"));
+                }
                 PBCount opens = new PBCount();
                 opens.id = CountOpenBag;
                 opens.count = role.BagOpens;

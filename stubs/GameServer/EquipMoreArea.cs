@@ -43,6 +43,8 @@ namespace GameServer
         public const int ErrorNoEmbed = -106014;
         public const int ErrorNoPartWorn = -106015;
         public const int CrystalBag = 6;
+        //--- the client's CItem.EnmQuality.ItemColor_Red, a red piece
+        public const int RedQuality = 7;
         //--- the client's ItemFunctionType.IFT_STONE, a crystal (a new role's goes into the crystal bag)
         public const int CrystalFunction = 600;
         //--- the client's DataCountEnum.OPEN_STONE_BAG

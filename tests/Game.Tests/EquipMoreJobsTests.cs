@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The further equipment jobs (F08 orange compose and its luck, F12 red-gem exchange, F13 crystal break-down, F11 choosing an equipment set) through their screens'
+/// The further equipment jobs (F08 orange compose and its luck, F12 red-gem exchange, F13 crystal break-down and embedding, F11 choosing an equipment set) through their screens'
 /// controllers, the server stand-in's answers and the client's handlers.
 /// </summary>
 public class EquipMoreJobsTests
@@ -13,6 +13,7 @@ public class EquipMoreJobsTests
     public const int LuckCharm = 50011;
     public const int DuskArms = 101;
     public const int BloodGem = 60061;
+    public const int CrimsonBlade = 30011;
     public const int FireCrystal = 71001;
     public const int CrackedCrystal = 71002;
     static readonly int Weapon = InventoryFormula.MakeSlot((int)EInventoryIndicies.EII_Equip, EquipSlot.WEAPON);
@@ -92,31 +93,21 @@ public class EquipMoreJobsTests
     }
 
     [Fact]
-    public void ExchangingARedGemTakesItsCostAndPutsItInTheGemBag()
+    public void AWornRedPieceShowsTheRedChangeWhoseExchangeTakesTheCostAndPutsTheGemInTheGemBag()
     {
-        using (GameRun run = BagJobsTests.RunWith(new[] { EquipJobsTests.StarDust, 3 }))
+        using (HostRun run = new HostRun("--new-role-items", CrimsonBlade + ":1:" + Weapon + "," + EquipJobsTests.StarDust + ":3"))
         {
-            run.Run(typeof(EquipMoreJobsTests), nameof(ExchangeRedGem), run.ServerListUrl, run.Device);
+            HostGame game = run.InCity();
+            game.Click("PersonBtn");
+            game.Until(() => game.Shows("RoleEquipPage/RedChangeBtn"));
+            game.Click("RoleEquipPage/RedChangeBtn");
+            game.Until(() => game.Label("Gem0/Cell/Count") == "0" && (game.Label("Costs/Cost0/Count") ?? "").Contains("3/2"));
+            game.Click("BuyBtn0");
+            game.Until(() => game.Label("Gem0/Cell/Count") == "1" && game.Label("Costs/Cost0/Count").Contains("1/2") && game.ShowsText("You got a red gem."));
+            game.Click("BuyBtn0");
+            game.Until(() => game.Label("TishiCentre/Tips") == "Not enough materials to exchange for the gem.");
+            Assert.Single(run.Server.State.Roles()[0].Items, i => i.item_data.item_index == BloodGem);
         }
-    }
-
-    static void ExchangeRedGem(string url, string device)
-    {
-        Player.EnterNewRole(url, device);
-        List<string> shown = BagJobsTests.Shown();
-        GameObject go = Placeholder("RedEquipGemExchangeUI");
-        go.SetActive(false);
-        RedEuqipGemExchangeUIController screen = go.AddComponent<RedEuqipGemExchangeUIController>();
-        screen.mGemInfoCell = Parts<RedEquipGemInfoCell>(go, 2);
-        go.SetActive(true);
-        Player.Frames(2);
-        screen.SendMessage("OnBuyFirstGem");
-        Player.Pump(() => shown.Contains("You got a red gem."));
-        Assert.Equal(1, Client.Inventory.GetGemBag().GetItemCountByItemId(BloodGem));
-        Assert.Equal(1, Client.Inventory.GetMainBag().GetItemCountByItemId(EquipJobsTests.StarDust));
-        screen.SendMessage("OnBuyFirstGem");
-        Player.Pump(() => shown.Contains("Not enough materials to exchange for the gem."));
-        Assert.Equal(1, Client.Inventory.GetGemBag().GetItemCountByItemId(BloodGem));
     }
 
     [Fact]
