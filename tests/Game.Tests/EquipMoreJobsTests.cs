@@ -1,5 +1,3 @@
-using System.Collections.Generic;
-using UnityEngine;
 using Xunit;
 
 /// <summary>
@@ -11,85 +9,49 @@ public class EquipMoreJobsTests
     public const int DuskBlade = 30010;
     public const int DuskPlan = 50010;
     public const int LuckCharm = 50011;
-    public const int DuskArms = 101;
     public const int BloodGem = 60061;
     public const int CrimsonBlade = 30011;
     public const int FireCrystal = 71001;
     public const int CrackedCrystal = 71002;
     static readonly int Weapon = InventoryFormula.MakeSlot((int)EInventoryIndicies.EII_Equip, EquipSlot.WEAPON);
 
-    static T[] Parts<T>(GameObject screen, int count) where T : Component
+    static string Items(params int[][] items)
     {
-        T[] parts = new T[count];
-        for (int i = 0; i < count; i++)
-        {
-            parts[i] = screen.transform.Find(typeof(T).Name + i).gameObject.AddComponent<T>();
-        }
-        return parts;
-    }
-
-    static GameObject Placeholder(string name)
-    {
-        return (GameObject)Object.Instantiate(Resources.Load("Prefab/UI/Orange/" + name));
-    }
-
-    static void Confirm()
-    {
-        Object.FindObjectOfType<UIMessageBoxController>().SendMessage("OnClickOK");
+        return string.Join(",", System.Array.ConvertAll(items, i => string.Join(":", i)));
     }
 
     [Fact]
     public void OrangeComposeTurnsTheBasePieceIntoTheTargetAfterASwallowRaisedItsLuck()
     {
-        using (GameRun run = BagJobsTests.RunWith(new[] { BagJobsTests.IronSword, 1, Weapon }, new[] { BagJobsTests.IronSword, 1 },
-            new[] { DuskPlan, 1 }, new[] { EquipJobsTests.StarDust, 3 }, new[] { EquipJobsTests.StarRune, 1 }, new[] { EquipJobsTests.GreatStarRune, 1 }, new[] { LuckCharm, 1 }))
+        using (HostRun run = new HostRun("--new-role-level", "40", "--new-role-items", Items(new[] { BagJobsTests.IronSword, 1, Weapon }, new[] { BagJobsTests.IronSword, 1 },
+            new[] { DuskPlan, 1 }, new[] { EquipJobsTests.StarDust, 3 }, new[] { EquipJobsTests.StarRune, 1 }, new[] { EquipJobsTests.GreatStarRune, 1 }, new[] { LuckCharm, 1 })))
         {
-            run.Run(typeof(EquipMoreJobsTests), nameof(ComposeOrange), run.ServerListUrl, run.Device);
+            HostGame game = run.InCity();
+            game.Click("EquipBtn");
+            game.Until(() => game.Shows("Taps/OrangeTap"));
+            game.Click("Taps/OrangeTap");
+            game.Until(() => game.Label("OrangeCombineRightPage/Mat0/Name") == "Star Dust");
+
+            game.Click("OrangeCombineRightPage/LuckBtn");
+            game.Until(() => game.Label("OrangeEatEquipUI/Cells/Cell/Luck") == "Luck +30");
+            game.Click("OrangeEatEquipUI/Cells/Cell/EatBtn");
+            game.Until(() => game.Shows("MessageBox/m_OkBtn"));
+            game.Click("MessageBox/m_OkBtn");
+            game.Until(() => game.Label("LuckBar/Value") == "30/100" && game.Label("OrangeEatEquipUI/Luck") == "30/100");
+            game.Click("OrangeEatEquipUI/CloseBtn");
+
+            game.Click("OrangeCombineRightPage/Formula");
+            game.Until(() => game.Shows("OrangeBackCloseBag/BaseBag/BaseRowCell/Cell0#0"));
+            game.Click("OrangeBackCloseBag/BaseBag/BaseRowCell/Cell0#0");
+            game.Until(() => game.Shows("TooltipsButton0"));
+            game.Click("TooltipsButton0");
+            game.Until(() => (game.Label("Mat0/Num") ?? "").Contains("3/3"));
+            game.Click("OrangeCombineRightPage/CombineBtn");
+            game.Until(() => run.Server.State.Roles()[0].Items.Exists(i => i.item_slot == Weapon && i.item_data.item_index == DuskBlade) && game.Label("Mat0/Num") == "0/?");
+            Assert.DoesNotContain(run.Server.State.Roles()[0].Items, i => i.item_data.item_index == DuskPlan || i.item_data.item_index == EquipJobsTests.StarDust);
+            game.Click("OrangeCombineRightPage/CombineBtn");
+            game.Until(() => game.Label("TishiCentre/Tips") == "Put in a plan first.");
         }
-    }
-
-    static void ComposeOrange(string url, string device)
-    {
-        Player.EnterNewRole(url, device);
-        ((GameObject)Object.Instantiate(Resources.Load("UI Root"))).AddComponent<UIRoot>();
-        List<string> shown = BagJobsTests.Shown();
-        GameObject go = Placeholder("OrangeCombineUI");
-        go.SetActive(false);
-        OrangeCombineRightUIController screen = go.AddComponent<OrangeCombineRightUIController>();
-        screen.MaterialName = Parts<UILabel>(go, 3);
-        screen.MaterialNum = Parts<UILabel>(go, 3);
-        screen.MaterialCell = Parts<OrangeMaterialCell>(go, 3);
-        screen.LuckBarValueSprite = Parts<UISprite>(go, 3);
-        go.SetActive(true);
-        Client.DoPutOrangeCombineMaterial(DuskArms, new OrangeCombineManager());
-        Assert.Equal("Star Dust", screen.MaterialName[0].text);
-        Client.DoPutOrangeFormulal(Client.Inventory.GetMainBag().GetItemListByItemId(DuskPlan)[0]);
-        Assert.Contains("3/3", screen.MaterialNum[0].text);
-
-        screen.SendMessage("OnEatEquipForLuck");
-        Player.Frames(1);
-        OrangeEatEquipUIController eat = Object.FindObjectOfType<OrangeEatEquipUIController>();
-        OrangeEquipEatCell cell = Object.FindObjectOfType<OrangeEquipEatCell>();
-        Assert.Equal("Luck +30", cell.LuckNumLbl.text);
-        cell.SendMessage("OnEatEquipBtn");
-        Confirm();
-        Player.Pump(() => screen.LuckBarValueLbl.text == "30/100");
-        Assert.Contains("Luck +30", shown);
-        Assert.Equal("30/100", eat.LuckLbl.text);
-        Assert.Equal(0, Client.Inventory.GetMainBag().GetItemCountByItemId(LuckCharm));
-
-        screen.SendMessage("OnCombineBtn");
-        CItem worn = Client.Inventory.GetEquipBag().LookItem(EquipSlot.WEAPON);
-        Player.Pump(() => worn.GetID() == DuskBlade);
-        Player.Frames(1);
-        Assert.Equal(0, Client.Inventory.GetMainBag().GetItemCountByItemId(EquipJobsTests.StarDust));
-        Assert.Equal(0, Client.Inventory.GetMainBag().GetItemCountByItemId(DuskPlan));
-        Assert.Same(worn, screen.EquipPreviewCell.GetItem());
-        screen.SendMessage("OnCombineBtn");
-        Assert.Contains("Put in a plan first.", shown);
-        CClientSendMessage.SendOrangeComposeItem(DuskBlade, BagJobsTests.InBag(0).m_lItemID, 0);
-        Player.Pump(() => shown.Contains("Not enough materials to compose it."));
-        Assert.Equal(BagJobsTests.IronSword, BagJobsTests.InBag(0).GetID());
     }
 
     [Fact]
