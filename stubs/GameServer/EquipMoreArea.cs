@@ -68,6 +68,21 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_RED_EQUIP_EXCHANGE_GEM] = (s, b) => ExchangeRedGem(s, Serializer.Deserialize<PBInt>(b).int_value);
         }
 
+        /// <summary>
+        /// A role entering again finds its refining progress and enchant power, and its crystal bag's
+        /// openings and size.
+        /// </summary>
+        public override void FillEnter(Role role, S2CEnterData data)
+        {
+            lock (role)
+            {
+                data.enchantAttr.process = role.EnchantProcess;
+                data.enchantAttr.enchantPower = role.EnchantPower;
+                data.role_attr.stone_bag_size += role.StoneBagOpens;
+                data.data_count.data_count.Add(new PBCount() { id = CountOpenStoneBag, count = role.StoneBagOpens });
+            }
+        }
+
         private static void SendLuck(GameSession session, int opcode)
         {
             if (session.Role == null)
