@@ -131,7 +131,9 @@ public class EquipMoreJobsTests
         {
             HostGame game = run.InCity();
             game.Click("CrystalBtn");
-            game.Until(() => game.Level == "Crystal" && game.Shows("Bag/CrystalBagUI/Page0/Cell0") && game.Label("Crystal/enchantPowerNum") == "0");
+            game.Until(() => game.Level == "Crystal" && game.Shows("Bag/CrystalBagUI/Page0/Cell0"));
+            game.Do("wait 1");
+            game.Until(() => game.Label("Crystal/enchantPowerNum") == "0");
             game.Click("Page0/Cell0");
             game.Until(() => game.Shows("TooltipsButton235"));
             game.Click("TooltipsButton235");
