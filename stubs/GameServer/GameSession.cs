@@ -77,6 +77,11 @@ namespace GameServer
             Write(m_Writer.MakeStream(msgID, stream));
         }
 
+        public void SendBytes(int msgID, byte[] data)
+        {
+            Write(m_Writer.MakeDataStream(msgID, data));
+        }
+
         public void SendEmpty(int msgID)
         {
             Write(m_Writer.MakeStream(msgID, null));

@@ -25,6 +25,8 @@ namespace GameServer
         public const int ErrorSceneLocked = -105026;
 
         public const int RoomSize = 4;
+        //--- a team tower's room, made for the tower (its floors' battle type)
+        public const int RoomTypeTower = 3;
         //--- seat states as the room screens read them
         public const int SeatUnready = 0;
         public const int SeatReady = 1;
@@ -88,7 +90,7 @@ namespace GameServer
                 room.Id = ++State.LastRoomId;
                 room.Name = req.room_name ?? string.Empty;
                 room.SceneId = req.dest_id;
-                room.Battle = Tables.Get("GameScene").Has(req.dest_id) ? Tables.Get("GameScene").Int(req.dest_id, "BattleType") : req.dest_id;
+                room.Battle = req.room_type != RoomTypeTower && Tables.Get("GameScene").Has(req.dest_id) ? Tables.Get("GameScene").Int(req.dest_id, "BattleType") : req.dest_id;
                 room.RoomType = req.room_type;
                 room.Players.Add(new PvpRoomSeat(role, 0));
                 State.Roooms.Add(room);
@@ -202,7 +204,7 @@ namespace GameServer
         }
 
         /// <summary>
-        /// The room's players, for the fight that follows.
+        /// The room's players, for the fight that follows; a room of a tower goes into its first floor.
         /// </summary>
         void Start(GameSession session)
         {
@@ -226,6 +228,11 @@ namespace GameServer
                 foreach (PvpRoomSeat player in room.Players.ToArray())
                 {
                     State.SendTo(player.Role, NetOpcodes_S2CEnum.S2C_ROOM_PLAYER_ATTR, resp);
+                }
+                int floor = RoomGameArea.NextFloor(room.Battle, 0);
+                if (floor != 0)
+                {
+                    RoomGameArea.Play(State, room, floor);
                 }
             }
         }
@@ -491,6 +498,9 @@ namespace GameServer
         public int SceneId;
         public int Battle;
         public int RoomType;
+        //--- the floor the started room plays (0: not playing), and who has loaded it
+        public int Floor;
+        public HashSet<Role> Loaded = new HashSet<Role>();
         //--- the master first
         public List<PvpRoomSeat> Players = new List<PvpRoomSeat>();
 

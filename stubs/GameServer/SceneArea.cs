@@ -197,7 +197,7 @@ namespace GameServer
             session.Send(NetOpcodes_S2CEnum.S2C_SCENE_PASSED, resp);
         }
 
-        static PBAward MoneyAward(int sceneId)
+        public static PBAward MoneyAward(int sceneId)
         {
             Tables scenes = Tables.Get("GameScene");
             if (scenes.Int(sceneId, "WinType_1") != AwardMoney)

@@ -64,6 +64,8 @@ public class DungeonJobsTests
         Player.Pump(() => tips.Contains(CDataMgr.GetText(-105013)));
     }
 
+    const int WolfTower = 7;
+
     /// <summary>
     /// The calendar's Team Tower, its tower confirmed: the tower's room hall.
     /// </summary>
@@ -73,31 +75,51 @@ public class DungeonJobsTests
         game.Until(() => game.Label("ActivityUI/BtnList/Activity_Item_Cell_15/mTitle") == "Team Tower");
         game.Click("ActivityUI/BtnList/Activity_Item_Cell_15");
         game.Click("ActivityUI/m_EnterBtn");
-        game.Until(() => game.Level == "TowerScene" && game.Label("tower_1/Name") == "Wolf Tower");
-        game.Click("tower_1");
+        game.Until(() => game.Level == "TowerScene" && game.Label("tower_7/Name") == "Wolf Tower");
+        game.Click("tower_7");
         game.Until(() => game.Shows("MessageBox/m_OkBtn"));
         game.Click("MessageBox/m_OkBtn");
         game.Until(() => game.Level == "RoomScene" && game.Shows("Room/Hall/FastEnterBtn"));
     }
 
     [Fact]
-    public void D08_ATeamTowerRoomIsFastEnteredFromTheCalendarBesideItsMaster()
+    public void D08_ATeamTowerRoomIsFastEnteredBesideItsMasterAndTheRoleOwnRoomPlaysTheTowerToItsAward()
     {
         using (HostRun run = new HostRun())
         {
             Rooom brom = new Rooom();
             brom.Id = ++run.Server.State.LastRoomId;
-            brom.RoomType = 3;
-            brom.SceneId = 1;
-            brom.Battle = 1;
+            brom.RoomType = RoomArea.RoomTypeTower;
+            brom.SceneId = WolfTower;
+            brom.Battle = WolfTower;
             brom.Players.Add(new PvpRoomSeat(run.Server.State.CreateOtherRole("Brom", 10), 0));
             run.Server.State.Roooms.Add(brom);
             HostGame game = run.InCity();
+            Role me = ActivityJobsTests.Me(run);
             OpenTowerRooms(game);
             game.Click("Room/Hall/FastEnterBtn");
-            game.Until(() => game.Label("Seats/Seat1/UIName") == ActivityJobsTests.Me(run).Name);
+            game.Until(() => game.Label("Seats/Seat1/UIName") == me.Name);
             Assert.Equal("Brom", game.Label("Seats/Seat0/UIName"));
             Assert.Equal(2, brom.Players.Count);
+
+            // out of Brom's room into one of its own, whose master it is: its start plays the tower's floor
+            game.Click("Room/CloseBtn");
+            game.Until(() => game.Shows("Room/Hall/CreateBtn") && brom.Players.Count == 1);
+            game.Click("Room/Hall/CreateBtn");
+            game.Until(() => game.Label("Seats/Seat0/UIName") == me.Name && game.Shows("Seats/BeginButton"));
+            long money = me.Money;
+            game.Click("Seats/BeginButton");
+            game.Until(() => game.Level == "PvPScene" && game.Shows("MainControl") && !game.Shows("Camera2D/Ready"), 30f);
+            game.Do("wait 2");
+            for (int i = 0; i < 20 && game.Shows("Attackstick"); i++)
+            {
+                game.Click("Attackstick");
+                game.Do("wait 0.6");
+            }
+            game.Until(() => game.Label("TowerAward/Player1AwardLable") == "Gold 100" && game.Shows("TowerAward/exitButton"));
+            Assert.Equal(money + 100, me.Money);
+            game.Click("TowerAward/exitButton");
+            game.Until(() => game.Level == "RoomScene" && game.Shows("Room/Hall/CreateBtn"));
         }
     }
 

@@ -1,0 +1,181 @@
+// A plain stand-in for the game's servers: the games a started room plays (the team tower's floors).
+using System;
+using System.Collections.Generic;
+using System.IO;
+using net_protocol;
+using ProtoBuf;
+
+namespace GameServer
+{
+    /// <summary>
+    /// A started tower room plays the tower's floors (the GameScene rows of its battle type, in
+    /// table order) from the first. Once every connected player has loaded the floor, the master's
+    /// client runs the monsters (the main AI) and the others follow what it sends to the room, which
+    /// the server passes on. A passed floor gives each player the floor's money award; past the last
+    /// floor the game ends.
+    /// </summary>
+    public class RoomGameArea : RequestArea
+    {
+        public override void Register(Dictionary<int, Action<GameSession, MemoryStream>> routes)
+        {
+            routes[NetOpcodes_C2SEnum.C2S_ROOM_BROADCAST] = (s, b) => Broadcast(s, b);
+            routes[NetOpcodes_C2SEnum.C2S_ROOOM_SCENE_LOADED] = (s, b) => Loaded(s);
+            routes[NetOpcodes_C2SEnum.C2S_ROOOM_SCENE_PASSED] = (s, b) => Passed(s, Serializer.Deserialize<C2SRoomScenePass>(b));
+            routes[NetOpcodes_C2SEnum.C2S_ROOOM_QUIT_GAME] = (s, b) => QuitGame(s);
+        }
+
+        /// <summary>
+        /// The first floor of the tower (battle type) after the one given (0: from the start); 0 past the last.
+        /// </summary>
+        public static int NextFloor(int battle, int floor)
+        {
+            Tables scenes = Tables.Get("GameScene");
+            bool after = floor == 0;
+            foreach (int id in scenes.Ids)
+            {
+                if (after && scenes.Int(id, "BattleType") == battle)
+                {
+                    return id;
+                }
+                after = after || id == floor;
+            }
+            return 0;
+        }
+
+        /// <summary>
+        /// The room's players go into the floor.
+        /// </summary>
+        public static void Play(ServerState state, Rooom room, int floor)
+        {
+            room.Floor = floor;
+            room.Loaded.Clear();
+            PBInt resp = new PBInt();
+            resp.int_value = floor;
+            foreach (PvpRoomSeat player in room.Players.ToArray())
+            {
+                player.Role.InScene = floor;
+                state.SendTo(player.Role, NetOpcodes_S2CEnum.S2C_PVE_ENTER_SCENE, resp);
+            }
+        }
+
+        Rooom Playing(GameSession session)
+        {
+            Rooom room = session.Role == null ? null : State.RooomOf(session.Role);
+            return room != null && room.Floor != 0 ? room : null;
+        }
+
+        /// <summary>
+        /// What a player sends the room reaches the others as the message it names.
+        /// </summary>
+        void Broadcast(GameSession session, MemoryStream body)
+        {
+            Rooom room = Playing(session);
+            byte[] bytes = body.ToArray();
+            if (room == null || bytes.Length < 4)
+            {
+                return;
+            }
+            int msgID = BitConverter.ToInt32(bytes, 0);
+            byte[] data = new byte[bytes.Length - 4];
+            Buffer.BlockCopy(bytes, 4, data, 0, data.Length);
+            foreach (PvpRoomSeat player in room.Players.ToArray())
+            {
+                GameSession other = player.Role == session.Role ? null : State.SessionOf(player.Role);
+                if (other != null)
+                {
+                    other.SendBytes(msgID, data);
+                }
+            }
+        }
+
+        void Loaded(GameSession session)
+        {
+            Rooom room = Playing(session);
+            if (room == null)
+            {
+                return;
+            }
+            lock (State.PvpLock)
+            {
+                room.Loaded.Add(session.Role);
+                if (room.Players.Exists(p => !room.Loaded.Contains(p.Role) && State.SessionOf(p.Role) != null))
+                {
+                    return;
+                }
+                foreach (PvpRoomSeat player in room.Players.ToArray())
+                {
+                    S2CPveGameSceneMainAi ai = new S2CPveGameSceneMainAi();
+                    ai.main_ai = player == room.Players[0] ? 1 : 0;
+                    ai.curr_order = 1;
+                    State.SendTo(player.Role, NetOpcodes_S2CEnum.S2C_PVE_GAME_SCENE_LOADED, new PBInt());
+                    State.SendTo(player.Role, NetOpcodes_S2CEnum.S2C_PVE_GAME_SCENE_MAIN_AI, ai);
+                }
+            }
+        }
+
+        void Passed(GameSession session, C2SRoomScenePass req)
+        {
+            Rooom room = Playing(session);
+            if (room == null || room.Floor != req.sceneId)
+            {
+                Error(session, RoomArea.ErrorNoRoom);
+                return;
+            }
+            lock (State.PvpLock)
+            {
+                S2CRooomSceneAward resp = new S2CRooomSceneAward();
+                PBAward award = SceneArea.MoneyAward(room.Floor);
+                foreach (PvpRoomSeat player in room.Players)
+                {
+                    PBRooomAward mine = new PBRooomAward();
+                    mine.player = PvpArea.Attr(player.Role);
+                    if (award != null)
+                    {
+                        mine.awards.Add(award);
+                        player.Role.Money += award.param1;
+                    }
+                    resp.room_award.Add(mine);
+                }
+                int next = NextFloor(room.Battle, room.Floor);
+                resp.game_end = next == 0 ? 1 : 0;
+                foreach (PvpRoomSeat player in room.Players.ToArray())
+                {
+                    State.SendTo(player.Role, NetOpcodes_S2CEnum.S2C_TOWER_AWARD, resp);
+                    PBLong money = new PBLong();
+                    money.long_value = player.Role.Money;
+                    State.SendTo(player.Role, NetOpcodes_S2CEnum.S2C_ROLE_MONEY, money);
+                }
+                room.Floor = next;
+                foreach (PvpRoomSeat player in room.Players)
+                {
+                    player.Role.InScene = next;
+                }
+                if (next == 0)
+                {
+                    State.Roooms.Remove(room);
+                }
+            }
+        }
+
+        /// <summary>
+        /// A player leaving the game leaves the room; the room is over once the game ends.
+        /// </summary>
+        void QuitGame(GameSession session)
+        {
+            Rooom room = Playing(session);
+            if (room == null)
+            {
+                return;
+            }
+            lock (State.PvpLock)
+            {
+                room.Players.RemoveAll(p => p.Role == session.Role);
+                session.Role.InScene = 0;
+                if (room.Players.Count == 0)
+                {
+                    State.Roooms.Remove(room);
+                }
+            }
+        }
+    }
+}
