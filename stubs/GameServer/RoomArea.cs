@@ -483,6 +483,7 @@ namespace GameServer
                 {
                     resp.player_attrs.Add(Attr(player.Role));
                 }
+                RoomGameArea.Begin(room, room.SceneId);
                 foreach (PvpRoomSeat player in room.Players.ToArray())
                 {
                     State.SendTo(player.Role, NetOpcodes_S2CEnum.S2C_PVE_ROOM_START, resp);
@@ -498,8 +499,9 @@ namespace GameServer
         public int SceneId;
         public int Battle;
         public int RoomType;
-        //--- the floor the started room plays (0: not playing), and who has loaded it
+        //--- the floor (scene) the started room plays (0: not playing), its order, and who has loaded it (asked for it)
         public int Floor;
+        public int Order;
         public HashSet<Role> Loaded = new HashSet<Role>();
         //--- the master first
         public List<PvpRoomSeat> Players = new List<PvpRoomSeat>();

@@ -1,4 +1,5 @@
-// A plain stand-in for the game's servers: the games a started room plays (the team tower's floors).
+// A plain stand-in for the game's servers: the games a started room plays (the team tower's floors, the
+// server-run PvE rooms' scene).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -12,16 +13,24 @@ namespace GameServer
     /// table order) from the first. Once every connected player has loaded the floor, the master's
     /// client runs the monsters (the main AI) and the others follow what it sends to the room, which
     /// the server passes on. A passed floor gives each player the floor's money award; past the last
-    /// floor the game ends.
+    /// floor the game ends. A started PvE room plays its scene the same way; its order (wave) after the
+    /// first starts once every connected player has asked for it, and a player's end of the game gives
+    /// him, when won, the scene's money award.
     /// </summary>
     public class RoomGameArea : RequestArea
     {
+        //--- a game's result as the client reports it
+        public const int SceneWin = 1;
+
         public override void Register(Dictionary<int, Action<GameSession, MemoryStream>> routes)
         {
             routes[NetOpcodes_C2SEnum.C2S_ROOM_BROADCAST] = (s, b) => Broadcast(s, b);
             routes[NetOpcodes_C2SEnum.C2S_ROOOM_SCENE_LOADED] = (s, b) => Loaded(s);
             routes[NetOpcodes_C2SEnum.C2S_ROOOM_SCENE_PASSED] = (s, b) => Passed(s, Serializer.Deserialize<C2SRoomScenePass>(b));
             routes[NetOpcodes_C2SEnum.C2S_ROOOM_QUIT_GAME] = (s, b) => QuitGame(s);
+            routes[NetOpcodes_C2SEnum.C2S_PVE_GAME_SCENE_LOADED] = (s, b) => Loaded(s);
+            routes[NetOpcodes_C2SEnum.C2S_PVE_GAME_NEXT_ORDER] = (s, b) => NextOrder(s, Serializer.Deserialize<C2SPveNextOrder>(b));
+            routes[NetOpcodes_C2SEnum.C2S_PVE_GAME_END] = (s, b) => End(s, Serializer.Deserialize<C2SPveGameEnd>(b));
         }
 
         /// <summary>
@@ -47,21 +56,91 @@ namespace GameServer
         /// </summary>
         public static void Play(ServerState state, Rooom room, int floor)
         {
-            room.Floor = floor;
-            room.Loaded.Clear();
+            Begin(room, floor);
             PBInt resp = new PBInt();
             resp.int_value = floor;
             foreach (PvpRoomSeat player in room.Players.ToArray())
             {
-                player.Role.InScene = floor;
                 state.SendTo(player.Role, NetOpcodes_S2CEnum.S2C_PVE_ENTER_SCENE, resp);
+            }
+        }
+
+        public static void Begin(Rooom room, int scene)
+        {
+            room.Floor = scene;
+            room.Loaded.Clear();
+            room.Order = 1;
+            foreach (PvpRoomSeat player in room.Players)
+            {
+                player.Role.InScene = scene;
             }
         }
 
         Rooom Playing(GameSession session)
         {
-            Rooom room = session.Role == null ? null : State.RooomOf(session.Role);
+            Rooom room = session.Role == null ? null : State.RooomOf(session.Role) ?? State.PveRoomOf(session.Role);
             return room != null && room.Floor != 0 ? room : null;
+        }
+
+        /// <summary>
+        /// The next order starts once every connected player has asked for it.
+        /// </summary>
+        void NextOrder(GameSession session, C2SPveNextOrder req)
+        {
+            Rooom room = Playing(session);
+            if (room == null)
+            {
+                return;
+            }
+            lock (State.PvpLock)
+            {
+                if (req.order_id != room.Order)
+                {
+                    room.Order = req.order_id;
+                    room.Loaded.Clear();
+                }
+                room.Loaded.Add(session.Role);
+                if (room.Players.Exists(p => !room.Loaded.Contains(p.Role) && State.SessionOf(p.Role) != null))
+                {
+                    return;
+                }
+                S2CPveGameSceneOrderStart resp = new S2CPveGameSceneOrderStart();
+                resp.scene_order = room.Order;
+                foreach (PvpRoomSeat player in room.Players.ToArray())
+                {
+                    State.SendTo(player.Role, NetOpcodes_S2CEnum.S2C_PVE_GAME_SCENE_ORDER_START, resp);
+                }
+            }
+        }
+
+        /// <summary>
+        /// The player's game is over: won, the scene's money award; the room goes once the last has ended.
+        /// </summary>
+        void End(GameSession session, C2SPveGameEnd req)
+        {
+            Rooom room = Playing(session);
+            if (room == null)
+            {
+                Error(session, RoomArea.ErrorNoRoom);
+                return;
+            }
+            S2CScenePassed resp = new S2CScenePassed();
+            PBAward award = req.result == SceneWin ? SceneArea.MoneyAward(room.Floor) : null;
+            if (award != null)
+            {
+                resp.sceneAwards.Add(award);
+                BagArea.SetMoney(session, session.Role.Money + award.param1);
+            }
+            session.Send(NetOpcodes_S2CEnum.S2C_SCENE_PASSED, resp);
+            lock (State.PvpLock)
+            {
+                session.Role.InScene = 0;
+                room.Players.RemoveAll(p => p.Role == session.Role);
+                if (room.Players.Count == 0)
+                {
+                    State.PveRooms.Remove(room);
+                }
+            }
         }
 
         /// <summary>

@@ -137,7 +137,7 @@ public class DungeonJobsTests
     }
 
     [Fact]
-    public void D09_ACastleRoomIsEnteredByItsNumberFromTheCalendarBesideItsMaster()
+    public void D09_ACastleRoomIsEnteredBesideItsMasterAndTheRoleOwnRoomPlaysItsSceneToTheResult()
     {
         using (HostRun run = new HostRun())
         {
@@ -148,6 +148,7 @@ public class DungeonJobsTests
             brom.Players.Add(new PvpRoomSeat(run.Server.State.CreateOtherRole("Brom", 10), 0));
             run.Server.State.PveRooms.Add(brom);
             HostGame game = run.InCity();
+            Role me = ActivityJobsTests.Me(run);
             game.Click("ActiveBtn");
             game.Until(() => game.Label("ActivityUI/BtnList/Activity_Item_Cell_14/mTitle") == "Castle Siege");
             game.Click("ActivityUI/BtnList/Activity_Item_Cell_14");
@@ -155,9 +156,31 @@ public class DungeonJobsTests
             game.Until(() => game.Level == "PVEMore" && game.Shows("Hall/EnterBtn"));
             game.Type("Hall/Input", brom.Id.ToString());
             game.Click("Hall/EnterBtn");
-            game.Until(() => game.Label("Room/Seat1/UIName") == ActivityJobsTests.Me(run).Name);
+            game.Until(() => game.Label("Room/Seat1/UIName") == me.Name);
             Assert.Equal("Brom", game.Label("Room/Seat0/UIName"));
             Assert.Equal(2, brom.Players.Count);
+
+            // out of Brom's room into one of its own for the Castle Gate, whose master it is: its start plays the scene
+            game.Click("Camera/CloseBtn");
+            game.Until(() => game.Shows("Hall/CreateBtn") && brom.Players.Count == 1);
+            game.Click("Hall/CreateBtn");
+            game.Until(() => game.Shows("SceneChooseUI/Cells/Cell0"));
+            game.Click("SceneChooseUI/Cells/Cell0");
+            game.Click("SceneChooseUI/EnterBtn");
+            game.Until(() => game.Label("Room/Seat0/UIName") == me.Name && game.Shows("Room/BeginButton"));
+            long money = me.Money;
+            game.Click("Room/BeginButton");
+            game.Until(() => game.Level == "PvPScene" && game.Shows("MainControl") && !game.Shows("Camera2D/Ready"), 30f);
+            game.Do("wait 2");
+            for (int i = 0; i < 20 && game.Shows("Attackstick"); i++)
+            {
+                game.Click("Attackstick");
+                game.Do("wait 0.6");
+            }
+            game.Until(() => game.Label("SummaryUI/Win/Panel/BattleKillNumLabel") == "2");
+            game.Click("SummaryUI/Win/Panel");
+            game.Until(() => (game.Label("SummaryUI/Win/Panel/RoleExpNumLabel") ?? "").Contains("100"));
+            Assert.Equal(money + 100, me.Money);
         }
     }
 
