@@ -499,7 +499,8 @@ namespace GameServer
         public int SceneId;
         public int Battle;
         public int RoomType;
-        //--- the floor (scene) the started room plays (0: not playing), its order, and who has loaded it (asked for it)
+        //--- the floor (scene) the started room plays (0: not playing), the order last asked for (0: none), and who
+        //--- has loaded the floor (asked for the order)
         public int Floor;
         public int Order;
         public HashSet<Role> Loaded = new HashSet<Role>();

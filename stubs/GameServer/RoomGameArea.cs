@@ -69,7 +69,7 @@ namespace GameServer
         {
             room.Floor = scene;
             room.Loaded.Clear();
-            room.Order = 1;
+            room.Order = 0;
             foreach (PvpRoomSeat player in room.Players)
             {
                 player.Role.InScene = scene;
