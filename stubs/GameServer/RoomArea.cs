@@ -504,6 +504,9 @@ namespace GameServer
         public int Floor;
         public int Order;
         public HashSet<Role> Loaded = new HashSet<Role>();
+        //--- whose client runs the monsters, and who is dead
+        public Role MainAi;
+        public HashSet<Role> Dead = new HashSet<Role>();
         //--- the master first
         public List<PvpRoomSeat> Players = new List<PvpRoomSeat>();
 

@@ -15,7 +15,7 @@ namespace GameServer
     /// the server passes on. A passed floor gives each player the floor's money award; past the last
     /// floor the game ends. A started PvE room plays its scene the same way; its order (wave) after the
     /// first starts once every connected player has asked for it, and a player's end of the game gives
-    /// him, when won, the scene's money award.
+    /// him, when won, the scene's money award. The main AI's death hands the monsters to a living player.
     /// </summary>
     public class RoomGameArea : RequestArea
     {
@@ -31,6 +31,7 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_PVE_GAME_SCENE_LOADED] = (s, b) => Loaded(s);
             routes[NetOpcodes_C2SEnum.C2S_PVE_GAME_NEXT_ORDER] = (s, b) => NextOrder(s, Serializer.Deserialize<C2SPveNextOrder>(b));
             routes[NetOpcodes_C2SEnum.C2S_PVE_GAME_END] = (s, b) => End(s, Serializer.Deserialize<C2SPveGameEnd>(b));
+            routes[NetOpcodes_C2SEnum.C2S_PVE_PLAYER_DEAD_RELIVE] = (s, b) => DeadOrRelive(s, Serializer.Deserialize<C2SPvePlayerDeadOrRelive>(b));
         }
 
         /// <summary>
@@ -69,6 +70,7 @@ namespace GameServer
         {
             room.Floor = scene;
             room.Loaded.Clear();
+            room.Dead.Clear();
             room.Order = 0;
             foreach (PvpRoomSeat player in room.Players)
             {
@@ -181,13 +183,47 @@ namespace GameServer
                 {
                     return;
                 }
+                room.MainAi = room.Players[0].Role;
                 foreach (PvpRoomSeat player in room.Players.ToArray())
                 {
-                    S2CPveGameSceneMainAi ai = new S2CPveGameSceneMainAi();
-                    ai.main_ai = player == room.Players[0] ? 1 : 0;
-                    ai.curr_order = 1;
                     State.SendTo(player.Role, NetOpcodes_S2CEnum.S2C_PVE_GAME_SCENE_LOADED, new PBInt());
-                    State.SendTo(player.Role, NetOpcodes_S2CEnum.S2C_PVE_GAME_SCENE_MAIN_AI, ai);
+                    State.SendTo(player.Role, NetOpcodes_S2CEnum.S2C_PVE_GAME_SCENE_MAIN_AI, MainAi(room, player.Role));
+                }
+            }
+        }
+
+        static S2CPveGameSceneMainAi MainAi(Rooom room, Role role)
+        {
+            S2CPveGameSceneMainAi ai = new S2CPveGameSceneMainAi();
+            ai.main_ai = role == room.MainAi ? 1 : 0;
+            ai.curr_order = Math.Max(room.Order, 1);
+            return ai;
+        }
+
+        /// <summary>
+        /// A player dead (result 0) or relived (1); the main AI's death hands the monsters to the next
+        /// living connected player.
+        /// </summary>
+        void DeadOrRelive(GameSession session, C2SPvePlayerDeadOrRelive req)
+        {
+            Rooom room = Playing(session);
+            if (room == null)
+            {
+                return;
+            }
+            lock (State.PvpLock)
+            {
+                if (req.result != 0)
+                {
+                    room.Dead.Remove(session.Role);
+                    return;
+                }
+                room.Dead.Add(session.Role);
+                PvpRoomSeat next = room.Players.Find(p => !room.Dead.Contains(p.Role) && State.SessionOf(p.Role) != null);
+                if (room.MainAi == session.Role && next != null)
+                {
+                    room.MainAi = next.Role;
+                    State.SendTo(next.Role, NetOpcodes_S2CEnum.S2C_PVE_GAME_SCENE_MAIN_AI, MainAi(room, next.Role));
                 }
             }
         }

@@ -136,6 +136,18 @@ public class DungeonJobsTests
         }
     }
 
+    /// <summary>
+    /// The calendar's Castle Siege: the PVEMore hall.
+    /// </summary>
+    static void OpenCastleRooms(HostGame game)
+    {
+        game.Click("ActiveBtn");
+        game.Until(() => game.Label("ActivityUI/BtnList/Activity_Item_Cell_14/mTitle") == "Castle Siege");
+        game.Click("ActivityUI/BtnList/Activity_Item_Cell_14");
+        game.Click("ActivityUI/m_EnterBtn");
+        game.Until(() => game.Level == "PVEMore" && game.Shows("Hall/EnterBtn"));
+    }
+
     [Fact]
     public void D09_ACastleRoomIsEnteredBesideItsMasterAndTheRoleOwnRoomPlaysItsSceneToTheResult()
     {
@@ -149,11 +161,7 @@ public class DungeonJobsTests
             run.Server.State.PveRooms.Add(brom);
             HostGame game = run.InCity();
             Role me = ActivityJobsTests.Me(run);
-            game.Click("ActiveBtn");
-            game.Until(() => game.Label("ActivityUI/BtnList/Activity_Item_Cell_14/mTitle") == "Castle Siege");
-            game.Click("ActivityUI/BtnList/Activity_Item_Cell_14");
-            game.Click("ActivityUI/m_EnterBtn");
-            game.Until(() => game.Level == "PVEMore" && game.Shows("Hall/EnterBtn"));
+            OpenCastleRooms(game);
             game.Type("Hall/Input", brom.Id.ToString());
             game.Click("Hall/EnterBtn");
             game.Until(() => game.Label("Room/Seat1/UIName") == me.Name);
@@ -181,6 +189,27 @@ public class DungeonJobsTests
             game.Click("SummaryUI/Win/Panel");
             game.Until(() => (game.Label("SummaryUI/Win/Panel/RoleExpNumLabel") ?? "").Contains("100"));
             Assert.Equal(money + 100, me.Money);
+        }
+    }
+
+    [Fact]
+    public void D09_ACastleSceneLostShowsTheLoseWindowWithoutTheAwardAndEndsTheRoom()
+    {
+        using (HostRun run = new HostRun())
+        {
+            HostGame game = run.InCity();
+            Role me = ActivityJobsTests.Me(run);
+            OpenCastleRooms(game);
+            game.Click("Hall/CreateBtn");
+            game.Until(() => game.Label("SceneChooseUI/Cells/Cell1/NameCountLbl") == "Castle Hall(0/0)");
+            game.Click("SceneChooseUI/Cells/Cell1");
+            game.Click("SceneChooseUI/EnterBtn");
+            game.Until(() => game.Label("Room/Seat0/UIName") == me.Name && game.Shows("Room/BeginButton"));
+            long money = me.Money;
+            // the hall's dire wolf kills the role at its first bite; its wolf alive when the time is up, the scene is lost
+            game.Click("Room/BeginButton");
+            game.Until(() => game.Label("SummaryUI/Lose/Panel/TitleLabel") == "Defeated" && run.Server.State.PveRooms.Count == 0, 40f);
+            Assert.Equal(money, me.Money);
         }
     }
 
