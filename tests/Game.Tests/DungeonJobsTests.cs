@@ -64,6 +64,8 @@ public class DungeonJobsTests
         Player.Pump(() => tips.Contains(CDataMgr.GetText(-105013)));
     }
 
+    const int WolfTower = 7;
+
     /// <summary>
     /// The calendar's Team Tower, its tower confirmed: the tower's room hall.
     /// </summary>
@@ -73,31 +75,51 @@ public class DungeonJobsTests
         game.Until(() => game.Label("ActivityUI/BtnList/Activity_Item_Cell_15/mTitle") == "Team Tower");
         game.Click("ActivityUI/BtnList/Activity_Item_Cell_15");
         game.Click("ActivityUI/m_EnterBtn");
-        game.Until(() => game.Level == "TowerScene" && game.Label("tower_1/Name") == "Wolf Tower");
-        game.Click("tower_1");
+        game.Until(() => game.Level == "TowerScene" && game.Label("tower_7/Name") == "Wolf Tower");
+        game.Click("tower_7");
         game.Until(() => game.Shows("MessageBox/m_OkBtn"));
         game.Click("MessageBox/m_OkBtn");
         game.Until(() => game.Level == "RoomScene" && game.Shows("Room/Hall/FastEnterBtn"));
     }
 
     [Fact]
-    public void D08_ATeamTowerRoomIsFastEnteredFromTheCalendarBesideItsMaster()
+    public void D08_ATeamTowerRoomIsFastEnteredBesideItsMasterAndTheRoleOwnRoomPlaysTheTowerToItsAward()
     {
         using (HostRun run = new HostRun())
         {
             Rooom brom = new Rooom();
             brom.Id = ++run.Server.State.LastRoomId;
-            brom.RoomType = 3;
-            brom.SceneId = 1;
-            brom.Battle = 1;
+            brom.RoomType = RoomArea.RoomTypeTower;
+            brom.SceneId = WolfTower;
+            brom.Battle = WolfTower;
             brom.Players.Add(new PvpRoomSeat(run.Server.State.CreateOtherRole("Brom", 10), 0));
             run.Server.State.Roooms.Add(brom);
             HostGame game = run.InCity();
+            Role me = ActivityJobsTests.Me(run);
             OpenTowerRooms(game);
             game.Click("Room/Hall/FastEnterBtn");
-            game.Until(() => game.Label("Seats/Seat1/UIName") == ActivityJobsTests.Me(run).Name);
+            game.Until(() => game.Label("Seats/Seat1/UIName") == me.Name);
             Assert.Equal("Brom", game.Label("Seats/Seat0/UIName"));
             Assert.Equal(2, brom.Players.Count);
+
+            // out of Brom's room into one of its own, whose master it is: its start plays the tower's floor
+            game.Click("Room/CloseBtn");
+            game.Until(() => game.Shows("Room/Hall/CreateBtn") && brom.Players.Count == 1);
+            game.Click("Room/Hall/CreateBtn");
+            game.Until(() => game.Label("Seats/Seat0/UIName") == me.Name && game.Shows("Seats/BeginButton"));
+            long money = me.Money;
+            game.Click("Seats/BeginButton");
+            game.Until(() => game.Level == "PvPScene" && game.Shows("MainControl") && !game.Shows("Camera2D/Ready"), 30f);
+            game.Do("wait 2");
+            for (int i = 0; i < 20 && game.Shows("Attackstick"); i++)
+            {
+                game.Click("Attackstick");
+                game.Do("wait 0.6");
+            }
+            game.Until(() => game.Label("TowerAward/Player1AwardLable") == "Gold 100" && game.Shows("TowerAward/exitButton"));
+            Assert.Equal(money + 100, me.Money);
+            game.Click("TowerAward/exitButton");
+            game.Until(() => game.Level == "RoomScene" && game.Shows("Room/Hall/CreateBtn"));
         }
     }
 
@@ -114,8 +136,20 @@ public class DungeonJobsTests
         }
     }
 
+    /// <summary>
+    /// The calendar's Castle Siege: the PVEMore hall.
+    /// </summary>
+    static void OpenCastleRooms(HostGame game)
+    {
+        game.Click("ActiveBtn");
+        game.Until(() => game.Label("ActivityUI/BtnList/Activity_Item_Cell_14/mTitle") == "Castle Siege");
+        game.Click("ActivityUI/BtnList/Activity_Item_Cell_14");
+        game.Click("ActivityUI/m_EnterBtn");
+        game.Until(() => game.Level == "PVEMore" && game.Shows("Hall/EnterBtn"));
+    }
+
     [Fact]
-    public void D09_ACastleRoomIsEnteredByItsNumberFromTheCalendarBesideItsMaster()
+    public void D09_ACastleRoomIsEnteredBesideItsMasterAndTheRoleOwnRoomPlaysItsSceneToTheResult()
     {
         using (HostRun run = new HostRun())
         {
@@ -126,16 +160,56 @@ public class DungeonJobsTests
             brom.Players.Add(new PvpRoomSeat(run.Server.State.CreateOtherRole("Brom", 10), 0));
             run.Server.State.PveRooms.Add(brom);
             HostGame game = run.InCity();
-            game.Click("ActiveBtn");
-            game.Until(() => game.Label("ActivityUI/BtnList/Activity_Item_Cell_14/mTitle") == "Castle Siege");
-            game.Click("ActivityUI/BtnList/Activity_Item_Cell_14");
-            game.Click("ActivityUI/m_EnterBtn");
-            game.Until(() => game.Level == "PVEMore" && game.Shows("Hall/EnterBtn"));
+            Role me = ActivityJobsTests.Me(run);
+            OpenCastleRooms(game);
             game.Type("Hall/Input", brom.Id.ToString());
             game.Click("Hall/EnterBtn");
-            game.Until(() => game.Label("Room/Seat1/UIName") == ActivityJobsTests.Me(run).Name);
+            game.Until(() => game.Label("Room/Seat1/UIName") == me.Name);
             Assert.Equal("Brom", game.Label("Room/Seat0/UIName"));
             Assert.Equal(2, brom.Players.Count);
+
+            // out of Brom's room into one of its own for the Castle Gate, whose master it is: its start plays the scene
+            game.Click("Camera/CloseBtn");
+            game.Until(() => game.Shows("Hall/CreateBtn") && brom.Players.Count == 1);
+            game.Click("Hall/CreateBtn");
+            game.Until(() => game.Shows("SceneChooseUI/Cells/Cell0"));
+            game.Click("SceneChooseUI/Cells/Cell0");
+            game.Click("SceneChooseUI/EnterBtn");
+            game.Until(() => game.Label("Room/Seat0/UIName") == me.Name && game.Shows("Room/BeginButton"));
+            long money = me.Money;
+            game.Click("Room/BeginButton");
+            game.Until(() => game.Level == "PvPScene" && game.Shows("MainControl") && !game.Shows("Camera2D/Ready"), 30f);
+            game.Do("wait 2");
+            for (int i = 0; i < 20 && game.Shows("Attackstick"); i++)
+            {
+                game.Click("Attackstick");
+                game.Do("wait 0.6");
+            }
+            game.Until(() => game.Label("SummaryUI/Win/Panel/BattleKillNumLabel") == "2");
+            game.Click("SummaryUI/Win/Panel");
+            game.Until(() => (game.Label("SummaryUI/Win/Panel/RoleExpNumLabel") ?? "").Contains("100"));
+            Assert.Equal(money + 100, me.Money);
+        }
+    }
+
+    [Fact]
+    public void D09_ACastleSceneLostShowsTheLoseWindowWithoutTheAwardAndEndsTheRoom()
+    {
+        using (HostRun run = new HostRun())
+        {
+            HostGame game = run.InCity();
+            Role me = ActivityJobsTests.Me(run);
+            OpenCastleRooms(game);
+            game.Click("Hall/CreateBtn");
+            game.Until(() => game.Label("SceneChooseUI/Cells/Cell1/NameCountLbl") == "Castle Hall(0/0)");
+            game.Click("SceneChooseUI/Cells/Cell1");
+            game.Click("SceneChooseUI/EnterBtn");
+            game.Until(() => game.Label("Room/Seat0/UIName") == me.Name && game.Shows("Room/BeginButton"));
+            long money = me.Money;
+            // the hall's dire wolf kills the role at its first bite; its wolf alive when the time is up, the scene is lost
+            game.Click("Room/BeginButton");
+            game.Until(() => game.Label("SummaryUI/Lose/Panel/TitleLabel") == "Defeated" && run.Server.State.PveRooms.Count == 0, 40f);
+            Assert.Equal(money, me.Money);
         }
     }
 
