@@ -98,8 +98,10 @@ namespace UnityEngine
         {
             foreach (Component c in m_Components)
                 if (type.IsInstanceOfType(c) && !c.m_Destroyed) return c;
-            if (m_Placeholder && Placeholders.Concrete(type) != null) return AddComponent(Placeholders.Concrete(type));
-            return null;
+            if (!m_Placeholder || Placeholders.Concrete(type) == null) return null;
+            Component made = AddComponent(Placeholders.Concrete(type));
+            made.m_MadeUp = true;
+            return made;
         }
 
         public Component GetComponent(string type)

@@ -95,7 +95,7 @@ public class CityJobsTests
     }
 
     /// <summary>
-    /// B04: a tap on the city's NPC opens its dialog with its name and words.
+    /// B04: a tap on the city's NPC opens its dialog with its name and words, which stays once frames run.
     /// </summary>
     [Fact]
     public void TappingAnNpcInTheCityOpensItsDialog()
@@ -105,7 +105,8 @@ public class CityJobsTests
             HostGame game = run.InCity();
             game.Until(() => game.Shows("NPC/NPC"));
             game.Click("NPC/NPC");
-            game.Until(() => game.Label("NpcDialog/Name") == "Smith");
+            game.Do("wait 1");
+            Assert.Equal("Smith", game.Label("NpcDialog/Name"));
             Assert.True(game.ShowsText("Good blades need good steel, and good steel needs gold."));
         }
     }
