@@ -90,11 +90,14 @@ public class StartTests
         {
             string name = game.CreateRole(2);
             string profession = game.Label("CreateRoleUI/profession_name_label");
+            string attribute = game.Label("attr_label1");
             Account account = m_Server.Server.State.Auth(game.Pref("arther_user"), game.Pref("arther_pwd"));
             game.Until(() => m_Server.Server.State.RolesOf(account).Count == 1);
             GameServer.Role role = m_Server.Server.State.RolesOf(account)[0];
             Assert.Equal(name, role.Name);
             Assert.Equal(HostRun.Line("data/Data/Texts.txt", (1030 + role.Occupation).ToString(), '\t').Split('\t')[0], profession);
+            // the profession's attributes (entry 0 skipped, then name,value): the second one's name
+            Assert.Equal(HostRun.Text(1016 + role.Occupation).Split(';')[2].Split(',')[0], attribute);
         }
     }
 
