@@ -63,6 +63,7 @@ public class AccountTests
             Fill(game, "player01", "secret1");
             game.Click("Form/RegisterBtn");
             UntilServer(game, () => run.Server.State.Auth("player01", HashSecurity.Encrypt("player01 secret1")) != null);
+            game.Until(() => game.Pref("arther_user") == "player01");
 
             game.Click("Form/QuickLoginBtn");
             game.Until(() => game.Pref("arther_user") != "player01");
