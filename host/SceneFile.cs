@@ -17,7 +17,8 @@ namespace Host
     /// "field=VALUE" for the component before it: a number or word, a path under the same root
     /// ("." the root, "null" none), "@RESOURCE-PATH" for a prefab, "[N]" for an array of N blank entries, or "[PATH,PATH]" for an
     /// array of those objects, or "[{field=VALUE;field=VALUE},{...}]" for an array of a serializable
-    /// class; "inactive" makes the object start inactive. A type that is not
+    /// class; "inactive" makes the object start inactive; "held" (after the line's components) makes it no
+    /// placeholder: held by this file, it makes up no component asked of it. A type that is not
     /// built yet is reported and left out. A scene given in several blocks is built from all of them.
     /// </summary>
     public static class SceneFile
@@ -99,6 +100,7 @@ namespace Host
             {
                 int eq = item.IndexOf('=');
                 if (item == "inactive") go.SetActive(false);
+                else if (item == "held") EngineHost.Hold(go);
                 else if (eq < 0)
                 {
                     Type type = FindType(item);

@@ -35,6 +35,9 @@ namespace UnityEngine
 
         public static void Reset() { Engine.Reset(); }
 
+        // An object a scene file declares is held by that file: no longer a placeholder.
+        public static void Hold(GameObject go) { go.m_Placeholder = false; }
+
         public static bool QuitRequested { get { return Engine.s_QuitRequested; } }
     }
 }

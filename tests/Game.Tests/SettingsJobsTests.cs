@@ -92,4 +92,29 @@ public class SettingsJobsTests
             game.Until(() => !game.ShowsText("The arena"));
         }
     }
+
+    /// <summary>
+    /// Quest 2 taken from the elder starts the guide: its arrow shows the first step's text at the
+    /// bag button; a tap on the highlight opens the bag and moves on to the skills button, whose tap
+    /// opens the skills and ends the section.
+    /// </summary>
+    [Fact]
+    public void AnAcceptedQuestsGuideHighlightsItsButtonsOneTapAfterAnother()
+    {
+        using (HostRun run = new HostRun("--new-role-quests", "1", "--new-role-level", "2"))
+        {
+            HostGame game = run.InCity();
+            game.Until(() => game.Shows("NPC/NPC#0"));
+            game.Click("NPC/NPC#0");
+            game.Until(() => game.Shows("NpcDialog/m_AcceptBtn"));
+            game.Click("NpcDialog/m_AcceptBtn");
+            game.Until(() => game.Label("GuideIcon/Down/Label") == "Open your bag here." && game.Shows("MainUIPanel/GuideClick"));
+            Assert.False(game.Shows("MainUIPanel/Bag"));
+            game.Click("GuideClick");
+            game.Until(() => game.Shows("MainUIPanel/Bag") && game.Label("GuideIcon/Right/Label") == "Learn your skills here."
+                && !game.Shows("GuideIcon/Down"));
+            game.Click("GuideClick");
+            game.Until(() => game.Shows("MainUIPanel/SkillupUI") && !game.Shows("MainUIPanel/GuideClick") && !game.Shows("MainUIPanel/GuideIcon"));
+        }
+    }
 }
