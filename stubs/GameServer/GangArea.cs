@@ -40,6 +40,8 @@ namespace GameServer
         public const int ShopRefreshDiamonds = 10;
         //--- the gang battle's Activity row
         public const int GvgActivity = 503;
+        //--- the GameConfig row of the minutes from a boss's call to the next call
+        public const int ConfigBossCallMinutes = 100;
         const string NameTail = "$@concat@$";
 
         public override void Register(Dictionary<int, Action<GameSession, MemoryStream>> routes)
@@ -1062,14 +1064,19 @@ namespace GameServer
                     Error(session, ErrorNoGang);
                     return;
                 }
-                session.Send(NetOpcodes_S2CEnum.S2C_GANG_BOSS_OPEN, BossStatus(gang, 0));
+                session.Send(NetOpcodes_S2CEnum.S2C_GANG_BOSS_OPEN, BossStatus(gang));
             }
         }
 
-        S2CBossStatus BossStatus(Gang gang, int open)
+        S2CBossStatus BossStatus(Gang gang)
         {
             S2CBossStatus msg = new S2CBossStatus();
-            msg.open = open;
+            //--- the fight's seconds left, then the seconds until the next call (GameConfig 100's minutes from the call)
+            int since = (int)(DateTimeOffset.UtcNow.ToUnixTimeSeconds() - gang.BossCallTime);
+            int fight = gang.BossId == 0 ? 0 : Tables.Get("Build_Boss").Int(gang.BossId, "FightTime") * 60 - since;
+            msg.open = fight > 0 ? 1 : 0;
+            msg.fight_cd_time = Math.Max(fight, 0);
+            msg.call_cd_time = gang.BossId == 0 ? 0 : Math.Max(Tables.GameConfig.Int(ConfigBossCallMinutes, "Param") * 60 - since, 0);
             msg.ndb_id = gang.BossId;
             msg.call_role_name = gang.BossCaller ?? string.Empty;
             foreach (KeyValuePair<int, int> called in gang.BossCalls)
@@ -1106,8 +1113,9 @@ namespace GameServer
                 }
                 gang.BossId = boss;
                 gang.BossCaller = role.Name;
+                gang.BossCallTime = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
                 gang.BossCalls[sceneId] = times + 1;
-                State.SendToGang(gang, NetOpcodes_S2CEnum.S2C_GANG_BOSS_OPEN, BossStatus(gang, 1));
+                State.SendToGang(gang, NetOpcodes_S2CEnum.S2C_GANG_BOSS_OPEN, BossStatus(gang));
             }
         }
 
@@ -1157,6 +1165,7 @@ namespace GameServer
         public Dictionary<int, int> Buildings = new Dictionary<int, int>();
         public int BossId;
         public string BossCaller;
+        public long BossCallTime;
         //--- boss scene -> times called
         public Dictionary<int, int> BossCalls = new Dictionary<int, int>();
         //--- the roles in the gang battle's lobby, with their status

@@ -255,7 +255,7 @@ public class GangJobsTests
         }
     }
 
-    [Fact(Skip = "fails in full runs at some hours: the panel shows 'Summon again in -30:00' and the fight does not start; issue 22")]
+    [Fact]
     public void TheLeaderSummonsTheGangBossFromTheGangsActivitiesAndFightsIt()
     {
         using (HostRun run = new HostRun())
@@ -269,7 +269,10 @@ public class GangJobsTests
             game.Until(() => game.Shows("MessageBox/m_OkBtn"));
             game.Click("MessageBox/m_OkBtn");
             game.Until(() => run.Server.State.Gangs[0].BossId == 1);
-            game.Do("wait 1"); // the server's word of the call reaches the panel
+            // the server's word of the call: the next call in GameConfig 100's hour
+            string hour = string.Format(HostRun.Text(30092), 59, 0);
+            game.Until(() => game.Label("GangBossUI/m_WaitCallCDTime") == string.Format(HostRun.Text(30092), 60, 0)
+                || game.Label("GangBossUI/m_WaitCallCDTime").StartsWith(hour.Substring(0, hour.Length - 2)));
             game.Click("GangBossUI/m_FightBtn");
             game.Until(() => game.Level == "PvPScene" && game.Shows("MainControl") && !game.Shows("Camera2D/Ready"), 30f);
         }
