@@ -1240,6 +1240,10 @@ public partial class Client : Singleton<Client>
         {
             Client.Instance.GangGvGEnd(ret);
         }
+        if (Client.Instance.GangGvGAwardGet != null)
+        {
+            Client.Instance.GangGvGAwardGet(ret);
+        }
     }
 
     public static void DoGangGvGEnter(S2CGroupGameRoom req)

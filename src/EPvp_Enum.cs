@@ -6,8 +6,8 @@ public enum EPvp_Enum
     [ProtoEnum(Name=@"E_Entity_PvpType_Convoy", Value=2)]
     E_Entity_PvpType_Convoy = 2,
 
-    [ProtoEnum(Name=@"E_Entity_PvpType_GangGvG", Value=3)]
-    E_Entity_PvpType_GangGvG = 3,
+    [ProtoEnum(Name=@"E_Entity_PvpType_GangGvG", Value=6)]
+    E_Entity_PvpType_GangGvG = 6,
 
     [ProtoEnum(Name=@"E_Entity_PvpType_Seven", Value=4)]
     E_Entity_PvpType_Seven = 4

@@ -3,8 +3,8 @@ using ProtoBuf;
 [ProtoContract(Name=@"EScene_Enum")]
 public enum EScene_Enum
 {
-    [ProtoEnum(Name=@"E_Core_Pvp", Value=3)]
-    E_Core_Pvp = 3,
+    [ProtoEnum(Name=@"E_Core_Pvp", Value=2)]
+    E_Core_Pvp = 2,
 
     [ProtoEnum(Name=@"E_Core_Field", Value=4)]
     E_Core_Field = 4,

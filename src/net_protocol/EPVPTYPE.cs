@@ -5,7 +5,7 @@ namespace net_protocol
     [ProtoContract(Name=@"EPVPTYPE")]
     public enum EPVPTYPE
     {
-        [ProtoEnum(Name=@"EPVP_GVG", Value=3)]
-        EPVP_GVG = 3
+        [ProtoEnum(Name=@"EPVP_GVG", Value=6)]
+        EPVP_GVG = 6
     }
 }

@@ -29,10 +29,12 @@ namespace GameServer
         public const int ErrorSoldOut = -101012;
         public const int ErrorGvgReady = -101013;
         public const int ErrorNoBoss = -101014;
+        public const int ErrorNoGvgAward = -101015;
 
         public const int PositionMember = 0;
         //--- a gang battle lobby member's status (the client's MemberState)
         public const int GvgJoining = 1;
+        public const int GvgFighting = 2;
         public const int PositionAssistant = 8;
         public const int PositionLeader = 9;
         public const int PageSize = 10;
@@ -974,18 +976,21 @@ namespace GameServer
             }
         }
 
-        //--- J08: the gang battle's lobby (the stand-in keeps its sign-up open and starts no battle)
+        //--- J08: the gang battle's lobby (a join pairs the gang with another: GvgArea)
 
-        static S2CGvGGangOpen GvgOpen(Gang gang)
+        public static S2CGvGGangOpen GvgOpen(ServerState state, Gang gang, Role role)
         {
             S2CGvGGangOpen open = new S2CGvGGangOpen();
             open.on = true;
+            open.room_close = state.GvgBattles.Exists(b => Array.IndexOf(b.Sides, gang) >= 0);
+            open.award = role.GvgResults.Count > 0;
             foreach (KeyValuePair<Role, int> entry in gang.GvgLobby)
             {
                 S2CGvGMember member = new S2CGvGMember();
                 member.role_id = entry.Key.RoleId;
                 member.role_name = entry.Key.Name;
                 member.status = entry.Value;
+                member.kill_count = entry.Key.GvgKills;
                 open.item.Add(member);
             }
             return open;
@@ -1019,14 +1024,15 @@ namespace GameServer
                 gang.GvgLobby[role] = join ? GvgJoining : status;
                 if (!join)
                 {
-                    session.Send(NetOpcodes_S2CEnum.S2C_GANG_GV_G_OPEN, GvgOpen(gang));
+                    session.Send(NetOpcodes_S2CEnum.S2C_GANG_GV_G_OPEN, GvgOpen(State, gang, role));
                     return;
                 }
-                session.Send(NetOpcodes_S2CEnum.S2C_GANG_GV_G_READY, GvgOpen(gang));
+                session.Send(NetOpcodes_S2CEnum.S2C_GANG_GV_G_READY, GvgOpen(State, gang, role));
                 foreach (Role other in new List<Role>(gang.GvgLobby.Keys))
                 {
-                    State.SendTo(other, NetOpcodes_S2CEnum.S2C_GANG_GV_G_OPEN, GvgOpen(gang));
+                    State.SendTo(other, NetOpcodes_S2CEnum.S2C_GANG_GV_G_OPEN, GvgOpen(State, gang, other));
                 }
+                State.GvgMatch(gang);
             }
         }
 

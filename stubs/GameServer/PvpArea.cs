@@ -546,6 +546,11 @@ namespace GameServer
                 PvpRoom room = role == null ? null : State.RoomOf(role);
                 if (room == null || room.Loading == null)
                 {
+                    //--- else a gang battle's scene
+                    if (role != null)
+                    {
+                        State.GvgLoaded(role);
+                    }
                     return;
                 }
                 room.Loading.Remove(role);

@@ -301,7 +301,7 @@ public class GangJobsTests
     {
         HostGame game = InGangScene(run);
         Found(game, "Lions");
-        run.Server.State.Gangs[0].Exp = 1000;
+        run.Server.State.Gangs.Find(g => g.Name == "Lions").Exp = 1000;
         game.Click("GangMain/LevelUpBtn");
         game.Until(() => game.Shows("GangMain/ActivityBtn"));
         game.Click("GangMain/ActivityBtn");
@@ -341,9 +341,9 @@ public class GangJobsTests
     }
 
     [Fact]
-    public void AMemberOpensTheGangBattleLobbyJoinsOnceAndLeavesIt()
+    public void AMemberJoinsTheGangBattleFightsTheGangItIsPairedWithAndTakesItsPoints()
     {
-        using (HostRun run = new HostRun("--new-role-level", "10"))
+        using (HostRun run = new HostRun("--new-role-level", "10", "--other-roles", "1", "--other-gangs", "1"))
         {
             HostGame game = InGangActivities(run);
             game.Click("GangActivity/ActivityUI/BtnList/Activity_Item_Cell_2");
@@ -351,12 +351,27 @@ public class GangJobsTests
             game.Click("GangActivity/ActivityUI/m_EnterBtn");
             game.Until(() => game.Level == "GangGvG" && game.Label("GangGvGUI/Members/State/Label") == "Waiting", 30f);
             game.Click("GangGvGUI/JoinBtn");
-            game.Until(() => game.Label("GangGvGUI/Members/State/Label") == "Joined");
+            game.Until(() => game.Level == "PvPScene" && game.Shows("MainControl"), 30f);
+            // the gang it meets (the other role's) on the field: one a side, till the wait before the fight ends
+            game.Until(() => game.Label("UIGangGvGBattleDetail/Friends") == "1" && game.Label("UIGangGvGBattleDetail/Enemies") == "1" && !game.Shows("UIGangGvGReliveWaiting"));
+            for (int i = 0; i < 20 && !game.Shows("PVPSummarys/WinWindow"); i++)
+            {
+                game.Click("Attackstick");
+                game.Do("wait 0.6");
+            }
+            game.Until(() => game.Shows("PVPSummarys/WinWindow") && run.Server.State.GvgBattles.Count == 0);
+            game.Click("Camera/ExitBtn");
+            game.Until(() => game.Shows("SevenPKTips/LeftBtn"));
+            game.Click("SevenPKTips/LeftBtn");
+            game.Until(() => game.Level == "GangGvG" && game.Label("GangGvGUI/mJoinOrTakePrizeBtnLbl") == HostRun.Text(69) && game.Label("GangGvGUI/Rank/Kill") == "1", 30f);
+
+            // the prize: the day's won battle and the first place in kills, for ArenaAward's points
             game.Click("GangGvGUI/JoinBtn");
-            game.Until(() => game.ShowsText(HostRun.Text(GangArea.ErrorGvgReady)));
-            game.Click("GangGvGUI/CloseBtn");
-            game.Until(() => game.Level == "GameHall", 30f);
-            Assert.Empty(run.Server.State.Gangs[0].GvgLobby);
+            game.Until(() => game.Label("RewardGetUI/List/Row/Won") == string.Format(HostRun.Text(47362), 1, 20) && game.Label("RewardGetUI/Rank") == string.Format(HostRun.Text(47366), 30));
+            game.Click("RewardGetUI/TakeBtn");
+            game.Until(() => game.Label("GangGvGUI/mJoinOrTakePrizeBtnLbl") != HostRun.Text(69));
+            Role me = run.Server.State.Gangs.Find(g => g.Name == "Lions").Members[0].Role;
+            Assert.Equal(50, me.GvgPoint);
         }
     }
 
