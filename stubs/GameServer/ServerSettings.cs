@@ -17,7 +17,8 @@ namespace GameServer
     /// --new-role-quests ID,ID (finished), --new-role-wing-level N, --new-role-dragon-stones N,
     /// --new-role-poker-relics ID:COUNT,ID:COUNT, --new-role-god-weapons ID,ID (open). --other-roles N
     /// makes N roles of other players, standing in the city, on the first server; with --other-gangs N the
-    /// first N of them lead a gang each. --shutdown-in N: a role entering the game is told each second that
+    /// first N of them lead a gang each (--territory-battle-in N: they bid for the cities, whose battle
+    /// opens N seconds after the start). --shutdown-in N: a role entering the game is told each second that
     /// the server shuts down in N, N-1, ... seconds, then the server puts it off (a forced disconnect).
     /// </summary>
     public class ServerSettings
@@ -51,6 +52,7 @@ namespace GameServer
         public int OtherRoles;
         public int ShutdownIn;
         public int OtherGangs;
+        public int TerritoryBattleIn;
         //--- the servers listed, and which of them this one is (from 1)
         public int Servers = 1;
         public int ServerId = 1;
@@ -106,6 +108,7 @@ namespace GameServer
             settings.OtherRoles = IntOption(args, "--other-roles", 0);
             settings.ShutdownIn = IntOption(args, "--shutdown-in", 0);
             settings.OtherGangs = IntOption(args, "--other-gangs", 0);
+            settings.TerritoryBattleIn = IntOption(args, "--territory-battle-in", 0);
             settings.Servers = Math.Max(1, IntOption(args, "--servers", 1));
             return settings;
         }

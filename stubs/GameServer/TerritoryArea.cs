@@ -2,6 +2,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Threading;
 using net_protocol;
 using ProtoBuf;
 
@@ -11,7 +12,11 @@ namespace GameServer
     /// The cities are the GangTower rows, all in the one phase the server's TerritoryState sets
     /// (the client's GangCityState). While bidding, a gang leader bids at least the city's Money and
     /// more than his gang bid before; when ready for battle, a role supports one bidding gang a city.
-    /// The roles on the territory screen hear every bid and support.
+    /// The roles on the territory screen hear every bid and support. In battle a city's two highest
+    /// bidders meet on its field: every member of both gangs stands there (a player from when he
+    /// enters), ReadySeconds before the fight (the leader may put a member off it), a countdown, the
+    /// fight's FightSeconds; then the gang with more fighters on the field holds the city and each
+    /// player there hears his side's result and award.
     /// </summary>
     public class TerritoryArea : RequestArea
     {
@@ -21,6 +26,20 @@ namespace GameServer
 
         public const int StateBidding = 0;
         public const int StateReady = 1;
+        public const int StateBattle = 2;
+        public const int StateOccupied = 3;
+        //--- a city battle's phases (the client's ENUM_BATTLE_STATE) and their seconds (the stand-in's choice)
+        public const int BattleReady = 1;
+        public const int BattleCountDown = 2;
+        public const int BattleFight = 3;
+        public const int BattleEnd = 4;
+        public const int ReadySeconds = 120;
+        public const int CountDownSeconds = 10;
+        public const int FightSeconds = 300;
+        //--- a fighter's lives, and the award item of a won and a lost battle (the client's S2CGangBattleAward types 1, 2)
+        public const int Lives = 3;
+        public const int AwardWon = 10001;
+        public const int AwardLost = 10002;
 
         public override void Register(Dictionary<int, Action<GameSession, MemoryStream>> routes)
         {
@@ -28,6 +47,10 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_GANG_BATTLE_TERRITORY_QUIT] = (s, b) => { lock (State.GangLock) { State.TerritoryViewers.Remove(s.Role); } };
             routes[NetOpcodes_C2SEnum.C2S_GANG_BATTLE_BID] = (s, b) => Bid(s, Serializer.Deserialize<PBGangBattleTerritoryBid>(b));
             routes[NetOpcodes_C2SEnum.C2S_GANG_BATTLE_SUPPORT] = (s, b) => Support(s, Serializer.Deserialize<PBGangBattleTerritorySupport>(b));
+            routes[NetOpcodes_C2SEnum.C2S_GANG_BATTLE_ENTER] = (s, b) => BattleEnter(s, Serializer.Deserialize<PBInt>(b).int_value);
+            routes[NetOpcodes_C2SEnum.C2S_GANG_BATTLE_QUIT] = (s, b) => { if (s.Role != null) State.TerritoryLeave(s.Role, NetOpcodes_S2CEnum.S2C_GANG_BATTLE_QUIT); };
+            routes[NetOpcodes_C2SEnum.C2S_GANG_BATTLE_PLAYER_LIST] = (s, b) => PlayerList(s);
+            routes[NetOpcodes_C2SEnum.C2S_GANG_BATTLE_KICKOFF_PLAYER] = (s, b) => KickOff(s, Serializer.Deserialize<PBLong>(b).long_value);
         }
 
         void Enter(GameSession session)
@@ -50,30 +73,7 @@ namespace GameServer
                 }
                 foreach (int id in Tables.Get("GangTower").Ids)
                 {
-                    S2CGangBattleTerritory city = new S2CGangBattleTerritory();
-                    city.territory_id = id;
-                    city.territory_state = State.TerritoryState;
-                    city.gangBiddingList = new PBGangBiddingList();
-                    city.gangSupportList = new PBGangSupportList();
-                    foreach (KeyValuePair<Gang, int> bid in Bids(id))
-                    {
-                        S2CGangBattleBidding row = new S2CGangBattleBidding();
-                        row.gang = GangArea.Message(bid.Key);
-                        row.bidding_price = bid.Value;
-                        city.gangBiddingList.gangBidding.Add(row);
-                        S2CGangBattleSupport backers = new S2CGangBattleSupport();
-                        backers.gang = row.gang;
-                        foreach (KeyValuePair<Role, Gang> s in Supports(id))
-                        {
-                            if (s.Value == bid.Key)
-                            {
-                                backers.supporter_role_id.Add(s.Key.RoleId);
-                            }
-                        }
-                        backers.supportNum = backers.supporter_role_id.Count;
-                        city.gangSupportList.gangSupport.Add(backers);
-                    }
-                    list.territory.Add(city);
+                    list.territory.Add(City(State, id));
                 }
                 if (!State.TerritoryViewers.Contains(role))
                 {
@@ -81,6 +81,37 @@ namespace GameServer
                 }
                 session.Send(NetOpcodes_S2CEnum.S2C_GANG_TERRITORY_ENTER, list);
             }
+        }
+
+        /// <summary>
+        /// A city as the territory screen shows it: its phase, its bids and each bidder's supporters.
+        /// </summary>
+        public static S2CGangBattleTerritory City(ServerState state, int id)
+        {
+            S2CGangBattleTerritory city = new S2CGangBattleTerritory();
+            city.territory_id = id;
+            city.territory_state = state.TerritoryState;
+            city.gangBiddingList = new PBGangBiddingList();
+            city.gangSupportList = new PBGangSupportList();
+            foreach (KeyValuePair<Gang, int> bid in state.TerritoryBidsOf(id))
+            {
+                S2CGangBattleBidding row = new S2CGangBattleBidding();
+                row.gang = GangArea.Message(bid.Key);
+                row.bidding_price = bid.Value;
+                city.gangBiddingList.gangBidding.Add(row);
+                S2CGangBattleSupport backers = new S2CGangBattleSupport();
+                backers.gang = row.gang;
+                foreach (KeyValuePair<Role, Gang> s in state.TerritorySupportsOf(id))
+                {
+                    if (s.Value == bid.Key)
+                    {
+                        backers.supporter_role_id.Add(s.Key.RoleId);
+                    }
+                }
+                backers.supportNum = backers.supporter_role_id.Count;
+                city.gangSupportList.gangSupport.Add(backers);
+            }
+            return city;
         }
 
         void Bid(GameSession session, PBGangBattleTerritoryBid req)
@@ -151,6 +182,126 @@ namespace GameServer
             }
         }
 
+        /// <summary>
+        /// A member of one of the city's two highest bidders enters its field.
+        /// </summary>
+        void BattleEnter(GameSession session, int city)
+        {
+            Role role = session.Role;
+            if (role == null)
+            {
+                return;
+            }
+            lock (State.GangLock)
+            {
+                List<Gang> sides = new List<Gang>(Bids(city).Keys);
+                sides.Sort((a, b) => Bids(city)[b].CompareTo(Bids(city)[a]));
+                Gang gang = State.GangOf(role);
+                if (State.TerritoryState != StateBattle || sides.Count < 2 || sides.IndexOf(gang) < 0 || sides.IndexOf(gang) > 1)
+                {
+                    Error(session, ErrorTerritoryPhase);
+                    return;
+                }
+                TerritoryBattle battle;
+                if (!State.TerritoryBattles.TryGetValue(city, out battle))
+                {
+                    battle = new TerritoryBattle();
+                    battle.City = city;
+                    battle.Sides = new[] { sides[0], sides[1] };
+                    foreach (Gang side in battle.Sides)
+                    {
+                        foreach (GangMember member in side.Members)
+                        {
+                            if (State.SessionOf(member.Role) == null)
+                            {
+                                battle.Field[member.Role] = Lives;
+                            }
+                        }
+                    }
+                    battle.FightAt = DateTimeOffset.UtcNow.ToUnixTimeSeconds() + ReadySeconds;
+                    State.TerritoryBattles[city] = battle;
+                    battle.Clock = new Timer(o => State.TerritoryTick(battle), null, 1000, 1000);
+                }
+                if (!battle.Field.ContainsKey(role))
+                {
+                    battle.Field[role] = Lives;
+                    S2CGangBattleEnterNotify notify = new S2CGangBattleEnterNotify();
+                    notify.player = State.TerritoryFighter(battle, role);
+                    notify.player_count = State.TerritoryCount(battle);
+                    State.TerritoryTell(battle, NetOpcodes_S2CEnum.S2C_GANG_BATTLE_ENTER_NOTIFY, notify, role);
+                }
+                S2CGangBattle resp = new S2CGangBattle();
+                resp.state = battle.Phase;
+                resp.fightCountDownTime = Math.Max(0, battle.FightAt - DateTimeOffset.UtcNow.ToUnixTimeSeconds());
+                resp.fightTime = Math.Max(0, battle.FightAt + FightSeconds - DateTimeOffset.UtcNow.ToUnixTimeSeconds());
+                S2CGangBattlePlayerCount count = State.TerritoryCount(battle);
+                foreach (Gang side in battle.Sides)
+                {
+                    PBGangBattleParticipant participant = new PBGangBattleParticipant();
+                    participant.gang = GangArea.Message(side);
+                    foreach (Role fighter in battle.Field.Keys)
+                    {
+                        if (State.GangOf(fighter) == side)
+                        {
+                            participant.players.Add(State.TerritoryFighter(battle, fighter));
+                        }
+                    }
+                    PBGangBattlePlayerCount sideCount = count.player_count.Find(c => c.gang_id == side.Id);
+                    participant.leftCount = sideCount.left_count;
+                    participant.totalCount = sideCount.total_count;
+                    resp.participants.Add(participant);
+                }
+                session.Send(NetOpcodes_S2CEnum.S2C_GANG_BATTLE_ENTER, resp);
+            }
+        }
+
+        /// <summary>
+        /// The members of the caller's gang on his field.
+        /// </summary>
+        void PlayerList(GameSession session)
+        {
+            lock (State.GangLock)
+            {
+                TerritoryBattle battle = session.Role == null ? null : State.TerritoryBattleOf(session.Role);
+                if (battle == null)
+                {
+                    return;
+                }
+                Gang gang = State.GangOf(session.Role);
+                S2CGangBattlePlayerList list = new S2CGangBattlePlayerList();
+                foreach (Role fighter in battle.Field.Keys)
+                {
+                    if (State.GangOf(fighter) == gang)
+                    {
+                        list.player.Add(State.TerritoryFighter(battle, fighter).player);
+                    }
+                }
+                session.Send(NetOpcodes_S2CEnum.S2C_GANG_BATTLE_PLAYER_LIST, list);
+            }
+        }
+
+        /// <summary>
+        /// The gang's leader puts a member of his gang off the field before the fight.
+        /// </summary>
+        void KickOff(GameSession session, long roleId)
+        {
+            lock (State.GangLock)
+            {
+                TerritoryBattle battle = session.Role == null ? null : State.TerritoryBattleOf(session.Role);
+                Gang gang = battle == null ? null : State.GangOf(session.Role);
+                Role kicked = battle == null ? null : new List<Role>(battle.Field.Keys).Find(r => r.RoleId == roleId);
+                if (kicked == null || kicked == session.Role || State.GangOf(kicked) != gang || gang.Find(session.Role.RoleId).Position != GangArea.PositionLeader || battle.Phase != BattleReady)
+                {
+                    Error(session, kicked == null || battle.Phase != BattleReady ? ErrorTerritoryPhase : GangArea.ErrorGangPosition);
+                    return;
+                }
+                PBLong off = new PBLong();
+                off.long_value = roleId;
+                session.Send(NetOpcodes_S2CEnum.S2C_GANG_BATTLE_KILL_OFF_PLAYER, off);
+                State.TerritoryLeave(kicked, NetOpcodes_S2CEnum.S2C_GANG_BATTLE_QUIT);
+            }
+        }
+
         void Tell<T>(int msgID, T msg)
         {
             foreach (Role viewer in State.TerritoryViewers.ToArray())
@@ -161,27 +312,224 @@ namespace GameServer
 
         Dictionary<Gang, int> Bids(int city)
         {
-            Dictionary<Gang, int> bids;
-            if (!State.TerritoryBids.TryGetValue(city, out bids))
-            {
-                State.TerritoryBids[city] = bids = new Dictionary<Gang, int>();
-            }
-            return bids;
+            return State.TerritoryBidsOf(city);
         }
 
         Dictionary<Role, Gang> Supports(int city)
         {
-            Dictionary<Role, Gang> supports;
-            if (!State.TerritorySupports.TryGetValue(city, out supports))
-            {
-                State.TerritorySupports[city] = supports = new Dictionary<Role, Gang>();
-            }
-            return supports;
+            return State.TerritorySupportsOf(city);
         }
+    }
+
+    public class TerritoryBattle
+    {
+        public int City;
+        public Gang[] Sides;
+        //--- fighter -> lives left
+        public Dictionary<Role, int> Field = new Dictionary<Role, int>();
+        public int Phase = TerritoryArea.BattleReady;
+        public long FightAt;
+        public Timer Clock;
     }
 
     public partial class ServerState
     {
+        public Dictionary<int, TerritoryBattle> TerritoryBattles = new Dictionary<int, TerritoryBattle>();
+
+        public Dictionary<Gang, int> TerritoryBidsOf(int city)
+        {
+            Dictionary<Gang, int> bids;
+            if (!TerritoryBids.TryGetValue(city, out bids))
+            {
+                TerritoryBids[city] = bids = new Dictionary<Gang, int>();
+            }
+            return bids;
+        }
+
+        public Dictionary<Role, Gang> TerritorySupportsOf(int city)
+        {
+            Dictionary<Role, Gang> supports;
+            if (!TerritorySupports.TryGetValue(city, out supports))
+            {
+                TerritorySupports[city] = supports = new Dictionary<Role, Gang>();
+            }
+            return supports;
+        }
+
+        /// <summary>
+        /// The war's battle opens: the roles on the territory screen see each city change.
+        /// </summary>
+        public void TerritoryOpenBattle()
+        {
+            lock (GangLock)
+            {
+                TerritoryState = TerritoryArea.StateBattle;
+                foreach (int city in Tables.Get("GangTower").Ids)
+                {
+                    foreach (Role viewer in TerritoryViewers.ToArray())
+                    {
+                        SendTo(viewer, NetOpcodes_S2CEnum.S2C_GANG_TERRITORY_CHANGE, TerritoryArea.City(this, city));
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// The other gangs bid each city's Money they may, and the war's battle opens after the seconds.
+        /// </summary>
+        public void TerritoryBattleIn(int seconds)
+        {
+            if (seconds <= 0)
+            {
+                return;
+            }
+            Tables towers = Tables.Get("GangTower");
+            foreach (Gang gang in Gangs)
+            {
+                foreach (int city in towers.Ids)
+                {
+                    if (gang.Level >= towers.Int(city, "UnLockLevel"))
+                    {
+                        TerritoryBidsOf(city)[gang] = towers.Int(city, "Money");
+                    }
+                }
+            }
+            m_TerritoryClock = new Timer(o => TerritoryOpenBattle(), null, seconds * 1000, Timeout.Infinite);
+        }
+
+        private Timer m_TerritoryClock;
+
+        public TerritoryBattle TerritoryBattleOf(Role role)
+        {
+            foreach (TerritoryBattle battle in TerritoryBattles.Values)
+            {
+                if (battle.Field.ContainsKey(role))
+                {
+                    return battle;
+                }
+            }
+            return null;
+        }
+
+        public PBGangBattlePlayer TerritoryFighter(TerritoryBattle battle, Role role)
+        {
+            PBGangBattlePlayer fighter = new PBGangBattlePlayer();
+            fighter.player = PvpArea.Attr(role);
+            fighter.player.gang_id = GangOf(role).Id;
+            fighter.player.cityPosition = new PBVector3();
+            fighter.left_count = battle.Field[role];
+            fighter.total_count = TerritoryArea.Lives;
+            return fighter;
+        }
+
+        public S2CGangBattlePlayerCount TerritoryCount(TerritoryBattle battle)
+        {
+            S2CGangBattlePlayerCount count = new S2CGangBattlePlayerCount();
+            foreach (Gang side in battle.Sides)
+            {
+                PBGangBattlePlayerCount sideCount = new PBGangBattlePlayerCount();
+                sideCount.gang_id = side.Id;
+                foreach (KeyValuePair<Role, int> fighter in battle.Field)
+                {
+                    if (GangOf(fighter.Key) == side)
+                    {
+                        sideCount.total_count++;
+                        sideCount.left_count += fighter.Value > 0 ? 1 : 0;
+                    }
+                }
+                count.player_count.Add(sideCount);
+            }
+            return count;
+        }
+
+        public void TerritoryTell<T>(TerritoryBattle battle, int msgID, T msg, Role but = null)
+        {
+            foreach (Role fighter in new List<Role>(battle.Field.Keys))
+            {
+                if (fighter != but)
+                {
+                    SendTo(fighter, msgID, msg);
+                }
+            }
+        }
+
+        /// <summary>
+        /// The fighter leaves the field (or its end): he hears the word (a quit, or the leader's putting
+        /// off), the others see him go.
+        /// </summary>
+        public void TerritoryLeave(Role role, int word)
+        {
+            lock (GangLock)
+            {
+                TerritoryBattle battle = TerritoryBattleOf(role);
+                SendTo(role, word, new PBInt());
+                if (battle == null)
+                {
+                    return;
+                }
+                S2CGangBattleQuitNotify notify = new S2CGangBattleQuitNotify();
+                notify.player = TerritoryFighter(battle, role).player;
+                battle.Field.Remove(role);
+                notify.player_count = TerritoryCount(battle);
+                TerritoryTell(battle, NetOpcodes_S2CEnum.S2C_GANG_BATTLE_QUIT_NOTIFY, notify);
+            }
+        }
+
+        /// <summary>
+        /// Each second: the countdown, the fight, and at its end the result.
+        /// </summary>
+        public void TerritoryTick(TerritoryBattle battle)
+        {
+            lock (GangLock)
+            {
+                long now = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+                PBInt left = new PBInt();
+                if (battle.Phase == TerritoryArea.BattleReady && now >= battle.FightAt - TerritoryArea.CountDownSeconds)
+                {
+                    battle.Phase = TerritoryArea.BattleCountDown;
+                    left.int_value = (int)Math.Max(0, battle.FightAt - now);
+                    TerritoryTell(battle, NetOpcodes_S2CEnum.S2C_GANG_BATTLE_FIGHT_COUNT_DOWN, left);
+                }
+                else if (battle.Phase == TerritoryArea.BattleCountDown && now >= battle.FightAt)
+                {
+                    battle.Phase = TerritoryArea.BattleFight;
+                    left.int_value = (int)Math.Max(0, battle.FightAt + TerritoryArea.FightSeconds - now);
+                    TerritoryTell(battle, NetOpcodes_S2CEnum.S2C_GANG_BATTLE_FIGHT, left);
+                }
+                else if (battle.Phase == TerritoryArea.BattleFight && now >= battle.FightAt + TerritoryArea.FightSeconds)
+                {
+                    TerritoryEnd(battle);
+                }
+            }
+        }
+
+        void TerritoryEnd(TerritoryBattle battle)
+        {
+            battle.Phase = TerritoryArea.BattleEnd;
+            battle.Clock.Dispose();
+            TerritoryBattles.Remove(battle.City);
+            S2CGangBattlePlayerCount count = TerritoryCount(battle);
+            Gang winner = count.player_count[1].left_count > count.player_count[0].left_count ? battle.Sides[1] : battle.Sides[0];
+            TerritoryOwners[battle.City] = winner;
+            TerritoryTell(battle, NetOpcodes_S2CEnum.S2C_GANG_BATTLE_END, new PBInt());
+            foreach (Role fighter in new List<Role>(battle.Field.Keys))
+            {
+                bool won = GangOf(fighter) == winner;
+                S2CGangBattleAward award = new S2CGangBattleAward();
+                award.awardType = won ? 1 : 2;
+                PBAward item = new PBAward();
+                item.type = AwardArea.AwardItem;
+                item.param1 = won ? TerritoryArea.AwardWon : TerritoryArea.AwardLost;
+                item.param2 = 1;
+                award.award.Add(item);
+                GameSession session = SessionOf(fighter);
+                if (session != null)
+                {
+                    BagArea.GiveItem(session, (int)item.param1, item.param2);
+                    session.Send(NetOpcodes_S2CEnum.S2C_GANG_BATTLE_AWARD, award);
+                }
+            }
+        }
         //--- the phase of every city (the client's GangCityState)
         public int TerritoryState = TerritoryArea.StateBidding;
         public List<Role> TerritoryViewers = new List<Role>();
@@ -189,5 +537,7 @@ namespace GameServer
         public Dictionary<int, Dictionary<Gang, int>> TerritoryBids = new Dictionary<int, Dictionary<Gang, int>>();
         //--- city -> supporter -> the gang supported
         public Dictionary<int, Dictionary<Role, Gang>> TerritorySupports = new Dictionary<int, Dictionary<Role, Gang>>();
+        //--- city -> the gang that won its battle
+        public Dictionary<int, Gang> TerritoryOwners = new Dictionary<int, Gang>();
     }
 }

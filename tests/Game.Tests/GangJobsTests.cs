@@ -376,20 +376,43 @@ public class GangJobsTests
     }
 
     [Fact]
-    public void ALeaderBidsForACityAboveTheHighestBid()
+    public void ALeaderBidsForACityAboveTheHighestBidAndFightsForItOnceItsBattleOpens()
     {
-        using (HostRun run = new HostRun())
+        using (HostRun run = new HostRun("--other-roles", "1", "--other-gangs", "1", "--territory-battle-in", "3600"))
         {
             HostGame game = InGangActivities(run);
             game.Click("GangActivity/ActivityUI/BtnList/Activity_Item_Cell_3");
             OpenCity(game);
             Assert.Equal("Stone Ford", game.Label("GangCityUI/Auction/cityName"));
-            Assert.Equal("1000", game.Label("GangCityUI/Auction/Input"));
+            // above the other gang's bid of the city's Money
+            Assert.Equal("1001", game.Label("GangCityUI/Auction/Input"));
             Bid(game, "1200");
             game.Until(() => game.Label("Auction/Ranks/AuctionRanking-1/gang_name") == "Lions" && game.Label("GangCityUI/Auction/Input") == "1201");
             Bid(game, "1100");
             game.Until(() => game.ShowsText(HostRun.Text(TerritoryArea.ErrorBidTooLow)));
 
+            // the battle opens (its hour not waited for): the city's field, the two bidders' members on it
+            Role brom = run.Server.State.CreateOtherRole("Brom", 12);
+            run.Server.State.GangJoin(run.Server.State.Gangs.Find(g => g.Name == "Lions"), brom);
+            run.Server.State.TerritoryOpenBattle();
+            game.Until(() => game.Label("GangCityUI/m_BidBtnText") == HostRun.Text(7079));
+            game.Click("GangCityUI/BidBtn");
+            game.Until(() => game.Level == "GangBattle" && game.Label("LeaveFriends/lbl_num") == "Friends 2/2" && game.Label("LeaveEnemys/lbl_num") == "Enemies 1/1", 30f);
+
+            // before the fight the leader puts a member off the field
+            game.Click("GangBattle/MemeberBtn");
+            game.Until(() => game.ShowsText("Brom"));
+            game.Click("MemberUI/List/MemberLine/KillOffBtn");
+            game.Until(() => game.Label("LeaveFriends/lbl_num") == "Friends 1/1" && !game.ShowsText("Brom"));
+
+            // the fight's time runs out: the side with more on the field holds the city
+            TerritoryBattle battle = run.Server.State.TerritoryBattles[1];
+            battle.Phase = TerritoryArea.BattleFight;
+            battle.FightAt -= TerritoryArea.ReadySeconds + TerritoryArea.FightSeconds;
+            game.Until(() => game.Label("SummaryUI/Award") == "Healing Potion + 1");
+            Assert.Equal("Lions", run.Server.State.TerritoryOwners[1].Name);
+            game.Click("SummaryUI/ExitBtn");
+            game.Until(() => game.Level == "GameHall", 30f);
         }
     }
 
