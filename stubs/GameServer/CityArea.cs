@@ -167,6 +167,10 @@ namespace GameServer
             {
                 State.CityWalk(session.Role, Serializer.Deserialize<S2CCityMoveNotify>(new MemoryStream(req.data)).position);
             }
+            else if (session.Role != null && req.broadcast_type == TerritoryArea.FieldWalk)
+            {
+                State.TerritoryWalk(session.Role, Serializer.Deserialize<S2CGangBattleMoveNotify>(new MemoryStream(req.data)));
+            }
         }
 
         void Hidden(GameSession session, int hide)

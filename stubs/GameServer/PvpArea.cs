@@ -546,10 +546,11 @@ namespace GameServer
                 PvpRoom room = role == null ? null : State.RoomOf(role);
                 if (room == null || room.Loading == null)
                 {
-                    //--- else a gang battle's scene
+                    //--- else a gang battle's scene, or a territory duel's
                     if (role != null)
                     {
                         State.GvgLoaded(role);
+                        State.TerritoryDuelLoaded(role);
                     }
                     return;
                 }

@@ -40,6 +40,8 @@ namespace GameServer
         public const int Lives = 3;
         public const int AwardWon = 10001;
         public const int AwardLost = 10002;
+        //--- the broadcast type of a walk on the field
+        public const int FieldWalk = 9;
 
         public override void Register(Dictionary<int, Action<GameSession, MemoryStream>> routes)
         {
@@ -51,6 +53,8 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_GANG_BATTLE_QUIT] = (s, b) => { if (s.Role != null) State.TerritoryLeave(s.Role, NetOpcodes_S2CEnum.S2C_GANG_BATTLE_QUIT); };
             routes[NetOpcodes_C2SEnum.C2S_GANG_BATTLE_PLAYER_LIST] = (s, b) => PlayerList(s);
             routes[NetOpcodes_C2SEnum.C2S_GANG_BATTLE_KICKOFF_PLAYER] = (s, b) => KickOff(s, Serializer.Deserialize<PBLong>(b).long_value);
+            routes[NetOpcodes_C2SEnum.C2S_GANG_BATTLE_PVP_START] = (s, b) => PvpStart(s, Serializer.Deserialize<C2SGangBattlePvpStart>(b).roles);
+            routes[NetOpcodes_C2SEnum.C2S_ROOM_PLAYER_DEAD] = (s, b) => { if (s.Role != null) State.TerritoryDuelEnd(s.Role, Serializer.Deserialize<PBLong>(b).long_value); };
         }
 
         void Enter(GameSession session)
@@ -302,6 +306,38 @@ namespace GameServer
             }
         }
 
+        /// <summary>
+        /// In the fight a fighter who comes near an enemy with lives left duels him (a PvP battle).
+        /// </summary>
+        void PvpStart(GameSession session, List<long> roles)
+        {
+            lock (State.GangLock)
+            {
+                Role role = session.Role;
+                TerritoryBattle battle = role == null ? null : State.TerritoryBattleOf(role);
+                Role enemy = battle == null || roles.Count == 0 ? null : new List<Role>(battle.Field.Keys).Find(r => r.RoleId == roles[0]);
+                if (enemy == null || battle.Phase != BattleFight || State.GangOf(enemy) == State.GangOf(role) || battle.Field[role] <= 0 || battle.Field[enemy] <= 0
+                    || battle.Duels.ContainsKey(role) || battle.Duels.ContainsKey(enemy))
+                {
+                    Error(session, ErrorTerritoryPhase);
+                    return;
+                }
+                battle.Duels[role] = enemy;
+                battle.Duels[enemy] = role;
+                S2CRoomPlayers players = new S2CRoomPlayers();
+                foreach (Role fighter in new[] { role, enemy })
+                {
+                    PBRoomPlayer player = new PBRoomPlayer();
+                    player.player = State.TerritoryFighter(battle, fighter).player;
+                    player.player.battle_group = fighter == role ? 1 : 2;
+                    player.seat = fighter == role ? 0 : 1;
+                    players.players.Add(player);
+                }
+                session.Send(NetOpcodes_S2CEnum.S2C_GANG_BATTLE_PVP_START, players);
+                State.SendTo(enemy, NetOpcodes_S2CEnum.S2C_GANG_BATTLE_PVP_START, players);
+            }
+        }
+
         void Tell<T>(int msgID, T msg)
         {
             foreach (Role viewer in State.TerritoryViewers.ToArray())
@@ -330,6 +366,10 @@ namespace GameServer
         public int Phase = TerritoryArea.BattleReady;
         public long FightAt;
         public Timer Clock;
+        //--- fighter -> the one he duels
+        public Dictionary<Role, Role> Duels = new Dictionary<Role, Role>();
+        public Dictionary<Role, int> Kills = new Dictionary<Role, int>();
+        public Dictionary<Role, PBVector3> Positions = new Dictionary<Role, PBVector3>();
     }
 
     public partial class ServerState
@@ -414,12 +454,86 @@ namespace GameServer
         public PBGangBattlePlayer TerritoryFighter(TerritoryBattle battle, Role role)
         {
             PBGangBattlePlayer fighter = new PBGangBattlePlayer();
-            fighter.player = PvpArea.Attr(role);
+            fighter.player = CityArea.Attr(role);
+            fighter.player.battleAttr = new PlayerBattleAttr();
             fighter.player.gang_id = GangOf(role).Id;
             fighter.player.cityPosition = new PBVector3();
             fighter.left_count = battle.Field[role];
             fighter.total_count = TerritoryArea.Lives;
+            //--- the life the field shows is the lives left
+            fighter.life = battle.Field[role];
+            int kills;
+            battle.Kills.TryGetValue(role, out kills);
+            fighter.kill_count = kills;
+            PBVector3 position;
+            if (battle.Positions.TryGetValue(role, out position))
+            {
+                fighter.player.cityPosition = position;
+            }
             return fighter;
+        }
+
+        /// <summary>
+        /// A walk on the field: the others see the fighter go there.
+        /// </summary>
+        public void TerritoryWalk(Role role, S2CGangBattleMoveNotify walk)
+        {
+            lock (GangLock)
+            {
+                TerritoryBattle battle = TerritoryBattleOf(role);
+                if (battle != null)
+                {
+                    battle.Positions[role] = walk.position;
+                    walk.role_id = role.RoleId;
+                    TerritoryTell(battle, NetOpcodes_S2CEnum.S2C_GANG_BATTLE_MOVE_NOTIFY, walk, role);
+                }
+            }
+        }
+
+        /// <summary>
+        /// A duel's scene is loaded: its fight begins.
+        /// </summary>
+        public void TerritoryDuelLoaded(Role role)
+        {
+            lock (GangLock)
+            {
+                TerritoryBattle battle = TerritoryBattleOf(role);
+                if (battle != null && battle.Duels.ContainsKey(role))
+                {
+                    PBInt seconds = new PBInt();
+                    seconds.int_value = PvpArea.FightSeconds;
+                    SendTo(role, NetOpcodes_S2CEnum.S2C_PVP_GAME_LOADED, seconds);
+                }
+            }
+        }
+
+        /// <summary>
+        /// The one who fell in a duel loses a life, the other counts a kill; both hear the duel's end.
+        /// </summary>
+        public void TerritoryDuelEnd(Role role, long deadId)
+        {
+            lock (GangLock)
+            {
+                TerritoryBattle battle = TerritoryBattleOf(role);
+                Role other;
+                if (battle == null || !battle.Duels.TryGetValue(role, out other) || (deadId != role.RoleId && deadId != other.RoleId))
+                {
+                    return;
+                }
+                Role dead = deadId == role.RoleId ? role : other;
+                Role winner = dead == role ? other : role;
+                battle.Duels.Remove(role);
+                battle.Duels.Remove(other);
+                battle.Field[dead] = Math.Max(0, battle.Field[dead] - 1);
+                int kills;
+                battle.Kills.TryGetValue(winner, out kills);
+                battle.Kills[winner] = kills + 1;
+                S2CGangBattlePvpEnd end = new S2CGangBattlePvpEnd();
+                end.win_player.Add(TerritoryFighter(battle, winner));
+                end.lose_player.Add(TerritoryFighter(battle, dead));
+                end.player_count = TerritoryCount(battle);
+                TerritoryTell(battle, NetOpcodes_S2CEnum.S2C_GANG_BATTLE_PVP_END, end);
+            }
         }
 
         public S2CGangBattlePlayerCount TerritoryCount(TerritoryBattle battle)

@@ -405,10 +405,14 @@ public class GangJobsTests
             game.Click("MemberUI/List/MemberLine/KillOffBtn");
             game.Until(() => game.Label("LeaveFriends/lbl_num") == "Friends 1/1" && !game.ShowsText("Brom"));
 
-            // the fight's time runs out: the side with more on the field holds the city
+            // the wait's time runs out (not waited for): the fight's five minutes, the other gang's fighter on the field
             TerritoryBattle battle = run.Server.State.TerritoryBattles[1];
-            battle.Phase = TerritoryArea.BattleFight;
-            battle.FightAt -= TerritoryArea.ReadySeconds + TerritoryArea.FightSeconds;
+            battle.Phase = TerritoryArea.BattleCountDown;
+            battle.FightAt -= TerritoryArea.ReadySeconds;
+            game.Until(() => (game.Label("GangBattle/RemindLbl") ?? "").StartsWith("00:04:") && Cells(game, "CityPlayer") == 2);
+
+            // so does the fight's: the side with more on the field holds the city
+            battle.FightAt -= TerritoryArea.FightSeconds;
             game.Until(() => game.Label("SummaryUI/Award") == "Healing Potion + 1");
             Assert.Equal("Lions", run.Server.State.TerritoryOwners[1].Name);
             game.Click("SummaryUI/ExitBtn");
