@@ -29,10 +29,12 @@ namespace GameServer
         public const int ErrorSoldOut = -101012;
         public const int ErrorGvgReady = -101013;
         public const int ErrorNoBoss = -101014;
+        public const int ErrorNoGvgAward = -101015;
 
         public const int PositionMember = 0;
         //--- a gang battle lobby member's status (the client's MemberState)
         public const int GvgJoining = 1;
+        public const int GvgFighting = 2;
         public const int PositionAssistant = 8;
         public const int PositionLeader = 9;
         public const int PageSize = 10;
@@ -40,6 +42,8 @@ namespace GameServer
         public const int ShopRefreshDiamonds = 10;
         //--- the gang battle's Activity row
         public const int GvgActivity = 503;
+        //--- the GameConfig row of the minutes from a boss's call to the next call
+        public const int ConfigBossCallMinutes = 100;
         const string NameTail = "$@concat@$";
 
         public override void Register(Dictionary<int, Action<GameSession, MemoryStream>> routes)
@@ -972,18 +976,21 @@ namespace GameServer
             }
         }
 
-        //--- J08: the gang battle's lobby (the stand-in keeps its sign-up open and starts no battle)
+        //--- J08: the gang battle's lobby (a join pairs the gang with another: GvgArea)
 
-        static S2CGvGGangOpen GvgOpen(Gang gang)
+        public static S2CGvGGangOpen GvgOpen(ServerState state, Gang gang, Role role)
         {
             S2CGvGGangOpen open = new S2CGvGGangOpen();
             open.on = true;
+            open.room_close = state.GvgBattles.Exists(b => Array.IndexOf(b.Sides, gang) >= 0);
+            open.award = role.GvgResults.Count > 0;
             foreach (KeyValuePair<Role, int> entry in gang.GvgLobby)
             {
                 S2CGvGMember member = new S2CGvGMember();
                 member.role_id = entry.Key.RoleId;
                 member.role_name = entry.Key.Name;
                 member.status = entry.Value;
+                member.kill_count = entry.Key.GvgKills;
                 open.item.Add(member);
             }
             return open;
@@ -1017,14 +1024,15 @@ namespace GameServer
                 gang.GvgLobby[role] = join ? GvgJoining : status;
                 if (!join)
                 {
-                    session.Send(NetOpcodes_S2CEnum.S2C_GANG_GV_G_OPEN, GvgOpen(gang));
+                    session.Send(NetOpcodes_S2CEnum.S2C_GANG_GV_G_OPEN, GvgOpen(State, gang, role));
                     return;
                 }
-                session.Send(NetOpcodes_S2CEnum.S2C_GANG_GV_G_READY, GvgOpen(gang));
+                session.Send(NetOpcodes_S2CEnum.S2C_GANG_GV_G_READY, GvgOpen(State, gang, role));
                 foreach (Role other in new List<Role>(gang.GvgLobby.Keys))
                 {
-                    State.SendTo(other, NetOpcodes_S2CEnum.S2C_GANG_GV_G_OPEN, GvgOpen(gang));
+                    State.SendTo(other, NetOpcodes_S2CEnum.S2C_GANG_GV_G_OPEN, GvgOpen(State, gang, other));
                 }
+                State.GvgMatch(gang);
             }
         }
 
@@ -1062,14 +1070,19 @@ namespace GameServer
                     Error(session, ErrorNoGang);
                     return;
                 }
-                session.Send(NetOpcodes_S2CEnum.S2C_GANG_BOSS_OPEN, BossStatus(gang, 0));
+                session.Send(NetOpcodes_S2CEnum.S2C_GANG_BOSS_OPEN, BossStatus(gang));
             }
         }
 
-        S2CBossStatus BossStatus(Gang gang, int open)
+        S2CBossStatus BossStatus(Gang gang)
         {
             S2CBossStatus msg = new S2CBossStatus();
-            msg.open = open;
+            //--- the fight's seconds left, then the seconds until the next call (GameConfig 100's minutes from the call)
+            int since = (int)(DateTimeOffset.UtcNow.ToUnixTimeSeconds() - gang.BossCallTime);
+            int fight = gang.BossId == 0 ? 0 : Tables.Get("Build_Boss").Int(gang.BossId, "FightTime") * 60 - since;
+            msg.open = fight > 0 ? 1 : 0;
+            msg.fight_cd_time = Math.Max(fight, 0);
+            msg.call_cd_time = gang.BossId == 0 ? 0 : Math.Max(Tables.GameConfig.Int(ConfigBossCallMinutes, "Param") * 60 - since, 0);
             msg.ndb_id = gang.BossId;
             msg.call_role_name = gang.BossCaller ?? string.Empty;
             foreach (KeyValuePair<int, int> called in gang.BossCalls)
@@ -1106,8 +1119,9 @@ namespace GameServer
                 }
                 gang.BossId = boss;
                 gang.BossCaller = role.Name;
+                gang.BossCallTime = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
                 gang.BossCalls[sceneId] = times + 1;
-                State.SendToGang(gang, NetOpcodes_S2CEnum.S2C_GANG_BOSS_OPEN, BossStatus(gang, 1));
+                State.SendToGang(gang, NetOpcodes_S2CEnum.S2C_GANG_BOSS_OPEN, BossStatus(gang));
             }
         }
 
@@ -1157,6 +1171,7 @@ namespace GameServer
         public Dictionary<int, int> Buildings = new Dictionary<int, int>();
         public int BossId;
         public string BossCaller;
+        public long BossCallTime;
         //--- boss scene -> times called
         public Dictionary<int, int> BossCalls = new Dictionary<int, int>();
         //--- the roles in the gang battle's lobby, with their status

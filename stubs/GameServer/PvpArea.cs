@@ -546,6 +546,12 @@ namespace GameServer
                 PvpRoom room = role == null ? null : State.RoomOf(role);
                 if (room == null || room.Loading == null)
                 {
+                    //--- else a gang battle's scene, or a territory duel's
+                    if (role != null)
+                    {
+                        State.GvgLoaded(role);
+                        State.TerritoryDuelLoaded(role);
+                    }
                     return;
                 }
                 room.Loading.Remove(role);

@@ -255,7 +255,7 @@ public class GangJobsTests
         }
     }
 
-    [Fact(Skip = "fails in full runs at some hours: the panel shows 'Summon again in -30:00' and the fight does not start; issue 22")]
+    [Fact]
     public void TheLeaderSummonsTheGangBossFromTheGangsActivitiesAndFightsIt()
     {
         using (HostRun run = new HostRun())
@@ -269,7 +269,10 @@ public class GangJobsTests
             game.Until(() => game.Shows("MessageBox/m_OkBtn"));
             game.Click("MessageBox/m_OkBtn");
             game.Until(() => run.Server.State.Gangs[0].BossId == 1);
-            game.Do("wait 1"); // the server's word of the call reaches the panel
+            // the server's word of the call: the next call in GameConfig 100's hour
+            string hour = string.Format(HostRun.Text(30092), 59, 0);
+            game.Until(() => game.Label("GangBossUI/m_WaitCallCDTime") == string.Format(HostRun.Text(30092), 60, 0)
+                || game.Label("GangBossUI/m_WaitCallCDTime").StartsWith(hour.Substring(0, hour.Length - 2)));
             game.Click("GangBossUI/m_FightBtn");
             game.Until(() => game.Level == "PvPScene" && game.Shows("MainControl") && !game.Shows("Camera2D/Ready"), 30f);
         }
@@ -298,7 +301,7 @@ public class GangJobsTests
     {
         HostGame game = InGangScene(run);
         Found(game, "Lions");
-        run.Server.State.Gangs[0].Exp = 1000;
+        run.Server.State.Gangs.Find(g => g.Name == "Lions").Exp = 1000;
         game.Click("GangMain/LevelUpBtn");
         game.Until(() => game.Shows("GangMain/ActivityBtn"));
         game.Click("GangMain/ActivityBtn");
@@ -338,9 +341,9 @@ public class GangJobsTests
     }
 
     [Fact]
-    public void AMemberOpensTheGangBattleLobbyJoinsOnceAndLeavesIt()
+    public void AMemberJoinsTheGangBattleFightsTheGangItIsPairedWithAndTakesItsPoints()
     {
-        using (HostRun run = new HostRun("--new-role-level", "10"))
+        using (HostRun run = new HostRun("--new-role-level", "10", "--other-roles", "1", "--other-gangs", "1"))
         {
             HostGame game = InGangActivities(run);
             game.Click("GangActivity/ActivityUI/BtnList/Activity_Item_Cell_2");
@@ -348,30 +351,72 @@ public class GangJobsTests
             game.Click("GangActivity/ActivityUI/m_EnterBtn");
             game.Until(() => game.Level == "GangGvG" && game.Label("GangGvGUI/Members/State/Label") == "Waiting", 30f);
             game.Click("GangGvGUI/JoinBtn");
-            game.Until(() => game.Label("GangGvGUI/Members/State/Label") == "Joined");
+            game.Until(() => game.Level == "PvPScene" && game.Shows("MainControl"), 30f);
+            // the gang it meets (the other role's) on the field: one a side, till the wait before the fight ends
+            game.Until(() => game.Label("UIGangGvGBattleDetail/Friends") == "1" && game.Label("UIGangGvGBattleDetail/Enemies") == "1" && !game.Shows("UIGangGvGReliveWaiting"));
+            for (int i = 0; i < 20 && !game.Shows("PVPSummarys/WinWindow"); i++)
+            {
+                game.Click("Attackstick");
+                game.Do("wait 0.6");
+            }
+            game.Until(() => game.Shows("PVPSummarys/WinWindow") && run.Server.State.GvgBattles.Count == 0);
+            game.Click("Camera/ExitBtn");
+            game.Until(() => game.Shows("SevenPKTips/LeftBtn"));
+            game.Click("SevenPKTips/LeftBtn");
+            game.Until(() => game.Level == "GangGvG" && game.Label("GangGvGUI/mJoinOrTakePrizeBtnLbl") == HostRun.Text(69) && game.Label("GangGvGUI/Rank/Kill") == "1", 30f);
+
+            // the prize: the day's won battle and the first place in kills, for ArenaAward's points
             game.Click("GangGvGUI/JoinBtn");
-            game.Until(() => game.ShowsText(HostRun.Text(GangArea.ErrorGvgReady)));
-            game.Click("GangGvGUI/CloseBtn");
-            game.Until(() => game.Level == "GameHall", 30f);
-            Assert.Empty(run.Server.State.Gangs[0].GvgLobby);
+            game.Until(() => game.Label("RewardGetUI/List/Row/Won") == string.Format(HostRun.Text(47362), 1, 20) && game.Label("RewardGetUI/Rank") == string.Format(HostRun.Text(47366), 30));
+            game.Click("RewardGetUI/TakeBtn");
+            game.Until(() => game.Label("GangGvGUI/mJoinOrTakePrizeBtnLbl") != HostRun.Text(69));
+            Role me = run.Server.State.Gangs.Find(g => g.Name == "Lions").Members[0].Role;
+            Assert.Equal(50, me.GvgPoint);
         }
     }
 
     [Fact]
-    public void ALeaderBidsForACityAboveTheHighestBid()
+    public void ALeaderBidsForACityAboveTheHighestBidAndFightsForItOnceItsBattleOpens()
     {
-        using (HostRun run = new HostRun())
+        using (HostRun run = new HostRun("--other-roles", "1", "--other-gangs", "1", "--territory-battle-in", "3600"))
         {
             HostGame game = InGangActivities(run);
             game.Click("GangActivity/ActivityUI/BtnList/Activity_Item_Cell_3");
             OpenCity(game);
             Assert.Equal("Stone Ford", game.Label("GangCityUI/Auction/cityName"));
-            Assert.Equal("1000", game.Label("GangCityUI/Auction/Input"));
+            // above the other gang's bid of the city's Money
+            Assert.Equal("1001", game.Label("GangCityUI/Auction/Input"));
             Bid(game, "1200");
             game.Until(() => game.Label("Auction/Ranks/AuctionRanking-1/gang_name") == "Lions" && game.Label("GangCityUI/Auction/Input") == "1201");
             Bid(game, "1100");
             game.Until(() => game.ShowsText(HostRun.Text(TerritoryArea.ErrorBidTooLow)));
 
+            // the battle opens (its hour not waited for): the city's field, the two bidders' members on it
+            Role brom = run.Server.State.CreateOtherRole("Brom", 12);
+            run.Server.State.GangJoin(run.Server.State.Gangs.Find(g => g.Name == "Lions"), brom);
+            run.Server.State.TerritoryOpenBattle();
+            game.Until(() => game.Label("GangCityUI/m_BidBtnText") == HostRun.Text(7079));
+            game.Click("GangCityUI/BidBtn");
+            game.Until(() => game.Level == "GangBattle" && game.Label("LeaveFriends/lbl_num") == "Friends 2/2" && game.Label("LeaveEnemys/lbl_num") == "Enemies 1/1", 30f);
+
+            // before the fight the leader puts a member off the field
+            game.Click("GangBattle/MemeberBtn");
+            game.Until(() => game.ShowsText("Brom"));
+            game.Click("MemberUI/List/MemberLine/KillOffBtn");
+            game.Until(() => game.Label("LeaveFriends/lbl_num") == "Friends 1/1" && !game.ShowsText("Brom"));
+
+            // the wait's time runs out (not waited for): the fight's five minutes, the other gang's fighter on the field
+            TerritoryBattle battle = run.Server.State.TerritoryBattles[1];
+            battle.Phase = TerritoryArea.BattleCountDown;
+            battle.FightAt -= TerritoryArea.ReadySeconds;
+            game.Until(() => (game.Label("GangBattle/RemindLbl") ?? "").StartsWith("00:04:") && Cells(game, "CityPlayer") == 2);
+
+            // so does the fight's: the side with more on the field holds the city
+            battle.FightAt -= TerritoryArea.FightSeconds;
+            game.Until(() => game.Label("SummaryUI/Award") == "Healing Potion + 1");
+            Assert.Equal("Lions", run.Server.State.TerritoryOwners[1].Name);
+            game.Click("SummaryUI/ExitBtn");
+            game.Until(() => game.Level == "GameHall", 30f);
         }
     }
 
