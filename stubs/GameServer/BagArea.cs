@@ -87,6 +87,10 @@ namespace GameServer
                             item.item_data.equip_random_attrs.AddRange(EquipArea.RandomAttrs(seed[0]));
                             item.item_data.addAddEffectProId = EquipArea.NewPrefix(seed[0]);
                         }
+                        if (Tables.Item.Int(seed[0], "Function") == RuneArea.FunctionRune)
+                        {
+                            item.item_data.rune_slots.Add(RedRuneArea.NewAttrs(seed[0]));
+                        }
                         role.Items.Add(item);
                     }
                 }

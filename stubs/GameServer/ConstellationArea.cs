@@ -67,7 +67,7 @@ namespace GameServer
             return msg;
         }
 
-        private static void SendStarPower(GameSession session)
+        public static void SendStarPower(GameSession session)
         {
             PBLong power = new PBLong();
             power.long_value = session.Role.RuneStarPower;

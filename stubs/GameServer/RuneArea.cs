@@ -68,6 +68,9 @@ namespace GameServer
                         PBConstellationRune constellation = new PBConstellationRune();
                         constellation.id = id;
                         constellation.rune_slots.AddRange(runes);
+                        PBRedRuneSlot red;
+                        role.RedRunes.TryGetValue(id, out red);
+                        constellation.red_rune_slot = red;
                         msg.constellation_runes.Add(constellation);
                     }
                 }
@@ -104,6 +107,10 @@ namespace GameServer
                 PBRuneSlot slot = new PBRuneSlot();
                 slot.slot = hole;
                 slot.rune_id = rune.item_data.item_index;
+                if (rune.item_data.rune_slots.Count > 0)
+                {
+                    slot.rune_attrs.AddRange(rune.item_data.rune_slots[0].rune_attrs);
+                }
                 runes.Add(slot);
                 BagArea.TakeItem(session, rune, 1, false);
                 S2CRuneSlot msg = new S2CRuneSlot();
@@ -140,6 +147,7 @@ namespace GameServer
                 }
                 runes.Remove(slot);
                 S2CInventoryAddItem rune = BagArea.NewItem(role, slot.rune_id, 1, free, string.Empty);
+                rune.item_data.rune_slots.Add(slot);
                 role.Items.Add(rune);
                 session.Send(NetOpcodes_S2CEnum.S2C_INVENTORY_CREATE_ITEM, rune);
                 S2CRuneUnload msg = new S2CRuneUnload();

@@ -19,6 +19,7 @@ public class GrowthJobsTests
     public const int StarShard = 60302;
     public const int GreyWisp = 70001;
     public const int FireRune = 80001;
+    public const int StarRune = 80002;
     public const int Ram = 1;
 
     static int GemSlot(int bagSlot)
@@ -270,6 +271,55 @@ public class GrowthJobsTests
             game.Until(() => !game.Shows("Pages/Page/Hole0/RuneForShortName"));
             game.Click("BagParent/Bag/Table/RuneBagRowCell/Cell0#0");
             game.Until(() => game.ShowsText(HostRun.Text(46008)));
+        }
+    }
+
+    [Fact]
+    public void TheRamsRedRuneWakesOverItsStarRunesAndTakesPicksLocksAWashAndALevel()
+    {
+        using (HostRun run = new HostRun("--new-role-items", StarRune + ":2", "--new-role-diamonds", "100", "--new-role-rune-star-power", "150"))
+        {
+            HostGame game = run.InCity();
+            game.Click("StarBtn");
+            game.Until(() => game.Level == "Star" && game.Shows("StarMainUI/BagBtn"));
+            game.Click("StarMainUI/BagBtn");
+            game.Until(() => game.Label("ConstellationUI/Pages/Page/ConstellationNameLbl") == "The Ram");
+            game.Do("wait 1");
+            game.Click("Pages/Page/RedRuneBtn");
+            game.Until(() => game.ShowsText(HostRun.Text(47295)));
+            for (int i = 0; i < 2; i++)
+            {
+                game.Click("BagParent/Bag/Table/RuneBagRowCell/Cell" + i + "#0");
+                game.Until(() => game.Shows("TooltipsButton0"));
+                game.Click("TooltipsButton0");
+                game.Until(() => game.Shows("Pages/Page/Hole" + i + "/RuneForShortName"));
+            }
+            game.Click("Pages/Page/RedRuneBtn");
+            game.Until(() => game.Shows("MessageBox/m_OkBtn"));
+            game.Click("MessageBox/m_OkBtn");
+            game.Until(() => game.Label("Pages/Page/RedRuneBtn/Label") == "Heart of the Ram");
+            game.Click("Pages/Page/RedRuneBtn");
+            game.Until(() => game.Label("RedRuneUI/mStarPowerLbl") == "[6fff21]150/0[-]");
+            // each empty row lists the Redrune pairs offered that no row holds; a pair's tap picks it
+            for (int i = 0; i < 3; i++)
+            {
+                game.Click("Attrs/AttrCell#" + i);
+                game.Until(() => Count(game, "Line(Clone)") == 4 - i);
+                game.Click("Attrs/AttrCell/Lines/Line#0");
+                game.Until(() => Count(game, "Line(Clone)") == 0 && Count(game, "mLockBtn") == i + 1);
+            }
+            Assert.Equal("[a335ee]Defence+50[-]", game.Label("RedRuneUI/Attrs/AttrCell/mSecondAttrLbl"));
+            Assert.Equal("[a335ee]Heart of the Ram Lv.1[-]", game.Label("RedRuneUI/mRedRuneName"));
+            // the first pair locked, a wash costs runecord's 20 diamonds and rolls the two others only
+            game.Click("Attrs/AttrCell/mLockBtn#0");
+            game.Until(() => game.Label("RedRuneUI/mWashDiamondCostLbl") == "20");
+            game.Click("RedRuneUI/WashBtn");
+            Role role = run.Server.State.Roles()[0];
+            game.Until(() => role.Diamond == 80);
+            Assert.True(role.RedRunes[Ram].red_rune_attrs[0].group == 1 && role.RedRunes[Ram].red_rune_attrs[0].isLocked);
+            game.Click("RedRuneUI/LevelUpBtn");
+            game.Until(() => game.Label("RedRuneUI/mRedRuneName") == "[a335ee]Heart of the Ram Lv.2[-]" && game.Label("RedRuneUI/mStarPowerLbl") == "[6fff21]50/0[-]");
+            Assert.Equal("[a335ee]Defence+80[-]", game.Label("RedRuneUI/Attrs/AttrCell/mSecondAttrLbl"));
         }
     }
 
