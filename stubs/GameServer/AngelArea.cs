@@ -10,6 +10,8 @@ namespace GameServer
     public partial class Role
     {
         public S2CPowers Powers;
+        //--- the powers equipped in each group (HeroGrid: the role 0, its mercenaries)
+        public Dictionary<int, PBGodPowerEquip> PowerEquips = new Dictionary<int, PBGodPowerEquip>();
     }
 
     /// <summary>
@@ -17,10 +19,15 @@ namespace GameServer
     /// row's Money and draws a power from the GodPower rows; it puts out that NPC (but the first)
     /// and lights the next one on a coin toss. A power collected goes into the angel bag (bag 4)
     /// while it has room (the client sells quality 1 and turns quality 2 into chips instead).
+    /// A power of the bag is equipped in a group's first free place; a group has a place for each
+    /// GodPowerCell row whose Lv the role has reached.
     /// </summary>
     public class AngelArea : RequestArea
     {
         private static readonly Random s_Draw = new Random();
+
+        //--- error codes, shown by the client as the Texts line of that id
+        public const int ErrorNoPlace = -107821;
 
         public const int AngelBag = 4;
 
@@ -28,6 +35,7 @@ namespace GameServer
         {
             routes[NetOpcodes_C2SEnum.C2S_POWER_GENERATE] = (s, b) => Generate(s, Serializer.Deserialize<PBInt>(b).int_value);
             routes[NetOpcodes_C2SEnum.C2S_POWER_COLLECT] = (s, b) => Collect(s, Serializer.Deserialize<PBInt>(b).int_value);
+            routes[NetOpcodes_C2SEnum.C2S_POWER_EQUIP] = (s, b) => Equip(s, Serializer.Deserialize<C2SGodPowerEquip>(b));
         }
 
         private static S2CPowers PowersOf(Role role)
@@ -97,6 +105,46 @@ namespace GameServer
             }
             resp.godPower = powers;
             session.Send(NetOpcodes_S2CEnum.S2C_POW_PICK_UP, resp);
+        }
+
+        private void Equip(GameSession session, C2SGodPowerEquip req)
+        {
+            Role role = session.Role;
+            S2CInventoryAddItem item = role == null ? null : BagArea.ItemAt(role, req.slot);
+            if (item == null || BagArea.BagOf(item.item_slot) != AngelBag || req.group < 0)
+            {
+                return;
+            }
+            lock (role)
+            {
+                Tables cells = Tables.Get("GodPowerCell");
+                if (!role.PowerEquips.ContainsKey(req.group))
+                {
+                    role.PowerEquips[req.group] = new PBGodPowerEquip();
+                    role.PowerEquips[req.group].group = req.group;
+                }
+                PBGodPowerEquip equip = role.PowerEquips[req.group];
+                equip.open_size = cells.Ids.FindAll(id => cells.Int(id, "Lv") <= role.Level).Count;
+                int pos = 0;
+                while (pos < equip.open_size && equip.godPowerAttr.Exists(p => p.pos == pos))
+                {
+                    pos++;
+                }
+                if (pos >= equip.open_size)
+                {
+                    Error(session, ErrorNoPlace);
+                    return;
+                }
+                PBGodPowerAttribute power = new PBGodPowerAttribute();
+                power.powerId = item.item_data.item_index;
+                power.group = req.group;
+                power.pos = pos;
+                equip.godPowerAttr.Add(power);
+                BagArea.TakeItem(session, item, 1, false);
+                S2CGodPowerEquip msg = new S2CGodPowerEquip();
+                msg.godPowerEquips.AddRange(role.PowerEquips.Values);
+                session.Send(NetOpcodes_S2CEnum.S2C_POWER_EQUIP, msg);
+            }
         }
     }
 }

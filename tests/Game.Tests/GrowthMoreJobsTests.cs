@@ -31,7 +31,7 @@ public class GrowthMoreJobsTests
     }
 
     [Fact]
-    public void ASummonedGodPowerTappedGoesIntoTheAngelBag()
+    public void ASummonedGodPowerTappedGoesIntoTheAngelBagAndIsEquippedFromTheBlessScreen()
     {
         using (HostRun run = new HostRun("--new-role-gold", "1000"))
         {
@@ -44,6 +44,14 @@ public class GrowthMoreJobsTests
             game.Until(() => !game.Shows("AngelMainUI/Power0"));
             Role role = run.Server.State.Roles()[0];
             Assert.Single(role.Items, i => BagArea.BagOf(i.item_slot) == AngelArea.AngelBag && i.item_data.item_index / 1000 == 61);
+            // the bless screen's god bag shows it; its tooltip's equip puts it in the role's first place
+            game.Click("AngelMainUI/BlessBtn");
+            game.Until(() => game.Shows("GodBag/Cell0/mLblName"));
+            game.Click("GodBag/Cell0");
+            game.Until(() => game.Shows("TooltipsButton206"));
+            game.Click("TooltipsButton206");
+            game.Until(() => !game.Shows("GodBag/Cell0/mLblName"));
+            Assert.Equal(0, role.PowerEquips[0].godPowerAttr[0].pos);
         }
     }
 
