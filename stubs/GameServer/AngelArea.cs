@@ -7,9 +7,15 @@ using ProtoBuf;
 
 namespace GameServer
 {
+    public partial class ServerState
+    {
+        public int NewRoleGodPowerPieces;
+    }
+
     public partial class Role
     {
         public S2CPowers Powers;
+        public int GodPowerPieces = -1;
         //--- the powers equipped in each group (HeroGrid: the role 0, its mercenaries)
         public Dictionary<int, PBGodPowerEquip> PowerEquips = new Dictionary<int, PBGodPowerEquip>();
     }
@@ -20,7 +26,8 @@ namespace GameServer
     /// and lights the next one on a coin toss. A power collected goes into the angel bag (bag 4)
     /// while it has room (the client sells quality 1 and turns quality 2 into chips instead).
     /// A power of the bag is equipped in a group's first free place; a group has a place for each
-    /// GodPowerCell row whose Lv the role has reached.
+    /// GodPowerCell row whose Lv the role has reached. A GogExchange row trades its cost in god
+    /// power pieces for the power of its id, into the angel bag.
     /// </summary>
     public class AngelArea : RequestArea
     {
@@ -28,6 +35,7 @@ namespace GameServer
 
         //--- error codes, shown by the client as the Texts line of that id
         public const int ErrorNoPlace = -107821;
+        public const int ErrorNoPieces = -107822;
 
         public const int AngelBag = 4;
 
@@ -36,6 +44,7 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_POWER_GENERATE] = (s, b) => Generate(s, Serializer.Deserialize<PBInt>(b).int_value);
             routes[NetOpcodes_C2SEnum.C2S_POWER_COLLECT] = (s, b) => Collect(s, Serializer.Deserialize<PBInt>(b).int_value);
             routes[NetOpcodes_C2SEnum.C2S_POWER_EQUIP] = (s, b) => Equip(s, Serializer.Deserialize<C2SGodPowerEquip>(b));
+            routes[NetOpcodes_C2SEnum.C2S_POWER_EXCHANGE] = (s, b) => Exchange(s, Serializer.Deserialize<PBInt>(b).int_value);
         }
 
         private static S2CPowers PowersOf(Role role)
@@ -51,6 +60,11 @@ namespace GameServer
         public override void FillEnter(Role role, S2CEnterData data)
         {
             data.powers = PowersOf(role);
+            if (role.GodPowerPieces < 0)
+            {
+                role.GodPowerPieces = State.NewRoleGodPowerPieces;
+            }
+            data.role_attr.godpower_piece = role.GodPowerPieces;
         }
 
         private void Generate(GameSession session, int npc)
@@ -144,6 +158,44 @@ namespace GameServer
                 S2CGodPowerEquip msg = new S2CGodPowerEquip();
                 msg.godPowerEquips.AddRange(role.PowerEquips.Values);
                 session.Send(NetOpcodes_S2CEnum.S2C_POWER_EQUIP, msg);
+            }
+        }
+
+        private void Exchange(GameSession session, int id)
+        {
+            Role role = session.Role;
+            Tables exchange = Tables.Get("GogExchange");
+            if (role == null || !exchange.Has(id))
+            {
+                return;
+            }
+            lock (role)
+            {
+                int slot = BagArea.InvalidSlot;
+                for (int n = role.BagSize - 1; n >= 0; n--)
+                {
+                    slot = BagArea.ItemAt(role, BagArea.Slot(AngelBag, n)) == null ? BagArea.Slot(AngelBag, n) : slot;
+                }
+                if (slot == BagArea.InvalidSlot)
+                {
+                    Error(session, BagArea.ErrorBagFull);
+                    return;
+                }
+                if (role.GodPowerPieces < exchange.Int(id, "Cost"))
+                {
+                    Error(session, ErrorNoPieces);
+                    return;
+                }
+                role.GodPowerPieces -= exchange.Int(id, "Cost");
+                PBLong pieces = new PBLong();
+                pieces.long_value = role.GodPowerPieces;
+                session.Send(NetOpcodes_S2CEnum.S2C_GOD_POWER_PIECE, pieces);
+                S2CInventoryAddItem item = BagArea.NewItem(role, id, 1, slot, "");
+                role.Items.Add(item);
+                session.Send(NetOpcodes_S2CEnum.S2C_INVENTORY_CREATE_ITEM, item);
+                PBInt msg = new PBInt();
+                msg.int_value = id;
+                session.Send(NetOpcodes_S2CEnum.S2C_GOD_EX_CHANGE, msg);
             }
         }
     }

@@ -14,7 +14,8 @@ namespace GameServer
     /// GamePort + i - 1 and named "NAME i", a role belonging to the one it was made on. What a new
     /// role starts with: --city ID, --new-role-scenes ID,ID, --new-role-level N, --new-role-gold N,
     /// --new-role-diamonds N, --new-role-vip N, --new-role-items ID:COUNT[:SLOT],... (into the bag of their kind, or that slot),
-    /// --new-role-quests ID,ID (finished), --new-role-wing-level N, --new-role-dragon-stones N, --new-role-rune-star-power N,
+    /// --new-role-quests ID,ID (finished), --new-role-wing-level N, --new-role-dragon-stones N,
+    /// --new-role-rune-star-power N, --new-role-godpower-pieces N,
     /// --new-role-poker-relics ID:COUNT,ID:COUNT, --new-role-god-weapons ID,ID (open). --other-roles N
     /// makes N roles of other players, standing in the city, on the first server; with --other-gangs N the
     /// first N of them lead a gang each. --shutdown-in N: a role entering the game is told each second that
@@ -44,6 +45,7 @@ namespace GameServer
         public int NewRoleWingLevel;
         public int NewRoleDragonStones;
         public int NewRoleRuneStarPower;
+        public int NewRoleGodPowerPieces;
         //--- { item index, quantity }
         public List<int[]> NewRoleItems = new List<int[]>();
         public List<int[]> NewRolePokerRelics = new List<int[]>();
@@ -97,6 +99,7 @@ namespace GameServer
             settings.NewRoleWingLevel = IntOption(args, "--new-role-wing-level", 0);
             settings.NewRoleDragonStones = IntOption(args, "--new-role-dragon-stones", 0);
             settings.NewRoleRuneStarPower = IntOption(args, "--new-role-rune-star-power", 0);
+            settings.NewRoleGodPowerPieces = IntOption(args, "--new-role-godpower-pieces", 0);
             settings.NewRoleItems = Pairs(Option(args, "--new-role-items"));
             settings.NewRolePokerRelics = Pairs(Option(args, "--new-role-poker-relics"));
             settings.NewRoleGodWeapons = Ids(Option(args, "--new-role-god-weapons") ?? "");

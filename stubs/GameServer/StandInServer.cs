@@ -25,6 +25,7 @@ namespace GameServer
             State.NewRoleWingLevel = settings.NewRoleWingLevel;
             State.NewRoleDragonStone = settings.NewRoleDragonStones;
             State.NewRoleRuneStarPower = settings.NewRoleRuneStarPower;
+            State.NewRoleGodPowerPieces = settings.NewRoleGodPowerPieces;
             State.NewRolePokerRelics.AddRange(settings.NewRolePokerRelics);
             State.NewRoleQuests.AddRange(settings.NewRoleQuests);
             State.NewRoleGodWeapons = settings.NewRoleGodWeapons;

@@ -31,9 +31,9 @@ public class GrowthMoreJobsTests
     }
 
     [Fact]
-    public void ASummonedGodPowerTappedGoesIntoTheAngelBagAndIsEquippedFromTheBlessScreen()
+    public void ASummonedAndAnExchangedGodPowerGoIntoTheAngelBagAndOneIsEquippedFromTheBlessScreen()
     {
-        using (HostRun run = new HostRun("--new-role-gold", "1000"))
+        using (HostRun run = new HostRun("--new-role-gold", "1000", "--new-role-godpower-pieces", "30"))
         {
             HostGame game = run.InCity();
             game.Click("AngelBtn");
@@ -44,9 +44,17 @@ public class GrowthMoreJobsTests
             game.Until(() => !game.Shows("AngelMainUI/Power0"));
             Role role = run.Server.State.Roles()[0];
             Assert.Single(role.Items, i => BagArea.BagOf(i.item_slot) == AngelArea.AngelBag && i.item_data.item_index / 1000 == 61);
+            // the chip exchange's first row (GogExchange) trades 20 of the 30 pieces for a Spark of Valour, once asked
+            game.Click("AngelMainUI/ChipBtn");
+            game.Until(() => game.Label("AngelChip/Grid/Item/Value") == "20");
+            game.Click("AngelChip/Grid/Item/CashButton#0");
+            game.Until(() => game.Shows("MessageBox/m_OkBtn"));
+            game.Click("MessageBox/m_OkBtn");
+            game.Until(() => game.Label("AngelChip/Count") == "10");
+            game.Click("AngelChip/CloseBtn");
             // the bless screen's god bag shows it; its tooltip's equip puts it in the role's first place
             game.Click("AngelMainUI/BlessBtn");
-            game.Until(() => game.Shows("GodBag/Cell0/mLblName"));
+            game.Until(() => game.Label("GodBag/Cell1/mLblName") == "Spark of Valour" && game.Shows("GodBag/Cell0/mLblName"));
             game.Click("GodBag/Cell0");
             game.Until(() => game.Shows("TooltipsButton206"));
             game.Click("TooltipsButton206");
