@@ -27,7 +27,8 @@ namespace GameServer
     /// while it has room (the client sells quality 1 and turns quality 2 into chips instead).
     /// A power of the bag is equipped in a group's first free place; a group has a place for each
     /// GodPowerCell row whose Lv the role has reached. A GogExchange row trades its cost in god
-    /// power pieces for the power of its id, into the angel bag.
+    /// power pieces for the power of its id, into the angel bag. A power of the bag whose GodPower
+    /// row names a BreakID breaks through into that power for its TopExpNum pieces.
     /// </summary>
     public class AngelArea : RequestArea
     {
@@ -45,6 +46,7 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_POWER_COLLECT] = (s, b) => Collect(s, Serializer.Deserialize<PBInt>(b).int_value);
             routes[NetOpcodes_C2SEnum.C2S_POWER_EQUIP] = (s, b) => Equip(s, Serializer.Deserialize<C2SGodPowerEquip>(b));
             routes[NetOpcodes_C2SEnum.C2S_POWER_EXCHANGE] = (s, b) => Exchange(s, Serializer.Deserialize<PBInt>(b).int_value);
+            routes[NetOpcodes_C2SEnum.C2S_GODPOWER_BREAK] = (s, b) => Break(s, Serializer.Deserialize<C2SGodPowerBreak>(b));
         }
 
         private static S2CPowers PowersOf(Role role)
@@ -110,7 +112,7 @@ namespace GameServer
                 }
                 if ((index == i || index == -1 && Tables.Item.Int(powers.power[i], "Quality") > 2) && slot != BagArea.InvalidSlot)
                 {
-                    S2CInventoryAddItem item = BagArea.NewItem(role, powers.power[i], 1, slot, "");
+                    S2CInventoryAddItem item = BagArea.NewItem(role, powers.power[i], 1, slot, PowerData(powers.power[i]));
                     role.Items.Add(item);
                     session.Send(NetOpcodes_S2CEnum.S2C_INVENTORY_CREATE_ITEM, item);
                     powers.power.RemoveAt(i);
@@ -187,15 +189,59 @@ namespace GameServer
                     return;
                 }
                 role.GodPowerPieces -= exchange.Int(id, "Cost");
-                PBLong pieces = new PBLong();
-                pieces.long_value = role.GodPowerPieces;
-                session.Send(NetOpcodes_S2CEnum.S2C_GOD_POWER_PIECE, pieces);
-                S2CInventoryAddItem item = BagArea.NewItem(role, id, 1, slot, "");
+                SendPieces(session);
+                S2CInventoryAddItem item = BagArea.NewItem(role, id, 1, slot, PowerData(id));
                 role.Items.Add(item);
                 session.Send(NetOpcodes_S2CEnum.S2C_INVENTORY_CREATE_ITEM, item);
                 PBInt msg = new PBInt();
                 msg.int_value = id;
                 session.Send(NetOpcodes_S2CEnum.S2C_GOD_EX_CHANGE, msg);
+            }
+        }
+
+        /// <summary>
+        /// A power item's data as the client reads it (MutableGodGold): its GodPower row.
+        /// </summary>
+        private static string PowerData(int power)
+        {
+            return "pid=" + power + "#";
+        }
+
+        private static void SendPieces(GameSession session)
+        {
+            PBLong pieces = new PBLong();
+            pieces.long_value = session.Role.GodPowerPieces;
+            session.Send(NetOpcodes_S2CEnum.S2C_GOD_POWER_PIECE, pieces);
+        }
+
+        private void Break(GameSession session, C2SGodPowerBreak req)
+        {
+            Role role = session.Role;
+            S2CInventoryAddItem item = role == null || req.equip ? null : BagArea.ItemAt(role, req.pos);
+            if (item == null || BagArea.BagOf(item.item_slot) != AngelBag)
+            {
+                return;
+            }
+            lock (role)
+            {
+                Tables powers = Tables.Get("GodPower");
+                int next = powers.Int(item.item_data.item_index, "BreakID");
+                if (!powers.Has(next))
+                {
+                    return;
+                }
+                if (role.GodPowerPieces < powers.Int(item.item_data.item_index, "TopExpNum"))
+                {
+                    Error(session, ErrorNoPieces);
+                    return;
+                }
+                role.GodPowerPieces -= powers.Int(item.item_data.item_index, "TopExpNum");
+                SendPieces(session);
+                BagArea.TakeItem(session, item, 1, false);
+                S2CInventoryAddItem broken = BagArea.NewItem(role, next, 1, item.item_slot, PowerData(next));
+                role.Items.Add(broken);
+                session.Send(NetOpcodes_S2CEnum.S2C_INVENTORY_CREATE_ITEM, broken);
+                session.Send(NetOpcodes_S2CEnum.S2C_GOD_POWER_BREAK, new PBInt());
             }
         }
     }

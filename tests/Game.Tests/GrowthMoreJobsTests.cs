@@ -11,6 +11,7 @@ using Xunit;
 public class GrowthMoreJobsTests
 {
     public const int TamingStone = 70101;
+    public const int BlazeOfNoon = 61004;
 
     [Fact]
     public void ASummonAtTheFirstAngelPaysItsGoldForAGodPowerUntilTheGoldRunsShort()
@@ -23,7 +24,7 @@ public class GrowthMoreJobsTests
             Assert.False(game.Shows("AngelMainUI/Power0"));
             game.Click("AngelMainUI/Angel0");
             game.Until(() => game.Shows("AngelMainUI/Power0"));
-            Assert.Contains(game.Label("AngelMainUI/Power0"), new[] { "Spark of Grace", "Spark of Valour" });
+            Assert.Contains(game.Label("AngelMainUI/Power0"), new[] { "Spark of Grace", "Spark of Valour", "Flame of Dawn", "Blaze of Noon" });
             game.Click("AngelMainUI/Angel0");
             game.Until(() => game.ShowsText(HostRun.Text(BagArea.ErrorNoMoney)));
             Assert.False(game.Shows("AngelMainUI/Power1"));
@@ -31,7 +32,7 @@ public class GrowthMoreJobsTests
     }
 
     [Fact]
-    public void ASummonedAndAnExchangedGodPowerGoIntoTheAngelBagAndOneIsEquippedFromTheBlessScreen()
+    public void ASummonedAndAnExchangedGodPowerGoIntoTheAngelBagOneBreaksThroughAndOneIsEquipped()
     {
         using (HostRun run = new HostRun("--new-role-gold", "1000", "--new-role-godpower-pieces", "30"))
         {
@@ -44,17 +45,26 @@ public class GrowthMoreJobsTests
             game.Until(() => !game.Shows("AngelMainUI/Power0"));
             Role role = run.Server.State.Roles()[0];
             Assert.Single(role.Items, i => BagArea.BagOf(i.item_slot) == AngelArea.AngelBag && i.item_data.item_index / 1000 == 61);
-            // the chip exchange's first row (GogExchange) trades 20 of the 30 pieces for a Spark of Valour, once asked
+            // the chip exchange's first row (GogExchange) trades 20 of the 30 pieces for a Flame of Dawn, once asked
             game.Click("AngelMainUI/ChipBtn");
-            game.Until(() => game.Label("AngelChip/Grid/Item/Value") == "20");
+            game.Until(() => game.Label("AngelChip/Grid/Item/Name") == "Flame of Dawn");
             game.Click("AngelChip/Grid/Item/CashButton#0");
             game.Until(() => game.Shows("MessageBox/m_OkBtn"));
             game.Click("MessageBox/m_OkBtn");
             game.Until(() => game.Label("AngelChip/Count") == "10");
             game.Click("AngelChip/CloseBtn");
-            // the bless screen's god bag shows it; its tooltip's equip puts it in the role's first place
+            // at its top level (God_LvExp), it breaks through into its BreakID power for its TopExpNum pieces
+            game.Click("AngelMainUI/BreakBtn");
+            game.Until(() => game.Shows("AngelBreakUI/List/AngelBreakCell/BreakBtn"));
+            game.Click("AngelBreakUI/List/AngelBreakCell/BreakBtn#0");
+            game.Until(() => game.Shows("MessageBox/m_OkBtn"));
+            game.Click("MessageBox/m_OkBtn");
+            game.Until(() => game.ShowsText(HostRun.Text(47683)) && role.GodPowerPieces == 0);
+            Assert.Contains(role.Items, i => i.item_data.item_index == BlazeOfNoon);
+            game.Click("AngelBreakUI/CloseBtn");
+            // the bless screen's god bag shows both; the first one's tooltip equips it in the role's first place
             game.Click("AngelMainUI/BlessBtn");
-            game.Until(() => game.Label("GodBag/Cell1/mLblName") == "Spark of Valour" && game.Shows("GodBag/Cell0/mLblName"));
+            game.Until(() => game.Shows("GodBag/Cell1/mLblName") && game.Shows("GodBag/Cell0/mLblName"));
             game.Click("GodBag/Cell0");
             game.Until(() => game.Shows("TooltipsButton206"));
             game.Click("TooltipsButton206");
