@@ -16,7 +16,8 @@ namespace GameServer
     /// <summary>
     /// Every Constellation row whose Open is not 0 is the role's, with HoleNum holes. A rune of
     /// the rune bag (bag 3) goes into the asked hole, or with -1 into the first empty one, and
-    /// leaves the bag; taken out, it goes back into the rune bag.
+    /// leaves the bag; taken out, it goes back into the rune bag. A rune of the bag is locked and
+    /// unlocked; the quick sell sells every unlocked rune of the bag for its Price.
     /// </summary>
     public class RuneArea : RequestArea
     {
@@ -31,6 +32,9 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_CONSTELLATION_GO_INTO] = (s, b) => GoInto(s);
             routes[NetOpcodes_C2SEnum.C2S_RUNE_EMBED] = (s, b) => Embed(s, Serializer.Deserialize<C2SRuneEmbed>(b));
             routes[NetOpcodes_C2SEnum.C2S_RUNE_UNLOAD] = (s, b) => Unload(s, Serializer.Deserialize<C2SRuneUnload>(b));
+            routes[NetOpcodes_C2SEnum.C2S_RUNE_LOCK] = (s, b) => Lock(s, Serializer.Deserialize<PBLong>(b).long_value, true);
+            routes[NetOpcodes_C2SEnum.C2S_RUNE_UNLOCK] = (s, b) => Lock(s, Serializer.Deserialize<PBLong>(b).long_value, false);
+            routes[NetOpcodes_C2SEnum.C2S_RUNE_SELL_QUICKLY] = (s, b) => SellQuickly(s);
         }
 
         /// <summary>
@@ -154,6 +158,55 @@ namespace GameServer
                 msg.equip_item_id = req.constellation_id;
                 msg.rune_slot = req.rune_slot;
                 session.Send(NetOpcodes_S2CEnum.S2C_RUNE_UN_LOAD, msg);
+            }
+        }
+
+        private static bool Locked(S2CInventoryAddItem rune)
+        {
+            return rune.item_data.rune_slots.Count > 0 && rune.item_data.rune_slots[0].isLocked;
+        }
+
+        private void Lock(GameSession session, long itemId, bool locked)
+        {
+            Role role = session.Role;
+            S2CInventoryAddItem rune = role == null ? null : BagArea.FindItem(role, itemId);
+            if (rune == null || BagArea.BagOf(rune.item_slot) != RuneBag)
+            {
+                return;
+            }
+            lock (role)
+            {
+                if (rune.item_data.rune_slots.Count == 0)
+                {
+                    rune.item_data.rune_slots.Add(RedRuneArea.NewAttrs(rune.item_data.item_index));
+                }
+                rune.item_data.rune_slots[0].isLocked = locked;
+                S2CRuneSlot msg = new S2CRuneSlot();
+                msg.equip_item_id = itemId;
+                msg.rune_slot = rune.item_data.rune_slots[0];
+                session.Send(locked ? NetOpcodes_S2CEnum.S2C_RUNE_LOCK : NetOpcodes_S2CEnum.S2C_RUNE_UNLOCK, msg);
+            }
+        }
+
+        private void SellQuickly(GameSession session)
+        {
+            Role role = session.Role;
+            if (role == null)
+            {
+                return;
+            }
+            lock (role)
+            {
+                int price = 0;
+                foreach (S2CInventoryAddItem rune in role.Items.FindAll(i => BagArea.BagOf(i.item_slot) == RuneBag && !Locked(i)))
+                {
+                    price += Tables.Item.Int(rune.item_data.item_index, "Price") * rune.item_data.quantity;
+                    BagArea.TakeItem(session, rune, rune.item_data.quantity, true);
+                }
+                BagArea.SetMoney(session, role.Money + price);
+                PBInt msg = new PBInt();
+                msg.int_value = price;
+                session.Send(NetOpcodes_S2CEnum.S2C_RUNE_ONE_KEY_SELL, msg);
             }
         }
     }

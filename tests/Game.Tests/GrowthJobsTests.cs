@@ -251,9 +251,9 @@ public class GrowthJobsTests
     }
 
     [Fact]
-    public void ARuneOfTheBagIsLaidIntoTheRamAndTakenOutAgain()
+    public void ARuneOfTheBagIsLaidIntoTheRamTakenOutAgainLockedAndSparedByTheQuickSell()
     {
-        using (HostRun run = new HostRun("--new-role-items", FireRune + ":1"))
+        using (HostRun run = new HostRun("--new-role-items", FireRune + ":2"))
         {
             HostGame game = run.InCity();
             game.Click("StarBtn");
@@ -269,8 +269,19 @@ public class GrowthJobsTests
             game.Until(() => game.ShowsText(HostRun.Text(44010)));
             game.Click("TooltipsButton2");
             game.Until(() => !game.Shows("Pages/Page/Hole0/RuneForShortName"));
+            // tapped while the lock box is checked, the bag's first rune locks; the quick sell (asked twice) spares it
+            game.Click("ConstellationUI/ToLockBtn");
             game.Click("BagParent/Bag/Table/RuneBagRowCell/Cell0#0");
-            game.Until(() => game.ShowsText(HostRun.Text(46008)));
+            game.Until(() => game.Shows("RuneBagRowCell/Cell0/LockForRune"));
+            game.Click("ConstellationUI/OneKeySellBtn");
+            game.Until(() => game.Shows("MessageBox/m_OkBtn"));
+            game.Click("MessageBox/m_OkBtn");
+            game.Until(() => game.ShowsText(HostRun.Text(45003)));
+            game.Click("MessageBox/m_OkBtn");
+            game.Until(() => game.ShowsText(string.Format(HostRun.Text(46007), 50)));
+            Role role = run.Server.State.Roles()[0];
+            Assert.Single(role.Items, i => i.item_data.item_index == FireRune);
+            Assert.Equal(50, role.Money);
         }
     }
 
