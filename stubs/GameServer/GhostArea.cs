@@ -10,12 +10,15 @@ namespace GameServer
     /// <summary>
     /// A soul of the soul bag (bag 5) fights while its item data holds e=1. The role has one
     /// soul slot for each GameConfig row 200 to 203 whose Param its level reaches, as the soul
-    /// screen's tips read them.
+    /// screen's tips read them. A tame pays the ItemNum stones (ItemID) of the Soul_Star row of the
+    /// soul's quality value (q=, 10 unless set) and turns the soul into its Soul row's StarID soul,
+    /// a star up, below its MaxStar.
     /// </summary>
     public class GhostArea : RequestArea
     {
         //--- error codes, shown by the client as the Texts line of that id
         public const int ErrorNoSoulSlot = -107301;
+        public const int ErrorTameShort = -107302;
 
         public const int GhostBag = 5;
         public const int FunctionGhost = 800;
@@ -27,6 +30,7 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_SOUL_EQUIP] = (s, b) => Equip(s, Serializer.Deserialize<PBLong>(b).long_value, true);
             routes[NetOpcodes_C2SEnum.C2S_SOUL_EQUIP_OFF] = (s, b) => Equip(s, Serializer.Deserialize<PBLong>(b).long_value, false);
             routes[NetOpcodes_C2SEnum.C2S_SOUL_DELETE] = (s, b) => Delete(s, Serializer.Deserialize<C2SSoulDelete>(b).itemId);
+            routes[NetOpcodes_C2SEnum.C2S_SOUL_TAME] = (s, b) => Tame(s, Serializer.Deserialize<C2SSoulTame>(b).item_id);
         }
 
         private static bool Equipped(S2CInventoryAddItem item)
@@ -116,6 +120,42 @@ namespace GameServer
                     BagArea.GiveItem(session, stars.Int(star, "ItemID"), m_Random.Next(stars.Int(star, "QaMin"), stars.Int(star, "QaMax") + 1));
                 }
                 session.SendEmpty(NetOpcodes_S2CEnum.S2C_GHOST_OPERATE_SUCCESS);
+            }
+        }
+
+        private void Tame(GameSession session, long itemId)
+        {
+            Role role = session.Role;
+            S2CInventoryAddItem item = role == null ? null : BagArea.FindItem(role, itemId);
+            Tables souls = Tables.Get("Soul");
+            if (item == null || BagArea.BagOf(item.item_slot) != GhostBag || souls.Int(item.item_data.item_index, "Star") >= souls.Int(item.item_data.item_index, "MaxStar")
+                || !souls.Has(souls.Int(item.item_data.item_index, "StarID")))
+            {
+                return;
+            }
+            lock (role)
+            {
+                int quality = 10;
+                foreach (string d in item.item_data.data.Split('#'))
+                {
+                    if (d.StartsWith("q="))
+                    {
+                        quality = int.Parse(d.Substring(2));
+                    }
+                }
+                Tables stars = Tables.Get("Soul_Star");
+                int star = stars.Find("StarID", quality);
+                if (star < 0 || !BagArea.TakeItems(session, stars.Int(star, "ItemID"), stars.Int(star, "ItemNum")))
+                {
+                    Error(session, ErrorTameShort);
+                    return;
+                }
+                item.item_data.item_index = souls.Int(item.item_data.item_index, "StarID");
+                S2CSoulTame msg = new S2CSoulTame();
+                msg.item_id = itemId;
+                msg.soul_id = item.item_data.item_index;
+                msg.data = item.item_data.data;
+                session.Send(NetOpcodes_S2CEnum.S2C_SOUL_TAME, msg);
             }
         }
     }

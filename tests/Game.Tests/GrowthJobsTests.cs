@@ -18,6 +18,7 @@ public class GrowthJobsTests
     public const int MoonDew = 60301;
     public const int StarShard = 60302;
     public const int GreyWisp = 70001;
+    public const int TamingStone = 70101;
     public const int FireRune = 80001;
     public const int StarRune = 80002;
     public const int Ram = 1;
@@ -212,9 +213,9 @@ public class GrowthJobsTests
     }
 
     [Fact]
-    public void ASoulIsSentToFightFromItsDetail()
+    public void ASoulIsSentToFightFromItsDetailAndTamedForItsStones()
     {
-        using (HostRun run = new HostRun())
+        using (HostRun run = new HostRun("--new-role-items", TamingStone + ":2"))
         {
             run.Server.State.NewRoleItems.Add(new[] { GreyWisp, 1, SoulSlot(0) });
             HostGame game = run.InCity();
@@ -226,6 +227,14 @@ public class GrowthJobsTests
             game.Until(() => game.Shows("GhostDetailUI/EquipBtn"));
             game.Click("GhostDetailUI/EquipBtn");
             game.Until(() => game.Label("Camera/OnFightNumLbl") == "1/1");
+            // the soul on show is tamed for its quality's two stones (Soul_Star) into its next star's soul
+            game.Click("Camera/TameBtn");
+            game.Until(() => game.Label("GhostTameUI/TameCellCount") == "[6fff21]2/2[-]");
+            game.Click("GhostTameUI/TameBtn");
+            game.Until(() => game.Label("GhostTameUI/TameCellCount") == "[ff0000]?/?[-]");
+            Assert.Equal("[1eff00]Wisp Blade+[-]", game.Label("GhostTameUI/Final_SkillName"));
+            Role role = run.Server.State.Roles()[0];
+            Assert.Equal(0, BagArea.CountItems(role, TamingStone));
         }
     }
 
