@@ -64,7 +64,8 @@ namespace GameServer
         }
 
         /// <summary>
-        /// A rune's attributes: one a RuneEffect row of its quality, the value rolled within the row's ranges.
+        /// A rune's attributes: one a RuneEffect row of its quality, open (locked 1), the value rolled
+        /// within the row's ranges.
         /// </summary>
         public static PBRuneSlot NewAttrs(int index)
         {
@@ -82,6 +83,8 @@ namespace GameServer
                         max = Math.Max(max, effects.Int(id, "Rise_Max" + i));
                     }
                     PBRuneAttr attr = new PBRuneAttr();
+                    attr.attrId = slot.rune_attrs.Count;
+                    attr.locked = 1;
                     attr.effect = effects.Int(id, "Effect");
                     attr.value = random.Next(effects.Int(id, "Rise_Min0"), max + 1);
                     slot.rune_attrs.Add(attr);

@@ -11,13 +11,17 @@ namespace GameServer
     {
         //--- the runes in each constellation's holes
         public Dictionary<int, List<PBRuneSlot>> Runes = new Dictionary<int, List<PBRuneSlot>>();
+        public int RuneRefreshes;
     }
 
     /// <summary>
     /// Every Constellation row whose Open is not 0 is the role's, with HoleNum holes. A rune of
     /// the rune bag (bag 3) goes into the asked hole, or with -1 into the first empty one, and
     /// leaves the bag; taken out, it goes back into the rune bag. A rune of the bag is locked and
-    /// unlocked; the quick sell sells every unlocked rune of the bag for its Price.
+    /// unlocked; the quick sell sells every unlocked rune of the bag for its Price. A rune's open
+    /// attribute lines (locked 1; 2 is locked) are washed anew within their RuneEffect row: free
+    /// the first FreeRefreshes times a day, then for the Diamond and Money of the runecord row of
+    /// its quality, the locked count and the advanced flag.
     /// </summary>
     public class RuneArea : RequestArea
     {
@@ -25,7 +29,15 @@ namespace GameServer
         public const int ErrorNoHole = -107501;
 
         public const int RuneBag = 3;
+        //--- the client's CPlayerConfig.RuneRefreshFreeCount
+        public const int FreeRefreshes = 3;
+        public const int XiLianBag = 1;
         public const int FunctionRune = 200;
+
+        public override void FillEnter(Role role, S2CEnterData data)
+        {
+            AddDayCount(data, DayCountEnum.RUNE_REFRESH_COUNT, role.RuneRefreshes);
+        }
 
         public override void Register(Dictionary<int, Action<GameSession, MemoryStream>> routes)
         {
@@ -35,6 +47,8 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_RUNE_LOCK] = (s, b) => Lock(s, Serializer.Deserialize<PBLong>(b).long_value, true);
             routes[NetOpcodes_C2SEnum.C2S_RUNE_UNLOCK] = (s, b) => Lock(s, Serializer.Deserialize<PBLong>(b).long_value, false);
             routes[NetOpcodes_C2SEnum.C2S_RUNE_SELL_QUICKLY] = (s, b) => SellQuickly(s);
+            routes[NetOpcodes_C2SEnum.C2S_RUNE_FRESH_ATTR] = (s, b) => Refresh(s, Serializer.Deserialize<C2SRuneRefreshAttr>(b));
+            routes[NetOpcodes_C2SEnum.C2S_RUNE_LOCK_ATTR] = (s, b) => LockAttr(s, Serializer.Deserialize<C2SRuneLockAttr>(b));
         }
 
         /// <summary>
@@ -158,6 +172,79 @@ namespace GameServer
                 msg.equip_item_id = req.constellation_id;
                 msg.rune_slot = req.rune_slot;
                 session.Send(NetOpcodes_S2CEnum.S2C_RUNE_UN_LOAD, msg);
+            }
+        }
+
+        /// <summary>
+        /// The rune a wash names: a rune of the bag by its id, or one in a hole of the constellation.
+        /// </summary>
+        private static PBRuneSlot WashedRune(Role role, long id, int slot, int type)
+        {
+            if (type == XiLianBag)
+            {
+                S2CInventoryAddItem rune = BagArea.FindItem(role, id);
+                return rune == null || BagArea.BagOf(rune.item_slot) != RuneBag || rune.item_data.rune_slots.Count == 0 ? null : rune.item_data.rune_slots[0];
+            }
+            List<PBRuneSlot> runes = RunesOf(role, (int)id);
+            return runes == null ? null : runes.Find(r => r.slot == slot);
+        }
+
+        private static void SendSlot(GameSession session, long id, PBRuneSlot slot)
+        {
+            S2CRuneSlot msg = new S2CRuneSlot();
+            msg.equip_item_id = id;
+            msg.rune_slot = slot;
+            session.Send(NetOpcodes_S2CEnum.S2C_RUNE_SLOT_UPDATE, msg);
+        }
+
+        private void Refresh(GameSession session, C2SRuneRefreshAttr req)
+        {
+            Role role = session.Role;
+            PBRuneSlot slot = role == null ? null : WashedRune(role, req.item_id, req.rune_slot, req.type);
+            if (slot == null)
+            {
+                return;
+            }
+            lock (role)
+            {
+                int quality = Tables.Item.Int(slot.rune_id, "Quality");
+                if (role.RuneRefreshes >= FreeRefreshes)
+                {
+                    Tables cost = Tables.Get("runecord");
+                    int locked = slot.rune_attrs.FindAll(a => a.locked == 2).Count;
+                    int row = cost.Ids.Find(id => cost.Int(id, "RuneCord1") == req.advanced && cost.Int(id, "Quality") == quality && cost.Int(id, "LockNum") == locked);
+                    if (role.Money < cost.Int(row, "Money") || !BagArea.PayDiamond(session, cost.Int(row, "Diamond")) || !BagArea.PayMoney(session, cost.Int(row, "Money")))
+                    {
+                        return;
+                    }
+                }
+                role.RuneRefreshes++;
+                DayCount(session, DayCountEnum.RUNE_REFRESH_COUNT, role.RuneRefreshes);
+                foreach (PBRuneAttr attr in slot.rune_attrs.FindAll(a => a.locked == 1))
+                {
+                    PBRuneAttr washed = RedRuneArea.NewAttrs(slot.rune_id).rune_attrs.Find(a => a.effect == attr.effect);
+                    attr.value = washed == null ? attr.value : washed.value;
+                }
+                SendSlot(session, req.item_id, slot);
+            }
+        }
+
+        /// <summary>
+        /// Flag 2 locks an open line, 1 opens (unlocks) a locked one.
+        /// </summary>
+        private void LockAttr(GameSession session, C2SRuneLockAttr req)
+        {
+            Role role = session.Role;
+            PBRuneSlot slot = role == null ? null : WashedRune(role, req.item_id, req.rune_slot, req.type);
+            PBRuneAttr attr = slot == null ? null : slot.rune_attrs.Find(a => a.attrId == req.attr_id);
+            if (attr == null || attr.locked == 0 || (req.lock_flag != 1 && req.lock_flag != 2))
+            {
+                return;
+            }
+            lock (role)
+            {
+                attr.locked = req.lock_flag;
+                SendSlot(session, req.item_id, slot);
             }
         }
 

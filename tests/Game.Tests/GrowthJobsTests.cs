@@ -260,9 +260,9 @@ public class GrowthJobsTests
     }
 
     [Fact]
-    public void ARuneOfTheBagIsLaidIntoTheRamTakenOutAgainLockedAndSparedByTheQuickSell()
+    public void ARuneOfTheBagIsLaidIntoTheRamTakenOutAgainWashedLockedAndSparedByTheQuickSell()
     {
-        using (HostRun run = new HostRun("--new-role-items", FireRune + ":2"))
+        using (HostRun run = new HostRun("--new-role-items", FireRune + ":2," + StarRune + ":1"))
         {
             HostGame game = run.InCity();
             game.Click("StarBtn");
@@ -278,6 +278,19 @@ public class GrowthJobsTests
             game.Until(() => game.ShowsText(HostRun.Text(44010)));
             game.Click("TooltipsButton2");
             game.Until(() => !game.Shows("Pages/Page/Hole0/RuneForShortName"));
+            // the Rune of Stars' tooltip opens its wash: the first line locked, a (free) wash rolls the others in their RuneEffect range
+            game.Click("BagParent/Bag/Table/RuneBagRowCell/Cell2#0");
+            game.Until(() => game.Shows("TooltipsButton1"));
+            game.Click("TooltipsButton1");
+            game.Until(() => game.Shows("XiLian/Attr0/LockBtn") && game.Label("XiLian/lbl_Remind") == string.Format(HostRun.Text(8011), 3));
+            game.Click("XiLian/Attr0/LockBtn");
+            game.Until(() => game.Shows("XiLian/Attr0/UnLockBtn"));
+            Role role = run.Server.State.Roles()[0];
+            List<PBRuneAttr> attrs = role.Items.Find(i => i.item_data.item_index == StarRune).item_data.rune_slots[0].rune_attrs;
+            int kept = attrs[0].value;
+            game.Click("XiLian/Btns/XiLianBtn");
+            game.Until(() => role.RuneRefreshes == 1 && game.Label("XiLian/Attr2/lbl_Desc").Split(' ')[1] == "+" + attrs[2].value);
+            Assert.True(attrs[0].locked == 2 && attrs[0].value == kept && attrs[1].value >= 10 && attrs[1].value <= 30);
             // tapped while the lock box is checked, the bag's first rune locks; the quick sell (asked twice) spares it
             game.Click("ConstellationUI/ToLockBtn");
             game.Click("BagParent/Bag/Table/RuneBagRowCell/Cell0#0");
@@ -287,10 +300,9 @@ public class GrowthJobsTests
             game.Click("MessageBox/m_OkBtn");
             game.Until(() => game.ShowsText(HostRun.Text(45003)));
             game.Click("MessageBox/m_OkBtn");
-            game.Until(() => game.ShowsText(string.Format(HostRun.Text(46007), 50)));
-            Role role = run.Server.State.Roles()[0];
+            game.Until(() => game.ShowsText(string.Format(HostRun.Text(46007), 250)));
             Assert.Single(role.Items, i => i.item_data.item_index == FireRune);
-            Assert.Equal(50, role.Money);
+            Assert.Equal(250, role.Money);
         }
     }
 
