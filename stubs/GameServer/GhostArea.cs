@@ -12,7 +12,9 @@ namespace GameServer
     /// soul slot for each GameConfig row 200 to 203 whose Param its level reaches, as the soul
     /// screen's tips read them. A tame pays the ItemNum stones (ItemID) of the Soul_Star row of the
     /// soul's quality value (q=, 10 unless set) and turns the soul into its Soul row's StarID soul,
-    /// a star up, below its MaxStar.
+    /// a star up, below its MaxStar. A merge feeds souls that neither fight nor are the target into
+    /// it: the GodCord gold of the target's Soul_Level row for each, their rows' Expfusion into its
+    /// exp, which raises its level by the Explvlup of each row passed.
     /// </summary>
     public class GhostArea : RequestArea
     {
@@ -31,6 +33,7 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_SOUL_EQUIP_OFF] = (s, b) => Equip(s, Serializer.Deserialize<PBLong>(b).long_value, false);
             routes[NetOpcodes_C2SEnum.C2S_SOUL_DELETE] = (s, b) => Delete(s, Serializer.Deserialize<C2SSoulDelete>(b).itemId);
             routes[NetOpcodes_C2SEnum.C2S_SOUL_TAME] = (s, b) => Tame(s, Serializer.Deserialize<C2SSoulTame>(b).item_id);
+            routes[NetOpcodes_C2SEnum.C2S_SOUL_MERGE] = (s, b) => Merge(s, Serializer.Deserialize<C2SSoulMerge>(b));
         }
 
         private static bool Equipped(S2CInventoryAddItem item)
@@ -156,6 +159,67 @@ namespace GameServer
                 msg.soul_id = item.item_data.item_index;
                 msg.data = item.item_data.data;
                 session.Send(NetOpcodes_S2CEnum.S2C_SOUL_TAME, msg);
+            }
+        }
+
+        /// <summary>
+        /// The value of a key=value field of a soul's data, or the default.
+        /// </summary>
+        private static int DataOf(S2CInventoryAddItem item, string key, int value)
+        {
+            foreach (string d in item.item_data.data.Split('#'))
+            {
+                if (d.StartsWith(key + "="))
+                {
+                    value = int.Parse(d.Substring(key.Length + 1));
+                }
+            }
+            return value;
+        }
+
+        private void Merge(GameSession session, C2SSoulMerge req)
+        {
+            Role role = session.Role;
+            S2CInventoryAddItem target = role == null ? null : BagArea.FindItem(role, req.item_id);
+            if (target == null || BagArea.BagOf(target.item_slot) != GhostBag || req.merge_souls.Count == 0)
+            {
+                return;
+            }
+            lock (role)
+            {
+                List<S2CInventoryAddItem> fed = new List<S2CInventoryAddItem>();
+                foreach (long id in req.merge_souls)
+                {
+                    S2CInventoryAddItem soul = BagArea.FindItem(role, id);
+                    if (soul == null || soul == target || fed.Contains(soul) || BagArea.BagOf(soul.item_slot) != GhostBag || Equipped(soul))
+                    {
+                        return;
+                    }
+                    fed.Add(soul);
+                }
+                Tables levels = Tables.Get("Soul_Level");
+                int level = DataOf(target, "lvl", 1);
+                if (!BagArea.PayMoney(session, levels.IntBy("Level", level.ToString(), "GodCord") * fed.Count))
+                {
+                    return;
+                }
+                int exp = DataOf(target, "exp", 0);
+                foreach (S2CInventoryAddItem soul in fed)
+                {
+                    exp += levels.IntBy("Level", DataOf(soul, "lvl", 1).ToString(), "Expfusion");
+                    BagArea.TakeItem(session, soul, soul.item_data.quantity, true);
+                }
+                for (int up = levels.IntBy("Level", level.ToString(), "Explvlup"); up > 0 && exp >= up; up = levels.IntBy("Level", level.ToString(), "Explvlup"))
+                {
+                    exp -= up;
+                    level++;
+                }
+                List<string> data = new List<string>(target.item_data.data.Split(new char[] { '#' }, StringSplitOptions.RemoveEmptyEntries));
+                data.RemoveAll(d => d.StartsWith("lvl=") || d.StartsWith("exp="));
+                data.Add("lvl=" + level);
+                data.Add("exp=" + exp);
+                BagArea.SetItemData(session, target, string.Join("#", data) + "#");
+                session.SendEmpty(NetOpcodes_S2CEnum.S2C_SOUL_MERGE);
             }
         }
     }

@@ -213,11 +213,13 @@ public class GrowthJobsTests
     }
 
     [Fact]
-    public void ASoulIsSentToFightFromItsDetailAndTamedForItsStones()
+    public void ASoulIsSentToFightFromItsDetailTamedForItsStonesAndFedTwoOthers()
     {
-        using (HostRun run = new HostRun("--new-role-items", TamingStone + ":2"))
+        using (HostRun run = new HostRun("--new-role-items", TamingStone + ":2", "--new-role-gold", "100"))
         {
             run.Server.State.NewRoleItems.Add(new[] { GreyWisp, 1, SoulSlot(0) });
+            run.Server.State.NewRoleItems.Add(new[] { GreyWisp, 1, SoulSlot(1) });
+            run.Server.State.NewRoleItems.Add(new[] { GreyWisp, 1, SoulSlot(2) });
             HostGame game = run.InCity();
             game.Click("GhostBtn");
             game.Until(() => game.Level == "Ghost" && game.Label("Camera/OnFightNumLbl") == "0/1");
@@ -235,6 +237,17 @@ public class GrowthJobsTests
             Assert.Equal("[1eff00]Wisp Blade+[-]", game.Label("GhostTameUI/Final_SkillName"));
             Role role = run.Server.State.Roles()[0];
             Assert.Equal(0, BagArea.CountItems(role, TamingStone));
+            // the two souls that do not fight, picked, merge into it for their Expfusion: level 2 with 20 of 200 (Soul_Level)
+            game.Click("Camera/MergeBtn");
+            game.Until(() => game.Shows("GhostMergeUI/SelBtn"));
+            game.Click("GhostMergeUI/SelBtn");
+            game.Until(() => game.Shows("GhostSelectUI/List/Cell/m_NameLabel"));
+            game.Click("GhostSelectUI/List/Cell#0");
+            game.Click("GhostSelectUI/List/Cell#1");
+            game.Until(() => game.Label("GhostMergeUI/m_CostGold") == "100" && game.Label("GhostMergeUI/m_FetchExps") == "120");
+            game.Click("GhostMergeUI/MergeBtn");
+            game.Until(() => game.Label("GhostMergeUI/m_ExpBarLabel") == "20/200");
+            Assert.Equal(0, role.Money);
         }
     }
 
