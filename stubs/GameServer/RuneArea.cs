@@ -21,7 +21,9 @@ namespace GameServer
     /// unlocked; the quick sell sells every unlocked rune of the bag for its Price. A rune's open
     /// attribute lines (locked 1; 2 is locked) are washed anew within their RuneEffect row: free
     /// the first FreeRefreshes times a day, then for the Diamond and Money of the runecord row of
-    /// its quality, the locked count and the advanced flag.
+    /// its quality, the locked count and the advanced flag. An inherit passes a laid rune's lines
+    /// to a rune of the bag of no lower quality and as many open lines, and the bag rune's lines to
+    /// the laid one, for GameConfig 163's diamonds.
     /// </summary>
     public class RuneArea : RequestArea
     {
@@ -32,6 +34,7 @@ namespace GameServer
         //--- the client's CPlayerConfig.RuneRefreshFreeCount
         public const int FreeRefreshes = 3;
         public const int XiLianBag = 1;
+        public const int XiLianLaid = 2;
         public const int FunctionRune = 200;
 
         public override void FillEnter(Role role, S2CEnterData data)
@@ -49,6 +52,7 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_RUNE_SELL_QUICKLY] = (s, b) => SellQuickly(s);
             routes[NetOpcodes_C2SEnum.C2S_RUNE_FRESH_ATTR] = (s, b) => Refresh(s, Serializer.Deserialize<C2SRuneRefreshAttr>(b));
             routes[NetOpcodes_C2SEnum.C2S_RUNE_LOCK_ATTR] = (s, b) => LockAttr(s, Serializer.Deserialize<C2SRuneLockAttr>(b));
+            routes[NetOpcodes_C2SEnum.C2S_RUNE_INHERIT] = (s, b) => Inherit(s, Serializer.Deserialize<C2SRuneInherit>(b));
         }
 
         /// <summary>
@@ -245,6 +249,36 @@ namespace GameServer
             {
                 attr.locked = req.lock_flag;
                 SendSlot(session, req.item_id, slot);
+            }
+        }
+
+        private void Inherit(GameSession session, C2SRuneInherit req)
+        {
+            Role role = session.Role;
+            PBRuneSlot laid = role == null ? null : WashedRune(role, req.constellation_id, req.rune_slot, XiLianLaid);
+            PBRuneSlot bag = role == null ? null : WashedRune(role, req.item_id, 0, XiLianBag);
+            if (laid == null || bag == null || Tables.Item.Int(laid.rune_id, "Quality") > Tables.Item.Int(bag.rune_id, "Quality")
+                || laid.rune_attrs.FindAll(a => a.locked != 0).Count != bag.rune_attrs.FindAll(a => a.locked != 0).Count)
+            {
+                return;
+            }
+            lock (role)
+            {
+                if (!BagArea.PayDiamond(session, Tables.GameConfig.Int(163, "Param")))
+                {
+                    return;
+                }
+                List<PBRuneAttr> lines = new List<PBRuneAttr>(laid.rune_attrs);
+                laid.rune_attrs.Clear();
+                laid.rune_attrs.AddRange(bag.rune_attrs);
+                bag.rune_attrs.Clear();
+                bag.rune_attrs.AddRange(lines);
+                S2CRuneInherit msg = new S2CRuneInherit();
+                msg.equip_item_id = req.constellation_id;
+                msg.equip_rune_data = laid;
+                msg.item_id = req.item_id;
+                msg.rune_data = bag;
+                session.Send(NetOpcodes_S2CEnum.S2C_RUNE_HERITAGE, msg);
             }
         }
 

@@ -322,7 +322,7 @@ public class GrowthJobsTests
     [Fact]
     public void TheRamsRedRuneWakesOverItsStarRunesAndTakesPicksLocksAWashAndALevel()
     {
-        using (HostRun run = new HostRun("--new-role-items", StarRune + ":2", "--new-role-diamonds", "100", "--new-role-rune-star-power", "150"))
+        using (HostRun run = new HostRun("--new-role-items", StarRune + ":3", "--new-role-diamonds", "100", "--new-role-rune-star-power", "150"))
         {
             HostGame game = run.InCity();
             game.Click("StarBtn");
@@ -339,6 +339,20 @@ public class GrowthJobsTests
                 game.Click("TooltipsButton0");
                 game.Until(() => game.Shows("Pages/Page/Hole" + i + "/RuneForShortName"));
             }
+            // G03 inherit: the first laid rune's tooltip opens the inherit panel, the bag's rune centred; for GameConfig
+            // 163's 10 diamonds the two swap their lines
+            Role role = run.Server.State.Roles()[0];
+            List<PBRuneAttr> bagLines = role.Items.Find(i => i.item_data.item_index == StarRune).item_data.rune_slots[0].rune_attrs;
+            string lines = string.Join(",", bagLines.Select(a => a.value));
+            game.Click("Pages/Page/Hole0");
+            game.Until(() => game.Shows("TooltipsButton0"));
+            game.Click("TooltipsButton0");
+            game.Until(() => game.Shows("Heritage/HeritageBtn"));
+            game.Click("Heritage/HeritageBtn");
+            game.Until(() => game.Shows("MessageBox/m_OkBtn"));
+            game.Click("MessageBox/m_OkBtn");
+            game.Until(() => role.Diamond == 90 && string.Join(",", role.Runes[Ram].Find(r => r.slot == 0).rune_attrs.Select(a => a.value)) == lines);
+            game.Click("Heritage/CloseBtn");
             game.Click("Pages/Page/RedRuneBtn");
             game.Until(() => game.Shows("MessageBox/m_OkBtn"));
             game.Click("MessageBox/m_OkBtn");
@@ -359,8 +373,7 @@ public class GrowthJobsTests
             game.Click("Attrs/AttrCell/mLockBtn#0");
             game.Until(() => game.Label("RedRuneUI/mWashDiamondCostLbl") == "20");
             game.Click("RedRuneUI/WashBtn");
-            Role role = run.Server.State.Roles()[0];
-            game.Until(() => role.Diamond == 80);
+            game.Until(() => role.Diamond == 70);
             Assert.True(role.RedRunes[Ram].red_rune_attrs[0].group == 1 && role.RedRunes[Ram].red_rune_attrs[0].isLocked);
             game.Click("RedRuneUI/LevelUpBtn");
             game.Until(() => game.Label("RedRuneUI/mRedRuneName") == "[a335ee]Heart of the Ram Lv.2[-]" && game.Label("RedRuneUI/mStarPowerLbl") == "[6fff21]50/0[-]");
