@@ -28,7 +28,8 @@ namespace GameServer
     /// A power of the bag is equipped in a group's first free place; a group has a place for each
     /// GodPowerCell row whose Lv the role has reached. A GogExchange row trades its cost in god
     /// power pieces for the power of its id, into the angel bag. A power of the bag whose GodPower
-    /// row names a BreakID breaks through into that power for its TopExpNum pieces.
+    /// row names a BreakID breaks through into that power for its TopExpNum pieces. A power of the
+    /// bag is locked and unlocked in its data (lck=).
     /// </summary>
     public class AngelArea : RequestArea
     {
@@ -47,6 +48,8 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_POWER_EQUIP] = (s, b) => Equip(s, Serializer.Deserialize<C2SGodPowerEquip>(b));
             routes[NetOpcodes_C2SEnum.C2S_POWER_EXCHANGE] = (s, b) => Exchange(s, Serializer.Deserialize<PBInt>(b).int_value);
             routes[NetOpcodes_C2SEnum.C2S_GODPOWER_BREAK] = (s, b) => Break(s, Serializer.Deserialize<C2SGodPowerBreak>(b));
+            routes[NetOpcodes_C2SEnum.C2S_POWER_LOCK] = (s, b) => Lock(s, Serializer.Deserialize<PBInt>(b).int_value, 1);
+            routes[NetOpcodes_C2SEnum.C2S_POWER_UNLOCK] = (s, b) => Lock(s, Serializer.Deserialize<PBInt>(b).int_value, 0);
         }
 
         private static S2CPowers PowersOf(Role role)
@@ -242,6 +245,23 @@ namespace GameServer
                 role.Items.Add(broken);
                 session.Send(NetOpcodes_S2CEnum.S2C_INVENTORY_CREATE_ITEM, broken);
                 session.Send(NetOpcodes_S2CEnum.S2C_GOD_POWER_BREAK, new PBInt());
+            }
+        }
+
+        private void Lock(GameSession session, int slot, int locked)
+        {
+            Role role = session.Role;
+            S2CInventoryAddItem item = role == null ? null : BagArea.ItemAt(role, slot);
+            if (item == null || BagArea.BagOf(item.item_slot) != AngelBag)
+            {
+                return;
+            }
+            lock (role)
+            {
+                List<string> data = new List<string>(item.item_data.data.Split(new char[] { '#' }, StringSplitOptions.RemoveEmptyEntries));
+                data.RemoveAll(d => d.StartsWith("lck="));
+                data.Add("lck=" + locked);
+                BagArea.SetItemData(session, item, string.Join("#", data) + "#");
             }
         }
     }

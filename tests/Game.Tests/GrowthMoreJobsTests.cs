@@ -32,7 +32,7 @@ public class GrowthMoreJobsTests
     }
 
     [Fact]
-    public void ASummonedAndAnExchangedGodPowerGoIntoTheAngelBagOneBreaksThroughAndOneIsEquipped()
+    public void ASummonedAndAnExchangedGodPowerGoIntoTheAngelBagOneBreaksThroughOneIsEquippedAndOneLocked()
     {
         using (HostRun run = new HostRun("--new-role-gold", "1000", "--new-role-godpower-pieces", "30"))
         {
@@ -70,6 +70,10 @@ public class GrowthMoreJobsTests
             game.Click("TooltipsButton206");
             game.Until(() => !game.Shows("GodBag/Cell0/mLblName"));
             Assert.Equal(0, role.PowerEquips[0].godPowerAttr[0].pos);
+            // with the lock button on, the next cell tapped locks its power
+            game.Click("BlessUI/LockBtn");
+            game.Click("GodBag/Cell1");
+            game.Until(() => game.Shows("GodBag/Cell1/mSpriteLock"));
         }
     }
 
