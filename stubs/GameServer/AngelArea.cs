@@ -7,9 +7,17 @@ using ProtoBuf;
 
 namespace GameServer
 {
+    public partial class ServerState
+    {
+        public int NewRoleGodPowerPieces;
+    }
+
     public partial class Role
     {
         public S2CPowers Powers;
+        public int GodPowerPieces = -1;
+        //--- the powers equipped in each group (HeroGrid: the role 0, its mercenaries)
+        public Dictionary<int, PBGodPowerEquip> PowerEquips = new Dictionary<int, PBGodPowerEquip>();
     }
 
     /// <summary>
@@ -17,10 +25,19 @@ namespace GameServer
     /// row's Money and draws a power from the GodPower rows; it puts out that NPC (but the first)
     /// and lights the next one on a coin toss. A power collected goes into the angel bag (bag 4)
     /// while it has room (the client sells quality 1 and turns quality 2 into chips instead).
+    /// A power of the bag is equipped in a group's first free place; a group has a place for each
+    /// GodPowerCell row whose Lv the role has reached. A GogExchange row trades its cost in god
+    /// power pieces for the power of its id, into the angel bag. A power of the bag whose GodPower
+    /// row names a BreakID breaks through into that power for its TopExpNum pieces. A power of the
+    /// bag is locked and unlocked in its data (lck=).
     /// </summary>
     public class AngelArea : RequestArea
     {
         private static readonly Random s_Draw = new Random();
+
+        //--- error codes, shown by the client as the Texts line of that id
+        public const int ErrorNoPlace = -107821;
+        public const int ErrorNoPieces = -107822;
 
         public const int AngelBag = 4;
 
@@ -28,6 +45,11 @@ namespace GameServer
         {
             routes[NetOpcodes_C2SEnum.C2S_POWER_GENERATE] = (s, b) => Generate(s, Serializer.Deserialize<PBInt>(b).int_value);
             routes[NetOpcodes_C2SEnum.C2S_POWER_COLLECT] = (s, b) => Collect(s, Serializer.Deserialize<PBInt>(b).int_value);
+            routes[NetOpcodes_C2SEnum.C2S_POWER_EQUIP] = (s, b) => Equip(s, Serializer.Deserialize<C2SGodPowerEquip>(b));
+            routes[NetOpcodes_C2SEnum.C2S_POWER_EXCHANGE] = (s, b) => Exchange(s, Serializer.Deserialize<PBInt>(b).int_value);
+            routes[NetOpcodes_C2SEnum.C2S_GODPOWER_BREAK] = (s, b) => Break(s, Serializer.Deserialize<C2SGodPowerBreak>(b));
+            routes[NetOpcodes_C2SEnum.C2S_POWER_LOCK] = (s, b) => Lock(s, Serializer.Deserialize<PBInt>(b).int_value, 1);
+            routes[NetOpcodes_C2SEnum.C2S_POWER_UNLOCK] = (s, b) => Lock(s, Serializer.Deserialize<PBInt>(b).int_value, 0);
         }
 
         private static S2CPowers PowersOf(Role role)
@@ -43,6 +65,11 @@ namespace GameServer
         public override void FillEnter(Role role, S2CEnterData data)
         {
             data.powers = PowersOf(role);
+            if (role.GodPowerPieces < 0)
+            {
+                role.GodPowerPieces = State.NewRoleGodPowerPieces;
+            }
+            data.role_attr.godpower_piece = role.GodPowerPieces;
         }
 
         private void Generate(GameSession session, int npc)
@@ -88,7 +115,7 @@ namespace GameServer
                 }
                 if ((index == i || index == -1 && Tables.Item.Int(powers.power[i], "Quality") > 2) && slot != BagArea.InvalidSlot)
                 {
-                    S2CInventoryAddItem item = BagArea.NewItem(role, powers.power[i], 1, slot, "");
+                    S2CInventoryAddItem item = BagArea.NewItem(role, powers.power[i], 1, slot, PowerData(powers.power[i]));
                     role.Items.Add(item);
                     session.Send(NetOpcodes_S2CEnum.S2C_INVENTORY_CREATE_ITEM, item);
                     powers.power.RemoveAt(i);
@@ -97,6 +124,145 @@ namespace GameServer
             }
             resp.godPower = powers;
             session.Send(NetOpcodes_S2CEnum.S2C_POW_PICK_UP, resp);
+        }
+
+        private void Equip(GameSession session, C2SGodPowerEquip req)
+        {
+            Role role = session.Role;
+            S2CInventoryAddItem item = role == null ? null : BagArea.ItemAt(role, req.slot);
+            if (item == null || BagArea.BagOf(item.item_slot) != AngelBag || req.group < 0)
+            {
+                return;
+            }
+            lock (role)
+            {
+                Tables cells = Tables.Get("GodPowerCell");
+                if (!role.PowerEquips.ContainsKey(req.group))
+                {
+                    role.PowerEquips[req.group] = new PBGodPowerEquip();
+                    role.PowerEquips[req.group].group = req.group;
+                }
+                PBGodPowerEquip equip = role.PowerEquips[req.group];
+                equip.open_size = cells.Ids.FindAll(id => cells.Int(id, "Lv") <= role.Level).Count;
+                int pos = 0;
+                while (pos < equip.open_size && equip.godPowerAttr.Exists(p => p.pos == pos))
+                {
+                    pos++;
+                }
+                if (pos >= equip.open_size)
+                {
+                    Error(session, ErrorNoPlace);
+                    return;
+                }
+                PBGodPowerAttribute power = new PBGodPowerAttribute();
+                power.powerId = item.item_data.item_index;
+                power.group = req.group;
+                power.pos = pos;
+                equip.godPowerAttr.Add(power);
+                BagArea.TakeItem(session, item, 1, false);
+                S2CGodPowerEquip msg = new S2CGodPowerEquip();
+                msg.godPowerEquips.AddRange(role.PowerEquips.Values);
+                session.Send(NetOpcodes_S2CEnum.S2C_POWER_EQUIP, msg);
+            }
+        }
+
+        private void Exchange(GameSession session, int id)
+        {
+            Role role = session.Role;
+            Tables exchange = Tables.Get("GogExchange");
+            if (role == null || !exchange.Has(id))
+            {
+                return;
+            }
+            lock (role)
+            {
+                int slot = BagArea.InvalidSlot;
+                for (int n = role.BagSize - 1; n >= 0; n--)
+                {
+                    slot = BagArea.ItemAt(role, BagArea.Slot(AngelBag, n)) == null ? BagArea.Slot(AngelBag, n) : slot;
+                }
+                if (slot == BagArea.InvalidSlot)
+                {
+                    Error(session, BagArea.ErrorBagFull);
+                    return;
+                }
+                if (role.GodPowerPieces < exchange.Int(id, "Cost"))
+                {
+                    Error(session, ErrorNoPieces);
+                    return;
+                }
+                role.GodPowerPieces -= exchange.Int(id, "Cost");
+                SendPieces(session);
+                S2CInventoryAddItem item = BagArea.NewItem(role, id, 1, slot, PowerData(id));
+                role.Items.Add(item);
+                session.Send(NetOpcodes_S2CEnum.S2C_INVENTORY_CREATE_ITEM, item);
+                PBInt msg = new PBInt();
+                msg.int_value = id;
+                session.Send(NetOpcodes_S2CEnum.S2C_GOD_EX_CHANGE, msg);
+            }
+        }
+
+        /// <summary>
+        /// A power item's data as the client reads it (MutableGodGold): its GodPower row.
+        /// </summary>
+        private static string PowerData(int power)
+        {
+            return "pid=" + power + "#";
+        }
+
+        private static void SendPieces(GameSession session)
+        {
+            PBLong pieces = new PBLong();
+            pieces.long_value = session.Role.GodPowerPieces;
+            session.Send(NetOpcodes_S2CEnum.S2C_GOD_POWER_PIECE, pieces);
+        }
+
+        private void Break(GameSession session, C2SGodPowerBreak req)
+        {
+            Role role = session.Role;
+            S2CInventoryAddItem item = role == null || req.equip ? null : BagArea.ItemAt(role, req.pos);
+            if (item == null || BagArea.BagOf(item.item_slot) != AngelBag)
+            {
+                return;
+            }
+            lock (role)
+            {
+                Tables powers = Tables.Get("GodPower");
+                int next = powers.Int(item.item_data.item_index, "BreakID");
+                if (!powers.Has(next))
+                {
+                    return;
+                }
+                if (role.GodPowerPieces < powers.Int(item.item_data.item_index, "TopExpNum"))
+                {
+                    Error(session, ErrorNoPieces);
+                    return;
+                }
+                role.GodPowerPieces -= powers.Int(item.item_data.item_index, "TopExpNum");
+                SendPieces(session);
+                BagArea.TakeItem(session, item, 1, false);
+                S2CInventoryAddItem broken = BagArea.NewItem(role, next, 1, item.item_slot, PowerData(next));
+                role.Items.Add(broken);
+                session.Send(NetOpcodes_S2CEnum.S2C_INVENTORY_CREATE_ITEM, broken);
+                session.Send(NetOpcodes_S2CEnum.S2C_GOD_POWER_BREAK, new PBInt());
+            }
+        }
+
+        private void Lock(GameSession session, int slot, int locked)
+        {
+            Role role = session.Role;
+            S2CInventoryAddItem item = role == null ? null : BagArea.ItemAt(role, slot);
+            if (item == null || BagArea.BagOf(item.item_slot) != AngelBag)
+            {
+                return;
+            }
+            lock (role)
+            {
+                List<string> data = new List<string>(item.item_data.data.Split(new char[] { '#' }, StringSplitOptions.RemoveEmptyEntries));
+                data.RemoveAll(d => d.StartsWith("lck="));
+                data.Add("lck=" + locked);
+                BagArea.SetItemData(session, item, string.Join("#", data) + "#");
+            }
         }
     }
 }

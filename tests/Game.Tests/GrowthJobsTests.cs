@@ -18,7 +18,9 @@ public class GrowthJobsTests
     public const int MoonDew = 60301;
     public const int StarShard = 60302;
     public const int GreyWisp = 70001;
+    public const int TamingStone = 70101;
     public const int FireRune = 80001;
+    public const int StarRune = 80002;
     public const int Ram = 1;
 
     static int GemSlot(int bagSlot)
@@ -211,11 +213,13 @@ public class GrowthJobsTests
     }
 
     [Fact]
-    public void ASoulIsSentToFightFromItsDetail()
+    public void ASoulIsSentToFightFromItsDetailTamedForItsStonesAndFedTwoOthers()
     {
-        using (HostRun run = new HostRun())
+        using (HostRun run = new HostRun("--new-role-items", TamingStone + ":2", "--new-role-gold", "100"))
         {
             run.Server.State.NewRoleItems.Add(new[] { GreyWisp, 1, SoulSlot(0) });
+            run.Server.State.NewRoleItems.Add(new[] { GreyWisp, 1, SoulSlot(1) });
+            run.Server.State.NewRoleItems.Add(new[] { GreyWisp, 1, SoulSlot(2) });
             HostGame game = run.InCity();
             game.Click("GhostBtn");
             game.Until(() => game.Level == "Ghost" && game.Label("Camera/OnFightNumLbl") == "0/1");
@@ -225,6 +229,25 @@ public class GrowthJobsTests
             game.Until(() => game.Shows("GhostDetailUI/EquipBtn"));
             game.Click("GhostDetailUI/EquipBtn");
             game.Until(() => game.Label("Camera/OnFightNumLbl") == "1/1");
+            // the soul on show is tamed for its quality's two stones (Soul_Star) into its next star's soul
+            game.Click("Camera/TameBtn");
+            game.Until(() => game.Label("GhostTameUI/TameCellCount") == "[6fff21]2/2[-]");
+            game.Click("GhostTameUI/TameBtn");
+            game.Until(() => game.Label("GhostTameUI/TameCellCount") == "[ff0000]?/?[-]");
+            Assert.Equal("[1eff00]Wisp Blade+[-]", game.Label("GhostTameUI/Final_SkillName"));
+            Role role = run.Server.State.Roles()[0];
+            Assert.Equal(0, BagArea.CountItems(role, TamingStone));
+            // the two souls that do not fight, picked, merge into it for their Expfusion: level 2 with 20 of 200 (Soul_Level)
+            game.Click("Camera/MergeBtn");
+            game.Until(() => game.Shows("GhostMergeUI/SelBtn"));
+            game.Click("GhostMergeUI/SelBtn");
+            game.Until(() => game.Shows("GhostSelectUI/List/Cell/m_NameLabel"));
+            game.Click("GhostSelectUI/List/Cell#0");
+            game.Click("GhostSelectUI/List/Cell#1");
+            game.Until(() => game.Label("GhostMergeUI/m_CostGold") == "100" && game.Label("GhostMergeUI/m_FetchExps") == "120");
+            game.Click("GhostMergeUI/MergeBtn");
+            game.Until(() => game.Label("GhostMergeUI/m_ExpBarLabel") == "20/200");
+            Assert.Equal(0, role.Money);
         }
     }
 
@@ -250,9 +273,9 @@ public class GrowthJobsTests
     }
 
     [Fact]
-    public void ARuneOfTheBagIsLaidIntoTheRamAndTakenOutAgain()
+    public void ARuneOfTheBagIsLaidIntoTheRamTakenOutAgainWashedLockedAndSparedByTheQuickSell()
     {
-        using (HostRun run = new HostRun("--new-role-items", FireRune + ":1"))
+        using (HostRun run = new HostRun("--new-role-items", FireRune + ":2," + StarRune + ":1"))
         {
             HostGame game = run.InCity();
             game.Click("StarBtn");
@@ -268,8 +291,93 @@ public class GrowthJobsTests
             game.Until(() => game.ShowsText(HostRun.Text(44010)));
             game.Click("TooltipsButton2");
             game.Until(() => !game.Shows("Pages/Page/Hole0/RuneForShortName"));
+            // the Rune of Stars' tooltip opens its wash: the first line locked, a (free) wash rolls the others in their RuneEffect range
+            game.Click("BagParent/Bag/Table/RuneBagRowCell/Cell2#0");
+            game.Until(() => game.Shows("TooltipsButton1"));
+            game.Click("TooltipsButton1");
+            game.Until(() => game.Shows("XiLian/Attr0/LockBtn") && game.Label("XiLian/lbl_Remind") == string.Format(HostRun.Text(8011), 3));
+            game.Click("XiLian/Attr0/LockBtn");
+            game.Until(() => game.Shows("XiLian/Attr0/UnLockBtn"));
+            Role role = run.Server.State.Roles()[0];
+            List<PBRuneAttr> attrs = role.Items.Find(i => i.item_data.item_index == StarRune).item_data.rune_slots[0].rune_attrs;
+            int kept = attrs[0].value;
+            game.Click("XiLian/Btns/XiLianBtn");
+            game.Until(() => role.RuneRefreshes == 1 && game.Label("XiLian/Attr2/lbl_Desc").Split(' ')[1] == "+" + attrs[2].value);
+            Assert.True(attrs[0].locked == 2 && attrs[0].value == kept && attrs[1].value >= 10 && attrs[1].value <= 30);
+            // tapped while the lock box is checked, the bag's first rune locks; the quick sell (asked twice) spares it
+            game.Click("ConstellationUI/ToLockBtn");
             game.Click("BagParent/Bag/Table/RuneBagRowCell/Cell0#0");
-            game.Until(() => game.ShowsText(HostRun.Text(46008)));
+            game.Until(() => game.Shows("RuneBagRowCell/Cell0/LockForRune"));
+            game.Click("ConstellationUI/OneKeySellBtn");
+            game.Until(() => game.Shows("MessageBox/m_OkBtn"));
+            game.Click("MessageBox/m_OkBtn");
+            game.Until(() => game.ShowsText(HostRun.Text(45003)));
+            game.Click("MessageBox/m_OkBtn");
+            game.Until(() => game.ShowsText(string.Format(HostRun.Text(46007), 250)));
+            Assert.Single(role.Items, i => i.item_data.item_index == FireRune);
+            Assert.Equal(250, role.Money);
+        }
+    }
+
+    [Fact]
+    public void TheRamsRedRuneWakesOverItsStarRunesAndTakesPicksLocksAWashAndALevel()
+    {
+        using (HostRun run = new HostRun("--new-role-items", StarRune + ":3", "--new-role-diamonds", "100", "--new-role-rune-star-power", "150"))
+        {
+            HostGame game = run.InCity();
+            game.Click("StarBtn");
+            game.Until(() => game.Level == "Star" && game.Shows("StarMainUI/BagBtn"));
+            game.Click("StarMainUI/BagBtn");
+            game.Until(() => game.Label("ConstellationUI/Pages/Page/ConstellationNameLbl") == "The Ram");
+            game.Do("wait 1");
+            game.Click("Pages/Page/RedRuneBtn");
+            game.Until(() => game.ShowsText(HostRun.Text(47295)));
+            for (int i = 0; i < 2; i++)
+            {
+                game.Click("BagParent/Bag/Table/RuneBagRowCell/Cell" + i + "#0");
+                game.Until(() => game.Shows("TooltipsButton0"));
+                game.Click("TooltipsButton0");
+                game.Until(() => game.Shows("Pages/Page/Hole" + i + "/RuneForShortName"));
+            }
+            // G03 inherit: the first laid rune's tooltip opens the inherit panel, the bag's rune centred; for GameConfig
+            // 163's 10 diamonds the two swap their lines
+            Role role = run.Server.State.Roles()[0];
+            List<PBRuneAttr> bagLines = role.Items.Find(i => i.item_data.item_index == StarRune).item_data.rune_slots[0].rune_attrs;
+            string lines = string.Join(",", bagLines.Select(a => a.value));
+            game.Click("Pages/Page/Hole0");
+            game.Until(() => game.Shows("TooltipsButton0"));
+            game.Click("TooltipsButton0");
+            game.Until(() => game.Shows("Heritage/HeritageBtn"));
+            game.Click("Heritage/HeritageBtn");
+            game.Until(() => game.Shows("MessageBox/m_OkBtn"));
+            game.Click("MessageBox/m_OkBtn");
+            game.Until(() => role.Diamond == 90 && string.Join(",", role.Runes[Ram].Find(r => r.slot == 0).rune_attrs.Select(a => a.value)) == lines);
+            game.Click("Heritage/CloseBtn");
+            game.Click("Pages/Page/RedRuneBtn");
+            game.Until(() => game.Shows("MessageBox/m_OkBtn"));
+            game.Click("MessageBox/m_OkBtn");
+            game.Until(() => game.Label("Pages/Page/RedRuneBtn/Label") == "Heart of the Ram");
+            game.Click("Pages/Page/RedRuneBtn");
+            game.Until(() => game.Label("RedRuneUI/mStarPowerLbl") == "[6fff21]150/0[-]");
+            // each empty row lists the Redrune pairs offered that no row holds; a pair's tap picks it
+            for (int i = 0; i < 3; i++)
+            {
+                game.Click("Attrs/AttrCell#" + i);
+                game.Until(() => Count(game, "Line(Clone)") == 4 - i);
+                game.Click("Attrs/AttrCell/Lines/Line#0");
+                game.Until(() => Count(game, "Line(Clone)") == 0 && Count(game, "mLockBtn") == i + 1);
+            }
+            Assert.Equal("[a335ee]Defence+50[-]", game.Label("RedRuneUI/Attrs/AttrCell/mSecondAttrLbl"));
+            Assert.Equal("[a335ee]Heart of the Ram Lv.1[-]", game.Label("RedRuneUI/mRedRuneName"));
+            // the first pair locked, a wash costs runecord's 20 diamonds and rolls the two others only
+            game.Click("Attrs/AttrCell/mLockBtn#0");
+            game.Until(() => game.Label("RedRuneUI/mWashDiamondCostLbl") == "20");
+            game.Click("RedRuneUI/WashBtn");
+            game.Until(() => role.Diamond == 70);
+            Assert.True(role.RedRunes[Ram].red_rune_attrs[0].group == 1 && role.RedRunes[Ram].red_rune_attrs[0].isLocked);
+            game.Click("RedRuneUI/LevelUpBtn");
+            game.Until(() => game.Label("RedRuneUI/mRedRuneName") == "[a335ee]Heart of the Ram Lv.2[-]" && game.Label("RedRuneUI/mStarPowerLbl") == "[6fff21]50/0[-]");
+            Assert.Equal("[a335ee]Defence+80[-]", game.Label("RedRuneUI/Attrs/AttrCell/mSecondAttrLbl"));
         }
     }
 
