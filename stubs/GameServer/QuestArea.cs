@@ -11,8 +11,9 @@ namespace GameServer
     /// A quest of the Quest table (assets/data/Data/Quest.txt, as the client reads it) is
     /// acceptable once the quest it names in UnLockQuest is finished (-1: none) and its accept
     /// conditions are met; accepted, it is finishable when its complete conditions are met; a
-    /// finishable one is finished on request. The stand-in judges the level condition (1000) and
-    /// the empty one (-1); any other condition stays unmet.
+    /// finishable one is finished on request, for its money awards (WinType_n 2, Win_n_1 the sum).
+    /// The stand-in judges the level condition (1000) and the empty one (-1); any other condition
+    /// stays unmet.
     /// </summary>
     public class QuestArea : RequestArea
     {
@@ -40,6 +41,7 @@ namespace GameServer
         public const int ConditionNone = -1;
         public const int ConditionLevel = 1000;
         public const int ConditionCount = 3;
+        public const int AwardCount = 3;
 
         public override void Register(Dictionary<int, Action<GameSession, MemoryStream>> routes)
         {
@@ -136,6 +138,14 @@ namespace GameServer
                 }
                 role.QuestStates[questId] = StateFinished;
                 UpdateAcceptable(role);
+                Tables table = Tables.Get("Quest");
+                for (int i = 1; i <= AwardCount; i++)
+                {
+                    if (table.Int(questId, "WinType_" + i) == SceneArea.AwardMoney)
+                    {
+                        BagArea.SetMoney(session, role.Money + table.Int(questId, "Win_" + i + "_1"));
+                    }
+                }
                 PBInt finished = new PBInt();
                 finished.int_value = questId;
                 session.Send(NetOpcodes_S2CEnum.S2C_QUEST_FINISHED, finished);

@@ -9,8 +9,10 @@ using Xunit;
 /// </summary>
 public class QuestJobsTests
 {
+    const string Award = "Reward: Gold[6fff20]100[-]  ";
+
     [Fact]
-    public void TheElderGivesTheNextQuestWhichThePanelListsAndTakesItBack()
+    public void TheElderGivesTheNextQuestWhichThePanelListsAndTakesItBackForItsGold()
     {
         using (HostRun run = new HostRun("--new-role-quests", "1", "--new-role-level", "2", "--new-role-scenes", "1,2"))
         {
@@ -18,7 +20,8 @@ public class QuestJobsTests
             Role me = Me(run, game);
             game.Until(() => game.Shows("NPC/NPC#0"));
             game.Click("NPC/NPC#0");
-            game.Until(() => game.Label("NpcDialog/Name") == "Elder" && game.Shows("NpcDialog/m_AcceptBtn"));
+            game.Do("wait 1");
+            game.Until(() => game.Label("NpcDialog/Name") == "Elder" && game.Shows("NpcDialog/m_AcceptBtn") && game.Label("NpcDialog/Award") == Award);
             Assert.StartsWith("Welcome, ", game.Label("NpcDialog/Dialog"));
             game.Click("NpcDialog/m_AcceptBtn");
             dynamic quests = game.GameType("Client").GetProperty("QuestMgr").GetValue(null);
@@ -29,9 +32,11 @@ public class QuestJobsTests
             game.Click("Tabs/AcceptedTab");
             game.Until(() => game.ShowsText("[6fff21]The Gate[-]: Reach level 2"));
             game.Click("NPC/NPC#0");
+            game.Do("wait 1");
             game.Until(() => game.Shows("NpcDialog/m_OKBtn") && game.Label("NpcDialog/Dialog").StartsWith("Well done, "));
             game.Click("NpcDialog/m_OKBtn");
-            game.Until(() => me.QuestStates[2] == QuestArea.StateFinished);
+            // the quest's award: 100 gold, on the server and in the hall's money bar
+            game.Until(() => me.QuestStates[2] == QuestArea.StateFinished && me.Money == 100 && game.Label("m_MoneyWidget/Lbl_Gold") == "100");
         }
     }
 
