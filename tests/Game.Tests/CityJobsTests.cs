@@ -107,4 +107,31 @@ public class CityJobsTests
             Assert.True(game.ShowsText("Good blades need good steel, and good steel needs gold."));
         }
     }
+    /// <summary>
+    /// B05: in the gang home a tap on another member's row opens the small menu; its details button shows
+    /// that role's name, level and the piece it wears.
+    /// </summary>
+    [Fact]
+    public void AGangMembersMenuShowsHisDetailsAndWornEquipment()
+    {
+        using (HostRun run = new HostRun("--other-roles", "1", "--other-gangs", "1"))
+        {
+            GameServer.Gang band = run.Server.State.Gangs[0];
+            GameServer.Role leader = band.Members[0].Role;
+            leader.Items.Add(GameServer.BagArea.NewItem(leader, BagJobsTests.SteelSword, 1, GameServer.BagArea.Slot(GameServer.BagArea.EquipBag, 0), string.Empty));
+            HostGame game = run.InCity();
+            game.Click("GangBtn");
+            game.Until(() => game.Shows("Table/GangItem"), 30f);
+            game.Click("Table/GangItem");
+            game.Click("GangEnter/BtnJoin");
+            game.Until(() => game.Label("GangMain/lblName") == band.Name && game.ShowsText(leader.Name), 30f);
+            game.Click("MemberCell");
+            game.Until(() => game.Shows("MemberMenu/DetailBtn"));
+            game.Click("MemberMenu/DetailBtn");
+            game.Until(() => game.Label("PlayerEquipUI/Name") == leader.Name && game.Label("PlayerEquipUI/Level") == string.Format(HostRun.Text(1005), leader.Level)
+                && !game.Shows("MemberMenu/DetailBtn"));
+            game.Click("PlayerEquipUI/Equip0");
+            game.Until(() => game.ShowsText("Steel Sword"));
+        }
+    }
 }
