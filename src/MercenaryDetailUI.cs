@@ -3,13 +3,14 @@ using UnityEngine;
 /// <summary>
 /// The mercenary detail screen: its tabs (radio buttons telling OnRadioBtnClick with their index)
 /// open one sub-page each; WidgetNow is the page open and CurTabIndex its tab. m_UIFlag says how the
-/// screen was opened (1 from the mercenary trial).
+/// screen was opened (1 from the mercenary trial). m_Tabs[i] is the radio button of m_Pages[i].
 /// </summary>
 public class MercenaryDetailUI : MonoBehaviour
 {
     public static int m_UIFlag = 0;
 
     public GameObject[] m_Pages;
+    public UIRadioButton[] m_Tabs;
     public GameObject m_AvatarParent_1;
     public GameObject m_AvatarParent_2;
 
@@ -24,6 +25,15 @@ public class MercenaryDetailUI : MonoBehaviour
     public int CurTabIndex
     {
         get { return mCurTabIndex; }
+    }
+
+    void Awake()
+    {
+        for (int i = 0; m_Tabs != null && i < m_Tabs.Length; ++i)
+        {
+            m_Tabs[i].user_data = i;
+            m_Tabs[i].user_data_recvs = new GameObject[] { gameObject };
+        }
     }
 
     /// <summary>

@@ -7,9 +7,15 @@ using ProtoBuf;
 
 namespace GameServer
 {
+    public partial class ServerState
+    {
+        public int NewRolePotentialPoints;
+    }
+
     public partial class Role
     {
         public List<S2CMercenary> Mercenaries = new List<S2CMercenary>();
+        public int PotentialPoints = -1;
         //--- bit (tavern ID - 1) set: that tavern mercenary is recruited
         public int TavernRecruited;
     }
@@ -19,7 +25,9 @@ namespace GameServer
     /// (-1: none), in the next mercenary slot. A quality step of a mercenary (its Mercenary_Rorm
     /// Quality and Profession, at its star) costs the Mercenary_QualityCost row's UseItemNum of
     /// UseItemID and Num gold and adds ProceedQualityExp; each UpExp of its Mercenary_QualityLv
-    /// row is a star, and QualityStarNum stars make it its Next mercenary at star 0.
+    /// row is a star, and QualityStarNum stars make it its Next mercenary at star 0. A recruit knows
+    /// its tavern row's Skill1-4 whose OpenQuality reaches no higher than its Quality, at level 1; a
+    /// level more costs the Cost row of that level's PotentialNum potential points.
     /// </summary>
     public class MercenaryArea : RequestArea
     {
@@ -27,17 +35,24 @@ namespace GameServer
         public const int ErrorRecruited = -107101;
         public const int ErrorRecruitCost = -107102;
         public const int ErrorQualityCost = -107103;
+        public const int ErrorPotentialPoints = -107104;
 
         public override void Register(Dictionary<int, Action<GameSession, MemoryStream>> routes)
         {
             routes[NetOpcodes_C2SEnum.C2S_MERCENARY_RECRUIT] = (s, b) => Recruit(s, Serializer.Deserialize<PBInt>(b).int_value);
             routes[NetOpcodes_C2SEnum.C2S_MERCENARY_UP_QUALITY] = (s, b) => UpQuality(s, Serializer.Deserialize<C2SUpQuality>(b).slot);
+            routes[NetOpcodes_C2SEnum.C2S_MERCENARY_SKILL_INITIATIVES_LEVEL_UP] = (s, b) => SkillUp(s, Serializer.Deserialize<C2SMercenarySkillLevelUP>(b));
         }
 
         public override void FillEnter(Role role, S2CEnterData data)
         {
             lock (role)
             {
+                if (role.PotentialPoints < 0)
+                {
+                    role.PotentialPoints = State.NewRolePotentialPoints;
+                }
+                data.role_attr.potential_points = role.PotentialPoints;
                 data.mercenarys.item.AddRange(role.Mercenaries);
                 data.data_count.data_count.Add(TavernCount(role));
             }
@@ -79,6 +94,19 @@ namespace GameServer
                 mercenary.mercenary.slot = role.Mercenaries.Count;
                 mercenary.mercenary.mercenary_id = mercenaryId;
                 mercenary.mercenary.level = 1;
+                int quality = Tables.Get("Mercenary_Rorm").Int(mercenaryId, "Quality");
+                for (int i = 1; i <= 4; i++)
+                {
+                    int skill = tavern.Int(type, "Skill" + i);
+                    if (skill != -1 && tavern.Int(type, "OpenQuality" + i) <= quality)
+                    {
+                        Skill learnt = new Skill();
+                        learnt.skill_id = skill;
+                        learnt.level = 1;
+                        learnt.pos = i - 1;
+                        mercenary.mercenary.initiative_skills.Add(learnt);
+                    }
+                }
                 mercenary.battleAttr = new PBMercenaryBattleAttr();
                 mercenary.battleAttr.slot = mercenary.mercenary.slot;
                 mercenary.battleAttr.attr = new PlayerBattleAttr();
@@ -163,6 +191,37 @@ namespace GameServer
                 msg.star = m.star;
                 msg.addExp = add;
                 session.Send(NetOpcodes_S2CEnum.S2C_MERCENARY_UP_QUALITY, msg);
+            }
+        }
+
+        private void SkillUp(GameSession session, C2SMercenarySkillLevelUP request)
+        {
+            Role role = session.Role;
+            if (role == null)
+            {
+                return;
+            }
+            lock (role)
+            {
+                S2CMercenary mercenary = role.Mercenaries.Find(e => e.mercenary.slot == request.slot);
+                Skill skill = mercenary == null ? null : mercenary.mercenary.initiative_skills.Find(e => e.skill_id == request.skill_id);
+                Tables cost = Tables.Get("Cost");
+                if (skill == null || !cost.Has(skill.level + 1))
+                {
+                    return;
+                }
+                int points = cost.Int(skill.level + 1, "PotentialNum");
+                if (role.PotentialPoints < points)
+                {
+                    Error(session, ErrorPotentialPoints);
+                    return;
+                }
+                role.PotentialPoints -= points;
+                skill.level++;
+                PBLong left = new PBLong();
+                left.long_value = role.PotentialPoints;
+                session.Send(NetOpcodes_S2CEnum.S2C_MERCENARY_POTENTIAL_POINTS_COUNT, left);
+                session.Send(NetOpcodes_S2CEnum.S2C_MERCENARY_SKILL_INITIATIVES_LEVEL_UP, skill);
             }
         }
     }

@@ -14,7 +14,7 @@ namespace GameServer
     /// GamePort + i - 1 and named "NAME i", a role belonging to the one it was made on. What a new
     /// role starts with: --city ID, --new-role-scenes ID,ID, --new-role-level N, --new-role-gold N,
     /// --new-role-diamonds N, --new-role-vip N, --new-role-items ID:COUNT[:SLOT],... (into the bag of their kind, or that slot),
-    /// --new-role-quests ID,ID (finished), --new-role-wing-level N, --new-role-dragon-stones N,
+    /// --new-role-quests ID,ID (finished), --new-role-wing-level N, --new-role-dragon-stones N, --new-role-potential-points N,
     /// --new-role-poker-relics ID:COUNT,ID:COUNT, --new-role-god-weapons ID,ID (open). --other-roles N
     /// makes N roles of other players, standing in the city, on the first server; with --other-gangs N the
     /// first N of them lead a gang each (--territory-battle-in N: they bid for the cities, whose battle
@@ -46,6 +46,7 @@ namespace GameServer
         public int NewRoleVip;
         public int NewRoleWingLevel;
         public int NewRoleDragonStones;
+        public int NewRolePotentialPoints;
         //--- { item index, quantity }
         public List<int[]> NewRoleItems = new List<int[]>();
         public List<int[]> NewRolePokerRelics = new List<int[]>();
@@ -100,6 +101,7 @@ namespace GameServer
             settings.NewRoleVip = IntOption(args, "--new-role-vip", 0);
             settings.NewRoleWingLevel = IntOption(args, "--new-role-wing-level", 0);
             settings.NewRoleDragonStones = IntOption(args, "--new-role-dragon-stones", 0);
+            settings.NewRolePotentialPoints = IntOption(args, "--new-role-potential-points", 0);
             settings.NewRoleItems = Pairs(Option(args, "--new-role-items"));
             settings.NewRolePokerRelics = Pairs(Option(args, "--new-role-poker-relics"));
             settings.NewRoleGodWeapons = Ids(Option(args, "--new-role-god-weapons") ?? "");

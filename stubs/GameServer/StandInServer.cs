@@ -24,6 +24,7 @@ namespace GameServer
             State.NewRoleVip = settings.NewRoleVip;
             State.NewRoleWingLevel = settings.NewRoleWingLevel;
             State.NewRoleDragonStone = settings.NewRoleDragonStones;
+            State.NewRolePotentialPoints = settings.NewRolePotentialPoints;
             State.NewRolePokerRelics.AddRange(settings.NewRolePokerRelics);
             State.NewRoleQuests.AddRange(settings.NewRoleQuests);
             State.NewRoleGodWeapons = settings.NewRoleGodWeapons;

@@ -1,8 +1,9 @@
+using System.Linq;
 using Xunit;
 
 /// <summary>
-/// The last growth jobs (G13-G16) as a new player reaches them from the city with ./start: the
-/// constellations' levels, the Pandora box, the god weapons.
+/// The last growth jobs (G10, G13-G16) as a new player reaches them from the city with ./start: the
+/// mercenaries' skills, the constellations' levels, the Pandora box, the god weapons.
 /// </summary>
 public class GrowthLastJobsTests
 {
@@ -75,6 +76,33 @@ public class GrowthLastJobsTests
             game.Until(() => game.Shows("MessageBox/m_OkBtn"));
             game.Click("MessageBox/m_OkBtn");
             game.Until(() => game.Label("MagicBoxUI/Result/Count") == "1" && game.Label("MagicBoxUI/Slot0/Count") == "");
+        }
+    }
+
+    static int RecruitButtons(HostGame game)
+    {
+        return game.Do("dump").Split('\n').Count(l => l.Trim() == "RecruitBtn");
+    }
+
+    [Fact]
+    public void AMercenarysSkillRisesForPotentialPointsUntilTheyRunShort()
+    {
+        using (HostRun run = new HostRun("--new-role-items", "60201:1", "--new-role-potential-points", "5"))
+        {
+            HostGame game = run.InCity();
+            game.Click("MercenaryBtn");
+            game.Until(() => RecruitButtons(game) == 2);
+            game.Click("Grid/Cell/RecruitBtn#0");
+            game.Until(() => RecruitButtons(game) == 1);
+            game.Click("MercenaryUIBtn");
+            game.Until(() => game.Level == "Angel" && game.Shows("Mercenary/Tabs/Tab2"));
+            game.Click("Mercenary/Tabs/Tab2");
+            game.Until(() => game.Label("Skills/Level") == "1/1" && game.Label("Skills/Cost") == "[6fff20]4/5[-]"
+                && game.Label("Skills/Cell0/SkillName") == "Shield Bash");
+            game.Click("Skills/UpdateBtn");
+            game.Until(() => game.Label("Skills/Level") == "2/1" && game.Label("Skills/Cost") == "[ff0000]6/1[-]");
+            game.Click("Skills/UpdateBtn");
+            game.Until(() => game.ShowsText(HostRun.Text(-107104)));
         }
     }
 }
