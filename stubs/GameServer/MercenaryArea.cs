@@ -27,7 +27,10 @@ namespace GameServer
     /// UseItemID and Num gold and adds ProceedQualityExp; each UpExp of its Mercenary_QualityLv
     /// row is a star, and QualityStarNum stars make it its Next mercenary at star 0. A recruit knows
     /// its tavern row's Skill1-4 whose OpenQuality reaches no higher than its Quality, at level 1; a
-    /// level more costs the Cost row of that level's PotentialNum potential points.
+    /// level more costs the Cost row of that level's PotentialNum potential points. A potential (0 life,
+    /// 1 physics attack, 2 magic attack, 3 physics defence, 4 magic defence) rises a level for the
+    /// CostPotentialDot of its Mercenary_Potential row, up to the cap of the Mercenary_Level row of the
+    /// mercenary's profession and level.
     /// </summary>
     public class MercenaryArea : RequestArea
     {
@@ -36,11 +39,14 @@ namespace GameServer
         public const int ErrorRecruitCost = -107102;
         public const int ErrorQualityCost = -107103;
         public const int ErrorPotentialPoints = -107104;
+        public const int ErrorPotentialTop = -107105;
+        private static readonly string[] PotentialCaps = { "LifePotential", "PhysicsAttackPotential", "MagicAttackPotential", "PhysicsDefencePotential", "MagicDefencePotential" };
 
         public override void Register(Dictionary<int, Action<GameSession, MemoryStream>> routes)
         {
             routes[NetOpcodes_C2SEnum.C2S_MERCENARY_RECRUIT] = (s, b) => Recruit(s, Serializer.Deserialize<PBInt>(b).int_value);
             routes[NetOpcodes_C2SEnum.C2S_MERCENARY_UP_QUALITY] = (s, b) => UpQuality(s, Serializer.Deserialize<C2SUpQuality>(b).slot);
+            routes[NetOpcodes_C2SEnum.C2S_MERCENARY_POTENTIAL_UP] = (s, b) => PotentialUp(s, Serializer.Deserialize<C2SMercenaryPotentialUp>(b));
             routes[NetOpcodes_C2SEnum.C2S_MERCENARY_SKILL_INITIATIVES_LEVEL_UP] = (s, b) => SkillUp(s, Serializer.Deserialize<C2SMercenarySkillLevelUP>(b));
         }
 
@@ -222,6 +228,58 @@ namespace GameServer
                 left.long_value = role.PotentialPoints;
                 session.Send(NetOpcodes_S2CEnum.S2C_MERCENARY_POTENTIAL_POINTS_COUNT, left);
                 session.Send(NetOpcodes_S2CEnum.S2C_MERCENARY_SKILL_INITIATIVES_LEVEL_UP, skill);
+            }
+        }
+
+        private void PotentialUp(GameSession session, C2SMercenaryPotentialUp request)
+        {
+            Role role = session.Role;
+            if (role == null || request.type < 0 || request.type >= PotentialCaps.Length)
+            {
+                return;
+            }
+            lock (role)
+            {
+                S2CMercenary mercenary = role.Mercenaries.Find(e => e.mercenary.slot == request.slot);
+                if (mercenary == null)
+                {
+                    return;
+                }
+                PBMercenary m = mercenary.mercenary;
+                int[] potentials = { m.potential_life, m.potential_physics_attack, m.potential_magic_attack, m.potential_physics_defence, m.potential_magic_defence };
+                int level = potentials[request.type];
+                int levelRow = RowOf(Tables.Get("Mercenary_Level"), new[] { "Profession", "Grade" }, Tables.Get("Mercenary_Rorm").Int(m.mercenary_id, "Profession"), m.level);
+                Tables potential = Tables.Get("Mercenary_Potential");
+                if (levelRow < 0 || level >= Tables.Get("Mercenary_Level").Int(levelRow, PotentialCaps[request.type]) || !potential.Has(level))
+                {
+                    Error(session, ErrorPotentialTop);
+                    return;
+                }
+                int points = potential.Int(level, "CostPotentialDot");
+                if (role.PotentialPoints < points)
+                {
+                    Error(session, ErrorPotentialPoints);
+                    return;
+                }
+                role.PotentialPoints -= points;
+                level++;
+                switch (request.type)
+                {
+                    case 0: m.potential_life = level; break;
+                    case 1: m.potential_physics_attack = level; break;
+                    case 2: m.potential_magic_attack = level; break;
+                    case 3: m.potential_physics_defence = level; break;
+                    default: m.potential_magic_defence = level; break;
+                }
+                PBLong left = new PBLong();
+                left.long_value = role.PotentialPoints;
+                session.Send(NetOpcodes_S2CEnum.S2C_MERCENARY_POTENTIAL_POINTS_COUNT, left);
+                S2CMercenaryPotentialUp msg = new S2CMercenaryPotentialUp();
+                msg.slot = request.slot;
+                //--- the client's PotentialType counts from 1 (E_PT_LIFE)
+                msg.type = request.type + 1;
+                msg.potential = level;
+                session.Send(NetOpcodes_S2CEnum.S2C_MERCENARY_POTENTIAL_UP, msg);
             }
         }
     }

@@ -3,7 +3,7 @@ using Xunit;
 
 /// <summary>
 /// The last growth jobs (G10, G13-G16) as a new player reaches them from the city with ./start: the
-/// mercenaries' skills, the constellations' levels, the Pandora box, the god weapons.
+/// mercenaries' skills and potential, the constellations' levels, the Pandora box, the god weapons.
 /// </summary>
 public class GrowthLastJobsTests
 {
@@ -103,6 +103,33 @@ public class GrowthLastJobsTests
             game.Until(() => game.Label("Skills/Level") == "2/1" && game.Label("Skills/Cost") == "[ff0000]6/1[-]");
             game.Click("Skills/UpdateBtn");
             game.Until(() => game.ShowsText(HostRun.Text(-107104)));
+        }
+    }
+
+    [Fact]
+    public void AMercenarysPotentialRisesFromTheTrialScreenForItsPoints()
+    {
+        using (HostRun run = new HostRun("--new-role-items", "60201:1", "--new-role-potential-points", "5"))
+        {
+            HostGame game = run.InCity();
+            game.Click("MercenaryBtn");
+            game.Until(() => RecruitButtons(game) == 2);
+            game.Click("Grid/Cell/RecruitBtn#0");
+            game.Until(() => RecruitButtons(game) == 1);
+            game.Click("MercenaryUIBtn");
+            game.Until(() => game.Level == "Angel" && game.Shows("Mercenary/Tabs/Tab2"));
+            game.Click("Mercenary/Tabs/Tab2");
+            game.Until(() => game.Shows("Skills/TrialBtn"));
+            game.Click("Skills/TrialBtn");
+            game.Until(() => game.Shows("MercenaryTrialUI(Clone)/PotentialBtn"));
+            game.Click("MercenaryTrialUI(Clone)/PotentialBtn");
+            game.Until(() => game.Label("MercenaryPotentialUI/m_PotentialNum") == "0/3"
+                && game.Label("MercenaryPotentialUI/m_PotentialLeft") == "5");
+            Assert.Equal("Life+50", game.Label("MercenaryPotentialUI/m_PotentialAdd"));
+            game.Click("MercenaryPotentialUI(Clone)/UpdateBtn");
+            game.Until(() => game.Label("MercenaryPotentialUI/m_PotentialNum") == "1/3"
+                && game.Label("MercenaryPotentialUI/m_PotentialLeft") == "4" && game.ShowsText(HostRun.Text(12106)));
+            Assert.Equal("Life+100", game.Label("MercenaryPotentialUI/m_PotentialAdd"));
         }
     }
 }
