@@ -10,12 +10,16 @@ namespace GameServer
     public partial class Role
     {
         public List<PBFairy> Fairies = new List<PBFairy>();
+        //--- the fairy following the role (0: none) and the fairy called at each of the three places (0: none)
+        public int FairyDisplay;
+        public int[] FairyCalls = new int[3];
     }
 
     /// <summary>
     /// A fairy unlocks at star 1 for its Fairy row's ItemNum of ItemId from the bag; it rises a
     /// star for the ItemNum of ItemId on its Fairy_Steps row of the star it has, while a row for
-    /// the next star exists.
+    /// the next star exists. An own fairy follows the role (one at a time) until called off, and
+    /// is called at one of three places (leaving the one it had).
     /// </summary>
     public class FairyArea : RequestArea
     {
@@ -27,6 +31,24 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_FAIRY] = (s, b) => Get(s);
             routes[NetOpcodes_C2SEnum.C2S_FAIRY_ADD] = (s, b) => Add(s, Serializer.Deserialize<PBInt>(b).int_value);
             routes[NetOpcodes_C2SEnum.C2S_FAIRY_STAR_UP] = (s, b) => StarUp(s, Serializer.Deserialize<PBInt>(b).int_value);
+            routes[NetOpcodes_C2SEnum.C2S_FAIRY_DISPLAY] = (s, b) => Display(s, Serializer.Deserialize<PBInt>(b).int_value, true);
+            routes[NetOpcodes_C2SEnum.C2S_FAIRY_DISPLAY_OFF] = (s, b) => Display(s, Serializer.Deserialize<PBInt>(b).int_value, false);
+            routes[NetOpcodes_C2SEnum.C2S_FAIRY_SKILL_EQUIP] = (s, b) => Call(s, Serializer.Deserialize<PBFairyCall>(b));
+        }
+
+        public override void FillEnter(Role role, S2CEnterData data)
+        {
+            lock (role)
+            {
+                data.role_attr.fairy_display_id = role.FairyDisplay;
+            }
+        }
+
+        private static PBIntList Calls(Role role)
+        {
+            PBIntList calls = new PBIntList();
+            calls.item.AddRange(role.FairyCalls);
+            return calls;
         }
 
         private static int StepRow(int fairyId, int star)
@@ -47,6 +69,7 @@ namespace GameServer
                 S2CFairy msg = new S2CFairy();
                 msg.fairys.AddRange(role.Fairies);
                 session.Send(NetOpcodes_S2CEnum.S2C_FAIRY_INFO, msg);
+                session.Send(NetOpcodes_S2CEnum.S2C_FAIRY_SKILL_LIST, Calls(role));
             }
         }
 
@@ -100,6 +123,52 @@ namespace GameServer
                 }
                 fairy.star++;
                 session.Send(NetOpcodes_S2CEnum.S2C_FAIRY_STAR_UP, fairy);
+            }
+        }
+
+        private void Display(GameSession session, int fairyId, bool on)
+        {
+            Role role = session.Role;
+            if (role == null)
+            {
+                return;
+            }
+            lock (role)
+            {
+                if (on ? !role.Fairies.Exists(f => f.fairy_id == fairyId) : role.FairyDisplay != fairyId)
+                {
+                    return;
+                }
+                role.FairyDisplay = on ? fairyId : 0;
+                PlayerAttr player = new PlayerAttr();
+                player.role_id = role.RoleId;
+                player.fairy_display_id = role.FairyDisplay;
+                session.Send(NetOpcodes_S2CEnum.S2C_FAIRY_DISPLAY, player);
+            }
+        }
+
+        private void Call(GameSession session, PBFairyCall call)
+        {
+            Role role = session.Role;
+            if (role == null || call.pos < 0 || call.pos >= 3)
+            {
+                return;
+            }
+            lock (role)
+            {
+                if (!role.Fairies.Exists(f => f.fairy_id == call.fairy_id))
+                {
+                    return;
+                }
+                for (int i = 0; i < role.FairyCalls.Length; i++)
+                {
+                    if (role.FairyCalls[i] == call.fairy_id)
+                    {
+                        role.FairyCalls[i] = 0;
+                    }
+                }
+                role.FairyCalls[call.pos] = call.fairy_id;
+                session.Send(NetOpcodes_S2CEnum.S2C_FAIRY_SKILL_LIST, Calls(role));
             }
         }
     }

@@ -2,8 +2,8 @@ using System.Linq;
 using Xunit;
 
 /// <summary>
-/// The last growth jobs (G10, G13-G16) as a new player reaches them from the city with ./start: the
-/// mercenaries' skills and potential, the constellations' levels, the Pandora box, the god weapons.
+/// The last growth jobs (G08, G10, G13-G16) as a new player reaches them from the city with ./start: the
+/// fairies' call setting, the mercenaries' skills and potential, the constellations' levels, the Pandora box, the god weapons.
 /// </summary>
 public class GrowthLastJobsTests
 {
@@ -130,6 +130,32 @@ public class GrowthLastJobsTests
             game.Until(() => game.Label("MercenaryPotentialUI/m_PotentialNum") == "1/3"
                 && game.Label("MercenaryPotentialUI/m_PotentialLeft") == "4" && game.ShowsText(HostRun.Text(12106)));
             Assert.Equal("Life+100", game.Label("MercenaryPotentialUI/m_PotentialAdd"));
+        }
+    }
+
+    [Fact]
+    public void AnAwakeFairyFollowsAndIsCalledAtThePlaceChosen()
+    {
+        using (HostRun run = new HostRun("--new-role-items", "60301:2"))
+        {
+            HostGame game = run.InCity();
+            game.Click("FairyBtn");
+            game.Until(() => game.Shows("FairyMainUI/Grid/Cell/m_UnlockParent"));
+            game.Click("Grid/Cell");
+            game.Until(() => game.Shows("FairyPreviewUI/Btn"));
+            game.Click("FairyPreviewUI/Btn");
+            game.Until(() => game.Shows("Grid/Cell/m_EquipList") && !game.Shows("FairyPreviewUI"));
+            game.Click("FairyMainUI/CallBtn");
+            game.Until(() => game.Label("FairyCallSettingUI/CallBtn/Label") == HostRun.Text(47017)
+                && game.Label("FairyCallSettingUI/Grid/Cell/m_SkillName") == HostRun.Text(12060) + ":Moonbeam");
+            game.Click("FairyCallSettingUI/CallBtn");
+            game.Until(() => game.Label("FairyCallSettingUI/CallBtn/Label") == HostRun.Text(47122));
+            game.Click("FairyCallSettingUI/SetBtn");
+            game.Until(() => game.Shows("SetBtn/Pos2"));
+            game.Click("SetBtn/Pos2");
+            game.Until(() => game.Label("FairyCallSettingUI/Grid/Cell/m_SkillOrder") == HostRun.Text(47131) + "2");
+            game.Click("FairyCallSettingUI/CallBtn");
+            game.Until(() => game.Label("FairyCallSettingUI/CallBtn/Label") == HostRun.Text(47017));
         }
     }
 }
