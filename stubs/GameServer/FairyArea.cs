@@ -19,12 +19,14 @@ namespace GameServer
     /// A fairy unlocks at star 1 for its Fairy row's ItemNum of ItemId from the bag; it rises a
     /// star for the ItemNum of ItemId on its Fairy_Steps row of the star it has, while a row for
     /// the next star exists. An own fairy follows the role (one at a time) until called off, and
-    /// is called at one of three places (leaving the one it had).
+    /// is called at one of three places (leaving the one it had). The equipment its next level needs
+    /// (Fairy_Level's Equip_POS of level + 1) goes on at its place from the fairy bag.
     /// </summary>
     public class FairyArea : RequestArea
     {
         //--- error codes, shown by the client as the Texts line of that id
         public const int ErrorFairyCost = -107201;
+        public const int FairyBag = 9;
 
         public override void Register(Dictionary<int, Action<GameSession, MemoryStream>> routes)
         {
@@ -33,6 +35,7 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_FAIRY_STAR_UP] = (s, b) => StarUp(s, Serializer.Deserialize<PBInt>(b).int_value);
             routes[NetOpcodes_C2SEnum.C2S_FAIRY_DISPLAY] = (s, b) => Display(s, Serializer.Deserialize<PBInt>(b).int_value, true);
             routes[NetOpcodes_C2SEnum.C2S_FAIRY_DISPLAY_OFF] = (s, b) => Display(s, Serializer.Deserialize<PBInt>(b).int_value, false);
+            routes[NetOpcodes_C2SEnum.C2S_FAIRY_EQUIP_PUTON] = (s, b) => PutOn(s, Serializer.Deserialize<PBFairyEquipPutOn>(b));
             routes[NetOpcodes_C2SEnum.C2S_FAIRY_SKILL_EQUIP] = (s, b) => Call(s, Serializer.Deserialize<PBFairyCall>(b));
         }
 
@@ -169,6 +172,35 @@ namespace GameServer
                 }
                 role.FairyCalls[call.pos] = call.fairy_id;
                 session.Send(NetOpcodes_S2CEnum.S2C_FAIRY_SKILL_LIST, Calls(role));
+            }
+        }
+
+        private void PutOn(GameSession session, PBFairyEquipPutOn putOn)
+        {
+            Role role = session.Role;
+            if (role == null)
+            {
+                return;
+            }
+            lock (role)
+            {
+                PBFairy fairy = role.Fairies.Find(f => f.fairy_id == putOn.fairy_id);
+                Tables level = Tables.Get("Fairy_Level");
+                if (fairy == null || !level.Has(fairy.level + 1) || level.Int(fairy.level + 1, "Equip_" + putOn.pos) != putOn.equip_id
+                    || fairy.equipItems.Exists(e => e.pos == putOn.pos))
+                {
+                    return;
+                }
+                if (!BagArea.TakeItems(session, putOn.equip_id, 1, FairyBag))
+                {
+                    Error(session, ErrorFairyCost);
+                    return;
+                }
+                PBFairyEquipItem equip = new PBFairyEquipItem();
+                equip.equip_id = putOn.equip_id;
+                equip.pos = putOn.pos;
+                fairy.equipItems.Add(equip);
+                session.Send(NetOpcodes_S2CEnum.S2C_FAIRY_EQUIP_PUT_ON, putOn);
             }
         }
     }

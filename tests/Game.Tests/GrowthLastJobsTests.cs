@@ -3,7 +3,7 @@ using Xunit;
 
 /// <summary>
 /// The last growth jobs (G08, G10, G13-G16) as a new player reaches them from the city with ./start: the
-/// fairies' call setting, the mercenaries' skills and potential, the constellations' levels, the Pandora box, the god weapons.
+/// fairies' equipment and call setting, the mercenaries' skills and potential, the constellations' levels, the Pandora box, the god weapons.
 /// </summary>
 public class GrowthLastJobsTests
 {
@@ -156,6 +156,32 @@ public class GrowthLastJobsTests
             game.Until(() => game.Label("FairyCallSettingUI/Grid/Cell/m_SkillOrder") == HostRun.Text(47131) + "2");
             game.Click("FairyCallSettingUI/CallBtn");
             game.Until(() => game.Label("FairyCallSettingUI/CallBtn/Label") == HostRun.Text(47017));
+        }
+    }
+
+    [Fact]
+    public void AFairyWearsTheVeilItsNextLevelAsksFromTheFairyBag()
+    {
+        // the Moon Veil into the fairy bag (bag 9, slot 9 << 12)
+        using (HostRun run = new HostRun("--new-role-items", "60301:2,60311:1:36864"))
+        {
+            HostGame game = run.InCity();
+            game.Click("FairyBtn");
+            game.Until(() => game.Shows("FairyMainUI/Grid/Cell/m_UnlockParent"));
+            game.Click("Grid/Cell");
+            game.Until(() => game.Shows("FairyPreviewUI/Btn"));
+            game.Click("FairyPreviewUI/Btn");
+            game.Until(() => game.Shows("Grid/Cell/m_EquipList") && !game.Shows("FairyPreviewUI"));
+            game.Click("Grid/Cell");
+            game.Until(() => game.Shows("FairyUpdateUI/Equips/E0"));
+            game.Click("FairyUpdateUI/Equips/E0");
+            game.Until(() => game.Label("FairyEquipUI/Info/Btn/Label") == HostRun.Text(201)
+                && game.Label("FairyEquipUI/Info/m_EquipCount") == string.Format(HostRun.Text(10631), 1));
+            game.Click("FairyEquipUI/Info/Btn");
+            game.Until(() => !game.Shows("FairyEquipUI"));
+            game.Click("FairyUpdateUI/Equips/E0");
+            game.Until(() => game.Label("FairyEquipUI/Info/Btn/Label") == HostRun.Text(4)
+                && game.Label("FairyEquipUI/Info/m_EquipCount") == string.Format(HostRun.Text(10631), 0));
         }
     }
 }
