@@ -17,19 +17,31 @@ namespace GameServer
         public int WingLevel = -1;
         //--- the wing shown in town, 0: none
         public int WingShown;
+        public int GodFeathers;
+        public List<GodLight> GodLights;
+        public int GodLightCollects = -1;
     }
 
     /// <summary>
-    /// The role shows any wing from 1 up to its wing level, or none (0).
+    /// The role shows any wing from 1 up to its wing level, or none (0). The god lights are the
+    /// Wi_Heaven rows its wing level opens (OpenLight): of them the first Wi_Config LightNum1 burn
+    /// small, the next LightNum2 middle, the next LightNum3 big; a collect (FreeTimes a day) of a
+    /// burning light puts it out for the Light1/2/3 god feathers of its size.
     /// </summary>
     public class WingArea : RequestArea
     {
         //--- error codes, shown by the client as the Texts line of that id
         public const int ErrorWingNotReached = -107801;
+        public const int ErrorNoCollects = -107802;
+        //--- a god light's status as the client's WingMapLightState counts it
+        public const int LightHidden = 0;
+        public const int LightBurning = 1;
+        public const int LightOut = 2;
 
         public override void Register(Dictionary<int, Action<GameSession, MemoryStream>> routes)
         {
             routes[NetOpcodes_C2SEnum.C2S_WING_GET_DATA] = (s, b) => Get(s);
+            routes[NetOpcodes_C2SEnum.C2S_WING_COLLECT_GOD_LIGHT] = (s, b) => Collect(s, Serializer.Deserialize<PBInt>(b).int_value);
             routes[NetOpcodes_C2SEnum.C2S_WING_HIDE] = (s, b) => Show(s, Serializer.Deserialize<PBInt>(b).int_value);
         }
 
@@ -42,6 +54,11 @@ namespace GameServer
                     role.WingLevel = State.NewRoleWingLevel;
                     role.WingShown = role.WingLevel;
                 }
+                if (role.GodLightCollects < 0)
+                {
+                    role.GodLightCollects = Tables.Get("Wi_Config").Int(1, "FreeTimes");
+                }
+                AddDayCount(data, DayCountEnum.WING_LIGHT_LESS_TIME, role.GodLightCollects);
             }
         }
 
@@ -56,6 +73,12 @@ namespace GameServer
             msg.wingType = role.WingLevel;
             msg.isShow = role.WingShown > 0;
             msg.displayWingType = role.WingShown;
+            msg.godFeatherNum = role.GodFeathers;
+            msg.heaven = new Heaven();
+            lock (role)
+            {
+                msg.heaven.godLightList.AddRange(Lights(role));
+            }
             session.Send(NetOpcodes_S2CEnum.S2C_ENTER_WING_SCENE, msg);
         }
 
@@ -75,6 +98,69 @@ namespace GameServer
             PBInt msg = new PBInt();
             msg.int_value = wing;
             session.Send(NetOpcodes_S2CEnum.S2C_HIDE_WING, msg);
+        }
+
+        private static List<GodLight> Lights(Role role)
+        {
+            if (role.GodLights == null)
+            {
+                role.GodLights = new List<GodLight>();
+                Tables heaven = Tables.Get("Wi_Heaven");
+                Tables config = Tables.Get("Wi_Config");
+                int[] sizes = { config.Int(1, "LightNum1"), config.Int(1, "LightNum2"), config.Int(1, "LightNum3") };
+                int type = 0;
+                foreach (int id in heaven.Ids)
+                {
+                    if (heaven.Int(id, "OpenLight") > role.WingLevel)
+                    {
+                        continue;
+                    }
+                    while (type < sizes.Length && sizes[type] == 0)
+                    {
+                        type++;
+                    }
+                    GodLight light = new GodLight();
+                    light.id = id;
+                    light.type = Math.Min(type, sizes.Length - 1);
+                    light.status = type < sizes.Length ? LightBurning : LightHidden;
+                    if (type < sizes.Length)
+                    {
+                        sizes[type]--;
+                    }
+                    role.GodLights.Add(light);
+                }
+            }
+            return role.GodLights;
+        }
+
+        private void Collect(GameSession session, int lightId)
+        {
+            Role role = session.Role;
+            if (role == null)
+            {
+                return;
+            }
+            lock (role)
+            {
+                GodLight light = Lights(role).Find(l => l.id == lightId);
+                if (light == null || light.status != LightBurning)
+                {
+                    return;
+                }
+                if (role.GodLightCollects <= 0)
+                {
+                    Error(session, ErrorNoCollects);
+                    return;
+                }
+                role.GodLightCollects--;
+                light.status = LightOut;
+                role.GodFeathers += Tables.Get("Wi_Config").Int(1, "Light" + (light.type + 1));
+                DayCount(session, DayCountEnum.WING_LIGHT_LESS_TIME, role.GodLightCollects);
+                S2CCollectGodLight msg = new S2CCollectGodLight();
+                msg.id = lightId;
+                msg.godFeatherNum = role.GodFeathers;
+                session.Send(NetOpcodes_S2CEnum.S2C_SELECT_WING_LIGHT, msg);
+            }
         }
     }
 }

@@ -2,8 +2,8 @@ using System.Linq;
 using Xunit;
 
 /// <summary>
-/// The last growth jobs (G08, G10, G13-G16) as a new player reaches them from the city with ./start: the
-/// fairies' equipment and call setting, the mercenaries' skills and potential, the constellations' levels, the Pandora box, the god weapons.
+/// The last growth jobs (G08-G10, G13-G16) as a new player reaches them from the city with ./start: the
+/// fairies' equipment and call setting, the wings' god light, the mercenaries' skills and potential, the constellations' levels, the Pandora box, the god weapons.
 /// </summary>
 public class GrowthLastJobsTests
 {
@@ -182,6 +182,23 @@ public class GrowthLastJobsTests
             game.Click("FairyUpdateUI/Equips/E0");
             game.Until(() => game.Label("FairyEquipUI/Info/Btn/Label") == HostRun.Text(4)
                 && game.Label("FairyEquipUI/Info/m_EquipCount") == string.Format(HostRun.Text(10631), 0));
+        }
+    }
+
+    [Fact]
+    public void ABurningGodLightIsCollectedForItsFeathersOnceADay()
+    {
+        using (HostRun run = new HostRun("--new-role-wing-level", "3"))
+        {
+            HostGame game = run.InCity();
+            game.Click("WingBtn");
+            // the screen's start has closed its pages but the main one
+            game.Until(() => game.Level == "Wing" && game.Shows("WingMain/WingLightBtn") && !game.Shows("Camera/WingOut"));
+            game.Click("WingMain/WingLightBtn");
+            game.Until(() => game.Label("Wing2/Times") == string.Format(HostRun.Text(7298), 1) && game.Shows("Map/WingMapVirtue#1"));
+            Assert.Equal("0", game.Label("Wing2/Light"));
+            game.Click("Map/WingMapVirtue#0");
+            game.Until(() => game.Label("Wing2/Light") == "10" && !game.Shows("Wing2/Times") && !game.Shows("Map/WingMapVirtue#2"));
         }
     }
 }
