@@ -15,7 +15,7 @@ namespace GameServer
     /// role starts with: --city ID, --new-role-scenes ID,ID, --new-role-level N, --new-role-gold N,
     /// --new-role-diamonds N, --new-role-vip N, --new-role-items ID:COUNT[:SLOT],... (into the bag of their kind, or that slot),
     /// --new-role-quests ID,ID (finished), --new-role-wing-level N, --new-role-dragon-stones N,
-    /// --new-role-rune-star-power N, --new-role-godpower-pieces N,
+    /// --new-role-rune-star-power N, --new-role-godpower-pieces N, --new-role-potential-points N,
     /// --new-role-poker-relics ID:COUNT,ID:COUNT, --new-role-god-weapons ID,ID (open). --other-roles N
     /// makes N roles of other players, standing in the city, on the first server; with --other-gangs N the
     /// first N of them lead a gang each (--territory-battle-in N: they bid for the cities, whose battle
@@ -49,6 +49,7 @@ namespace GameServer
         public int NewRoleDragonStones;
         public int NewRoleRuneStarPower;
         public int NewRoleGodPowerPieces;
+        public int NewRolePotentialPoints;
         //--- { item index, quantity }
         public List<int[]> NewRoleItems = new List<int[]>();
         public List<int[]> NewRolePokerRelics = new List<int[]>();
@@ -105,6 +106,7 @@ namespace GameServer
             settings.NewRoleDragonStones = IntOption(args, "--new-role-dragon-stones", 0);
             settings.NewRoleRuneStarPower = IntOption(args, "--new-role-rune-star-power", 0);
             settings.NewRoleGodPowerPieces = IntOption(args, "--new-role-godpower-pieces", 0);
+            settings.NewRolePotentialPoints = IntOption(args, "--new-role-potential-points", 0);
             settings.NewRoleItems = Pairs(Option(args, "--new-role-items"));
             settings.NewRolePokerRelics = Pairs(Option(args, "--new-role-poker-relics"));
             settings.NewRoleGodWeapons = Ids(Option(args, "--new-role-god-weapons") ?? "");

@@ -26,6 +26,7 @@ namespace GameServer
             State.NewRoleDragonStone = settings.NewRoleDragonStones;
             State.NewRoleRuneStarPower = settings.NewRoleRuneStarPower;
             State.NewRoleGodPowerPieces = settings.NewRoleGodPowerPieces;
+            State.NewRolePotentialPoints = settings.NewRolePotentialPoints;
             State.NewRolePokerRelics.AddRange(settings.NewRolePokerRelics);
             State.NewRoleQuests.AddRange(settings.NewRoleQuests);
             State.NewRoleGodWeapons = settings.NewRoleGodWeapons;

@@ -1,8 +1,9 @@
+using System.Linq;
 using Xunit;
 
 /// <summary>
-/// The last growth jobs (G13-G16) as a new player reaches them from the city with ./start: the
-/// constellations' levels, the Pandora box, the god weapons.
+/// The last growth jobs (G08-G10, G13-G16) as a new player reaches them from the city with ./start: the
+/// fairies' equipment and call setting, the wings' god light, the mercenaries' skills and potential, the constellations' levels, the Pandora box, the god weapons.
 /// </summary>
 public class GrowthLastJobsTests
 {
@@ -75,6 +76,129 @@ public class GrowthLastJobsTests
             game.Until(() => game.Shows("MessageBox/m_OkBtn"));
             game.Click("MessageBox/m_OkBtn");
             game.Until(() => game.Label("MagicBoxUI/Result/Count") == "1" && game.Label("MagicBoxUI/Slot0/Count") == "");
+        }
+    }
+
+    static int RecruitButtons(HostGame game)
+    {
+        return game.Do("dump").Split('\n').Count(l => l.Trim() == "RecruitBtn");
+    }
+
+    [Fact]
+    public void AMercenarysSkillRisesForPotentialPointsUntilTheyRunShort()
+    {
+        using (HostRun run = new HostRun("--new-role-items", "60201:1", "--new-role-potential-points", "5"))
+        {
+            HostGame game = run.InCity();
+            game.Click("MercenaryBtn");
+            game.Until(() => RecruitButtons(game) == 2);
+            game.Click("Grid/Cell/RecruitBtn#0");
+            game.Until(() => RecruitButtons(game) == 1);
+            game.Click("MercenaryUIBtn");
+            game.Until(() => game.Level == "Angel" && game.Shows("Mercenary/Tabs/Tab2"));
+            game.Click("Mercenary/Tabs/Tab2");
+            game.Until(() => game.Label("Skills/Level") == "1/1" && game.Label("Skills/Cost") == "[6fff20]4/5[-]"
+                && game.Label("Skills/Cell0/SkillName") == "Shield Bash");
+            game.Click("Skills/UpdateBtn");
+            game.Until(() => game.Label("Skills/Level") == "2/1" && game.Label("Skills/Cost") == "[ff0000]6/1[-]");
+            game.Click("Skills/UpdateBtn");
+            game.Until(() => game.ShowsText(HostRun.Text(-107104)));
+        }
+    }
+
+    [Fact]
+    public void AMercenarysPotentialRisesFromTheTrialScreenForItsPoints()
+    {
+        using (HostRun run = new HostRun("--new-role-items", "60201:1", "--new-role-potential-points", "5"))
+        {
+            HostGame game = run.InCity();
+            game.Click("MercenaryBtn");
+            game.Until(() => RecruitButtons(game) == 2);
+            game.Click("Grid/Cell/RecruitBtn#0");
+            game.Until(() => RecruitButtons(game) == 1);
+            game.Click("MercenaryUIBtn");
+            game.Until(() => game.Level == "Angel" && game.Shows("Mercenary/Tabs/Tab2"));
+            game.Click("Mercenary/Tabs/Tab2");
+            game.Until(() => game.Shows("Skills/TrialBtn"));
+            game.Click("Skills/TrialBtn");
+            game.Until(() => game.Shows("MercenaryTrialUI(Clone)/PotentialBtn"));
+            game.Click("MercenaryTrialUI(Clone)/PotentialBtn");
+            game.Until(() => game.Label("MercenaryPotentialUI/m_PotentialNum") == "0/3"
+                && game.Label("MercenaryPotentialUI/m_PotentialLeft") == "5");
+            Assert.Equal("Life+50", game.Label("MercenaryPotentialUI/m_PotentialAdd"));
+            game.Click("MercenaryPotentialUI(Clone)/UpdateBtn");
+            game.Until(() => game.Label("MercenaryPotentialUI/m_PotentialNum") == "1/3"
+                && game.Label("MercenaryPotentialUI/m_PotentialLeft") == "4" && game.ShowsText(HostRun.Text(12106)));
+            Assert.Equal("Life+100", game.Label("MercenaryPotentialUI/m_PotentialAdd"));
+        }
+    }
+
+    [Fact]
+    public void AnAwakeFairyFollowsAndIsCalledAtThePlaceChosen()
+    {
+        using (HostRun run = new HostRun("--new-role-items", "60301:2"))
+        {
+            HostGame game = run.InCity();
+            game.Click("FairyBtn");
+            game.Until(() => game.Shows("FairyMainUI/Grid/Cell/m_UnlockParent"));
+            game.Click("Grid/Cell");
+            game.Until(() => game.Shows("FairyPreviewUI/Btn"));
+            game.Click("FairyPreviewUI/Btn");
+            game.Until(() => game.Shows("Grid/Cell/m_EquipList") && !game.Shows("FairyPreviewUI"));
+            game.Click("FairyMainUI/CallBtn");
+            game.Until(() => game.Label("FairyCallSettingUI/CallBtn/Label") == HostRun.Text(47017)
+                && game.Label("FairyCallSettingUI/Grid/Cell/m_SkillName") == HostRun.Text(12060) + ":Moonbeam");
+            game.Click("FairyCallSettingUI/CallBtn");
+            game.Until(() => game.Label("FairyCallSettingUI/CallBtn/Label") == HostRun.Text(47122));
+            game.Click("FairyCallSettingUI/SetBtn");
+            game.Until(() => game.Shows("SetBtn/Pos2"));
+            game.Click("SetBtn/Pos2");
+            game.Until(() => game.Label("FairyCallSettingUI/Grid/Cell/m_SkillOrder") == HostRun.Text(47131) + "2");
+            game.Click("FairyCallSettingUI/CallBtn");
+            game.Until(() => game.Label("FairyCallSettingUI/CallBtn/Label") == HostRun.Text(47017));
+        }
+    }
+
+    [Fact]
+    public void AFairyWearsTheVeilItsNextLevelAsksFromTheFairyBag()
+    {
+        // the Moon Veil into the fairy bag (bag 9, slot 9 << 12)
+        using (HostRun run = new HostRun("--new-role-items", "60301:2,60311:1:36864"))
+        {
+            HostGame game = run.InCity();
+            game.Click("FairyBtn");
+            game.Until(() => game.Shows("FairyMainUI/Grid/Cell/m_UnlockParent"));
+            game.Click("Grid/Cell");
+            game.Until(() => game.Shows("FairyPreviewUI/Btn"));
+            game.Click("FairyPreviewUI/Btn");
+            game.Until(() => game.Shows("Grid/Cell/m_EquipList") && !game.Shows("FairyPreviewUI"));
+            game.Click("Grid/Cell");
+            game.Until(() => game.Shows("FairyUpdateUI/Equips/E0"));
+            game.Click("FairyUpdateUI/Equips/E0");
+            game.Until(() => game.Label("FairyEquipUI/Info/Btn/Label") == HostRun.Text(201)
+                && game.Label("FairyEquipUI/Info/m_EquipCount") == string.Format(HostRun.Text(10631), 1));
+            game.Click("FairyEquipUI/Info/Btn");
+            game.Until(() => !game.Shows("FairyEquipUI"));
+            game.Click("FairyUpdateUI/Equips/E0");
+            game.Until(() => game.Label("FairyEquipUI/Info/Btn/Label") == HostRun.Text(4)
+                && game.Label("FairyEquipUI/Info/m_EquipCount") == string.Format(HostRun.Text(10631), 0));
+        }
+    }
+
+    [Fact]
+    public void ABurningGodLightIsCollectedForItsFeathersOnceADay()
+    {
+        using (HostRun run = new HostRun("--new-role-wing-level", "3"))
+        {
+            HostGame game = run.InCity();
+            game.Click("WingBtn");
+            // the screen's start has closed its pages but the main one
+            game.Until(() => game.Level == "Wing" && game.Shows("WingMain/WingLightBtn") && !game.Shows("Camera/WingOut"));
+            game.Click("WingMain/WingLightBtn");
+            game.Until(() => game.Label("Wing2/Times") == string.Format(HostRun.Text(7298), 1) && game.Shows("Map/WingMapVirtue#1"));
+            Assert.Equal("0", game.Label("Wing2/Light"));
+            game.Click("Map/WingMapVirtue#0");
+            game.Until(() => game.Label("Wing2/Light") == "10" && !game.Shows("Wing2/Times") && !game.Shows("Map/WingMapVirtue#2"));
         }
     }
 }
