@@ -5,8 +5,8 @@ namespace net_protocol
     [ProtoContract(Name=@"SCENE_TYPE")]
     public enum SCENE_TYPE
     {
-        [ProtoEnum(Name=@"SEVEN_PVP", Value=4)]
-        SEVEN_PVP = 4,
+        [ProtoEnum(Name=@"SEVEN_PVP", Value=5)]
+        SEVEN_PVP = 5,
 
         [ProtoEnum(Name=@"SOUL_PVP", Value=5)]
         SOUL_PVP = 5,
