@@ -3,6 +3,6 @@ using ProtoBuf;
 [ProtoContract(Name=@"EGroupType")]
 public enum EGroupType
 {
-    [ProtoEnum(Name=@"E_Group_Enemy", Value=3)]
-    E_Group_Enemy = 3
+    [ProtoEnum(Name=@"E_Group_Enemy", Value=1)]
+    E_Group_Enemy = 1
 }
