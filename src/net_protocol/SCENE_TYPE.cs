@@ -11,8 +11,8 @@ namespace net_protocol
         [ProtoEnum(Name=@"SOUL_PVP", Value=5)]
         SOUL_PVP = 5,
 
-        [ProtoEnum(Name=@"SOUL_MATH", Value=6)]
-        SOUL_MATH = 6,
+        [ProtoEnum(Name=@"SOUL_MATH", Value=0)]
+        SOUL_MATH = 0,
 
         [ProtoEnum(Name=@"GHOST_BATTLE", Value=9002)]
         GHOST_BATTLE = 9002
