@@ -510,7 +510,7 @@ public class QuestUI : MonoBehaviour, ILKUITableViewDataSourceInterface
     {
         QuestDailyItem questDailyItem = cell.GetComponent<QuestDailyItem>();
         QuestItem questItem = cell.GetComponent<QuestItem>();
-        QuestDailyItem questEverydayItem = cell.GetComponent<QuestDailyItem>();
+        QuestEverydayItem questEverydayItem = cell.GetComponent<QuestEverydayItem>();
 
         if (questDailyItem != null)
         {

@@ -99,6 +99,8 @@ namespace UnityEngine
             foreach (Component c in m_Components)
                 if (type.IsInstanceOfType(c) && !c.m_Destroyed) return c;
             if (!m_Placeholder || Placeholders.Concrete(type) == null) return null;
+            // A script of the base class is there: the object is that script, not a blank one.
+            if (m_Components.Exists(c => type.IsSubclassOf(c.GetType()) && c.GetType() != typeof(MonoBehaviour) && !c.m_Destroyed)) return null;
             Component made = AddComponent(Placeholders.Concrete(type));
             made.m_MadeUp = true;
             return made;
