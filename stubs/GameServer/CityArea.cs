@@ -1,4 +1,4 @@
-// A plain stand-in for the game's servers: the city (who is in it, their walks, hiding the others, another player's details, the leaderboards).
+// A plain stand-in for the game's servers: the city (who is in it, their walks, hiding the others, another player's details, the leaderboards, the champions' statues).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -42,6 +42,16 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_RANK_LIST] = (s, b) => RankList(s, Serializer.Deserialize<PBInt>(b).int_value);
             routes[NetOpcodes_C2SEnum.C2S_RANK_SET_STATE] = (s, b) => RankState(s, Serializer.Deserialize<C2SRankSetState>(b));
             routes[NetOpcodes_C2SEnum.C2S_STAMINA_BUY] = (s, b) => BuyStamina(s);
+            routes[NetOpcodes_C2SEnum.C2S_CITY_STATUE] = (s, b) => Statues(s);
+        }
+
+        /// <summary>
+        /// The statues of the cross-server seasons' champions (a PBStatue each): the stand-in plays
+        /// no cross-server season, so it has none to list.
+        /// </summary>
+        void Statues(GameSession session)
+        {
+            session.Send(NetOpcodes_S2CEnum.S2C_CITY_STATUE, new S2CStatueList());
         }
 
         /// <summary>

@@ -134,4 +134,22 @@ public class CityJobsTests
             game.Until(() => game.ShowsText("Steel Sword"));
         }
     }
+
+    /// <summary>
+    /// B07: the hall of fame asks for the champions' statues as it opens; the stand-in plays no
+    /// cross-server season, so the list that comes back is empty.
+    /// </summary>
+    [Fact]
+    public void TheHallOfFameAsksForTheChampionsStatues()
+    {
+        using (HostRun run = new HostRun())
+        {
+            HostGame game = run.InCity();
+            object before = game.Call("Client", "get_CityStatus");
+            game.Click("FamousBtn");
+            game.Until(() => game.Shows("FamousUI/FamousUI/NextBtn") && !ReferenceEquals(before, game.Call("Client", "get_CityStatus")));
+            game.Click("FamousBtn");
+            game.Until(() => !game.Shows("MainUIPanel/FamousUI"));
+        }
+    }
 }
