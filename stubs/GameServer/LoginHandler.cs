@@ -109,7 +109,7 @@ namespace GameServer
                 case NetOpcodes_C2SEnum.C2S_MONITOR_ALIVE:
                     break;
                 default:
-                    if (msgID == NetOpcodes_C2SEnum.C2S_TIME_DIAMOND_SHOW && m_Settings.GmPopUi != null)
+                    if (msgID == NetOpcodes_C2SEnum.C2S_TIME_DIAMOND_SHOW && (m_Settings.GmPopUi != null || m_Settings.GmBulletin != null))
                     {
                         PopGmUi(session);
                     }
@@ -322,7 +322,7 @@ namespace GameServer
         }
 
         /// <summary>
-        /// The GM's push, once a session: "TYPE:TEXT" as S2CSendMail's type and body.
+        /// The GM's push, once a session: "TYPE:TEXT" as S2CSendMail's type and body; and his bulletin.
         /// </summary>
         private void PopGmUi(GameSession session)
         {
@@ -332,6 +332,16 @@ namespace GameServer
                 {
                     return;
                 }
+            }
+            if (m_Settings.GmBulletin != null)
+            {
+                PBString bulletin = new PBString();
+                bulletin.str_value = m_Settings.GmBulletin;
+                session.Send(NetOpcodes_S2CEnum.S2C_BULLETIN, bulletin);
+            }
+            if (m_Settings.GmPopUi == null)
+            {
+                return;
             }
             string[] parts = m_Settings.GmPopUi.Split(new char[] { ':' }, 2);
             S2CSendMail mail = new S2CSendMail();

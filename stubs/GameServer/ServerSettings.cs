@@ -23,6 +23,7 @@ namespace GameServer
     /// the server shuts down in N, N-1, ... seconds, then the server puts it off (a forced disconnect).
     /// --gm-pop-ui TYPE:TEXT: the GM's push (S2C_POP_GM_UI) to a role once it is in the hall (its first
     /// C2S_TIME_DIAMOND_SHOW): type 36 a GM mail of TEXT, another type the call to customer service.
+    /// --gm-bulletin TEXT: the GM's bulletin (S2C_BULLETIN) of TEXT to a role, at that moment too.
     /// </summary>
     public class ServerSettings
     {
@@ -58,6 +59,7 @@ namespace GameServer
         public int OtherRoles;
         public int ShutdownIn;
         public string GmPopUi;
+        public string GmBulletin;
         public int OtherGangs;
         public int TerritoryBattleIn;
         //--- the servers listed, and which of them this one is (from 1)
@@ -118,6 +120,7 @@ namespace GameServer
             settings.OtherRoles = IntOption(args, "--other-roles", 0);
             settings.ShutdownIn = IntOption(args, "--shutdown-in", 0);
             settings.GmPopUi = Option(args, "--gm-pop-ui");
+            settings.GmBulletin = Option(args, "--gm-bulletin");
             settings.OtherGangs = IntOption(args, "--other-gangs", 0);
             settings.TerritoryBattleIn = IntOption(args, "--territory-battle-in", 0);
             settings.Servers = Math.Max(1, IntOption(args, "--servers", 1));

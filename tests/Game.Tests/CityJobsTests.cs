@@ -152,4 +152,17 @@ public class CityJobsTests
             game.Until(() => !game.Shows("MainUIPanel/FamousUI"));
         }
     }
+
+    /// <summary>
+    /// B09: the GM's bulletin shows in the hall's pretty centre notice (src holds no GMNotification listener).
+    /// </summary>
+    [Fact]
+    public void TheGmsBulletinShowsInTheHall()
+    {
+        using (HostRun run = new HostRun("--gm-bulletin", "The gates close at nine."))
+        {
+            HostGame game = run.InCity();
+            game.Until(() => game.ShowsText("The gates close at nine."));
+        }
+    }
 }
