@@ -235,7 +235,8 @@ public class AccountTests
     }
 
     /// <summary>
-    /// A08: the server's shutdown countdown shows in the hall's centre notice.
+    /// A08: the server's shutdown countdown shows in the hall's centre notice; its forced disconnect
+    /// drops the connection without the prompt (the client drops it itself, which tells no listener).
     /// </summary>
     [Fact]
     public void TheServersShutdownNoticeShowsInTheHall()
@@ -245,6 +246,10 @@ public class AccountTests
             HostGame game = run.InCity();
             string notice = "\"" + HostRun.Text(9029).Split('{')[0];
             game.Until(() => game.Do("dump").Contains(notice));
+            object network = game.Call("Client", "get_NetWork");
+            game.Until(() => !(bool)network.GetType().GetMethod("IsConnected").Invoke(network, null));
+            game.Do("wait 1");
+            Assert.False(game.Shows("MainUIPanel/disconnect/disconnect"));
         }
     }
 
