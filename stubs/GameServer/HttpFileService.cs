@@ -18,6 +18,7 @@ namespace GameServer
     public class HttpFileService
     {
         private ServerSettings m_Settings;
+        private DateTime m_Started = DateTime.Now;
         private List<ServerSettings> m_Servers;
         private ServerState m_State;
         private HttpListener m_Listener;
@@ -192,11 +193,18 @@ namespace GameServer
         }
 
         /// <summary>
-        /// No maintenance and no notice: the client connects at once.
+        /// No maintenance; the notice of the settings, if any, in force from a day before the start to
+        /// a day after (without one the client connects at once).
         /// </summary>
         private string Notice()
         {
-            return "<?xml version=\"1.0\" encoding=\"utf-8\"?>\n<serverlist>\n</serverlist>\n";
+            string notice = string.Empty;
+            if (m_Settings.Notice != null)
+            {
+                notice = string.Format("  <notice begin=\"{0:yyyy-MM-dd HH:mm:ss}\" end=\"{1:yyyy-MM-dd HH:mm:ss}\" content=\"{2}\"/>\n",
+                    m_Started.AddDays(-1), m_Started.AddDays(1), SecurityElement.Escape(m_Settings.Notice));
+            }
+            return "<?xml version=\"1.0\" encoding=\"utf-8\"?>\n<serverlist>\n" + notice + "</serverlist>\n";
         }
     }
 }

@@ -24,6 +24,7 @@ namespace GameServer
     /// --gm-pop-ui TYPE:TEXT: the GM's push (S2C_POP_GM_UI) to a role once it is in the hall (its first
     /// C2S_TIME_DIAMOND_SHOW): type 36 a GM mail of TEXT, another type the call to customer service.
     /// --gm-bulletin TEXT: the GM's bulletin (S2C_BULLETIN) of TEXT to a role, at that moment too.
+    /// --notice TEXT: the notice document's notice, from a day before the start to a day after.
     /// </summary>
     public class ServerSettings
     {
@@ -60,6 +61,7 @@ namespace GameServer
         public int ShutdownIn;
         public string GmPopUi;
         public string GmBulletin;
+        public string Notice;
         public int OtherGangs;
         public int TerritoryBattleIn;
         //--- the servers listed, and which of them this one is (from 1)
@@ -121,6 +123,7 @@ namespace GameServer
             settings.ShutdownIn = IntOption(args, "--shutdown-in", 0);
             settings.GmPopUi = Option(args, "--gm-pop-ui");
             settings.GmBulletin = Option(args, "--gm-bulletin");
+            settings.Notice = Option(args, "--notice");
             settings.OtherGangs = IntOption(args, "--other-gangs", 0);
             settings.TerritoryBattleIn = IntOption(args, "--territory-battle-in", 0);
             settings.Servers = Math.Max(1, IntOption(args, "--servers", 1));

@@ -265,6 +265,22 @@ public class AccountTests
     }
 
     /// <summary>
+    /// B09: the notice in force shows on the login screen's board; once closed the login goes on.
+    /// </summary>
+    [Fact]
+    public void TheNoticeShowsOnTheLoginScreenUntilClosed()
+    {
+        using (HostRun run = new HostRun("--notice", "Double drops this weekend."))
+        {
+            HostGame game = run.Game(HostRun.NewDevice());
+            game.Until(() => game.Label("GameNotice/Board/Label") == "Double drops this weekend.");
+            game.Click("GameNotice/CloseBtn");
+            game.LogIn();
+            game.Until(() => game.Shows("CreateRoleUI/CreateBtn") && !game.Shows("GameNotice"));
+        }
+    }
+
+    /// <summary>
     /// Another device's auth with the account, on a connection of its own; returns once the
     /// server has answered it.
     /// </summary>
