@@ -93,6 +93,9 @@ namespace GameServer
         public bool MonthCardAsked;
         public DateTime MonthCardEnd;
         public DateTime MonthCardClaimed;
+        //--- the phone number left for the download gift, and the one for the charge's WeChat gift
+        public string DownPkgPhone;
+        public string WxGiftPhone;
     }
 
     /// <summary>
@@ -118,6 +121,11 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_MONTHCARD_DATA] = (s, b) => MonthCardData(s);
             routes[NetOpcodes_C2SEnum.C2S_MONTHCARD_DAILY_AWARD] = (s, b) => MonthCardAward(s);
             routes[NetOpcodes_C2SEnum.C2S_AWARD_VIP_GAIN] = (s, b) => VipGift(s, Serializer.Deserialize<PBInt>(b).int_value);
+            routes[NetOpcodes_C2SEnum.C2S_ACTIVITY_TOTAL_CHARGE_INFO] = (s, b) => TotalChargeInfo(s);
+            routes[NetOpcodes_C2SEnum.C2S_DOWN_PKG_GET_CARD_CONTENT] = (s, b) => DownPkgContent(s);
+            routes[NetOpcodes_C2SEnum.C2S_DOWN_PKG_GET_CARD_UP_INFO] = (s, b) => DownPkgPhone(s, Serializer.Deserialize<PBString>(b).str_value);
+            routes[NetOpcodes_C2SEnum.C2S_CHARGE_GET_WX_GIFT_CONTENT] = (s, b) => WxGiftContent(s);
+            routes[NetOpcodes_C2SEnum.C2S_CHARGE_GET_WX_GIFT_UP_INFO] = (s, b) => WxGiftPhone(s, Serializer.Deserialize<PBString>(b).str_value);
         }
 
         public override void FillEnter(Role role, S2CEnterData data)
@@ -230,6 +238,73 @@ namespace GameServer
                 gained.int_value = level;
                 session.Send(NetOpcodes_S2CEnum.S2C_AWARD_VIP_GAIN, gained);
             }
+        }
+
+        //--- the cumulative charge: the role's charges in the week's activity, and the seconds left of it
+
+        private void TotalChargeInfo(GameSession session)
+        {
+            Role role = session.Role;
+            if (role == null)
+            {
+                return;
+            }
+            DateTime end = DateTime.Today.AddDays(7 - ((int)DateTime.Today.DayOfWeek + 6) % 7);
+            S2CActivityTotalChargeInfo info = new S2CActivityTotalChargeInfo();
+            info.amount = role.TotalCharge;
+            info.left_time = (int)(end - DateTime.Now).TotalSeconds;
+            session.Send(NetOpcodes_S2CEnum.S2C_GET_ACCUMULATIVE_PAY, info);
+        }
+
+        //--- the download gift and the charge's WeChat gift: a phone number is left once; the
+        //--- WeChat gift only for a role that has charged
+
+        private void DownPkgContent(GameSession session)
+        {
+            Role role = session.Role;
+            if (role == null)
+            {
+                return;
+            }
+            PBString text = new PBString();
+            text.str_value = role.DownPkgPhone == null ? "Leave a phone number for the download gift's card." : "The card goes to " + role.DownPkgPhone + ".";
+            session.Send(NetOpcodes_S2CEnum.S2C_DOWN_PKG_CONTENT, text);
+        }
+
+        private void DownPkgPhone(GameSession session, string phone)
+        {
+            Role role = session.Role;
+            if (role == null || role.DownPkgPhone != null)
+            {
+                return;
+            }
+            role.DownPkgPhone = phone;
+            session.SendEmpty(NetOpcodes_S2CEnum.S2C_DOWN_PKG_UP_INFO_CALLBACK);
+        }
+
+        private void WxGiftContent(GameSession session)
+        {
+            Role role = session.Role;
+            if (role == null)
+            {
+                return;
+            }
+            S2ChargeGetWXGiftContent content = new S2ChargeGetWXGiftContent();
+            content.got = role.TotalCharge > 0 && role.WxGiftPhone == null;
+            content.title = "Charged: " + role.TotalCharge + " diamonds";
+            content.content = role.WxGiftPhone != null ? "The gift goes to " + role.WxGiftPhone + "." : content.got ? "Leave a phone number for the gift." : "Charge once for the WeChat gift.";
+            session.Send(NetOpcodes_S2CEnum.S2C_CHARGE_WX_CONTENT, content);
+        }
+
+        private void WxGiftPhone(GameSession session, string phone)
+        {
+            Role role = session.Role;
+            if (role == null || role.TotalCharge <= 0 || role.WxGiftPhone != null)
+            {
+                return;
+            }
+            role.WxGiftPhone = phone;
+            session.SendEmpty(NetOpcodes_S2CEnum.S2C_CHARGE_WX_UP_INFO_CALLBACK);
         }
     }
 }

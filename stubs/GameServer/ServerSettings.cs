@@ -16,7 +16,7 @@ namespace GameServer
     /// --new-role-diamonds N, --new-role-vip N, --new-role-items ID:COUNT[:SLOT],... (into the bag of their kind, or that slot),
     /// --new-role-quests ID,ID (finished), --new-role-wing-level N, --new-role-dragon-stones N,
     /// --new-role-rune-star-power N, --new-role-godpower-pieces N, --new-role-potential-points N,
-    /// --new-role-poker-relics ID:COUNT,ID:COUNT, --new-role-god-weapons ID,ID (open). --other-roles N
+    /// --new-role-poker-relics ID:COUNT,ID:COUNT, --new-role-god-weapons ID,ID (open), --new-role-soul-fragments N. --other-roles N
     /// makes N roles of other players, standing in the city, on the first server; with --other-gangs N the
     /// first N of them lead a gang each (--territory-battle-in N: they bid for the cities, whose battle
     /// opens N seconds after the start). --shutdown-in N: a role entering the game is told each second that
@@ -50,6 +50,7 @@ namespace GameServer
         public int NewRoleRuneStarPower;
         public int NewRoleGodPowerPieces;
         public int NewRolePotentialPoints;
+        public int NewRoleSoulFragments;
         //--- { item index, quantity }
         public List<int[]> NewRoleItems = new List<int[]>();
         public List<int[]> NewRolePokerRelics = new List<int[]>();
@@ -107,6 +108,7 @@ namespace GameServer
             settings.NewRoleRuneStarPower = IntOption(args, "--new-role-rune-star-power", 0);
             settings.NewRoleGodPowerPieces = IntOption(args, "--new-role-godpower-pieces", 0);
             settings.NewRolePotentialPoints = IntOption(args, "--new-role-potential-points", 0);
+            settings.NewRoleSoulFragments = IntOption(args, "--new-role-soul-fragments", 0);
             settings.NewRoleItems = Pairs(Option(args, "--new-role-items"));
             settings.NewRolePokerRelics = Pairs(Option(args, "--new-role-poker-relics"));
             settings.NewRoleGodWeapons = Ids(Option(args, "--new-role-god-weapons") ?? "");

@@ -82,6 +82,7 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_OFFSHOP_BUY] = (s, b) => OffShopBuy(s, Serializer.Deserialize<PBInt>(b).int_value);
             routes[NetOpcodes_C2SEnum.C2S_SOUL_SHOP_DATA_GET] = (s, b) => SoulShop(s);
             routes[NetOpcodes_C2SEnum.C2S_SOUL_SHOP_CHARGE] = (s, b) => SoulShopBuy(s, Serializer.Deserialize<PBInt>(b).int_value);
+            routes[NetOpcodes_C2SEnum.C2S_SOUL_SHOP_FLUSH] = (s, b) => SoulShopFlush(s, Serializer.Deserialize<PBInt>(b).int_value);
             routes[NetOpcodes_C2SEnum.C2S_EFFECTIVELY_OPEN] = (s, b) => QuickBuyOpen(s, Serializer.Deserialize<PBInt>(b).int_value);
             routes[NetOpcodes_C2SEnum.C2S_EFFECTIVELY_BUY] = (s, b) => QuickBuy(s, Serializer.Deserialize<C2SEffectivelyBuy>(b));
             routes[NetOpcodes_C2SEnum.C2S_EXCHANGE_GOODS_LIST] = (s, b) => GoodsList(s, Serializer.Deserialize<C2SExchangeGoodsList>(b));
@@ -293,6 +294,31 @@ namespace GameServer
                     session.Send(NetOpcodes_S2CEnum.S2C_SOUL_FRAGMENT_CHANGE, bought);
                 }
             }
+        }
+
+        /// <summary>
+        /// Kind 1: the stock the day's end renews; kind 2: renewed now for a proof (GameConfig 311)
+        /// or, without one, GameConfig 285 diamonds.
+        /// </summary>
+        private void SoulShopFlush(GameSession session, int kind)
+        {
+            Role role = session.Role;
+            if (role == null)
+            {
+                return;
+            }
+            if (kind == 2)
+            {
+                lock (role)
+                {
+                    if (!BagArea.TakeItems(session, Tables.GameConfig.Int(311, "Param"), 1) && !BagArea.PayDiamond(session, Tables.GameConfig.Int(285, "Param")))
+                    {
+                        return;
+                    }
+                    role.SoulShopBought.Clear();
+                }
+            }
+            SoulShop(session);
         }
 
         //--- the quick buy

@@ -21,6 +21,7 @@ namespace GameServer
             State.NewRoleLevel = settings.NewRoleLevel;
             State.NewRoleMoney = settings.NewRoleGold;
             State.NewRoleDiamond = settings.NewRoleDiamonds;
+            State.NewRoleSoulMoney = settings.NewRoleSoulFragments;
             State.NewRoleVip = settings.NewRoleVip;
             State.NewRoleWingLevel = settings.NewRoleWingLevel;
             State.NewRoleDragonStone = settings.NewRoleDragonStones;

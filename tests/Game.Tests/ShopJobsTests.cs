@@ -156,9 +156,9 @@ public class ShopJobsTests
     }
 
     [Fact]
-    public void M02TheLimitedTimeShopShowsItsOffersByKindWithPriceStockAndTheRolesLimit()
+    public void M02TheLimitedTimeShopShowsItsOffersByKindWithPriceStockAndTheRolesLimitAndSellsOneThroughItsTooltip()
     {
-        using (HostRun run = new HostRun())
+        using (HostRun run = new HostRun("--new-role-diamonds", "10"))
         {
             HostGame game = run.InCity();
             game.Click("LimitMarketBtn");
@@ -167,6 +167,14 @@ public class ShopJobsTests
             Assert.Equal("5", game.Label("Offers/Offer/Lbl_Expend"));
             Assert.Equal("10", game.Label("Offers/Offer/Lbl_RemainNum"));
             Assert.Equal("[ffff00]You may buy 1 of 1[-]", game.Label("Offers/Offer/Lbl_LimitNum"));
+
+            game.Click("Offers/Offer#0");
+            game.Until(() => game.Shows("TooltipsButton225"));
+            game.Click("TooltipsButton225");
+            game.Until(() => game.Label("Offers/Offer/Lbl_LimitNum") == "[ff0000]You may buy 0 of 1[-]");
+            Assert.Equal("9", game.Label("Offers/Offer/Lbl_RemainNum"));
+            Assert.Equal(5, Me(run).Diamond);
+            Assert.Equal(1, BagArea.CountItems(Me(run), 10001));
         }
     }
 
@@ -231,6 +239,77 @@ public class ShopJobsTests
             game.Click("MessageBox/m_OkBtn");
             game.Until(() => !game.Shows("QuickBuyUI(Clone)") && game.Label("m_SoulHave") == "6");
             Assert.Equal(2, Me(run).Diamond);
+        }
+    }
+
+    [Fact]
+    public void M08TheFirstAndCumulativeChargeShowTheirAwardsAndSendTheUnpaidToTheChargeScreen()
+    {
+        using (HostRun run = new HostRun())
+        {
+            HostGame game = run.InCity();
+            game.Click("FirstPayBtn");
+            game.Until(() => game.Shows("FirstPayUI/Items/Item1"));
+            Assert.False(game.Shows("FirstPayUI/Items/Item2"));
+            Assert.Equal(HostRun.Text(41710), game.Label("FirstPayUI/AwardBtn/Label"));
+            game.Click("FirstPayUI/AwardBtn");
+            game.Until(() => game.Shows("VipUI/VipUI/CashBtn"));
+
+            game.Click("AccumulativePayBtn");
+            game.Until(() => game.Label("AccumulativePayUI/PaySum") == "Charged: 0");
+            Assert.StartsWith("Ends in ", game.Label("AccumulativePayUI/CountDown"));
+            Assert.True(game.Shows("AccumulativePayUI/Items/Item1") && !game.Shows("AccumulativePayUI/Items/Item2"));
+        }
+    }
+
+    [Fact]
+    public void M10ThePhoneGiftTakesADigitsOnlyNumberAndTheWeChatGiftSendsTheUnchargedToCharge()
+    {
+        using (HostRun run = new HostRun())
+        {
+            HostGame game = run.InCity();
+            game.Click("PhoneGiftBtn");
+            game.Until(() => game.Label("TelephoneCharge/m_ContentLbl") == "Leave a phone number for the download gift's card.");
+            game.Type("TelephoneCharge/PhoneNum", "12ab");
+            game.Click("TelephoneCharge/CommitBtn");
+            game.Until(() => game.ShowsText(HostRun.Text(30210)));
+            game.Type("TelephoneCharge/PhoneNum", "13800000000");
+            game.Click("TelephoneCharge/CommitBtn");
+            game.Until(() => game.Shows("MessageBox/m_OkBtn"));
+            game.Click("MessageBox/m_OkBtn");
+            game.Until(() => Me(run).DownPkgPhone == "13800000000" && game.ShowsText(HostRun.Text(30215)));
+
+            game.Click("WeChatGiftBtn");
+            game.Until(() => game.Label("ChargeActive/CommitBtn/Label") == HostRun.Text(30211));
+            Assert.Equal("Charge once for the WeChat gift.", game.Label("ChargeActive/m_ContentLbl"));
+            game.Click("ChargeActive/CommitBtn");
+            game.Until(() => game.Shows("MessageBox/m_OkBtn"));
+            game.Click("MessageBox/m_OkBtn");
+            game.Until(() => game.Shows("VipUI/VipUI/CashBtn"));
+            Assert.Null(Me(run).WxGiftPhone);
+        }
+    }
+
+    [Fact]
+    public void M11TheSoulFragmentShopSellsASlotForFragmentsAndARestockShortOfDiamondsIsToldSo()
+    {
+        using (HostRun run = new HostRun("--new-role-soul-fragments", "30", "--new-role-diamonds", "5"))
+        {
+            HostGame game = run.InCity();
+            game.Click("SoulShopBtn");
+            game.Until(() => game.Label("SoulFragmentShop/m_SoulMoneyCountLbl") == "Soul fragments: 30");
+            Assert.Equal("10", game.Label("Slots/Slot0/costLbl"));
+            game.Click("Slots/Slot0");
+            game.Until(() => game.Shows("MessageBox/m_OkBtn"));
+            game.Click("MessageBox/m_OkBtn");
+            game.Until(() => game.Label("SoulFragmentShop/m_SoulMoneyCountLbl") == "Soul fragments: 20");
+            Assert.Equal(2, BagArea.CountItems(Me(run), 10001));
+
+            game.Click("SoulFragmentShop/FlushBtn");
+            game.Until(() => game.Shows("MessageBox/m_OkBtn"));
+            // the code's own message: what is short, then the offer to get diamonds
+            Assert.Contains("m_LabelMessage \"You need 20 more diamondsRestock now\n" + HostRun.Text(40201) + "\"", game.Do("dump"));
+            Assert.Equal(5, Me(run).Diamond);
         }
     }
 }
