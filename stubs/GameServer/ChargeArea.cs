@@ -113,6 +113,8 @@ namespace GameServer
         public const int ErrorNoMonthCardAward = -110005;
 
         public const int AwardItem = 3;
+        //--- MarketTypes.MARKET_BIGGIFT, the hall icon S2C_MARKET_BTN_SHOW shows
+        public const int MarketBigGift = 5;
 
         public override void Register(Dictionary<int, Action<GameSession, MemoryStream>> routes)
         {
@@ -122,6 +124,7 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_MONTHCARD_DAILY_AWARD] = (s, b) => MonthCardAward(s);
             routes[NetOpcodes_C2SEnum.C2S_AWARD_VIP_GAIN] = (s, b) => VipGift(s, Serializer.Deserialize<PBInt>(b).int_value);
             routes[NetOpcodes_C2SEnum.C2S_ACTIVITY_TOTAL_CHARGE_INFO] = (s, b) => TotalChargeInfo(s);
+            routes[NetOpcodes_C2SEnum.C2S_ACTIVITY_NEW_CHARGE_INFO] = (s, b) => GiftPacks(s);
             routes[NetOpcodes_C2SEnum.C2S_DOWN_PKG_GET_CARD_CONTENT] = (s, b) => DownPkgContent(s);
             routes[NetOpcodes_C2SEnum.C2S_DOWN_PKG_GET_CARD_UP_INFO] = (s, b) => DownPkgPhone(s, Serializer.Deserialize<PBString>(b).str_value);
             routes[NetOpcodes_C2SEnum.C2S_CHARGE_GET_WX_GIFT_CONTENT] = (s, b) => WxGiftContent(s);
@@ -249,11 +252,68 @@ namespace GameServer
             {
                 return;
             }
-            DateTime end = DateTime.Today.AddDays(7 - ((int)DateTime.Today.DayOfWeek + 6) % 7);
             S2CActivityTotalChargeInfo info = new S2CActivityTotalChargeInfo();
             info.amount = role.TotalCharge;
-            info.left_time = (int)(end - DateTime.Now).TotalSeconds;
+            info.left_time = WeekSecondsLeft();
             session.Send(NetOpcodes_S2CEnum.S2C_GET_ACCUMULATIVE_PAY, info);
+        }
+
+        private static int WeekSecondsLeft()
+        {
+            DateTime end = DateTime.Today.AddDays(7 - ((int)DateTime.Today.DayOfWeek + 6) % 7);
+            return (int)(end - DateTime.Now).TotalSeconds;
+        }
+
+        /// <summary>
+        /// After the enter: the big gift packs' activity is open while the AccumulateExpense table
+        /// has tiers (its hall icon shows).
+        /// </summary>
+        public static void SendOpenActivities(GameSession session)
+        {
+            if (Tables.Get("AccumulateExpense").Ids.Count > 0)
+            {
+                PBInt open = new PBInt();
+                open.int_value = MarketBigGift;
+                session.Send(NetOpcodes_S2CEnum.S2C_MARKET_BTN_SHOW, open);
+            }
+        }
+
+        /// <summary>
+        /// The big gift packs: one activity of the week's charges, a condition for each
+        /// AccumulateExpense row (ExpenseNum diamonds; its Type_1 items "id,count;..." the awards).
+        /// </summary>
+        private void GiftPacks(GameSession session)
+        {
+            Role role = session.Role;
+            Tables tiers = Tables.Get("AccumulateExpense");
+            if (role == null)
+            {
+                return;
+            }
+            PBActivityChargeInfo act = new PBActivityChargeInfo();
+            act.title = "Charge gifts";
+            act.description = "Gifts for the week's charges";
+            act.total_amount = role.TotalCharge;
+            act.left_second = WeekSecondsLeft();
+            foreach (int id in tiers.Ids)
+            {
+                PBActivityChargeCondition condition = new PBActivityChargeCondition();
+                condition.condition_value = tiers.Int(id, "ExpenseNum");
+                condition.description = tiers.Str(id, "Desc");
+                condition.isAward = role.TotalCharge >= condition.condition_value;
+                foreach (string pair in tiers.Int(id, "Type_1") == AwardItem ? tiers.Str(id, "Param_1_1").Split(';') : new string[0])
+                {
+                    PBAward award = new PBAward();
+                    award.type = AwardItem;
+                    award.param1 = int.Parse(pair.Split(',')[0]);
+                    award.param2 = int.Parse(pair.Split(',')[1]);
+                    condition.awards.Add(award);
+                }
+                act.conditions.Add(condition);
+            }
+            S2CActivityChargeInfo info = new S2CActivityChargeInfo();
+            info.charge_info.Add(act);
+            session.Send(NetOpcodes_S2CEnum.S2C_RECEIVE_GIFT_PKG, info);
         }
 
         //--- the download gift and the charge's WeChat gift: a phone number is left once; the

@@ -279,6 +279,7 @@ namespace GameServer
             }
             session.Send(NetOpcodes_S2CEnum.S2C_ENTER_RESP, resp);
             BagArea.SendBalance(session);
+            ChargeArea.SendOpenActivities(session);
             if (role.VipLevel > 0)
             {
                 PBLong vip = new PBLong();

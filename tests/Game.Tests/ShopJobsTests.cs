@@ -259,6 +259,14 @@ public class ShopJobsTests
             game.Until(() => game.Label("AccumulativePayUI/PaySum") == "Charged: 0");
             Assert.StartsWith("Ends in ", game.Label("AccumulativePayUI/CountDown"));
             Assert.True(game.Shows("AccumulativePayUI/Items/Item1") && !game.Shows("AccumulativePayUI/Items/Item2"));
+
+            // the big gift packs: the server announces them, their icon asks; a row a tier, short of it
+            game.Click("BigGiftBtn");
+            game.Until(() => game.Label("Awards/Cell/Desc") == "Charge 600 diamonds this week (0/600)");
+            Assert.Equal("Charge gifts", game.Label("BigGiftUI/Tabs/Tab/LblTarget"));
+            Assert.True(game.Shows("Awards/Cell(Clone)/Items/Item(Clone)#1") && !game.Shows("Awards/Cell(Clone)/DrawBtn"));
+            game.Click("Awards/Cell(Clone)/GoChargeBtn");
+            game.Until(() => game.Shows("VipUI/VipUI/CashBtn"));
         }
     }
 
