@@ -1,4 +1,4 @@
-// A plain stand-in for the game's servers: charge orders, the billing service's notice of a paid one, month cards, VIP levels and gifts, by the shipped Vip, VipAward and MonthCard tables.
+// A plain stand-in for the game's servers: charge orders, the billing service's notice of a paid one, month cards, VIP levels and gifts, the charge activities (cumulative charge, big gift packs) and the download and WeChat gifts' phone numbers, by the shipped Vip, VipAward, MonthCard and AccumulateExpense tables.
 using System;
 using System.Collections.Generic;
 using System.IO;
