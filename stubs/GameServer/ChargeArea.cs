@@ -1,4 +1,4 @@
-// A plain stand-in for the game's servers: charge orders, the billing service's notice of a paid one, month cards, VIP levels and gifts, by the shipped Vip, VipAward and MonthCard tables.
+// A plain stand-in for the game's servers: charge orders, the billing service's notice of a paid one, month cards, VIP levels and gifts, the charge activities (cumulative charge, big gift packs) and the download and WeChat gifts' phone numbers, by the shipped Vip, VipAward, MonthCard and AccumulateExpense tables.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -93,6 +93,9 @@ namespace GameServer
         public bool MonthCardAsked;
         public DateTime MonthCardEnd;
         public DateTime MonthCardClaimed;
+        //--- the phone number left for the download gift, and the one for the charge's WeChat gift
+        public string DownPkgPhone;
+        public string WxGiftPhone;
     }
 
     /// <summary>
@@ -110,6 +113,8 @@ namespace GameServer
         public const int ErrorNoMonthCardAward = -110005;
 
         public const int AwardItem = 3;
+        //--- MarketTypes.MARKET_BIGGIFT, the hall icon S2C_MARKET_BTN_SHOW shows
+        public const int MarketBigGift = 5;
 
         public override void Register(Dictionary<int, Action<GameSession, MemoryStream>> routes)
         {
@@ -118,6 +123,12 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_MONTHCARD_DATA] = (s, b) => MonthCardData(s);
             routes[NetOpcodes_C2SEnum.C2S_MONTHCARD_DAILY_AWARD] = (s, b) => MonthCardAward(s);
             routes[NetOpcodes_C2SEnum.C2S_AWARD_VIP_GAIN] = (s, b) => VipGift(s, Serializer.Deserialize<PBInt>(b).int_value);
+            routes[NetOpcodes_C2SEnum.C2S_ACTIVITY_TOTAL_CHARGE_INFO] = (s, b) => TotalChargeInfo(s);
+            routes[NetOpcodes_C2SEnum.C2S_ACTIVITY_NEW_CHARGE_INFO] = (s, b) => GiftPacks(s);
+            routes[NetOpcodes_C2SEnum.C2S_DOWN_PKG_GET_CARD_CONTENT] = (s, b) => DownPkgContent(s);
+            routes[NetOpcodes_C2SEnum.C2S_DOWN_PKG_GET_CARD_UP_INFO] = (s, b) => DownPkgPhone(s, Serializer.Deserialize<PBString>(b).str_value);
+            routes[NetOpcodes_C2SEnum.C2S_CHARGE_GET_WX_GIFT_CONTENT] = (s, b) => WxGiftContent(s);
+            routes[NetOpcodes_C2SEnum.C2S_CHARGE_GET_WX_GIFT_UP_INFO] = (s, b) => WxGiftPhone(s, Serializer.Deserialize<PBString>(b).str_value);
         }
 
         public override void FillEnter(Role role, S2CEnterData data)
@@ -230,6 +241,130 @@ namespace GameServer
                 gained.int_value = level;
                 session.Send(NetOpcodes_S2CEnum.S2C_AWARD_VIP_GAIN, gained);
             }
+        }
+
+        //--- the cumulative charge: the role's charges in the week's activity, and the seconds left of it
+
+        private void TotalChargeInfo(GameSession session)
+        {
+            Role role = session.Role;
+            if (role == null)
+            {
+                return;
+            }
+            S2CActivityTotalChargeInfo info = new S2CActivityTotalChargeInfo();
+            info.amount = role.TotalCharge;
+            info.left_time = WeekSecondsLeft();
+            session.Send(NetOpcodes_S2CEnum.S2C_GET_ACCUMULATIVE_PAY, info);
+        }
+
+        private static int WeekSecondsLeft()
+        {
+            DateTime end = DateTime.Today.AddDays(7 - ((int)DateTime.Today.DayOfWeek + 6) % 7);
+            return (int)(end - DateTime.Now).TotalSeconds;
+        }
+
+        /// <summary>
+        /// After the enter: the big gift packs' activity is open while the AccumulateExpense table
+        /// has tiers (its hall icon shows).
+        /// </summary>
+        public static void SendOpenActivities(GameSession session)
+        {
+            if (Tables.Get("AccumulateExpense").Ids.Count > 0)
+            {
+                PBInt open = new PBInt();
+                open.int_value = MarketBigGift;
+                session.Send(NetOpcodes_S2CEnum.S2C_MARKET_BTN_SHOW, open);
+            }
+        }
+
+        /// <summary>
+        /// The big gift packs: one activity of the week's charges, a condition for each
+        /// AccumulateExpense row (ExpenseNum diamonds; its Type_1 items "id,count;..." the awards).
+        /// </summary>
+        private void GiftPacks(GameSession session)
+        {
+            Role role = session.Role;
+            Tables tiers = Tables.Get("AccumulateExpense");
+            if (role == null)
+            {
+                return;
+            }
+            PBActivityChargeInfo act = new PBActivityChargeInfo();
+            act.title = "Charge gifts";
+            act.description = "Gifts for the week's charges";
+            act.total_amount = role.TotalCharge;
+            act.left_second = WeekSecondsLeft();
+            foreach (int id in tiers.Ids)
+            {
+                PBActivityChargeCondition condition = new PBActivityChargeCondition();
+                condition.condition_value = tiers.Int(id, "ExpenseNum");
+                condition.description = tiers.Str(id, "Desc");
+                condition.isAward = role.TotalCharge >= condition.condition_value;
+                foreach (string pair in tiers.Int(id, "Type_1") == AwardItem ? tiers.Str(id, "Param_1_1").Split(';') : new string[0])
+                {
+                    PBAward award = new PBAward();
+                    award.type = AwardItem;
+                    award.param1 = int.Parse(pair.Split(',')[0]);
+                    award.param2 = int.Parse(pair.Split(',')[1]);
+                    condition.awards.Add(award);
+                }
+                act.conditions.Add(condition);
+            }
+            S2CActivityChargeInfo info = new S2CActivityChargeInfo();
+            info.charge_info.Add(act);
+            session.Send(NetOpcodes_S2CEnum.S2C_RECEIVE_GIFT_PKG, info);
+        }
+
+        //--- the download gift and the charge's WeChat gift: a phone number is left once; the
+        //--- WeChat gift only for a role that has charged
+
+        private void DownPkgContent(GameSession session)
+        {
+            Role role = session.Role;
+            if (role == null)
+            {
+                return;
+            }
+            PBString text = new PBString();
+            text.str_value = role.DownPkgPhone == null ? "Leave a phone number for the download gift's card." : "The card goes to " + role.DownPkgPhone + ".";
+            session.Send(NetOpcodes_S2CEnum.S2C_DOWN_PKG_CONTENT, text);
+        }
+
+        private void DownPkgPhone(GameSession session, string phone)
+        {
+            Role role = session.Role;
+            if (role == null || role.DownPkgPhone != null)
+            {
+                return;
+            }
+            role.DownPkgPhone = phone;
+            session.SendEmpty(NetOpcodes_S2CEnum.S2C_DOWN_PKG_UP_INFO_CALLBACK);
+        }
+
+        private void WxGiftContent(GameSession session)
+        {
+            Role role = session.Role;
+            if (role == null)
+            {
+                return;
+            }
+            S2ChargeGetWXGiftContent content = new S2ChargeGetWXGiftContent();
+            content.got = role.TotalCharge > 0 && role.WxGiftPhone == null;
+            content.title = "Charged: " + role.TotalCharge + " diamonds";
+            content.content = role.WxGiftPhone != null ? "The gift goes to " + role.WxGiftPhone + "." : content.got ? "Leave a phone number for the gift." : "Charge once for the WeChat gift.";
+            session.Send(NetOpcodes_S2CEnum.S2C_CHARGE_WX_CONTENT, content);
+        }
+
+        private void WxGiftPhone(GameSession session, string phone)
+        {
+            Role role = session.Role;
+            if (role == null || role.TotalCharge <= 0 || role.WxGiftPhone != null)
+            {
+                return;
+            }
+            role.WxGiftPhone = phone;
+            session.SendEmpty(NetOpcodes_S2CEnum.S2C_CHARGE_WX_UP_INFO_CALLBACK);
         }
     }
 }
