@@ -1,9 +1,10 @@
 using System.Linq;
+using GameServer;
 using Xunit;
 
 /// <summary>
 /// The last growth jobs (G08-G10, G13-G16) as a new player reaches them from the city with ./start: the
-/// fairies' equipment and call setting, the wings' god light, the mercenaries' skills and potential, the constellations' levels, the Pandora box, the god weapons.
+/// fairies' equipment and call setting, the wings' god light, the mercenaries' skills and potential, the constellations' levels, the Pandora box, the god weapons, the magic ring's gem break.
 /// </summary>
 public class GrowthLastJobsTests
 {
@@ -199,6 +200,27 @@ public class GrowthLastJobsTests
             Assert.Equal("0", game.Label("Wing2/Light"));
             game.Click("Map/WingMapVirtue#0");
             game.Until(() => game.Label("Wing2/Light") == "10" && !game.Shows("Wing2/Times") && !game.Shows("Map/WingMapVirtue#2"));
+        }
+    }
+
+    [Fact]
+    public void ARubyStackIsBrokenIntoRingEssenceOnTheGemBreakPage()
+    {
+        using (HostRun run = new HostRun("--new-role-items", "60001:4"))
+        {
+            HostGame game = run.InCity();
+            game.Click("DiamondBreakBtn");
+            game.Until(() => game.Label("DiamondBreakUI/BaseBag/Table/BaseRowCell/Cell0/m_ItemCountLable") == "4");
+            game.Click("DiamondBreakUI/ChangeBtn");
+            game.Until(() => game.ShowsText(HostRun.Text(47583)));
+            game.Click("DiamondBreakUI/BaseBag/Table/BaseRowCell/Cell0#0");
+            game.Until(() => game.Shows("TooltipsButton0"));
+            game.Click("TooltipsButton0");
+            // Ring_Gem's Anima 2 a ruby, the whole stack of four
+            game.Until(() => game.Label("DiamondBreakUI/Elite") == string.Format(HostRun.Text(47566), 8));
+            game.Click("DiamondBreakUI/ChangeBtn");
+            game.Until(() => game.ShowsText(string.Format(HostRun.Text(47564), 8)) && BagArea.CountItems(run.Server.State.Roles()[0], 60401) == 8);
+            Assert.Equal(0, BagArea.CountItems(run.Server.State.Roles()[0], 60001));
         }
     }
 }
