@@ -1,4 +1,4 @@
-// A plain stand-in for the game's servers: the souls (ghosts) of the soul bag sent to fight, called back and released.
+// A plain stand-in for the game's servers: the souls (ghosts) of the soul bag sent to fight, called back, released, tamed, merged and broken.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -21,6 +21,7 @@ namespace GameServer
         //--- error codes, shown by the client as the Texts line of that id
         public const int ErrorNoSoulSlot = -107301;
         public const int ErrorTameShort = -107302;
+        public const int ErrorBreakShort = -107303;
 
         public const int GhostBag = 5;
         public const int FunctionGhost = 800;
@@ -34,6 +35,7 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_SOUL_DELETE] = (s, b) => Delete(s, Serializer.Deserialize<C2SSoulDelete>(b).itemId);
             routes[NetOpcodes_C2SEnum.C2S_SOUL_TAME] = (s, b) => Tame(s, Serializer.Deserialize<C2SSoulTame>(b).item_id);
             routes[NetOpcodes_C2SEnum.C2S_SOUL_MERGE] = (s, b) => Merge(s, Serializer.Deserialize<C2SSoulMerge>(b));
+            routes[NetOpcodes_C2SEnum.C2S_SOUL_BREAK] = (s, b) => Break(s, Serializer.Deserialize<C2SSoulBreak>(b));
         }
 
         private static bool Equipped(S2CInventoryAddItem item)
@@ -220,6 +222,56 @@ namespace GameServer
                 data.Add("exp=" + exp);
                 BagArea.SetItemData(session, target, string.Join("#", data) + "#");
                 session.SendEmpty(NetOpcodes_S2CEnum.S2C_SOUL_MERGE);
+            }
+        }
+
+        /// <summary>
+        /// A break raises the soul's break level (b=) by one for the Soul_Break row of its Soul
+        /// Quality and the next level: paid in souls (type 0: NeedSoulNum of the same soul that
+        /// neither fight nor are broken) or in stones (type 1: NeedItemNum of NeedItem and
+        /// NeedItemNum_1 of NeedItem_1 from the main bag).
+        /// </summary>
+        private void Break(GameSession session, C2SSoulBreak req)
+        {
+            Role role = session.Role;
+            S2CInventoryAddItem item = role == null ? null : BagArea.FindItem(role, req.item_id);
+            if (item == null || BagArea.BagOf(item.item_slot) != GhostBag)
+            {
+                return;
+            }
+            lock (role)
+            {
+                Tables breaks = Tables.Get("Soul_Break");
+                int level = DataOf(item, "b", 0) + 1;
+                int quality = Tables.Get("Soul").Int(item.item_data.item_index, "Quality");
+                int row = breaks.Ids.Find(id => breaks.Int(id, "Quality") == quality && breaks.Int(id, "Level") == level);
+                if (row == 0)
+                {
+                    return;
+                }
+                List<S2CInventoryAddItem> souls = role.Items.FindAll(i => i != item && i.item_data.item_index == item.item_data.item_index
+                    && BagArea.BagOf(i.item_slot) == GhostBag && !Equipped(i) && DataOf(i, "b", 0) == 0);
+                int need = breaks.Int(row, "NeedSoulNum");
+                if (req.break_type == 0 ? souls.Count < need
+                    : BagArea.CountItems(role, breaks.Int(row, "NeedItem")) < breaks.Int(row, "NeedItemNum") || BagArea.CountItems(role, breaks.Int(row, "NeedItem_1")) < breaks.Int(row, "NeedItemNum_1"))
+                {
+                    Error(session, ErrorBreakShort);
+                    return;
+                }
+                if (req.break_type == 0)
+                {
+                    souls.GetRange(0, need).ForEach(soul => BagArea.TakeItem(session, soul, soul.item_data.quantity, true));
+                }
+                else
+                {
+                    BagArea.TakeItems(session, breaks.Int(row, "NeedItem"), breaks.Int(row, "NeedItemNum"));
+                    BagArea.TakeItems(session, breaks.Int(row, "NeedItem_1"), breaks.Int(row, "NeedItemNum_1"));
+                }
+                List<string> data = new List<string>(item.item_data.data.Split(new char[] { '#' }, StringSplitOptions.RemoveEmptyEntries));
+                data.RemoveAll(d => d.StartsWith("b="));
+                data.Add("b=" + level);
+                BagArea.SetItemData(session, item, string.Join("#", data) + "#");
+                session.SendEmpty(NetOpcodes_S2CEnum.S2C_GHOST_BREAK);
             }
         }
     }

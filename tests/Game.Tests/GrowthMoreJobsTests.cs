@@ -5,7 +5,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// More growth jobs (G: angels, ghosts): the angels' summon and collect and a soul's release as a new player
+/// More growth jobs (G: angels, ghosts): the angels' summon and collect, a soul's release and break as a new player
 /// reaches them with ./start.
 /// </summary>
 public class GrowthMoreJobsTests
@@ -99,6 +99,36 @@ public class GrowthMoreJobsTests
             Assert.DoesNotContain(role.Items, i => i.item_data.item_index == GrowthJobsTests.GreyWisp);
             Assert.Equal(gold + 100, role.Money);
             Assert.InRange(BagArea.CountItems(role, TamingStone), 1, 2);
+        }
+    }
+
+    [Fact]
+    public void TheSoulOnShowBreaksForItsStonesOnceAndIsRefusedWithoutThem()
+    {
+        using (HostRun run = new HostRun("--new-role-items", GrowthJobsTests.GreyWisp + ":1," + TamingStone + ":2"))
+        {
+            HostGame game = run.InCity();
+            game.Click("GhostBtn");
+            game.Until(() => game.Level == "Ghost");
+            game.Do("wait 1");
+            game.Click("GhostBag/GhostBagRowCell/Cell0#0");
+            game.Until(() => game.Shows("GhostDetailUI/EquipBtn"));
+            game.Click("GhostDetailUI/EquipBtn");
+            game.Until(() => game.Label("Camera/OnFightNumLbl") == "1/1");
+            // the Soul_Break rows of its quality ask two taming stones a level
+            game.Click("Camera/BreakBtn");
+            game.Until(() => game.Label("GhostBreakUI/Cost/Count") == "[6fff21]2/2[-]");
+            game.Click("GhostBreakUI/BreakBtn");
+            game.Until(() => game.Shows("MessageBox/m_OkBtn"));
+            game.Click("MessageBox/m_OkBtn");
+            game.Until(() => game.Label("GhostBreakUI/Cost/Count") == "[ff0000]0/2[-]");
+            Assert.EndsWith("+1[-]", game.Label("GhostBreakUI/PreName"));
+            Role role = run.Server.State.Roles()[0];
+            Assert.Contains("b=1", role.Items.Find(i => i.item_data.item_index == GrowthJobsTests.GreyWisp).item_data.data);
+            game.Click("GhostBreakUI/BreakBtn");
+            game.Until(() => game.Shows("MessageBox/m_OkBtn"));
+            game.Click("MessageBox/m_OkBtn");
+            game.Until(() => game.ShowsText(HostRun.Text(GhostArea.ErrorBreakShort)));
         }
     }
 }
