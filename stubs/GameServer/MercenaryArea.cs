@@ -1,4 +1,4 @@
-// A plain stand-in for the game's servers: the mercenaries recruited in the tavern and raised in quality, by the shipped mercenary tables.
+// A plain stand-in for the game's servers: the mercenaries recruited in the tavern, raised in quality and encouraged, by the shipped mercenary tables.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -18,6 +18,8 @@ namespace GameServer
         public int PotentialPoints = -1;
         //--- bit (tavern ID - 1) set: that tavern mercenary is recruited
         public int TavernRecruited;
+        //--- by slot: the encouragement rolled and not yet saved
+        public Dictionary<int, PBMercenaryEncourageValue> EncourageRolls = new Dictionary<int, PBMercenaryEncourageValue>();
     }
 
     /// <summary>
@@ -40,6 +42,7 @@ namespace GameServer
         public const int ErrorQualityCost = -107103;
         public const int ErrorPotentialPoints = -107104;
         public const int ErrorPotentialTop = -107105;
+        private Random m_Random = new Random();
         private static readonly string[] PotentialCaps = { "LifePotential", "PhysicsAttackPotential", "MagicAttackPotential", "PhysicsDefencePotential", "MagicDefencePotential" };
 
         public override void Register(Dictionary<int, Action<GameSession, MemoryStream>> routes)
@@ -48,6 +51,8 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_MERCENARY_UP_QUALITY] = (s, b) => UpQuality(s, Serializer.Deserialize<C2SUpQuality>(b).slot);
             routes[NetOpcodes_C2SEnum.C2S_MERCENARY_POTENTIAL_UP] = (s, b) => PotentialUp(s, Serializer.Deserialize<C2SMercenaryPotentialUp>(b));
             routes[NetOpcodes_C2SEnum.C2S_MERCENARY_SKILL_INITIATIVES_LEVEL_UP] = (s, b) => SkillUp(s, Serializer.Deserialize<C2SMercenarySkillLevelUP>(b));
+            routes[NetOpcodes_C2SEnum.C2S_MERCENARY_ENCOURAGE] = (s, b) => Encourage(s, Serializer.Deserialize<C2SMercenaryEncourage>(b));
+            routes[NetOpcodes_C2SEnum.C2S_MERCENARY_ENCOURAGE_SAVE] = (s, b) => EncourageSave(s, Serializer.Deserialize<PBInt>(b).int_value);
         }
 
         public override void FillEnter(Role role, S2CEnterData data)
@@ -100,6 +105,7 @@ namespace GameServer
                 mercenary.mercenary.slot = role.Mercenaries.Count;
                 mercenary.mercenary.mercenary_id = mercenaryId;
                 mercenary.mercenary.level = 1;
+                mercenary.mercenary.encourageValue = new PBMercenaryEncourageValue();
                 int quality = Tables.Get("Mercenary_Rorm").Int(mercenaryId, "Quality");
                 for (int i = 1; i <= 4; i++)
                 {
@@ -280,6 +286,66 @@ namespace GameServer
                 msg.type = request.type + 1;
                 msg.potential = level;
                 session.Send(NetOpcodes_S2CEnum.S2C_MERCENARY_POTENTIAL_UP, msg);
+            }
+        }
+
+        /// <summary>
+        /// An encouragement of the mercenary's fight level and type (its Mercenary_Encourage row)
+        /// costs the row's MoneyNum gold (MoneyType 1) or diamonds, and rolls each of the four
+        /// values by min_pro down to add_pro up, within 0 and the mercenary's EncourageNum; a save
+        /// keeps the roll, and the fight level rises while the sum reaches the next Mercenary_fight
+        /// row's NumSum.
+        /// </summary>
+        private void Encourage(GameSession session, C2SMercenaryEncourage req)
+        {
+            Role role = session.Role;
+            S2CMercenary mercenary = role == null ? null : role.Mercenaries.Find(e => e.mercenary.slot == req.slot);
+            if (mercenary == null)
+            {
+                return;
+            }
+            lock (role)
+            {
+                PBMercenaryEncourageValue now = mercenary.mercenary.encourageValue;
+                Tables rows = Tables.Get("Mercenary_Encourage");
+                int row = RowOf(rows, new[] { "FlghtLv", "Encourage" }, now.fight, req.type);
+                if (row < 0 || !(rows.Int(row, "MoneyType") == 1 ? BagArea.PayMoney(session, rows.Int(row, "MoneyNum")) : BagArea.PayDiamond(session, rows.Int(row, "MoneyNum"))))
+                {
+                    return;
+                }
+                int top = Tables.Get("Mercenary_Rorm").Int(mercenary.mercenary.mercenary_id, "EncourageNum");
+                Func<int, int> roll = v => Math.Max(0, Math.Min(top, v + m_Random.Next(-rows.Int(row, "min_pro"), rows.Int(row, "add_pro") + 1)));
+                PBMercenaryEncourageValue rolled = new PBMercenaryEncourageValue();
+                rolled.stamina = roll(now.stamina);
+                rolled.strength = roll(now.strength);
+                rolled.armor = roll(now.armor);
+                rolled.intelligence = roll(now.intelligence);
+                rolled.fight = now.fight;
+                role.EncourageRolls[req.slot] = rolled;
+                session.Send(NetOpcodes_S2CEnum.S2C_MERCENARY_ENCOURAGE, rolled);
+            }
+        }
+
+        private void EncourageSave(GameSession session, int slot)
+        {
+            Role role = session.Role;
+            S2CMercenary mercenary = role == null ? null : role.Mercenaries.Find(e => e.mercenary.slot == slot);
+            PBMercenaryEncourageValue rolled;
+            if (mercenary == null || !role.EncourageRolls.TryGetValue(slot, out rolled))
+            {
+                return;
+            }
+            lock (role)
+            {
+                role.EncourageRolls.Remove(slot);
+                Tables fights = Tables.Get("Mercenary_fight");
+                int sum = rolled.stamina + rolled.strength + rolled.armor + rolled.intelligence;
+                while (fights.Has(rolled.fight + 1) && sum >= fights.Int(rolled.fight + 1, "NumSum"))
+                {
+                    rolled.fight++;
+                }
+                mercenary.mercenary.encourageValue = rolled;
+                session.Send(NetOpcodes_S2CEnum.S2C_MERCENARY_ENCOURAGE_SAVE, rolled);
             }
         }
     }

@@ -223,4 +223,32 @@ public class GrowthLastJobsTests
             Assert.Equal(0, BagArea.CountItems(run.Server.State.Roles()[0], 60001));
         }
     }
+
+    [Fact]
+    public void AMercenaryIsEncouragedForGoldAndKeepsTheRollOnceSaved()
+    {
+        using (HostRun run = new HostRun("--new-role-items", "60201:1", "--new-role-gold", "100"))
+        {
+            HostGame game = run.InCity();
+            game.Click("MercenaryBtn");
+            game.Until(() => RecruitButtons(game) == 2);
+            game.Click("Grid/Cell/RecruitBtn#0");
+            game.Until(() => RecruitButtons(game) == 1);
+            game.Click("MercenaryUIBtn");
+            game.Until(() => game.Level == "Angel" && game.Shows("Mercenary/Tabs/Tab3"));
+            game.Click("Mercenary/Tabs/Tab3");
+            // Lina's EncourageNum 20 for each of the four; the fight level 0 row's 100 gold
+            game.Until(() => game.Label("Cheer/m_OldAllAttr") == "0/80" && game.Label("Cheer/m_CheerCost_1") == "100");
+            game.Click("Cheer/CheerBtn");
+            GameServer.Role role = run.Server.State.Roles()[0];
+            game.Until(() => game.Shows("Cheer/SaveBtn") && role.Money == 0);
+            game.Click("Cheer/SaveBtn");
+            game.Until(() => game.Shows("Cheer/CheerBtn"));
+            net_protocol.PBMercenaryEncourageValue kept = role.Mercenaries[0].mercenary.encourageValue;
+            int sum = kept.stamina + kept.strength + kept.armor + kept.intelligence;
+            game.Until(() => game.Label("Cheer/m_OldAllAttr") == sum + "/80" && game.Label("Cheer/m_OldAttack") == kept.stamina + "/20");
+            game.Click("Cheer/CheerBtn");
+            game.Until(() => game.ShowsText(HostRun.Text(BagArea.ErrorNoMoney)));
+        }
+    }
 }
