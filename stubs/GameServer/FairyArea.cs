@@ -1,4 +1,4 @@
-// A plain stand-in for the game's servers: the fairies (unlock and star-up), by the shipped Fairy and Fairy_Steps tables.
+// A plain stand-in for the game's servers: the fairies (unlock and star-up) and the heaven tree, by the shipped Fairy, Fairy_Steps and Tree tables.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -13,6 +13,9 @@ namespace GameServer
         //--- the fairy following the role (0: none) and the fairy called at each of the three places (0: none)
         public int FairyDisplay;
         public int[] FairyCalls = new int[3];
+        //--- the heaven tree's Tree_Level row and its exp
+        public int TreeLevel;
+        public int TreeExp;
     }
 
     /// <summary>
@@ -28,6 +31,8 @@ namespace GameServer
         public const int ErrorFairyCost = -107201;
         public const int FairyBag = 9;
 
+        private Random m_Random = new Random();
+
         public override void Register(Dictionary<int, Action<GameSession, MemoryStream>> routes)
         {
             routes[NetOpcodes_C2SEnum.C2S_FAIRY] = (s, b) => Get(s);
@@ -37,6 +42,7 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_FAIRY_DISPLAY_OFF] = (s, b) => Display(s, Serializer.Deserialize<PBInt>(b).int_value, false);
             routes[NetOpcodes_C2SEnum.C2S_FAIRY_EQUIP_PUTON] = (s, b) => PutOn(s, Serializer.Deserialize<PBFairyEquipPutOn>(b));
             routes[NetOpcodes_C2SEnum.C2S_FAIRY_SKILL_EQUIP] = (s, b) => Call(s, Serializer.Deserialize<PBFairyCall>(b));
+            routes[NetOpcodes_C2SEnum.C2S_FAIRY_TREE_ADD_EXP] = (s, b) => TreeAddExp(s);
         }
 
         public override void FillEnter(Role role, S2CEnterData data)
@@ -71,6 +77,8 @@ namespace GameServer
             {
                 S2CFairy msg = new S2CFairy();
                 msg.fairys.AddRange(role.Fairies);
+                msg.tree_index_id = role.TreeLevel;
+                msg.exp = role.TreeExp;
                 session.Send(NetOpcodes_S2CEnum.S2C_FAIRY_INFO, msg);
                 session.Send(NetOpcodes_S2CEnum.S2C_FAIRY_SKILL_LIST, Calls(role));
             }
@@ -201,6 +209,47 @@ namespace GameServer
                 equip.pos = putOn.pos;
                 fairy.equipItems.Add(equip);
                 session.Send(NetOpcodes_S2CEnum.S2C_FAIRY_EQUIP_PUT_ON, putOn);
+            }
+        }
+
+        /// <summary>
+        /// A watering of the heaven tree costs its Tree_Level row's Money gold and Renown fame and
+        /// adds its Exp times the Zoom of a Tree_Pro row drawn by Weigh; at Exp_Level the tree goes
+        /// to its NextId row (the fairy info sent again), and the last row takes no more.
+        /// </summary>
+        private void TreeAddExp(GameSession session)
+        {
+            Role role = session.Role;
+            if (role == null)
+            {
+                return;
+            }
+            lock (role)
+            {
+                Tables levels = Tables.Get("Tree_Level");
+                int next = levels.Int(role.TreeLevel, "NextId");
+                if (next <= 0 && role.TreeExp >= levels.Int(role.TreeLevel, "Exp_Level") || !BagArea.PayMoney(session, levels.Int(role.TreeLevel, "Money")))
+                {
+                    return;
+                }
+                Tables pros = Tables.Get("Tree_Pro");
+                int weight = 0;
+                pros.Ids.ForEach(id => weight += pros.Int(id, "Weigh"));
+                int draw = m_Random.Next(weight);
+                int pro = pros.Ids.Find(id => (draw -= pros.Int(id, "Weigh")) < 0);
+                float zoom;
+                float.TryParse(pros.Str(pro, "Zoom"), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out zoom);
+                role.TreeExp += (int)Math.Floor(levels.Int(role.TreeLevel, "Exp") * zoom + 0.5f);
+                S2CTreeExp msg = new S2CTreeExp();
+                msg.exp = role.TreeExp;
+                msg.pro_id = pro;
+                session.Send(NetOpcodes_S2CEnum.S2C_FAIRY_TREE_ADD_EXP, msg);
+                if (next > 0 && role.TreeExp >= levels.Int(role.TreeLevel, "Exp_Level"))
+                {
+                    role.TreeExp -= levels.Int(role.TreeLevel, "Exp_Level");
+                    role.TreeLevel = next;
+                    Get(session);
+                }
             }
         }
     }

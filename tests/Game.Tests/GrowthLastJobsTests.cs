@@ -251,4 +251,23 @@ public class GrowthLastJobsTests
             game.Until(() => game.ShowsText(HostRun.Text(BagArea.ErrorNoMoney)));
         }
     }
+
+    [Fact]
+    public void TheHeavenTreeIsWateredForItsGoldAndRefusedWithoutIt()
+    {
+        using (HostRun run = new HostRun("--new-role-gold", "100"))
+        {
+            HostGame game = run.InCity();
+            game.Click("FairyBtn");
+            game.Until(() => game.Shows("FairyMainUI/TreeBtn"));
+            game.Click("FairyMainUI/TreeBtn");
+            game.Until(() => game.Level == "TreeOfWorld" && game.Label("Camera/ExpLbl") == "0/30" && game.Label("Camera/CostCoinLbl") == "100");
+            game.Click("Camera/UpExpBtn");
+            // the Sapling's Exp 10 times a Tree_Pro row's Zoom (1 to 3); at 30 it goes to its next level (60 more)
+            GameServer.Role role = run.Server.State.Roles()[0];
+            game.Until(() => role.Money == 0 && game.Label("Camera/ExpLbl") == role.TreeExp + (role.TreeLevel == 0 ? "/30" : "/60"));
+            game.Click("Camera/UpExpBtn");
+            game.Until(() => game.ShowsText(HostRun.Text(47108)));
+        }
+    }
 }
