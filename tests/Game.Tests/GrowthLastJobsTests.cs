@@ -1,9 +1,10 @@
 using System.Linq;
+using GameServer;
 using Xunit;
 
 /// <summary>
 /// The last growth jobs (G08-G10, G13-G16) as a new player reaches them from the city with ./start: the
-/// fairies' equipment and call setting, the wings' god light, the mercenaries' skills and potential, the constellations' levels, the Pandora box, the god weapons.
+/// fairies' equipment and call setting, the wings' god light, the mercenaries' skills and potential, the constellations' levels, the Pandora box, the god weapons, the magic ring's gem break.
 /// </summary>
 public class GrowthLastJobsTests
 {
@@ -199,6 +200,74 @@ public class GrowthLastJobsTests
             Assert.Equal("0", game.Label("Wing2/Light"));
             game.Click("Map/WingMapVirtue#0");
             game.Until(() => game.Label("Wing2/Light") == "10" && !game.Shows("Wing2/Times") && !game.Shows("Map/WingMapVirtue#2"));
+        }
+    }
+
+    [Fact]
+    public void ARubyStackIsBrokenIntoRingEssenceOnTheGemBreakPage()
+    {
+        using (HostRun run = new HostRun("--new-role-items", "60001:4"))
+        {
+            HostGame game = run.InCity();
+            game.Click("DiamondBreakBtn");
+            game.Until(() => game.Label("DiamondBreakUI/BaseBag/Table/BaseRowCell/Cell0/m_ItemCountLable") == "4");
+            game.Click("DiamondBreakUI/ChangeBtn");
+            game.Until(() => game.ShowsText(HostRun.Text(47583)));
+            game.Click("DiamondBreakUI/BaseBag/Table/BaseRowCell/Cell0#0");
+            game.Until(() => game.Shows("TooltipsButton0"));
+            game.Click("TooltipsButton0");
+            // Ring_Gem's Anima 2 a ruby, the whole stack of four
+            game.Until(() => game.Label("DiamondBreakUI/Elite") == string.Format(HostRun.Text(47566), 8));
+            game.Click("DiamondBreakUI/ChangeBtn");
+            game.Until(() => game.ShowsText(string.Format(HostRun.Text(47564), 8)) && BagArea.CountItems(run.Server.State.Roles()[0], 60401) == 8);
+            Assert.Equal(0, BagArea.CountItems(run.Server.State.Roles()[0], 60001));
+        }
+    }
+
+    [Fact]
+    public void AMercenaryIsEncouragedForGoldAndKeepsTheRollOnceSaved()
+    {
+        using (HostRun run = new HostRun("--new-role-items", "60201:1", "--new-role-gold", "100"))
+        {
+            HostGame game = run.InCity();
+            game.Click("MercenaryBtn");
+            game.Until(() => RecruitButtons(game) == 2);
+            game.Click("Grid/Cell/RecruitBtn#0");
+            game.Until(() => RecruitButtons(game) == 1);
+            game.Click("MercenaryUIBtn");
+            game.Until(() => game.Level == "Angel" && game.Shows("Mercenary/Tabs/Tab3"));
+            game.Click("Mercenary/Tabs/Tab3");
+            // Lina's EncourageNum 20 for each of the four; the fight level 0 row's 100 gold
+            game.Until(() => game.Label("Cheer/m_OldAllAttr") == "0/80" && game.Label("Cheer/m_CheerCost_1") == "100");
+            game.Click("Cheer/CheerBtn");
+            GameServer.Role role = run.Server.State.Roles()[0];
+            game.Until(() => game.Shows("Cheer/SaveBtn") && role.Money == 0);
+            game.Click("Cheer/SaveBtn");
+            game.Until(() => game.Shows("Cheer/CheerBtn"));
+            net_protocol.PBMercenaryEncourageValue kept = role.Mercenaries[0].mercenary.encourageValue;
+            int sum = kept.stamina + kept.strength + kept.armor + kept.intelligence;
+            game.Until(() => game.Label("Cheer/m_OldAllAttr") == sum + "/80" && game.Label("Cheer/m_OldAttack") == kept.stamina + "/20");
+            game.Click("Cheer/CheerBtn");
+            game.Until(() => game.ShowsText(HostRun.Text(BagArea.ErrorNoMoney)));
+        }
+    }
+
+    [Fact]
+    public void TheHeavenTreeIsWateredForItsGoldAndRefusedWithoutIt()
+    {
+        using (HostRun run = new HostRun("--new-role-gold", "100"))
+        {
+            HostGame game = run.InCity();
+            game.Click("FairyBtn");
+            game.Until(() => game.Shows("FairyMainUI/TreeBtn"));
+            game.Click("FairyMainUI/TreeBtn");
+            game.Until(() => game.Level == "TreeOfWorld" && game.Label("Camera/ExpLbl") == "0/30" && game.Label("Camera/CostCoinLbl") == "100");
+            game.Click("Camera/UpExpBtn");
+            // the Sapling's Exp 10 times a Tree_Pro row's Zoom (1 to 3); at 30 it goes to its next level (60 more)
+            GameServer.Role role = run.Server.State.Roles()[0];
+            game.Until(() => role.Money == 0 && game.Label("Camera/ExpLbl") == role.TreeExp + (role.TreeLevel == 0 ? "/30" : "/60"));
+            game.Click("Camera/UpExpBtn");
+            game.Until(() => game.ShowsText(HostRun.Text(47108)));
         }
     }
 }
