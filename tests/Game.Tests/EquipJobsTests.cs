@@ -79,34 +79,25 @@ public class EquipJobsTests
     [Fact]
     public void CombiningMakesOneRuneFromThreeAndTheOneKeyCombineUsesAllItCan()
     {
-        using (GameRun run = RunWith(0, 0, 1, new[] { StarRune, 10 }))
+        using (HostRun run = new HostRun())
         {
-            run.Run(typeof(EquipJobsTests), nameof(CombineRunes), run.ServerListUrl, run.Device);
+            HostGame game = InCity(run, 0, new[] { StarRune, 10 });
+            game.Click("EquipCombineBtn");
+            game.Until(() => (game.Label("EquipCombineRightPage/Pages/Page/mPreNumLbl") ?? "").Contains("10/3"));
+            Assert.Equal("Great Star Rune", game.Label("EquipCombineRightPage/Pages/Page/mNextName"));
+            game.Click("EquipCombineRightPage/CombineBtn");
+            game.Until(() => game.Label("EquipCombineRightPage/Pages/Page/mPreNumLbl").Contains("7/3"));
+            game.Click("EquipCombineRightPage/OneKeyCombineBtn");
+            game.Until(() => game.Shows("MessageBox/m_OkBtn"));
+            Assert.Contains("Runes", Text(game, "MessageBox/m_LabelMessage"));
+            game.Click("MessageBox/m_OkBtn");
+            game.Until(() => game.Label("EquipCombineRightPage/Pages/Page/mPreNumLbl").Contains("1/3"));
+            Assert.Equal(3, BagArea.CountItems(run.Server.State.Roles()[0], GreatStarRune));
+            game.Click("EquipCombineRightPage/OneKeyCombineBtn");
+            game.Until(() => game.Shows("MessageBox/m_OkBtn"));
+            game.Click("MessageBox/m_OkBtn");
+            game.Until(() => game.ShowsText("Not enough materials."));
         }
-    }
-
-    static void CombineRunes(string url, string device)
-    {
-        Player.EnterNewRole(url, device);
-        Player.Panel<UIRoot>("UI Root");
-        List<string> shown = BagJobsTests.Shown();
-        EquipCombineRightPageController screen = Player.Panel<EquipCombineRightPageController>("Prefab/UI/EquipCombineUI");
-        Client.DoPutCombineItem(RuneCombine, new ItemCombineManager());
-        Player.Frames(2);
-        CombinePageUIController page = screen.mPageController.pages[0].GetComponent<CombinePageUIController>();
-        Assert.Equal("Great Star Rune", page.mNextName.text);
-        screen.SendMessage("OnCombineBtn");
-        Player.Pump(() => Client.Inventory.GetMainBag().GetItemCountByItemId(GreatStarRune) == 1);
-        Player.Pump(() => shown.Contains("Combined!"));
-        Assert.Contains("7/3", page.mPreNumLbl.text);
-        screen.SendMessage("OnOneKeyCombineBtn");
-        UIMessageBoxController box = Object.FindObjectOfType<UIMessageBoxController>();
-        Assert.Contains("Runes", box.m_LabelMessage.text);
-        box.SendMessage("OnClickOK");
-        Player.Pump(() => Client.Inventory.GetMainBag().GetItemCountByItemId(GreatStarRune) == 3);
-        Assert.Equal(1, Client.Inventory.GetMainBag().GetItemCountByItemId(StarRune));
-        CClientSendMessage.SendItemCombineOneKey(RuneCombine);
-        Player.Pump(() => shown.Contains("Not enough materials."));
     }
 
     [Fact]
