@@ -7,6 +7,11 @@ using ProtoBuf;
 
 namespace GameServer
 {
+    public partial class ServerState
+    {
+        public int[] NewRoleTitles = new int[0];
+    }
+
     public partial class Role
     {
         //--- the costumes bought and the one worn in town (-1: none)
@@ -137,10 +142,14 @@ namespace GameServer
 
         /// <summary>
         /// The ladder score the skill tree's classes ask for (SkillTree NeedIntegral): the stand-in
-        /// plays no ladder, so every role has 0. The role's costumes.
+        /// plays no ladder, so every role has 0. The role's costumes; a new role's titles.
         /// </summary>
         public override void FillEnter(Role role, S2CEnterData data)
         {
+            if (role.Titles.Count == 0)
+            {
+                role.Titles.AddRange(State.NewRoleTitles);
+            }
             data.ladder_info = new PBLadderInfo();
             data.role_attr.fashion_id = role.FashionId;
             data.role_attr.fashionInfo_list.AddRange(Fashions(role));

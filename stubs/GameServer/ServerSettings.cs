@@ -16,7 +16,7 @@ namespace GameServer
     /// --new-role-diamonds N, --new-role-vip N, --new-role-items ID:COUNT[:SLOT],... (into the bag of their kind, or that slot),
     /// --new-role-quests ID,ID (finished), --new-role-wing-level N, --new-role-dragon-stones N,
     /// --new-role-rune-star-power N, --new-role-godpower-pieces N, --new-role-potential-points N,
-    /// --new-role-poker-relics ID:COUNT,ID:COUNT, --new-role-god-weapons ID,ID (open). --other-roles N
+    /// --new-role-poker-relics ID:COUNT,ID:COUNT, --new-role-god-weapons ID,ID (open), --new-role-titles ID,ID (earned). --other-roles N
     /// makes N roles of other players, standing in the city, on the first server; with --other-gangs N the
     /// first N of them lead a gang each (--territory-battle-in N: they bid for the cities, whose battle
     /// opens N seconds after the start). --shutdown-in N: a role entering the game is told each second that
@@ -55,6 +55,7 @@ namespace GameServer
         public List<int[]> NewRolePokerRelics = new List<int[]>();
         public int[] NewRoleQuests = new int[0];
         public int[] NewRoleGodWeapons = new int[0];
+        public int[] NewRoleTitles = new int[0];
         public int OtherRoles;
         public int ShutdownIn;
         public string GmPopUi;
@@ -110,6 +111,7 @@ namespace GameServer
             settings.NewRoleItems = Pairs(Option(args, "--new-role-items"));
             settings.NewRolePokerRelics = Pairs(Option(args, "--new-role-poker-relics"));
             settings.NewRoleGodWeapons = Ids(Option(args, "--new-role-god-weapons") ?? "");
+            settings.NewRoleTitles = Ids(Option(args, "--new-role-titles") ?? "");
             value = Option(args, "--new-role-quests");
             if (value != null)
             {

@@ -30,6 +30,7 @@ namespace GameServer
             State.NewRolePokerRelics.AddRange(settings.NewRolePokerRelics);
             State.NewRoleQuests.AddRange(settings.NewRoleQuests);
             State.NewRoleGodWeapons = settings.NewRoleGodWeapons;
+            State.NewRoleTitles = settings.NewRoleTitles;
             foreach (int[] item in settings.NewRoleItems)
             {
                 int stack = BagArea.FixStack(Tables.Item.Int(item[0], "StackSum"));

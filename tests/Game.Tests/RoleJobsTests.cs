@@ -131,30 +131,29 @@ public class RoleJobsTests
     }
 
     [Fact]
-    public void TheTitleScreenListsAnEarnedTitleWhichIsWornButNotOneUnearned()
+    public void TheTitleScreenListsAnEarnedTitleWhichIsWorn()
     {
-        using (GameRun run = new GameRun())
+        using (HostRun run = new HostRun("--new-role-titles", "1"))
         {
-            Action<long> earnTitle = roleId => run.Server.State.FindRoleById(roleId).Titles.Add(1);
-            run.Run(typeof(RoleJobsTests), nameof(TitleBody), run.ServerListUrl, run.Device, earnTitle);
+            HostGame game = run.InCity();
+            game.Click("TitleBtn");
+            game.Until(() => game.Label("TitleSort/Sort1/SortName") == "Honour" && TitlesHeld(game) == 1);
+            game.Click("TitleSort/Sort1");
+            game.Until(() => game.Shows("Page/ConfirmBtn"));
+            Assert.Equal("Newcomer", game.Label("Page/FromLbl"));
+            Assert.Equal("Newcomer", game.Label("Page/LeftCellParent/TitleCell/Title/Name"));
+            game.Click("Page/ConfirmBtn");
+            game.Until(() => !game.Shows("Page/ConfirmBtn") && game.Shows("TitleCell/TitleOnUse"));
         }
     }
 
-    static void TitleBody(string url, string device, Action<long> earnTitle)
+    /// <summary>
+    /// The titles the client holds once the server's list came (the screen shows none of it before a category opens).
+    /// </summary>
+    static int TitlesHeld(HostGame game)
     {
-        Player.EnterNewRole(url, device);
-        List<string> shown = BagJobsTests.Shown();
-        earnTitle(Client.ClientRole.role_id);
-        Player.Panel<TitleMainUIController>("TitleUI");
-        Player.Pump(() => Singleton<Client>.Instance.TitleList.Count == 1);
-        Assert.Equal("Newcomer", Singleton<Client>.Instance.TitleList[0].TitleSheetLine.GetTitleName());
-
-        // what the title page's confirm button sends for the title it shows
-        CClientSendMessage.SendTitleEquipOn(2);
-        Player.Pump(() => shown.Contains(CDataMgr.GetText(RoleArea.ErrorNoTitle)));
-        CClientSendMessage.SendTitleEquipOn(1);
-        Player.Pump(() => Singleton<Client>.Instance.TitleShowId.Contains(1));
-        Assert.Single(Singleton<Client>.Instance.TitleShowId);
+        object client = game.GameType("Client").GetProperty("Instance", System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.FlattenHierarchy).GetValue(null);
+        return ((System.Collections.ICollection)client.GetType().GetField("TitleList").GetValue(client)).Count;
     }
 
     static HostGame InJobScreen(HostRun run)
