@@ -362,6 +362,7 @@ namespace GameServer
             S2CSkills resp = new S2CSkills();
             resp.skills.AddRange(session.Role.Skills);
             session.Send(NetOpcodes_S2CEnum.S2C_SKILLS, resp);
+            RoleArea.SendSkillPoints(session);
         }
 
         /// <summary>

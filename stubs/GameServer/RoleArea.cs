@@ -19,6 +19,8 @@ namespace GameServer
         public int FashionId = -1;
         //--- the titles earned
         public List<int> Titles = new List<int>();
+        //--- the skill points spent (one comes at each odd level above the first)
+        public int SkillPointsSpent;
     }
 
     /// <summary>
@@ -35,6 +37,7 @@ namespace GameServer
         public const int ErrorNoFashion = -104004;
         public const int ErrorNoTitle = -104005;
         public const int ErrorNoResetItem = -104020;
+        public const int ErrorSkillPoints = -104021;
 
         public const int RenameCard = 1003;
 
@@ -43,6 +46,8 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_RENAME_ROLE] = (s, b) => Rename(s, Serializer.Deserialize<C2SRenameRole>(b));
             routes[NetOpcodes_C2SEnum.C2S_SKILL_UPDATE] = (s, b) => SkillUpdate(s, Serializer.Deserialize<PBInt>(b).int_value);
             routes[NetOpcodes_C2SEnum.C2S_SKILL_POINTS_RESET] = (s, b) => SkillReset(s);
+            routes[NetOpcodes_C2SEnum.C2S_SKILL_EQUIP] = (s, b) => SkillEquip(s, Serializer.Deserialize<C2SSkillEquip>(b));
+            routes[NetOpcodes_C2SEnum.C2S_SKILL_POINTS_ROLE_LEVELUP] = (s, b) => SkillUpdate(s, Serializer.Deserialize<PBInt>(b).int_value, true);
             routes[NetOpcodes_C2SEnum.C2S_FASHION_BUY] = (s, b) => FashionBuy(s, Serializer.Deserialize<PBInt>(b).int_value);
             routes[NetOpcodes_C2SEnum.C2S_FASHION_UPDATE] = (s, b) => FashionWear(s, Serializer.Deserialize<PBInt>(b).int_value);
             routes[NetOpcodes_C2SEnum.C2S_TITLE_DATA] = (s, b) => TitleList(s);
@@ -160,7 +165,7 @@ namespace GameServer
         /// Skill_V the top level, Level_V and UnLock the role level each level needs, as the
         /// client's RoleSkillData reads them), for the gold of its Cost row.
         /// </summary>
-        void SkillUpdate(GameSession session, int skillId)
+        void SkillUpdate(GameSession session, int skillId, bool byPoints = false)
         {
             Role role = session.Role;
             Tables skills = Tables.Get("Skills");
@@ -182,7 +187,13 @@ namespace GameServer
                 Error(session, ErrorSkillLevel);
                 return;
             }
-            if (!BagArea.PayMoney(session, Tables.Get("Cost").Int(level + 1, "MoneyCost" + skills.Int(skillId, "Money"))))
+            int points = skills.Int(skillId, "StudySpCost");
+            if (byPoints && SkillPoints(role) < points)
+            {
+                Error(session, ErrorSkillPoints);
+                return;
+            }
+            if (!byPoints && !BagArea.PayMoney(session, Tables.Get("Cost").Int(level + 1, "MoneyCost" + skills.Int(skillId, "Money"))))
             {
                 return;
             }
@@ -194,7 +205,51 @@ namespace GameServer
                 role.Skills.Add(skill);
             }
             skill.level = level + 1;
-            session.Send(NetOpcodes_S2CEnum.S2C_SKILL_UPDATE_RESP, skill);
+            if (!byPoints)
+            {
+                session.Send(NetOpcodes_S2CEnum.S2C_SKILL_UPDATE_RESP, skill);
+                return;
+            }
+            role.SkillPointsSpent += points;
+            session.Send(NetOpcodes_S2CEnum.S2C_SKILL_POINTS_ROLE_LEVELUP, skill);
+            SendSkillPoints(session);
+        }
+
+        static int SkillPoints(Role role)
+        {
+            return (role.Level - 1) / 2 - role.SkillPointsSpent;
+        }
+
+        /// <summary>
+        /// The role's skill points left, as the client counts them (CClientHandleMessage.HandleSkillPointsCount).
+        /// </summary>
+        public static void SendSkillPoints(GameSession session)
+        {
+            PBInt count = new PBInt();
+            count.int_value = SkillPoints(session.Role);
+            session.Send(NetOpcodes_S2CEnum.S2C_SKILL_POINTS_COUNT, count);
+        }
+
+        /// <summary>
+        /// Puts a learned skill on a key of the battle bar (0-3); the skill that held the key comes off it.
+        /// </summary>
+        void SkillEquip(GameSession session, C2SSkillEquip req)
+        {
+            Role role = session.Role;
+            Skill skill = role == null ? null : role.Skills.Find(k => k.skill_id == req.skillId);
+            if (skill == null || skill.level <= 0 || req.pos < 0 || req.pos > 3)
+            {
+                Error(session, ErrorNoSkill);
+                return;
+            }
+            Skill held = role.Skills.Find(k => k.pos == req.pos && k != skill);
+            if (held != null)
+            {
+                held.pos = -1;
+                session.Send(NetOpcodes_S2CEnum.S2C_SKILL_UNLOAD, held);
+            }
+            skill.pos = req.pos;
+            session.Send(NetOpcodes_S2CEnum.S2C_SKILL_EQUIP, skill);
         }
 
         /// <summary>

@@ -72,6 +72,31 @@ public class RoleJobsTests
         }
     }
 
+    [Fact]
+    public void TheSkillScreenRaisesASkillWithPointsAndPutsItOnTheBar()
+    {
+        using (HostRun run = new HostRun("--new-role-level", "40", "--new-role-items", SkillResetScroll + ":1"))
+        {
+            HostGame game = run.InCity(0);
+            game.Click("RoleSkillBtn");
+            game.Until(() => game.Shows("SkillClass0") && game.Label("RoleSkillUI/m_SpNum") == "19");
+            Assert.Equal("", game.Label("SkillClass0/Key"));
+            game.Click("RoleSkillUI/UpdateBtn");
+            Role role = run.Server.State.Roles()[0];
+            game.Until(() => game.ShowsText("Level up!") && role.Skills.Find(k => k.skill_id == Slash)?.level == 1);
+            game.Click("Bar/Slot1");
+            game.Until(() => game.Label("SkillClass0/Key") == "2");
+            Assert.Equal(1, role.Skills.Find(k => k.skill_id == Slash).pos);
+
+            // the reset button offers the scroll the bag holds; the server takes it and the skill comes off the bar
+            game.Click("RoleSkillUI/ResetBtn");
+            game.Until(() => game.Shows("MessageBox/m_OkBtn"));
+            game.Click("MessageBox/m_OkBtn");
+            game.Until(() => BagArea.CountItems(role, SkillResetScroll) == 0);
+            game.Until(() => role.Skills.Find(k => k != null && k.skill_id == Slash)?.pos == -1);
+        }
+    }
+
     public const int SkillResetScroll = 10120;
 
     [Fact]
