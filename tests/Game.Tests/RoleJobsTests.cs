@@ -166,6 +166,7 @@ public class RoleJobsTests
             game.Click("TitleSort/Sort1");
             game.Until(() => game.Shows("Page/ConfirmBtn"));
             Assert.Equal("Newcomer", game.Label("Page/FromLbl"));
+            Assert.Equal("Earned 1/1", game.Label("Page/TitleNumLbl"));
             Assert.Equal("Newcomer", game.Label("Page/LeftCellParent/TitleCell/Title/Name"));
             game.Click("Page/ConfirmBtn");
             game.Until(() => !game.Shows("Page/ConfirmBtn") && game.Shows("TitleCell/TitleOnUse"));
