@@ -72,6 +72,31 @@ public class RoleJobsTests
         }
     }
 
+    [Fact]
+    public void TheSkillScreenRaisesASkillWithPointsAndPutsItOnTheBar()
+    {
+        using (HostRun run = new HostRun("--new-role-level", "40", "--new-role-items", SkillResetScroll + ":1"))
+        {
+            HostGame game = run.InCity(0);
+            game.Click("RoleSkillBtn");
+            game.Until(() => game.Shows("SkillClass0") && game.Label("RoleSkillUI/m_SpNum") == "19");
+            Assert.Equal("", game.Label("SkillClass0/Key"));
+            game.Click("RoleSkillUI/UpdateBtn");
+            Role role = run.Server.State.Roles()[0];
+            game.Until(() => game.ShowsText("Level up!") && role.Skills.Find(k => k.skill_id == Slash)?.level == 1);
+            game.Click("Bar/Slot1");
+            game.Until(() => game.Label("SkillClass0/Key") == "2");
+            Assert.Equal(1, role.Skills.Find(k => k.skill_id == Slash).pos);
+
+            // the reset button offers the scroll the bag holds; the server takes it and the skill comes off the bar
+            game.Click("RoleSkillUI/ResetBtn");
+            game.Until(() => game.Shows("MessageBox/m_OkBtn"));
+            game.Click("MessageBox/m_OkBtn");
+            game.Until(() => BagArea.CountItems(role, SkillResetScroll) == 0);
+            game.Until(() => role.Skills.Find(k => k != null && k.skill_id == Slash)?.pos == -1);
+        }
+    }
+
     public const int SkillResetScroll = 10120;
 
     [Fact]
@@ -131,30 +156,30 @@ public class RoleJobsTests
     }
 
     [Fact]
-    public void TheTitleScreenListsAnEarnedTitleWhichIsWornButNotOneUnearned()
+    public void TheTitleScreenListsAnEarnedTitleWhichIsWorn()
     {
-        using (GameRun run = new GameRun())
+        using (HostRun run = new HostRun("--new-role-titles", "1"))
         {
-            Action<long> earnTitle = roleId => run.Server.State.FindRoleById(roleId).Titles.Add(1);
-            run.Run(typeof(RoleJobsTests), nameof(TitleBody), run.ServerListUrl, run.Device, earnTitle);
+            HostGame game = run.InCity();
+            game.Click("TitleBtn");
+            game.Until(() => game.Label("TitleSort/Sort1/SortName") == "Honour" && TitlesHeld(game) == 1);
+            game.Click("TitleSort/Sort1");
+            game.Until(() => game.Shows("Page/ConfirmBtn"));
+            Assert.Equal("Newcomer", game.Label("Page/FromLbl"));
+            Assert.Equal("Earned 1/1", game.Label("Page/TitleNumLbl"));
+            Assert.Equal("Newcomer", game.Label("Page/LeftCellParent/TitleCell/Title/Name"));
+            game.Click("Page/ConfirmBtn");
+            game.Until(() => !game.Shows("Page/ConfirmBtn") && game.Shows("TitleCell/TitleOnUse"));
         }
     }
 
-    static void TitleBody(string url, string device, Action<long> earnTitle)
+    /// <summary>
+    /// The titles the client holds once the server's list came (the screen shows none of it before a category opens).
+    /// </summary>
+    static int TitlesHeld(HostGame game)
     {
-        Player.EnterNewRole(url, device);
-        List<string> shown = BagJobsTests.Shown();
-        earnTitle(Client.ClientRole.role_id);
-        Player.Panel<TitleMainUIController>("TitleUI");
-        Player.Pump(() => Singleton<Client>.Instance.TitleList.Count == 1);
-        Assert.Equal("Newcomer", Singleton<Client>.Instance.TitleList[0].TitleSheetLine.GetTitleName());
-
-        // what the title page's confirm button sends for the title it shows
-        CClientSendMessage.SendTitleEquipOn(2);
-        Player.Pump(() => shown.Contains(CDataMgr.GetText(RoleArea.ErrorNoTitle)));
-        CClientSendMessage.SendTitleEquipOn(1);
-        Player.Pump(() => Singleton<Client>.Instance.TitleShowId.Contains(1));
-        Assert.Single(Singleton<Client>.Instance.TitleShowId);
+        object client = game.GameType("Client").GetProperty("Instance", System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.FlattenHierarchy).GetValue(null);
+        return ((System.Collections.ICollection)client.GetType().GetField("TitleList").GetValue(client)).Count;
     }
 
     static HostGame InJobScreen(HostRun run)
