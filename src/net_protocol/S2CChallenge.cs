@@ -19,6 +19,15 @@ namespace net_protocol
             set { _combat_power = value; }
         }
 
+        private PBChallengePlayer _player = null;
+        [ProtoMember(2, IsRequired = false, Name=@"player", DataFormat = DataFormat.Default)]
+        [DefaultValue(null)]
+        public PBChallengePlayer player
+        {
+            get { return _player; }
+            set { _player = value; }
+        }
+
         private global::ProtoBuf.IExtension extensionObject;
         global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
         { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }

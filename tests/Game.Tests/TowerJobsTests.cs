@@ -87,4 +87,42 @@ public class TowerJobsTests
             game.Until(() => game.Do("dump").Contains("30 " + HostRun.Text(7006) + "\n" + HostRun.Text(40201)));
         }
     }
+
+    [Fact]
+    public void D11_TheBossChallengeIsFoughtOnceADayAndItsBoxGivesTheRanksReward()
+    {
+        using (HostRun run = new HostRun())
+        {
+            string device = HostRun.NewDevice();
+            HostGame game = run.Game(device);
+            game.LogIn();
+            game.CreateRole(2);
+            game.Until(() => game.Level == "GameHall" && game.Shows("role_name_lbl"), 40f);
+            EnterRow(game, 17);
+            game.Until(() => game.Level == "ChallengeBoss" && game.Label("Camera/Power") == "0", 30f);
+            // no fight yet: no box
+            game.Click("BoxBtn");
+            game.Until(() => game.ShowsText(HostRun.Text(-105033)));
+            game.Click("BeginBtn");
+            game.Until(() => game.Level == "PvPScene" && game.Shows("Attackstick"), 30f);
+            game.Click("ExitBtn");
+            game.Click("MessageBox/m_OkBtn");
+            game.Until(() => game.Shows("WinWindow") && run.Server.State.Roles().Single().ChallengeFought, 30f);
+
+            // started again: the box holds rank 1's reward, the day's fight is used
+            game = run.Game(device);
+            game.LogIn();
+            game.Until(() => game.Shows("ChooseRoleUI/StartBtn"), 30f);
+            game.Click("ChooseRoleUI/StartBtn");
+            game.Until(() => game.Level == "GameHall" && game.Shows("role_name_lbl"), 40f);
+            EnterRow(game, 17);
+            game.Until(() => game.Level == "ChallengeBoss", 30f);
+            game.Click("RankBtn");
+            game.Until(() => game.Label("Rewards/Rank") == "Rank 1");
+            game.Click("BoxBtn");
+            game.Until(() => game.Label("BoxRewards/Reward0") == " +3  Healing Potion");
+            game.Click("BeginBtn");
+            game.Until(() => game.ShowsText(HostRun.Text(-105032)));
+        }
+    }
 }
