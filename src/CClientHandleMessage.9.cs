@@ -285,7 +285,7 @@ public partial class CClientHandleMessage : ILogicHandleMessage
         Client.PlayerList = pbRoomStart.player_attrs;
         Client.CurrentScene.PushTowerLevelAreaIndex = pbRoomStart.tower_index;
         Client.CurrentScene.ID = pbRoomStart.scene_id;
-        Client.CurrentScene.Type = (int)SceneType.PVP;
+        Client.CurrentScene.Type = ESceneType.E_PVE_MORE;
         Client.CurrentScene.PveMoreType = EPveMoreType.E_PVE_BALANCE_TOWER;
         // Every scene field is set before the level load, which reads them. The push tower path
         // uses the same steps with another type and client state.
@@ -332,7 +332,7 @@ public partial class CClientHandleMessage : ILogicHandleMessage
         Client.PlayerList = pbRoomStart.player_attrs;
         Client.CurrentScene.PushTowerLevelAreaIndex = pbRoomStart.tower_index;
         Client.CurrentScene.ID = pbRoomStart.scene_id;
-        Client.CurrentScene.Type = (int)SceneType.PVP;
+        Client.CurrentScene.Type = ESceneType.E_PVE_MORE;
         // This path differs from the hero tower one only in this type and the client state below.
         Client.CurrentScene.PveMoreType = EPveMoreType.E_PVE_MORE_PUSH_TOWER;
         Singleton<Client>.Instance.AsyncLoadLevel("PVPScene", EClientState.E_CS_PushTower);

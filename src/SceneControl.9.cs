@@ -593,13 +593,14 @@ public partial class SceneControl : MonoBehaviour
         }
 
         SetBaseSessionIds();
+        BattleDetail.Reset();
+        InitSceneUI();
         mSceneOperatorContainer = SceneOperatorComponentFactory.CreateCompsContainer();
         if (mSceneOperatorContainer.IniterComp != null)
         {
             mSceneOperatorContainer.IniterComp.DoInit();
         }
 
-        InitSceneUI();
         if (SceneType == (int)Scene.Single)
         {
             InitPVEOne();

@@ -1,4 +1,4 @@
-// A plain stand-in for the game's servers: the boss challenge's fight, box and rank rewards.
+// A plain stand-in for the game's servers: the hero and balance towers' queue and fight, the boss challenge's fight, box and rank rewards.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -8,7 +8,11 @@ using ProtoBuf;
 namespace GameServer
 {
     /// <summary>
-    /// The boss challenge: one fight a day; its end keeps the role's best score and the fight's
+    /// The hero and balance towers: a role queues with an attempt left (one a day and those bought,
+    /// the hero tower's for the balance tower's GameConfig 342 diamonds); the opponent is another
+    /// role not playing (--other-roles), the two sides battle groups 1 and 2 in the tower's scene;
+    /// with none the role stays queued until it leaves the queue. A role that leaves the fight loses
+    /// it. The boss challenge: one fight a day; its end keeps the role's best score and the fight's
     /// time, and ranks it among the roles that fought by score. After a fight the clearance box
     /// opens once, with the ChallengeScore row of the role's rank; the rank rewards tell the
     /// role's standing.
@@ -18,15 +22,119 @@ namespace GameServer
         //--- error codes, shown by the client as the Texts line of that id
         public const int ErrorNoChallengeLeft = -105032;
         public const int ErrorNoChallengeBox = -105033;
+        public const int ErrorNoTowerLeft = -105034;
+
+        public const int TowerFights = 1;
+        public const int PushTowerScene = 802;
+        public const int BalanceTowerScene = 803;
 
         private List<Role> m_Challengers = new List<Role>();
 
         public override void Register(Dictionary<int, Action<GameSession, MemoryStream>> routes)
         {
+            routes[NetOpcodes_C2SEnum.C2S_HERO_TOWER_ENTER] = (s, b) => TowerQueue(s, false);
+            routes[NetOpcodes_C2SEnum.C2S_HERO_BALANCE_TOWER_ENTER] = (s, b) => TowerQueue(s, true);
+            routes[NetOpcodes_C2SEnum.C2S_HERO_TOWER_QUIT] = (s, b) => TowerUnqueue(s);
+            routes[NetOpcodes_C2SEnum.C2S_HERO_BALANCE_TOWER_QUIT] = (s, b) => TowerUnqueue(s);
+            routes[NetOpcodes_C2SEnum.C2S_HERO_ADD_DAYCOUNT] = (s, b) => TowerBuy(s);
+            Action<GameSession, MemoryStream> quit;
+            routes.TryGetValue(NetOpcodes_C2SEnum.C2S_GROUP_GAME_QUIT_BATTLE, out quit);
+            routes[NetOpcodes_C2SEnum.C2S_GROUP_GAME_QUIT_BATTLE] = (s, b) => { TowerLeave(s); if (quit != null) quit(s, b); };
             routes[NetOpcodes_C2SEnum.C2S_CHALLENGE_BEGIN] = (s, b) => ChallengeBegin(s);
             routes[NetOpcodes_C2SEnum.C2S_CHALLENGE_END] = (s, b) => ChallengeEnd(s, Serializer.Deserialize<C2SChallengeEnd>(b));
             routes[NetOpcodes_C2SEnum.C2S_CHALLENGE_CLEARANCE_AWARD] = (s, b) => ChallengeBox(s);
             routes[NetOpcodes_C2SEnum.C2S_CHALLENGE_RANK_AWARD] = (s, b) => ChallengeRank(s);
+        }
+
+        public override void FillEnter(Role role, S2CEnterData data)
+        {
+            AddDayCount(data, DayCountEnum.PushTowerDayCount, TowerFights + role.PushBought - role.PushFought);
+            AddDayCount(data, DayCountEnum.BalanceTowerDayCount, TowerFights + role.BalanceBought - role.BalanceFought);
+        }
+
+        //--- D10: the hero and balance towers
+
+        void TowerQueue(GameSession session, bool balance)
+        {
+            Role role = session.Role;
+            if (role == null)
+            {
+                return;
+            }
+            if (balance ? role.BalanceFought >= TowerFights + role.BalanceBought : role.PushFought >= TowerFights + role.PushBought)
+            {
+                Error(session, ErrorNoTowerLeft);
+                return;
+            }
+            session.Send(balance ? NetOpcodes_S2CEnum.S2C_BALANCE_TOWER_BEGIN_MATCH : NetOpcodes_S2CEnum.S2C_PUSH_TOWER_BEGIN_MATCH, new PBBool());
+            Role other = State.Roles().Find(r => r != role && State.SessionOf(r) == null && !r.InTower);
+            if (other == null)
+            {
+                role.TowerQueued = true;
+                role.InBalance = balance;
+                return;
+            }
+            role.InTower = other.InTower = true;
+            role.InBalance = balance;
+            if (balance)
+            {
+                role.BalanceFought++;
+            }
+            else
+            {
+                role.PushFought++;
+            }
+            DayCount(session, balance ? DayCountEnum.BalanceTowerDayCount : DayCountEnum.PushTowerDayCount, balance ? TowerFights + role.BalanceBought - role.BalanceFought : TowerFights + role.PushBought - role.PushFought);
+            S2CPveRoomStart resp = new S2CPveRoomStart();
+            resp.scene_id = balance ? BalanceTowerScene : PushTowerScene;
+            resp.tower_index = 1;
+            resp.player_attrs.Add(PvpArea.Attr(role));
+            resp.player_attrs.Add(PvpArea.Attr(other));
+            resp.player_attrs[0].battle_group = 1;
+            resp.player_attrs[1].battle_group = 2;
+            role.TowerFoe = other;
+            session.Send(balance ? NetOpcodes_S2CEnum.S2C_BALANCE_TOWER_END_MATCH : NetOpcodes_S2CEnum.S2C_PUSH_TOWER_END_MATCH, new PBBool());
+            session.Send(balance ? NetOpcodes_S2CEnum.S2C_BALANCE_TOWER_BEGIN_BATTLE : NetOpcodes_S2CEnum.S2C_PUSH_TOWER_BEGIN_BATTLE, resp);
+        }
+
+        void TowerUnqueue(GameSession session)
+        {
+            Role role = session.Role;
+            if (role != null && role.TowerQueued)
+            {
+                role.TowerQueued = false;
+                session.Send(role.InBalance ? NetOpcodes_S2CEnum.S2C_BALANCE_TOWER_END_MATCH : NetOpcodes_S2CEnum.S2C_PUSH_TOWER_END_MATCH, new PBBool());
+            }
+        }
+
+        /// <summary>
+        /// Answers the hero tower's attempts bought today.
+        /// </summary>
+        void TowerBuy(GameSession session)
+        {
+            Role role = session.Role;
+            if (role == null || !BagArea.PayDiamond(session, Tables.GameConfig.Int(342, "Param")))
+            {
+                return;
+            }
+            role.PushBought++;
+            PBInt resp = new PBInt();
+            resp.int_value = role.PushBought;
+            session.Send(NetOpcodes_S2CEnum.S2C_PUSH_TOWER_COUNT, resp);
+            DayCount(session, DayCountEnum.PushTowerDayCount, TowerFights + role.PushBought - role.PushFought);
+        }
+
+        void TowerLeave(GameSession session)
+        {
+            Role role = session.Role;
+            if (role == null || role.TowerFoe == null)
+            {
+                return;
+            }
+            role.InTower = role.TowerFoe.InTower = false;
+            role.TowerFoe = null;
+            S2CHeroTowerBattleEnd resp = new S2CHeroTowerBattleEnd();
+            session.Send(role.InBalance ? NetOpcodes_S2CEnum.S2C_BALANCE_TOWER_END_BATTLE : NetOpcodes_S2CEnum.S2C_PUSH_TOWER_END_BATTLE, resp);
         }
 
         //--- D11: the boss challenge
@@ -125,5 +233,12 @@ namespace GameServer
         public bool ChallengeBoxTaken;
         public int ChallengeScore;
         public int ChallengeTime;
+        public int PushFought;
+        public int PushBought;
+        public int BalanceFought;
+        public bool TowerQueued;
+        public bool InTower;
+        public bool InBalance;
+        public Role TowerFoe;
     }
 }

@@ -125,4 +125,24 @@ public class TowerJobsTests
             game.Until(() => game.ShowsText(HostRun.Text(-105032)));
         }
     }
+
+    [Fact]
+    public void D10_AHeroTowerMatchFightsAnotherRoleItsLeavingIsLostAndTheDaysAttemptIsUsed()
+    {
+        using (HostRun run = new HostRun("--other-roles", "1"))
+        {
+            HostGame game = run.InCity();
+            EnterRow(game, 12);
+            game.Until(() => game.Level == "PushTowerUIScene" && game.Shows("MatchBtn"), 30f);
+            game.Click("MatchBtn");
+            // the fight against the other role: the kills and deaths shown
+            game.Until(() => game.Level != "PushTowerUIScene" && game.Label("UIPushTowerGrade/KillCountLabel") == "Kills 0", 30f);
+            game.Click("ExitBtn");
+            // left: lost, then back in the lobby, where the day's attempt is used
+            game.Until(() => game.Shows("PushTower/Panel/LoseTitle") && game.Label("PushTower/Panel/Kill") == "0");
+            game.Until(() => game.Level == "PushTowerUIScene" && game.Shows("MatchBtn"), 30f);
+            game.Click("MatchBtn");
+            game.Until(() => game.ShowsText(HostRun.Text(-105034)));
+        }
+    }
 }
