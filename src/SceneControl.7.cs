@@ -80,7 +80,7 @@ public partial class SceneControl : MonoBehaviour
                 comp_container_.ResultHandlerComp = new SceneControl.CastleSceneOperatorResultHandlerComp();
             }
             //生死塔
-            else if (Client.CurrentScene.Type == (int)ESceneType.E_PVE_MORE && Client.CurrentScene.PveMoreType == (int)PveMoreType.PushTower)
+            else if (Client.CurrentScene.Type == (int)ESceneType.E_PVE_MORE && (Client.CurrentScene.PveMoreType == (int)PveMoreType.PushTower || Client.CurrentScene.PveMoreType == (int)PveMoreType.ENUM_PVE_MORE_BALANCE_TOWER))
             {
                 comp_container_.IniterComp = new SceneControl.PushTowerSceneOperatorIniterComp();
                 comp_container_.CheckResultComp = new SceneControl.PushTowerSceneOperatorCheckResultComp();

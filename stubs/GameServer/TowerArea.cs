@@ -12,7 +12,7 @@ namespace GameServer
     /// the hero tower's for the balance tower's GameConfig 342 diamonds); the opponent is another
     /// role not playing (--other-roles), the two sides battle groups 1 and 2 in the tower's scene;
     /// with none the role stays queued until it leaves the queue. A role that leaves the fight loses
-    /// it. The boss challenge: one fight a day; its end keeps the role's best score and the fight's
+    /// it (the balance tower's player is told it quit). The boss challenge: one fight a day; its end keeps the role's best score and the fight's
     /// time, and ranks it among the roles that fought by score. After a fight the clearance box
     /// opens once, with the ChallengeScore row of the role's rank; the rank rewards tell the
     /// role's standing.
@@ -135,6 +135,12 @@ namespace GameServer
             role.TowerFoe = null;
             S2CHeroTowerBattleEnd resp = new S2CHeroTowerBattleEnd();
             session.Send(role.InBalance ? NetOpcodes_S2CEnum.S2C_BALANCE_TOWER_END_BATTLE : NetOpcodes_S2CEnum.S2C_PUSH_TOWER_END_BATTLE, resp);
+            if (role.InBalance)
+            {
+                PBLong quit = new PBLong();
+                quit.long_value = role.RoleId;
+                session.Send(NetOpcodes_S2CEnum.S2C_GROUP_GAME_BATTLE_QUIT, quit);
+            }
         }
 
         //--- D11: the boss challenge

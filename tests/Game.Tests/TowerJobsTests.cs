@@ -145,4 +145,21 @@ public class TowerJobsTests
             game.Until(() => game.ShowsText(HostRun.Text(-105034)));
         }
     }
+
+    [Fact]
+    public void D10_ABalanceTowerMatchFightsAnotherRoleAndItsLeavingReturnsToTheBalanceLobby()
+    {
+        using (HostRun run = new HostRun("--other-roles", "1"))
+        {
+            HostGame game = run.InCity();
+            EnterRow(game, 16);
+            game.Until(() => game.Level == "BalanceTowerUIScene" && game.Shows("MatchBtn"), 30f);
+            game.Click("MatchBtn");
+            game.Until(() => game.Level != "BalanceTowerUIScene" && game.Label("UIPushTowerGrade/KillCountLabel") == "Kills 0", 30f);
+            game.Click("ExitBtn");
+            game.Until(() => game.Level == "BalanceTowerUIScene" && game.Shows("MatchBtn") && run.Server.State.Roles().Exists(r => r.BalanceFought == 1), 30f);
+            game.Click("MatchBtn");
+            game.Until(() => game.ShowsText(HostRun.Text(-105034)));
+        }
+    }
 }
