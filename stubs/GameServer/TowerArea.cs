@@ -1,4 +1,4 @@
-// A plain stand-in for the game's servers: the hero and balance towers' queue and fight, the boss challenge's fight, box and rank rewards.
+// A plain stand-in for the game's servers: the hero and balance towers' queue and fight, the boss challenge's fight, box and rank rewards, the soul field.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -15,7 +15,9 @@ namespace GameServer
     /// it (the balance tower's player is told it quit). The boss challenge: one fight a day; its end keeps the role's best score and the fight's
     /// time, and ranks it among the roles that fought by score. After a fight the clearance box
     /// opens once, with the ChallengeScore row of the role's rank; the rank rewards tell the
-    /// role's standing.
+    /// role's standing. The soul field has three doors of three holes, all locked at first; a hole
+    /// opens for GameConfig 275 diamonds; a collecting runs in the open holes for SoulCollectSeconds,
+    /// then its harvest gives SoulPerHole soul-fragment money a hole.
     /// </summary>
     public class TowerArea : RequestArea
     {
@@ -23,6 +25,12 @@ namespace GameServer
         public const int ErrorNoChallengeLeft = -105032;
         public const int ErrorNoChallengeBox = -105033;
         public const int ErrorNoTowerLeft = -105034;
+        public const int ErrorNoOpenHole = -105035;
+        public const int ErrorNotHarvest = -105036;
+
+        public const int SoulHoles = 9;
+        public const int SoulCollectSeconds = 3;
+        public const int SoulPerHole = 10;
 
         public const int TowerFights = 1;
         public const int PushTowerScene = 802;
@@ -40,6 +48,10 @@ namespace GameServer
             Action<GameSession, MemoryStream> quit;
             routes.TryGetValue(NetOpcodes_C2SEnum.C2S_GROUP_GAME_QUIT_BATTLE, out quit);
             routes[NetOpcodes_C2SEnum.C2S_GROUP_GAME_QUIT_BATTLE] = (s, b) => { TowerLeave(s); if (quit != null) quit(s, b); };
+            routes[NetOpcodes_C2SEnum.C2S_SOUL_COLLECT_ENTER] = (s, b) => SoulEnter(s, NetOpcodes_S2CEnum.S2C_ENTER_SOUL_COLLECT, 0);
+            routes[NetOpcodes_C2SEnum.C2S_SOUL_COLLECT_HOLE_OPEN] = (s, b) => SoulHoleOpen(s, Serializer.Deserialize<PBInt>(b).int_value);
+            routes[NetOpcodes_C2SEnum.C2S_SOUL_COLLECT_ACTION] = (s, b) => SoulStart(s);
+            routes[NetOpcodes_C2SEnum.C2S_SOUL_COLLECT_PICK_UP] = (s, b) => SoulHarvest(s);
             routes[NetOpcodes_C2SEnum.C2S_CHALLENGE_BEGIN] = (s, b) => ChallengeBegin(s);
             routes[NetOpcodes_C2SEnum.C2S_CHALLENGE_END] = (s, b) => ChallengeEnd(s, Serializer.Deserialize<C2SChallengeEnd>(b));
             routes[NetOpcodes_C2SEnum.C2S_CHALLENGE_CLEARANCE_AWARD] = (s, b) => ChallengeBox(s);
@@ -141,6 +153,76 @@ namespace GameServer
                 quit.long_value = role.RoleId;
                 session.Send(NetOpcodes_S2CEnum.S2C_GROUP_GAME_BATTLE_QUIT, quit);
             }
+        }
+
+        //--- G07: the soul field
+
+        void SoulEnter(GameSession session, int opcode, int harvest)
+        {
+            Role role = session.Role;
+            if (role == null)
+            {
+                return;
+            }
+            S2CSoulCollectInfo info = new S2CSoulCollectInfo();
+            for (int i = 0; i < SoulHoles; i++)
+            {
+                info.hole_soul_ids.Add(role.SoulHolesOpen.Contains(i) ? 0 : -1);
+            }
+            info.state = role.SoulCollectEnd == default(DateTime) ? (int)CollectState.NotStart : DateTime.Now < role.SoulCollectEnd ? (int)CollectState.Collecting : (int)CollectState.Harvest;
+            info.harvest = harvest;
+            session.Send(opcode, info);
+        }
+
+        void SoulHoleOpen(GameSession session, int hole)
+        {
+            Role role = session.Role;
+            if (role == null || hole < 0 || hole >= SoulHoles || role.SoulHolesOpen.Contains(hole) || !BagArea.PayDiamond(session, Tables.GameConfig.Int(275, "Param")))
+            {
+                return;
+            }
+            role.SoulHolesOpen.Add(hole);
+            PBInt resp = new PBInt();
+            resp.int_value = hole;
+            session.Send(NetOpcodes_S2CEnum.S2C_SOUL_COLLECT_HOLE_OPEN, resp);
+            SoulEnter(session, NetOpcodes_S2CEnum.S2C_ENTER_SOUL_COLLECT, 0);
+        }
+
+        void SoulStart(GameSession session)
+        {
+            Role role = session.Role;
+            if (role == null || role.SoulCollectEnd != default(DateTime))
+            {
+                return;
+            }
+            if (role.SoulHolesOpen.Count == 0)
+            {
+                Error(session, ErrorNoOpenHole);
+                return;
+            }
+            role.SoulCollectEnd = DateTime.Now.AddSeconds(SoulCollectSeconds);
+            SoulEnter(session, NetOpcodes_S2CEnum.S2C_START_SOUL_COLLECT, 0);
+        }
+
+        void SoulHarvest(GameSession session)
+        {
+            Role role = session.Role;
+            if (role == null)
+            {
+                return;
+            }
+            if (role.SoulCollectEnd == default(DateTime) || DateTime.Now < role.SoulCollectEnd)
+            {
+                Error(session, ErrorNotHarvest);
+                return;
+            }
+            role.SoulCollectEnd = default(DateTime);
+            int harvest = SoulPerHole * role.SoulHolesOpen.Count;
+            role.SoulFragmentMoney += harvest;
+            PBInt money = new PBInt();
+            money.int_value = (int)role.SoulFragmentMoney;
+            session.Send(NetOpcodes_S2CEnum.S2C_SOUL_FRAGMENT_MONEY_CHANGE, money);
+            SoulEnter(session, NetOpcodes_S2CEnum.S2C_SOUL_COLLECT_PICK_UP, harvest);
         }
 
         //--- D11: the boss challenge
@@ -246,5 +328,7 @@ namespace GameServer
         public bool InTower;
         public bool InBalance;
         public Role TowerFoe;
+        public List<int> SoulHolesOpen = new List<int>();
+        public DateTime SoulCollectEnd;
     }
 }

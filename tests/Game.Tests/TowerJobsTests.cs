@@ -3,7 +3,7 @@ using GameServer;
 using Xunit;
 
 /// <summary>
-/// The towers, the challenge and the achievement battles (D10, D11, D12) as a new player reaches
+/// The towers, the challenge, the achievement battles and the soul field (D10, D11, D12, G07) as a new player reaches
 /// them with ./start.
 /// </summary>
 public class TowerJobsTests
@@ -160,6 +160,34 @@ public class TowerJobsTests
             game.Until(() => game.Level == "BalanceTowerUIScene" && game.Shows("MatchBtn") && run.Server.State.Roles().Exists(r => r.BalanceFought == 1), 30f);
             game.Click("MatchBtn");
             game.Until(() => game.ShowsText(HostRun.Text(-105034)));
+        }
+    }
+
+    [Fact]
+    public void G07_ASoulFieldHoleIsOpenedForDiamondsAndItsCollectingIsHarvestedWhenDone()
+    {
+        using (HostRun run = new HostRun("--new-role-diamonds", "20"))
+        {
+            run.Server.State.NewRoleItems.Add(new[] { GrowthJobsTests.GreyWisp, 1, InventoryFormula.MakeSlot(GhostArea.GhostBag, 0) });
+            HostGame game = run.InCity();
+            game.Click("GhostBtn");
+            game.Until(() => game.Level == "Ghost" && game.Shows("Camera/SoulCollectBtn"));
+            game.Click("Camera/SoulCollectBtn");
+            game.Until(() => game.Level == "SoulCollect" && game.Label("Camera/State") == "NotStart" && game.Shows("Door2/Holes/Hole8/LockSprite"), 30f);
+            // no hole open: nothing to collect in
+            game.Click("StartBtn");
+            game.Until(() => game.ShowsText(HostRun.Text(-105035)));
+            game.Click("Doors/Door1");
+            game.Click("MessageBox/m_OkBtn");
+            game.Until(() => game.Shows("Door1/Holes/Hole3") && !game.Shows("Door1/Holes/Hole3/LockSprite") && run.Server.State.Roles().Single().Diamond == 0);
+            game.Click("StartBtn");
+            game.Until(() => game.Label("Camera/State") == "Collecting");
+            for (int i = 0; i < 20 && game.Label("Camera/Harvest") != "10"; i++)
+            {
+                game.Click("HarvestBtn");
+                game.Do("wait 1");
+            }
+            game.Until(() => game.Label("Camera/Harvest") == "10" && game.Label("Camera/State") == "NotStart");
         }
     }
 }
