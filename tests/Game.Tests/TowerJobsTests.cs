@@ -3,7 +3,7 @@ using GameServer;
 using Xunit;
 
 /// <summary>
-/// The towers, the challenge and the achievement battles (D10, D11, D12) as a new player reaches
+/// The towers, the challenge, the achievement battles and the soul field (D10, D11, D12, G07) as a new player reaches
 /// them with ./start.
 /// </summary>
 public class TowerJobsTests
@@ -85,6 +85,109 @@ public class TowerJobsTests
             // 30 more are not there: the code says how many are missing
             game.Click("AddCountBtn");
             game.Until(() => game.Do("dump").Contains("30 " + HostRun.Text(7006) + "\n" + HostRun.Text(40201)));
+        }
+    }
+
+    [Fact]
+    public void D11_TheBossChallengeIsFoughtOnceADayAndItsBoxGivesTheRanksReward()
+    {
+        using (HostRun run = new HostRun())
+        {
+            string device = HostRun.NewDevice();
+            HostGame game = run.Game(device);
+            game.LogIn();
+            game.CreateRole(2);
+            game.Until(() => game.Level == "GameHall" && game.Shows("role_name_lbl"), 40f);
+            EnterRow(game, 17);
+            game.Until(() => game.Level == "ChallengeBoss" && game.Label("Camera/Power") == "0", 30f);
+            // no fight yet: no box
+            game.Click("BoxBtn");
+            game.Until(() => game.ShowsText(HostRun.Text(-105033)));
+            game.Click("BeginBtn");
+            game.Until(() => game.Level == "PvPScene" && game.Shows("Attackstick"), 30f);
+            game.Click("ExitBtn");
+            game.Click("MessageBox/m_OkBtn");
+            game.Until(() => game.Shows("WinWindow") && run.Server.State.Roles().Single().ChallengeFought, 30f);
+
+            // started again: the box holds rank 1's reward, the day's fight is used
+            game = run.Game(device);
+            game.LogIn();
+            game.Until(() => game.Shows("ChooseRoleUI/StartBtn"), 30f);
+            game.Click("ChooseRoleUI/StartBtn");
+            game.Until(() => game.Level == "GameHall" && game.Shows("role_name_lbl"), 40f);
+            EnterRow(game, 17);
+            game.Until(() => game.Level == "ChallengeBoss", 30f);
+            game.Click("RankBtn");
+            game.Until(() => game.Label("Rewards/Rank") == "Rank 1");
+            game.Click("BoxBtn");
+            game.Until(() => game.Label("BoxRewards/Reward0") == " +3  Healing Potion");
+            game.Click("BeginBtn");
+            game.Until(() => game.ShowsText(HostRun.Text(-105032)));
+        }
+    }
+
+    [Fact]
+    public void D10_AHeroTowerMatchFightsAnotherRoleItsLeavingIsLostAndTheDaysAttemptIsUsed()
+    {
+        using (HostRun run = new HostRun("--other-roles", "1"))
+        {
+            HostGame game = run.InCity();
+            EnterRow(game, 12);
+            game.Until(() => game.Level == "PushTowerUIScene" && game.Shows("MatchBtn"), 30f);
+            game.Click("MatchBtn");
+            // the fight against the other role: the kills and deaths shown
+            game.Until(() => game.Level != "PushTowerUIScene" && game.Label("UIPushTowerGrade/KillCountLabel") == "Kills 0", 30f);
+            game.Click("ExitBtn");
+            // left: lost, then back in the lobby, where the day's attempt is used
+            game.Until(() => game.Shows("PushTower/Panel/LoseTitle") && game.Label("PushTower/Panel/Kill") == "0");
+            game.Until(() => game.Level == "PushTowerUIScene" && game.Shows("MatchBtn"), 30f);
+            game.Click("MatchBtn");
+            game.Until(() => game.ShowsText(HostRun.Text(-105034)));
+        }
+    }
+
+    [Fact]
+    public void D10_ABalanceTowerMatchFightsAnotherRoleAndItsLeavingReturnsToTheBalanceLobby()
+    {
+        using (HostRun run = new HostRun("--other-roles", "1"))
+        {
+            HostGame game = run.InCity();
+            EnterRow(game, 16);
+            game.Until(() => game.Level == "BalanceTowerUIScene" && game.Shows("MatchBtn"), 30f);
+            game.Click("MatchBtn");
+            game.Until(() => game.Level != "BalanceTowerUIScene" && game.Label("UIPushTowerGrade/KillCountLabel") == "Kills 0", 30f);
+            game.Click("ExitBtn");
+            game.Until(() => game.Level == "BalanceTowerUIScene" && game.Shows("MatchBtn") && run.Server.State.Roles().Exists(r => r.BalanceFought == 1), 30f);
+            game.Click("MatchBtn");
+            game.Until(() => game.ShowsText(HostRun.Text(-105034)));
+        }
+    }
+
+    [Fact]
+    public void G07_ASoulFieldHoleIsOpenedForDiamondsAndItsCollectingIsHarvestedWhenDone()
+    {
+        using (HostRun run = new HostRun("--new-role-diamonds", "20"))
+        {
+            run.Server.State.NewRoleItems.Add(new[] { GrowthJobsTests.GreyWisp, 1, InventoryFormula.MakeSlot(GhostArea.GhostBag, 0) });
+            HostGame game = run.InCity();
+            game.Click("GhostBtn");
+            game.Until(() => game.Level == "Ghost" && game.Shows("Camera/SoulCollectBtn"));
+            game.Click("Camera/SoulCollectBtn");
+            game.Until(() => game.Level == "SoulCollect" && game.Label("Camera/State") == "NotStart" && game.Shows("Door2/Holes/Hole8/LockSprite"), 30f);
+            // no hole open: nothing to collect in
+            game.Click("StartBtn");
+            game.Until(() => game.ShowsText(HostRun.Text(-105035)));
+            game.Click("Doors/Door1");
+            game.Click("MessageBox/m_OkBtn");
+            game.Until(() => game.Shows("Door1/Holes/Hole3") && !game.Shows("Door1/Holes/Hole3/LockSprite") && run.Server.State.Roles().Single().Diamond == 0);
+            game.Click("StartBtn");
+            game.Until(() => game.Label("Camera/State") == "Collecting");
+            for (int i = 0; i < 20 && game.Label("Camera/Harvest") != "10"; i++)
+            {
+                game.Click("HarvestBtn");
+                game.Do("wait 1");
+            }
+            game.Until(() => game.Label("Camera/Harvest") == "10" && game.Label("Camera/State") == "NotStart");
         }
     }
 }

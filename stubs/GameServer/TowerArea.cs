@@ -1,0 +1,334 @@
+// A plain stand-in for the game's servers: the hero and balance towers' queue and fight, the boss challenge's fight, box and rank rewards, the soul field.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using net_protocol;
+using ProtoBuf;
+
+namespace GameServer
+{
+    /// <summary>
+    /// The hero and balance towers: a role queues with an attempt left (one a day and those bought,
+    /// the hero tower's for the balance tower's GameConfig 342 diamonds); the opponent is another
+    /// role not playing (--other-roles), the two sides battle groups 1 and 2 in the tower's scene;
+    /// with none the role stays queued until it leaves the queue. A role that leaves the fight loses
+    /// it (the balance tower's player is told it quit). The boss challenge: one fight a day; its end keeps the role's best score and the fight's
+    /// time, and ranks it among the roles that fought by score. After a fight the clearance box
+    /// opens once, with the ChallengeScore row of the role's rank; the rank rewards tell the
+    /// role's standing. The soul field has three doors of three holes, all locked at first; a hole
+    /// opens for GameConfig 275 diamonds; a collecting runs in the open holes for SoulCollectSeconds,
+    /// then its harvest gives SoulPerHole soul-fragment money a hole.
+    /// </summary>
+    public class TowerArea : RequestArea
+    {
+        //--- error codes, shown by the client as the Texts line of that id
+        public const int ErrorNoChallengeLeft = -105032;
+        public const int ErrorNoChallengeBox = -105033;
+        public const int ErrorNoTowerLeft = -105034;
+        public const int ErrorNoOpenHole = -105035;
+        public const int ErrorNotHarvest = -105036;
+
+        public const int SoulHoles = 9;
+        public const int SoulCollectSeconds = 3;
+        public const int SoulPerHole = 10;
+
+        public const int TowerFights = 1;
+        public const int PushTowerScene = 802;
+        public const int BalanceTowerScene = 803;
+
+        private List<Role> m_Challengers = new List<Role>();
+
+        public override void Register(Dictionary<int, Action<GameSession, MemoryStream>> routes)
+        {
+            routes[NetOpcodes_C2SEnum.C2S_HERO_TOWER_ENTER] = (s, b) => TowerQueue(s, false);
+            routes[NetOpcodes_C2SEnum.C2S_HERO_BALANCE_TOWER_ENTER] = (s, b) => TowerQueue(s, true);
+            routes[NetOpcodes_C2SEnum.C2S_HERO_TOWER_QUIT] = (s, b) => TowerUnqueue(s);
+            routes[NetOpcodes_C2SEnum.C2S_HERO_BALANCE_TOWER_QUIT] = (s, b) => TowerUnqueue(s);
+            routes[NetOpcodes_C2SEnum.C2S_HERO_ADD_DAYCOUNT] = (s, b) => TowerBuy(s);
+            Action<GameSession, MemoryStream> quit;
+            routes.TryGetValue(NetOpcodes_C2SEnum.C2S_GROUP_GAME_QUIT_BATTLE, out quit);
+            routes[NetOpcodes_C2SEnum.C2S_GROUP_GAME_QUIT_BATTLE] = (s, b) => { TowerLeave(s); if (quit != null) quit(s, b); };
+            routes[NetOpcodes_C2SEnum.C2S_SOUL_COLLECT_ENTER] = (s, b) => SoulEnter(s, NetOpcodes_S2CEnum.S2C_ENTER_SOUL_COLLECT, 0);
+            routes[NetOpcodes_C2SEnum.C2S_SOUL_COLLECT_HOLE_OPEN] = (s, b) => SoulHoleOpen(s, Serializer.Deserialize<PBInt>(b).int_value);
+            routes[NetOpcodes_C2SEnum.C2S_SOUL_COLLECT_ACTION] = (s, b) => SoulStart(s);
+            routes[NetOpcodes_C2SEnum.C2S_SOUL_COLLECT_PICK_UP] = (s, b) => SoulHarvest(s);
+            routes[NetOpcodes_C2SEnum.C2S_CHALLENGE_BEGIN] = (s, b) => ChallengeBegin(s);
+            routes[NetOpcodes_C2SEnum.C2S_CHALLENGE_END] = (s, b) => ChallengeEnd(s, Serializer.Deserialize<C2SChallengeEnd>(b));
+            routes[NetOpcodes_C2SEnum.C2S_CHALLENGE_CLEARANCE_AWARD] = (s, b) => ChallengeBox(s);
+            routes[NetOpcodes_C2SEnum.C2S_CHALLENGE_RANK_AWARD] = (s, b) => ChallengeRank(s);
+        }
+
+        public override void FillEnter(Role role, S2CEnterData data)
+        {
+            AddDayCount(data, DayCountEnum.PushTowerDayCount, TowerFights + role.PushBought - role.PushFought);
+            AddDayCount(data, DayCountEnum.BalanceTowerDayCount, TowerFights + role.BalanceBought - role.BalanceFought);
+        }
+
+        //--- D10: the hero and balance towers
+
+        void TowerQueue(GameSession session, bool balance)
+        {
+            Role role = session.Role;
+            if (role == null)
+            {
+                return;
+            }
+            if (balance ? role.BalanceFought >= TowerFights + role.BalanceBought : role.PushFought >= TowerFights + role.PushBought)
+            {
+                Error(session, ErrorNoTowerLeft);
+                return;
+            }
+            session.Send(balance ? NetOpcodes_S2CEnum.S2C_BALANCE_TOWER_BEGIN_MATCH : NetOpcodes_S2CEnum.S2C_PUSH_TOWER_BEGIN_MATCH, new PBBool());
+            Role other = State.Roles().Find(r => r != role && State.SessionOf(r) == null && !r.InTower);
+            if (other == null)
+            {
+                role.TowerQueued = true;
+                role.InBalance = balance;
+                return;
+            }
+            role.InTower = other.InTower = true;
+            role.InBalance = balance;
+            if (balance)
+            {
+                role.BalanceFought++;
+            }
+            else
+            {
+                role.PushFought++;
+            }
+            DayCount(session, balance ? DayCountEnum.BalanceTowerDayCount : DayCountEnum.PushTowerDayCount, balance ? TowerFights + role.BalanceBought - role.BalanceFought : TowerFights + role.PushBought - role.PushFought);
+            S2CPveRoomStart resp = new S2CPveRoomStart();
+            resp.scene_id = balance ? BalanceTowerScene : PushTowerScene;
+            resp.tower_index = 1;
+            resp.player_attrs.Add(PvpArea.Attr(role));
+            resp.player_attrs.Add(PvpArea.Attr(other));
+            resp.player_attrs[0].battle_group = 1;
+            resp.player_attrs[1].battle_group = 2;
+            role.TowerFoe = other;
+            session.Send(balance ? NetOpcodes_S2CEnum.S2C_BALANCE_TOWER_END_MATCH : NetOpcodes_S2CEnum.S2C_PUSH_TOWER_END_MATCH, new PBBool());
+            session.Send(balance ? NetOpcodes_S2CEnum.S2C_BALANCE_TOWER_BEGIN_BATTLE : NetOpcodes_S2CEnum.S2C_PUSH_TOWER_BEGIN_BATTLE, resp);
+        }
+
+        void TowerUnqueue(GameSession session)
+        {
+            Role role = session.Role;
+            if (role != null && role.TowerQueued)
+            {
+                role.TowerQueued = false;
+                session.Send(role.InBalance ? NetOpcodes_S2CEnum.S2C_BALANCE_TOWER_END_MATCH : NetOpcodes_S2CEnum.S2C_PUSH_TOWER_END_MATCH, new PBBool());
+            }
+        }
+
+        /// <summary>
+        /// Answers the hero tower's attempts bought today.
+        /// </summary>
+        void TowerBuy(GameSession session)
+        {
+            Role role = session.Role;
+            if (role == null || !BagArea.PayDiamond(session, Tables.GameConfig.Int(342, "Param")))
+            {
+                return;
+            }
+            role.PushBought++;
+            PBInt resp = new PBInt();
+            resp.int_value = role.PushBought;
+            session.Send(NetOpcodes_S2CEnum.S2C_PUSH_TOWER_COUNT, resp);
+            DayCount(session, DayCountEnum.PushTowerDayCount, TowerFights + role.PushBought - role.PushFought);
+        }
+
+        void TowerLeave(GameSession session)
+        {
+            Role role = session.Role;
+            if (role == null || role.TowerFoe == null)
+            {
+                return;
+            }
+            role.InTower = role.TowerFoe.InTower = false;
+            role.TowerFoe = null;
+            S2CHeroTowerBattleEnd resp = new S2CHeroTowerBattleEnd();
+            session.Send(role.InBalance ? NetOpcodes_S2CEnum.S2C_BALANCE_TOWER_END_BATTLE : NetOpcodes_S2CEnum.S2C_PUSH_TOWER_END_BATTLE, resp);
+            if (role.InBalance)
+            {
+                PBLong quit = new PBLong();
+                quit.long_value = role.RoleId;
+                session.Send(NetOpcodes_S2CEnum.S2C_GROUP_GAME_BATTLE_QUIT, quit);
+            }
+        }
+
+        //--- G07: the soul field
+
+        void SoulEnter(GameSession session, int opcode, int harvest)
+        {
+            Role role = session.Role;
+            if (role == null)
+            {
+                return;
+            }
+            S2CSoulCollectInfo info = new S2CSoulCollectInfo();
+            for (int i = 0; i < SoulHoles; i++)
+            {
+                info.hole_soul_ids.Add(role.SoulHolesOpen.Contains(i) ? 0 : -1);
+            }
+            info.state = role.SoulCollectEnd == default(DateTime) ? (int)CollectState.NotStart : DateTime.Now < role.SoulCollectEnd ? (int)CollectState.Collecting : (int)CollectState.Harvest;
+            info.harvest = harvest;
+            session.Send(opcode, info);
+        }
+
+        void SoulHoleOpen(GameSession session, int hole)
+        {
+            Role role = session.Role;
+            if (role == null || hole < 0 || hole >= SoulHoles || role.SoulHolesOpen.Contains(hole) || !BagArea.PayDiamond(session, Tables.GameConfig.Int(275, "Param")))
+            {
+                return;
+            }
+            role.SoulHolesOpen.Add(hole);
+            PBInt resp = new PBInt();
+            resp.int_value = hole;
+            session.Send(NetOpcodes_S2CEnum.S2C_SOUL_COLLECT_HOLE_OPEN, resp);
+            SoulEnter(session, NetOpcodes_S2CEnum.S2C_ENTER_SOUL_COLLECT, 0);
+        }
+
+        void SoulStart(GameSession session)
+        {
+            Role role = session.Role;
+            if (role == null || role.SoulCollectEnd != default(DateTime))
+            {
+                return;
+            }
+            if (role.SoulHolesOpen.Count == 0)
+            {
+                Error(session, ErrorNoOpenHole);
+                return;
+            }
+            role.SoulCollectEnd = DateTime.Now.AddSeconds(SoulCollectSeconds);
+            SoulEnter(session, NetOpcodes_S2CEnum.S2C_START_SOUL_COLLECT, 0);
+        }
+
+        void SoulHarvest(GameSession session)
+        {
+            Role role = session.Role;
+            if (role == null)
+            {
+                return;
+            }
+            if (role.SoulCollectEnd == default(DateTime) || DateTime.Now < role.SoulCollectEnd)
+            {
+                Error(session, ErrorNotHarvest);
+                return;
+            }
+            role.SoulCollectEnd = default(DateTime);
+            int harvest = SoulPerHole * role.SoulHolesOpen.Count;
+            role.SoulFragmentMoney += harvest;
+            PBInt money = new PBInt();
+            money.int_value = (int)role.SoulFragmentMoney;
+            session.Send(NetOpcodes_S2CEnum.S2C_SOUL_FRAGMENT_MONEY_CHANGE, money);
+            SoulEnter(session, NetOpcodes_S2CEnum.S2C_SOUL_COLLECT_PICK_UP, harvest);
+        }
+
+        //--- D11: the boss challenge
+
+        S2CChallenge Challenge(Role role)
+        {
+            S2CChallenge data = new S2CChallenge();
+            data.player = new PBChallengePlayer();
+            data.player.role_id = role.RoleId;
+            data.player.role_name = role.Name;
+            data.player.occupation = role.Occupation;
+            data.player.level = role.Level;
+            data.player.score = role.ChallengeScore;
+            data.player.use_time = role.ChallengeTime;
+            lock (m_Challengers)
+            {
+                data.player.rank = m_Challengers.Contains(role) ? 1 + m_Challengers.FindAll(r => r.ChallengeScore > role.ChallengeScore).Count : 0;
+            }
+            return data;
+        }
+
+        void ChallengeBegin(GameSession session)
+        {
+            Role role = session.Role;
+            if (role == null)
+            {
+                return;
+            }
+            if (role.ChallengeStart != default(DateTime) || role.ChallengeFought)
+            {
+                Error(session, ErrorNoChallengeLeft);
+                return;
+            }
+            role.ChallengeStart = DateTime.Now;
+            session.Send(NetOpcodes_S2CEnum.S2C_CHALLENGE_BEGIN, new PBBool());
+        }
+
+        void ChallengeEnd(GameSession session, C2SChallengeEnd req)
+        {
+            Role role = session.Role;
+            if (role == null || role.ChallengeStart == default(DateTime))
+            {
+                return;
+            }
+            role.ChallengeFought = true;
+            role.ChallengeTime = (int)(DateTime.Now - role.ChallengeStart).TotalSeconds;
+            role.ChallengeStart = default(DateTime);
+            role.ChallengeScore = Math.Max(role.ChallengeScore, req.score);
+            lock (m_Challengers)
+            {
+                if (!m_Challengers.Contains(role))
+                {
+                    m_Challengers.Add(role);
+                }
+            }
+            S2CChallengeEnd resp = new S2CChallengeEnd();
+            resp.challenge = Challenge(role);
+            session.Send(NetOpcodes_S2CEnum.S2C_CHALLENGE_END, resp);
+        }
+
+        void ChallengeBox(GameSession session)
+        {
+            Role role = session.Role;
+            if (role == null)
+            {
+                return;
+            }
+            S2CChallenge data = Challenge(role);
+            Tables scores = Tables.Get("ChallengeScore");
+            if (!role.ChallengeFought || role.ChallengeBoxTaken || !scores.Has(data.player.rank))
+            {
+                Error(session, ErrorNoChallengeBox);
+                return;
+            }
+            role.ChallengeBoxTaken = true;
+            for (int i = 0; i <= 3 && scores.Int(data.player.rank, "WinItem_" + i) > 0; i++)
+            {
+                BagArea.GiveItem(session, scores.Int(data.player.rank, "WinItem_" + i), scores.Int(data.player.rank, "WinNum_" + i));
+            }
+            session.Send(NetOpcodes_S2CEnum.S2C_CHALLENGE_BOX, data);
+        }
+
+        void ChallengeRank(GameSession session)
+        {
+            if (session.Role != null)
+            {
+                session.Send(NetOpcodes_S2CEnum.S2C_CHALLENGE_REWARDS, Challenge(session.Role));
+            }
+        }
+    }
+
+    public partial class Role
+    {
+        public DateTime ChallengeStart;
+        public bool ChallengeFought;
+        public bool ChallengeBoxTaken;
+        public int ChallengeScore;
+        public int ChallengeTime;
+        public int PushFought;
+        public int PushBought;
+        public int BalanceFought;
+        public bool TowerQueued;
+        public bool InTower;
+        public bool InBalance;
+        public Role TowerFoe;
+        public List<int> SoulHolesOpen = new List<int>();
+        public DateTime SoulCollectEnd;
+    }
+}
