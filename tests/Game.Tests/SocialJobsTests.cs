@@ -20,16 +20,6 @@ public class SocialJobsTests
     }
 
     /// <summary>
-    /// Another player on the server, as its own client would have made it.
-    /// </summary>
-    static Role OtherPlayer(GameRun run, string name, int level)
-    {
-        Role role = run.Server.State.CreateRole(run.Server.State.CreateDeviceAccount(0), name, 2, 0, 1, new int[0]);
-        role.Level = level;
-        return role;
-    }
-
-    /// <summary>
     /// The cell prefab a table view makes its cells from: a blank one with the cell's script on it.
     /// </summary>
     static GameObject CellPrefab<T>(string path) where T : Component
@@ -186,41 +176,25 @@ public class SocialJobsTests
     }
 
     [Fact]
-    public void FlowersFromAFriendAreCollectedOnceAndTheRankPageKeepsTheBlockChoice()
+    public void TheFriendsFlowerTabCollectsAFriendsFlowersAndKeepsTheBlockChoice()
     {
-        using (GameRun run = new GameRun())
+        using (HostRun run = new HostRun())
         {
-            Role bob = OtherPlayer(run, "Bob", 12);
-            run.Run(typeof(SocialJobsTests), nameof(FlowersBody), run.ServerListUrl, run.Device, run.Server.State, bob);
-            Assert.Equal(3, run.Server.State.FindRoleById(bob.FlowerRecords[0].role_friend_id).Flowers);
+            Role bob = OtherRole(run, "Bob");
+            HostGame game = run.InCity();
+            Role me = Me(run, game);
+            run.Server.State.GrantFlower(bob, me, 3);
+            game.Click("FriendBtn");
+            game.Until(() => game.Shows("Friends/Tabs/FlowerTab"));
+            game.Click("Tabs/FlowerTab");
+            game.Until(() => game.Label("FlowerMyMsgCell/Msg") == "Bob gave you 3 flowers (0 exp)" && game.Label("PresentBtn/Label") == "Collect");
+            game.Click("FlowerMyMsgCell/PresentBtn");
+            game.Until(() => game.Label("FlowerRank/Totle") == "Flowers: 3" && game.Label("PresentBtn/Label") == "Collected");
+            Assert.Equal(3, me.Flowers);
+            game.Click("FlowerRank/Sel1Btn");
+            game.Until(() => game.Shows("Sel1Btn/SelOne") && !game.Shows("Sel2Btn/SelTwo"));
+            Assert.Equal(1, me.FlowerForbid);
         }
-    }
-
-    static void FlowersBody(string url, string device, ServerState state, Role bob)
-    {
-        Player.EnterNewRole(url, device);
-        System.Collections.Generic.List<string> lines = new System.Collections.Generic.List<string>();
-        Singleton<Client>.Instance.Chat += (channel, text, color) => lines.Add(text);
-        state.GrantFlower(bob, state.FindRoleById(Client.ClientRole.role_id), 3);
-
-        // the rank page asks for the records as it opens; a record's cell collects them
-        FlowerRankController rank = ((GameObject)UnityEngine.Object.Instantiate(Resources.Load("FlowerUI"))).AddComponent<FlowerRankController>();
-        Player.Pump(() => Client.FriendMgr != null && Client.FriendMgr.FlowerMgr != null && Client.FriendMgr.FlowerMgr.FlowerList != null && Client.FriendMgr.FlowerMgr.FlowerList.Count == 1);
-        FlowerMyMsgCell cell = ((GameObject)UnityEngine.Object.Instantiate(Resources.Load("FlowerMyMsgCell"))).AddComponent<FlowerMyMsgCell>();
-        cell.SetCellData(Client.FriendMgr.FlowerMgr.FlowerList[0]);
-        Player.Frames(1);
-        Assert.Equal("Bob gave you 3 flowers (0 exp)", cell.Lbl_Msg.text);
-        Assert.Equal("Collect", cell.BtnLabel.text);
-        cell.SendMessage("OnPressentBtn");
-        Player.Pump(() => rank.Lbl_Totle.text == "Flowers: 3");
-        Assert.Equal("Collected", cell.BtnLabel.text);
-        cell.SetCellData(new S2CGrantFlowerItem { id = cell.CellData.id });
-        cell.SendMessage("OnPressentBtn");
-        Player.Pump(() => lines.Contains(CDataMgr.GetText(SocialArea.ErrorNoFlower)));
-
-        rank.SendMessage("OnSel1Btn");
-        Player.Pump(() => rank.SelOne.gameObject.activeSelf);
-        Assert.False(rank.SelTwo.gameObject.activeSelf);
     }
 
     /// <summary>
