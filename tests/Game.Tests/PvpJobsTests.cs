@@ -214,12 +214,21 @@ public class PvpJobsTests
     }
 
     [Fact]
-    public void TheLadderShowsItsPanelAndItsCloseLeavesForTheCity()
+    public void TheLaddersMainScreenShowsATierAPageAndTheRolesPoints()
     {
         using (HostRun run = new HostRun("--new-role-level", "40"))
         {
             HostGame game = EnterActivity(run, "Activity_Item_Cell_5");
-            game.Until(() => game.Shows("PvpLadder/CloseBtn"));
+            game.Until(() => game.Shows("PvpLadder/LadderBtn"));
+            game.Click("PvpLadder/LadderBtn");
+            // the Ladders table's tiers are all of type 0, the role's (0 points): it opens on the last
+            game.Until(() => game.Label("Pages/Cell0/Tip/Title") == "Privileges of Gold" && game.Label("LadderMainUI/Name") == "Bronze, level 1"
+                && game.Label("LadderMainUI/Point") == "Points: 0/999" && !game.Shows("LadderMainUI/NextBtn"));
+            game.Click("LadderMainUI/PreBtn");
+            game.Until(() => game.Shows("LadderMainUI/NextBtn"));
+            game.Click("LadderMainUI/PreBtn");
+            game.Until(() => game.ShowsText("Privileges of Bronze") && !game.Shows("LadderMainUI/PreBtn") && game.Shows("LadderMainUI/NextBtn"));
+            game.Click("LadderMainUI/CloseBtn");
             game.Click("PvpLadder/CloseBtn");
             game.Until(() => game.Level == "GameHall" && game.Shows("ActiveBtn"), 30f);
         }
