@@ -19,6 +19,9 @@ namespace WebServices
             GmQuestionService gm = new GmQuestionService();
             gm.Start(config.GetString("GmRealationUrl", string.Empty));
             Console.WriteLine("WebServices (stand-in): GM questions " + gm.Url);
+            InviteCodeService invite = new InviteCodeService();
+            invite.Start(config.GetString("QueryCodeURL", string.Empty));
+            Console.WriteLine("WebServices (stand-in): invite codes " + invite.Url);
 
             ManualResetEvent quit = new ManualResetEvent(false);
             Console.CancelKeyPress += (sender, e) =>
@@ -29,6 +32,7 @@ namespace WebServices
             AppDomain.CurrentDomain.ProcessExit += (sender, e) => quit.Set();
             quit.WaitOne();
             gm.Stop();
+            invite.Stop();
             return 0;
         }
     }

@@ -223,6 +223,63 @@ public class SocialJobsTests
         }
     }
 
+    /// <summary>
+    /// The invite-code web service's stand-in on a free port, the run's gameDefine.txt pointing at it.
+    /// </summary>
+    static InviteCodeService InviteWeb(HostRun run)
+    {
+        string define = System.IO.Path.Combine(run.Checkout, "assets", "StreamingAssets", "gameDefine.txt");
+        System.Net.Sockets.TcpListener free = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+        free.Start();
+        string url = "http://127.0.0.1:" + ((System.Net.IPEndPoint)free.LocalEndpoint).Port + "/invite/";
+        free.Stop();
+        System.IO.File.WriteAllText(define, System.IO.File.ReadAllText(define).Replace("http://127.0.0.1:18083/invite/", url));
+        InviteCodeService invite = new InviteCodeService();
+        invite.Start(url + "query");
+        return invite;
+    }
+
+    [Fact]
+    public void TheInvitePageMakesTheRolesCodeAndTakesAFriendsCodeOnce()
+    {
+        using (HostRun run = new HostRun())
+        {
+            InviteCodeService invite = InviteWeb(run);
+            try
+            {
+                InviteCodeService.Code friends;
+                lock (invite.Codes)
+                {
+                    friends = invite.Generate("a friend's account");
+                }
+                HostGame game = run.InCity();
+                game.Click("FriendBtn");
+                game.Until(() => game.Shows("Friends/Tabs/ShareTab"));
+                game.Click("Tabs/ShareTab");
+                game.Until(() => game.Label("FriendInviteAwardCell/FinishFlag") == "[909090]in progress[-]");
+                Assert.Equal("", game.Label("FriendShare/MyCode"));
+                game.Click("FriendShare/GenerateBtn");
+                game.Until(() => invite.Codes.Count == 2 && game.Label("FriendShare/MyCode").Length == 8);
+
+                game.Type("FriendShare/Input", "NOSUCHCODE");
+                game.Click("FriendShare/AwardBtn");
+                game.Until(() => game.ShowsText(HostRun.Text(-203010)));
+                game.Type("FriendShare/Input", game.Label("FriendShare/MyCode"));
+                game.Click("FriendShare/AwardBtn");
+                game.Until(() => game.ShowsText(HostRun.Text(-203011)));
+                game.Type("FriendShare/Input", friends.Text);
+                game.Click("FriendShare/AwardBtn");
+                game.Until(() => game.ShowsText(HostRun.Text(-203015)) && friends.UsedBy.Count == 1);
+                game.Click("FriendShare/AwardBtn");
+                game.Until(() => game.ShowsText(HostRun.Text(-203012)));
+            }
+            finally
+            {
+                invite.Stop();
+            }
+        }
+    }
+
     [Fact]
     public void TheGmsCallOpensCustomerServiceWhereAQuestionIsSentAndListed()
     {
