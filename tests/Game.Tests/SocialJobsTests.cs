@@ -19,16 +19,6 @@ public class SocialJobsTests
         return run.Server.State.FindRoleByName(game.Label("role_name_lbl").Replace("[fff8e7]", "").Replace(" [-]", ""));
     }
 
-    /// <summary>
-    /// The cell prefab a table view makes its cells from: a blank one with the cell's script on it.
-    /// </summary>
-    static GameObject CellPrefab<T>(string path) where T : Component
-    {
-        GameObject prefab = (GameObject)Resources.Load(path);
-        prefab.AddComponent<T>();
-        return prefab;
-    }
-
     [Fact]
     public void APlayerFindsAnotherByNameAppliesTakesARequestAndRemovesTheFriend()
     {
@@ -75,34 +65,30 @@ public class SocialJobsTests
     }
 
     [Fact]
-    public void RoomTalkButtonShoutsToTheWorldChatPreview()
+    public void ARoomsShoutButtonCallsTheWorldChatToTheRoom()
     {
-        using (GameRun run = new GameRun())
+        using (HostRun run = new HostRun())
         {
-            run.Run(typeof(SocialJobsTests), nameof(WorldChatBody), run.ServerListUrl, run.Device);
+            HostGame game = run.InCity();
+            Role me = Me(run, game);
+            game.Click("ActiveBtn");
+            game.Until(() => game.Label("ActivityUI/BtnList/Activity_Item_Cell_14/mTitle") == "Castle Siege");
+            game.Click("ActivityUI/BtnList/Activity_Item_Cell_14");
+            game.Click("ActivityUI/m_EnterBtn");
+            game.Until(() => game.Level == "PVEMore" && game.Shows("Hall/CreateBtn"));
+            game.Click("Hall/CreateBtn");
+            game.Until(() => game.Shows("SceneChooseUI/Cells/Cell0"));
+            game.Click("SceneChooseUI/Cells/Cell0");
+            game.Click("SceneChooseUI/EnterBtn");
+            game.Until(() => game.Label("Room/Seat0/UIName") == me.Name && game.Shows("Room/BeginButton"));
+            // the master's shout button calls the world chat to the room; the hall's preview shows the line
+            game.Click("Room/TalkButton");
+            game.Until(() => game.Label("Room/TalkButton") == "9");
+            game.Click("Camera/CloseBtn");
+            game.Until(() => game.Shows("Hall/CreateBtn"));
+            game.Click("Camera/CloseBtn");
+            game.Until(() => game.Level == "GameHall" && game.Do("dump").Contains("\"[World]" + me.Name + ": Level 0 Castle Gate, room 1: come and join me!\""), 30f);
         }
-    }
-
-    static void WorldChatBody(string url, string device)
-    {
-        Player.EnterNewRole(url, device);
-        // The preview's button opens the main chat page
-        GameObject hud = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("ChatSimpleUI"));
-        hud.SetActive(false);
-        ChatSimpleUIController preview = hud.AddComponent<ChatSimpleUIController>();
-        OpenMultiUI open = preview.mTweenScale.AddComponent<OpenMultiUI>();
-        open.m_Reverses = new GameObject[] { new GameObject("ChatMainPage") };
-        open.m_Actives = new GameObject[0];
-        hud.SetActive(true);
-
-        UITalkButton talk = ((GameObject)UnityEngine.Object.Instantiate(Resources.Load("TalkButton"))).AddComponent<UITalkButton>();
-        talk.InitTalkInfo(1, 1, 7);
-        talk.SendMessage("OnClick");
-        Player.Pump(() => Client.Chats.Count > 0);
-
-        string line = Client.ClientRole.name + ": Level 0 Newbie 1, room 7: come and join me!";
-        Assert.Equal(line, ((ChatCellData)Client.Chats[0]).chat.send_role_name + ": " + ((ChatCellData)Client.Chats[0]).chat.message);
-        Assert.Equal("[World]" + line, preview.ChatList[1].text);
     }
 
     [Fact]
