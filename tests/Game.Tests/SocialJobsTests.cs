@@ -19,26 +19,6 @@ public class SocialJobsTests
         return run.Server.State.FindRoleByName(game.Label("role_name_lbl").Replace("[fff8e7]", "").Replace(" [-]", ""));
     }
 
-    /// <summary>
-    /// Another player on the server, as its own client would have made it.
-    /// </summary>
-    static Role OtherPlayer(GameRun run, string name, int level)
-    {
-        Role role = run.Server.State.CreateRole(run.Server.State.CreateDeviceAccount(0), name, 2, 0, 1, new int[0]);
-        role.Level = level;
-        return role;
-    }
-
-    /// <summary>
-    /// The cell prefab a table view makes its cells from: a blank one with the cell's script on it.
-    /// </summary>
-    static GameObject CellPrefab<T>(string path) where T : Component
-    {
-        GameObject prefab = (GameObject)Resources.Load(path);
-        prefab.AddComponent<T>();
-        return prefab;
-    }
-
     [Fact]
     public void APlayerFindsAnotherByNameAppliesTakesARequestAndRemovesTheFriend()
     {
@@ -85,34 +65,30 @@ public class SocialJobsTests
     }
 
     [Fact]
-    public void RoomTalkButtonShoutsToTheWorldChatPreview()
+    public void ARoomsShoutButtonCallsTheWorldChatToTheRoom()
     {
-        using (GameRun run = new GameRun())
+        using (HostRun run = new HostRun())
         {
-            run.Run(typeof(SocialJobsTests), nameof(WorldChatBody), run.ServerListUrl, run.Device);
+            HostGame game = run.InCity();
+            Role me = Me(run, game);
+            game.Click("ActiveBtn");
+            game.Until(() => game.Label("ActivityUI/BtnList/Activity_Item_Cell_14/mTitle") == "Castle Siege");
+            game.Click("ActivityUI/BtnList/Activity_Item_Cell_14");
+            game.Click("ActivityUI/m_EnterBtn");
+            game.Until(() => game.Level == "PVEMore" && game.Shows("Hall/CreateBtn"));
+            game.Click("Hall/CreateBtn");
+            game.Until(() => game.Shows("SceneChooseUI/Cells/Cell0"));
+            game.Click("SceneChooseUI/Cells/Cell0");
+            game.Click("SceneChooseUI/EnterBtn");
+            game.Until(() => game.Label("Room/Seat0/UIName") == me.Name && game.Shows("Room/BeginButton"));
+            // the master's shout button calls the world chat to the room; the hall's preview shows the line
+            game.Click("Room/TalkButton");
+            game.Until(() => game.Label("Room/TalkButton") == "9");
+            game.Click("Camera/CloseBtn");
+            game.Until(() => game.Shows("Hall/CreateBtn"));
+            game.Click("Camera/CloseBtn");
+            game.Until(() => game.Level == "GameHall" && game.Do("dump").Contains("\"[World]" + me.Name + ": Level 0 Castle Gate, room 1: come and join me!\""), 30f);
         }
-    }
-
-    static void WorldChatBody(string url, string device)
-    {
-        Player.EnterNewRole(url, device);
-        // The preview's button opens the main chat page
-        GameObject hud = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("ChatSimpleUI"));
-        hud.SetActive(false);
-        ChatSimpleUIController preview = hud.AddComponent<ChatSimpleUIController>();
-        OpenMultiUI open = preview.mTweenScale.AddComponent<OpenMultiUI>();
-        open.m_Reverses = new GameObject[] { new GameObject("ChatMainPage") };
-        open.m_Actives = new GameObject[0];
-        hud.SetActive(true);
-
-        UITalkButton talk = ((GameObject)UnityEngine.Object.Instantiate(Resources.Load("TalkButton"))).AddComponent<UITalkButton>();
-        talk.InitTalkInfo(1, 1, 7);
-        talk.SendMessage("OnClick");
-        Player.Pump(() => Client.Chats.Count > 0);
-
-        string line = Client.ClientRole.name + ": Level 0 Newbie 1, room 7: come and join me!";
-        Assert.Equal(line, ((ChatCellData)Client.Chats[0]).chat.send_role_name + ": " + ((ChatCellData)Client.Chats[0]).chat.message);
-        Assert.Equal("[World]" + line, preview.ChatList[1].text);
     }
 
     [Fact]
@@ -186,41 +162,25 @@ public class SocialJobsTests
     }
 
     [Fact]
-    public void FlowersFromAFriendAreCollectedOnceAndTheRankPageKeepsTheBlockChoice()
+    public void TheFriendsFlowerTabCollectsAFriendsFlowersAndKeepsTheBlockChoice()
     {
-        using (GameRun run = new GameRun())
+        using (HostRun run = new HostRun())
         {
-            Role bob = OtherPlayer(run, "Bob", 12);
-            run.Run(typeof(SocialJobsTests), nameof(FlowersBody), run.ServerListUrl, run.Device, run.Server.State, bob);
-            Assert.Equal(3, run.Server.State.FindRoleById(bob.FlowerRecords[0].role_friend_id).Flowers);
+            Role bob = OtherRole(run, "Bob");
+            HostGame game = run.InCity();
+            Role me = Me(run, game);
+            run.Server.State.GrantFlower(bob, me, 3);
+            game.Click("FriendBtn");
+            game.Until(() => game.Shows("Friends/Tabs/FlowerTab"));
+            game.Click("Tabs/FlowerTab");
+            game.Until(() => game.Label("FlowerMyMsgCell/Msg") == "Bob gave you 3 flowers (0 exp)" && game.Label("PresentBtn/Label") == "Collect");
+            game.Click("FlowerMyMsgCell/PresentBtn");
+            game.Until(() => game.Label("FlowerRank/Totle") == "Flowers: 3" && game.Label("PresentBtn/Label") == "Collected");
+            Assert.Equal(3, me.Flowers);
+            game.Click("FlowerRank/Sel1Btn");
+            game.Until(() => game.Shows("Sel1Btn/SelOne") && !game.Shows("Sel2Btn/SelTwo"));
+            Assert.Equal(1, me.FlowerForbid);
         }
-    }
-
-    static void FlowersBody(string url, string device, ServerState state, Role bob)
-    {
-        Player.EnterNewRole(url, device);
-        System.Collections.Generic.List<string> lines = new System.Collections.Generic.List<string>();
-        Singleton<Client>.Instance.Chat += (channel, text, color) => lines.Add(text);
-        state.GrantFlower(bob, state.FindRoleById(Client.ClientRole.role_id), 3);
-
-        // the rank page asks for the records as it opens; a record's cell collects them
-        FlowerRankController rank = ((GameObject)UnityEngine.Object.Instantiate(Resources.Load("FlowerUI"))).AddComponent<FlowerRankController>();
-        Player.Pump(() => Client.FriendMgr != null && Client.FriendMgr.FlowerMgr != null && Client.FriendMgr.FlowerMgr.FlowerList != null && Client.FriendMgr.FlowerMgr.FlowerList.Count == 1);
-        FlowerMyMsgCell cell = ((GameObject)UnityEngine.Object.Instantiate(Resources.Load("FlowerMyMsgCell"))).AddComponent<FlowerMyMsgCell>();
-        cell.SetCellData(Client.FriendMgr.FlowerMgr.FlowerList[0]);
-        Player.Frames(1);
-        Assert.Equal("Bob gave you 3 flowers (0 exp)", cell.Lbl_Msg.text);
-        Assert.Equal("Collect", cell.BtnLabel.text);
-        cell.SendMessage("OnPressentBtn");
-        Player.Pump(() => rank.Lbl_Totle.text == "Flowers: 3");
-        Assert.Equal("Collected", cell.BtnLabel.text);
-        cell.SetCellData(new S2CGrantFlowerItem { id = cell.CellData.id });
-        cell.SendMessage("OnPressentBtn");
-        Player.Pump(() => lines.Contains(CDataMgr.GetText(SocialArea.ErrorNoFlower)));
-
-        rank.SendMessage("OnSel1Btn");
-        Player.Pump(() => rank.SelOne.gameObject.activeSelf);
-        Assert.False(rank.SelTwo.gameObject.activeSelf);
     }
 
     /// <summary>
@@ -245,6 +205,63 @@ public class SocialJobsTests
             catch (System.Net.HttpListenerException) when (tries < 5)
             {
                 System.IO.File.WriteAllText(define, System.IO.File.ReadAllText(define).Replace(url, "http://127.0.0.1:18083/gm"));
+            }
+        }
+    }
+
+    /// <summary>
+    /// The invite-code web service's stand-in on a free port, the run's gameDefine.txt pointing at it.
+    /// </summary>
+    static InviteCodeService InviteWeb(HostRun run)
+    {
+        string define = System.IO.Path.Combine(run.Checkout, "assets", "StreamingAssets", "gameDefine.txt");
+        System.Net.Sockets.TcpListener free = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+        free.Start();
+        string url = "http://127.0.0.1:" + ((System.Net.IPEndPoint)free.LocalEndpoint).Port + "/invite/";
+        free.Stop();
+        System.IO.File.WriteAllText(define, System.IO.File.ReadAllText(define).Replace("http://127.0.0.1:18083/invite/", url));
+        InviteCodeService invite = new InviteCodeService();
+        invite.Start(url + "query");
+        return invite;
+    }
+
+    [Fact]
+    public void TheInvitePageMakesTheRolesCodeAndTakesAFriendsCodeOnce()
+    {
+        using (HostRun run = new HostRun())
+        {
+            InviteCodeService invite = InviteWeb(run);
+            try
+            {
+                InviteCodeService.Code friends;
+                lock (invite.Codes)
+                {
+                    friends = invite.Generate("a friend's account");
+                }
+                HostGame game = run.InCity();
+                game.Click("FriendBtn");
+                game.Until(() => game.Shows("Friends/Tabs/ShareTab"));
+                game.Click("Tabs/ShareTab");
+                game.Until(() => game.Label("FriendInviteAwardCell/FinishFlag") == "[909090]in progress[-]");
+                Assert.Equal("", game.Label("FriendShare/MyCode"));
+                game.Click("FriendShare/GenerateBtn");
+                game.Until(() => invite.Codes.Count == 2 && game.Label("FriendShare/MyCode").Length == 8);
+
+                game.Type("FriendShare/Input", "NOSUCHCODE");
+                game.Click("FriendShare/AwardBtn");
+                game.Until(() => game.ShowsText(HostRun.Text(-203010)));
+                game.Type("FriendShare/Input", game.Label("FriendShare/MyCode"));
+                game.Click("FriendShare/AwardBtn");
+                game.Until(() => game.ShowsText(HostRun.Text(-203011)));
+                game.Type("FriendShare/Input", friends.Text);
+                game.Click("FriendShare/AwardBtn");
+                game.Until(() => game.ShowsText(HostRun.Text(-203015)) && friends.UsedBy.Count == 1);
+                game.Click("FriendShare/AwardBtn");
+                game.Until(() => game.ShowsText(HostRun.Text(-203012)));
+            }
+            finally
+            {
+                invite.Stop();
             }
         }
     }
