@@ -45,6 +45,8 @@ namespace GameServer
         //--- the GameConfig row of the minutes from a boss's call to the next call
         public const int ConfigBossCallMinutes = 100;
         const string NameTail = "$@concat@$";
+        //--- the broadcast (S2C_SPLURGE) of a gang founded, to every role online (Texts 6201: the founder, the gang)
+        public const int SplurgeGangFounded = 1;
 
         public override void Register(Dictionary<int, Action<GameSession, MemoryStream>> routes)
         {
@@ -294,6 +296,14 @@ namespace GameServer
                 }
                 gang = State.CreateGang(role, name);
                 session.Send(NetOpcodes_S2CEnum.S2C_GANG_CREATE, Message(gang));
+                S2CSplurge splurge = new S2CSplurge();
+                splurge.role_name = role.Name;
+                splurge.type = SplurgeGangFounded;
+                splurge.param1 = name;
+                foreach (GameSession other in State.OnlineSessions().FindAll(o => o.Role != null))
+                {
+                    State.SendTo(other.Role, NetOpcodes_S2CEnum.S2C_SPLURGE, splurge);
+                }
                 GvgRunning(session);
                 foreach (Role seeker in State.GangSeekers)
                 {

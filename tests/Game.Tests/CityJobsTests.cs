@@ -165,4 +165,25 @@ public class CityJobsTests
             game.Until(() => game.ShowsText("The gates close at nine."));
         }
     }
+
+    /// <summary>
+    /// B09: a gang founded is broadcast (S2C_SPLURGE) to every role online, and the client shows it in the centre
+    /// notice (Client.DoSplurge, Texts 6201).
+    /// </summary>
+    [Fact]
+    public void TheGangAPlayerFoundsIsBroadcastInTheCentreNotice()
+    {
+        using (HostRun run = new HostRun())
+        {
+            HostGame game = run.InCity();
+            game.Click("GangBtn");
+            game.Until(() => game.Shows("GangEnter/BtnCreate"), 30f);
+            game.Click("GangEnter/BtnCreate");
+            game.Type("CreateGangUI/Inputtext", "Lions");
+            game.Click("CreateGangUI/BtnCreate");
+            game.Until(() => run.Server.State.Gangs.Count == 1);
+            string founder = run.Server.State.Gangs[0].Members[0].Role.Name;
+            game.Until(() => game.ShowsText(founder + " founded the gang Lions."));
+        }
+    }
 }
