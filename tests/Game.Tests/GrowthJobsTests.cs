@@ -261,7 +261,7 @@ public class GrowthJobsTests
             game.Click("GhostBtn");
             game.Until(() => game.Level == "Ghost" && game.Shows("Camera/SoulCollectBtn"));
             game.Click("Camera/SoulCollectBtn");
-            // the loader brings the soul field's scene in (the SoulCollect scene is the battle helper's part)
+            // the loader brings the soul field's scene in (its doors and holes: TowerJobsTests' G07 soul-field test)
             game.Until(() => game.Levels[game.Levels.Count - 1] != "Ghost");
             Assert.Equal("LoadingScene", game.Levels[game.Levels.Count - 1]);
         }

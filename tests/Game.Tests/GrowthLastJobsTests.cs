@@ -265,7 +265,10 @@ public class GrowthLastJobsTests
             game.Click("Camera/UpExpBtn");
             // the Sapling's Exp 10 times a Tree_Pro row's Zoom (1 to 3); at 30 it goes to its next level (60 more)
             GameServer.Role role = run.Server.State.Roles()[0];
-            game.Until(() => role.Money == 0 && game.Label("Camera/ExpLbl") == role.TreeExp + (role.TreeLevel == 0 ? "/30" : "/60"));
+            object own = game.Call("Client", "get_ClientRole");
+            // the screen checks the role's own gold before it asks: wait until the client holds the 0 too
+            game.Until(() => role.Money == 0 && (long)own.GetType().GetProperty("money").GetValue(own) == 0
+                && game.Label("Camera/ExpLbl") == role.TreeExp + (role.TreeLevel == 0 ? "/30" : "/60"));
             game.Click("Camera/UpExpBtn");
             game.Until(() => game.ShowsText(HostRun.Text(47108)));
         }
