@@ -36,6 +36,7 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_SOUL_TAME] = (s, b) => Tame(s, Serializer.Deserialize<C2SSoulTame>(b).item_id);
             routes[NetOpcodes_C2SEnum.C2S_SOUL_MERGE] = (s, b) => Merge(s, Serializer.Deserialize<C2SSoulMerge>(b));
             routes[NetOpcodes_C2SEnum.C2S_SOUL_BREAK] = (s, b) => Break(s, Serializer.Deserialize<C2SSoulBreak>(b));
+            routes[NetOpcodes_C2SEnum.C2S_SOUL_INHERIT] = (s, b) => Inherit(s, Serializer.Deserialize<C2SSoulInherit>(b));
         }
 
         private static bool Equipped(S2CInventoryAddItem item)
@@ -222,6 +223,40 @@ namespace GameServer
                 data.Add("exp=" + exp);
                 BagArea.SetItemData(session, target, string.Join("#", data) + "#");
                 session.SendEmpty(NetOpcodes_S2CEnum.S2C_SOUL_MERGE);
+            }
+        }
+
+        /// <summary>
+        /// An inherit (the detail's inherit panel, which asks first) swaps the souls, and so the
+        /// stars, of the soul on show and a picked one whose Soul row may change, for Soul_Config's
+        /// ChangeCord diamonds; each keeps its level, exp and breaks.
+        /// </summary>
+        private void Inherit(GameSession session, C2SSoulInherit req)
+        {
+            Role role = session.Role;
+            S2CInventoryAddItem src = role == null ? null : BagArea.FindItem(role, req.src_item_id);
+            S2CInventoryAddItem dest = role == null ? null : BagArea.FindItem(role, req.dest_item_id);
+            Tables souls = Tables.Get("Soul");
+            if (src == null || dest == null || src == dest || BagArea.BagOf(src.item_slot) != GhostBag || BagArea.BagOf(dest.item_slot) != GhostBag
+                || souls.Int(dest.item_data.item_index, "ChangeOK") != 1)
+            {
+                return;
+            }
+            lock (role)
+            {
+                if (!BagArea.PayDiamond(session, Tables.Get("Soul_Config").Int(1, "ChangeCord")))
+                {
+                    return;
+                }
+                int soul = src.item_data.item_index;
+                src.item_data.item_index = dest.item_data.item_index;
+                dest.item_data.item_index = soul;
+                S2CSoulInherit msg = new S2CSoulInherit();
+                msg.src_item_id = src.item_id;
+                msg.dest_item_id = dest.item_id;
+                msg.src_soul_id = src.item_data.item_index;
+                msg.dest_soul_id = dest.item_data.item_index;
+                session.Send(NetOpcodes_S2CEnum.S2C_GHOST_HERITAGE, msg);
             }
         }
 

@@ -222,13 +222,13 @@ public class GrowthJobsTests
             run.Server.State.NewRoleItems.Add(new[] { GreyWisp, 1, SoulSlot(2) });
             HostGame game = run.InCity();
             game.Click("GhostBtn");
-            game.Until(() => game.Level == "Ghost" && game.Label("Camera/OnFightNumLbl") == "0/1");
+            game.Until(() => game.Level == "Ghost" && game.Label("GhostUI/OnFightNumLbl") == "0/1");
             // the bag fills its rows a frame after its start
             game.Do("wait 1");
             game.Click("GhostBag/GhostBagRowCell/Cell0#0");
             game.Until(() => game.Shows("GhostDetailUI/EquipBtn"));
             game.Click("GhostDetailUI/EquipBtn");
-            game.Until(() => game.Label("Camera/OnFightNumLbl") == "1/1");
+            game.Until(() => game.Label("GhostUI/OnFightNumLbl") == "1/1");
             // the soul on show is tamed for its quality's two stones (Soul_Star) into its next star's soul
             game.Click("Camera/TameBtn");
             game.Until(() => game.Label("GhostTameUI/TameCellCount") == "[6fff21]2/2[-]");
@@ -264,6 +264,35 @@ public class GrowthJobsTests
             // the loader brings the soul field's scene in (its doors and holes: TowerJobsTests' G07 soul-field test)
             game.Until(() => game.Levels[game.Levels.Count - 1] != "Ghost");
             Assert.Equal("LoadingScene", game.Levels[game.Levels.Count - 1]);
+        }
+    }
+
+    [Fact]
+    public void ASoulOnShowSwapsItsStarWithAPickedSoulForDiamonds()
+    {
+        using (HostRun run = new HostRun("--new-role-diamonds", "10"))
+        {
+            run.Server.State.NewRoleItems.Add(new[] { GreyWisp, 1, SoulSlot(0) });
+            run.Server.State.NewRoleItems.Add(new[] { GreyWisp + 1, 1, SoulSlot(1) });
+            HostGame game = run.InCity();
+            game.Click("GhostBtn");
+            game.Until(() => game.Level == "Ghost" && game.Label("GhostUI/OnFightNumLbl") == "0/1");
+            game.Do("wait 1");
+            game.Click("GhostBag/GhostBagRowCell/Cell0#0");
+            game.Until(() => game.Shows("GhostDetailUI/HeritageBtn"));
+            game.Click("GhostDetailUI/HeritageBtn");
+            game.Until(() => game.Shows("GhostHeritageUI/SelectedBtn"));
+            game.Click("GhostHeritageUI/SelectedBtn");
+            game.Until(() => game.Shows("GhostSelectUI/List/Cell/m_NameLabel"));
+            game.Click("GhostSelectUI/List/Cell#0");
+            game.Until(() => game.Label("GhostHeritageUI/m_GhostLevel") == "1");
+            game.Click("GhostHeritageUI/HeritageBtn");
+            game.Until(() => game.Shows("MessageBox/m_OkBtn"));
+            game.Click("MessageBox/m_OkBtn");
+            // the two souls swap, and so their stars, for Soul_Config's ChangeCord diamonds
+            Role role = run.Server.State.Roles()[0];
+            game.Until(() => role.Diamond == 0 && BagArea.ItemAt(role, SoulSlot(0)).item_data.item_index == GreyWisp + 1);
+            Assert.Equal(GreyWisp, BagArea.ItemAt(role, SoulSlot(1)).item_data.item_index);
         }
     }
 

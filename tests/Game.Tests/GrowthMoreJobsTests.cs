@@ -114,7 +114,7 @@ public class GrowthMoreJobsTests
             game.Click("GhostBag/GhostBagRowCell/Cell0#0");
             game.Until(() => game.Shows("GhostDetailUI/EquipBtn"));
             game.Click("GhostDetailUI/EquipBtn");
-            game.Until(() => game.Label("Camera/OnFightNumLbl") == "1/1");
+            game.Until(() => game.Label("GhostUI/OnFightNumLbl") == "1/1");
             // the Soul_Break rows of its quality ask two taming stones a level
             game.Click("Camera/BreakBtn");
             game.Until(() => game.Label("GhostBreakUI/Cost/Count") == "[6fff21]2/2[-]");
