@@ -20,6 +20,8 @@ namespace GameServer
         public int TavernRecruited;
         //--- by slot: the encouragement rolled and not yet saved
         public Dictionary<int, PBMercenaryEncourageValue> EncourageRolls = new Dictionary<int, PBMercenaryEncourageValue>();
+        //--- the trials fought (their ends)
+        public int MercenaryTrials;
     }
 
     /// <summary>
@@ -43,6 +45,8 @@ namespace GameServer
         public const int ErrorPotentialPoints = -107104;
         public const int ErrorPotentialTop = -107105;
         private Random m_Random = new Random();
+        //--- the trials a day (no table holds the number)
+        public const int TrialsPerDay = 5;
         private static readonly string[] PotentialCaps = { "LifePotential", "PhysicsAttackPotential", "MagicAttackPotential", "PhysicsDefencePotential", "MagicDefencePotential" };
 
         public override void Register(Dictionary<int, Action<GameSession, MemoryStream>> routes)
@@ -53,6 +57,8 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_MERCENARY_SKILL_INITIATIVES_LEVEL_UP] = (s, b) => SkillUp(s, Serializer.Deserialize<C2SMercenarySkillLevelUP>(b));
             routes[NetOpcodes_C2SEnum.C2S_MERCENARY_ENCOURAGE] = (s, b) => Encourage(s, Serializer.Deserialize<C2SMercenaryEncourage>(b));
             routes[NetOpcodes_C2SEnum.C2S_MERCENARY_ENCOURAGE_SAVE] = (s, b) => EncourageSave(s, Serializer.Deserialize<PBInt>(b).int_value);
+            routes[NetOpcodes_C2SEnum.C2S_MERCENARY_BATTLE_START] = (s, b) => TrialStart(s, Serializer.Deserialize<PBInt>(b).int_value);
+            routes[NetOpcodes_C2SEnum.C2S_MERCENARY_BATTLE_END] = (s, b) => TrialEnd(s);
         }
 
         public override void FillEnter(Role role, S2CEnterData data)
@@ -66,7 +72,51 @@ namespace GameServer
                 data.role_attr.potential_points = role.PotentialPoints;
                 data.mercenarys.item.AddRange(role.Mercenaries);
                 data.data_count.data_count.Add(TavernCount(role));
+                AddDayCount(data, DayCountEnum.MERCENARY_BATTLE, TrialsPerDay - role.MercenaryTrials);
             }
+        }
+
+        /// <summary>
+        /// A trial (the trial screen's match) sets the mercenary of the slot against another
+        /// Mercenary_Rorm mercenary at its level, picked at random, while trials are left; the fight
+        /// is the client's (the async PvP scene). Its end, won or lost, uses one of the day's trials.
+        /// </summary>
+        private void TrialStart(GameSession session, int slot)
+        {
+            Role role = session.Role;
+            S2CMercenary mine = role == null ? null : role.Mercenaries.Find(m => m.mercenary.slot == slot);
+            List<int> others = Tables.Get("Mercenary_Rorm").Ids.FindAll(id => mine != null && id != mine.mercenary.mercenary_id);
+            if (mine == null || others.Count == 0 || role.MercenaryTrials >= TrialsPerDay)
+            {
+                return;
+            }
+            S2CMercenaryBattleStart msg = new S2CMercenaryBattleStart();
+            msg.self = TrialAttr(role, mine.mercenary.mercenary_id, mine.mercenary.level, slot);
+            msg.self.skills.AddRange(mine.mercenary.initiative_skills);
+            msg.adversary = TrialAttr(role, others[m_Random.Next(others.Count)], mine.mercenary.level, -1);
+            session.Send(NetOpcodes_S2CEnum.S2C_MERCENARY_TRIAL_START, msg);
+        }
+
+        private static PBMercenaryAttr TrialAttr(Role role, int mercenaryId, int level, int slot)
+        {
+            PBMercenaryAttr attr = new PBMercenaryAttr();
+            attr.mercenary_id = mercenaryId;
+            attr.role_name = role.Name;
+            attr.level = level;
+            attr.slot = slot;
+            attr.battleAttr = new PlayerBattleAttr();
+            return attr;
+        }
+
+        private void TrialEnd(GameSession session)
+        {
+            Role role = session.Role;
+            if (role == null || role.MercenaryTrials >= TrialsPerDay)
+            {
+                return;
+            }
+            DayCount(session, DayCountEnum.MERCENARY_BATTLE, TrialsPerDay - ++role.MercenaryTrials);
+            session.SendEmpty(NetOpcodes_S2CEnum.S2C_MERCENARY_TRIAL_END);
         }
 
         private static PBCount TavernCount(Role role)

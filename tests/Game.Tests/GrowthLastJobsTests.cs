@@ -135,6 +135,31 @@ public class GrowthLastJobsTests
     }
 
     [Fact]
+    public void AMercenaryTrialFightsARandomMercenaryAndItsEndUsesATrial()
+    {
+        using (HostRun run = new HostRun("--new-role-items", "60201:1"))
+        {
+            HostGame game = run.InCity();
+            game.Click("MercenaryBtn");
+            game.Until(() => RecruitButtons(game) == 2);
+            game.Click("Grid/Cell/RecruitBtn#0");
+            game.Until(() => RecruitButtons(game) == 1);
+            game.Click("MercenaryUIBtn");
+            game.Until(() => game.Level == "Angel" && game.Shows("Mercenary/Tabs/Tab2"));
+            game.Click("Mercenary/Tabs/Tab2");
+            game.Until(() => game.Shows("Skills/TrialBtn"));
+            game.Click("Skills/TrialBtn");
+            game.Until(() => game.Shows("MercenaryTrialUI(Clone)/MatchBtn"));
+            game.Click("MercenaryTrialUI(Clone)/MatchBtn");
+            // the async PvP scene with the two mercenaries (Mercenary_Rorm's QuoteMonsterID rows); leaving it loses
+            game.Until(() => game.Level == "PvPScene" && game.Shows("Players/Mercenary"), 30f);
+            game.Click("ExitBtn");
+            Role role = run.Server.State.Roles()[0];
+            game.Until(() => game.Level == "GameHall" && role.MercenaryTrials == 1, 30f);
+        }
+    }
+
+    [Fact]
     public void AnAwakeFairyFollowsAndIsCalledAtThePlaceChosen()
     {
         using (HostRun run = new HostRun("--new-role-items", "60301:2"))
