@@ -135,6 +135,31 @@ public class GrowthLastJobsTests
     }
 
     [Fact]
+    public void AMercenaryTrialFightsARandomMercenaryAndItsEndUsesATrial()
+    {
+        using (HostRun run = new HostRun("--new-role-items", "60201:1"))
+        {
+            HostGame game = run.InCity();
+            game.Click("MercenaryBtn");
+            game.Until(() => RecruitButtons(game) == 2);
+            game.Click("Grid/Cell/RecruitBtn#0");
+            game.Until(() => RecruitButtons(game) == 1);
+            game.Click("MercenaryUIBtn");
+            game.Until(() => game.Level == "Angel" && game.Shows("Mercenary/Tabs/Tab2"));
+            game.Click("Mercenary/Tabs/Tab2");
+            game.Until(() => game.Shows("Skills/TrialBtn"));
+            game.Click("Skills/TrialBtn");
+            game.Until(() => game.Shows("MercenaryTrialUI(Clone)/MatchBtn"));
+            game.Click("MercenaryTrialUI(Clone)/MatchBtn");
+            // the async PvP scene with the two mercenaries (Mercenary_Rorm's QuoteMonsterID rows); leaving it loses
+            game.Until(() => game.Level == "PvPScene" && game.Shows("Players/Mercenary"), 30f);
+            game.Click("ExitBtn");
+            Role role = run.Server.State.Roles()[0];
+            game.Until(() => game.Level == "GameHall" && role.MercenaryTrials == 1, 30f);
+        }
+    }
+
+    [Fact]
     public void AnAwakeFairyFollowsAndIsCalledAtThePlaceChosen()
     {
         using (HostRun run = new HostRun("--new-role-items", "60301:2"))
@@ -265,7 +290,10 @@ public class GrowthLastJobsTests
             game.Click("Camera/UpExpBtn");
             // the Sapling's Exp 10 times a Tree_Pro row's Zoom (1 to 3); at 30 it goes to its next level (60 more)
             GameServer.Role role = run.Server.State.Roles()[0];
-            game.Until(() => role.Money == 0 && game.Label("Camera/ExpLbl") == role.TreeExp + (role.TreeLevel == 0 ? "/30" : "/60"));
+            object own = game.Call("Client", "get_ClientRole");
+            // the screen checks the role's own gold before it asks: wait until the client holds the 0 too
+            game.Until(() => role.Money == 0 && (long)own.GetType().GetProperty("money").GetValue(own) == 0
+                && game.Label("Camera/ExpLbl") == role.TreeExp + (role.TreeLevel == 0 ? "/30" : "/60"));
             game.Click("Camera/UpExpBtn");
             game.Until(() => game.ShowsText(HostRun.Text(47108)));
         }
