@@ -252,22 +252,6 @@ public class GrowthJobsTests
     }
 
     [Fact]
-    public void TheGhostScreensSoulFieldButtonLoadsTheSoulField()
-    {
-        using (HostRun run = new HostRun())
-        {
-            run.Server.State.NewRoleItems.Add(new[] { GreyWisp, 1, SoulSlot(0) });
-            HostGame game = run.InCity();
-            game.Click("GhostBtn");
-            game.Until(() => game.Level == "Ghost" && game.Shows("Camera/SoulCollectBtn"));
-            game.Click("Camera/SoulCollectBtn");
-            // the loader brings the soul field's scene in (its doors and holes: TowerJobsTests' G07 soul-field test)
-            game.Until(() => game.Levels[game.Levels.Count - 1] != "Ghost");
-            Assert.Equal("LoadingScene", game.Levels[game.Levels.Count - 1]);
-        }
-    }
-
-    [Fact]
     public void ASoulOnShowSwapsItsStarWithAPickedSoulForDiamonds()
     {
         using (HostRun run = new HostRun("--new-role-diamonds", "10"))
