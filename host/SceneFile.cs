@@ -175,6 +175,8 @@ namespace Host
                         : Blank(blank ? owner.transform.Find(name + i).gameObject : At(root, paths[i]), e), i);
                 return list ? Activator.CreateInstance(type, a) : a;
             }
+            if (typeof(Object).IsAssignableFrom(type) && type != typeof(GameObject) && !typeof(Component).IsAssignableFrom(type) && value.StartsWith("@"))
+                return Resources.Load(value.Substring(1), type);
             if ((type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type)) && value.StartsWith("@"))
                 return Blank(Resources.Load(value.Substring(1), typeof(GameObject)) as GameObject, type);
             if (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type))

@@ -80,6 +80,12 @@ public class RoleJobsTests
             HostGame game = run.InCity(0);
             game.Click("RoleSkillBtn");
             game.Until(() => game.Shows("SkillClass0") && game.Label("RoleSkillUI/m_SpNum") == "19");
+            // the chosen skill's type (one effect line, the second hidden) and tip; the show's material takes its texture
+            game.Until(() => game.Label("RoleSkillUI/Effect0") == "Active skill");
+            Assert.Null(game.Label("RoleSkillUI/Effect1"));
+            Assert.Contains("(Melee)", game.Label("RoleSkillUI/TipLbl"));
+            dynamic show = ((dynamic)game.Call("Host.GameHost", "Find", "RoleSkillUI/SkillShow")).GetComponent(game.GameType("SkillShowController"));
+            Assert.Equal("skillShow", (string)show.mt.mainTexture.name);
             Assert.Equal("", game.Label("SkillClass0/Key"));
             game.Click("RoleSkillUI/UpdateBtn");
             Role role = run.Server.State.Roles()[0];
