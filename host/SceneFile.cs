@@ -17,7 +17,8 @@ namespace Host
     /// "field=VALUE" for the component before it: a number or word, a path under the same root
     /// ("." the root, "null" none), "@RESOURCE-PATH" for a prefab, "[N]" for an array of N blank entries, or "[PATH,PATH]" for an
     /// array of those objects, or "[{field=VALUE;field=VALUE},{...}]" for an array of a serializable
-    /// class; "inactive" makes the object start inactive; "held" (after the line's components) makes it no
+    /// class, or "X,Y,Z" for a Vector3 (as a scene file keeps a place: "Transform m_LocalPosition=X,Y,Z");
+    /// "inactive" makes the object start inactive; "held" (after the line's components) makes it no
     /// placeholder: held by this file, it makes up no component asked of it. A type that is not
     /// built yet is reported and left out. A scene given in several blocks is built from all of them.
     /// </summary>
@@ -179,6 +180,11 @@ namespace Host
                 return Blank(Resources.Load(value.Substring(1), typeof(GameObject)) as GameObject, type);
             if (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type))
                 return value == "null" ? null : Blank(At(root, value), type);
+            if (type == typeof(Vector3))
+            {
+                float[] v = Array.ConvertAll(value.Split(','), x => float.Parse(x, CultureInfo.InvariantCulture));
+                return new Vector3(v[0], v[1], v[2]);
+            }
             if (type.IsEnum) return Enum.Parse(type, value);
             return Convert.ChangeType(value, type, CultureInfo.InvariantCulture);
         }

@@ -13,5 +13,15 @@ namespace EasyMotion2D
         public void Apply()
         {
         }
+
+        // The view is orthographic: orthographicSize scene units from its centre to its top.
+        void LateUpdate()
+        {
+            foreach (Camera cam in GetComponents<Camera>())
+            {
+                cam.orthographic = true;
+                cam.orthographicSize = orthographicSize;
+            }
+        }
     }
 }

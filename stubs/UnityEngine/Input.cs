@@ -27,7 +27,9 @@ namespace UnityEngine
             s_Tap = position;
             s_TapFrame = Time.frameCount;
         }
-        public static Vector3 mousePosition { get { return Vector3.zero; } }
+        // As on a phone (Input.simulateMouseWithTouches), the first touch is mouse button 0 too:
+        // down and held while it lasts, up in the frame after, and the mouse stays where it was.
+        public static Vector3 mousePosition { get { return s_Tap; } }
 
         public static Touch GetTouch(int index)
         {
@@ -40,8 +42,8 @@ namespace UnityEngine
         public static bool GetKey(string name) { return false; }
         public static bool GetKeyDown(string name) { return false; }
         public static bool GetKeyUp(string name) { return false; }
-        public static bool GetMouseButton(int button) { return false; }
-        public static bool GetMouseButtonDown(int button) { return false; }
-        public static bool GetMouseButtonUp(int button) { return false; }
+        public static bool GetMouseButton(int button) { return button == 0 && touchCount == 1; }
+        public static bool GetMouseButtonDown(int button) { return GetMouseButton(button); }
+        public static bool GetMouseButtonUp(int button) { return button == 0 && Time.frameCount - s_TapFrame == 2; }
     }
 }

@@ -12,6 +12,30 @@ public class CityJobsTests
         return game.Do("dump").Split('\n').Count(l => l.Trim() == "CityPlayer(Clone)");
     }
 
+    /// <summary>
+    /// The city's hero, where it stands.
+    /// </summary>
+    static dynamic Hero(HostGame game)
+    {
+        return ((dynamic)game.Call("UnityEngine.GameObject", "Find", "GameHall")).GetComponent("CityControl").LocalPlayer.GObject.transform.position;
+    }
+
+    /// <summary>
+    /// A tap on the ground (out of the UI and off the NPCs' boxes) walks the role to that spot.
+    /// </summary>
+    [Fact]
+    public void ATapOnTheGroundWalksTheRoleThere()
+    {
+        using (HostRun run = new HostRun())
+        {
+            HostGame game = run.InCity();
+            Assert.Equal(0f, (float)Hero(game).x);
+            game.Click("Near/Ground");
+            game.Until(() => Hero(game).x > 0f && Hero(game).x < 600f);
+            game.Until(() => Hero(game).x == 600f && Hero(game).y == 200f);
+        }
+    }
+
     [Fact]
     public void TheHudShowsTheRolesNameLevelMoneyAndStamina()
     {

@@ -71,6 +71,18 @@ public class GangJobsTests
         return game;
     }
 
+    static bool WalkedTo(TerritoryBattle battle, float x, float y)
+    {
+        foreach (PBVector3 p in new List<PBVector3>(battle.Positions.Values))
+            if (System.Math.Abs(p.x - x) < 20f && System.Math.Abs(p.y - y) < 1f) return true;
+        return false;
+    }
+
+    static float FighterX(HostGame game)
+    {
+        return ((dynamic)game.Call("UnityEngine.GameObject", "Find", "GangBattle")).GetComponent("GangBattleControl").LocalPlayer.GObject.transform.position.x;
+    }
+
     static int Cells(HostGame game, string name)
     {
         return game.Do("dump").Split(" " + name + "(Clone)\n").Length - 1;
@@ -405,11 +417,16 @@ public class GangJobsTests
             game.Click("MemberUI/List/MemberLine/KillOffBtn");
             game.Until(() => game.Label("LeaveFriends/lbl_num") == "Friends 1/1" && !game.ShowsText("Brom"));
 
+            // a tap on the field's ground walks the leader toward it, up to the edge of his camp's side before the fight
+            // (its B_Range, 1400-2000, less the 20 a fighter keeps from an edge)
+            game.Click("Near/Ground");
+            game.Until(() => FighterX(game) > 0f && WalkedTo(run.Server.State.TerritoryBattles[1], 1420f, 200f));
+
             // the wait's time runs out (not waited for): the fight's five minutes, the other gang's fighter on the field
             TerritoryBattle battle = run.Server.State.TerritoryBattles[1];
             battle.Phase = TerritoryArea.BattleCountDown;
             battle.FightAt -= TerritoryArea.ReadySeconds;
-            game.Until(() => (game.Label("GangBattle/RemindLbl") ?? "").StartsWith("00:04:") && Cells(game, "CityPlayer") == 2);
+            game.Until(() => (game.Label("GangBattle/RemindLbl") ?? "").StartsWith("00:04:") && System.Linq.Enumerable.Count(game.Do("dump").Split('\n'), l => l == "CityPlayer(Clone)") == 2);
 
             // so does the fight's: the side with more on the field holds the city
             battle.FightAt -= TerritoryArea.FightSeconds;
