@@ -3,9 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.IO;
-using System.Net;
 using System.Text;
-using System.Threading;
 using System.Xml;
 
 namespace WebServices
@@ -18,7 +16,7 @@ namespace WebServices
     /// id, role; signed with the MD5 of the player id) as the XML the client reads. No GM answers
     /// here, so each answerText stays empty. Questions live in memory and end with the process.
     /// </summary>
-    public class GmQuestionService
+    public class GmQuestionService : WebService
     {
         public class Question
         {
@@ -34,64 +32,22 @@ namespace WebServices
         }
 
         public readonly List<Question> Questions = new List<Question>();
-        public string Url;
-        private HttpListener m_Listener;
-
         public void Start(string url)
         {
-            Url = url.TrimEnd('/');
-            m_Listener = new HttpListener();
-            m_Listener.Prefixes.Add(Url + "/");
-            m_Listener.Start();
-            Thread thread = new Thread(Serve);
-            thread.IsBackground = true;
-            thread.Start();
+            Listen(url.TrimEnd('/'));
         }
 
-        public void Stop()
+        protected override string Answer(string page, NameValueCollection query)
         {
-            if (m_Listener != null)
+            if (page.EndsWith("/insertQuestionFromClient.php"))
             {
-                m_Listener.Close();
+                return Insert(query);
             }
-        }
-
-        private void Serve()
-        {
-            while (m_Listener.IsListening)
+            if (page.EndsWith("/listQueryGameQuestions.php"))
             {
-                HttpListenerContext context;
-                try
-                {
-                    context = m_Listener.GetContext();
-                }
-                catch (Exception)
-                {
-                    return;
-                }
-                try
-                {
-                    string page = context.Request.Url.AbsolutePath.TrimEnd('/');
-                    NameValueCollection query = context.Request.QueryString;
-                    string answer = null;
-                    if (page.EndsWith("/insertQuestionFromClient.php"))
-                    {
-                        answer = Insert(query);
-                    }
-                    else if (page.EndsWith("/listQueryGameQuestions.php"))
-                    {
-                        answer = List(query);
-                    }
-                    context.Response.StatusCode = answer == null ? 404 : 200;
-                    byte[] bytes = Encoding.UTF8.GetBytes(answer ?? string.Empty);
-                    context.Response.OutputStream.Write(bytes, 0, bytes.Length);
-                    context.Response.Close();
-                }
-                catch (Exception e)
-                {
-                    Console.WriteLine("gm: " + e.Message);
-                }
+                return List(query);
             }
+            return null;
         }
 
         private string Insert(NameValueCollection query)

@@ -2,9 +2,6 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
-using System.Net;
-using System.Text;
-using System.Threading;
 
 namespace WebServices
 {
@@ -17,7 +14,7 @@ namespace WebServices
     /// code yet, 202 no such code, 203 one's own code, 208 a code used already, 209 expired, 301 a
     /// wrong signature. Codes live in memory and end with the process.
     /// </summary>
-    public class InviteCodeService
+    public class InviteCodeService : WebService
     {
         public class Code
         {
@@ -30,74 +27,33 @@ namespace WebServices
         const string Salt = "SIGN_SALT_PLACEHOLDER";
         public readonly Dictionary<string, Code> Codes = new Dictionary<string, Code>();
         public readonly HashSet<string> Users = new HashSet<string>();
-        public string Url;
-        private HttpListener m_Listener;
 
         /// <summary>
         /// Serves the folder of the URL given (e.g. QueryCodeURL's).
         /// </summary>
         public void Start(string url)
         {
-            Url = url.Substring(0, url.LastIndexOf('/'));
-            m_Listener = new HttpListener();
-            m_Listener.Prefixes.Add(Url + "/");
-            m_Listener.Start();
-            Thread thread = new Thread(Serve);
-            thread.IsBackground = true;
-            thread.Start();
+            Listen(url.Substring(0, url.LastIndexOf('/')));
         }
 
-        public void Stop()
+        protected override string Answer(string page, NameValueCollection q)
         {
-            if (m_Listener != null)
+            lock (Codes)
             {
-                m_Listener.Close();
-            }
-        }
-
-        private void Serve()
-        {
-            while (m_Listener.IsListening)
-            {
-                HttpListenerContext context;
-                try
+                if (page.EndsWith("/query"))
                 {
-                    context = m_Listener.GetContext();
+                    return !Signed(q, q["user"] + q["game"] + q["server"]) ? Answer(301) : Answer(Find(q["user"]));
                 }
-                catch (Exception)
+                if (page.EndsWith("/generate"))
                 {
-                    return;
+                    return !Signed(q, q["user"] + 1 + q["game"] + q["server"]) ? Answer(301) : Answer(Find(q["user"]) ?? Generate(q["user"]));
                 }
-                try
+                if (page.EndsWith("/use"))
                 {
-                    string page = context.Request.Url.AbsolutePath.TrimEnd('/');
-                    NameValueCollection q = context.Request.QueryString;
-                    string answer = null;
-                    lock (Codes)
-                    {
-                        if (page.EndsWith("/query"))
-                        {
-                            answer = !Signed(q, q["user"] + q["game"] + q["server"]) ? Answer(301) : Answer(Find(q["user"]));
-                        }
-                        else if (page.EndsWith("/generate"))
-                        {
-                            answer = !Signed(q, q["user"] + 1 + q["game"] + q["server"]) ? Answer(301) : Answer(Find(q["user"]) ?? Generate(q["user"]));
-                        }
-                        else if (page.EndsWith("/use"))
-                        {
-                            answer = !Signed(q, q["user"] + q["code"] + q["game"] + q["server"]) ? Answer(301) : Answer(Use(q["user"], q["code"]));
-                        }
-                    }
-                    context.Response.StatusCode = answer == null ? 404 : 200;
-                    byte[] bytes = Encoding.UTF8.GetBytes(answer ?? string.Empty);
-                    context.Response.OutputStream.Write(bytes, 0, bytes.Length);
-                    context.Response.Close();
-                }
-                catch (Exception e)
-                {
-                    Console.WriteLine("invite: " + e.Message);
+                    return !Signed(q, q["user"] + q["code"] + q["game"] + q["server"]) ? Answer(301) : Answer(Use(q["user"], q["code"]));
                 }
             }
+            return null;
         }
 
         static bool Signed(NameValueCollection q, string fields)
