@@ -10,18 +10,19 @@ namespace EasyMotion2D
         public float orthographicSize = 320f;
         public bool clipping;
 
+        // Makes the view orthographic: orthographicSize scene units from its centre to its top.
         public void Apply()
-        {
-        }
-
-        // The view is orthographic: orthographicSize scene units from its centre to its top.
-        void LateUpdate()
         {
             foreach (Camera cam in GetComponents<Camera>())
             {
                 cam.orthographic = true;
                 cam.orthographicSize = orthographicSize;
             }
+        }
+
+        void Start()
+        {
+            Apply();
         }
     }
 }

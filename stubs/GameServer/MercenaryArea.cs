@@ -280,11 +280,16 @@ namespace GameServer
                 }
                 role.PotentialPoints -= points;
                 skill.level++;
-                PBLong left = new PBLong();
-                left.long_value = role.PotentialPoints;
-                session.Send(NetOpcodes_S2CEnum.S2C_MERCENARY_POTENTIAL_POINTS_COUNT, left);
+                SendPotentialPoints(session, role);
                 session.Send(NetOpcodes_S2CEnum.S2C_MERCENARY_SKILL_INITIATIVES_LEVEL_UP, skill);
             }
+        }
+
+        private static void SendPotentialPoints(GameSession session, Role role)
+        {
+            PBLong left = new PBLong();
+            left.long_value = role.PotentialPoints;
+            session.Send(NetOpcodes_S2CEnum.S2C_MERCENARY_POTENTIAL_POINTS_COUNT, left);
         }
 
         private void PotentialUp(GameSession session, C2SMercenaryPotentialUp request)
@@ -327,9 +332,7 @@ namespace GameServer
                     case 3: m.potential_physics_defence = level; break;
                     default: m.potential_magic_defence = level; break;
                 }
-                PBLong left = new PBLong();
-                left.long_value = role.PotentialPoints;
-                session.Send(NetOpcodes_S2CEnum.S2C_MERCENARY_POTENTIAL_POINTS_COUNT, left);
+                SendPotentialPoints(session, role);
                 S2CMercenaryPotentialUp msg = new S2CMercenaryPotentialUp();
                 msg.slot = request.slot;
                 //--- the client's PotentialType counts from 1 (E_PT_LIFE)

@@ -286,14 +286,22 @@ namespace GameServer
                 {
                     role.SoulFragmentMoney -= price;
                     role.SoulShopBought.Add(pos);
-                    PBInt money = new PBInt();
-                    money.int_value = (int)role.SoulFragmentMoney;
-                    session.Send(NetOpcodes_S2CEnum.S2C_SOUL_FRAGMENT_MONEY_CHANGE, money);
+                    SendSoulMoney(session, role);
                     PBInt bought = new PBInt();
                     bought.int_value = pos;
                     session.Send(NetOpcodes_S2CEnum.S2C_SOUL_FRAGMENT_CHANGE, bought);
                 }
             }
+        }
+
+        /// <summary>
+        /// Tells the client the role's soul-fragment money.
+        /// </summary>
+        public static void SendSoulMoney(GameSession session, Role role)
+        {
+            PBInt money = new PBInt();
+            money.int_value = (int)role.SoulFragmentMoney;
+            session.Send(NetOpcodes_S2CEnum.S2C_SOUL_FRAGMENT_MONEY_CHANGE, money);
         }
 
         /// <summary>

@@ -60,8 +60,16 @@ namespace GameServer
 
         public override void FillEnter(Role role, S2CEnterData data)
         {
-            AddDayCount(data, DayCountEnum.PushTowerDayCount, TowerFights + role.PushBought - role.PushFought);
-            AddDayCount(data, DayCountEnum.BalanceTowerDayCount, TowerFights + role.BalanceBought - role.BalanceFought);
+            AddDayCount(data, DayCountEnum.PushTowerDayCount, TowersLeft(role, false));
+            AddDayCount(data, DayCountEnum.BalanceTowerDayCount, TowersLeft(role, true));
+        }
+
+        /// <summary>
+        /// The tower fights left today: one a day and those bought, less those fought.
+        /// </summary>
+        static int TowersLeft(Role role, bool balance)
+        {
+            return balance ? TowerFights + role.BalanceBought - role.BalanceFought : TowerFights + role.PushBought - role.PushFought;
         }
 
         //--- D10: the hero and balance towers
@@ -73,7 +81,7 @@ namespace GameServer
             {
                 return;
             }
-            if (balance ? role.BalanceFought >= TowerFights + role.BalanceBought : role.PushFought >= TowerFights + role.PushBought)
+            if (TowersLeft(role, balance) <= 0)
             {
                 Error(session, ErrorNoTowerLeft);
                 return;
@@ -96,7 +104,7 @@ namespace GameServer
             {
                 role.PushFought++;
             }
-            DayCount(session, balance ? DayCountEnum.BalanceTowerDayCount : DayCountEnum.PushTowerDayCount, balance ? TowerFights + role.BalanceBought - role.BalanceFought : TowerFights + role.PushBought - role.PushFought);
+            DayCount(session, balance ? DayCountEnum.BalanceTowerDayCount : DayCountEnum.PushTowerDayCount, TowersLeft(role, balance));
             S2CPveRoomStart resp = new S2CPveRoomStart();
             resp.scene_id = balance ? BalanceTowerScene : PushTowerScene;
             resp.tower_index = 1;
@@ -133,7 +141,7 @@ namespace GameServer
             PBInt resp = new PBInt();
             resp.int_value = role.PushBought;
             session.Send(NetOpcodes_S2CEnum.S2C_PUSH_TOWER_COUNT, resp);
-            DayCount(session, DayCountEnum.PushTowerDayCount, TowerFights + role.PushBought - role.PushFought);
+            DayCount(session, DayCountEnum.PushTowerDayCount, TowersLeft(role, false));
         }
 
         void TowerLeave(GameSession session)
@@ -219,9 +227,7 @@ namespace GameServer
             role.SoulCollectEnd = default(DateTime);
             int harvest = SoulPerHole * role.SoulHolesOpen.Count;
             role.SoulFragmentMoney += harvest;
-            PBInt money = new PBInt();
-            money.int_value = (int)role.SoulFragmentMoney;
-            session.Send(NetOpcodes_S2CEnum.S2C_SOUL_FRAGMENT_MONEY_CHANGE, money);
+            ShopArea.SendSoulMoney(session, role);
             SoulEnter(session, NetOpcodes_S2CEnum.S2C_SOUL_COLLECT_PICK_UP, harvest);
         }
 
