@@ -12,7 +12,7 @@ using Xunit;
 public class RoleJobsTests
 {
     public const int RenameCard = 10101;
-    public const int Slash = 101;
+    public const int Fireball = 301;
 
     [Fact]
     public void ARenameCardRenamesTheRoleAndLogsOutButATakenNameKeepsTheCard()
@@ -55,14 +55,14 @@ public class RoleJobsTests
     {
         using (HostRun run = new HostRun("--new-role-gold", "100"))
         {
-            HostGame game = run.InCity(0);
+            HostGame game = run.InCity();
             game.Click("SkillupBtn");
             game.Until(() => game.Label("SkillUpResult/Money") == "30");
             game.Click("SkillUpBtn");
             game.Until(() => game.Label("SkillUpResult/Money") == "60");
             Assert.Equal(HostRun.Text(1005).Replace("{0}", "1"), game.Label("SkillUpResult/Level"));
             Role role = run.Server.State.Roles()[0];
-            Assert.Equal(1, role.Skills.Find(k => k.skill_id == Slash).level);
+            Assert.Equal(1, role.Skills.Find(k => k.skill_id == Fireball).level);
             Assert.Equal(70, role.Money);
 
             // the next level needs role level 2: the panel says so and sends nothing
@@ -77,29 +77,29 @@ public class RoleJobsTests
     {
         using (HostRun run = new HostRun("--new-role-level", "40", "--new-role-items", SkillResetScroll + ":1"))
         {
-            HostGame game = run.InCity(0);
+            HostGame game = run.InCity();
             game.Click("RoleSkillBtn");
             game.Until(() => game.Shows("SkillClass0") && game.Label("RoleSkillUI/m_SpNum") == "19");
             // the chosen skill's type (one effect line, the second hidden) and tip; the show's material takes its texture
             game.Until(() => game.Label("RoleSkillUI/Effect0") == "Active skill");
             Assert.Null(game.Label("RoleSkillUI/Effect1"));
-            Assert.Contains("(Melee)", game.Label("RoleSkillUI/TipLbl"));
+            Assert.Contains("(Ranged)", game.Label("RoleSkillUI/TipLbl"));
             dynamic show = ((dynamic)game.Call("Host.GameHost", "Find", "RoleSkillUI/SkillShow")).GetComponent(game.GameType("SkillShowController"));
             Assert.Equal("skillShow", (string)show.mt.mainTexture.name);
             Assert.Equal("", game.Label("SkillClass0/Key"));
             game.Click("RoleSkillUI/UpdateBtn");
             Role role = run.Server.State.Roles()[0];
-            game.Until(() => game.ShowsText("Level up!") && role.Skills.Find(k => k.skill_id == Slash)?.level == 1);
+            game.Until(() => game.ShowsText("Level up!") && role.Skills.Find(k => k.skill_id == Fireball)?.level == 1);
             game.Click("Bar/Slot1");
             game.Until(() => game.Label("SkillClass0/Key") == "2");
-            Assert.Equal(1, role.Skills.Find(k => k.skill_id == Slash).pos);
+            Assert.Equal(1, role.Skills.Find(k => k.skill_id == Fireball).pos);
 
             // the reset button offers the scroll the bag holds; the server takes it and the skill comes off the bar
             game.Click("RoleSkillUI/ResetBtn");
             game.Until(() => game.Shows("MessageBox/m_OkBtn"));
             game.Click("MessageBox/m_OkBtn");
             game.Until(() => BagArea.CountItems(role, SkillResetScroll) == 0);
-            game.Until(() => role.Skills.Find(k => k != null && k.skill_id == Slash)?.pos == -1);
+            game.Until(() => role.Skills.Find(k => k != null && k.skill_id == Fireball)?.pos == -1);
         }
     }
 
@@ -110,7 +110,7 @@ public class RoleJobsTests
     {
         using (HostRun run = new HostRun("--new-role-level", "2", "--new-role-gold", "100", "--new-role-items", SkillResetScroll + ":1"))
         {
-            HostGame game = run.InCity(0);
+            HostGame game = run.InCity();
             game.Click("SkillupBtn");
             game.Until(() => game.Label("SkillUpResult/Money") == "30");
             game.Click("SkillUpBtn");
@@ -127,7 +127,7 @@ public class RoleJobsTests
             game.Click("m_OkBtn");
             Role role = run.Server.State.Roles()[0];
             // the server's thread clears and refills the list
-            game.Until(() => role.Skills.Find(k => k != null && k.skill_id == Slash)?.level == 1);
+            game.Until(() => role.Skills.Find(k => k != null && k.skill_id == Fireball)?.level == 1);
             Assert.Equal(0, BagArea.CountItems(role, SkillResetScroll));
             game.Do("wait 1");
             game.Click("Skills/Skill0");
