@@ -103,6 +103,44 @@ public class RoleJobsTests
         }
     }
 
+    [Fact]
+    public void ASkillPutOnTheBarIsCastInAStageFromItsButtonAndHitsTheWolves()
+    {
+        using (HostRun run = new HostRun())
+        {
+            HostGame game = run.InCity();
+            game.Click("RoleSkillBtn");
+            game.Until(() => game.Shows("SkillClass0"));
+            game.Click("RoleSkillUI/UpdateBtn");
+            game.Until(() => game.ShowsText("Level up!"));
+            game.Click("Bar/Slot0");
+            game.Until(() => game.Label("SkillClass0/Key") == "1");
+            game.Click("BattleBtn");
+            game.Until(() => game.Shows("BattleMap/Pages/Page/Flags/Flag5"));
+            game.Click("Flag5");
+            game.Until(() => game.Shows("BattleMap/SceneUI/m_EnterButton"));
+            game.Click("SceneUI/m_EnterButton");
+            game.Until(() => game.Level == "PvPScene" && game.Shows("MainControl") && !game.Shows("Camera2D/Ready"), 30f);
+            // the wolves come at the role; one tap on the skill's button as they reach it
+            game.Do("wait 2");
+            game.Click("AttackSkill0");
+            game.Until(() => WolvesHit(game) && game.Shows("DamageNum"));
+        }
+    }
+
+    /// <summary>
+    /// Whether a monster of the battle (its enemy group, 1) has lost life.
+    /// </summary>
+    static bool WolvesHit(HostGame game)
+    {
+        dynamic scene = game.GameType("SceneControl").GetField("mSelf").GetValue(null);
+        foreach (dynamic model in scene.mAllModelGoDic.Values)
+        {
+            if (model.GroupType == 1 && model.CUnderAttack.Life < 300) return true;
+        }
+        return false;
+    }
+
     public const int SkillResetScroll = 10120;
 
     [Fact]
