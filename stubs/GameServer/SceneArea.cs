@@ -2,6 +2,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using net_protocol;
 using ProtoBuf;
 
@@ -10,7 +11,8 @@ namespace GameServer
     /// <summary>
     /// A stage of the GameScene table is entered when the role has its UnLockLevel and its CostTili
     /// in stamina, which the entry takes; a hero stage (Difficulty 2) also takes one of its Number
-    /// entries a day. The fight itself runs on the client: the server hands the role its battle
+    /// entries a day and those bought (as many a day as the role's Vip row's SceneBuy, the n-th for
+    /// GameConfig 74 + (n - 1) * GameConfig 75 diamonds). The fight itself runs on the client: the server hands the role its battle
     /// attributes (the Players row of its profession), a relive in the stage for the price of the
     /// relive coin item or, without one, its diamonds, and on a won stage records it passed with
     /// its stars and gives its money award (WinType_1 money, Win_1_1 the sum); a passed stage is
@@ -31,6 +33,8 @@ namespace GameServer
         public const int AwardMoney = 2;
         public const int ReliveCoinConfig = 55;
         public const int RelivePriceItem = 150009;
+        public const int SceneBuyConfig = 74;
+        public const int SceneBuyAddConfig = 75;
 
         public override void Register(Dictionary<int, Action<GameSession, MemoryStream>> routes)
         {
@@ -40,15 +44,16 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_SCENE_RELIVE] = (s, b) => Relive(s, Serializer.Deserialize<PBInt>(b).int_value);
             routes[NetOpcodes_C2SEnum.C2S_HANG_ACTION] = (s, b) => Sweep(s, Serializer.Deserialize<C2SHangAction>(b));
             routes[NetOpcodes_C2SEnum.C2S_SHOW_SCENE_DATA] = (s, b) => ShowScene(s);
+            routes[NetOpcodes_C2SEnum.C2S_SCENE_ADD_DAY_COUNT] = (s, b) => BuyDayCount(s, Serializer.Deserialize<PBInt>(b).int_value);
         }
 
         public override void FillEnter(Role role, S2CEnterData data)
         {
             data.battle_attr = Attr(role);
             OpenedBy(role, data.role_attr);
-            foreach (KeyValuePair<int, int> used in role.SceneDayCounts)
+            foreach (int sceneId in new SortedSet<int>(role.SceneDayCounts.Keys.Concat(role.SceneDayBought.Keys)))
             {
-                data.scene_day_count.scene_day_count.Add(DayCount(used.Key, used.Value));
+                data.scene_day_count.scene_day_count.Add(DayCount(role, sceneId));
             }
         }
 
@@ -89,12 +94,49 @@ namespace GameServer
             return attr;
         }
 
-        static PBCount DayCount(int sceneId, int used)
+        /// <summary>
+        /// A hero stage's entries left today (count) and bought today (count2).
+        /// </summary>
+        static PBCount DayCount(Role role, int sceneId)
         {
+            int used, bought;
+            role.SceneDayCounts.TryGetValue(sceneId, out used);
+            role.SceneDayBought.TryGetValue(sceneId, out bought);
             PBCount count = new PBCount();
             count.id = sceneId;
-            count.count = Tables.Get("GameScene").Int(sceneId, "Number") - used;
+            count.count = Tables.Get("GameScene").Int(sceneId, "Number") + bought - used;
+            count.count2 = bought;
             return count;
+        }
+
+        void SendDayCount(GameSession session, int sceneId)
+        {
+            S2CSceneDayCount counts = new S2CSceneDayCount();
+            counts.scene_day_count.Add(DayCount(session.Role, sceneId));
+            session.Send(NetOpcodes_S2CEnum.S2C_HERO_COUNT, counts);
+        }
+
+        void BuyDayCount(GameSession session, int sceneId)
+        {
+            Role role = session.Role;
+            if (role == null)
+            {
+                return;
+            }
+            Tables scenes = Tables.Get("GameScene");
+            int bought;
+            role.SceneDayBought.TryGetValue(sceneId, out bought);
+            if (!scenes.Has(sceneId) || scenes.Int(sceneId, "Difficulty") != DifficultyHero || bought >= Tables.Get("Vip").Int(role.VipLevel, "SceneBuy"))
+            {
+                Error(session, ErrorNoDayCount);
+                return;
+            }
+            if (!BagArea.PayDiamond(session, Tables.GameConfig.Int(SceneBuyConfig, "Param") + bought * Tables.GameConfig.Int(SceneBuyAddConfig, "Param")))
+            {
+                return;
+            }
+            role.SceneDayBought[sceneId] = bought + 1;
+            SendDayCount(session, sceneId);
         }
 
         void Enter(GameSession session, int sceneId)
@@ -105,13 +147,14 @@ namespace GameServer
                 return;
             }
             Tables scenes = Tables.Get("GameScene");
-            int used;
+            int used, bought;
             role.SceneDayCounts.TryGetValue(sceneId, out used);
+            role.SceneDayBought.TryGetValue(sceneId, out bought);
             bool hero = scenes.Has(sceneId) && scenes.Int(sceneId, "Difficulty") == DifficultyHero;
             int error = !scenes.Has(sceneId) ? ErrorNoScene
                 : role.Level < scenes.Int(sceneId, "UnLockLevel") ? ErrorLevel
                 : role.Stamina < scenes.Int(sceneId, "CostTili") ? ErrorStamina
-                : hero && used >= scenes.Int(sceneId, "Number") ? ErrorNoDayCount : 0;
+                : hero && used >= scenes.Int(sceneId, "Number") + bought ? ErrorNoDayCount : 0;
             if (error != 0)
             {
                 Error(session, error);
@@ -124,9 +167,7 @@ namespace GameServer
             if (hero)
             {
                 role.SceneDayCounts[sceneId] = used + 1;
-                S2CSceneDayCount counts = new S2CSceneDayCount();
-                counts.scene_day_count.Add(DayCount(sceneId, used + 1));
-                session.Send(NetOpcodes_S2CEnum.S2C_HERO_COUNT, counts);
+                SendDayCount(session, sceneId);
             }
             role.InScene = sceneId;
             role.Relives = 0;
@@ -291,5 +332,6 @@ namespace GameServer
         public int Relives;
         //--- hero stage to the entries taken today
         public Dictionary<int, int> SceneDayCounts = new Dictionary<int, int>();
+        public Dictionary<int, int> SceneDayBought = new Dictionary<int, int>();
     }
 }

@@ -139,9 +139,9 @@ public class BattleJobsTests
     }
 
     [Fact]
-    public void D01_AHeroStagesDailyAttemptIsTakenAndTheNextIsRefusedWithItsMessage()
+    public void D01_AHeroStagesDailyAttemptIsTakenTheNextIsRefusedAndOneIsBoughtForDiamonds()
     {
-        using (HostRun run = new HostRun("--new-role-scenes", "1,2,3"))
+        using (HostRun run = new HostRun("--new-role-scenes", "1,2,3", "--new-role-vip", "1", "--new-role-diamonds", "20"))
         {
             HostGame game = run.InCity();
             OpenHeroStage(game);
@@ -158,6 +158,10 @@ public class BattleJobsTests
             game.Click("SceneUI/m_EnterButton");
             game.Until(() => game.ShowsText(HostRun.Text(-103004)));
             Assert.Equal("GameHall", game.Level);
+            // VIP 1 buys one a day, for GameConfig 74's 20 diamonds
+            game.Click("SceneUI/m_BuyScene");
+            game.Click("MessageBox/m_OkBtn");
+            game.Until(() => game.Label("SceneUI/m_Count") == "(1/2)" && ActivityJobsTests.Me(run).Diamond == 0);
         }
     }
 
