@@ -16,7 +16,9 @@ namespace GameServer
     /// attributes (the Players row of its profession), a relive in the stage for the price of the
     /// relive coin item or, without one, its diamonds, and on a won stage records it passed with
     /// its stars and gives its money award (WinType_1 money, Win_1_1 the sum); a passed stage is
-    /// swept for its stamina and award a run.
+    /// swept for its stamina and award a run. The money and fairy dungeons (GameScene BattleType 3000,
+    /// 4000) take one of their activity's Number entries a day and those bought (GameConfig 332 or
+    /// 334 a day, for GameConfig 333 or 335 diamonds each).
     /// </summary>
     public class SceneArea : RequestArea
     {
@@ -26,6 +28,7 @@ namespace GameServer
         public const int ErrorNoDayCount = -103004;
         public const int ErrorNotInScene = -103005;
         public const int ErrorNotPassed = -103006;
+        public const int ErrorNoBuyLeft = -103007;
 
         public const int DifficultyHero = 2;
         //--- the newbie battle, whose fight begins at the server's word
@@ -35,6 +38,13 @@ namespace GameServer
         public const int RelivePriceItem = 150009;
         public const int SceneBuyConfig = 74;
         public const int SceneBuyAddConfig = 75;
+        //--- the activity dungeons: BattleType, activity, the day counts of entries left and bought, the GameConfig rows of
+        //    the buys a day and of their price
+        static readonly int[][] Dungeons =
+        {
+            new[] { 3000, 204, (int)DayCountEnum.MONEY_ACTIVITY_DAY_COUNT, (int)DayCountEnum.SCENE_TYPE_MONEY_BUY, 332, 333 },
+            new[] { 4000, 106, (int)DayCountEnum.EXP_ACTIVITY_FAME_COUNT, (int)DayCountEnum.SCENE_TYPE_FAIRY_BUY, 334, 335 },
+        };
 
         public override void Register(Dictionary<int, Action<GameSession, MemoryStream>> routes)
         {
@@ -45,6 +55,8 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_HANG_ACTION] = (s, b) => Sweep(s, Serializer.Deserialize<C2SHangAction>(b));
             routes[NetOpcodes_C2SEnum.C2S_SHOW_SCENE_DATA] = (s, b) => ShowScene(s);
             routes[NetOpcodes_C2SEnum.C2S_SCENE_ADD_DAY_COUNT] = (s, b) => BuyDayCount(s, Serializer.Deserialize<PBInt>(b).int_value);
+            routes[NetOpcodes_C2SEnum.C2S_SCENE_MONEY_ADD_DAYCOUNT] = (s, b) => BuyDungeon(s, Dungeons[0]);
+            routes[NetOpcodes_C2SEnum.C2S_SCENE_FAIRY_ADD_DAYCOUNT] = (s, b) => BuyDungeon(s, Dungeons[1]);
         }
 
         public override void FillEnter(Role role, S2CEnterData data)
@@ -55,6 +67,45 @@ namespace GameServer
             {
                 data.scene_day_count.scene_day_count.Add(DayCount(role, sceneId));
             }
+            foreach (int[] dungeon in Dungeons)
+            {
+                AddDayCount(data, (DayCountEnum)dungeon[2], DungeonLeft(role, dungeon));
+                AddDayCount(data, (DayCountEnum)dungeon[3], DungeonCount(role.DungeonBought, dungeon));
+            }
+        }
+
+        static int DungeonCount(Dictionary<int, int> counts, int[] dungeon)
+        {
+            int count;
+            counts.TryGetValue(dungeon[0], out count);
+            return count;
+        }
+
+        static int DungeonLeft(Role role, int[] dungeon)
+        {
+            return Tables.Get("Activity").Int(dungeon[1], "Number") + DungeonCount(role.DungeonBought, dungeon) - DungeonCount(role.DungeonUsed, dungeon);
+        }
+
+        void BuyDungeon(GameSession session, int[] dungeon)
+        {
+            Role role = session.Role;
+            if (role == null)
+            {
+                return;
+            }
+            int bought = DungeonCount(role.DungeonBought, dungeon);
+            if (bought >= Tables.GameConfig.Int(dungeon[4], "Param"))
+            {
+                Error(session, ErrorNoBuyLeft);
+                return;
+            }
+            if (!BagArea.PayDiamond(session, Tables.GameConfig.Int(dungeon[5], "Param")))
+            {
+                return;
+            }
+            role.DungeonBought[dungeon[0]] = bought + 1;
+            DayCount(session, (DayCountEnum)dungeon[2], DungeonLeft(role, dungeon));
+            DayCount(session, (DayCountEnum)dungeon[3], bought + 1);
         }
 
         /// <summary>
@@ -151,10 +202,12 @@ namespace GameServer
             role.SceneDayCounts.TryGetValue(sceneId, out used);
             role.SceneDayBought.TryGetValue(sceneId, out bought);
             bool hero = scenes.Has(sceneId) && scenes.Int(sceneId, "Difficulty") == DifficultyHero;
+            int[] dungeon = Array.Find(Dungeons, d => scenes.Has(sceneId) && scenes.Int(sceneId, "BattleType") == d[0]);
             int error = !scenes.Has(sceneId) ? ErrorNoScene
                 : role.Level < scenes.Int(sceneId, "UnLockLevel") ? ErrorLevel
                 : role.Stamina < scenes.Int(sceneId, "CostTili") ? ErrorStamina
-                : hero && used >= scenes.Int(sceneId, "Number") + bought ? ErrorNoDayCount : 0;
+                : hero && used >= scenes.Int(sceneId, "Number") + bought ? ErrorNoDayCount
+                : dungeon != null && DungeonLeft(role, dungeon) <= 0 ? ErrorNoDayCount : 0;
             if (error != 0)
             {
                 Error(session, error);
@@ -168,6 +221,11 @@ namespace GameServer
             {
                 role.SceneDayCounts[sceneId] = used + 1;
                 SendDayCount(session, sceneId);
+            }
+            if (dungeon != null)
+            {
+                role.DungeonUsed[dungeon[0]] = DungeonCount(role.DungeonUsed, dungeon) + 1;
+                DayCount(session, (DayCountEnum)dungeon[2], DungeonLeft(role, dungeon));
             }
             role.InScene = sceneId;
             role.Relives = 0;
@@ -333,5 +391,8 @@ namespace GameServer
         //--- hero stage to the entries taken today
         public Dictionary<int, int> SceneDayCounts = new Dictionary<int, int>();
         public Dictionary<int, int> SceneDayBought = new Dictionary<int, int>();
+        //--- activity dungeon (BattleType) to its entries taken and bought today
+        public Dictionary<int, int> DungeonUsed = new Dictionary<int, int>();
+        public Dictionary<int, int> DungeonBought = new Dictionary<int, int>();
     }
 }

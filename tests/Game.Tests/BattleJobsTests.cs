@@ -165,6 +165,25 @@ public class BattleJobsTests
         }
     }
 
+    [Fact]
+    public void D01_AMoneyDungeonEntryIsBoughtForItsDiamondsAndTheDungeonEntered()
+    {
+        using (HostRun run = new HostRun("--new-role-diamonds", "20", "--new-role-level", "10"))
+        {
+            HostGame game = run.InCity();
+            game.Click("ActiveBtn");
+            game.Until(() => game.Label("ActivityUI/BtnList/Activity_Item_Cell_18/mTitle") == "Money Dungeon");
+            game.Click("ActivityUI/BtnList/Activity_Item_Cell_18");
+            game.Click("ActivityUI/m_EnterBtn");
+            game.Until(() => game.Label("ExpActivityUI/AllCountLeftLbl") == string.Format(HostRun.Text(10403), 1));
+            game.Click("ExpActivityUI/BuyCount/AddBtn");
+            game.Click("MessageBox/m_OkBtn");
+            game.Until(() => game.Label("ExpActivityUI/AllCountLeftLbl") == string.Format(HostRun.Text(10403), 2) && ActivityJobsTests.Me(run).Diamond == 0);
+            game.Click("ExpActivityUI/EnterBtn");
+            game.Until(() => game.Level == "PvPScene" && game.Shows("MainControl"), 30f);
+        }
+    }
+
     /// <summary>
     /// Stage 6's dire wolf kills the role at its first bite: the lose window with its relive.
     /// </summary>
