@@ -2,6 +2,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using net_protocol;
 using ProtoBuf;
 
@@ -10,11 +11,14 @@ namespace GameServer
     /// <summary>
     /// A stage of the GameScene table is entered when the role has its UnLockLevel and its CostTili
     /// in stamina, which the entry takes; a hero stage (Difficulty 2) also takes one of its Number
-    /// entries a day. The fight itself runs on the client: the server hands the role its battle
+    /// entries a day and those bought (as many a day as the role's Vip row's SceneBuy, the n-th for
+    /// GameConfig 74 + (n - 1) * GameConfig 75 diamonds). The fight itself runs on the client: the server hands the role its battle
     /// attributes (the Players row of its profession), a relive in the stage for the price of the
     /// relive coin item or, without one, its diamonds, and on a won stage records it passed with
     /// its stars and gives its money award (WinType_1 money, Win_1_1 the sum); a passed stage is
-    /// swept for its stamina and award a run.
+    /// swept for its stamina and award a run. The money and fairy dungeons (GameScene BattleType 3000,
+    /// 4000) take one of their activity's Number entries a day and those bought (GameConfig 332 or
+    /// 334 a day, for GameConfig 333 or 335 diamonds each).
     /// </summary>
     public class SceneArea : RequestArea
     {
@@ -24,6 +28,7 @@ namespace GameServer
         public const int ErrorNoDayCount = -103004;
         public const int ErrorNotInScene = -103005;
         public const int ErrorNotPassed = -103006;
+        public const int ErrorNoBuyLeft = -103007;
 
         public const int DifficultyHero = 2;
         //--- the newbie battle, whose fight begins at the server's word
@@ -31,6 +36,15 @@ namespace GameServer
         public const int AwardMoney = 2;
         public const int ReliveCoinConfig = 55;
         public const int RelivePriceItem = 150009;
+        public const int SceneBuyConfig = 74;
+        public const int SceneBuyAddConfig = 75;
+        //--- the activity dungeons: BattleType, activity, the day counts of entries left and bought, the GameConfig rows of
+        //    the buys a day and of their price
+        static readonly int[][] Dungeons =
+        {
+            new[] { 3000, 204, (int)DayCountEnum.MONEY_ACTIVITY_DAY_COUNT, (int)DayCountEnum.SCENE_TYPE_MONEY_BUY, 332, 333 },
+            new[] { 4000, 106, (int)DayCountEnum.EXP_ACTIVITY_FAME_COUNT, (int)DayCountEnum.SCENE_TYPE_FAIRY_BUY, 334, 335 },
+        };
 
         public override void Register(Dictionary<int, Action<GameSession, MemoryStream>> routes)
         {
@@ -40,16 +54,58 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_SCENE_RELIVE] = (s, b) => Relive(s, Serializer.Deserialize<PBInt>(b).int_value);
             routes[NetOpcodes_C2SEnum.C2S_HANG_ACTION] = (s, b) => Sweep(s, Serializer.Deserialize<C2SHangAction>(b));
             routes[NetOpcodes_C2SEnum.C2S_SHOW_SCENE_DATA] = (s, b) => ShowScene(s);
+            routes[NetOpcodes_C2SEnum.C2S_SCENE_ADD_DAY_COUNT] = (s, b) => BuyDayCount(s, Serializer.Deserialize<PBInt>(b).int_value);
+            routes[NetOpcodes_C2SEnum.C2S_SCENE_MONEY_ADD_DAYCOUNT] = (s, b) => BuyDungeon(s, Dungeons[0]);
+            routes[NetOpcodes_C2SEnum.C2S_SCENE_FAIRY_ADD_DAYCOUNT] = (s, b) => BuyDungeon(s, Dungeons[1]);
         }
 
         public override void FillEnter(Role role, S2CEnterData data)
         {
             data.battle_attr = Attr(role);
             OpenedBy(role, data.role_attr);
-            foreach (KeyValuePair<int, int> used in role.SceneDayCounts)
+            foreach (int sceneId in new SortedSet<int>(role.SceneDayCounts.Keys.Concat(role.SceneDayBought.Keys)))
             {
-                data.scene_day_count.scene_day_count.Add(DayCount(used.Key, used.Value));
+                data.scene_day_count.scene_day_count.Add(DayCount(role, sceneId));
             }
+            foreach (int[] dungeon in Dungeons)
+            {
+                AddDayCount(data, (DayCountEnum)dungeon[2], DungeonLeft(role, dungeon));
+                AddDayCount(data, (DayCountEnum)dungeon[3], DungeonCount(role.DungeonBought, dungeon));
+            }
+        }
+
+        static int DungeonCount(Dictionary<int, int> counts, int[] dungeon)
+        {
+            int count;
+            counts.TryGetValue(dungeon[0], out count);
+            return count;
+        }
+
+        static int DungeonLeft(Role role, int[] dungeon)
+        {
+            return Tables.Get("Activity").Int(dungeon[1], "Number") + DungeonCount(role.DungeonBought, dungeon) - DungeonCount(role.DungeonUsed, dungeon);
+        }
+
+        void BuyDungeon(GameSession session, int[] dungeon)
+        {
+            Role role = session.Role;
+            if (role == null)
+            {
+                return;
+            }
+            int bought = DungeonCount(role.DungeonBought, dungeon);
+            if (bought >= Tables.GameConfig.Int(dungeon[4], "Param"))
+            {
+                Error(session, ErrorNoBuyLeft);
+                return;
+            }
+            if (!BagArea.PayDiamond(session, Tables.GameConfig.Int(dungeon[5], "Param")))
+            {
+                return;
+            }
+            role.DungeonBought[dungeon[0]] = bought + 1;
+            DayCount(session, (DayCountEnum)dungeon[2], DungeonLeft(role, dungeon));
+            DayCount(session, (DayCountEnum)dungeon[3], bought + 1);
         }
 
         /// <summary>
@@ -89,12 +145,49 @@ namespace GameServer
             return attr;
         }
 
-        static PBCount DayCount(int sceneId, int used)
+        /// <summary>
+        /// A hero stage's entries left today (count) and bought today (count2).
+        /// </summary>
+        static PBCount DayCount(Role role, int sceneId)
         {
+            int used, bought;
+            role.SceneDayCounts.TryGetValue(sceneId, out used);
+            role.SceneDayBought.TryGetValue(sceneId, out bought);
             PBCount count = new PBCount();
             count.id = sceneId;
-            count.count = Tables.Get("GameScene").Int(sceneId, "Number") - used;
+            count.count = Tables.Get("GameScene").Int(sceneId, "Number") + bought - used;
+            count.count2 = bought;
             return count;
+        }
+
+        void SendDayCount(GameSession session, int sceneId)
+        {
+            S2CSceneDayCount counts = new S2CSceneDayCount();
+            counts.scene_day_count.Add(DayCount(session.Role, sceneId));
+            session.Send(NetOpcodes_S2CEnum.S2C_HERO_COUNT, counts);
+        }
+
+        void BuyDayCount(GameSession session, int sceneId)
+        {
+            Role role = session.Role;
+            if (role == null)
+            {
+                return;
+            }
+            Tables scenes = Tables.Get("GameScene");
+            int bought;
+            role.SceneDayBought.TryGetValue(sceneId, out bought);
+            if (!scenes.Has(sceneId) || scenes.Int(sceneId, "Difficulty") != DifficultyHero || bought >= Tables.Get("Vip").Int(role.VipLevel, "SceneBuy"))
+            {
+                Error(session, ErrorNoDayCount);
+                return;
+            }
+            if (!BagArea.PayDiamond(session, Tables.GameConfig.Int(SceneBuyConfig, "Param") + bought * Tables.GameConfig.Int(SceneBuyAddConfig, "Param")))
+            {
+                return;
+            }
+            role.SceneDayBought[sceneId] = bought + 1;
+            SendDayCount(session, sceneId);
         }
 
         void Enter(GameSession session, int sceneId)
@@ -105,13 +198,16 @@ namespace GameServer
                 return;
             }
             Tables scenes = Tables.Get("GameScene");
-            int used;
+            int used, bought;
             role.SceneDayCounts.TryGetValue(sceneId, out used);
+            role.SceneDayBought.TryGetValue(sceneId, out bought);
             bool hero = scenes.Has(sceneId) && scenes.Int(sceneId, "Difficulty") == DifficultyHero;
+            int[] dungeon = Array.Find(Dungeons, d => scenes.Has(sceneId) && scenes.Int(sceneId, "BattleType") == d[0]);
             int error = !scenes.Has(sceneId) ? ErrorNoScene
                 : role.Level < scenes.Int(sceneId, "UnLockLevel") ? ErrorLevel
                 : role.Stamina < scenes.Int(sceneId, "CostTili") ? ErrorStamina
-                : hero && used >= scenes.Int(sceneId, "Number") ? ErrorNoDayCount : 0;
+                : hero && used >= scenes.Int(sceneId, "Number") + bought ? ErrorNoDayCount
+                : dungeon != null && DungeonLeft(role, dungeon) <= 0 ? ErrorNoDayCount : 0;
             if (error != 0)
             {
                 Error(session, error);
@@ -124,9 +220,12 @@ namespace GameServer
             if (hero)
             {
                 role.SceneDayCounts[sceneId] = used + 1;
-                S2CSceneDayCount counts = new S2CSceneDayCount();
-                counts.scene_day_count.Add(DayCount(sceneId, used + 1));
-                session.Send(NetOpcodes_S2CEnum.S2C_HERO_COUNT, counts);
+                SendDayCount(session, sceneId);
+            }
+            if (dungeon != null)
+            {
+                role.DungeonUsed[dungeon[0]] = DungeonCount(role.DungeonUsed, dungeon) + 1;
+                DayCount(session, (DayCountEnum)dungeon[2], DungeonLeft(role, dungeon));
             }
             role.InScene = sceneId;
             role.Relives = 0;
@@ -291,5 +390,9 @@ namespace GameServer
         public int Relives;
         //--- hero stage to the entries taken today
         public Dictionary<int, int> SceneDayCounts = new Dictionary<int, int>();
+        public Dictionary<int, int> SceneDayBought = new Dictionary<int, int>();
+        //--- activity dungeon (BattleType) to its entries taken and bought today
+        public Dictionary<int, int> DungeonUsed = new Dictionary<int, int>();
+        public Dictionary<int, int> DungeonBought = new Dictionary<int, int>();
     }
 }

@@ -139,9 +139,9 @@ public class BattleJobsTests
     }
 
     [Fact]
-    public void D01_AHeroStagesDailyAttemptIsTakenAndTheNextIsRefusedWithItsMessage()
+    public void D01_AHeroStagesDailyAttemptIsTakenTheNextIsRefusedAndOneIsBoughtForDiamonds()
     {
-        using (HostRun run = new HostRun("--new-role-scenes", "1,2,3"))
+        using (HostRun run = new HostRun("--new-role-scenes", "1,2,3", "--new-role-vip", "1", "--new-role-diamonds", "20"))
         {
             HostGame game = run.InCity();
             OpenHeroStage(game);
@@ -158,6 +158,29 @@ public class BattleJobsTests
             game.Click("SceneUI/m_EnterButton");
             game.Until(() => game.ShowsText(HostRun.Text(-103004)));
             Assert.Equal("GameHall", game.Level);
+            // VIP 1 buys one a day, for GameConfig 74's 20 diamonds
+            game.Click("SceneUI/m_BuyScene");
+            game.Click("MessageBox/m_OkBtn");
+            game.Until(() => game.Label("SceneUI/m_Count") == "(1/2)" && ActivityJobsTests.Me(run).Diamond == 0);
+        }
+    }
+
+    [Fact]
+    public void D01_AMoneyDungeonEntryIsBoughtForItsDiamondsAndTheDungeonEntered()
+    {
+        using (HostRun run = new HostRun("--new-role-diamonds", "20", "--new-role-level", "10"))
+        {
+            HostGame game = run.InCity();
+            game.Click("ActiveBtn");
+            game.Until(() => game.Label("ActivityUI/BtnList/Activity_Item_Cell_18/mTitle") == "Money Dungeon");
+            game.Click("ActivityUI/BtnList/Activity_Item_Cell_18");
+            game.Click("ActivityUI/m_EnterBtn");
+            game.Until(() => game.Label("ExpActivityUI/AllCountLeftLbl") == string.Format(HostRun.Text(10403), 1));
+            game.Click("ExpActivityUI/BuyCount/AddBtn");
+            game.Click("MessageBox/m_OkBtn");
+            game.Until(() => game.Label("ExpActivityUI/AllCountLeftLbl") == string.Format(HostRun.Text(10403), 2) && ActivityJobsTests.Me(run).Diamond == 0);
+            game.Click("ExpActivityUI/EnterBtn");
+            game.Until(() => game.Level == "PvPScene" && game.Shows("MainControl"), 30f);
         }
     }
 
