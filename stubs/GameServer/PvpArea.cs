@@ -2,6 +2,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Threading;
 using net_protocol;
 using ProtoBuf;
 
@@ -55,7 +56,8 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_ROOM_PVP_OPEN_ROOM] = (s, b) => OpenRoom(s, Serializer.Deserialize<C2SPvpOpenRoom>(b));
             routes[NetOpcodes_C2SEnum.C2S_ROOM_ENTER_ROOM] = (s, b) => EnterRoom(s, Serializer.Deserialize<C2SEnterRoom>(b));
             routes[NetOpcodes_C2SEnum.C2S_ROOM_FAST_ENTER_ROOM] = (s, b) => FastEnter(s, Serializer.Deserialize<C2SRoomFastEnter>(b).room_type);
-            routes[NetOpcodes_C2SEnum.C2S_ROOM_PLAYER_READY] = (s, b) => Ready(s);
+            routes[NetOpcodes_C2SEnum.C2S_ROOM_PLAYER_READY] = (s, b) => Ready(s, true, NetOpcodes_S2CEnum.S2C_PVP_PLAYER_READYED);
+            routes[NetOpcodes_C2SEnum.C2S_ROOM_PLAYER_UNREADY] = (s, b) => Ready(s, false, NetOpcodes_S2CEnum.S2C_PVP_PLAYER_UNREADYED);
             routes[NetOpcodes_C2SEnum.C2S_ROOM_OUT_ROOM] = (s, b) => OutRoom(s);
             //--- a ready player (and one leaving a room's fight) quits
             routes[NetOpcodes_C2SEnum.C2S_ROOM_QUIT] = (s, b) => OutRoom(s);
@@ -63,11 +65,14 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_ROOM_START_GAME] = (s, b) => StartGame(s);
             routes[NetOpcodes_C2SEnum.C2S_ROOM_MOVE_SEAT] = (s, b) => MoveSeat(s, Serializer.Deserialize<PBInt>(b).int_value);
             routes[NetOpcodes_C2SEnum.C2S_ROOM_GAME_LOAD] = (s, b) => GameLoad(s);
+            routes[NetOpcodes_C2SEnum.C2S_ROOM_PVP_TIMEUP_SUMMARY] = (s, b) => TimeUpSummary(s, Serializer.Deserialize<C2SBattleInfo>(b));
             routes[NetOpcodes_C2SEnum.C2S_ROOM_PVP_ENTER_MATCH] = (s, b) => EnterQueue(s, PvpQueue.Zszz, NetOpcodes_S2CEnum.S2C_ENTER_PVP_ZSZZ);
             routes[NetOpcodes_C2SEnum.C2S_ROOM_PVP_QUIT_MATCH] = (s, b) => QuitQueue(s, PvpQueue.Zszz, NetOpcodes_S2CEnum.S2C_QUIT_PVP_ZSZZ);
             routes[NetOpcodes_C2SEnum.C2S_SEVEN_VS_SEVEN_ENTER] = (s, b) => EnterQueue(s, PvpQueue.Seven, NetOpcodes_S2CEnum.S2C_PVP_SEVEN_PK_ENTER);
             routes[NetOpcodes_C2SEnum.C2S_SEVEN_VS_SEVEN_QUIT] = (s, b) => QuitQueue(s, PvpQueue.Seven, NetOpcodes_S2CEnum.S2C_PVP_SEVEN_PK_QUIT);
             routes[NetOpcodes_C2SEnum.C2S_SEVEN_VS_SEVEN_QUICK_MATCHER_QUERY] = (s, b) => s.Send(NetOpcodes_S2CEnum.S2C_PVP_SEVEN_QUICK_ENTER, new S2CSevenVSSevenQuickMatcher());
+            //--- a fighter's damage record goes to the other fighter it names, whose client shows it
+            routes[NetOpcodes_C2SEnum.C2S_DAMAGE_RECORD] = (s, b) => DamageRecord(Serializer.Deserialize<PBDamageRecord>(b));
             routes[NetOpcodes_C2SEnum.C2S_HONOR_SHOP_DATA_GET] = (s, b) => HonorShop(s);
             routes[NetOpcodes_C2SEnum.C2S_HONOR_SHOP_FLUSH] = (s, b) => HonorShopFlush(s, Serializer.Deserialize<PBInt>(b).int_value);
             routes[NetOpcodes_C2SEnum.C2S_HONOR_SHOP_CHARGE] = (s, b) => HonorShopBuy(s, Serializer.Deserialize<PBInt>(b).int_value);
@@ -407,7 +412,7 @@ namespace GameServer
             }
         }
 
-        void Ready(GameSession session)
+        void Ready(GameSession session, bool ready, int answer)
         {
             Role role = session.Role;
             PvpRoom room;
@@ -419,12 +424,12 @@ namespace GameServer
                     GangArea.Error(session, ErrorNoRoom);
                     return;
                 }
-                room.Players.Find(p => p.Role == role).Ready = true;
+                room.Players.Find(p => p.Role == role).Ready = ready;
                 PBLong resp = new PBLong();
                 resp.long_value = role.RoleId;
                 foreach (PvpRoomSeat player in room.Players.ToArray())
                 {
-                    State.SendTo(player.Role, NetOpcodes_S2CEnum.S2C_PVP_PLAYER_READYED, resp);
+                    State.SendTo(player.Role, answer, resp);
                 }
             }
         }
@@ -561,10 +566,59 @@ namespace GameServer
                 }
                 room.Loading = null;
                 PBInt seconds = new PBInt();
-                seconds.int_value = FightSeconds;
+                seconds.int_value = State.RoomFightSeconds;
                 foreach (PvpRoomSeat player in room.Players.ToArray())
                 {
                     State.SendTo(player.Role, NetOpcodes_S2CEnum.S2C_PVP_GAME_LOADED, seconds);
+                }
+                room.Clock = new Timer(o => TimeUp(room), null, State.RoomFightSeconds * 1000, Timeout.Infinite);
+            }
+        }
+
+        /// <summary>
+        /// The fight's time is up: each client sends what life its fighters have left.
+        /// </summary>
+        void TimeUp(PvpRoom room)
+        {
+            lock (State.PvpLock)
+            {
+                room.TimeUp = true;
+                foreach (PvpRoomSeat player in room.Players.ToArray())
+                {
+                    State.SendTo(player.Role, NetOpcodes_S2CEnum.S2C_PVP_TIME_END, new PBInt());
+                }
+            }
+        }
+
+        /// <summary>
+        /// The first summary after the time is up ends the fight: the side (the seats' even or odd,
+        /// as the client lines them up) with more life left wins; even, neither does.
+        /// </summary>
+        void TimeUpSummary(GameSession session, C2SBattleInfo req)
+        {
+            Role role = session.Role;
+            lock (State.PvpLock)
+            {
+                PvpRoom room = role == null ? null : State.RoomOf(role);
+                if (room == null || !room.TimeUp)
+                {
+                    return;
+                }
+                room.TimeUp = false;
+                long[] life = new long[2];
+                foreach (PBBattleInfo info in req.battleInfo)
+                {
+                    PvpRoomSeat fighter = room.Players.Find(p => p.Role.RoleId == info.role_id);
+                    if (fighter != null)
+                    {
+                        life[fighter.Seat % 2] += info.damage;
+                    }
+                }
+                foreach (PvpRoomSeat player in room.Players.ToArray())
+                {
+                    S2CRoomPvpGameEnded resp = new S2CRoomPvpGameEnded();
+                    resp.win = life[player.Seat % 2] > life[1 - player.Seat % 2] ? 1 : 0;
+                    State.SendTo(player.Role, NetOpcodes_S2CEnum.S2C_PVP_GAME_ENDED, resp);
                 }
             }
         }
@@ -631,6 +685,15 @@ namespace GameServer
                 role.Queue = PvpQueue.None;
             }
             session.SendEmpty(answer);
+        }
+
+        void DamageRecord(PBDamageRecord record)
+        {
+            Role other = State.FindRoleById(record.role_id);
+            if (other != null)
+            {
+                State.SendTo(other, NetOpcodes_S2CEnum.S2C_DAMAGE_RECORD, record);
+            }
         }
 
         //--- K07: the honor shop
@@ -755,6 +818,9 @@ namespace GameServer
         public List<PvpRoomSeat> Players = new List<PvpRoomSeat>();
         //--- the clients yet to load the map of a started game
         public List<Role> Loading;
+        //--- the fight's time, and whether it is up with no summary yet
+        public Timer Clock;
+        public bool TimeUp;
 
         public PBPvpRoom Message()
         {
@@ -808,6 +874,8 @@ namespace GameServer
         public List<Role> ArenaRanking = new List<Role>();
         public List<PvpRoom> Rooms = new List<PvpRoom>();
         public int LastRoomId;
+        //--- seconds of a room's fight
+        public int RoomFightSeconds = PvpArea.FightSeconds;
 
         public PvpRoom RoomOf(Role role)
         {

@@ -9,8 +9,9 @@ namespace GameServer
 {
     /// <summary>
     /// The world war stays in the one phase the server's WorldWarPhase sets (the client's
-    /// PVS_State: 0 not open, 1 score matches). A role signs up for a score match only in phase 1;
-    /// the stand-in fights no match, so a role's score and streak stay as they are.
+    /// PVS_State: 0 not open, 1 score matches). A role signs up for a score match only in phase 1
+    /// and waits in the room until it cancels; the stand-in fights no match, so a role's score and
+    /// streak stay as they are, and no role has a place among the score's top ten.
     /// </summary>
     public class WorldWarArea : RequestArea
     {
@@ -27,6 +28,10 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_WORLDWAR_ENTER] = (s, b) => Enter(s);
             routes[NetOpcodes_C2SEnum.C2S_WORLDWAR_SCOREGAME_MATCH] = (s, b) => Match(s);
             routes[NetOpcodes_C2SEnum.C2S_WORLDWAR_PLAYER_INFO] = (s, b) => PlayerInfo(s, Serializer.Deserialize<PBLong>(b).long_value);
+            routes[NetOpcodes_C2SEnum.C2S_WORLDWAR_SCOREGAME_MATCH_CANCEL] = (s, b) => Cancel(s);
+            routes[NetOpcodes_C2SEnum.C2S_WORLDWAR_QUIT] = (s, b) => Quit(s);
+            //--- the role's place among the score's top ten, 0 for none
+            routes[NetOpcodes_C2SEnum.C2S_WORLDWAR_SCORERANK_AWARD_RANK] = (s, b) => s.Send(NetOpcodes_S2CEnum.S2C_GET_WORLD_WAR_SCORE_RANK, new PBInt());
         }
 
         void Enter(GameSession session)
@@ -59,7 +64,33 @@ namespace GameServer
                 Error(session, ErrorWorldWarPhase);
                 return;
             }
+            session.Role.WorldWarMatching = true;
             session.Send(NetOpcodes_S2CEnum.S2C_ENTER_PVS_INTERGRAL_ROOM, new PBInt() { int_value = OneOnOne });
+        }
+
+        void Cancel(GameSession session)
+        {
+            if (session.Role == null)
+            {
+                return;
+            }
+            if (!session.Role.WorldWarMatching)
+            {
+                Error(session, PvpArea.ErrorNotInQueue);
+                return;
+            }
+            session.Role.WorldWarMatching = false;
+            session.SendEmpty(NetOpcodes_S2CEnum.S2C_QUIT_PVS_INTEGRAL_ROOM);
+        }
+
+        void Quit(GameSession session)
+        {
+            if (session.Role == null)
+            {
+                return;
+            }
+            session.Role.WorldWarMatching = false;
+            session.SendEmpty(NetOpcodes_S2CEnum.S2C_QUIT_PV_STRIDE);
         }
 
         void PlayerInfo(GameSession session, long roleId)
@@ -75,6 +106,12 @@ namespace GameServer
             info.playerAttr.battleAttr.level = other.Level;
             session.Send(NetOpcodes_S2CEnum.S2C_PVS_FRIEND_INFO, info);
         }
+    }
+
+    public partial class Role
+    {
+        //--- waiting in the world war's score-match room
+        public bool WorldWarMatching;
     }
 
     public partial class ServerState

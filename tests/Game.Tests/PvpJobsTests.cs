@@ -144,9 +144,13 @@ public class PvpJobsTests
             game.Click("PvpCreate/OneBtn");
             game.Click("PvpCreate/OkBtn");
             game.Until(() => game.ShowsText(other.Name));
+            run.Server.State.RoomFightSeconds = 3;
             game.Click("PvpRoom/ReadyBtn");
             game.Until(() => game.Level == "PvPScene" && run.Server.State.Rooms[0].Loading == null, 30f);
             game.Until(() => game.ShowsText(other.Name));
+            // the time is up: the client's summary of the life left ends the fight
+            // (as much as the other's: neither side wins)
+            game.Until(() => game.Shows("PVPSummarys(Clone)/LoseWindow"), 30f);
         }
     }
 
@@ -168,6 +172,8 @@ public class PvpJobsTests
 
             game.Click("PvpRoom/ReadyBtn");
             game.Until(() => room.Players[1].Ready);
+            game.Click("PvpRoom/ReadyBtn");
+            game.Until(() => !room.Players[1].Ready);
         }
     }
 
@@ -286,6 +292,11 @@ public class PvpJobsTests
             run.Server.State.WorldWarPhase = WorldWarArea.PhaseScore;
             game.Click("PvsIntegralUI/BeginBtn");
             game.Until(() => game.Shows("PvsRoom") && !game.Shows("PvsIntegralUI"));
+            // the close button cancels the match in the room, then leaves the world war
+            game.Click("CloseBtn");
+            game.Until(() => !game.Shows("PvsRoom") && game.Shows("PvsIntegralUI/BeginBtn"));
+            game.Click("CloseBtn");
+            game.Until(() => game.Level == "GameHall", 30f);
         }
     }
 }
