@@ -25,6 +25,9 @@ namespace GameServer
         public const int ErrorNoArenaFights = -102008;
         public const int ErrorNotAbove = -102009;
         public const int ErrorNoArenaBuys = -102010;
+        public const int ErrorNoSevenEntries = -102011;
+        public const int ErrorNoQuickAward = -102012;
+        public const int ErrorNoSevenBuys = -102013;
 
         //--- seconds a stock of the honor shop lasts
         public const int HonorShopSeconds = 2 * 3600;
@@ -37,6 +40,10 @@ namespace GameServer
         public const int Opponents = 3;
         //--- 7v7 entries free a day
         public const int SevenFreeEntries = 3;
+        //--- a quick battle's state (the client's SEVENVSSEVEN_MATCHER) and the award kind its rows give
+        public const int QuickFighting = 1;
+        public const int QuickAward = 2;
+        public const int AwardHonour = 4;
         //--- the GameScene row of the rooms' fights
         public const int RoomSceneId = 9002;
         //--- seconds of a room's fight
@@ -70,7 +77,10 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_ROOM_PVP_QUIT_MATCH] = (s, b) => QuitQueue(s, PvpQueue.Zszz, NetOpcodes_S2CEnum.S2C_QUIT_PVP_ZSZZ);
             routes[NetOpcodes_C2SEnum.C2S_SEVEN_VS_SEVEN_ENTER] = (s, b) => EnterQueue(s, PvpQueue.Seven, NetOpcodes_S2CEnum.S2C_PVP_SEVEN_PK_ENTER);
             routes[NetOpcodes_C2SEnum.C2S_SEVEN_VS_SEVEN_QUIT] = (s, b) => QuitQueue(s, PvpQueue.Seven, NetOpcodes_S2CEnum.S2C_PVP_SEVEN_PK_QUIT);
-            routes[NetOpcodes_C2SEnum.C2S_SEVEN_VS_SEVEN_QUICK_MATCHER_QUERY] = (s, b) => s.Send(NetOpcodes_S2CEnum.S2C_PVP_SEVEN_QUICK_ENTER, new S2CSevenVSSevenQuickMatcher());
+            routes[NetOpcodes_C2SEnum.C2S_SEVEN_VS_SEVEN_QUICK_MATCHER_QUERY] = (s, b) => SevenQuick(s, NetOpcodes_S2CEnum.S2C_PVP_SEVEN_QUICK_ENTER);
+            routes[NetOpcodes_C2SEnum.C2S_SEVEN_VS_SEVEN_QUICK_START] = (s, b) => SevenQuickStart(s);
+            routes[NetOpcodes_C2SEnum.C2S_SEVEN_VS_SEVEN_TAKE_AWARD] = (s, b) => SevenQuickAward(s);
+            routes[NetOpcodes_C2SEnum.C2S_SEVEN_VS_SEVEN_ADD_DAYCOUNT] = (s, b) => SevenBuy(s);
             //--- a fighter's damage record goes to the other fighter it names, whose client shows it
             routes[NetOpcodes_C2SEnum.C2S_DAMAGE_RECORD] = (s, b) => DamageRecord(Serializer.Deserialize<PBDamageRecord>(b));
             routes[NetOpcodes_C2SEnum.C2S_HONOR_SHOP_DATA_GET] = (s, b) => HonorShop(s);
@@ -91,8 +101,9 @@ namespace GameServer
             data.arena_count = ArenaFights - role.ArenaFought;
             AddDayCount(data, DayCountEnum.DC_ARENA, ArenaFights - role.ArenaFought);
             AddDayCount(data, DayCountEnum.DC_ARENA_COUNT_BUY, role.ArenaBought);
-            //--- 7v7: the stand-in starts no battle, so no free entry is spent
-            AddDayCount(data, DayCountEnum.SEVEN_VS_SEVEN, SevenFreeEntries);
+            //--- 7v7: the stand-in starts no battle, so only a quick battle spends a free entry
+            AddDayCount(data, DayCountEnum.SEVEN_VS_SEVEN, SevenFreeEntries - role.SevenSpent);
+            AddDayCount(data, DayCountEnum.BUY_TIME_7VS7, role.SevenBought);
             data.dataFor7vs7 = new PB7vs7Data();
         }
 
@@ -696,6 +707,101 @@ namespace GameServer
             }
         }
 
+        //--- K05: the 7v7's quick battle, fought by the server for its seconds
+
+        void SevenQuick(GameSession session, int answer)
+        {
+            Role role = session.Role;
+            if (role == null)
+            {
+                return;
+            }
+            S2CSevenVSSevenQuickMatcher resp = new S2CSevenVSSevenQuickMatcher();
+            if (role.SevenQuickEnd != null)
+            {
+                resp.time = Math.Max(0, (int)Math.Ceiling((role.SevenQuickEnd.Value - DateTime.UtcNow).TotalSeconds));
+                resp.status = resp.time > 0 ? QuickFighting : QuickAward;
+            }
+            session.Send(answer, resp);
+        }
+
+        /// <summary>
+        /// A quick battle spends a free entry of the day.
+        /// </summary>
+        void SevenQuickStart(GameSession session)
+        {
+            Role role = session.Role;
+            if (role == null)
+            {
+                return;
+            }
+            if (role.SevenQuickEnd != null || role.SevenSpent >= SevenFreeEntries)
+            {
+                Error(session, ErrorNoSevenEntries);
+                return;
+            }
+            role.SevenSpent++;
+            role.SevenQuickEnd = DateTime.UtcNow.AddSeconds(State.SevenQuickSeconds);
+            DayCount(session, DayCountEnum.SEVEN_VS_SEVEN, SevenFreeEntries - role.SevenSpent);
+            SevenQuick(session, NetOpcodes_S2CEnum.S2C_PVP_SEVEN_QUICK_START);
+        }
+
+        /// <summary>
+        /// A quick battle over gives the win award of the role's level's SevenKill_Reward row
+        /// (its shipped rows give honor).
+        /// </summary>
+        void SevenQuickAward(GameSession session)
+        {
+            Role role = session.Role;
+            if (role == null)
+            {
+                return;
+            }
+            if (role.SevenQuickEnd == null || role.SevenQuickEnd.Value > DateTime.UtcNow)
+            {
+                Error(session, ErrorNoQuickAward);
+                return;
+            }
+            role.SevenQuickEnd = null;
+            Tables rewards = Tables.Get("SevenKill_Reward");
+            int row = rewards.Ids.Find(id => rewards.Int(id, "MinLevel") <= role.Level && role.Level <= rewards.Int(id, "MaxLevel"));
+            if (row != 0 && rewards.Int(row, "Win_1") == AwardHonour)
+            {
+                lock (State.PvpLock)
+                {
+                    role.Honor += rewards.Int(row, "Win_Num_1");
+                    session.Send(NetOpcodes_S2CEnum.S2C_ROLE_HONOR, new PBLong() { long_value = role.Honor });
+                }
+            }
+            SevenQuick(session, NetOpcodes_S2CEnum.S2C_PVP_SEVEN_QUICK_END);
+        }
+
+        /// <summary>
+        /// An entry more, as many a day as the role's Vip row's 7V7Time, at the client's price
+        /// (GameConfig 251, 10 more each one bought).
+        /// </summary>
+        void SevenBuy(GameSession session)
+        {
+            Role role = session.Role;
+            if (role == null)
+            {
+                return;
+            }
+            if (role.SevenBought >= Tables.Get("Vip").Int(role.VipLevel, "7V7Time"))
+            {
+                Error(session, ErrorNoSevenBuys);
+                return;
+            }
+            if (!BagArea.PayDiamond(session, Tables.GameConfig.Int(251, "Param") + role.SevenBought * 10))
+            {
+                return;
+            }
+            role.SevenBought++;
+            role.SevenSpent--;
+            DayCount(session, DayCountEnum.BUY_TIME_7VS7, role.SevenBought);
+            DayCount(session, DayCountEnum.SEVEN_VS_SEVEN, SevenFreeEntries - role.SevenSpent);
+        }
+
         //--- K07: the honor shop
 
         /// <summary>
@@ -861,6 +967,10 @@ namespace GameServer
         public Role ArenaOpponent;
         public List<PBArenaRecord> ArenaRecords = new List<PBArenaRecord>();
         public PvpQueue Queue;
+        public int SevenSpent;
+        public int SevenBought;
+        //--- when the quick battle begun is over; null for none
+        public DateTime? SevenQuickEnd;
         public int Honor = -1;
         public List<PBHonorShopItem> HonorShop = new List<PBHonorShopItem>();
         public DateTime HonorShopUntil;
@@ -874,8 +984,9 @@ namespace GameServer
         public List<Role> ArenaRanking = new List<Role>();
         public List<PvpRoom> Rooms = new List<PvpRoom>();
         public int LastRoomId;
-        //--- seconds of a room's fight
+        //--- seconds of a room's fight, and of a 7v7 quick battle
         public int RoomFightSeconds = PvpArea.FightSeconds;
+        public int SevenQuickSeconds = 300;
 
         public PvpRoom RoomOf(Role role)
         {

@@ -261,17 +261,36 @@ public class PvpJobsTests
     }
 
     [Fact]
-    public void APlayerSignsUpForTheSevenBattleAndLeavesItsQueue()
+    public void APlayerSignsUpForTheSevenBattleFightsAQuickBattleAndBuysAnEntry()
     {
-        using (HostRun run = new HostRun("--new-role-level", "40"))
+        using (HostRun run = new HostRun("--new-role-level", "40", "--new-role-vip", "1", "--new-role-diamonds", "100"))
         {
             HostGame game = EnterActivity(run, "Activity_Item_Cell_7");
             game.Until(() => game.Label("FightControl/Label_FreeNum") == "Free entries: " + PvpArea.SevenFreeEntries + "/0");
             game.Click("FightControl/EnterOrCancelBtn");
             game.Until(() => game.Label("FightControl/Label_EnterOrCancel").StartsWith("00:00:"));
-            Assert.Single(run.Server.State.Roles(), r => r.Queue == PvpQueue.Seven);
+            Role me = run.Server.State.Roles()[0];
+            Assert.Equal(PvpQueue.Seven, me.Queue);
             game.Click("FightControl/EnterOrCancelBtn");
-            game.Until(() => run.Server.State.Roles().TrueForAll(r => r.Queue == PvpQueue.None));
+            game.Until(() => me.Queue == PvpQueue.None);
+
+            // a quick battle spends the last free entry; once over, its award is the level's win honor
+            run.Server.State.SevenQuickSeconds = 1;
+            me.SevenSpent = PvpArea.SevenFreeEntries - 1;
+            Assert.Equal(HostRun.Text(47455), game.Label("FightControl/QuickBattleBtn/Label"));
+            game.Click("FightControl/QuickBattleBtn");
+            game.Until(() => game.Label("FightControl/QuickBattleBtn/Label") == HostRun.Text(7074), 30f);
+            Assert.Equal("Free entries: 0/0", game.Label("FightControl/Label_FreeNum"));
+            game.Click("FightControl/QuickBattleBtn");
+            game.Until(() => game.Label("FightControl/QuickBattleBtn/Label") == HostRun.Text(47455));
+            Assert.Equal(100, me.Honor);
+
+            // none left: the VIP buys one (GameConfig 251's 50 diamonds)
+            game.Click("FightControl/QuickBattleBtn");
+            game.Until(() => game.Shows("MessageBox/m_OkBtn"));
+            game.Click("MessageBox/m_OkBtn");
+            game.Until(() => game.Label("FightControl/Label_FreeNum") == "Free entries: 1/0");
+            Assert.Equal(50, me.Diamond);
         }
     }
 
