@@ -16,6 +16,10 @@ namespace GameServer
     public class WorldWarArea : RequestArea
     {
         public const int ErrorWorldWarPhase = -102020;
+        public const int ErrorNoScoreGameBuys = -102021;
+
+        //--- score fights a day
+        public const int ScoreGames = 10;
 
         public const int PhaseClosed = 0;
         public const int PhaseScore = 1;
@@ -30,8 +34,43 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_WORLDWAR_PLAYER_INFO] = (s, b) => PlayerInfo(s, Serializer.Deserialize<PBLong>(b).long_value);
             routes[NetOpcodes_C2SEnum.C2S_WORLDWAR_SCOREGAME_MATCH_CANCEL] = (s, b) => Cancel(s);
             routes[NetOpcodes_C2SEnum.C2S_WORLDWAR_QUIT] = (s, b) => Quit(s);
+            routes[NetOpcodes_C2SEnum.C2S_WORLDWAR_INCREASE_SCOREGAME_MAX] = (s, b) => Buy(s);
             //--- the role's place among the score's top ten, 0 for none
             routes[NetOpcodes_C2SEnum.C2S_WORLDWAR_SCORERANK_AWARD_RANK] = (s, b) => s.Send(NetOpcodes_S2CEnum.S2C_GET_WORLD_WAR_SCORE_RANK, new PBInt());
+        }
+
+        public override void FillEnter(Role role, S2CEnterData data)
+        {
+            AddDayCount(data, DayCountEnum.WORLDWAR_SCOREGAME_MAX, ScoreGames + role.WorldWarBought);
+            AddDayCount(data, DayCountEnum.WORLDWAR_SCOREGAME_BUY, role.WorldWarBought);
+            //--- fought: the stand-in fights no score match
+            AddDayCount(data, DayCountEnum.WORLDWAR_SCOREGAME_NUM, 0);
+        }
+
+        /// <summary>
+        /// A score fight more, as many a day as the role's Vip row's PVPTime, at the client's price
+        /// (the PV_buytime row of the buy's number, else 180).
+        /// </summary>
+        void Buy(GameSession session)
+        {
+            Role role = session.Role;
+            if (role == null)
+            {
+                return;
+            }
+            if (role.WorldWarBought >= Tables.Get("Vip").Int(role.VipLevel, "PVPTime"))
+            {
+                Error(session, ErrorNoScoreGameBuys);
+                return;
+            }
+            Tables prices = Tables.Get("PV_buytime");
+            if (!BagArea.PayDiamond(session, prices.Has(role.WorldWarBought + 1) ? prices.Int(role.WorldWarBought + 1, "Cost") : 180))
+            {
+                return;
+            }
+            role.WorldWarBought++;
+            DayCount(session, DayCountEnum.WORLDWAR_SCOREGAME_BUY, role.WorldWarBought);
+            DayCount(session, DayCountEnum.WORLDWAR_SCOREGAME_MAX, ScoreGames + role.WorldWarBought);
         }
 
         void Enter(GameSession session)
@@ -112,6 +151,7 @@ namespace GameServer
     {
         //--- waiting in the world war's score-match room
         public bool WorldWarMatching;
+        public int WorldWarBought;
     }
 
     public partial class ServerState

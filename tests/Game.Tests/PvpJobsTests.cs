@@ -295,13 +295,21 @@ public class PvpJobsTests
     }
 
     [Fact]
-    public void APlayerSignsUpForAWorldWarScoreMatchOnlyWhileItsPhaseRuns()
+    public void APlayerBuysAWorldWarScoreFightSignsUpForAMatchOnlyWhileItsPhaseRunsCancelsAndLeaves()
     {
-        using (HostRun run = new HostRun("--new-role-level", "40"))
+        using (HostRun run = new HostRun("--new-role-level", "40", "--new-role-vip", "1", "--new-role-diamonds", "100"))
         {
             HostGame game = EnterActivity(run, "Activity_Item_Cell_6");
             game.Until(() => game.Level == "PvPStrideServer" && game.Shows("PvsIntegralUI/BeginBtn"), 30f);
             Assert.Equal("0", game.Label("PvsIntegralUI/Lbl_TotleIntegralNum"));
+
+            // a VIP buys a score fight more (the PV_buytime row of the first buy)
+            Assert.Equal("Score fights left today: " + WorldWarArea.ScoreGames, game.Label("PvsIntegralUI/Lbl_PkCount"));
+            game.Click("PvsIntegralUI/AddBtn");
+            game.Until(() => game.Shows("MessageBox/m_OkBtn"));
+            game.Click("MessageBox/m_OkBtn");
+            game.Until(() => game.Label("PvsIntegralUI/Lbl_PkCount") == "Score fights left today: " + (WorldWarArea.ScoreGames + 1));
+            Assert.Equal(80, run.Server.State.Roles()[0].Diamond);
 
             // the score phase ends before the button is pressed; the next one takes the sign-up
             run.Server.State.WorldWarPhase = WorldWarArea.PhaseClosed;
