@@ -31,6 +31,8 @@ namespace GameServer
         public const int SeatUnready = 0;
         public const int SeatReady = 1;
         public const int SeatOpen = 4;
+        //--- a closed seat as the room's seat_state and the master's seat request name it
+        public const int SeatClosed = 1;
 
         public override void Register(Dictionary<int, Action<GameSession, MemoryStream>> routes)
         {
@@ -43,6 +45,7 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_ROOOM_PLAYER_READY] = (s, b) => Ready(s, SeatReady, NetOpcodes_S2CEnum.S2C_PLAYER_READY);
             routes[NetOpcodes_C2SEnum.C2S_ROOOM_PLAYER_UNREADY] = (s, b) => Ready(s, SeatUnready, NetOpcodes_S2CEnum.S2C_PLAYER_UN_READY);
             routes[NetOpcodes_C2SEnum.C2S_ROOOM_START_GAME] = (s, b) => Start(s);
+            routes[NetOpcodes_C2SEnum.C2S_ROOOM_OPERATE_SEAT] = (s, b) => OperateSeat(s, Serializer.Deserialize<C2SRooomOperateSeat>(b));
             routes[NetOpcodes_C2SEnum.C2S_PVE_GET_ROOM_LIST] = (s, b) => PveList(s, Serializer.Deserialize<C2SPveRoomList>(b).id);
             routes[NetOpcodes_C2SEnum.C2S_PVE_CREATE_ROOM] = (s, b) => PveCreate(s, Serializer.Deserialize<C2SPveCreateRoom>(b).scene_id);
             routes[NetOpcodes_C2SEnum.C2S_PVE_ENTER_ROOM] = (s, b) => PveEnter(s, Serializer.Deserialize<C2SPveEnterRoom>(b).room_id);
@@ -112,7 +115,7 @@ namespace GameServer
             State.SetOnline(role, session);
             lock (State.PvpLock)
             {
-                Rooom room = fast ? State.Roooms.Find(r => r.Battle == req.room_id && r.Players.Count < RoomSize) : State.Roooms.Find(r => r.Id == req.room_id);
+                Rooom room = fast ? State.Roooms.Find(r => r.Battle == req.room_id && r.Players.Count + r.Closed.Count < RoomSize) : State.Roooms.Find(r => r.Id == req.room_id);
                 if (room == null)
                 {
                     Error(session, ErrorNoRoom);
@@ -124,7 +127,7 @@ namespace GameServer
                     return;
                 }
                 int seat = 0;
-                while (room.Players.Exists(p => p.Seat == seat))
+                while (room.Players.Exists(p => p.Seat == seat) || room.Closed.Contains(seat))
                 {
                     seat++;
                 }
@@ -234,6 +237,35 @@ namespace GameServer
                 {
                     RoomGameArea.Play(State, room, floor);
                 }
+            }
+        }
+
+        /// <summary>
+        /// The master closes an empty seat (state 1), so no one is seated there, or opens it again (0).
+        /// </summary>
+        void OperateSeat(GameSession session, C2SRooomOperateSeat req)
+        {
+            Rooom room = RoomOf(session);
+            if (room == null || !Master(session, room))
+            {
+                return;
+            }
+            lock (State.PvpLock)
+            {
+                if (req.seat_id < 0 || req.seat_id >= RoomSize || room.Players.Exists(p => p.Seat == req.seat_id))
+                {
+                    Error(session, ErrorRoomFull);
+                    return;
+                }
+                if (req.state == SeatClosed)
+                {
+                    room.Closed.Add(req.seat_id);
+                }
+                else
+                {
+                    room.Closed.Remove(req.seat_id);
+                }
+                SendRoom(room, NetOpcodes_S2CEnum.S2C_ROOM_ENTER);
             }
         }
 
@@ -509,6 +541,8 @@ namespace GameServer
         public HashSet<Role> Dead = new HashSet<Role>();
         //--- the master first
         public List<PvpRoomSeat> Players = new List<PvpRoomSeat>();
+        //--- the seats the master closed
+        public HashSet<int> Closed = new HashSet<int>();
 
         public PBRooom Message()
         {
@@ -519,6 +553,10 @@ namespace GameServer
             msg.room_type = RoomType;
             msg.size = RoomArea.RoomSize;
             msg.playerCount = Players.Count;
+            for (int i = 0; Closed.Count > 0 && i < RoomArea.RoomSize; i++)
+            {
+                msg.seat_state.Add(Closed.Contains(i) ? RoomArea.SeatClosed : 0);
+            }
             return msg;
         }
     }

@@ -326,4 +326,33 @@ public class PvpJobsTests
             game.Until(() => game.Level == "GameHall", 30f);
         }
     }
+
+    [Fact]
+    public void TheTeamRoomsMasterClosesAnEmptySeatForTheWholeRoomAndOpensItAgain()
+    {
+        using (HostRun run = new HostRun())
+        {
+            HostGame game = run.InCity();
+            game.Click("ActiveBtn");
+            game.Until(() => game.Shows("ActivityUI/BtnList/Activity_Item_Cell_15"));
+            game.Click("ActivityUI/BtnList/Activity_Item_Cell_15");
+            game.Click("ActivityUI/m_EnterBtn");
+            game.Until(() => game.Level == "TowerScene" && game.Shows("tower_7"));
+            game.Click("tower_7");
+            game.Until(() => game.Shows("MessageBox/m_OkBtn"));
+            game.Click("MessageBox/m_OkBtn");
+            game.Until(() => game.Level == "RoomScene" && game.Shows("Room/Hall/CreateBtn"));
+            game.Click("Room/Hall/CreateBtn");
+            game.Until(() => run.Server.State.Roooms.Count == 1 && game.Shows("Seats/BeginButton"));
+            Rooom room = run.Server.State.Roooms[0];
+
+            // the room the server sends back keeps the seat closed
+            game.Click("Seats/Seat1");
+            game.Until(() => room.Closed.Contains(1));
+            game.Do("wait 1");
+            Assert.True(game.Shows("Seats/Seat1/UIClose"));
+            game.Click("Seats/Seat1");
+            game.Until(() => room.Closed.Count == 0 && !game.Shows("Seats/Seat1/UIClose"));
+        }
+    }
 }
