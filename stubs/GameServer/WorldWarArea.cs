@@ -10,21 +10,27 @@ namespace GameServer
     /// <summary>
     /// The world war stays in the one phase the server's WorldWarPhase sets (the client's
     /// PVS_State: 0 not open, 1 score matches). A role signs up for a score match only in phase 1
-    /// and waits in the room until it cancels; the stand-in fights no match, so a role's score and
-    /// streak stay as they are, and no role has a place among the score's top ten.
+    /// and is matched at once with the copy of another player (an AI), else waits in the room until
+    /// it cancels. No role has a place among the score's top ten.
     /// </summary>
     public class WorldWarArea : RequestArea
     {
         public const int ErrorWorldWarPhase = -102020;
         public const int ErrorNoScoreGameBuys = -102021;
+        public const int ErrorNoScoreGames = -102022;
 
         //--- score fights a day
         public const int ScoreGames = 10;
 
         public const int PhaseClosed = 0;
         public const int PhaseScore = 1;
-        //--- the score match's kind (the client's PvS_Type)
+        //--- the score match's kind (the client's PvS_Type), its fight's room type, a won fight, the
+        //--- score a win adds and its award kind (the client's AT_WORLDWAR_SCORE)
         public const int OneOnOne = 1;
+        public const int FightOneOnOne = 2;
+        public const int Won = 1;
+        public const int ScoreAWin = 10;
+        public const int AwardScore = 24;
 
         public override void Register(Dictionary<int, Action<GameSession, MemoryStream>> routes)
         {
@@ -35,6 +41,7 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_WORLDWAR_SCOREGAME_MATCH_CANCEL] = (s, b) => Cancel(s);
             routes[NetOpcodes_C2SEnum.C2S_WORLDWAR_QUIT] = (s, b) => Quit(s);
             routes[NetOpcodes_C2SEnum.C2S_WORLDWAR_INCREASE_SCOREGAME_MAX] = (s, b) => Buy(s);
+            routes[NetOpcodes_C2SEnum.C2S_WORLDWAR_PVI_END] = (s, b) => FightEnd(s, Serializer.Deserialize<PBInt>(b).int_value);
             //--- the role's place among the score's top ten, 0 for none
             routes[NetOpcodes_C2SEnum.C2S_WORLDWAR_SCORERANK_AWARD_RANK] = (s, b) => s.Send(NetOpcodes_S2CEnum.S2C_GET_WORLD_WAR_SCORE_RANK, new PBInt());
         }
@@ -43,8 +50,7 @@ namespace GameServer
         {
             AddDayCount(data, DayCountEnum.WORLDWAR_SCOREGAME_MAX, ScoreGames + role.WorldWarBought);
             AddDayCount(data, DayCountEnum.WORLDWAR_SCOREGAME_BUY, role.WorldWarBought);
-            //--- fought: the stand-in fights no score match
-            AddDayCount(data, DayCountEnum.WORLDWAR_SCOREGAME_NUM, 0);
+            AddDayCount(data, DayCountEnum.WORLDWAR_SCOREGAME_NUM, role.WorldWarFought);
         }
 
         /// <summary>
@@ -88,7 +94,10 @@ namespace GameServer
             WorldS2CScoreUIData data = new WorldS2CScoreUIData();
             data.worldwar_attr = new WorldS2CWarAttr();
             data.worldwar_attr.playerAttr = CityArea.Attr(role);
+            data.worldwar_attr.score = role.WorldWarScore;
+            data.worldwar_attr.score_game_winner_streak = role.WorldWarStreak;
             data.score_rank = new WorldS2CRank();
+            data.fight_history.AddRange(role.WorldWarHistory);
             session.Send(NetOpcodes_S2CEnum.S2C_ENTER_PV_STRIDE_INTEGRAL, data);
         }
 
@@ -103,8 +112,61 @@ namespace GameServer
                 Error(session, ErrorWorldWarPhase);
                 return;
             }
-            session.Role.WorldWarMatching = true;
+            Role role = session.Role;
+            if (role.WorldWarFought >= ScoreGames + role.WorldWarBought)
+            {
+                Error(session, ErrorNoScoreGames);
+                return;
+            }
+            role.WorldWarMatching = true;
             session.Send(NetOpcodes_S2CEnum.S2C_ENTER_PVS_INTERGRAL_ROOM, new PBInt() { int_value = OneOnOne });
+            Role other = State.Roles().Find(r => r != role);
+            if (other == null)
+            {
+                return;
+            }
+            role.WorldWarMatching = false;
+            role.WorldWarOpponent = other;
+            WORLDS2CEnterPvpRoom fight = new WORLDS2CEnterPvpRoom();
+            fight.roleid = role.RoleId;
+            fight.scene = PvpArea.RoomSceneId;
+            fight.roomType = FightOneOnOne;
+            fight.players = new S2CRoomPlayers();
+            fight.players.players.Add(new PBRoomPlayer() { player = PvpArea.Attr(role), seat = 0 });
+            fight.players.players.Add(new PBRoomPlayer() { player = PvpArea.Attr(other), seat = 1 });
+            session.Send(NetOpcodes_S2CEnum.S2C_WORLD_WAR_ENTER_PV_P, fight);
+        }
+
+        /// <summary>
+        /// The fight's end spends a score fight; a win adds ScoreAWin to the score and the streak,
+        /// a loss ends the streak. The history tells of it, newest first.
+        /// </summary>
+        void FightEnd(GameSession session, int result)
+        {
+            Role role = session.Role;
+            Role other = role == null ? null : role.WorldWarOpponent;
+            if (other == null)
+            {
+                return;
+            }
+            role.WorldWarOpponent = null;
+            role.WorldWarFought++;
+            bool won = result == Won;
+            WorldS2CFightResult line = new WorldS2CFightResult();
+            line.kind = OneOnOne;
+            line.right1_id = other.RoleId;
+            line.right1Name = other.Name;
+            line.right1Server = Settings.ListedName;
+            line.result = won ? Won : 0;
+            line.score_offset = won ? ScoreAWin : 0;
+            role.WorldWarScore += line.score_offset;
+            role.WorldWarStreak = won ? role.WorldWarStreak + 1 : 0;
+            role.WorldWarHistory.Insert(0, line);
+            S2CWorldWarPviEnd end = new S2CWorldWarPviEnd();
+            end.result = line.result;
+            end.awards.Add(new PBAward() { type = AwardScore, param1 = line.score_offset });
+            session.Send(NetOpcodes_S2CEnum.S2C_WORLD_WAR_PVI_END, end);
+            DayCount(session, DayCountEnum.WORLDWAR_SCOREGAME_NUM, role.WorldWarFought);
         }
 
         void Cancel(GameSession session)
@@ -152,6 +214,11 @@ namespace GameServer
         //--- waiting in the world war's score-match room
         public bool WorldWarMatching;
         public int WorldWarBought;
+        public int WorldWarFought;
+        public int WorldWarScore;
+        public int WorldWarStreak;
+        public Role WorldWarOpponent;
+        public List<WorldS2CFightResult> WorldWarHistory = new List<WorldS2CFightResult>();
     }
 
     public partial class ServerState

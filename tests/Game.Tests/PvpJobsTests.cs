@@ -319,9 +319,20 @@ public class PvpJobsTests
             run.Server.State.WorldWarPhase = WorldWarArea.PhaseScore;
             game.Click("PvsIntegralUI/BeginBtn");
             game.Until(() => game.Shows("PvsRoom") && !game.Shows("PvsIntegralUI"));
-            // the close button cancels the match in the room, then leaves the world war
+            // the close button cancels the match in the room
             game.Click("CloseBtn");
             game.Until(() => !game.Shows("PvsRoom") && game.Shows("PvsIntegralUI/BeginBtn"));
+
+            // with another player, a match fights its copy at once; the fight left is lost
+            Role me = run.Server.State.Roles()[0];
+            run.Server.State.MakeOtherRoles(1, me.CityId, me.PassedScenes);
+            Role other = run.Server.State.Roles().Find(r => r != me);
+            game.Click("PvsIntegralUI/BeginBtn");
+            game.Until(() => game.Level == "PvPScene" && game.Shows("ExitBtn"), 30f);
+            game.Click("ExitBtn");
+            game.Until(() => game.Level == "PvPStrideServer" && game.Shows("PvsIntegralUI/Msg0/Label"), 30f);
+            Assert.Equal("Against [ff9b00]Stand-in One[-] [ff9b00]" + other.Name + "[-]: [ff0000]Lost[-]. Score [ff0000]0[-]", game.Label("PvsIntegralUI/Msg0/Label"));
+            Assert.Equal("Score fights left today: " + WorldWarArea.ScoreGames, game.Label("PvsIntegralUI/Lbl_PkCount"));
             game.Click("CloseBtn");
             game.Until(() => game.Level == "GameHall", 30f);
         }
