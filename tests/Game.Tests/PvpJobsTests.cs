@@ -144,9 +144,13 @@ public class PvpJobsTests
             game.Click("PvpCreate/OneBtn");
             game.Click("PvpCreate/OkBtn");
             game.Until(() => game.ShowsText(other.Name));
+            run.Server.State.RoomFightSeconds = 3;
             game.Click("PvpRoom/ReadyBtn");
             game.Until(() => game.Level == "PvPScene" && run.Server.State.Rooms[0].Loading == null, 30f);
             game.Until(() => game.ShowsText(other.Name));
+            // the time is up: the client's summary of the life left ends the fight
+            // (as much as the other's: neither side wins)
+            game.Until(() => game.Shows("PVPSummarys(Clone)/LoseWindow"), 30f);
         }
     }
 
@@ -168,6 +172,8 @@ public class PvpJobsTests
 
             game.Click("PvpRoom/ReadyBtn");
             game.Until(() => room.Players[1].Ready);
+            game.Click("PvpRoom/ReadyBtn");
+            game.Until(() => !room.Players[1].Ready);
         }
     }
 
@@ -255,28 +261,55 @@ public class PvpJobsTests
     }
 
     [Fact]
-    public void APlayerSignsUpForTheSevenBattleAndLeavesItsQueue()
+    public void APlayerSignsUpForTheSevenBattleFightsAQuickBattleAndBuysAnEntry()
     {
-        using (HostRun run = new HostRun("--new-role-level", "40"))
+        using (HostRun run = new HostRun("--new-role-level", "40", "--new-role-vip", "1", "--new-role-diamonds", "100"))
         {
             HostGame game = EnterActivity(run, "Activity_Item_Cell_7");
             game.Until(() => game.Label("FightControl/Label_FreeNum") == "Free entries: " + PvpArea.SevenFreeEntries + "/0");
             game.Click("FightControl/EnterOrCancelBtn");
             game.Until(() => game.Label("FightControl/Label_EnterOrCancel").StartsWith("00:00:"));
-            Assert.Single(run.Server.State.Roles(), r => r.Queue == PvpQueue.Seven);
+            Role me = run.Server.State.Roles()[0];
+            Assert.Equal(PvpQueue.Seven, me.Queue);
             game.Click("FightControl/EnterOrCancelBtn");
-            game.Until(() => run.Server.State.Roles().TrueForAll(r => r.Queue == PvpQueue.None));
+            game.Until(() => me.Queue == PvpQueue.None);
+
+            // a quick battle spends the last free entry; once over, its award is the level's win honor
+            run.Server.State.SevenQuickSeconds = 1;
+            me.SevenSpent = PvpArea.SevenFreeEntries - 1;
+            Assert.Equal(HostRun.Text(47455), game.Label("FightControl/QuickBattleBtn/Label"));
+            game.Click("FightControl/QuickBattleBtn");
+            game.Until(() => game.Label("FightControl/QuickBattleBtn/Label") == HostRun.Text(7074), 30f);
+            Assert.Equal("Free entries: 0/0", game.Label("FightControl/Label_FreeNum"));
+            game.Click("FightControl/QuickBattleBtn");
+            game.Until(() => game.Label("FightControl/QuickBattleBtn/Label") == HostRun.Text(47455));
+            Assert.Equal(100, me.Honor);
+
+            // none left: the VIP buys one (GameConfig 251's 50 diamonds)
+            game.Click("FightControl/QuickBattleBtn");
+            game.Until(() => game.Shows("MessageBox/m_OkBtn"));
+            game.Click("MessageBox/m_OkBtn");
+            game.Until(() => game.Label("FightControl/Label_FreeNum") == "Free entries: 1/0");
+            Assert.Equal(50, me.Diamond);
         }
     }
 
     [Fact]
-    public void APlayerSignsUpForAWorldWarScoreMatchOnlyWhileItsPhaseRuns()
+    public void APlayerBuysAWorldWarScoreFightSignsUpForAMatchOnlyWhileItsPhaseRunsCancelsAndLeaves()
     {
-        using (HostRun run = new HostRun("--new-role-level", "40"))
+        using (HostRun run = new HostRun("--new-role-level", "40", "--new-role-vip", "1", "--new-role-diamonds", "100"))
         {
             HostGame game = EnterActivity(run, "Activity_Item_Cell_6");
             game.Until(() => game.Level == "PvPStrideServer" && game.Shows("PvsIntegralUI/BeginBtn"), 30f);
             Assert.Equal("0", game.Label("PvsIntegralUI/Lbl_TotleIntegralNum"));
+
+            // a VIP buys a score fight more (the PV_buytime row of the first buy)
+            Assert.Equal("Score fights left today: " + WorldWarArea.ScoreGames, game.Label("PvsIntegralUI/Lbl_PkCount"));
+            game.Click("PvsIntegralUI/AddBtn");
+            game.Until(() => game.Shows("MessageBox/m_OkBtn"));
+            game.Click("MessageBox/m_OkBtn");
+            game.Until(() => game.Label("PvsIntegralUI/Lbl_PkCount") == "Score fights left today: " + (WorldWarArea.ScoreGames + 1));
+            Assert.Equal(80, run.Server.State.Roles()[0].Diamond);
 
             // the score phase ends before the button is pressed; the next one takes the sign-up
             run.Server.State.WorldWarPhase = WorldWarArea.PhaseClosed;
@@ -286,6 +319,51 @@ public class PvpJobsTests
             run.Server.State.WorldWarPhase = WorldWarArea.PhaseScore;
             game.Click("PvsIntegralUI/BeginBtn");
             game.Until(() => game.Shows("PvsRoom") && !game.Shows("PvsIntegralUI"));
+            // the close button cancels the match in the room
+            game.Click("CloseBtn");
+            game.Until(() => !game.Shows("PvsRoom") && game.Shows("PvsIntegralUI/BeginBtn"));
+
+            // with another player, a match fights its copy at once; the fight left is lost
+            Role me = run.Server.State.Roles()[0];
+            run.Server.State.MakeOtherRoles(1, me.CityId, me.PassedScenes);
+            Role other = run.Server.State.Roles().Find(r => r != me);
+            game.Click("PvsIntegralUI/BeginBtn");
+            game.Until(() => game.Level == "PvPScene" && game.Shows("ExitBtn"), 30f);
+            game.Click("ExitBtn");
+            game.Until(() => game.Level == "PvPStrideServer" && game.Shows("PvsIntegralUI/Msg0/Label"), 30f);
+            Assert.Equal("Against [ff9b00]Stand-in One[-] [ff9b00]" + other.Name + "[-]: [ff0000]Lost[-]. Score [ff0000]0[-]", game.Label("PvsIntegralUI/Msg0/Label"));
+            Assert.Equal("Score fights left today: " + WorldWarArea.ScoreGames, game.Label("PvsIntegralUI/Lbl_PkCount"));
+            game.Click("CloseBtn");
+            game.Until(() => game.Level == "GameHall", 30f);
+        }
+    }
+
+    [Fact]
+    public void TheTeamRoomsMasterClosesAnEmptySeatForTheWholeRoomAndOpensItAgain()
+    {
+        using (HostRun run = new HostRun())
+        {
+            HostGame game = run.InCity();
+            game.Click("ActiveBtn");
+            game.Until(() => game.Shows("ActivityUI/BtnList/Activity_Item_Cell_15"));
+            game.Click("ActivityUI/BtnList/Activity_Item_Cell_15");
+            game.Click("ActivityUI/m_EnterBtn");
+            game.Until(() => game.Level == "TowerScene" && game.Shows("tower_7"));
+            game.Click("tower_7");
+            game.Until(() => game.Shows("MessageBox/m_OkBtn"));
+            game.Click("MessageBox/m_OkBtn");
+            game.Until(() => game.Level == "RoomScene" && game.Shows("Room/Hall/CreateBtn"));
+            game.Click("Room/Hall/CreateBtn");
+            game.Until(() => run.Server.State.Roooms.Count == 1 && game.Shows("Seats/BeginButton"));
+            Rooom room = run.Server.State.Roooms[0];
+
+            // the room the server sends back keeps the seat closed
+            game.Click("Seats/Seat1");
+            game.Until(() => room.Closed.Contains(1));
+            game.Do("wait 1");
+            Assert.True(game.Shows("Seats/Seat1/UIClose"));
+            game.Click("Seats/Seat1");
+            game.Until(() => room.Closed.Count == 0 && !game.Shows("Seats/Seat1/UIClose"));
         }
     }
 }
