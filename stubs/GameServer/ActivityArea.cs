@@ -382,7 +382,7 @@ namespace GameServer
             S2CBossStatus status = new S2CBossStatus();
             lock (State)
             {
-                status.open = State.WorldBoss > 0 ? 1 : 0;
+                status.open = BossArea.WorldBossLeft(State) > 0 ? 1 : 0;
                 status.ndb_id = State.WorldBoss;
                 status.call_role_name = State.WorldBossCaller ?? string.Empty;
             }
@@ -399,7 +399,7 @@ namespace GameServer
             int boss = table.Find("SceneId", sceneId);
             lock (State)
             {
-                if (boss < 0 || State.WorldBoss > 0)
+                if (boss < 0 || BossArea.WorldBossLeft(State) > 0)
                 {
                     Error(session, ErrorBossRunning);
                     return;
@@ -411,6 +411,7 @@ namespace GameServer
                 }
                 State.WorldBoss = boss;
                 State.WorldBossCaller = session.Role.Name;
+                State.WorldBossCallTime = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
             }
             session.Send(NetOpcodes_S2CEnum.S2C_WORLD_BOSS_CALL, BossStatus());
         }

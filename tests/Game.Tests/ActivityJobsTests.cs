@@ -175,6 +175,29 @@ public class ActivityJobsTests
     }
 
     [Fact]
+    public void AnotherPlayersWorldBossIsFoughtWhileItsHalfHourLasts()
+    {
+        using (HostRun run = new HostRun())
+        {
+            run.Server.State.WorldBoss = 1;
+            run.Server.State.WorldBossCaller = "Rival";
+            run.Server.State.WorldBossCallTime = System.DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+            HostGame game = run.InCity();
+            game.Click("ActiveBtn");
+            game.Until(() => game.Shows("ActivityUI/BtnList/Activity_Item_Cell_0"));
+            game.Click("ActivityUI/m_EnterBtn");
+            game.Until(() => game.Label("WorldBossUI/boss0/m_lblSceneName") == "Frost Giant(0/3)");
+            game.Do("wait 1");
+            game.Click("WorldBossUI/m_BtnFight");
+            // the rank panel lists the fighters and counts down the fight's time
+            game.Until(() => game.Level == "PvPScene" && !game.Shows("Camera2D/Ready") && (game.Label("RankNode/node/CdTime") ?? "").StartsWith("29:"), 30f);
+            Assert.Equal(BossArea.FightWorld, Me(run).BossFight);
+            game.Click("ExitBtn");
+            game.Until(() => Me(run).BossFight == 0);
+        }
+    }
+
+    [Fact]
     public void TheDiamondLotteryCountsDownFromTheSignUpToTheDraw()
     {
         using (HostRun run = new HostRun())

@@ -1,0 +1,111 @@
+// A plain stand-in for the game's servers: the boss fights (the world boss and the gang boss) once entered, by the shipped tables.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using net_protocol;
+
+namespace GameServer
+{
+    /// <summary>
+    /// A summoned world boss fights for the span of its activity (the Activity row's hours) from
+    /// its call, a gang boss for its Build_Boss FightTime minutes. The ranking lists the roles in
+    /// the fight in the order they came (no damage is heard: nothing in the boss scenes reports it).
+    /// </summary>
+    public class BossArea : RequestArea
+    {
+        //--- error codes, shown by the client as the Texts line of that id
+        public const int ErrorNoWorldBoss = -109042;
+
+        //--- the client's ActivityBossSceneType: the gang boss, the world boss
+        public const int FightGang = 1;
+        public const int FightWorld = 2;
+        //--- the world boss's row of the Activity table
+        public const int WorldBossActivity = 206;
+
+        public override void Register(Dictionary<int, Action<GameSession, MemoryStream>> routes)
+        {
+            routes[NetOpcodes_C2SEnum.C2S_WORLD_BOSS_SCENE_ENTER] = (s, b) => WorldBossEnter(s);
+            routes[NetOpcodes_C2SEnum.C2S_WORLD_BOSS_FIGHT_CD_TIME] = (s, b) => FightTime(s, FightWorld);
+            routes[NetOpcodes_C2SEnum.C2S_GANG_BOSS_FIGHT_CD_TIME] = (s, b) => FightTime(s, FightGang);
+            routes[NetOpcodes_C2SEnum.C2S_WORLD_BOSS_SCENE_OUT] = (s, b) => SceneOut(s);
+            routes[NetOpcodes_C2SEnum.C2S_GANG_BOSS_SCENE_OUT] = (s, b) => SceneOut(s);
+        }
+
+        /// <summary>
+        /// The seconds left of the world boss's fight (0: none up).
+        /// </summary>
+        public static int WorldBossLeft(ServerState state)
+        {
+            Tables table = Tables.Get("Activity");
+            int span = (table.Int(WorldBossActivity, "Hour1") - table.Int(WorldBossActivity, "Hour0")) * 3600 + (table.Int(WorldBossActivity, "Minute1") - table.Int(WorldBossActivity, "Minute0")) * 60;
+            return state.WorldBoss == 0 ? 0 : Math.Max(0, (int)(state.WorldBossCallTime + span - DateTimeOffset.UtcNow.ToUnixTimeSeconds()));
+        }
+
+        private void WorldBossEnter(GameSession session)
+        {
+            lock (State)
+            {
+                if (WorldBossLeft(State) == 0)
+                {
+                    Error(session, ErrorNoWorldBoss);
+                    return;
+                }
+                session.Role.BossFight = FightWorld;
+                session.Send(NetOpcodes_S2CEnum.S2C_ENTER_WORLD_BOSS_SCENE, new S2CBossEnter() { scene_id = Tables.Get("worldboss").Int(State.WorldBoss, "SceneId") });
+            }
+        }
+
+        /// <summary>
+        /// The fight's ranking so far and its seconds left, which the fight's rank panel counts down.
+        /// </summary>
+        private void FightTime(GameSession session, int fight)
+        {
+            Role role = session.Role;
+            int left;
+            List<Role> fighters;
+            if (fight == FightWorld)
+            {
+                lock (State)
+                {
+                    left = WorldBossLeft(State);
+                }
+                fighters = State.Roles().FindAll(r => r.BossFight == FightWorld);
+            }
+            else
+            {
+                lock (State.GangLock)
+                {
+                    Gang gang = State.GangOf(role);
+                    left = gang == null || gang.BossId == 0 ? 0 : Math.Max(0, (int)(gang.BossCallTime + Tables.Get("Build_Boss").Int(gang.BossId, "FightTime") * 60 - DateTimeOffset.UtcNow.ToUnixTimeSeconds()));
+                    role.BossFight = FightGang;
+                    fighters = State.Roles().FindAll(r => r.BossFight == FightGang && State.GangOf(r) == gang);
+                }
+            }
+            S2CBossDamage rank = new S2CBossDamage();
+            foreach (Role fighter in fighters)
+            {
+                rank.item.Add(new PBBossDamage() { order = rank.item.Count + 1, role_name = fighter.Name, });
+            }
+            session.Send(NetOpcodes_S2CEnum.S2C_BOSS_DAMAGE_RANK, rank);
+            session.Send(NetOpcodes_S2CEnum.S2C_FIGHT_CD_TIME, new PBInt() { int_value = left });
+        }
+
+        private void SceneOut(GameSession session)
+        {
+            session.Role.BossFight = 0;
+            session.Role.InScene = 0;
+        }
+    }
+
+    public partial class ServerState
+    {
+        //--- when the world boss up was called (unix seconds)
+        public long WorldBossCallTime;
+    }
+
+    public partial class Role
+    {
+        //--- the boss fight the role is in (0: none)
+        public int BossFight;
+    }
+}
