@@ -66,6 +66,9 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_CONVOY_LOG] = (s, b) => ConvoyLog(s);
             routes[NetOpcodes_C2SEnum.C2S_ROULETTE_SHOW] = (s, b) => RouletteShow(s);
             routes[NetOpcodes_C2SEnum.C2S_ROULETTE_BUY] = (s, b) => RouletteBuy(s);
+            routes[NetOpcodes_C2SEnum.C2S_ROULETTE_LEVELS_SHOW] = (s, b) => RouletteLevels(s);
+            routes[NetOpcodes_C2SEnum.C2S_ROULETTE_LEVEL_GET] = (s, b) => RouletteLevelGet(s, Serializer.Deserialize<PBInt>(b).int_value);
+            routes[NetOpcodes_C2SEnum.C2S_ROULETTE_AWARD_LOG] = (s, b) => RouletteLog(s);
             routes[NetOpcodes_C2SEnum.C2S_TL_SHOW] = (s, b) => TarotShow(s);
             routes[NetOpcodes_C2SEnum.C2S_WORLD_BOSS_OPEN] = (s, b) => s.Send(NetOpcodes_S2CEnum.S2C_WORLD_BOSS_OPEN, BossStatus());
             routes[NetOpcodes_C2SEnum.C2S_WORLD_BOSS_CALL] = (s, b) => CallWorldBoss(s, Serializer.Deserialize<PBInt>(b).int_value);
@@ -257,10 +260,69 @@ namespace GameServer
                 buy.awardList.Add(new PBAward() { type = AwardRouletteScore, param1 = RouletteScore });
                 role.RoulettePos = end;
                 role.RouletteScore += RouletteScore;
+                role.RouletteLog.Insert(0, buy.awardList[0]);
                 DayCount(session, free ? DayCountEnum.DC_ROULETTE_FREE_PLAY : DayCountEnum.DC_ROULEETE_PLAY_COUNT, free ? ++role.RouletteFreeSpins : ++role.RoulettePaidSpins);
                 session.Send(NetOpcodes_S2CEnum.S2C_ROULETTE_BUY, buy);
                 session.Send(NetOpcodes_S2CEnum.S2C_ROULETTE_SCORE, new PBInt() { int_value = role.RouletteScore });
             }
+        }
+
+        /// <summary>
+        /// The score levels of the RouletteLevel table (its ID the score) with their awards: 2
+        /// claimed, 1 reached, 0 not yet.
+        /// </summary>
+        private void RouletteLevels(GameSession session)
+        {
+            Role role = session.Role;
+            Tables table = Tables.Get("RouletteLevel");
+            S2CRouletteLevels levels = new S2CRouletteLevels();
+            lock (role)
+            {
+                foreach (int level in table.Ids)
+                {
+                    S2CRouletteLevelAwards row = new S2CRouletteLevelAwards();
+                    row.level = level;
+                    row.status = role.RouletteLevelsClaimed.Contains(level) ? 2 : role.RouletteScore >= level ? 1 : 0;
+                    string[] item = table.Str(level, "Param1").Split(',');
+                    row.awards.Add(new PBAward() { type = table.Int(level, "Type1"), param1 = int.Parse(item[0]), param2 = int.Parse(item[1]) });
+                    levels.awards.Add(row);
+                }
+            }
+            session.Send(NetOpcodes_S2CEnum.S2C_ROULETTE_AWARD_SHOW, levels);
+        }
+
+        /// <summary>
+        /// A level's award, once, when the score has reached it.
+        /// </summary>
+        private void RouletteLevelGet(GameSession session, int level)
+        {
+            Role role = session.Role;
+            lock (role)
+            {
+                if (!Tables.Get("RouletteLevel").Has(level) || role.RouletteScore < level)
+                {
+                    Error(session, AwardArea.ErrorNotReached);
+                    return;
+                }
+                if (role.RouletteLevelsClaimed.Contains(level))
+                {
+                    Error(session, AwardArea.ErrorClaimed);
+                    return;
+                }
+                role.RouletteLevelsClaimed.Add(level);
+                AwardArea.GiveAwards(session, Tables.Get("RouletteLevel"), level, "Type", "Param");
+                session.Send(NetOpcodes_S2CEnum.S2C_ROULETTE_AWARD_GET, new PBInt() { int_value = level });
+            }
+        }
+
+        private void RouletteLog(GameSession session)
+        {
+            S2CRouletteawardLog log = new S2CRouletteawardLog();
+            lock (session.Role)
+            {
+                log.award.AddRange(session.Role.RouletteLog);
+            }
+            session.Send(NetOpcodes_S2CEnum.S2C_GET_ROULETTE_LOG, log);
         }
 
         /// <summary>
@@ -576,6 +638,9 @@ namespace GameServer
         public int RouletteScore;
         public int RouletteFreeSpins;
         public int RoulettePaidSpins;
+        //--- the score levels claimed, the prizes won (newest first)
+        public List<int> RouletteLevelsClaimed = new List<int>();
+        public List<PBAward> RouletteLog = new List<PBAward>();
         //--- the tarot deck dealt (TarotDeck ids by position - 1) and the positions opened
         public List<int> TarotCards = new List<int>();
         public List<int> TarotOpen = new List<int>();

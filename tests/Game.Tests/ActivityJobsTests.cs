@@ -115,6 +115,15 @@ public class ActivityJobsTests
             game.Click("RouletteUI/m_BeginButton");
             game.Do("wait 2");
             Assert.True(Says(game, "m_myScore", "Score 20"));
+
+            // the score's first level (10) is claimed once; the log lists the two prizes
+            game.Click("RouletteUI/AwardsBtn");
+            game.Until(() => Says(game, "m_levelLabel", "10 points"));
+            game.Click("m_awards/Levels/RouletteLevelCell/m_obtainBtn#0");
+            game.Until(() => Says(game, "m_btnLabel", HostRun.Text(3029)));
+            Assert.Equal(new[] { 10 }, Me(run).RouletteLevelsClaimed);
+            game.Click("RouletteUI/LogBtn");
+            game.Until(() => game.Do("dump").Split("AwardLogCell(Clone)").Length == 3);
         }
     }
 
