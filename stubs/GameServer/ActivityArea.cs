@@ -18,6 +18,7 @@ namespace GameServer
         //--- error codes, shown by the client as the Texts line of that id
         public const int ErrorConvoyRunning = -109011;
         public const int ErrorNoWrest = -109012;
+        public const int ErrorNoConvoy = -109013;
 
         //--- the convoy's settings in GameConfig: minutes on the road, gold and diamond star-up prices
         public const int ConfigConvoyMinutes = 298;
@@ -60,7 +61,11 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_CONVOY_INFO] = (s, b) => ConvoyInfo(s, NetOpcodes_S2CEnum.S2C_CONVOY_MAIN_INFO);
             routes[NetOpcodes_C2SEnum.C2S_CONVOY_STAR_UP] = (s, b) => ConvoyStarUp(s, Serializer.Deserialize<PBInt>(b).int_value);
             routes[NetOpcodes_C2SEnum.C2S_CONVOY_ACTION] = (s, b) => ConvoyStart(s);
-            routes[NetOpcodes_C2SEnum.C2S_CONVOY_ENTER] = (s, b) => ShipEnter(s);
+            routes[NetOpcodes_C2SEnum.C2S_CONVOY_ENTER] = (s, b) => ShipEnter(s, NetOpcodes_S2CEnum.S2C_CONVOY_ENTER);
+            routes[NetOpcodes_C2SEnum.C2S_CONVOY_REFRESH] = (s, b) => ShipEnter(s, NetOpcodes_S2CEnum.S2C_CONVOY_REFRESH);
+            routes[NetOpcodes_C2SEnum.C2S_CONVOY_BEGIN] = (s, b) => ShipBegin(s, Serializer.Deserialize<PBInt>(b).int_value);
+            routes[NetOpcodes_C2SEnum.C2S_CONVOY_DIRECT_COMPLETE] = (s, b) => ShipComplete(s);
+            routes[NetOpcodes_C2SEnum.C2S_CONVOY_DRAW_AWARD] = (s, b) => ShipAward(s);
             routes[NetOpcodes_C2SEnum.C2S_CONVOY_WREST] = (s, b) => Wrest(s, Serializer.Deserialize<C2SConvoyWrest>(b).role_id);
             routes[NetOpcodes_C2SEnum.C2S_CONVOY_WREST_END] = (s, b) => WrestEnd(s, Serializer.Deserialize<PBInt>(b).int_value);
             routes[NetOpcodes_C2SEnum.C2S_CONVOY_LOG] = (s, b) => ConvoyLog(s);
@@ -87,13 +92,14 @@ namespace GameServer
             AddDayCount(data, DayCountEnum.DC_ROULETTE_FREE_PLAY, role.RouletteFreeSpins);
             AddDayCount(data, DayCountEnum.DC_ROULEETE_PLAY_COUNT, role.RoulettePaidSpins);
             AddDayCount(data, DayCountEnum.DC_WREST_COUNT, Tables.Get("ConvoyExplain").Int(1, "WrestCount") - role.Wrests);
-            //--- the escort ship's own escorts: the stand-in sends none on its road
-            AddDayCount(data, DayCountEnum.DC_CONVOY_COUNT, 0);
+            //--- the escort ship's own escorts left today
+            AddDayCount(data, DayCountEnum.DC_CONVOY_COUNT, Tables.Get("ConvoyExplain").Int(1, "ConvoyCount") - role.ShipConvoys);
         }
 
-        //--- the escort ship (L04): each other player with no client escorts a caravan on the road
+        //--- the escort ship (L04): each other player with no client escorts a caravan on the road;
+        //--- the role's own escort (a ConvoyPeople row) is on the road for its CostTime minutes
 
-        private void ShipEnter(GameSession session)
+        private void ShipEnter(GameSession session, int opcode)
         {
             S2CConvoyPlayers resp = new S2CConvoyPlayers();
             int seconds = Tables.GameConfig.Int(ConfigConvoyMinutes, "Param") * 60;
@@ -101,7 +107,89 @@ namespace GameServer
             {
                 resp.convoy_players.Add(new PBConvoyPlayer() { role_id = other.RoleId, convoy_id = (int)(other.RoleId % 100000), role_name = other.Name, role_level = other.Level, convoy_obj = 1, left_time = seconds, state = 1 });
             }
-            session.Send(NetOpcodes_S2CEnum.S2C_CONVOY_ENTER, resp);
+            resp.player = ShipConvoy(session.Role);
+            session.Send(opcode, resp);
+        }
+
+        /// <summary>
+        /// The role's own escort (state 1 on the road, 2 arrived with its award unclaimed), or none.
+        /// </summary>
+        private static PBConvoyPlayer ShipConvoy(Role role)
+        {
+            if (role.ShipPeople == 0)
+            {
+                return null;
+            }
+            int left = Math.Max(0, (int)(role.ShipConvoyEnd - DateTimeOffset.UtcNow.ToUnixTimeSeconds()));
+            return new PBConvoyPlayer() { role_id = role.RoleId, convoy_id = (int)(role.RoleId % 100000), role_name = role.Name, role_level = role.Level, convoy_obj = role.ShipPeople, left_time = left, state = left > 0 ? 1 : 2 };
+        }
+
+        private void ShipBegin(GameSession session, int people)
+        {
+            Role role = session.Role;
+            lock (role)
+            {
+                Tables table = Tables.Get("ConvoyPeople");
+                if (role.ShipPeople != 0 || !table.Has(people) || role.ShipConvoys >= Tables.Get("ConvoyExplain").Int(1, "ConvoyCount"))
+                {
+                    Error(session, ErrorConvoyRunning);
+                    return;
+                }
+                role.ShipConvoys++;
+                role.ShipPeople = people;
+                role.ShipConvoyEnd = DateTimeOffset.UtcNow.ToUnixTimeSeconds() + table.Int(people, "CostTime") * 60;
+                DayCount(session, DayCountEnum.DC_CONVOY_COUNT, Tables.Get("ConvoyExplain").Int(1, "ConvoyCount") - role.ShipConvoys);
+                session.Send(NetOpcodes_S2CEnum.S2C_CONVOY_BEGIN, ShipConvoy(role));
+            }
+        }
+
+        /// <summary>
+        /// The escort arrives at once for its minutes left (rounded up) times the ConvoyExplain
+        /// price a minute (the column the client reads as it), in diamonds.
+        /// </summary>
+        private void ShipComplete(GameSession session)
+        {
+            Role role = session.Role;
+            lock (role)
+            {
+                PBConvoyPlayer convoy = ShipConvoy(role);
+                if (convoy == null || convoy.state != 1)
+                {
+                    Error(session, ErrorNoConvoy);
+                    return;
+                }
+                if (BagArea.PayDiamond(session, (convoy.left_time + 59) / 60 * Tables.Get("ConvoyExplain").Int(1, "Speed")))
+                {
+                    role.ShipConvoyEnd = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+                    session.SendEmpty(NetOpcodes_S2CEnum.S2C_CONVOY_DIRECT_COMPLETE);
+                }
+            }
+        }
+
+        /// <summary>
+        /// An arrived escort's award: the gold and experience of the Convoy row of the role's level
+        /// for its people (none robbed: the stand-in's players rob no escort of a player).
+        /// </summary>
+        private void ShipAward(GameSession session)
+        {
+            Role role = session.Role;
+            lock (role)
+            {
+                PBConvoyPlayer convoy = ShipConvoy(role);
+                if (convoy == null || convoy.state != 2)
+                {
+                    Error(session, ErrorNoConvoy);
+                    return;
+                }
+                Tables table = Tables.Get("Convoy");
+                int row = table.Ids.FindLast(id => role.Level >= table.Int(id, "Levelup") && role.Level <= table.Int(id, "Leveldown"));
+                S2CConvoyDrawAward award = new S2CConvoyDrawAward();
+                award.money = award.final_money = row == 0 ? 0 : table.Int(row, "Gold" + role.ShipPeople);
+                award.exp = award.final_exp = row == 0 ? 0 : table.Int(row, "Exp" + role.ShipPeople);
+                role.ShipPeople = 0;
+                BagArea.SetMoney(session, role.Money + award.final_money);
+                session.Send(NetOpcodes_S2CEnum.S2C_CONVOY_DRAW_AWARD, award);
+            }
         }
 
         private void ConvoyLog(GameSession session)
@@ -655,5 +743,9 @@ namespace GameServer
         public int Wrests;
         public Role WrestTarget;
         public List<PBConvoyLog> ConvoyLogs = new List<PBConvoyLog>();
+        //--- the escort ship's own escorts today, the people escorting (0: none), when it arrives (unix seconds)
+        public int ShipConvoys;
+        public int ShipPeople;
+        public long ShipConvoyEnd;
     }
 }

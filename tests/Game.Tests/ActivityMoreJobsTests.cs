@@ -82,4 +82,32 @@ public class ActivityMoreJobsTests
             Assert.Equal("GuardianShip", game.Level);
         }
     }
+
+    [Fact]
+    public void TheEscortShipsOwnEscortArrivesAtOnceForDiamondsAndGivesItsGold()
+    {
+        using (HostRun run = new HostRun("--new-role-level", "30", "--new-role-diamonds", "1800"))
+        {
+            HostGame game = PvpJobsTests.EnterActivity(run, "Activity_Item_Cell_11");
+            game.Until(() => game.Level == "GuardianShip" && game.Label("m_ConvoyNumLabel") == "Escorts today: 3/3", 30f);
+            game.Click("PeopleBtn");
+            game.Until(() => game.Shows("People/Grid/PeopleCell"));
+            Assert.Contains("m_expLabel \"Exp +300\nGold +1500\"", game.Do("dump"));
+            game.Click("People/Grid/PeopleCell");
+            game.Until(() => game.ShowsText("Escorts today: 2/3") && game.Do("dump").Contains("\"Time left: 00:"));
+
+            // its 30 minutes left, at the 60 diamonds a minute the ship asks
+            game.Click("ClearCDBtn");
+            game.Until(() => game.Label("MessageBox/m_LabelMessage") == "Arrive now for 1800 diamonds?");
+            game.Click("MessageBox/m_OkBtn");
+            game.Until(() => game.ShowsText("Time left: not escorting"));
+            Assert.Equal(0, ActivityJobsTests.Me(run).Diamond);
+            game.Click("AwardBtn");
+            game.Until(() => game.ShowsText("Gold 1500, exp 300; robbed of gold 0, exp 0; you get gold 1500, exp 300."));
+            Assert.Equal(1500, ActivityJobsTests.Me(run).Money);
+            game.Click("AwardBtn");
+            game.Do("wait 1");
+            Assert.Equal(1500, ActivityJobsTests.Me(run).Money);
+        }
+    }
 }
