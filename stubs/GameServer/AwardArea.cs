@@ -20,6 +20,7 @@ namespace GameServer
         public const int ErrorNoWords = -109003;
 
         //--- the client's AwardType
+        public const int AwardMoney = 2;
         public const int AwardItem = 3;
         public const int AwardDiamond = 6;
         //--- the client's AwardMinType of the battle awards and the login-day boxes
@@ -35,6 +36,8 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_AWARD_BATTLE_STATUS] = (s, b) => BattleStatus(s);
             routes[NetOpcodes_C2SEnum.C2S_AWARD_BATTLE_GAIN] = (s, b) => BattleGain(s, Serializer.Deserialize<PBInt>(b).int_value);
             routes[NetOpcodes_C2SEnum.C2S_AWARD_STATUS] = (s, b) => AwardStatus(s);
+            routes[NetOpcodes_C2SEnum.C2S_EARLYACTIVITY_GET_INFO] = (s, b) => EarlyActivities(s);
+            routes[NetOpcodes_C2SEnum.C2S_EARLYACTIVITY_DRAW] = (s, b) => EarlyActivityDraw(s, Serializer.Deserialize<PBInt>(b).int_value);
         }
 
         /// <summary>
@@ -134,6 +137,59 @@ namespace GameServer
                 role.BattleAwardsClaimed.Add(battle);
                 GiveAwards(session, Tables.Get("BattleReward"), battle, "Type", "Param");
                 session.Send(NetOpcodes_S2CEnum.S2C_AWARD_BATTLE_GAIN, new PBInt() { int_value = battle });
+            }
+        }
+
+        /// <summary>
+        /// The new-server gifts of the stand-in's EarlyActivity table: state 1 (claimable) once the
+        /// role reaches the row's Level and until it is drawn, else 0.
+        /// </summary>
+        private void EarlyActivities(GameSession session)
+        {
+            Role role = session.Role;
+            Tables table = Tables.Get("EarlyActivity");
+            S2CEarlyActivityDataList list = new S2CEarlyActivityDataList();
+            lock (role)
+            {
+                foreach (int id in table.Ids)
+                {
+                    bool open = role.Level >= table.Int(id, "Level") && !role.EarlyActivitiesDrawn.Contains(id);
+                    list.data.Add(new S2CEarlyActivityData() { activityId = id, title = table.Str(id, "Title"), description = table.Str(id, "Desc"), awards = table.Str(id, "Awards"), state = open ? 1 : 0 });
+                }
+            }
+            session.Send(NetOpcodes_S2CEnum.S2C_GET_EARLY_ACTIVITY_INFO, list);
+        }
+
+        /// <summary>
+        /// A claimable gift's awards ("type-id-count;...": 2 gold, 3 items), once.
+        /// </summary>
+        private void EarlyActivityDraw(GameSession session, int id)
+        {
+            Role role = session.Role;
+            Tables table = Tables.Get("EarlyActivity");
+            lock (role)
+            {
+                if (!table.Has(id) || role.Level < table.Int(id, "Level"))
+                {
+                    Error(session, ErrorNotReached);
+                    return;
+                }
+                if (role.EarlyActivitiesDrawn.Contains(id))
+                {
+                    Error(session, ErrorClaimed);
+                    return;
+                }
+                role.EarlyActivitiesDrawn.Add(id);
+                foreach (string award in table.Str(id, "Awards").Split(';'))
+                {
+                    string[] part = award.Split('-');
+                    if (int.Parse(part[0]) == AwardMoney)
+                    {
+                        BagArea.SetMoney(session, role.Money + int.Parse(part[2]));
+                    }
+                    GiveAward(session, int.Parse(part[0]), part[1] + "," + part[2]);
+                }
+                session.Send(NetOpcodes_S2CEnum.S2C_EARLY_ACTIVITY_DRAW, new PBInt() { int_value = id });
             }
         }
 
@@ -244,5 +300,7 @@ namespace GameServer
         public int LoginDaysClaimed;
         //--- the battles whose award is claimed
         public List<int> BattleAwardsClaimed = new List<int>();
+        //--- the new-server gifts drawn
+        public List<int> EarlyActivitiesDrawn = new List<int>();
     }
 }

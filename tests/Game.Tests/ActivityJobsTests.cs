@@ -53,6 +53,24 @@ public class ActivityJobsTests
     }
 
     [Fact]
+    public void ANewServerGiftReachedIsDrawnAndOneAboveTheLevelIsNotListed()
+    {
+        using (HostRun run = new HostRun())
+        {
+            HostGame game = run.InCity();
+            game.Click("AwardBtn");
+            game.Until(() => game.Shows("AwardUI/leftBtnList/Award_Item_4"));
+            game.Click("AwardUI/leftBtnList/Award_Item_4");
+            game.Until(() => game.Label("ServerAwardUI/List/ServerAwardCell/m_Content1") == "A gift for every new hero.");
+            Assert.Single(game.Do("dump").Split('\n'), l => l.Contains("ServerAwardCell"));
+            game.Click("ServerAwardUI/List/ServerAwardCell/m_ObtainBtn");
+            game.Until(() => !game.Shows("ServerAwardUI/List/ServerAwardCell"));
+            Assert.Equal(1000, Me(run).Money);
+            Assert.Equal(5, BagArea.CountItems(Me(run), BagJobsTests.Potion));
+        }
+    }
+
+    [Fact]
     public void TheCalendarCountsDownToTheBossAndEntersItButRefusesAnActivityAboveTheLevel()
     {
         using (HostRun run = new HostRun())
