@@ -53,6 +53,24 @@ public class ActivityJobsTests
     }
 
     [Fact]
+    public void ANewServerGiftReachedIsDrawnAndOneAboveTheLevelIsNotListed()
+    {
+        using (HostRun run = new HostRun())
+        {
+            HostGame game = run.InCity();
+            game.Click("AwardBtn");
+            game.Until(() => game.Shows("AwardUI/leftBtnList/Award_Item_4"));
+            game.Click("AwardUI/leftBtnList/Award_Item_4");
+            game.Until(() => game.Label("ServerAwardUI/List/ServerAwardCell/m_Content1") == "A gift for every new hero.");
+            Assert.Single(game.Do("dump").Split('\n'), l => l.Contains("ServerAwardCell"));
+            game.Click("ServerAwardUI/List/ServerAwardCell/m_ObtainBtn");
+            game.Until(() => !game.Shows("ServerAwardUI/List/ServerAwardCell"));
+            Assert.Equal(1000, Me(run).Money);
+            Assert.Equal(5, BagArea.CountItems(Me(run), BagJobsTests.Potion));
+        }
+    }
+
+    [Fact]
     public void TheCalendarCountsDownToTheBossAndEntersItButRefusesAnActivityAboveTheLevel()
     {
         using (HostRun run = new HostRun())
@@ -115,6 +133,15 @@ public class ActivityJobsTests
             game.Click("RouletteUI/m_BeginButton");
             game.Do("wait 2");
             Assert.True(Says(game, "m_myScore", "Score 20"));
+
+            // the score's first level (10) is claimed once; the log lists the two prizes
+            game.Click("RouletteUI/AwardsBtn");
+            game.Until(() => Says(game, "m_levelLabel", "10 points"));
+            game.Click("m_awards/Levels/RouletteLevelCell/m_obtainBtn#0");
+            game.Until(() => Says(game, "m_btnLabel", HostRun.Text(3029)));
+            Assert.Equal(new[] { 10 }, Me(run).RouletteLevelsClaimed);
+            game.Click("RouletteUI/LogBtn");
+            game.Until(() => game.Do("dump").Split("AwardLogCell(Clone)").Length == 3);
         }
     }
 
@@ -171,6 +198,29 @@ public class ActivityJobsTests
             game.Click("MessageBox/m_OkBtn");
             game.Until(() => run.Server.State.WorldBoss != 0);
             Assert.Equal(0, Me(run).Diamond);
+        }
+    }
+
+    [Fact]
+    public void AnotherPlayersWorldBossIsFoughtWhileItsHalfHourLasts()
+    {
+        using (HostRun run = new HostRun())
+        {
+            run.Server.State.WorldBoss = 1;
+            run.Server.State.WorldBossCaller = "Rival";
+            run.Server.State.WorldBossCallTime = System.DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+            HostGame game = run.InCity();
+            game.Click("ActiveBtn");
+            game.Until(() => game.Shows("ActivityUI/BtnList/Activity_Item_Cell_0"));
+            game.Click("ActivityUI/m_EnterBtn");
+            game.Until(() => game.Label("WorldBossUI/boss0/m_lblSceneName") == "Frost Giant(0/3)");
+            game.Do("wait 1");
+            game.Click("WorldBossUI/m_BtnFight");
+            // the rank panel lists the fighters and counts down the fight's time
+            game.Until(() => game.Level == "PvPScene" && !game.Shows("Camera2D/Ready") && (game.Label("RankNode/node/CdTime") ?? "").StartsWith("29:"), 30f);
+            Assert.Equal(BossArea.FightWorld, Me(run).BossFight);
+            game.Click("ExitBtn");
+            game.Until(() => Me(run).BossFight == 0);
         }
     }
 
