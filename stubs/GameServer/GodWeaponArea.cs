@@ -19,7 +19,8 @@ namespace GameServer
 
     /// <summary>
     /// A god weapon of a Gods_Weapon row takes up to its HoleNum souls; a soul embedded leaves the
-    /// bag (one of its stack) and takes the next hole.
+    /// bag (one of its stack) and takes the first free hole; a soul offloaded leaves its hole for
+    /// the bag.
     /// </summary>
     public class GodWeaponArea : RequestArea
     {
@@ -28,6 +29,7 @@ namespace GameServer
         public override void Register(Dictionary<int, Action<GameSession, MemoryStream>> routes)
         {
             routes[NetOpcodes_C2SEnum.C2S_GODWEAPON_EMBED] = (s, b) => Embed(s, Serializer.Deserialize<C2SGodWeaponEmbed>(b));
+            routes[NetOpcodes_C2SEnum.C2S_GODWEAPON_OFFLOAD] = (s, b) => Offload(s, Serializer.Deserialize<C2SGodWeaponOffload>(b));
         }
 
         /// <summary>
@@ -70,10 +72,26 @@ namespace GameServer
             }
             PBGodSoul embedded = new PBGodSoul();
             embedded.god_soul_id = soul.item_data.item_index;
-            embedded.pos = weapon.god_soul.Count;
+            while (weapon.god_soul.Exists(g => g.pos == embedded.pos))
+            {
+                embedded.pos++;
+            }
             weapon.god_soul.Add(embedded);
             BagArea.TakeItem(session, soul, 1, false);
             session.Send(NetOpcodes_S2CEnum.S2C_GOD_WEAPON_EMBED, weapon);
+        }
+
+        private void Offload(GameSession session, C2SGodWeaponOffload req)
+        {
+            S2CGodWeapon weapon = null;
+            PBGodSoul soul = session.Role == null || !session.Role.GodWeapons.TryGetValue(req.god_weapon_id, out weapon) ? null
+                : weapon.god_soul.Find(g => g.pos == req.pos);
+            if (soul == null || !BagArea.GiveItem(session, soul.god_soul_id, 1))
+            {
+                return;
+            }
+            weapon.god_soul.Remove(soul);
+            session.Send(NetOpcodes_S2CEnum.S2C_GOD_WEAPON_OFFLOAD, weapon);
         }
     }
 }

@@ -30,7 +30,7 @@ public class GrowthLastJobsTests
     }
 
     [Fact]
-    public void AGodSoulIsInlaidIntoTheWeaponsOnlyHoleAndASecondIsRefused()
+    public void AGodSoulIsInlaidIntoTheWeaponsOnlyHoleASecondIsRefusedAndTheFirstUnloaded()
     {
         using (HostRun run = new HostRun("--new-role-god-weapons", "1", "--new-role-items", "62001:2"))
         {
@@ -48,6 +48,11 @@ public class GrowthLastJobsTests
             game.Until(() => game.Shows("TooltipsButton227"));
             game.Click("TooltipsButton227");
             game.Until(() => game.ShowsText(HostRun.Text(-107931)));
+            // the hole's soul offers its unload, which takes it back to the bag
+            game.Click("Souls/Soul(Clone)");
+            game.Until(() => game.Shows("TooltipsButton230"));
+            game.Click("TooltipsButton230");
+            game.Until(() => game.Label("Page0/Cell0/Count") == "2" && game.Label("WeaponBagUI/m_gongming") == HostRun.Text(3124));
         }
     }
 
