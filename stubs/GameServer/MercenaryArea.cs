@@ -34,7 +34,8 @@ namespace GameServer
     /// level more costs the Cost row of that level's PotentialNum potential points. A potential (0 life,
     /// 1 physics attack, 2 magic attack, 3 physics defence, 4 magic defence) rises a level for the
     /// CostPotentialDot of its Mercenary_Potential row, up to the cap of the Mercenary_Level row of the
-    /// mercenary's profession and level.
+    /// mercenary's profession and level. One mercenary at a time goes to battle (the one before
+    /// rests); a dismissed one leaves his slot.
     /// </summary>
     public class MercenaryArea : RequestArea
     {
@@ -59,6 +60,9 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_MERCENARY_ENCOURAGE_SAVE] = (s, b) => EncourageSave(s, Serializer.Deserialize<PBInt>(b).int_value);
             routes[NetOpcodes_C2SEnum.C2S_MERCENARY_BATTLE_START] = (s, b) => TrialStart(s, Serializer.Deserialize<PBInt>(b).int_value);
             routes[NetOpcodes_C2SEnum.C2S_MERCENARY_BATTLE_END] = (s, b) => TrialEnd(s);
+            routes[NetOpcodes_C2SEnum.C2S_MERCENARY_SELECT] = (s, b) => Select(s, Serializer.Deserialize<PBInt>(b).int_value, 1);
+            routes[NetOpcodes_C2SEnum.C2S_MERCENARY_TRUCE] = (s, b) => Select(s, Serializer.Deserialize<PBInt>(b).int_value, 0);
+            routes[NetOpcodes_C2SEnum.C2S_MERCENARY_DISMISS] = (s, b) => Dismiss(s, Serializer.Deserialize<PBInt>(b).int_value);
         }
 
         public override void FillEnter(Role role, S2CEnterData data)
@@ -108,6 +112,42 @@ namespace GameServer
             return attr;
         }
 
+        private void Select(GameSession session, int slot, int select)
+        {
+            Role role = session.Role;
+            S2CMercenary chosen = role == null ? null : role.Mercenaries.Find(m => m.mercenary.slot == slot);
+            if (chosen == null)
+            {
+                return;
+            }
+            lock (role)
+            {
+                foreach (S2CMercenary mercenary in role.Mercenaries)
+                {
+                    if (mercenary.mercenary.selected > 0 || mercenary == chosen)
+                    {
+                        mercenary.mercenary.selected = mercenary == chosen ? select : 0;
+                        S2CSelect msg = new S2CSelect();
+                        msg.slot = mercenary.mercenary.slot;
+                        msg.select = mercenary.mercenary.selected;
+                        session.Send(NetOpcodes_S2CEnum.S2C_MERCENARY_SELECT, msg);
+                    }
+                }
+            }
+        }
+
+        private void Dismiss(GameSession session, int slot)
+        {
+            Role role = session.Role;
+            if (role == null || role.Mercenaries.RemoveAll(m => m.mercenary.slot == slot) == 0)
+            {
+                return;
+            }
+            PBInt msg = new PBInt();
+            msg.int_value = slot;
+            session.Send(NetOpcodes_S2CEnum.S2C_MERCENARY_DISMISS, msg);
+        }
+
         private void TrialEnd(GameSession session)
         {
             Role role = session.Role;
@@ -152,7 +192,10 @@ namespace GameServer
                 role.TavernRecruited |= 1 << (type - 1);
                 S2CMercenary mercenary = new S2CMercenary();
                 mercenary.mercenary = new PBMercenary();
-                mercenary.mercenary.slot = role.Mercenaries.Count;
+                while (role.Mercenaries.Exists(m => m.mercenary.slot == mercenary.mercenary.slot))
+                {
+                    mercenary.mercenary.slot++;
+                }
                 mercenary.mercenary.mercenary_id = mercenaryId;
                 mercenary.mercenary.level = 1;
                 mercenary.mercenary.encourageValue = new PBMercenaryEncourageValue();

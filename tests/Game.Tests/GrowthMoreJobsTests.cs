@@ -131,4 +131,30 @@ public class GrowthMoreJobsTests
             game.Until(() => game.ShowsText(HostRun.Text(GhostArea.ErrorBreakShort)));
         }
     }
+
+    [Fact]
+    public void TheViewedMercenarysTooltipSendsHimToBattleAndThenDismissesHim()
+    {
+        using (HostRun run = new HostRun("--new-role-items", "60201:1"))
+        {
+            HostGame game = run.InCity();
+            game.Click("MercenaryBtn");
+            game.Until(() => game.ShowsText("Lina") && game.Shows("Grid/Cell/RecruitBtn"));
+            game.Click("Grid/Cell/RecruitBtn#0");
+            Role role = run.Server.State.Roles()[0];
+            game.Until(() => role.Mercenaries.Count == 1);
+            game.Click("MercenaryUIBtn");
+            game.Until(() => game.Level == "Angel" && game.Label("List/Grid/Cell/m_Battle") == "Resting");
+            game.Click("List/Grid/Cell(Clone)");
+            game.Until(() => game.Label("MercenaryToolTips/BattleBtn/Label") == "To battle");
+            game.Click("MercenaryToolTips(Clone)/BattleBtn");
+            game.Until(() => game.Label("List/Grid/Cell/m_Battle") == "In battle");
+            Assert.Equal(1, role.Mercenaries[0].mercenary.selected);
+            game.Click("List/Grid/Cell(Clone)");
+            game.Until(() => game.Label("MercenaryToolTips/BattleBtn/Label") == "Rest");
+            game.Click("MercenaryToolTips(Clone)/DismissBtn");
+            game.Until(() => !game.Shows("List/Grid/Cell(Clone)"));
+            Assert.Empty(role.Mercenaries);
+        }
+    }
 }
