@@ -314,6 +314,7 @@ public partial class CClientHandleMessage : ILogicHandleMessage
 		Client.RuneMgr.Init();
 		Client.RuneMgr.ResonanceLevel = data.rune_resonance;
 		Client.GodWeaponMgr.init(data.godWeaponList);
+		Client.GWBattleMgr.Init(data.godWeaponList);
 		
 		//神塔
 		Client.TowerMgr.Init();

@@ -1,9 +1,9 @@
 /// <summary>
-/// States of a god weapon stage: not open, the current one, passed.
+/// States of a god weapon stage (GWBattleManager.GetSceneState): not open, passed, the current one.
 /// </summary>
 public enum eBarrierState
 {
     none = 0,
-    current = 1,
-    finish = 2,
+    finish = 1,
+    current = 2,
 }

@@ -157,4 +157,33 @@ public class GrowthMoreJobsTests
             Assert.Empty(role.Mercenaries);
         }
     }
+
+    [Fact]
+    public void TheWeaponDungeonsStageRunsAutomaticallyAndIsEnteredForTheDaysEntriesAndABoughtOne()
+    {
+        using (HostRun run = new HostRun("--new-role-diamonds", "10"))
+        {
+            HostGame game = run.InCity();
+            game.Click("GodWeaponBtn");
+            game.Until(() => game.Level == "GodWeapon" && game.Shows("WeaponListUI/BattleBtn"));
+            game.Click("WeaponListUI/BattleBtn");
+            game.Until(() => game.Label("ThroneBattleUI/Times") == "Entries left today: 5" && game.Label("GodWeaponFlag/Name") == "Forest Road");
+            game.Click("GodWeaponFlag(Clone)");
+            game.Until(() => game.Label("ThroneSceneUI/Name") == "Forest Road");
+            // the open stage's auto-run pays its award (its GameScene money) for an entry
+            Role role = run.Server.State.Roles()[0];
+            long money = role.Money;
+            game.Click("ThroneSceneUI(Clone)/AutoBtn");
+            game.Until(() => game.Label("ThroneBattleUI/Times") == "Entries left today: 4" && game.Do("dump").Contains(" +100"));
+            Assert.Equal(money + 100, role.Money);
+            // an entry more for 10 diamonds (the box asks again at the next price)
+            game.Click("ThroneBattleUI(Clone)/BuyBtn");
+            game.Until(() => game.Shows("MessageBox/m_OkBtn"));
+            game.Click("MessageBox/m_OkBtn");
+            game.Until(() => game.Label("ThroneBattleUI/Times") == "Entries left today: 5" && role.Diamond == 0);
+            game.Click("ThroneSceneUI(Clone)/EnterBtn");
+            game.Until(() => game.Level == "PvPScene", 30f);
+            Assert.Equal(2, role.GodWeaponEntries);
+        }
+    }
 }
