@@ -38,12 +38,15 @@ namespace GameServer
         //--- error codes, shown by the client as the Texts line of that id
         public const int ErrorNoPlace = -107821;
         public const int ErrorNoPieces = -107822;
+        public const int ErrorRowFull = -107823;
+        public const int SummonRow = 10;
 
         public const int AngelBag = 4;
 
         public override void Register(Dictionary<int, Action<GameSession, MemoryStream>> routes)
         {
             routes[NetOpcodes_C2SEnum.C2S_POWER_GENERATE] = (s, b) => Generate(s, Serializer.Deserialize<PBInt>(b).int_value);
+            routes[NetOpcodes_C2SEnum.C2S_POWER_GENERATE_BATCH] = (s, b) => Batch(s);
             routes[NetOpcodes_C2SEnum.C2S_POWER_COLLECT] = (s, b) => Collect(s, Serializer.Deserialize<PBInt>(b).int_value);
             routes[NetOpcodes_C2SEnum.C2S_POWER_EQUIP] = (s, b) => Equip(s, Serializer.Deserialize<C2SGodPowerEquip>(b));
             routes[NetOpcodes_C2SEnum.C2S_POWER_EXCHANGE] = (s, b) => Exchange(s, Serializer.Deserialize<PBInt>(b).int_value);
@@ -80,6 +83,41 @@ namespace GameServer
             {
                 return;
             }
+            Draw(powers, npc);
+            session.Send(NetOpcodes_S2CEnum.S2C_GOD_POWER_RESP, powers);
+        }
+
+        /// <summary>
+        /// A batch summon is one summon at the last lit NPC the role can pay, answered with result 1
+        /// (the client asks for the next) until no lit NPC can be paid or the summon row's ten places
+        /// (AngelMainUI's ShenLiBtn) are full, whose code ends it.
+        /// </summary>
+        private void Batch(GameSession session)
+        {
+            Role role = session.Role;
+            S2CPowers powers = role == null ? null : PowersOf(role);
+            if (powers == null)
+            {
+                return;
+            }
+            Tables angels = Tables.Get("Angel");
+            int npc = powers.npc.Count - 1;
+            while (npc >= 0 && (powers.npc[npc] != 1 || role.Money < angels.Int(angels.Ids[npc], "Money")))
+            {
+                npc--;
+            }
+            S2CPowerGenerateBatchResp resp = new S2CPowerGenerateBatchResp();
+            resp.result = powers.power.Count >= SummonRow ? ErrorRowFull : npc < 0 ? BagArea.ErrorNoMoney : 1;
+            if (resp.result == 1 && BagArea.PayMoney(session, angels.Int(angels.Ids[npc], "Money")))
+            {
+                Draw(powers, npc);
+            }
+            resp.powers = powers;
+            session.Send(NetOpcodes_S2CEnum.S2C_POWER_GENERATE_PATCH, resp);
+        }
+
+        private static void Draw(S2CPowers powers, int npc)
+        {
             List<int> drawn = Tables.Get("GodPower").Ids;
             powers.power.Add(drawn[s_Draw.Next(drawn.Count)]);
             if (npc > 0)
@@ -90,7 +128,6 @@ namespace GameServer
             {
                 powers.npc[npc + 1] = 1;
             }
-            session.Send(NetOpcodes_S2CEnum.S2C_GOD_POWER_RESP, powers);
         }
 
         /// <summary>

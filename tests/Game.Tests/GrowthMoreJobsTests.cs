@@ -186,4 +186,20 @@ public class GrowthMoreJobsTests
             Assert.Equal(2, role.GodWeaponEntries);
         }
     }
+
+    [Fact]
+    public void ABatchSummonAtTheSummonLevelSummonsUntilTheGoldRunsShort()
+    {
+        using (HostRun run = new HostRun("--new-role-level", "30", "--new-role-gold", "3000"))
+        {
+            HostGame game = run.InCity();
+            game.Click("AngelBtn");
+            game.Until(() => game.Level == "Angel" && game.Shows("AngelMainUI/Angel0"));
+            game.Click("AngelMainUI/BatchBtn");
+            game.Until(() => game.ShowsText(HostRun.Text(BagArea.ErrorNoMoney)));
+            // a thousand (Seraph) or two (Cherub, when lit) a summon: two or three powers
+            Assert.True(game.Shows("AngelMainUI/Power1"));
+            Assert.Equal(0, run.Server.State.Roles()[0].Money);
+        }
+    }
 }
