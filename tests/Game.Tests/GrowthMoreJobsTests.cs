@@ -131,4 +131,75 @@ public class GrowthMoreJobsTests
             game.Until(() => game.ShowsText(HostRun.Text(GhostArea.ErrorBreakShort)));
         }
     }
+
+    [Fact]
+    public void TheViewedMercenarysTooltipSendsHimToBattleAndThenDismissesHim()
+    {
+        using (HostRun run = new HostRun("--new-role-items", "60201:1"))
+        {
+            HostGame game = run.InCity();
+            game.Click("MercenaryBtn");
+            game.Until(() => game.ShowsText("Lina") && game.Shows("Grid/Cell/RecruitBtn"));
+            game.Click("Grid/Cell/RecruitBtn#0");
+            Role role = run.Server.State.Roles()[0];
+            game.Until(() => role.Mercenaries.Count == 1);
+            game.Click("MercenaryUIBtn");
+            game.Until(() => game.Level == "Angel" && game.Label("List/Grid/Cell/m_Battle") == "Resting");
+            game.Click("List/Grid/Cell(Clone)");
+            game.Until(() => game.Label("MercenaryToolTips/BattleBtn/Label") == "To battle");
+            game.Click("MercenaryToolTips(Clone)/BattleBtn");
+            game.Until(() => game.Label("List/Grid/Cell/m_Battle") == "In battle");
+            Assert.Equal(1, role.Mercenaries[0].mercenary.selected);
+            game.Click("List/Grid/Cell(Clone)");
+            game.Until(() => game.Label("MercenaryToolTips/BattleBtn/Label") == "Rest");
+            game.Click("MercenaryToolTips(Clone)/DismissBtn");
+            game.Until(() => !game.Shows("List/Grid/Cell(Clone)"));
+            Assert.Empty(role.Mercenaries);
+        }
+    }
+
+    [Fact]
+    public void TheWeaponDungeonsStageRunsAutomaticallyAndIsEnteredForTheDaysEntriesAndABoughtOne()
+    {
+        using (HostRun run = new HostRun("--new-role-diamonds", "10"))
+        {
+            HostGame game = run.InCity();
+            game.Click("GodWeaponBtn");
+            game.Until(() => game.Level == "GodWeapon" && game.Shows("WeaponListUI/BattleBtn"));
+            game.Click("WeaponListUI/BattleBtn");
+            game.Until(() => game.Label("ThroneBattleUI/Times") == "Entries left today: 5" && game.Label("GodWeaponFlag/Name") == "Forest Road");
+            game.Click("GodWeaponFlag(Clone)");
+            game.Until(() => game.Label("ThroneSceneUI/Name") == "Forest Road");
+            // the open stage's auto-run pays its award (its GameScene money) for an entry
+            Role role = run.Server.State.Roles()[0];
+            long money = role.Money;
+            game.Click("ThroneSceneUI(Clone)/AutoBtn");
+            game.Until(() => game.Label("ThroneBattleUI/Times") == "Entries left today: 4" && game.Do("dump").Contains(" +100"));
+            Assert.Equal(money + 100, role.Money);
+            // an entry more for 10 diamonds (the box asks again at the next price)
+            game.Click("ThroneBattleUI(Clone)/BuyBtn");
+            game.Until(() => game.Shows("MessageBox/m_OkBtn"));
+            game.Click("MessageBox/m_OkBtn");
+            game.Until(() => game.Label("ThroneBattleUI/Times") == "Entries left today: 5" && role.Diamond == 0);
+            game.Click("ThroneSceneUI(Clone)/EnterBtn");
+            game.Until(() => game.Level == "PvPScene", 30f);
+            Assert.Equal(2, role.GodWeaponEntries);
+        }
+    }
+
+    [Fact]
+    public void ABatchSummonAtTheSummonLevelSummonsUntilTheGoldRunsShort()
+    {
+        using (HostRun run = new HostRun("--new-role-level", "30", "--new-role-gold", "3000"))
+        {
+            HostGame game = run.InCity();
+            game.Click("AngelBtn");
+            game.Until(() => game.Level == "Angel" && game.Shows("AngelMainUI/Angel0"));
+            game.Click("AngelMainUI/BatchBtn");
+            game.Until(() => game.ShowsText(HostRun.Text(BagArea.ErrorNoMoney)));
+            // a thousand (Seraph) or two (Cherub, when lit) a summon: two or three powers
+            Assert.True(game.Shows("AngelMainUI/Power1"));
+            Assert.Equal(0, run.Server.State.Roles()[0].Money);
+        }
+    }
 }
