@@ -298,4 +298,28 @@ public class GrowthLastJobsTests
             game.Until(() => game.ShowsText(HostRun.Text(47108)));
         }
     }
+
+    [Fact]
+    public void TheDragonIsFedItsSoulsAndAdvancesOnceItsChanceIsBoughtUp()
+    {
+        using (HostRun run = new HostRun("--new-role-level", "30", "--new-role-dragon-stones", "50", "--new-role-items", "170000:10", "--new-role-diamonds", "10"))
+        {
+            HostGame game = run.InCity();
+            game.Click("DragonBtn");
+            game.Until(() => game.Label("DragonUI/DragonStoneNum") == "50");
+            foreach (string left in new[] { "40", "20", "0" })
+            {
+                game.Click("ActiveBtn");
+                game.Until(() => game.Label("DragonUI/DragonStoneNum") == left);
+            }
+            game.Until(() => game.Label("UpgradeBtn/Label") == HostRun.Text(40351));
+            game.Click("UpgradeBtn");
+            game.Until(() => game.Label("UpgradeBtn/Label") == HostRun.Text(40352) && game.Label("DragonUI/UpgradeHintLbl").Contains("90%"));
+            game.Click("AddProbabilityBtn");
+            game.Click("MessageBox/m_OkBtn");
+            game.Until(() => game.Label("DragonUI/UpgradeHintLbl").Contains("100%"));
+            game.Click("UpgradeBtn");
+            game.Until(() => game.Label("DragonUI/DragonName") == "Gold Dragon" && game.ShowsText(HostRun.Text(8388)));
+        }
+    }
 }
