@@ -1,4 +1,4 @@
-// A plain stand-in for the game's servers: the Pandora box (put bag stacks in, take them out, smelt), by the shipped Gods_Ebox table.
+// A plain stand-in for the game's servers: the Pandora box (put bag stacks in, take them out, add diamonds, smelt), by the shipped Gods_Ebox table.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -16,7 +16,9 @@ namespace GameServer
     /// The box has input slots 0..2 and the result slot 3. A stack put in leaves the bag whole;
     /// taken out (item -1; pos -1 for all) it goes back. Smelting makes one of the Output of the
     /// first input's Gods_Ebox row when the inputs' Evalue times count add up to the Output's own
-    /// Evalue (the standard value); the inputs are spent.
+    /// Evalue (the standard value); the inputs are spent. With a Kind 2 input in, diamonds may be
+    /// added: the n-th add costs the Cost of the row of Times n (none or 0: the highest Cost), and
+    /// each diamond added counts one to the value; a smelt spends them too.
     /// </summary>
     public class PandoraArea : RequestArea
     {
@@ -28,6 +30,7 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_PANDORABOX_OPEN] = (s, b) => Send(s, NetOpcodes_S2CEnum.S2C_MAGIC_BOX_OPEN);
             routes[NetOpcodes_C2SEnum.C2S_PANDORABOX_CHANGE] = (s, b) => Change(s, Serializer.Deserialize<C2SPandoraBoxAddItem>(b));
             routes[NetOpcodes_C2SEnum.C2S_PANDORABOX_SMELT] = (s, b) => Smelt(s);
+            routes[NetOpcodes_C2SEnum.C2S_PANDORABOX_ADD_DIAMOND] = (s, b) => AddDiamond(s);
         }
 
         private static PBPandoraBoxSmelt BoxOf(Role role)
@@ -45,7 +48,7 @@ namespace GameServer
             Tables box = Tables.Get("Gods_Ebox");
             PBPandoraBoxItem first = role.Pandora.items[0];
             role.Pandora.standardValue = box.Int(box.Int(first.item_id, "Output"), "Evalue");
-            role.Pandora.totalValue = 0;
+            role.Pandora.totalValue = role.Pandora.diamond;
             for (int pos = 0; pos < ResultPos; pos++)
             {
                 PBPandoraBoxItem item = role.Pandora.items[pos];
@@ -120,7 +123,44 @@ namespace GameServer
                 box.items[pos].item_num = 0;
                 box.items[pos].item_data = null;
             }
+            box.diamond = 0;
+            box.add_diamond_count = 0;
             Send(session, NetOpcodes_S2CEnum.S2C_MAGIC_BOX_COMPOSE);
+        }
+
+        private void AddDiamond(GameSession session)
+        {
+            if (session.Role == null)
+            {
+                return;
+            }
+            Tables table = Tables.Get("Gods_Ebox");
+            PBPandoraBoxSmelt box = BoxOf(session.Role);
+            if (!box.items.Exists(i => i.pos != ResultPos && table.Has(i.item_id) && table.Int(i.item_id, "Kind") == 2))
+            {
+                return;
+            }
+            int cost = 0;
+            int max = 0;
+            foreach (int id in table.Ids)
+            {
+                max = Math.Max(max, table.Int(id, "Cost"));
+                if (table.Int(id, "Times") == box.add_diamond_count + 1)
+                {
+                    cost = table.Int(id, "Cost");
+                }
+            }
+            cost = cost > 0 ? cost : max;
+            if (!BagArea.PayDiamond(session, cost))
+            {
+                return;
+            }
+            box.diamond += cost;
+            box.add_diamond_count++;
+            S2CPandoraBoxAddDiamond msg = new S2CPandoraBoxAddDiamond();
+            msg.diamond = box.diamond;
+            msg.times = box.add_diamond_count;
+            session.Send(NetOpcodes_S2CEnum.S2C_MAGIC_BOX_ADD, msg);
         }
     }
 }

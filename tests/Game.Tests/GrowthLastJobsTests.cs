@@ -322,4 +322,28 @@ public class GrowthLastJobsTests
             game.Until(() => game.Label("DragonUI/DragonName") == "Gold Dragon" && game.ShowsText(HostRun.Text(8388)));
         }
     }
+
+    [Fact]
+    public void DiamondsAddedMakeUpTheValueTwoSapphiresLackForASmelt()
+    {
+        using (HostRun run = new HostRun("--new-role-god-weapons", "1", "--new-role-items", "60011:2:0", "--new-role-vip", "3", "--new-role-diamonds", "10"))
+        {
+            HostGame game = run.InCity();
+            game.Click("GodWeaponBtn");
+            game.Until(() => game.Level == "GodWeapon" && game.Shows("Weapons/Weapon(Clone)"));
+            game.Click("Weapons/Weapon(Clone)");
+            game.Until(() => game.Shows("WeaponBagUI/BoxBtn"));
+            game.Click("WeaponBagUI/BoxBtn");
+            game.Until(() => game.Label("MagicBoxUI/Bag/Pages/Page0/Cell0/Count") == "2");
+            game.Do("wait 1");
+            game.Click("MagicBoxUI/Bag/Pages/Page0/Cell0");
+            game.Until(() => game.Shows("TooltipsButton228"));
+            game.Click("TooltipsButton228");
+            game.Until(() => game.Label("MagicBoxUI/Slot0/Count") == "2" && game.Label("MagicBoxUI/Lbl_AddBtn") == string.Format(HostRun.Text(7193), 10));
+            game.Click("MagicBoxUI/AddInputBtn");
+            game.Until(() => game.Label("MagicBoxUI/Lbl_AddCount") == string.Format(HostRun.Text(7194), "[6fff21]10[-]"));
+            game.Click("MagicBoxUI/ComposeBtn");
+            game.Until(() => game.Label("MagicBoxUI/Result/Count") == "1" && game.Label("MagicBoxUI/Slot0/Count") == "");
+        }
+    }
 }
