@@ -1,7 +1,8 @@
-// A plain stand-in for the game's servers: the fairies (unlock and star-up) and the heaven tree, by the shipped Fairy, Fairy_Steps and Tree tables.
+// A plain stand-in for the game's servers: the fairies (unlock, star-up, equipment craft and level-up) and the heaven tree, by the shipped Fairy, Fairy_Steps, Fairy_Level, Fairy_Equip and Tree tables.
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using net_protocol;
 using ProtoBuf;
 
@@ -23,7 +24,9 @@ namespace GameServer
     /// star for the ItemNum of ItemId on its Fairy_Steps row of the star it has, while a row for
     /// the next star exists. An own fairy follows the role (one at a time) until called off, and
     /// is called at one of three places (leaving the one it had). The equipment its next level needs
-    /// (Fairy_Level's Equip_POS of level + 1) goes on at its place from the fairy bag.
+    /// (Fairy_Level's Equip_POS of level + 1) goes on at its place from the fairy bag; with all of
+    /// them on, the fairy rises that level (its equipment spent). A Fairy_Equip piece of Scene_Id
+    /// below 0 is crafted in the fairy bag from its Equip_N pieces, EquipNum_N each.
     /// </summary>
     public class FairyArea : RequestArea
     {
@@ -43,6 +46,8 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_FAIRY_EQUIP_PUTON] = (s, b) => PutOn(s, Serializer.Deserialize<PBFairyEquipPutOn>(b));
             routes[NetOpcodes_C2SEnum.C2S_FAIRY_SKILL_EQUIP] = (s, b) => Call(s, Serializer.Deserialize<PBFairyCall>(b));
             routes[NetOpcodes_C2SEnum.C2S_FAIRY_TREE_ADD_EXP] = (s, b) => TreeAddExp(s);
+            routes[NetOpcodes_C2SEnum.C2S_FAIRY_EQUIP_LEVELUP] = (s, b) => LevelUp(s, Serializer.Deserialize<PBInt>(b).int_value);
+            routes[NetOpcodes_C2SEnum.C2S_FAIRY_EQUIP_CRAFT] = (s, b) => Craft(s, Serializer.Deserialize<PBInt>(b).int_value);
         }
 
         public override void FillEnter(Role role, S2CEnterData data)
@@ -209,6 +214,80 @@ namespace GameServer
                 equip.pos = putOn.pos;
                 fairy.equipItems.Add(equip);
                 session.Send(NetOpcodes_S2CEnum.S2C_FAIRY_EQUIP_PUT_ON, putOn);
+            }
+        }
+
+        private void LevelUp(GameSession session, int fairyId)
+        {
+            Role role = session.Role;
+            if (role == null)
+            {
+                return;
+            }
+            lock (role)
+            {
+                PBFairy fairy = role.Fairies.Find(f => f.fairy_id == fairyId);
+                Tables level = Tables.Get("Fairy_Level");
+                if (fairy == null || !level.Has(fairy.level + 1))
+                {
+                    return;
+                }
+                for (int pos = 0; level.Fields.Contains("Equip_" + pos); pos++)
+                {
+                    if (!fairy.equipItems.Exists(e => e.pos == pos))
+                    {
+                        Error(session, ErrorFairyCost);
+                        return;
+                    }
+                }
+                fairy.level++;
+                fairy.equipItems.Clear();
+                session.Send(NetOpcodes_S2CEnum.S2C_FAIRY_EQUIP_LEVEL_UP, fairy);
+            }
+        }
+
+        private void Craft(GameSession session, int equipId)
+        {
+            Role role = session.Role;
+            Tables equips = Tables.Get("Fairy_Equip");
+            if (role == null || !equips.Has(equipId) || equips.Int(equipId, "Scene_Id") >= 0)
+            {
+                return;
+            }
+            lock (role)
+            {
+                int slot = BagArea.Slot(FairyBag, 0);
+                while (BagArea.ItemAt(role, slot) != null && slot < BagArea.Slot(FairyBag, role.BagSize))
+                {
+                    slot++;
+                }
+                for (int i = 0; equips.Fields.Contains("Equip_" + i); i++)
+                {
+                    int part = equips.Int(equipId, "Equip_" + i);
+                    if (part > 0 && BagArea.CountItems(role, part, FairyBag) < equips.Int(equipId, "EquipNum_" + i))
+                    {
+                        Error(session, ErrorFairyCost);
+                        return;
+                    }
+                }
+                if (slot == BagArea.Slot(FairyBag, role.BagSize))
+                {
+                    Error(session, BagArea.ErrorBagFull);
+                    return;
+                }
+                for (int i = 0; equips.Fields.Contains("Equip_" + i); i++)
+                {
+                    if (equips.Int(equipId, "Equip_" + i) > 0)
+                    {
+                        BagArea.TakeItems(session, equips.Int(equipId, "Equip_" + i), equips.Int(equipId, "EquipNum_" + i), FairyBag);
+                    }
+                }
+                S2CInventoryAddItem item = BagArea.NewItem(role, equipId, 1, slot, "");
+                role.Items.Add(item);
+                session.Send(NetOpcodes_S2CEnum.S2C_INVENTORY_CREATE_ITEM, item);
+                PBInt crafted = new PBInt();
+                crafted.int_value = equipId;
+                session.Send(NetOpcodes_S2CEnum.S2C_FAIRY_EQUIP_CRAFT, crafted);
             }
         }
 

@@ -346,4 +346,40 @@ public class GrowthLastJobsTests
             game.Until(() => game.Label("MagicBoxUI/Result/Count") == "1" && game.Label("MagicBoxUI/Slot0/Count") == "");
         }
     }
+
+    [Fact]
+    public void TheVeilIsCraftedFromMoonDewAndTheFairyRisesALevelWithItsSevenPiecesOn()
+    {
+        // eight Moon Dews into the fairy bag (bag 9): two for the veil, six for the other places
+        using (HostRun run = new HostRun("--new-role-items", "60301:2,60301:8:36864"))
+        {
+            HostGame game = run.InCity();
+            game.Click("FairyBtn");
+            game.Until(() => game.Shows("FairyMainUI/Grid/Cell/m_UnlockParent"));
+            game.Click("Grid/Cell");
+            game.Until(() => game.Shows("FairyPreviewUI/Btn"));
+            game.Click("FairyPreviewUI/Btn");
+            game.Until(() => game.Shows("Grid/Cell/m_EquipList") && !game.Shows("FairyPreviewUI"));
+            game.Click("Grid/Cell");
+            game.Until(() => game.Shows("FairyUpdateUI/Equips/E0"));
+            game.Click("FairyUpdateUI/Equips/E0");
+            game.Until(() => game.Label("FairyEquipUI/Info/Btn/Label") == HostRun.Text(47114));
+            game.Click("FairyEquipUI/Info/Btn");
+            game.Until(() => game.Label("Combine/Part0/Count") == "[6fff21]8/2[-]");
+            game.Click("Combine/CombineBtn");
+            game.Until(() => game.Label("FairyEquipUI/Info/Btn/Label") == HostRun.Text(201));
+            for (int pos = 0; pos < 7; pos++)
+            {
+                if (pos > 0)
+                {
+                    game.Click("FairyUpdateUI/Equips/E" + pos);
+                    game.Until(() => game.Label("FairyEquipUI/Info/Btn/Label") == HostRun.Text(201));
+                }
+                game.Click("FairyEquipUI/Info/Btn");
+                game.Until(() => !game.Shows("FairyEquipUI"));
+            }
+            game.Click("FairyUpdateUI/UpdateBtn");
+            game.Until(() => game.Label("FairyUpdateUI/m_FairyName").EndsWith("+1"));
+        }
+    }
 }
