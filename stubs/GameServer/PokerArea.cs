@@ -1,4 +1,4 @@
-// A plain stand-in for the game's servers: the poker cards combined from their relics, by the shipped Poker_Combining table.
+// A plain stand-in for the game's servers: the poker cards combined from their relics and upgraded, by the shipped Poker_Combining and Poker_Rorm tables.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -21,7 +21,7 @@ namespace GameServer
 
     /// <summary>
     /// A card is combined from the relics its Poker_Combining row names (NeedItemID0/Num0 and on,
-    /// up to the first empty pair).
+    /// up to the first empty pair). UpCostNum cards of a Poker_Rorm row make one of its PokerUpId.
     /// </summary>
     public class PokerArea : RequestArea
     {
@@ -32,6 +32,7 @@ namespace GameServer
         {
             routes[NetOpcodes_C2SEnum.C2S_POKER_ENTER] = (s, b) => Enter(s);
             routes[NetOpcodes_C2SEnum.C2S_POKER_COMPOSE] = (s, b) => Compose(s, Serializer.Deserialize<PBInt>(b).int_value);
+            routes[NetOpcodes_C2SEnum.C2S_POKER_UP_LEVEL] = (s, b) => UpLevel(s, Serializer.Deserialize<PBInt>(b).int_value);
         }
 
         public override void FillEnter(Role role, S2CEnterData data)
@@ -114,6 +115,30 @@ namespace GameServer
                 role.Pokers[pokerId] = Poker(role, pokerId).pokerNum + 1;
                 session.Send(NetOpcodes_S2CEnum.S2C_POKER_CHANGE, Poker(role, pokerId));
                 session.SendEmpty(NetOpcodes_S2CEnum.S2C_POKER_COMBINE_RESULT);
+            }
+        }
+
+        private void UpLevel(GameSession session, int pokerId)
+        {
+            Role role = session.Role;
+            Tables cards = Tables.Get("Poker_Rorm");
+            if (role == null || !cards.Has(pokerId) || !cards.Has(cards.Int(pokerId, "PokerUpId")))
+            {
+                return;
+            }
+            lock (role)
+            {
+                int cost = cards.Int(pokerId, "UpCostNum");
+                if (Poker(role, pokerId).pokerNum < cost)
+                {
+                    return;
+                }
+                int up = cards.Int(pokerId, "PokerUpId");
+                role.Pokers[pokerId] -= cost;
+                role.Pokers[up] = Poker(role, up).pokerNum + 1;
+                session.Send(NetOpcodes_S2CEnum.S2C_POKER_CHANGE, Poker(role, pokerId));
+                session.Send(NetOpcodes_S2CEnum.S2C_POKER_CHANGE, Poker(role, up));
+                session.SendEmpty(NetOpcodes_S2CEnum.S2C_POKER_UPGRADE_RESULT);
             }
         }
     }

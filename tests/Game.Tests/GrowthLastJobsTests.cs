@@ -382,4 +382,27 @@ public class GrowthLastJobsTests
             game.Until(() => game.Label("FairyUpdateUI/m_FairyName").EndsWith("+1"));
         }
     }
+
+    [Fact]
+    public void TwoAcesUpgradeIntoTheNextCard()
+    {
+        using (HostRun run = new HostRun("--new-role-poker-relics", "90101:4,90102:2"))
+        {
+            HostGame game = run.InCity();
+            game.Click("PokerBtn");
+            game.Until(() => game.Level == "Poker" && game.Label("PokerMainUI/PokerNameLbl") == "Ace of Flames");
+            foreach (string count in new[] { "1", "2" })
+            {
+                game.Click("Wheel/Poker4");
+                game.Until(() => game.Shows("PokerCombineUI/CombineBtn"));
+                game.Click("PokerCombineUI/CombineBtn");
+                game.Until(() => game.Label("PokerMainUI/PokerNumLbl") == count);
+            }
+            game.Click("PokerMainUI/UpGradeBtn");
+            game.Until(() => game.Label("PokerUpGradeUI/CountHave") == "2");
+            game.Click("PokerUpGradeUI/UpGradeBtn");
+            game.Until(() => game.Label("PokerUpGradeUI/CountHave") == "0");
+            Assert.Equal(1, run.Server.State.Roles()[0].Pokers[90002]);
+        }
+    }
 }
