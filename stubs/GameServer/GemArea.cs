@@ -1,4 +1,4 @@
-// A plain stand-in for the game's servers: gems in the equipment's slots (open a slot, embed, unload), gem merging and exchange, by the shipped gem tables.
+// A plain stand-in for the game's servers: gems in the equipment's slots (open a slot, embed, unload, one by one or all at once), gem merging and exchange, by the shipped gem tables.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -20,7 +20,8 @@ namespace GameServer
     /// bag (bag 2), and unloading gives it back. Merging makes count of an ItemCombine DownItemId
     /// from Num (on the result's row) each of the row's own gem. Exchanging gives, for each gem and
     /// its gem row's Money0 gold, Num0 of the gem of the same level whose Type is Change0 on the
-    /// Gem_Change row of the gem's Type.
+    /// Gem_Change row of the gem's Type. All at once: every open empty slot takes the gem bag's
+    /// first gem, or every gem goes back.
     /// </summary>
     public class GemArea : RequestArea
     {
@@ -40,6 +41,8 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_GEM_MAKE_SLOT] = (s, b) => MakeSlot(s, Serializer.Deserialize<C2SGemMakeSlot>(b));
             routes[NetOpcodes_C2SEnum.C2S_GEM_EMBED] = (s, b) => Embed(s, Serializer.Deserialize<C2SGemEmbed>(b));
             routes[NetOpcodes_C2SEnum.C2S_GEM_UNLOAD] = (s, b) => Unload(s, Serializer.Deserialize<C2SGemUnload>(b));
+            routes[NetOpcodes_C2SEnum.C2S_GEM_EMBED_BATCH] = (s, b) => Batch(s, Serializer.Deserialize<PBInt>(b).int_value, true);
+            routes[NetOpcodes_C2SEnum.C2S_GEM_UNLOAD_BATCH] = (s, b) => Batch(s, Serializer.Deserialize<PBInt>(b).int_value, false);
             routes[NetOpcodes_C2SEnum.C2S_GEM_MERGE] = (s, b) => Merge(s, Serializer.Deserialize<C2SGemMerge>(b));
             routes[NetOpcodes_C2SEnum.C2S_GEM_EXCHANGE] = (s, b) => Exchange(s, Serializer.Deserialize<C2SGemExchange>(b));
             routes[NetOpcodes_C2SEnum.C2S_INCREASE_GEM_BAG] = (s, b) => IncreaseBag(s, Serializer.Deserialize<PBInt>(b).int_value);
@@ -207,6 +210,44 @@ namespace GameServer
                 }
                 slot.gem_id = 0;
                 SendSlot(session, NetOpcodes_S2CEnum.S2C_GEM_UN_LOAD, req.mercenary_slot, req.part_id, slot);
+            }
+        }
+
+        private void Batch(GameSession session, int mercenarySlot, bool embed)
+        {
+            Role role = session.Role;
+            if (role == null)
+            {
+                return;
+            }
+            lock (role)
+            {
+                foreach (PBGemPart part in GemsOf(role, mercenarySlot).gem_part)
+                {
+                    foreach (PBGemSlot slot in part.gem_slot)
+                    {
+                        S2CInventoryAddItem gem = null;
+                        foreach (S2CInventoryAddItem item in role.Items)
+                        {
+                            if (BagArea.BagOf(item.item_slot) == GemBag && Tables.Item.Int(item.item_data.item_index, "Function") == FunctionGem
+                                && (gem == null || item.item_slot < gem.item_slot))
+                            {
+                                gem = item;
+                            }
+                        }
+                        if (embed && slot.open != 0 && slot.gem_id <= 0 && gem != null)
+                        {
+                            slot.gem_id = gem.item_data.item_index;
+                            BagArea.TakeItem(session, gem, 1, false);
+                            SendSlot(session, NetOpcodes_S2CEnum.S2C_GEM_EMBED, mercenarySlot, part.part, slot);
+                        }
+                        else if (!embed && slot.gem_id > 0 && GiveGem(session, slot.gem_id, 1))
+                        {
+                            slot.gem_id = 0;
+                            SendSlot(session, NetOpcodes_S2CEnum.S2C_GEM_UN_LOAD, mercenarySlot, part.part, slot);
+                        }
+                    }
+                }
             }
         }
 

@@ -405,4 +405,31 @@ public class GrowthLastJobsTests
             Assert.Equal(1, run.Server.State.Roles()[0].Pokers[90002]);
         }
     }
+
+    [Fact]
+    public void AllOpenSlotsTakeGemsAtOnceAndGiveThemBackAtOnce()
+    {
+        using (HostRun run = new HostRun("--new-role-items", "60101:1,60001:4", "--new-role-diamonds", "100"))
+        {
+            HostGame game = run.InCity();
+            game.Click("GemBtn");
+            game.Until(() => game.Shows("GemStoneUI/Role/Slot0/Lock"));
+            game.Click("Role/Slot0");
+            game.Until(() => game.Shows("MessageBox/m_OkBtn"));
+            game.Click("MessageBox/m_OkBtn");
+            game.Until(() => game.Shows("Role/Slot0/ZLayInHint"));
+            game.Click("Role/Slot0");
+            game.Until(() => game.Label("GemBagUI/BaseBag/BaseRowCell/Cell0/m_ItemCountLable") == "4");
+            // a gem laid in closes the bag, as one laid by its tooltip does
+            game.Click("GemBagUI/EmbedAllBtn");
+            game.Until(() => !game.Shows("GemBagUI"));
+            Assert.Equal(60001, GemArea.GemsOf(run.Server.State.Roles()[0], -1).gem_part[0].gem_slot[0].gem_id);
+            game.Click("Role/UnloadAllBtn");
+            game.Until(() => game.Shows("MessageBox/m_OkBtn"));
+            game.Click("MessageBox/m_OkBtn");
+            game.Do("wait 1");
+            game.Click("Role/Slot0");
+            game.Until(() => game.Label("GemBagUI/BaseBag/BaseRowCell/Cell0/m_ItemCountLable") == "4");
+        }
+    }
 }
