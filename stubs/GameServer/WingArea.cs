@@ -26,7 +26,8 @@ namespace GameServer
     /// The role shows any wing from 1 up to its wing level, or none (0). The god lights are the
     /// Wi_Heaven rows its wing level opens (OpenLight): of them the first Wi_Config LightNum1 burn
     /// small, the next LightNum2 middle, the next LightNum3 big; a collect (FreeTimes a day) of a
-    /// burning light puts it out for the Light1/2/3 god feathers of its size.
+    /// burning light puts it out for the Light1/2/3 god feathers of its size. A refresh of the
+    /// heaven, for Wi_Config's LightCost diamonds, lights them all again as at first.
     /// </summary>
     public class WingArea : RequestArea
     {
@@ -43,6 +44,7 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_WING_GET_DATA] = (s, b) => Get(s);
             routes[NetOpcodes_C2SEnum.C2S_WING_COLLECT_GOD_LIGHT] = (s, b) => Collect(s, Serializer.Deserialize<PBInt>(b).int_value);
             routes[NetOpcodes_C2SEnum.C2S_WING_HIDE] = (s, b) => Show(s, Serializer.Deserialize<PBInt>(b).int_value);
+            routes[NetOpcodes_C2SEnum.C2S_WING_REFRESH_HEAVEN] = (s, b) => RefreshHeaven(s);
         }
 
         public override void FillEnter(Role role, S2CEnterData data)
@@ -160,6 +162,27 @@ namespace GameServer
                 msg.id = lightId;
                 msg.godFeatherNum = role.GodFeathers;
                 session.Send(NetOpcodes_S2CEnum.S2C_SELECT_WING_LIGHT, msg);
+            }
+        }
+
+        private void RefreshHeaven(GameSession session)
+        {
+            Role role = session.Role;
+            if (role == null)
+            {
+                return;
+            }
+            lock (role)
+            {
+                if (!BagArea.PayDiamond(session, Tables.Get("Wi_Config").Int(1, "LightCost")))
+                {
+                    return;
+                }
+                role.GodLights = null;
+                S2CRefreshHeaven msg = new S2CRefreshHeaven();
+                msg.heaven = new Heaven();
+                msg.heaven.godLightList.AddRange(Lights(role));
+                session.Send(NetOpcodes_S2CEnum.S2C_REFRESH_WING_LIGHT, msg);
             }
         }
     }

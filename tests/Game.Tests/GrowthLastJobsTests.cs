@@ -212,9 +212,9 @@ public class GrowthLastJobsTests
     }
 
     [Fact]
-    public void ABurningGodLightIsCollectedForItsFeathersOnceADay()
+    public void ABurningGodLightIsCollectedForItsFeathersOnceADayAndARefreshRelightsThem()
     {
-        using (HostRun run = new HostRun("--new-role-wing-level", "3"))
+        using (HostRun run = new HostRun("--new-role-wing-level", "3", "--new-role-diamonds", "10"))
         {
             HostGame game = run.InCity();
             game.Click("WingBtn");
@@ -225,6 +225,11 @@ public class GrowthLastJobsTests
             Assert.Equal("0", game.Label("Wing2/Light"));
             game.Click("Map/WingMapVirtue#0");
             game.Until(() => game.Label("Wing2/Light") == "10" && !game.Shows("Wing2/Times") && !game.Shows("Map/WingMapVirtue#2"));
+            // the refresh lights them all again for Wi_Config's LightCost diamonds (the screen waits on an effect
+            // it plays under a light it has just hidden, so it redraws nothing)
+            game.Click("Wing2/RefreshBtn");
+            GameServer.Role role = run.Server.State.Roles()[0];
+            game.Until(() => role.Diamond == 0 && role.GodLights.TrueForAll(l => l.status == WingArea.LightBurning) && !game.Shows("Map/WingMapVirtue"));
         }
     }
 
