@@ -217,9 +217,9 @@ public class GrowthLastJobsTests
     }
 
     [Fact]
-    public void ABurningGodLightIsCollectedForItsFeathersOnceADay()
+    public void ABurningGodLightIsCollectedForItsFeathersOnceADayAndARefreshRelightsThem()
     {
-        using (HostRun run = new HostRun("--new-role-wing-level", "3"))
+        using (HostRun run = new HostRun("--new-role-wing-level", "3", "--new-role-diamonds", "10"))
         {
             HostGame game = run.InCity();
             game.Click("WingBtn");
@@ -230,6 +230,11 @@ public class GrowthLastJobsTests
             Assert.Equal("0", game.Label("Wing2/Light"));
             game.Click("Map/WingMapVirtue#0");
             game.Until(() => game.Label("Wing2/Light") == "10" && !game.Shows("Wing2/Times") && !game.Shows("Map/WingMapVirtue#2"));
+            // the refresh lights them all again for Wi_Config's LightCost diamonds (the screen waits on an effect
+            // it plays under a light it has just hidden, so it redraws nothing)
+            game.Click("Wing2/RefreshBtn");
+            GameServer.Role role = run.Server.State.Roles()[0];
+            game.Until(() => role.Diamond == 0 && role.GodLights.TrueForAll(l => l.status == WingArea.LightBurning) && !game.Shows("Map/WingMapVirtue"));
         }
     }
 
@@ -301,6 +306,140 @@ public class GrowthLastJobsTests
                 && game.Label("Camera/ExpLbl") == role.TreeExp + (role.TreeLevel == 0 ? "/30" : "/60"));
             game.Click("Camera/UpExpBtn");
             game.Until(() => game.ShowsText(HostRun.Text(47108)));
+        }
+    }
+
+    [Fact]
+    public void TheDragonIsFedItsSoulsAndAdvancesOnceItsChanceIsBoughtUp()
+    {
+        using (HostRun run = new HostRun("--new-role-level", "30", "--new-role-dragon-stones", "50", "--new-role-items", "170000:10", "--new-role-diamonds", "10"))
+        {
+            HostGame game = run.InCity();
+            game.Click("DragonBtn");
+            game.Until(() => game.Label("DragonUI/DragonStoneNum") == "50");
+            foreach (string left in new[] { "40", "20", "0" })
+            {
+                game.Click("ActiveBtn");
+                game.Until(() => game.Label("DragonUI/DragonStoneNum") == left);
+            }
+            game.Until(() => game.Label("UpgradeBtn/Label") == HostRun.Text(40351));
+            game.Click("UpgradeBtn");
+            game.Until(() => game.Label("UpgradeBtn/Label") == HostRun.Text(40352) && game.Label("DragonUI/UpgradeHintLbl").Contains("90%"));
+            game.Click("AddProbabilityBtn");
+            game.Click("MessageBox/m_OkBtn");
+            game.Until(() => game.Label("DragonUI/UpgradeHintLbl").Contains("100%"));
+            game.Click("UpgradeBtn");
+            game.Until(() => game.Label("DragonUI/DragonName") == "Gold Dragon" && game.ShowsText(HostRun.Text(8388)));
+        }
+    }
+
+    [Fact]
+    public void DiamondsAddedMakeUpTheValueTwoSapphiresLackForASmelt()
+    {
+        using (HostRun run = new HostRun("--new-role-god-weapons", "1", "--new-role-items", "60011:2:0", "--new-role-vip", "3", "--new-role-diamonds", "10"))
+        {
+            HostGame game = run.InCity();
+            game.Click("GodWeaponBtn");
+            game.Until(() => game.Level == "GodWeapon" && game.Shows("Weapons/Weapon(Clone)"));
+            game.Click("Weapons/Weapon(Clone)");
+            game.Until(() => game.Shows("WeaponBagUI/BoxBtn"));
+            game.Click("WeaponBagUI/BoxBtn");
+            game.Until(() => game.Label("MagicBoxUI/Bag/Pages/Page0/Cell0/Count") == "2");
+            game.Do("wait 1");
+            game.Click("MagicBoxUI/Bag/Pages/Page0/Cell0");
+            game.Until(() => game.Shows("TooltipsButton228"));
+            game.Click("TooltipsButton228");
+            game.Until(() => game.Label("MagicBoxUI/Slot0/Count") == "2" && game.Label("MagicBoxUI/Lbl_AddBtn") == string.Format(HostRun.Text(7193), 10));
+            game.Click("MagicBoxUI/AddInputBtn");
+            game.Until(() => game.Label("MagicBoxUI/Lbl_AddCount") == string.Format(HostRun.Text(7194), "[6fff21]10[-]"));
+            game.Click("MagicBoxUI/ComposeBtn");
+            game.Until(() => game.Label("MagicBoxUI/Result/Count") == "1" && game.Label("MagicBoxUI/Slot0/Count") == "");
+        }
+    }
+
+    [Fact]
+    public void TheVeilIsCraftedFromMoonDewAndTheFairyRisesALevelWithItsSevenPiecesOn()
+    {
+        // eight Moon Dews into the fairy bag (bag 9): two for the veil, six for the other places
+        using (HostRun run = new HostRun("--new-role-items", "60301:2,60301:8:36864"))
+        {
+            HostGame game = run.InCity();
+            game.Click("FairyBtn");
+            game.Until(() => game.Shows("FairyMainUI/Grid/Cell/m_UnlockParent"));
+            game.Click("Grid/Cell");
+            game.Until(() => game.Shows("FairyPreviewUI/Btn"));
+            game.Click("FairyPreviewUI/Btn");
+            game.Until(() => game.Shows("Grid/Cell/m_EquipList") && !game.Shows("FairyPreviewUI"));
+            game.Click("Grid/Cell");
+            game.Until(() => game.Shows("FairyUpdateUI/Equips/E0"));
+            game.Click("FairyUpdateUI/Equips/E0");
+            game.Until(() => game.Label("FairyEquipUI/Info/Btn/Label") == HostRun.Text(47114));
+            game.Click("FairyEquipUI/Info/Btn");
+            game.Until(() => game.Label("Combine/Part0/Count") == "[6fff21]8/2[-]");
+            game.Click("Combine/CombineBtn");
+            game.Until(() => game.Label("FairyEquipUI/Info/Btn/Label") == HostRun.Text(201));
+            for (int pos = 0; pos < 7; pos++)
+            {
+                if (pos > 0)
+                {
+                    game.Click("FairyUpdateUI/Equips/E" + pos);
+                    game.Until(() => game.Label("FairyEquipUI/Info/Btn/Label") == HostRun.Text(201));
+                }
+                game.Click("FairyEquipUI/Info/Btn");
+                game.Until(() => !game.Shows("FairyEquipUI"));
+            }
+            game.Click("FairyUpdateUI/UpdateBtn");
+            game.Until(() => game.Label("FairyUpdateUI/m_FairyName").EndsWith("+1"));
+        }
+    }
+
+    [Fact]
+    public void TwoAcesUpgradeIntoTheNextCard()
+    {
+        using (HostRun run = new HostRun("--new-role-poker-relics", "90101:4,90102:2"))
+        {
+            HostGame game = run.InCity();
+            game.Click("PokerBtn");
+            game.Until(() => game.Level == "Poker" && game.Label("PokerMainUI/PokerNameLbl") == "Ace of Flames");
+            foreach (string count in new[] { "1", "2" })
+            {
+                game.Click("Wheel/Poker4");
+                game.Until(() => game.Shows("PokerCombineUI/CombineBtn"));
+                game.Click("PokerCombineUI/CombineBtn");
+                game.Until(() => game.Label("PokerMainUI/PokerNumLbl") == count);
+            }
+            game.Click("PokerMainUI/UpGradeBtn");
+            game.Until(() => game.Label("PokerUpGradeUI/CountHave") == "2");
+            game.Click("PokerUpGradeUI/UpGradeBtn");
+            game.Until(() => game.Label("PokerUpGradeUI/CountHave") == "0");
+            Assert.Equal(1, run.Server.State.Roles()[0].Pokers[90002]);
+        }
+    }
+
+    [Fact]
+    public void AllOpenSlotsTakeGemsAtOnceAndGiveThemBackAtOnce()
+    {
+        using (HostRun run = new HostRun("--new-role-items", "60101:1,60001:4", "--new-role-diamonds", "100"))
+        {
+            HostGame game = run.InCity();
+            game.Click("GemBtn");
+            game.Until(() => game.Shows("GemStoneUI/Role/Slot0/Lock"));
+            game.Click("Role/Slot0");
+            game.Until(() => game.Shows("MessageBox/m_OkBtn"));
+            game.Click("MessageBox/m_OkBtn");
+            game.Until(() => game.Shows("Role/Slot0/ZLayInHint"));
+            game.Click("Role/Slot0");
+            game.Until(() => game.Label("GemBagUI/BaseBag/BaseRowCell/Cell0/m_ItemCountLable") == "4");
+            // a gem laid in closes the bag, as one laid by its tooltip does
+            game.Click("GemBagUI/EmbedAllBtn");
+            game.Until(() => !game.Shows("GemBagUI"));
+            Assert.Equal(60001, GemArea.GemsOf(run.Server.State.Roles()[0], -1).gem_part[0].gem_slot[0].gem_id);
+            game.Click("Role/UnloadAllBtn");
+            game.Until(() => game.Shows("MessageBox/m_OkBtn"));
+            game.Click("MessageBox/m_OkBtn");
+            game.Do("wait 1");
+            game.Click("Role/Slot0");
+            game.Until(() => game.Label("GemBagUI/BaseBag/BaseRowCell/Cell0/m_ItemCountLable") == "4");
         }
     }
 }
