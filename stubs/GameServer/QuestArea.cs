@@ -78,6 +78,13 @@ namespace GameServer
             lock (role.QuestStates)
             {
                 UpdateAcceptable(role);
+                foreach (int questId in new List<int>(role.QuestStates.Keys))
+                {
+                    if (role.QuestStates[questId] == StateAccepted && ConditionsMet(role, questId, "Complete_", "Com_"))
+                    {
+                        role.QuestStates[questId] = StateFinishable;
+                    }
+                }
                 foreach (KeyValuePair<int, int> quest in role.QuestStates)
                 {
                     data.quests.quests.Add(QuestState(quest.Key, quest.Value));
@@ -475,5 +482,11 @@ namespace GameServer
         public Dictionary<int, int> QuestStars = new Dictionary<int, int>();
         //--- the everyday tasks whose award is taken
         public List<int> TaskAwards = new List<int>();
+    }
+
+    public partial class ServerState
+    {
+        //--- the quests a new role has taken (--new-role-taken-quests)
+        public int[] NewRoleTakenQuests = new int[0];
     }
 }

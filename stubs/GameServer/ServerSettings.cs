@@ -14,7 +14,7 @@ namespace GameServer
     /// GamePort + i - 1 and named "NAME i", a role belonging to the one it was made on. What a new
     /// role starts with: --city ID, --new-role-scenes ID,ID, --new-role-level N, --new-role-gold N,
     /// --new-role-diamonds N, --new-role-vip N, --new-role-items ID:COUNT[:SLOT],... (into the bag of their kind, or that slot),
-    /// --new-role-quests ID,ID (finished), --new-role-wing-level N, --new-role-dragon-stones N,
+    /// --new-role-quests ID,ID (finished), --new-role-taken-quests ID,ID (taken), --new-role-wing-level N, --new-role-dragon-stones N,
     /// --new-role-rune-star-power N, --new-role-godpower-pieces N, --new-role-potential-points N,
     /// --new-role-poker-relics ID:COUNT,ID:COUNT, --new-role-god-weapons ID,ID (open), --new-role-soul-fragments N,
     /// --new-role-titles ID,ID (earned). --other-roles N
@@ -58,6 +58,7 @@ namespace GameServer
         public List<int[]> NewRoleItems = new List<int[]>();
         public List<int[]> NewRolePokerRelics = new List<int[]>();
         public int[] NewRoleQuests = new int[0];
+        public int[] NewRoleTakenQuests = new int[0];
         public int[] NewRoleGodWeapons = new int[0];
         public int[] NewRoleTitles = new int[0];
         public int OtherRoles;
@@ -124,6 +125,7 @@ namespace GameServer
             {
                 settings.NewRoleQuests = Ids(value);
             }
+            settings.NewRoleTakenQuests = Ids(Option(args, "--new-role-taken-quests") ?? "");
             settings.OtherRoles = IntOption(args, "--other-roles", 0);
             settings.ShutdownIn = IntOption(args, "--shutdown-in", 0);
             settings.GmPopUi = Option(args, "--gm-pop-ui");

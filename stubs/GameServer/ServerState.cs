@@ -134,7 +134,7 @@ namespace GameServer
 
         /// <summary>
         /// A role made by a player gets the new role's level, VIP level (its charges that level's
-        /// Cost) and finished quests; its bag and money come with its first enter.
+        /// Cost), finished and taken quests; its bag and money come with its first enter.
         /// </summary>
         public void StartNewRole(Role role)
         {
@@ -146,6 +146,10 @@ namespace GameServer
                 foreach (int questId in NewRoleQuests)
                 {
                     role.QuestStates[questId] = QuestArea.StateFinished;
+                }
+                foreach (int questId in NewRoleTakenQuests)
+                {
+                    role.QuestStates[questId] = QuestArea.StateAccepted;
                 }
             }
         }

@@ -30,6 +30,7 @@ namespace GameServer
             State.NewRolePotentialPoints = settings.NewRolePotentialPoints;
             State.NewRolePokerRelics.AddRange(settings.NewRolePokerRelics);
             State.NewRoleQuests.AddRange(settings.NewRoleQuests);
+            State.NewRoleTakenQuests = settings.NewRoleTakenQuests;
             State.NewRoleGodWeapons = settings.NewRoleGodWeapons;
             State.NewRoleTitles = settings.NewRoleTitles;
             foreach (int[] item in settings.NewRoleItems)

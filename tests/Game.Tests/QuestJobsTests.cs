@@ -12,14 +12,19 @@ public class QuestJobsTests
     const string Award = "Reward: Gold[6fff20]100[-]  ";
 
     [Fact]
-    public void TheElderGivesTheNextQuestWhichThePanelListsAndTakesItBackForItsGold()
+    public void TheElderTakesBackTheFirstQuestGivesTheNextWhichThePanelListsAndTakesItBackForItsGold()
     {
-        using (HostRun run = new HostRun("--new-role-quests", "1", "--new-role-level", "2", "--new-role-scenes", "1,2"))
+        using (HostRun run = new HostRun("--new-role-taken-quests", "1", "--new-role-level", "2", "--new-role-scenes", "1,2"))
         {
             HostGame game = run.InCity();
             Role me = Me(run, game);
+            // quest 1, taken and done (level 1), shows the elder, who takes it back for its 50 gold
             game.Until(() => game.Shows("NPC/NPC#0"));
             game.Click("NPC/NPC#0");
+            game.Do("wait 1");
+            game.Until(() => game.Shows("NpcDialog/m_OKBtn"));
+            game.Click("NpcDialog/m_OKBtn");
+            game.Until(() => me.QuestStates[1] == QuestArea.StateFinished && me.Money == 50);
             game.Do("wait 1");
             game.Until(() => game.Label("NpcDialog/Name") == "Elder" && game.Shows("NpcDialog/m_AcceptBtn") && game.Label("NpcDialog/Award") == Award);
             Assert.StartsWith("Welcome, ", game.Label("NpcDialog/Dialog"));
@@ -35,8 +40,8 @@ public class QuestJobsTests
             game.Do("wait 1");
             game.Until(() => game.Shows("NpcDialog/m_OKBtn") && game.Label("NpcDialog/Dialog").StartsWith("Well done, "));
             game.Click("NpcDialog/m_OKBtn");
-            // the quest's award: 100 gold, on the server and in the hall's money bar
-            game.Until(() => me.QuestStates[2] == QuestArea.StateFinished && me.Money == 100 && game.Label("m_MoneyWidget/Lbl_Gold") == "100");
+            // quest 2's award: 100 gold more, on the server and in the hall's money bar
+            game.Until(() => me.QuestStates[2] == QuestArea.StateFinished && me.Money == 150 && game.Label("m_MoneyWidget/Lbl_Gold") == "150");
         }
     }
 
