@@ -54,6 +54,7 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_GANG_BATTLE_PLAYER_LIST] = (s, b) => PlayerList(s);
             routes[NetOpcodes_C2SEnum.C2S_GANG_BATTLE_KICKOFF_PLAYER] = (s, b) => KickOff(s, Serializer.Deserialize<PBLong>(b).long_value);
             routes[NetOpcodes_C2SEnum.C2S_GANG_BATTLE_PVP_START] = (s, b) => PvpStart(s, Serializer.Deserialize<C2SGangBattlePvpStart>(b).roles);
+            routes[NetOpcodes_C2SEnum.C2S_GANG_GET_TERRITORY_COUNTDOWN] = (s, b) => Countdown(s);
             routes[NetOpcodes_C2SEnum.C2S_ROOM_PLAYER_DEAD] = (s, b) => { if (s.Role != null) State.TerritoryDuelEnd(s.Role, Serializer.Deserialize<PBLong>(b).long_value); };
         }
 
@@ -84,6 +85,19 @@ namespace GameServer
                     State.TerritoryViewers.Add(role);
                 }
                 session.Send(NetOpcodes_S2CEnum.S2C_GANG_TERRITORY_ENTER, list);
+            }
+        }
+
+        /// <summary>
+        /// The seconds until the war's battle opens, once it has a time.
+        /// </summary>
+        void Countdown(GameSession session)
+        {
+            if (State.TerritoryBattleAt > 0)
+            {
+                PBInt left = new PBInt();
+                left.int_value = (int)Math.Max(0, State.TerritoryBattleAt - DateTimeOffset.UtcNow.ToUnixTimeSeconds());
+                session.Send(NetOpcodes_S2CEnum.S2C_GET_GANG_CITY_TIME_COUNT, left);
             }
         }
 
@@ -434,6 +448,7 @@ namespace GameServer
                     }
                 }
             }
+            TerritoryBattleAt = DateTimeOffset.UtcNow.ToUnixTimeSeconds() + seconds;
             m_TerritoryClock = new Timer(o => TerritoryOpenBattle(), null, seconds * 1000, Timeout.Infinite);
         }
 
@@ -646,6 +661,8 @@ namespace GameServer
         }
         //--- the phase of every city (the client's GangCityState)
         public int TerritoryState = TerritoryArea.StateBidding;
+        //--- when the war's battle opens (Unix seconds; 0: no time set)
+        public long TerritoryBattleAt;
         public List<Role> TerritoryViewers = new List<Role>();
         //--- city -> gang -> its bid
         public Dictionary<int, Dictionary<Gang, int>> TerritoryBids = new Dictionary<int, Dictionary<Gang, int>>();

@@ -396,6 +396,8 @@ public class GangJobsTests
             game.Click("GangActivity/ActivityUI/BtnList/Activity_Item_Cell_3");
             OpenCity(game);
             Assert.Equal("Stone Ford", game.Label("GangCityUI/Auction/cityName"));
+            // the time left till the battle opens, from the server's, counting down
+            game.Until(() => (game.Label("GangCityUI/Auction/Time") ?? "").StartsWith("00:59:"));
             // above the other gang's bid of the city's Money
             Assert.Equal("1001", game.Label("GangCityUI/Auction/Input"));
             Bid(game, "1200");
