@@ -24,6 +24,7 @@ namespace GameServer
         public const int ErrorStaminaSent = -108006;
         public const int ErrorNoPresent = -108007;
         public const int ErrorNoFlower = -108008;
+        public const int ErrorNotOnline = -108009;
 
         public const int PresentStamina = 1;
         public const int PresentWaiting = 1;
@@ -45,6 +46,7 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_FLOWER_LIST] = (s, b) => FlowerList(s);
             routes[NetOpcodes_C2SEnum.C2S_FLOWER_FORBID] = (s, b) => FlowerForbid(s, Serializer.Deserialize<PBInt>(b).int_value);
             routes[NetOpcodes_C2SEnum.C2S_FLOWER_GET] = (s, b) => FlowerGet(s, Serializer.Deserialize<PBLong>(b).long_value);
+            routes[NetOpcodes_C2SEnum.C2S_FLOWER_GRANT_CHECK_ONLINE] = (s, b) => FlowerCheck(s, Serializer.Deserialize<PBLong>(b).long_value);
             routes[NetOpcodes_C2SEnum.C2S_FLOWER_GRANT] = (s, b) => FlowerGrant(s, Serializer.Deserialize<C2SSendFlower>(b));
             routes[NetOpcodes_C2SEnum.C2S_WORLD_CHAT_MESSAGE] = (s, b) => WorldChat(s, Serializer.Deserialize<C2SWorldChatMessage>(b));
             routes[NetOpcodes_C2SEnum.C2S_PRIVATE_CHAT_MESSAGE] = (s, b) => PrivateChat(s, Serializer.Deserialize<C2SPrivateChatMessage>(b));
@@ -305,6 +307,25 @@ namespace GameServer
             }
             State.GrantFlower(role, to, count);
             session.Send(NetOpcodes_S2CEnum.S2C_PRESSENT_FLOWER, new PBInt());
+        }
+
+        /// <summary>
+        /// I04: flowers go to a player who is online; the client then opens its flowers for him.
+        /// </summary>
+        private void FlowerCheck(GameSession session, long roleId)
+        {
+            Role role = Online(session);
+            Role to = State.FindRoleById(roleId);
+            if (role == null)
+            {
+                return;
+            }
+            if (to == null || State.SessionOf(to) == null)
+            {
+                Error(session, ErrorNotOnline);
+                return;
+            }
+            session.Send(NetOpcodes_S2CEnum.S2C_FLOWER_CHECK, new PBInt());
         }
 
         private void WorldChat(GameSession session, C2SWorldChatMessage req)

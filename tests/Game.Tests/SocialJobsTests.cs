@@ -183,6 +183,39 @@ public class SocialJobsTests
         }
     }
 
+    [Fact]
+    public void AFlowerGivenBeforeIsGivenAgainOnlyToAFriendWhoIsOnline()
+    {
+        using (HostRun run = new HostRun())
+        {
+            // Bob plays on a device of his own and stays in the city; Cara is not online
+            using HostGame bobs = new HostGame(run.Checkout, HostRun.NewDevice());
+            bobs.LogIn();
+            bobs.CreateRole(2);
+            bobs.Until(() => bobs.Level == "GameHall" && bobs.Shows("role_name_lbl"), 40f);
+            Role bob = Me(run, bobs);
+            Role cara = OtherRole(run, "Cara");
+            HostGame game = run.InCity();
+            Role me = Me(run, game);
+            foreach (Role friend in new[] { cara, bob })
+            {
+                Assert.Equal(0, run.Server.State.Apply(friend, me.RoleId));
+                Role passed;
+                run.Server.State.PassApplication(me, friend.RoleId, out passed);
+                run.Server.State.GrantFlower(me, friend, 1);
+            }
+            game.Click("FriendBtn");
+            game.Until(() => game.Shows("Friends/Tabs/FlowerTab"));
+            game.Click("Tabs/FlowerTab");
+            game.Until(() => game.Label("FlowerMyMsgCell/Msg") == "You gave Cara 1 flowers (0 exp)" && game.Label("PresentBtn/Label") == "Give again");
+            game.Click("FlowerMyMsgCell/PresentBtn#0");
+            game.Until(() => game.Do("dump").Contains(HostRun.Text(SocialArea.ErrorNotOnline)));
+            Assert.False(game.Shows("FlowerUI/Cells"));
+            game.Click("FlowerMyMsgCell/PresentBtn#1");
+            game.Until(() => game.Shows("FlowerUI/Cells/FlowerCell"));
+        }
+    }
+
     /// <summary>
     /// The GM web service's stand-in on a free port, the run's gameDefine.txt pointing at it.
     /// </summary>
