@@ -25,6 +25,7 @@ namespace GameServer
         public const int ErrorNoPresent = -108007;
         public const int ErrorNoFlower = -108008;
         public const int ErrorNotOnline = -108009;
+        public const int ErrorVipFriend = -108010;
 
         public const int PresentStamina = 1;
         public const int PresentWaiting = 1;
@@ -43,6 +44,8 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_FRIEND_QUERY_PRESENT] = (s, b) => QueryPresent(s);
             routes[NetOpcodes_C2SEnum.C2S_FRIEND_SEND_STAMINA] = (s, b) => SendStamina(s, Serializer.Deserialize<PBLong>(b).long_value);
             routes[NetOpcodes_C2SEnum.C2S_FRIEND_GET_PRESENT] = (s, b) => GetPresent(s, Serializer.Deserialize<C2SFriendGetPresent>(b));
+            routes[NetOpcodes_C2SEnum.C2S_FRIEND_GET_PRESENT_QUICKLY] = (s, b) => GetPresentsQuickly(s);
+            routes[NetOpcodes_C2SEnum.C2S_FRIEND_SEND_STAMINA_QUICKLY] = (s, b) => SendStaminaQuickly(s);
             routes[NetOpcodes_C2SEnum.C2S_FLOWER_LIST] = (s, b) => FlowerList(s);
             routes[NetOpcodes_C2SEnum.C2S_FLOWER_FORBID] = (s, b) => FlowerForbid(s, Serializer.Deserialize<PBInt>(b).int_value);
             routes[NetOpcodes_C2SEnum.C2S_FLOWER_GET] = (s, b) => FlowerGet(s, Serializer.Deserialize<PBLong>(b).long_value);
@@ -222,6 +225,60 @@ namespace GameServer
             PBLong resp = new PBLong();
             resp.long_value = req.present_Id;
             session.Send(NetOpcodes_S2CEnum.S2C_GET_GIFT, resp);
+        }
+
+        /// <summary>
+        /// I03: with the Vip row's Friend privilege, every waiting present is collected at once.
+        /// </summary>
+        private void GetPresentsQuickly(GameSession session)
+        {
+            Role role = Online(session);
+            if (role == null || !VipFriend(session, role))
+            {
+                return;
+            }
+            foreach (PBFriendPresent present in role.FriendPresents.ToArray())
+            {
+                if (State.CollectPresent(role, present.fromRoleId, present.presentId))
+                {
+                    PBLong collected = new PBLong();
+                    collected.long_value = present.presentId;
+                    session.Send(NetOpcodes_S2CEnum.S2C_GET_GIFT, collected);
+                }
+            }
+            session.Send(NetOpcodes_S2CEnum.S2C_GET_GIFT_QUICKLY, new PBInt());
+        }
+
+        /// <summary>
+        /// I03: with the Vip row's Friend privilege, stamina goes at once to every friend not sent it yet.
+        /// </summary>
+        private void SendStaminaQuickly(GameSession session)
+        {
+            Role role = Online(session);
+            if (role == null || !VipFriend(session, role))
+            {
+                return;
+            }
+            foreach (long friendId in role.FriendIds.ToArray())
+            {
+                if (State.SendStamina(role, friendId) == 0)
+                {
+                    PBLong sent = new PBLong();
+                    sent.long_value = friendId;
+                    session.Send(NetOpcodes_S2CEnum.S2C_PRESENT_STAMINA, sent);
+                }
+            }
+            session.Send(NetOpcodes_S2CEnum.S2C_SEND_STAMINA_QUICKLY, new PBInt());
+        }
+
+        private bool VipFriend(GameSession session, Role role)
+        {
+            if (Tables.Get("Vip").Int(role.VipLevel, "Friend") == 0)
+            {
+                Error(session, ErrorVipFriend);
+                return false;
+            }
+            return true;
         }
 
         private void FlowerList(GameSession session)

@@ -116,6 +116,28 @@ public class SocialJobsTests
         }
     }
 
+    [Fact]
+    public void AVipCollectsAllGiftsAndSendsAllStaminaAtOnce()
+    {
+        using (HostRun run = new HostRun("--new-role-vip", "4"))
+        {
+            Role bob = OtherRole(run, "Bob");
+            HostGame game = run.InCity();
+            Role me = Me(run, game);
+            Assert.Equal(0, run.Server.State.Apply(bob, me.RoleId));
+            run.Server.State.PassApplication(me, bob.RoleId, out bob);
+            Assert.Equal(0, run.Server.State.SendStamina(bob, me.RoleId));
+            game.Click("FriendBtn");
+            game.Until(() => game.Label("FriendMainCell/RoleName") == "Bob");
+            game.Click("Tabs/GiftTab");
+            game.Until(() => game.Label("GetGiftBtn/Label") == "Collect");
+            game.Click("FriendGift/OneKeyBtns/GetAllBtn");
+            game.Until(() => game.ShowsText(HostRun.Text(41508)) && game.Label("GetGiftBtn/Label") == "Collected");
+            game.Click("FriendGift/OneKeyBtns/GiveAllBtn");
+            game.Until(() => game.ShowsText(HostRun.Text(41507)) && game.Label("SendGiftBtn/Label") == "Sent");
+            Assert.Equal(new long[] { bob.RoleId }, me.StaminaSentTo.ToArray());
+        }
+    }
 
     [Fact]
     public void AFriendsCellGivesHimARoseFromTheBag()
