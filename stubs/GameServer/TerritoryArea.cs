@@ -23,6 +23,7 @@ namespace GameServer
         public const int ErrorTerritoryPhase = -101020;
         public const int ErrorBidTooLow = -101021;
         public const int ErrorSupported = -101022;
+        public const int ErrorSupportAward = -101023;
 
         public const int StateBidding = 0;
         public const int StateReady = 1;
@@ -55,6 +56,9 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_GANG_BATTLE_KICKOFF_PLAYER] = (s, b) => KickOff(s, Serializer.Deserialize<PBLong>(b).long_value);
             routes[NetOpcodes_C2SEnum.C2S_GANG_BATTLE_PVP_START] = (s, b) => PvpStart(s, Serializer.Deserialize<C2SGangBattlePvpStart>(b).roles);
             routes[NetOpcodes_C2SEnum.C2S_GANG_GET_TERRITORY_COUNTDOWN] = (s, b) => Countdown(s);
+            routes[NetOpcodes_C2SEnum.C2S_GANG_BATTLE_HAVE_SUPPORT_AWARD] = (s, b) => HaveSupportAward(s);
+            routes[NetOpcodes_C2SEnum.C2S_GANGTERRITORY_CHECK_SUPPORT_AWARD] = (s, b) => CheckSupportAward(s);
+            routes[NetOpcodes_C2SEnum.C2S_GANG_BATTLE_SUPPORT_AWARD] = (s, b) => SupportAward(s);
             routes[NetOpcodes_C2SEnum.C2S_ROOM_PLAYER_DEAD] = (s, b) => { if (s.Role != null) State.TerritoryDuelEnd(s.Role, Serializer.Deserialize<PBLong>(b).long_value); };
         }
 
@@ -98,6 +102,95 @@ namespace GameServer
                 PBInt left = new PBInt();
                 left.int_value = (int)Math.Max(0, State.TerritoryBattleAt - DateTimeOffset.UtcNow.ToUnixTimeSeconds());
                 session.Send(NetOpcodes_S2CEnum.S2C_GET_GANG_CITY_TIME_COUNT, left);
+            }
+        }
+
+        /// <summary>
+        /// The city whose battle is over whose award the role's support has not yet taken, or 0.
+        /// </summary>
+        int SupportedCity(Role role)
+        {
+            foreach (KeyValuePair<int, Gang> owner in State.TerritoryOwners)
+            {
+                if (Supports(owner.Key).ContainsKey(role) && !State.TerritorySupportsPaid.Contains(owner.Key + ":" + role.RoleId))
+                {
+                    return owner.Key;
+                }
+            }
+            return 0;
+        }
+
+        void HaveSupportAward(GameSession session)
+        {
+            Role role = session.Role;
+            if (role == null)
+            {
+                return;
+            }
+            lock (State.GangLock)
+            {
+                int city = SupportedCity(role);
+                if (city != 0 && State.TerritoryOwners[city] == Supports(city)[role])
+                {
+                    session.Send(NetOpcodes_S2CEnum.S2C_GANG_BATTLE_HAVE_SUPPORT_AWARD, new PBInt());
+                }
+            }
+        }
+
+        /// <summary>
+        /// The gang the role supported, and whether it won the city (then the award may be taken).
+        /// </summary>
+        void CheckSupportAward(GameSession session)
+        {
+            Role role = session.Role;
+            if (role == null)
+            {
+                return;
+            }
+            lock (State.GangLock)
+            {
+                int city = SupportedCity(role);
+                if (city == 0)
+                {
+                    Error(session, ErrorSupportAward);
+                    return;
+                }
+                S2CGangBattleSupportResult result = new S2CGangBattleSupportResult();
+                result.support_gang_name = Supports(city)[role].Name;
+                result.can_award = State.TerritoryOwners[city] == Supports(city)[role] ? 1 : 0;
+                session.Send(NetOpcodes_S2CEnum.S2C_CHECK_GANG_SUPPORT_AWARD, result);
+            }
+        }
+
+        /// <summary>
+        /// A won support's award, once: the gold of the Support row of the role's level.
+        /// </summary>
+        void SupportAward(GameSession session)
+        {
+            Role role = session.Role;
+            if (role == null)
+            {
+                return;
+            }
+            lock (State.GangLock)
+            {
+                int city = SupportedCity(role);
+                if (city == 0 || State.TerritoryOwners[city] != Supports(city)[role])
+                {
+                    Error(session, ErrorSupportAward);
+                    return;
+                }
+                State.TerritorySupportsPaid.Add(city + ":" + role.RoleId);
+                Tables support = Tables.Get("Support");
+                foreach (int id in support.Ids)
+                {
+                    if (role.Level >= support.Int(id, "Levelup") && role.Level <= support.Int(id, "Leveldown"))
+                    {
+                        BagArea.SetMoney(session, role.Money + support.Int(id, "Win_1_1"));
+                        break;
+                    }
+                }
+                session.Send(NetOpcodes_S2CEnum.S2C_GANG_SUPPORT_AWARD, new PBInt());
             }
         }
 
@@ -670,5 +763,7 @@ namespace GameServer
         public Dictionary<int, Dictionary<Role, Gang>> TerritorySupports = new Dictionary<int, Dictionary<Role, Gang>>();
         //--- city -> the gang that won its battle
         public Dictionary<int, Gang> TerritoryOwners = new Dictionary<int, Gang>();
+        //--- "city:role id" of the supports whose award is taken
+        public HashSet<string> TerritorySupportsPaid = new HashSet<string>();
     }
 }

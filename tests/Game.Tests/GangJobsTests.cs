@@ -456,6 +456,28 @@ public class GangJobsTests
         }
     }
 
+    [Fact]
+    public void AMemberWhoseSupportedGangWonTheCityTakesTheSupportAward()
+    {
+        using (HostRun run = new HostRun())
+        {
+            HostGame game = InGangActivities(run);
+            Role me = run.Server.State.Gangs[0].Members[0].Role;
+            // he supported his gang for the city, and its battle is over: the gang holds it
+            run.Server.State.TerritorySupportsOf(1)[me] = run.Server.State.Gangs[0];
+            run.Server.State.TerritoryOwners[1] = run.Server.State.Gangs[0];
+            game.Click("GangActivity/ActivityUI/BtnList/Activity_Item_Cell_3");
+            game.Click("GangActivity/ActivityUI/m_EnterBtn");
+            game.Until(() => game.Shows("GangCityUI/Grid/Cell0"));
+            game.Do("wait 1");
+            long before = me.Money;
+            game.Click("GangCityUI/SupportAwardBtn");
+            game.Until(() => game.Label("SupportAward/GangName") == "Lions" && game.Label("SupportAward/Income") == "Gold +100");
+            game.Click("SupportAward/OKBtn");
+            game.Until(() => game.ShowsText(HostRun.Text(7087)) && me.Money == before + 100);
+        }
+    }
+
     /// <summary>
     /// The calendar's territory entry, the first city and the map's bid button: the city's auction.
     /// </summary>
