@@ -195,13 +195,19 @@ namespace GameServer
         }
 
         /// <summary>
-        /// A city as the territory screen shows it: its phase, its bids and each bidder's supporters.
+        /// A city as the territory screen shows it: its phase (held once its battle is over, by the
+        /// gang that won it), its bids and each bidder's supporters.
         /// </summary>
         public static S2CGangBattleTerritory City(ServerState state, int id)
         {
             S2CGangBattleTerritory city = new S2CGangBattleTerritory();
             city.territory_id = id;
-            city.territory_state = state.TerritoryState;
+            Gang owner;
+            city.territory_state = state.TerritoryOwners.TryGetValue(id, out owner) ? StateOccupied : state.TerritoryState;
+            if (owner != null)
+            {
+                city.occupant_gang = GangArea.Message(owner);
+            }
             city.gangBiddingList = new PBGangBiddingList();
             city.gangSupportList = new PBGangSupportList();
             foreach (KeyValuePair<Gang, int> bid in state.TerritoryBidsOf(id))

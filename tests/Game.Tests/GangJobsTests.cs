@@ -469,7 +469,8 @@ public class GangJobsTests
             game.Click("GangActivity/ActivityUI/BtnList/Activity_Item_Cell_3");
             game.Click("GangActivity/ActivityUI/m_EnterBtn");
             game.Until(() => game.Shows("GangCityUI/Grid/Cell0"));
-            game.Do("wait 1");
+            game.Click("GangCityUI/Grid/Cell0");
+            game.Until(() => game.Label("GangCityUI/m_OccupyGangName") == "Holder: [fff8e7]Lions[-]");
             long before = me.Money;
             game.Click("GangCityUI/SupportAwardBtn");
             game.Until(() => game.Label("SupportAward/GangName") == "Lions" && game.Label("SupportAward/Income") == "Gold +100");
