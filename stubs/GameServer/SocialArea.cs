@@ -24,6 +24,8 @@ namespace GameServer
         public const int ErrorStaminaSent = -108006;
         public const int ErrorNoPresent = -108007;
         public const int ErrorNoFlower = -108008;
+        public const int ErrorNotOnline = -108009;
+        public const int ErrorVipFriend = -108010;
 
         public const int PresentStamina = 1;
         public const int PresentWaiting = 1;
@@ -42,9 +44,12 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_FRIEND_QUERY_PRESENT] = (s, b) => QueryPresent(s);
             routes[NetOpcodes_C2SEnum.C2S_FRIEND_SEND_STAMINA] = (s, b) => SendStamina(s, Serializer.Deserialize<PBLong>(b).long_value);
             routes[NetOpcodes_C2SEnum.C2S_FRIEND_GET_PRESENT] = (s, b) => GetPresent(s, Serializer.Deserialize<C2SFriendGetPresent>(b));
+            routes[NetOpcodes_C2SEnum.C2S_FRIEND_GET_PRESENT_QUICKLY] = (s, b) => GetPresentsQuickly(s);
+            routes[NetOpcodes_C2SEnum.C2S_FRIEND_SEND_STAMINA_QUICKLY] = (s, b) => SendStaminaQuickly(s);
             routes[NetOpcodes_C2SEnum.C2S_FLOWER_LIST] = (s, b) => FlowerList(s);
             routes[NetOpcodes_C2SEnum.C2S_FLOWER_FORBID] = (s, b) => FlowerForbid(s, Serializer.Deserialize<PBInt>(b).int_value);
             routes[NetOpcodes_C2SEnum.C2S_FLOWER_GET] = (s, b) => FlowerGet(s, Serializer.Deserialize<PBLong>(b).long_value);
+            routes[NetOpcodes_C2SEnum.C2S_FLOWER_GRANT_CHECK_ONLINE] = (s, b) => FlowerCheck(s, Serializer.Deserialize<PBLong>(b).long_value);
             routes[NetOpcodes_C2SEnum.C2S_FLOWER_GRANT] = (s, b) => FlowerGrant(s, Serializer.Deserialize<C2SSendFlower>(b));
             routes[NetOpcodes_C2SEnum.C2S_WORLD_CHAT_MESSAGE] = (s, b) => WorldChat(s, Serializer.Deserialize<C2SWorldChatMessage>(b));
             routes[NetOpcodes_C2SEnum.C2S_PRIVATE_CHAT_MESSAGE] = (s, b) => PrivateChat(s, Serializer.Deserialize<C2SPrivateChatMessage>(b));
@@ -222,6 +227,60 @@ namespace GameServer
             session.Send(NetOpcodes_S2CEnum.S2C_GET_GIFT, resp);
         }
 
+        /// <summary>
+        /// I03: with the Vip row's Friend privilege, every waiting present is collected at once.
+        /// </summary>
+        private void GetPresentsQuickly(GameSession session)
+        {
+            Role role = Online(session);
+            if (role == null || !VipFriend(session, role))
+            {
+                return;
+            }
+            foreach (PBFriendPresent present in role.FriendPresents.ToArray())
+            {
+                if (State.CollectPresent(role, present.fromRoleId, present.presentId))
+                {
+                    PBLong collected = new PBLong();
+                    collected.long_value = present.presentId;
+                    session.Send(NetOpcodes_S2CEnum.S2C_GET_GIFT, collected);
+                }
+            }
+            session.Send(NetOpcodes_S2CEnum.S2C_GET_GIFT_QUICKLY, new PBInt());
+        }
+
+        /// <summary>
+        /// I03: with the Vip row's Friend privilege, stamina goes at once to every friend not sent it yet.
+        /// </summary>
+        private void SendStaminaQuickly(GameSession session)
+        {
+            Role role = Online(session);
+            if (role == null || !VipFriend(session, role))
+            {
+                return;
+            }
+            foreach (long friendId in role.FriendIds.ToArray())
+            {
+                if (State.SendStamina(role, friendId) == 0)
+                {
+                    PBLong sent = new PBLong();
+                    sent.long_value = friendId;
+                    session.Send(NetOpcodes_S2CEnum.S2C_PRESENT_STAMINA, sent);
+                }
+            }
+            session.Send(NetOpcodes_S2CEnum.S2C_SEND_STAMINA_QUICKLY, new PBInt());
+        }
+
+        private bool VipFriend(GameSession session, Role role)
+        {
+            if (Tables.Get("Vip").Int(role.VipLevel, "Friend") == 0)
+            {
+                Error(session, ErrorVipFriend);
+                return false;
+            }
+            return true;
+        }
+
         private void FlowerList(GameSession session)
         {
             Role role = Online(session);
@@ -305,6 +364,25 @@ namespace GameServer
             }
             State.GrantFlower(role, to, count);
             session.Send(NetOpcodes_S2CEnum.S2C_PRESSENT_FLOWER, new PBInt());
+        }
+
+        /// <summary>
+        /// I04: flowers go to a player who is online; the client then opens its flowers for him.
+        /// </summary>
+        private void FlowerCheck(GameSession session, long roleId)
+        {
+            Role role = Online(session);
+            Role to = State.FindRoleById(roleId);
+            if (role == null)
+            {
+                return;
+            }
+            if (to == null || State.SessionOf(to) == null)
+            {
+                Error(session, ErrorNotOnline);
+                return;
+            }
+            session.Send(NetOpcodes_S2CEnum.S2C_FLOWER_CHECK, new PBInt());
         }
 
         private void WorldChat(GameSession session, C2SWorldChatMessage req)

@@ -23,6 +23,7 @@ namespace GameServer
         public const int ErrorTerritoryPhase = -101020;
         public const int ErrorBidTooLow = -101021;
         public const int ErrorSupported = -101022;
+        public const int ErrorSupportAward = -101023;
 
         public const int StateBidding = 0;
         public const int StateReady = 1;
@@ -54,6 +55,10 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_GANG_BATTLE_PLAYER_LIST] = (s, b) => PlayerList(s);
             routes[NetOpcodes_C2SEnum.C2S_GANG_BATTLE_KICKOFF_PLAYER] = (s, b) => KickOff(s, Serializer.Deserialize<PBLong>(b).long_value);
             routes[NetOpcodes_C2SEnum.C2S_GANG_BATTLE_PVP_START] = (s, b) => PvpStart(s, Serializer.Deserialize<C2SGangBattlePvpStart>(b).roles);
+            routes[NetOpcodes_C2SEnum.C2S_GANG_GET_TERRITORY_COUNTDOWN] = (s, b) => Countdown(s);
+            routes[NetOpcodes_C2SEnum.C2S_GANG_BATTLE_HAVE_SUPPORT_AWARD] = (s, b) => HaveSupportAward(s);
+            routes[NetOpcodes_C2SEnum.C2S_GANGTERRITORY_CHECK_SUPPORT_AWARD] = (s, b) => CheckSupportAward(s);
+            routes[NetOpcodes_C2SEnum.C2S_GANG_BATTLE_SUPPORT_AWARD] = (s, b) => SupportAward(s);
             routes[NetOpcodes_C2SEnum.C2S_ROOM_PLAYER_DEAD] = (s, b) => { if (s.Role != null) State.TerritoryDuelEnd(s.Role, Serializer.Deserialize<PBLong>(b).long_value); };
         }
 
@@ -88,13 +93,121 @@ namespace GameServer
         }
 
         /// <summary>
-        /// A city as the territory screen shows it: its phase, its bids and each bidder's supporters.
+        /// The seconds until the war's battle opens, once it has a time.
+        /// </summary>
+        void Countdown(GameSession session)
+        {
+            if (State.TerritoryBattleAt > 0)
+            {
+                PBInt left = new PBInt();
+                left.int_value = (int)Math.Max(0, State.TerritoryBattleAt - DateTimeOffset.UtcNow.ToUnixTimeSeconds());
+                session.Send(NetOpcodes_S2CEnum.S2C_GET_GANG_CITY_TIME_COUNT, left);
+            }
+        }
+
+        /// <summary>
+        /// The city whose battle is over whose award the role's support has not yet taken, or 0.
+        /// </summary>
+        int SupportedCity(Role role)
+        {
+            foreach (KeyValuePair<int, Gang> owner in State.TerritoryOwners)
+            {
+                if (Supports(owner.Key).ContainsKey(role) && !State.TerritorySupportsPaid.Contains(owner.Key + ":" + role.RoleId))
+                {
+                    return owner.Key;
+                }
+            }
+            return 0;
+        }
+
+        void HaveSupportAward(GameSession session)
+        {
+            Role role = session.Role;
+            if (role == null)
+            {
+                return;
+            }
+            lock (State.GangLock)
+            {
+                int city = SupportedCity(role);
+                if (city != 0 && State.TerritoryOwners[city] == Supports(city)[role])
+                {
+                    session.Send(NetOpcodes_S2CEnum.S2C_GANG_BATTLE_HAVE_SUPPORT_AWARD, new PBInt());
+                }
+            }
+        }
+
+        /// <summary>
+        /// The gang the role supported, and whether it won the city (then the award may be taken).
+        /// </summary>
+        void CheckSupportAward(GameSession session)
+        {
+            Role role = session.Role;
+            if (role == null)
+            {
+                return;
+            }
+            lock (State.GangLock)
+            {
+                int city = SupportedCity(role);
+                if (city == 0)
+                {
+                    Error(session, ErrorSupportAward);
+                    return;
+                }
+                S2CGangBattleSupportResult result = new S2CGangBattleSupportResult();
+                result.support_gang_name = Supports(city)[role].Name;
+                result.can_award = State.TerritoryOwners[city] == Supports(city)[role] ? 1 : 0;
+                session.Send(NetOpcodes_S2CEnum.S2C_CHECK_GANG_SUPPORT_AWARD, result);
+            }
+        }
+
+        /// <summary>
+        /// A won support's award, once: the gold of the Support row of the role's level.
+        /// </summary>
+        void SupportAward(GameSession session)
+        {
+            Role role = session.Role;
+            if (role == null)
+            {
+                return;
+            }
+            lock (State.GangLock)
+            {
+                int city = SupportedCity(role);
+                if (city == 0 || State.TerritoryOwners[city] != Supports(city)[role])
+                {
+                    Error(session, ErrorSupportAward);
+                    return;
+                }
+                State.TerritorySupportsPaid.Add(city + ":" + role.RoleId);
+                Tables support = Tables.Get("Support");
+                foreach (int id in support.Ids)
+                {
+                    if (role.Level >= support.Int(id, "Levelup") && role.Level <= support.Int(id, "Leveldown"))
+                    {
+                        BagArea.SetMoney(session, role.Money + support.Int(id, "Win_1_1"));
+                        break;
+                    }
+                }
+                session.Send(NetOpcodes_S2CEnum.S2C_GANG_SUPPORT_AWARD, new PBInt());
+            }
+        }
+
+        /// <summary>
+        /// A city as the territory screen shows it: its phase (held once its battle is over, by the
+        /// gang that won it), its bids and each bidder's supporters.
         /// </summary>
         public static S2CGangBattleTerritory City(ServerState state, int id)
         {
             S2CGangBattleTerritory city = new S2CGangBattleTerritory();
             city.territory_id = id;
-            city.territory_state = state.TerritoryState;
+            Gang owner;
+            city.territory_state = state.TerritoryOwners.TryGetValue(id, out owner) ? StateOccupied : state.TerritoryState;
+            if (owner != null)
+            {
+                city.occupant_gang = GangArea.Message(owner);
+            }
             city.gangBiddingList = new PBGangBiddingList();
             city.gangSupportList = new PBGangSupportList();
             foreach (KeyValuePair<Gang, int> bid in state.TerritoryBidsOf(id))
@@ -434,6 +547,7 @@ namespace GameServer
                     }
                 }
             }
+            TerritoryBattleAt = DateTimeOffset.UtcNow.ToUnixTimeSeconds() + seconds;
             m_TerritoryClock = new Timer(o => TerritoryOpenBattle(), null, seconds * 1000, Timeout.Infinite);
         }
 
@@ -646,6 +760,8 @@ namespace GameServer
         }
         //--- the phase of every city (the client's GangCityState)
         public int TerritoryState = TerritoryArea.StateBidding;
+        //--- when the war's battle opens (Unix seconds; 0: no time set)
+        public long TerritoryBattleAt;
         public List<Role> TerritoryViewers = new List<Role>();
         //--- city -> gang -> its bid
         public Dictionary<int, Dictionary<Gang, int>> TerritoryBids = new Dictionary<int, Dictionary<Gang, int>>();
@@ -653,5 +769,7 @@ namespace GameServer
         public Dictionary<int, Dictionary<Role, Gang>> TerritorySupports = new Dictionary<int, Dictionary<Role, Gang>>();
         //--- city -> the gang that won its battle
         public Dictionary<int, Gang> TerritoryOwners = new Dictionary<int, Gang>();
+        //--- "city:role id" of the supports whose award is taken
+        public HashSet<string> TerritorySupportsPaid = new HashSet<string>();
     }
 }

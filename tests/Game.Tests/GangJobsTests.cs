@@ -396,6 +396,8 @@ public class GangJobsTests
             game.Click("GangActivity/ActivityUI/BtnList/Activity_Item_Cell_3");
             OpenCity(game);
             Assert.Equal("Stone Ford", game.Label("GangCityUI/Auction/cityName"));
+            // the time left till the battle opens, from the server's, counting down
+            game.Until(() => (game.Label("GangCityUI/Auction/Time") ?? "").StartsWith("00:59:"));
             // above the other gang's bid of the city's Money
             Assert.Equal("1001", game.Label("GangCityUI/Auction/Input"));
             Bid(game, "1200");
@@ -451,6 +453,29 @@ public class GangJobsTests
             game.Click("GangSupport/SupportBtn");
             game.Until(() => game.Label("GangCityUI/Auction/SupportLbl") == "You support Lions.");
             Assert.Single(run.Server.State.TerritorySupports[1]);
+        }
+    }
+
+    [Fact]
+    public void AMemberWhoseSupportedGangWonTheCityTakesTheSupportAward()
+    {
+        using (HostRun run = new HostRun())
+        {
+            HostGame game = InGangActivities(run);
+            Role me = run.Server.State.Gangs[0].Members[0].Role;
+            // he supported his gang for the city, and its battle is over: the gang holds it
+            run.Server.State.TerritorySupportsOf(1)[me] = run.Server.State.Gangs[0];
+            run.Server.State.TerritoryOwners[1] = run.Server.State.Gangs[0];
+            game.Click("GangActivity/ActivityUI/BtnList/Activity_Item_Cell_3");
+            game.Click("GangActivity/ActivityUI/m_EnterBtn");
+            game.Until(() => game.Shows("GangCityUI/Grid/Cell0"));
+            game.Click("GangCityUI/Grid/Cell0");
+            game.Until(() => game.Label("GangCityUI/m_OccupyGangName") == "Holder: [fff8e7]Lions[-]");
+            long before = me.Money;
+            game.Click("GangCityUI/SupportAwardBtn");
+            game.Until(() => game.Label("SupportAward/GangName") == "Lions" && game.Label("SupportAward/Income") == "Gold +100");
+            game.Click("SupportAward/OKBtn");
+            game.Until(() => game.ShowsText(HostRun.Text(7087)) && me.Money == before + 100);
         }
     }
 

@@ -116,6 +116,28 @@ public class SocialJobsTests
         }
     }
 
+    [Fact]
+    public void AVipCollectsAllGiftsAndSendsAllStaminaAtOnce()
+    {
+        using (HostRun run = new HostRun("--new-role-vip", "4"))
+        {
+            Role bob = OtherRole(run, "Bob");
+            HostGame game = run.InCity();
+            Role me = Me(run, game);
+            Assert.Equal(0, run.Server.State.Apply(bob, me.RoleId));
+            run.Server.State.PassApplication(me, bob.RoleId, out bob);
+            Assert.Equal(0, run.Server.State.SendStamina(bob, me.RoleId));
+            game.Click("FriendBtn");
+            game.Until(() => game.Label("FriendMainCell/RoleName") == "Bob");
+            game.Click("Tabs/GiftTab");
+            game.Until(() => game.Label("GetGiftBtn/Label") == "Collect");
+            game.Click("FriendGift/OneKeyBtns/GetAllBtn");
+            game.Until(() => game.ShowsText(HostRun.Text(41508)) && game.Label("GetGiftBtn/Label") == "Collected");
+            game.Click("FriendGift/OneKeyBtns/GiveAllBtn");
+            game.Until(() => game.ShowsText(HostRun.Text(41507)) && game.Label("SendGiftBtn/Label") == "Sent");
+            Assert.Equal(new long[] { bob.RoleId }, me.StaminaSentTo.ToArray());
+        }
+    }
 
     [Fact]
     public void AFriendsCellGivesHimARoseFromTheBag()
@@ -180,6 +202,39 @@ public class SocialJobsTests
             game.Click("FlowerRank/Sel1Btn");
             game.Until(() => game.Shows("Sel1Btn/SelOne") && !game.Shows("Sel2Btn/SelTwo"));
             Assert.Equal(1, me.FlowerForbid);
+        }
+    }
+
+    [Fact]
+    public void AFlowerGivenBeforeIsGivenAgainOnlyToAFriendWhoIsOnline()
+    {
+        using (HostRun run = new HostRun())
+        {
+            // Bob plays on a device of his own and stays in the city; Cara is not online
+            using HostGame bobs = new HostGame(run.Checkout, HostRun.NewDevice());
+            bobs.LogIn();
+            bobs.CreateRole(2);
+            bobs.Until(() => bobs.Level == "GameHall" && bobs.Shows("role_name_lbl"), 40f);
+            Role bob = Me(run, bobs);
+            Role cara = OtherRole(run, "Cara");
+            HostGame game = run.InCity();
+            Role me = Me(run, game);
+            foreach (Role friend in new[] { cara, bob })
+            {
+                Assert.Equal(0, run.Server.State.Apply(friend, me.RoleId));
+                Role passed;
+                run.Server.State.PassApplication(me, friend.RoleId, out passed);
+                run.Server.State.GrantFlower(me, friend, 1);
+            }
+            game.Click("FriendBtn");
+            game.Until(() => game.Shows("Friends/Tabs/FlowerTab"));
+            game.Click("Tabs/FlowerTab");
+            game.Until(() => game.Label("FlowerMyMsgCell/Msg") == "You gave Cara 1 flowers (0 exp)" && game.Label("PresentBtn/Label") == "Give again");
+            game.Click("FlowerMyMsgCell/PresentBtn#0");
+            game.Until(() => game.Do("dump").Contains(HostRun.Text(SocialArea.ErrorNotOnline)));
+            Assert.False(game.Shows("FlowerUI/Cells"));
+            game.Click("FlowerMyMsgCell/PresentBtn#1");
+            game.Until(() => game.Shows("FlowerUI/Cells/FlowerCell"));
         }
     }
 
