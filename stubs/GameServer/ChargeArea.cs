@@ -1,4 +1,4 @@
-// A plain stand-in for the game's servers: charge orders, the billing service's notice of a paid one, month cards, VIP levels and gifts, the charge activities (cumulative charge, big gift packs) and the download and WeChat gifts' phone numbers, by the shipped Vip, VipAward, MonthCard and AccumulateExpense tables.
+// A plain stand-in for the game's servers: charge orders, the billing service's notice of a paid one, month cards, VIP levels and gifts, the charge activities (cumulative charge, big gift packs) and the download and WeChat gifts' phone numbers, by the shipped Pay, Vip, VipAward, MonthCard and AccumulateExpense tables.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -42,6 +42,12 @@ namespace GameServer
                 else
                 {
                     role.Diamond += diamonds;
+                    Tables pay = Tables.Get("Pay");
+                    int pack = pay.Find("Number", diamonds);
+                    if (pack != -1 && pay.Int(pack, "IsDouble") == 1 && role.DoubledCharges.Add(diamonds))
+                    {
+                        role.Diamond += pay.Int(pack, "IsDoubleNum");
+                    }
                 }
                 role.TotalCharge += diamonds;
                 BagArea.SendBalance(session);
@@ -87,6 +93,8 @@ namespace GameServer
     public partial class Role
     {
         public int TotalCharge;
+        //--- the packs whose first charge was doubled (by their diamonds)
+        public HashSet<int> DoubledCharges = new HashSet<int>();
         //--- bit level-1 set for each VIP gift claimed
         public int VipAwards;
         //--- the month card: asked for (its order comes next), its last day, the day last claimed
@@ -103,7 +111,8 @@ namespace GameServer
     /// (ServerState.ChargePaid). An order asked for as a month card buys the MonthCard row's Days
     /// instead, each day's DayDiamond claimed once that day. A VIP gift (the VipAward row of that
     /// level: Type1, Param1, Param2 triples; type 3 items as "id,count;...") is claimed once, at
-    /// that VIP level or above.
+    /// that VIP level or above. A Pay pack with IsDouble gives IsDoubleNum more diamonds at its
+    /// first paid charge.
     /// </summary>
     public class ChargeArea : RequestArea
     {
@@ -120,6 +129,7 @@ namespace GameServer
         {
             routes[NetOpcodes_C2SEnum.C2S_CHARGE_ORDERID] = (s, b) => Order(s);
             routes[NetOpcodes_C2SEnum.C2S_MONTHCARD_CHARGE] = (s, b) => MonthCardCharge(s);
+            routes[NetOpcodes_C2SEnum.C2S_CHARGE_DOUBLE_AMOUNT] = (s, b) => DoubleAmount(s);
             routes[NetOpcodes_C2SEnum.C2S_MONTHCARD_DATA] = (s, b) => MonthCardData(s);
             routes[NetOpcodes_C2SEnum.C2S_MONTHCARD_DAILY_AWARD] = (s, b) => MonthCardAward(s);
             routes[NetOpcodes_C2SEnum.C2S_AWARD_VIP_GAIN] = (s, b) => VipGift(s, Serializer.Deserialize<PBInt>(b).int_value);
@@ -146,6 +156,31 @@ namespace GameServer
             order.orderId = State.NewOrderId(session);
             order.token = string.Empty;
             session.Send(NetOpcodes_S2CEnum.S2C_CHARGE_ORDER_ID, order);
+        }
+
+        /// <summary>
+        /// The packs whose first charge is doubled (IsDouble, with the IsDoubleNum more), less
+        /// those the role has charged already.
+        /// </summary>
+        private void DoubleAmount(GameSession session)
+        {
+            Role role = session.Role;
+            Tables pay = Tables.Get("Pay");
+            if (role == null)
+            {
+                return;
+            }
+            S2CChargeDoubleAmount answer = new S2CChargeDoubleAmount();
+            foreach (int id in pay.Ids)
+            {
+                if (pay.Int(id, "IsDouble") == 1)
+                {
+                    answer.open = true;
+                    answer.award_amount.Add(new PBDoubleAmount() { charge_amount = pay.Int(id, "Number"), award_amount = pay.Int(id, "IsDoubleNum") });
+                }
+            }
+            answer.charge_amount.AddRange(role.DoubledCharges);
+            session.Send(NetOpcodes_S2CEnum.S2C_CHARGE_DOUBLE_AMOUNT, answer);
         }
 
         private void MonthCardCharge(GameSession session)

@@ -93,6 +93,8 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_EXCHANGE_BUY_HISTORY] = (s, b) => BuyHistory(s);
             routes[NetOpcodes_C2SEnum.C2S_EXCHANGE_DRAW] = (s, b) => Draw(s, Serializer.Deserialize<PBLong>(b).long_value);
             routes[NetOpcodes_C2SEnum.C2S_EXCHANGE_SELL_HISTORY] = (s, b) => SellHistory(s);
+            //--- leaving the exchange: the server keeps no list of who looks at it, and answers nothing
+            routes[NetOpcodes_C2SEnum.C2S_EXCHANGE_EXIT] = (s, b) => { };
         }
 
         /// <summary>

@@ -75,6 +75,9 @@ public class ShopJobsTests
             game.Until(() => game.Shows("PayUI/Packs/Payment_Cell_1"));
             // the screen's tips run over two lines, which Label does not read: look for the lines
             Assert.True(Shows(game, "m_RedDiamondCount \"X100\"") && Shows(game, "m_MonthCardTitle \"Month card\""));
+            // the first charge of the 100-diamond pack is doubled (Pay IsDouble): its cell is marked
+            game.Until(() => game.Shows("Payment_Cell_0/m_upFlag") && !game.Shows("Payment_Cell_1/m_upFlag"));
+            Assert.True(Shows(game, "m_AwardLbl \"100\""));
             game.Click("PayUI/Packs/Payment_Cell_0");
             game.Until(() => run.Server.State.Orders.Count == 1);
             game.Do("wait 2");
@@ -87,6 +90,11 @@ public class ShopJobsTests
             game.Do("wait 2");
             Assert.Equal(2, run.Server.State.Orders.Count);
             Assert.Equal(System.DateTime.MinValue, Me(run).MonthCardEnd);
+
+            // the billing service's notice of the pack's order (no SDK here): its first charge comes doubled
+            string pack = System.Linq.Enumerable.First(run.Server.State.Orders.Keys, o => !run.Server.State.MonthCardOrders.Contains(o));
+            Assert.True(run.Server.State.ChargePaid(pack, 100));
+            Assert.Equal(250, Me(run).Diamond);
         }
     }
 
