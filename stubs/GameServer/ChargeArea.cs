@@ -66,6 +66,7 @@ namespace GameServer
                     PBLong update = new PBLong();
                     update.long_value = level;
                     session.Send(NetOpcodes_S2CEnum.S2C_VIP_LEVEL_UPDATE, update);
+                    session.Send(NetOpcodes_S2CEnum.S2C_MARKET_BTN_SHOW, new PBInt() { int_value = ChargeArea.MarketVipNotify });
                 }
                 PBInt total = new PBInt();
                 total.int_value = role.TotalCharge;
@@ -124,6 +125,8 @@ namespace GameServer
         public const int AwardItem = 3;
         //--- MarketTypes.MARKET_BIGGIFT, the hall icon S2C_MARKET_BTN_SHOW shows
         public const int MarketBigGift = 5;
+        //--- MarketTypes.VIPNOTIFY, the VIP channel's hall icon
+        public const int MarketVipNotify = 14;
 
         public override void Register(Dictionary<int, Action<GameSession, MemoryStream>> routes)
         {
@@ -133,6 +136,7 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_MONTHCARD_DATA] = (s, b) => MonthCardData(s);
             routes[NetOpcodes_C2SEnum.C2S_MONTHCARD_DAILY_AWARD] = (s, b) => MonthCardAward(s);
             routes[NetOpcodes_C2SEnum.C2S_AWARD_VIP_GAIN] = (s, b) => VipGift(s, Serializer.Deserialize<PBInt>(b).int_value);
+            routes[NetOpcodes_C2SEnum.C2S_VIP_CHANNEL_CONTENT] = (s, b) => VipChannel(s);
             routes[NetOpcodes_C2SEnum.C2S_ACTIVITY_TOTAL_CHARGE_INFO] = (s, b) => TotalChargeInfo(s);
             routes[NetOpcodes_C2SEnum.C2S_ACTIVITY_NEW_CHARGE_INFO] = (s, b) => GiftPacks(s);
             routes[NetOpcodes_C2SEnum.C2S_DOWN_PKG_GET_CARD_CONTENT] = (s, b) => DownPkgContent(s);
@@ -301,7 +305,7 @@ namespace GameServer
 
         /// <summary>
         /// After the enter: the big gift packs' activity is open while the AccumulateExpense table
-        /// has tiers (its hall icon shows).
+        /// has tiers (its hall icon shows); the VIP channel to a role of a VIP level.
         /// </summary>
         public static void SendOpenActivities(GameSession session)
         {
@@ -311,6 +315,30 @@ namespace GameServer
                 open.int_value = MarketBigGift;
                 session.Send(NetOpcodes_S2CEnum.S2C_MARKET_BTN_SHOW, open);
             }
+            if (session.Role.VipLevel > 0)
+            {
+                session.Send(NetOpcodes_S2CEnum.S2C_MARKET_BTN_SHOW, new PBInt() { int_value = MarketVipNotify });
+            }
+        }
+
+        /// <summary>
+        /// The VIP channel's notice: the role's VIP level, its charges and the next level's Cost.
+        /// </summary>
+        private void VipChannel(GameSession session)
+        {
+            Role role = session.Role;
+            if (role == null || role.VipLevel <= 0)
+            {
+                return;
+            }
+            Tables vip = Tables.Get("Vip");
+            PBString notice = new PBString();
+            notice.str_value = "VIP " + role.VipLevel + ": " + role.TotalCharge + " diamonds charged.";
+            if (vip.Has(role.VipLevel + 1))
+            {
+                notice.str_value += " VIP " + (role.VipLevel + 1) + " at " + vip.Int(role.VipLevel + 1, "Cost") + ".";
+            }
+            session.Send(NetOpcodes_S2CEnum.S2C_VIP_NOTIFY_CONTENT, notice);
         }
 
         /// <summary>

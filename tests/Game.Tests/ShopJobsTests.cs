@@ -61,6 +61,12 @@ public class ShopJobsTests
             game.Do("wait 1");
             Assert.Equal(5, BagArea.CountItems(role, 10001));
             Assert.Equal(0, BagArea.CountItems(role, 30002));
+
+            // the VIP channel: the hall's icon a VIP role is shown brings the server's notice
+            game.Click("VipUI/CloseBtn");
+            game.Click("TopRightHorizontal/VipNotifyBtn");
+            game.Until(() => game.Label("QuestionTips/Content") == "VIP 1: 100 diamonds charged. VIP 2 at 300.");
+            Assert.Equal("VIP channel", game.Label("QuestionTips/Title"));
         }
     }
 
