@@ -31,7 +31,8 @@ namespace GameServer
     /// crystal before.
     /// A refining pays the Expend gold of the Enchant_Progress row of the progress reached, moves
     /// the progress one step on (after the fifth back to the first) and gives the Money of the new
-    /// step's row as enchant power. A call-up pays the Expend_2 diamonds of row 6 and puts the
+    /// step's row as enchant power; a batch's refining (ten times) the same, its end when gold runs
+    /// short. A call-up pays the Expend_2 diamonds of row 6 and puts the
     /// progress at the fifth step.
     /// </summary>
     public class EquipMoreArea : RequestArea
@@ -63,7 +64,8 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_ENCHANT_STONE_BREAKDOWN] = (s, b) => BreakDown(s, Serializer.Deserialize<PBLong>(b).long_value);
             routes[NetOpcodes_C2SEnum.C2S_EQUIP_GROUP_UPDATE] = (s, b) => ChooseSet(s, Serializer.Deserialize<PBInt>(b).int_value);
             routes[NetOpcodes_C2SEnum.C2S_INCREASE_STONE_BAG] = (s, b) => IncreaseStoneBag(s, Serializer.Deserialize<PBInt>(b).int_value);
-            routes[NetOpcodes_C2SEnum.C2S_ENCHANT_REFINE] = (s, b) => Refine(s);
+            routes[NetOpcodes_C2SEnum.C2S_ENCHANT_REFINE] = (s, b) => Refine(s, NetOpcodes_S2CEnum.S2C_ENCHANT_REFINE);
+            routes[NetOpcodes_C2SEnum.C2S_ENCHANT_REFINE_BATCH] = (s, b) => Refine(s, NetOpcodes_S2CEnum.S2C_ENCHANT_REFINE_BATCH);
             routes[NetOpcodes_C2SEnum.C2S_ENCHANT_PROGRESS_ACTIVE] = (s, b) => CallUp(s);
             routes[NetOpcodes_C2SEnum.C2S_RED_EQUIP_EXCHANGE_GEM] = (s, b) => ExchangeRedGem(s, Serializer.Deserialize<PBInt>(b).int_value);
         }
@@ -246,7 +248,7 @@ namespace GameServer
             }
         }
 
-        private void Refine(GameSession session)
+        private void Refine(GameSession session, int answerOpcode)
         {
             Role role = session.Role;
             if (role == null)
@@ -258,6 +260,10 @@ namespace GameServer
                 Tables progress = Tables.Get("Enchant_Progress");
                 if (!BagArea.PayMoney(session, progress.Int(role.EnchantProcess, "Expend")))
                 {
+                    if (answerOpcode == NetOpcodes_S2CEnum.S2C_ENCHANT_REFINE_BATCH)
+                    {
+                        session.SendEmpty(NetOpcodes_S2CEnum.S2C_ENCHANT_REFINE_BATCH_END);
+                    }
                     return;
                 }
                 role.EnchantProcess = role.EnchantProcess >= EnchantTopProcess ? 1 : role.EnchantProcess + 1;
@@ -267,7 +273,7 @@ namespace GameServer
                 answer.process = role.EnchantProcess;
                 answer.isSuc = 1;
                 answer.awards.Add(new PBAward() { type = 2, param1 = power });
-                session.Send(NetOpcodes_S2CEnum.S2C_ENCHANT_REFINE, answer);
+                session.Send(answerOpcode, answer);
             }
         }
 

@@ -97,6 +97,26 @@ public class EquipMoreJobsTests
     }
 
     [Fact]
+    public void TheTenTimesRefiningRefinesEveryTwoSecondsUntilTheGoldRunsShort()
+    {
+        using (HostRun run = new HostRun())
+        {
+            HostGame game = EquipJobsTests.InCity(run, 100);
+            game.Click("CrystalBtn");
+            game.Until(() => game.Level == "Crystal" && game.Shows("HardeningTap"));
+            game.Click("HardeningTap");
+            game.Until(() => game.Label("Hardening/goldCost") == "20");
+            game.Do("wait 1");
+            game.Click("Hardening/Hardening10Btn");
+            // 20, 30 and 40 gold: three steps, then the fourth's 50 is short and the server ends the batch
+            game.Until(() => game.Shows("Hardening/Step3") && game.Label("Hardening/goldCost") == "50");
+            game.Do("wait 6");
+            Assert.False(game.Shows("Hardening/Step4"));
+            Assert.Equal(10, run.Server.State.Roles()[0].Money);
+        }
+    }
+
+    [Fact]
     public void ACallUpPutsTheRefiningAtTheTopForDiamondsAndIsRefusedWhenTheyRunShort()
     {
         using (HostRun run = new HostRun())
