@@ -27,6 +27,7 @@ namespace GameServer
         public const int ErrorMaxLevel = -106001;
         public const int ErrorNoMaterial = -106002;
         public const int ErrorCooling = -106003;
+        public const int ErrorNoDirectCraft = -106016;
 
         //--- the client's SystemCD2.equip_str and equip_master
         public const int CDEquipStr = 0;
@@ -47,6 +48,7 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_EQUIP_WASH_ADDEFFECT] = (s, b) => Refactor(s, Serializer.Deserialize<PBLong>(b).long_value);
             routes[NetOpcodes_C2SEnum.C2S_EQUIP_WASH_ADDEFFECT_SAVE] = (s, b) => RefactorSave(s, Serializer.Deserialize<PBLong>(b).long_value);
             routes[NetOpcodes_C2SEnum.C2S_ITEM_MERGE_ALL] = (s, b) => ComposeAll(s, Serializer.Deserialize<PBInt>(b).int_value);
+            routes[NetOpcodes_C2SEnum.C2S_EQUIP_CRAFT_DIRECT] = (s, b) => CraftDirect(s, Serializer.Deserialize<C2SEquipCraftDirect>(b));
         }
 
         public override void FillEnter(Role role, S2CEnterData data)
@@ -516,9 +518,10 @@ namespace GameServer
         /// <summary>
         /// A plan's EquipCraft row turns its EquipItem (the target) and Count1-4 of Material1-4
         /// into the Success equipment, one strengthen level lower (the client's
-        /// CPlayerConfig.EquipCraftStrDown); the plan is used up.
+        /// CPlayerConfig.EquipCraftStrDown); the plan is used up. A direct craft, for a role whose
+        /// Vip row has EquipCompose, pays the plan item's Para1 diamonds in place of the materials.
         /// </summary>
-        public static void Craft(GameSession session, S2CInventoryAddItem plan, S2CInventoryAddItem equip)
+        public static void Craft(GameSession session, S2CInventoryAddItem plan, S2CInventoryAddItem equip, bool direct = false)
         {
             Tables craft = Tables.Get("EquipCraft");
             int id = plan.item_data.item_index;
@@ -527,7 +530,12 @@ namespace GameServer
                 Error(session, BagArea.ErrorNotUsable);
                 return;
             }
-            for (int i = 1; i <= 4; i++)
+            if (direct && Tables.Get("Vip").Int(session.Role.VipLevel, "EquipCompose") == 0)
+            {
+                Error(session, ErrorNoDirectCraft);
+                return;
+            }
+            for (int i = 1; i <= 4 && !direct; i++)
             {
                 if (craft.Int(id, "Material" + i) > 0 && BagArea.CountItems(session.Role, craft.Int(id, "Material" + i)) < craft.Int(id, "Count" + i))
                 {
@@ -535,7 +543,11 @@ namespace GameServer
                     return;
                 }
             }
-            for (int i = 1; i <= 4; i++)
+            if (direct && !BagArea.PayDiamond(session, Tables.Item.Int(id, "Para1")))
+            {
+                return;
+            }
+            for (int i = 1; i <= 4 && !direct; i++)
             {
                 if (craft.Int(id, "Material" + i) > 0)
                 {
@@ -546,6 +558,23 @@ namespace GameServer
             BagArea.TakeItem(session, equip, 1, true);
             BagArea.TakeItem(session, plan, 1, true);
             BagArea.GiveItem(session, craft.Int(id, "Success"), 1, "sl=" + level + "#");
+        }
+
+        private void CraftDirect(GameSession session, C2SEquipCraftDirect req)
+        {
+            Role role = session.Role;
+            if (role == null)
+            {
+                return;
+            }
+            lock (role)
+            {
+                S2CInventoryAddItem plan = BagArea.FindItem(role, req.craft_id);
+                if (plan != null && Tables.Get("EquipCraft").Has(plan.item_data.item_index))
+                {
+                    Craft(session, plan, BagArea.FindItem(role, req.equip_id), true);
+                }
+            }
         }
 
         //--- the client's EquipPartStarManager: Need 1 costs this item, else dragon stones

@@ -272,6 +272,23 @@ public class EquipJobsTests
     }
 
     [Fact]
+    public void AVipsDirectCraftMakesThePieceForThePlansDiamondsWithoutTheMaterials()
+    {
+        using (HostRun run = new HostRun())
+        {
+            run.Server.State.NewRoleVip = 2;
+            run.Server.State.NewRoleDiamond = 20;
+            HostGame game = InCity(run, 0, new[] { BagJobsTests.IronSword, 1 }, new[] { SteelSwordPlan, 1 });
+            OpenCraft(game);
+            game.Click("EquipCraftUI/MakeBtn");
+            game.Until(() => game.ShowsText("Craft it directly for 20 diamonds?"));
+            game.Click("MessageBox/m_OkBtn");
+            game.Until(() => game.Do("dump").Contains("You got Steel Sword x1."));
+            Assert.Equal(0, run.Server.State.Roles()[0].Diamond);
+        }
+    }
+
+    [Fact]
     public void APartStarOfTheWornWeaponCostsGoldAndDragonSoulsUntilTheSoulsRunShort()
     {
         using (HostRun run = new HostRun())
