@@ -1,4 +1,4 @@
-// A plain stand-in for the game's servers: the NPC shops, the limited-time shop, the soul-fragment shop, the quick buy and the player exchange, by the shipped Shop, OffShop, SoulShop, ItemBuy and Market_Money tables.
+// A plain stand-in for the game's servers: the NPC shops, the limited-time shop, the soul-fragment shop, the quick buy, the battle buff shop and the player exchange, by the shipped Shop, OffShop, SoulShop, ItemBuy, Market_Money and BuffWares tables.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -53,6 +53,8 @@ namespace GameServer
         public long SoulFragmentMoney;
         public DateTime SoulShopDay;
         public HashSet<int> SoulShopBought = new HashSet<int>();
+        //--- the battle buff shop: the BuffWares buffs bought for each battle scene
+        public Dictionary<int, HashSet<int>> BuffsBought = new Dictionary<int, HashSet<int>>();
     }
 
     /// <summary>
@@ -61,7 +63,9 @@ namespace GameServer
     /// is put on sale for diamonds (the seller paying a gold fee), found by name and quality, a
     /// page of GameConfig 89 at a time; the buyer pays, draws the goods later, and the seller gets
     /// the price less GameConfig 85 parts in 10000. A quick buy (an ItemBuy row) is open when the table has it, and its tier n
-    /// gives Num{n} and the bonus Num{n}_1 of ItemId for SalePrice{n} diamonds.
+    /// gives Num{n} and the bonus Num{n}_1 of ItemId for SalePrice{n} diamonds. A battle's buff (a
+    /// BuffWares row) is bought once for that battle scene, for its Contribution in gold (Money 1) or
+    /// diamonds.
     /// </summary>
     public class ShopArea : RequestArea
     {
@@ -93,6 +97,8 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_EXCHANGE_BUY_HISTORY] = (s, b) => BuyHistory(s);
             routes[NetOpcodes_C2SEnum.C2S_EXCHANGE_DRAW] = (s, b) => Draw(s, Serializer.Deserialize<PBLong>(b).long_value);
             routes[NetOpcodes_C2SEnum.C2S_EXCHANGE_SELL_HISTORY] = (s, b) => SellHistory(s);
+            routes[NetOpcodes_C2SEnum.C2S_BUFFER_ITEM_LIST] = (s, b) => SendBuffs(s, Serializer.Deserialize<PBInt>(b).int_value);
+            routes[NetOpcodes_C2SEnum.C2S_BUFFER_ITEM_BUY] = (s, b) => BuyBuff(s, Serializer.Deserialize<C2SBufferItemBuy>(b));
             //--- leaving the exchange: the server keeps no list of who looks at it, and answers nothing
             routes[NetOpcodes_C2SEnum.C2S_EXCHANGE_EXIT] = (s, b) => { };
         }
@@ -550,6 +556,55 @@ namespace GameServer
             S2CExchangeSellHistory resp = new S2CExchangeSellHistory();
             resp.sell_history.AddRange(session.Role.Sold);
             session.Send(NetOpcodes_S2CEnum.S2C_EXCHANGE_GET_MY_SELLING_HISTORY, resp);
+        }
+
+        private static void SendBuffs(GameSession session, int scene)
+        {
+            Role role = session.Role;
+            if (role == null)
+            {
+                return;
+            }
+            S2CBufferItemList list = new S2CBufferItemList();
+            HashSet<int> bought;
+            if (role.BuffsBought.TryGetValue(scene, out bought))
+            {
+                foreach (int id in bought)
+                {
+                    list.buff_item_list.Add(new PBBufferItem() { id = id, num = 1 });
+                }
+            }
+            session.Send(NetOpcodes_S2CEnum.S2C_GANG_GV_G_AND_SEVEN_PK_BUFFER, list);
+        }
+
+        private void BuyBuff(GameSession session, C2SBufferItemBuy req)
+        {
+            Role role = session.Role;
+            Tables wares = Tables.Get("BuffWares");
+            int row = wares.Find("BuffWares_ID", req.buff_item_id);
+            if (role == null || row == -1)
+            {
+                return;
+            }
+            lock (role)
+            {
+                HashSet<int> bought;
+                if (!role.BuffsBought.TryGetValue(req.scene_id, out bought))
+                {
+                    role.BuffsBought[req.scene_id] = bought = new HashSet<int>();
+                }
+                if (bought.Contains(req.buff_item_id))
+                {
+                    Error(session, ErrorLimitReached);
+                    return;
+                }
+                int cost = wares.Int(row, "Contribution");
+                if (wares.Int(row, "Money") == 1 ? BagArea.PayMoney(session, cost) : BagArea.PayDiamond(session, cost))
+                {
+                    bought.Add(req.buff_item_id);
+                    SendBuffs(session, req.scene_id);
+                }
+            }
         }
     }
 }

@@ -104,6 +104,21 @@ public class ShopJobsTests
         }
     }
 
+    [Fact]
+    public void M03TheSevenBattlesBuffShopSellsEachBuffOnceForItsPrice()
+    {
+        using (HostRun run = new HostRun("--new-role-level", "40", "--new-role-gold", "150"))
+        {
+            HostGame game = PvpJobsTests.EnterActivity(run, "Activity_Item_Cell_7");
+            game.Until(() => Shows(game, "Name \"Battle Cry(0/1)\"") && Shows(game, "Name \"Iron Skin(0/1)\""));
+            game.Click("List/Item(Clone)/BuyBtn#0");
+            game.Until(() => game.ShowsText("Buy it for 100 gold?"));
+            game.Click("MessageBox/m_OkBtn");
+            game.Until(() => Shows(game, "Name \"Battle Cry(1/1)\""));
+            Assert.Equal(50, Me(run).Money);
+        }
+    }
+
     /// <summary>
     /// The exchange's search panel: a name, and the quality the panel keeps or one step down.
     /// </summary>
