@@ -1,4 +1,4 @@
-// A plain stand-in for the game's servers: charge orders, the billing service's notice of a paid one, month cards, VIP levels and gifts, the charge activities (cumulative charge, big gift packs) and the download and WeChat gifts' phone numbers, by the shipped Vip, VipAward, MonthCard and AccumulateExpense tables.
+// A plain stand-in for the game's servers: charge orders, the billing service's notice of a paid one, month cards, VIP levels and gifts, the charge activities (cumulative charge, big gift packs) and the download and WeChat gifts' phone numbers, by the shipped Pay, Vip, VipAward, MonthCard and AccumulateExpense tables.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -42,6 +42,12 @@ namespace GameServer
                 else
                 {
                     role.Diamond += diamonds;
+                    Tables pay = Tables.Get("Pay");
+                    int pack = pay.Find("Number", diamonds);
+                    if (pack != -1 && pay.Int(pack, "IsDouble") == 1 && role.DoubledCharges.Add(diamonds))
+                    {
+                        role.Diamond += pay.Int(pack, "IsDoubleNum");
+                    }
                 }
                 role.TotalCharge += diamonds;
                 BagArea.SendBalance(session);
@@ -60,6 +66,7 @@ namespace GameServer
                     PBLong update = new PBLong();
                     update.long_value = level;
                     session.Send(NetOpcodes_S2CEnum.S2C_VIP_LEVEL_UPDATE, update);
+                    session.Send(NetOpcodes_S2CEnum.S2C_MARKET_BTN_SHOW, new PBInt() { int_value = ChargeArea.MarketVipNotify });
                 }
                 PBInt total = new PBInt();
                 total.int_value = role.TotalCharge;
@@ -87,6 +94,8 @@ namespace GameServer
     public partial class Role
     {
         public int TotalCharge;
+        //--- the packs whose first charge was doubled (by their diamonds)
+        public HashSet<int> DoubledCharges = new HashSet<int>();
         //--- bit level-1 set for each VIP gift claimed
         public int VipAwards;
         //--- the month card: asked for (its order comes next), its last day, the day last claimed
@@ -103,7 +112,8 @@ namespace GameServer
     /// (ServerState.ChargePaid). An order asked for as a month card buys the MonthCard row's Days
     /// instead, each day's DayDiamond claimed once that day. A VIP gift (the VipAward row of that
     /// level: Type1, Param1, Param2 triples; type 3 items as "id,count;...") is claimed once, at
-    /// that VIP level or above.
+    /// that VIP level or above. A Pay pack with IsDouble gives IsDoubleNum more diamonds at its
+    /// first paid charge.
     /// </summary>
     public class ChargeArea : RequestArea
     {
@@ -115,14 +125,18 @@ namespace GameServer
         public const int AwardItem = 3;
         //--- MarketTypes.MARKET_BIGGIFT, the hall icon S2C_MARKET_BTN_SHOW shows
         public const int MarketBigGift = 5;
+        //--- MarketTypes.VIPNOTIFY, the VIP channel's hall icon
+        public const int MarketVipNotify = 14;
 
         public override void Register(Dictionary<int, Action<GameSession, MemoryStream>> routes)
         {
             routes[NetOpcodes_C2SEnum.C2S_CHARGE_ORDERID] = (s, b) => Order(s);
             routes[NetOpcodes_C2SEnum.C2S_MONTHCARD_CHARGE] = (s, b) => MonthCardCharge(s);
+            routes[NetOpcodes_C2SEnum.C2S_CHARGE_DOUBLE_AMOUNT] = (s, b) => DoubleAmount(s);
             routes[NetOpcodes_C2SEnum.C2S_MONTHCARD_DATA] = (s, b) => MonthCardData(s);
             routes[NetOpcodes_C2SEnum.C2S_MONTHCARD_DAILY_AWARD] = (s, b) => MonthCardAward(s);
             routes[NetOpcodes_C2SEnum.C2S_AWARD_VIP_GAIN] = (s, b) => VipGift(s, Serializer.Deserialize<PBInt>(b).int_value);
+            routes[NetOpcodes_C2SEnum.C2S_VIP_CHANNEL_CONTENT] = (s, b) => VipChannel(s);
             routes[NetOpcodes_C2SEnum.C2S_ACTIVITY_TOTAL_CHARGE_INFO] = (s, b) => TotalChargeInfo(s);
             routes[NetOpcodes_C2SEnum.C2S_ACTIVITY_NEW_CHARGE_INFO] = (s, b) => GiftPacks(s);
             routes[NetOpcodes_C2SEnum.C2S_DOWN_PKG_GET_CARD_CONTENT] = (s, b) => DownPkgContent(s);
@@ -146,6 +160,31 @@ namespace GameServer
             order.orderId = State.NewOrderId(session);
             order.token = string.Empty;
             session.Send(NetOpcodes_S2CEnum.S2C_CHARGE_ORDER_ID, order);
+        }
+
+        /// <summary>
+        /// The packs whose first charge is doubled (IsDouble, with the IsDoubleNum more), less
+        /// those the role has charged already.
+        /// </summary>
+        private void DoubleAmount(GameSession session)
+        {
+            Role role = session.Role;
+            Tables pay = Tables.Get("Pay");
+            if (role == null)
+            {
+                return;
+            }
+            S2CChargeDoubleAmount answer = new S2CChargeDoubleAmount();
+            foreach (int id in pay.Ids)
+            {
+                if (pay.Int(id, "IsDouble") == 1)
+                {
+                    answer.open = true;
+                    answer.award_amount.Add(new PBDoubleAmount() { charge_amount = pay.Int(id, "Number"), award_amount = pay.Int(id, "IsDoubleNum") });
+                }
+            }
+            answer.charge_amount.AddRange(role.DoubledCharges);
+            session.Send(NetOpcodes_S2CEnum.S2C_CHARGE_DOUBLE_AMOUNT, answer);
         }
 
         private void MonthCardCharge(GameSession session)
@@ -266,7 +305,7 @@ namespace GameServer
 
         /// <summary>
         /// After the enter: the big gift packs' activity is open while the AccumulateExpense table
-        /// has tiers (its hall icon shows).
+        /// has tiers (its hall icon shows); the VIP channel to a role of a VIP level.
         /// </summary>
         public static void SendOpenActivities(GameSession session)
         {
@@ -276,6 +315,30 @@ namespace GameServer
                 open.int_value = MarketBigGift;
                 session.Send(NetOpcodes_S2CEnum.S2C_MARKET_BTN_SHOW, open);
             }
+            if (session.Role.VipLevel > 0)
+            {
+                session.Send(NetOpcodes_S2CEnum.S2C_MARKET_BTN_SHOW, new PBInt() { int_value = MarketVipNotify });
+            }
+        }
+
+        /// <summary>
+        /// The VIP channel's notice: the role's VIP level, its charges and the next level's Cost.
+        /// </summary>
+        private void VipChannel(GameSession session)
+        {
+            Role role = session.Role;
+            if (role == null || role.VipLevel <= 0)
+            {
+                return;
+            }
+            Tables vip = Tables.Get("Vip");
+            PBString notice = new PBString();
+            notice.str_value = "VIP " + role.VipLevel + ": " + role.TotalCharge + " diamonds charged.";
+            if (vip.Has(role.VipLevel + 1))
+            {
+                notice.str_value += " VIP " + (role.VipLevel + 1) + " at " + vip.Int(role.VipLevel + 1, "Cost") + ".";
+            }
+            session.Send(NetOpcodes_S2CEnum.S2C_VIP_NOTIFY_CONTENT, notice);
         }
 
         /// <summary>

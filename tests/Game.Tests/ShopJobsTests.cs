@@ -61,6 +61,12 @@ public class ShopJobsTests
             game.Do("wait 1");
             Assert.Equal(5, BagArea.CountItems(role, 10001));
             Assert.Equal(0, BagArea.CountItems(role, 30002));
+
+            // the VIP channel: the hall's icon a VIP role is shown brings the server's notice
+            game.Click("VipUI/CloseBtn");
+            game.Click("TopRightHorizontal/VipNotifyBtn");
+            game.Until(() => game.Label("QuestionTips/Content") == "VIP 1: 100 diamonds charged. VIP 2 at 300.");
+            Assert.Equal("VIP channel", game.Label("QuestionTips/Title"));
         }
     }
 
@@ -75,6 +81,9 @@ public class ShopJobsTests
             game.Until(() => game.Shows("PayUI/Packs/Payment_Cell_1"));
             // the screen's tips run over two lines, which Label does not read: look for the lines
             Assert.True(Shows(game, "m_RedDiamondCount \"X100\"") && Shows(game, "m_MonthCardTitle \"Month card\""));
+            // the first charge of the 100-diamond pack is doubled (Pay IsDouble): its cell is marked
+            game.Until(() => game.Shows("Payment_Cell_0/m_upFlag") && !game.Shows("Payment_Cell_1/m_upFlag"));
+            Assert.True(Shows(game, "m_AwardLbl \"100\""));
             game.Click("PayUI/Packs/Payment_Cell_0");
             game.Until(() => run.Server.State.Orders.Count == 1);
             game.Do("wait 2");
@@ -87,6 +96,26 @@ public class ShopJobsTests
             game.Do("wait 2");
             Assert.Equal(2, run.Server.State.Orders.Count);
             Assert.Equal(System.DateTime.MinValue, Me(run).MonthCardEnd);
+
+            // the billing service's notice of the pack's order (no SDK here): its first charge comes doubled
+            string pack = System.Linq.Enumerable.First(run.Server.State.Orders.Keys, o => !run.Server.State.MonthCardOrders.Contains(o));
+            Assert.True(run.Server.State.ChargePaid(pack, 100));
+            Assert.Equal(250, Me(run).Diamond);
+        }
+    }
+
+    [Fact]
+    public void M03TheSevenBattlesBuffShopSellsEachBuffOnceForItsPrice()
+    {
+        using (HostRun run = new HostRun("--new-role-level", "40", "--new-role-gold", "150"))
+        {
+            HostGame game = PvpJobsTests.EnterActivity(run, "Activity_Item_Cell_7");
+            game.Until(() => Shows(game, "Name \"Battle Cry(0/1)\"") && Shows(game, "Name \"Iron Skin(0/1)\""));
+            game.Click("List/Item(Clone)/BuyBtn#0");
+            game.Until(() => game.ShowsText("Buy it for 100 gold?"));
+            game.Click("MessageBox/m_OkBtn");
+            game.Until(() => Shows(game, "Name \"Battle Cry(1/1)\""));
+            Assert.Equal(50, Me(run).Money);
         }
     }
 
