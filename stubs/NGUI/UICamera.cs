@@ -92,9 +92,12 @@ public class UICamera : MonoBehaviour
 		// An object that takes no NGUI event (the battle's sticks, drawn by GL at their position as
 		// a fraction of the screen) gets the tap as a device touch there; one out of the UI (the
 		// ground) where the world's 2D camera shows it.
-		bool ui = false;
+		bool ui = false, sprite = false;
 		foreach (MonoBehaviour mb in target.GetComponents<MonoBehaviour>())
+		{
 			ui |= Array.Exists(mb.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic), m => m.Name == "OnClick" || m.Name == "OnPress");
+			sprite |= mb.GetType().FullName == "EasyMotion2D.SpriteRenderer";
+		}
 		Vector2 screen = new Vector2(pos.x * Screen.width, pos.y * Screen.height);
 		bool world = true;
 		for (Transform t = target.transform; t != null; t = t.parent) world &= t.GetComponents<UICamera>().Length == 0;
@@ -102,6 +105,8 @@ public class UICamera : MonoBehaviour
 			foreach (Camera cam in Camera.allCameras)
 				if (cam.orthographic && cam.GetComponents<UICamera>().Length == 0 && (cam.cullingMask & (1 << target.layer)) != 0) { screen = cam.WorldToScreenPoint(pos); break; }
 		if (!ui) Input.Tap(screen);
+		// A sprite of the world (the city's NPCs) takes no NGUI event: the scene's own pick of the touch does.
+		if (world && sprite) { Input.Tap(screen); current = null; return; }
 
 		TouchPressObject = target;
 		target.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);

@@ -116,16 +116,21 @@ public class CityJobsTests
     }
 
     /// <summary>
-    /// B04: a tap on the city's NPC opens its dialog with its name and words, which stays once frames run.
+    /// B04: a tap on the city's NPC walks the role to it, then opens its dialog with its name and words, which
+    /// stays once frames run.
     /// </summary>
     [Fact]
-    public void TappingAnNpcInTheCityOpensItsDialog()
+    public void TappingAnNpcInTheCityWalksThereAndOpensItsDialog()
     {
         using (HostRun run = new HostRun("--new-role-quests", "1"))
         {
             HostGame game = run.InCity();
             game.Until(() => game.Shows("NPC/NPC"));
             game.Click("NPC/NPC");
+            game.Do("wait 0.2");
+            Assert.False(game.Shows("NpcDialog/Name"));
+            game.Until(() => game.Shows("NpcDialog/Name"));
+            Assert.Equal((float)((dynamic)game.Call("Host.GameHost", "Find", "NPC/NPC")).transform.position.x, (float)Hero(game).x);
             game.Do("wait 1");
             Assert.Equal("Smith", game.Label("NpcDialog/Name"));
             Assert.True(game.ShowsText("Good blades need good steel, and good steel needs gold."));
