@@ -52,6 +52,17 @@ public class UISlider : MonoBehaviour
 		if (mShown != rawValue) ForceUpdate();
 	}
 
+	/// <summary>
+	/// A press on the bar takes the value at the touch's place along it, from the foreground's start.
+	/// </summary>
+	void OnPress (bool pressed)
+	{
+		if (!pressed || foreground == null) return;
+		Init();
+		Vector3 at = transform.InverseTransformPoint(UICamera.lastHit.point) - foreground.localPosition;
+		Set(direction == Direction.Horizontal ? at.x / mSize.x : at.y / mSize.y);
+	}
+
 	public void ShowBar () { if (foreground != null) foreground.gameObject.SetActive(true); }
 
 	public void HideBar () { if (foreground != null) foreground.gameObject.SetActive(false); }

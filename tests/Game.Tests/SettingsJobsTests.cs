@@ -7,8 +7,8 @@ using Xunit;
 public class SettingsJobsTests
 {
     /// <summary>
-    /// The options' system page: the boxes ticked show ticked, and the page opened again shows what
-    /// was chosen.
+    /// The options' system page: the boxes ticked show ticked, a tap on a volume bar (at its start) turns
+    /// that volume down to nothing, and the page opened again shows what was chosen.
     /// </summary>
     [Fact]
     public void SettingsChosenOnTheSystemPageHoldWhenItOpensAgain()
@@ -23,7 +23,14 @@ public class SettingsJobsTests
             game.Click("System/Mute");
             game.Click("System/HidePlayers");
             game.Click("System/Level0");
+            game.Click("System/Volume");
+            game.Click("System/BackMusic");
+            game.Click("System/EightWay");
             game.Until(() => game.Shows("System/Mute/checkSprite") && game.Shows("System/HidePlayers/checkSprite"));
+            dynamic config = ((dynamic)game.GameType("Singleton`1").MakeGenericType(game.GameType("Client")).GetProperty("Instance").GetValue(null)).systemConfig;
+            Assert.Equal(0f, (float)config.Volume);
+            Assert.Equal(0f, (float)config.Backmusic);
+            Assert.True((bool)config.UseEightWayJoystick);
             game.Click("OptionsUI/CloseBtn");
             game.Click("OptionsUI/CloseBtn");
             game.Until(() => !game.Shows("MainUIPanel/OptionsUI"));
