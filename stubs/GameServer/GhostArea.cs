@@ -7,6 +7,12 @@ using ProtoBuf;
 
 namespace GameServer
 {
+    public partial class Role
+    {
+        //--- the soul on show beside the role (its item id, 0 none)
+        public long ShownSoul;
+    }
+
     /// <summary>
     /// A soul of the soul bag (bag 5) fights while its item data holds e=1. The role has one
     /// soul slot for each GameConfig row 200 to 203 whose Param its level reaches, as the soul
@@ -14,7 +20,8 @@ namespace GameServer
     /// soul's quality value (q=, 10 unless set) and turns the soul into its Soul row's StarID soul,
     /// a star up, below its MaxStar. A merge feeds souls that neither fight nor are the target into
     /// it: the GodCord gold of the target's Soul_Level row for each, their rows' Expfusion into its
-    /// exp, which raises its level by the Explvlup of each row passed.
+    /// exp, which raises its level by the Explvlup of each row passed. A soul of the bag is put on
+    /// show (0: none).
     /// </summary>
     public class GhostArea : RequestArea
     {
@@ -30,6 +37,7 @@ namespace GameServer
 
         public override void Register(Dictionary<int, Action<GameSession, MemoryStream>> routes)
         {
+            routes[NetOpcodes_C2SEnum.C2S_SOUL_DISPLAY] = (s, b) => Display(s, Serializer.Deserialize<PBLong>(b).long_value);
             routes[NetOpcodes_C2SEnum.C2S_SOUL_EQUIP] = (s, b) => Equip(s, Serializer.Deserialize<PBLong>(b).long_value, true);
             routes[NetOpcodes_C2SEnum.C2S_SOUL_EQUIP_OFF] = (s, b) => Equip(s, Serializer.Deserialize<PBLong>(b).long_value, false);
             routes[NetOpcodes_C2SEnum.C2S_SOUL_DELETE] = (s, b) => Delete(s, Serializer.Deserialize<C2SSoulDelete>(b).itemId);
@@ -55,6 +63,24 @@ namespace GameServer
                 }
             }
             return slots;
+        }
+
+        public override void FillEnter(Role role, S2CEnterData data)
+        {
+            data.equip_soul = role.ShownSoul;
+        }
+
+        private void Display(GameSession session, long itemId)
+        {
+            S2CInventoryAddItem item = session.Role == null || itemId == 0 ? null : BagArea.FindItem(session.Role, itemId);
+            if (session.Role == null || itemId != 0 && (item == null || BagArea.BagOf(item.item_slot) != GhostBag))
+            {
+                return;
+            }
+            session.Role.ShownSoul = itemId;
+            PBLong msg = new PBLong();
+            msg.long_value = itemId;
+            session.Send(NetOpcodes_S2CEnum.S2C_SOUL_DISPLAY, msg);
         }
 
         private void Equip(GameSession session, long itemId, bool on)

@@ -202,4 +202,26 @@ public class GrowthMoreJobsTests
             Assert.Equal(0, run.Server.State.Roles()[0].Money);
         }
     }
+
+    [Fact]
+    public void AFightingSoulsPageShowsItBesideTheRoleAndHidesItAgain()
+    {
+        using (HostRun run = new HostRun("--new-role-items", GrowthJobsTests.GreyWisp + ":1"))
+        {
+            HostGame game = run.InCity();
+            game.Click("GhostBtn");
+            game.Until(() => game.Level == "Ghost");
+            game.Do("wait 1");
+            game.Click("GhostBag/GhostBagRowCell/Cell0#0");
+            game.Until(() => game.Shows("GhostDetailUI/EquipBtn"));
+            game.Click("GhostDetailUI/EquipBtn");
+            game.Until(() => game.Label("GhostPages/Page/DisplaySoul/Label") == "Show");
+            game.Click("GhostPages/Page(Clone)/DisplaySoul");
+            game.Until(() => game.Label("GhostPages/Page/DisplaySoul/Label") == "Hide");
+            Role role = run.Server.State.Roles()[0];
+            Assert.Equal(role.Items.Find(i => i.item_data.item_index == GrowthJobsTests.GreyWisp).item_id, role.ShownSoul);
+            game.Click("GhostPages/Page(Clone)/DisplaySoul");
+            game.Until(() => game.Label("GhostPages/Page/DisplaySoul/Label") == "Show" && role.ShownSoul == 0);
+        }
+    }
 }
