@@ -224,4 +224,22 @@ public class GrowthMoreJobsTests
             game.Until(() => game.Label("GhostPages/Page/DisplaySoul/Label") == "Show" && role.ShownSoul == 0);
         }
     }
+
+    [Fact]
+    public void TheDaysFreeCallUpLightsTheThirdAngelWhoSummonsForHisGold()
+    {
+        using (HostRun run = new HostRun("--new-role-gold", "3000"))
+        {
+            HostGame game = run.InCity();
+            game.Click("AngelBtn");
+            game.Until(() => game.Level == "Angel" && game.Shows("AngelMainUI/CallUpBtn0") && !game.Shows("Angel2/mLightEffect"));
+            game.Click("AngelMainUI/CallUpBtn0");
+            game.Until(() => game.Shows("MessageBox/m_OkBtn"));
+            game.Click("MessageBox/m_OkBtn");
+            game.Until(() => game.Shows("Angel2/mLightEffect") && !game.Shows("AngelMainUI/CallUpBtn0"));
+            game.Click("AngelMainUI/Angel2");
+            game.Until(() => game.Shows("AngelMainUI/Power0"));
+            Assert.Equal(0, run.Server.State.Roles()[0].Money);
+        }
+    }
 }
