@@ -31,8 +31,7 @@ namespace GameServer
     /// GodPowerCell row whose Lv the role has reached. A GogExchange row trades its cost in god
     /// power pieces for the power of its id, into the angel bag. A power of the bag whose GodPower
     /// row names a BreakID breaks through into that power for its TopExpNum pieces. A power of the
-    /// bag is locked and unlocked in its data (lck=). A call-up lights the third angel, once a day
-    /// for free, or the fourth for the client's 200 diamonds.
+    /// bag is locked and unlocked in its data (lck=). The day's free call-up lights the third angel.
     /// </summary>
     public class AngelArea : RequestArea
     {
@@ -43,9 +42,8 @@ namespace GameServer
         public const int ErrorNoPieces = -107822;
         public const int ErrorRowFull = -107823;
         public const int SummonRow = 10;
-        //--- the free call-ups a day (no table holds the number) and the call-up's price (the client's)
+        //--- the free call-ups a day (no table holds the number)
         public const int FreeCallupsPerDay = 1;
-        public const int CallupCost = 200;
 
         public const int AngelBag = 4;
 
@@ -53,8 +51,7 @@ namespace GameServer
         {
             routes[NetOpcodes_C2SEnum.C2S_POWER_GENERATE] = (s, b) => Generate(s, Serializer.Deserialize<PBInt>(b).int_value);
             routes[NetOpcodes_C2SEnum.C2S_POWER_GENERATE_BATCH] = (s, b) => Batch(s);
-            routes[NetOpcodes_C2SEnum.C2S_POWER_ENABLE_NPC_FREE] = (s, b) => Callup(s, true);
-            routes[NetOpcodes_C2SEnum.C2S_POWER_ENABLE_NPC] = (s, b) => Callup(s, false);
+            routes[NetOpcodes_C2SEnum.C2S_POWER_ENABLE_NPC_FREE] = (s, b) => Callup(s);
             routes[NetOpcodes_C2SEnum.C2S_POWER_COLLECT] = (s, b) => Collect(s, Serializer.Deserialize<PBInt>(b).int_value);
             routes[NetOpcodes_C2SEnum.C2S_POWER_EQUIP] = (s, b) => Equip(s, Serializer.Deserialize<C2SGodPowerEquip>(b));
             routes[NetOpcodes_C2SEnum.C2S_POWER_EXCHANGE] = (s, b) => Exchange(s, Serializer.Deserialize<PBInt>(b).int_value);
@@ -84,20 +81,16 @@ namespace GameServer
             AddDayCount(data, DayCountEnum.GODPOWER_ANGEL_CALLUP_NPC, FreeCallupsPerDay - role.FreeCallups);
         }
 
-        private void Callup(GameSession session, bool free)
+        private void Callup(GameSession session)
         {
             Role role = session.Role;
             S2CPowers powers = role == null ? null : PowersOf(role);
-            int npc = free ? 2 : 3;
-            if (powers == null || npc >= powers.npc.Count || (free ? role.FreeCallups >= FreeCallupsPerDay : !BagArea.PayDiamond(session, CallupCost)))
+            if (powers == null || powers.npc.Count < 3 || role.FreeCallups >= FreeCallupsPerDay)
             {
                 return;
             }
-            if (free)
-            {
-                DayCount(session, DayCountEnum.GODPOWER_ANGEL_CALLUP_NPC, FreeCallupsPerDay - ++role.FreeCallups);
-            }
-            powers.npc[npc] = 1;
+            DayCount(session, DayCountEnum.GODPOWER_ANGEL_CALLUP_NPC, FreeCallupsPerDay - ++role.FreeCallups);
+            powers.npc[2] = 1;
             session.Send(NetOpcodes_S2CEnum.S2C_GOD_POWER_RESP, powers);
         }
 
