@@ -31,7 +31,8 @@ namespace GameServer
     /// GodPowerCell row whose Lv the role has reached. A GogExchange row trades its cost in god
     /// power pieces for the power of its id, into the angel bag. A power of the bag whose GodPower
     /// row names a BreakID breaks through into that power for its TopExpNum pieces. A power of the
-    /// bag is locked and unlocked in its data (lck=). The day's free call-up lights the third angel.
+    /// bag is locked and unlocked in its data (lck=), and sold for its item row's Price. The day's
+    /// free call-up lights the third angel.
     /// </summary>
     public class AngelArea : RequestArea
     {
@@ -52,6 +53,7 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_POWER_GENERATE] = (s, b) => Generate(s, Serializer.Deserialize<PBInt>(b).int_value);
             routes[NetOpcodes_C2SEnum.C2S_POWER_GENERATE_BATCH] = (s, b) => Batch(s);
             routes[NetOpcodes_C2SEnum.C2S_POWER_ENABLE_NPC_FREE] = (s, b) => Callup(s);
+            routes[NetOpcodes_C2SEnum.C2S_POWER_SELL_IN_BAG] = (s, b) => SellInBag(s, Serializer.Deserialize<PBInt>(b).int_value);
             routes[NetOpcodes_C2SEnum.C2S_POWER_COLLECT] = (s, b) => Collect(s, Serializer.Deserialize<PBInt>(b).int_value);
             routes[NetOpcodes_C2SEnum.C2S_POWER_EQUIP] = (s, b) => Equip(s, Serializer.Deserialize<C2SGodPowerEquip>(b));
             routes[NetOpcodes_C2SEnum.C2S_POWER_EXCHANGE] = (s, b) => Exchange(s, Serializer.Deserialize<PBInt>(b).int_value);
@@ -79,6 +81,21 @@ namespace GameServer
             }
             data.role_attr.godpower_piece = role.GodPowerPieces;
             AddDayCount(data, DayCountEnum.GODPOWER_ANGEL_CALLUP_NPC, FreeCallupsPerDay - role.FreeCallups);
+        }
+
+        private void SellInBag(GameSession session, int slot)
+        {
+            Role role = session.Role;
+            S2CInventoryAddItem item = role == null ? null : BagArea.ItemAt(role, slot);
+            if (item == null || BagArea.BagOf(item.item_slot) != AngelBag)
+            {
+                return;
+            }
+            lock (role)
+            {
+                BagArea.TakeItem(session, item, 1, false);
+                BagArea.SetMoney(session, role.Money + Tables.Item.Int(item.item_data.item_index, "Price"));
+            }
         }
 
         private void Callup(GameSession session)

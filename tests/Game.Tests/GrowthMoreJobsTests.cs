@@ -242,4 +242,28 @@ public class GrowthMoreJobsTests
             Assert.Equal(0, run.Server.State.Roles()[0].Money);
         }
     }
+
+    [Fact]
+    public void ACollectedGodPowerIsSoldFromTheGodBagForItsPrice()
+    {
+        using (HostRun run = new HostRun("--new-role-gold", "1000"))
+        {
+            HostGame game = run.InCity();
+            game.Click("AngelBtn");
+            game.Until(() => game.Level == "Angel" && game.Shows("AngelMainUI/Angel0"));
+            game.Click("AngelMainUI/Angel0");
+            game.Until(() => game.Shows("AngelMainUI/Power0"));
+            game.Click("AngelMainUI/Power0");
+            game.Until(() => !game.Shows("AngelMainUI/Power0"));
+            game.Click("AngelMainUI/BlessBtn");
+            game.Until(() => game.Shows("GodBag/Cell0/mLblName"));
+            game.Click("GodBag/Cell0");
+            game.Until(() => game.Shows("TooltipsButton207"));
+            game.Click("TooltipsButton207");
+            game.Until(() => !game.Shows("GodBag/Cell0/mLblName"));
+            Role role = run.Server.State.Roles()[0];
+            Assert.Equal(5, role.Money);
+            Assert.DoesNotContain(role.Items, i => BagArea.BagOf(i.item_slot) == AngelArea.AngelBag);
+        }
+    }
 }
