@@ -16,6 +16,8 @@ namespace GameServer
     {
         public S2CPowers Powers;
         public int GodPowerPieces = -1;
+        //--- the day's free call-ups used
+        public int FreeCallups;
         //--- the powers equipped in each group (HeroGrid: the role 0, its mercenaries)
         public Dictionary<int, PBGodPowerEquip> PowerEquips = new Dictionary<int, PBGodPowerEquip>();
     }
@@ -29,7 +31,8 @@ namespace GameServer
     /// GodPowerCell row whose Lv the role has reached. A GogExchange row trades its cost in god
     /// power pieces for the power of its id, into the angel bag. A power of the bag whose GodPower
     /// row names a BreakID breaks through into that power for its TopExpNum pieces. A power of the
-    /// bag is locked and unlocked in its data (lck=).
+    /// bag is locked and unlocked in its data (lck=), and sold for its item row's Price. The day's
+    /// free call-up lights the third angel.
     /// </summary>
     public class AngelArea : RequestArea
     {
@@ -40,6 +43,8 @@ namespace GameServer
         public const int ErrorNoPieces = -107822;
         public const int ErrorRowFull = -107823;
         public const int SummonRow = 10;
+        //--- the free call-ups a day (no table holds the number)
+        public const int FreeCallupsPerDay = 1;
 
         public const int AngelBag = 4;
 
@@ -47,6 +52,8 @@ namespace GameServer
         {
             routes[NetOpcodes_C2SEnum.C2S_POWER_GENERATE] = (s, b) => Generate(s, Serializer.Deserialize<PBInt>(b).int_value);
             routes[NetOpcodes_C2SEnum.C2S_POWER_GENERATE_BATCH] = (s, b) => Batch(s);
+            routes[NetOpcodes_C2SEnum.C2S_POWER_ENABLE_NPC_FREE] = (s, b) => Callup(s);
+            routes[NetOpcodes_C2SEnum.C2S_POWER_SELL_IN_BAG] = (s, b) => SellInBag(s, Serializer.Deserialize<PBInt>(b).int_value);
             routes[NetOpcodes_C2SEnum.C2S_POWER_COLLECT] = (s, b) => Collect(s, Serializer.Deserialize<PBInt>(b).int_value);
             routes[NetOpcodes_C2SEnum.C2S_POWER_EQUIP] = (s, b) => Equip(s, Serializer.Deserialize<C2SGodPowerEquip>(b));
             routes[NetOpcodes_C2SEnum.C2S_POWER_EXCHANGE] = (s, b) => Exchange(s, Serializer.Deserialize<PBInt>(b).int_value);
@@ -73,6 +80,35 @@ namespace GameServer
                 role.GodPowerPieces = State.NewRoleGodPowerPieces;
             }
             data.role_attr.godpower_piece = role.GodPowerPieces;
+            AddDayCount(data, DayCountEnum.GODPOWER_ANGEL_CALLUP_NPC, FreeCallupsPerDay - role.FreeCallups);
+        }
+
+        private void SellInBag(GameSession session, int slot)
+        {
+            Role role = session.Role;
+            S2CInventoryAddItem item = role == null ? null : BagArea.ItemAt(role, slot);
+            if (item == null || BagArea.BagOf(item.item_slot) != AngelBag)
+            {
+                return;
+            }
+            lock (role)
+            {
+                BagArea.TakeItem(session, item, 1, false);
+                BagArea.SetMoney(session, role.Money + Tables.Item.Int(item.item_data.item_index, "Price"));
+            }
+        }
+
+        private void Callup(GameSession session)
+        {
+            Role role = session.Role;
+            S2CPowers powers = role == null ? null : PowersOf(role);
+            if (powers == null || powers.npc.Count < 3 || role.FreeCallups >= FreeCallupsPerDay)
+            {
+                return;
+            }
+            DayCount(session, DayCountEnum.GODPOWER_ANGEL_CALLUP_NPC, FreeCallupsPerDay - ++role.FreeCallups);
+            powers.npc[2] = 1;
+            session.Send(NetOpcodes_S2CEnum.S2C_GOD_POWER_RESP, powers);
         }
 
         private void Generate(GameSession session, int npc)

@@ -202,4 +202,68 @@ public class GrowthMoreJobsTests
             Assert.Equal(0, run.Server.State.Roles()[0].Money);
         }
     }
+
+    [Fact]
+    public void AFightingSoulsPageShowsItBesideTheRoleAndHidesItAgain()
+    {
+        using (HostRun run = new HostRun("--new-role-items", GrowthJobsTests.GreyWisp + ":1"))
+        {
+            HostGame game = run.InCity();
+            game.Click("GhostBtn");
+            game.Until(() => game.Level == "Ghost");
+            game.Do("wait 1");
+            game.Click("GhostBag/GhostBagRowCell/Cell0#0");
+            game.Until(() => game.Shows("GhostDetailUI/EquipBtn"));
+            game.Click("GhostDetailUI/EquipBtn");
+            game.Until(() => game.Label("GhostPages/Page/DisplaySoul/Label") == "Show");
+            game.Click("GhostPages/Page(Clone)/DisplaySoul");
+            game.Until(() => game.Label("GhostPages/Page/DisplaySoul/Label") == "Hide");
+            Role role = run.Server.State.Roles()[0];
+            Assert.Equal(role.Items.Find(i => i.item_data.item_index == GrowthJobsTests.GreyWisp).item_id, role.ShownSoul);
+            game.Click("GhostPages/Page(Clone)/DisplaySoul");
+            game.Until(() => game.Label("GhostPages/Page/DisplaySoul/Label") == "Show" && role.ShownSoul == 0);
+        }
+    }
+
+    [Fact]
+    public void TheDaysFreeCallUpLightsTheThirdAngelWhoSummonsForHisGold()
+    {
+        using (HostRun run = new HostRun("--new-role-gold", "3000"))
+        {
+            HostGame game = run.InCity();
+            game.Click("AngelBtn");
+            game.Until(() => game.Level == "Angel" && game.Shows("AngelMainUI/CallUpBtn0") && !game.Shows("Angel2/mLightEffect"));
+            game.Click("AngelMainUI/CallUpBtn0");
+            game.Until(() => game.Shows("MessageBox/m_OkBtn"));
+            game.Click("MessageBox/m_OkBtn");
+            game.Until(() => game.Shows("Angel2/mLightEffect") && !game.Shows("AngelMainUI/CallUpBtn0"));
+            game.Click("AngelMainUI/Angel2");
+            game.Until(() => game.Shows("AngelMainUI/Power0"));
+            Assert.Equal(0, run.Server.State.Roles()[0].Money);
+        }
+    }
+
+    [Fact]
+    public void ACollectedGodPowerIsSoldFromTheGodBagForItsPrice()
+    {
+        using (HostRun run = new HostRun("--new-role-gold", "1000"))
+        {
+            HostGame game = run.InCity();
+            game.Click("AngelBtn");
+            game.Until(() => game.Level == "Angel" && game.Shows("AngelMainUI/Angel0"));
+            game.Click("AngelMainUI/Angel0");
+            game.Until(() => game.Shows("AngelMainUI/Power0"));
+            game.Click("AngelMainUI/Power0");
+            game.Until(() => !game.Shows("AngelMainUI/Power0"));
+            game.Click("AngelMainUI/BlessBtn");
+            game.Until(() => game.Shows("GodBag/Cell0/mLblName"));
+            game.Click("GodBag/Cell0");
+            game.Until(() => game.Shows("TooltipsButton207"));
+            game.Click("TooltipsButton207");
+            game.Until(() => !game.Shows("GodBag/Cell0/mLblName"));
+            Role role = run.Server.State.Roles()[0];
+            Assert.Equal(5, role.Money);
+            Assert.DoesNotContain(role.Items, i => BagArea.BagOf(i.item_slot) == AngelArea.AngelBag);
+        }
+    }
 }
