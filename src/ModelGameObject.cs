@@ -48,6 +48,7 @@ public class ModelGameObject
     private int mGroupType;
     private bool mWorking;
     private bool mDisplay = true;
+    private bool mDestroyed;
 
     public ModelPlayer ModelPlayer
     {
@@ -279,6 +280,12 @@ public class ModelGameObject
 
     public void DestroyAll()
     {
+        // A monster both in the scene's models and in the monster pool is torn down once.
+        if (mDestroyed)
+        {
+            return;
+        }
+        mDestroyed = true;
         Valid = false;
         DestroyPlayerSoul();
         DestroyPlayerWing();

@@ -271,7 +271,7 @@ public class BattleJobsTests
     }
 
     [Fact]
-    public void D13_ANewRoleWithNoStagePassedStartsInTheNewbieBattle()
+    public void D13_ANewRoleWithNoStagePassedFightsTheNewbieBattleToItsEndDialogAndScene2()
     {
         using (HostRun run = new HostRun("--new-role-scenes", ""))
         {
@@ -279,13 +279,20 @@ public class BattleJobsTests
             game.LogIn();
             game.CreateRole(2);
             game.Until(() => game.Level == "PvPScene" && Lives(game).Count == 2, 40f);
-            for (int i = 0; i < 20 && game.Shows("Attackstick"); i++)
+            for (int i = 0; i < 20 && !game.Shows("NewbieSceneEndDialog"); i++)
             {
                 game.Click("Attackstick");
                 game.Do("wait 0.6");
             }
-            game.Until(() => game.Label("SummaryUI/Win/Panel/BattleKillNumLabel") == "2");
-            Assert.Contains(1, ActivityJobsTests.Me(run).PassedScenes);
+            // a wolf half dead: the end dialog, its text after the fade; a tap shows it all, the next passes scene 1
+            // and enters scene 2
+            game.Until(() => game.Shows("NewbieSceneEndDialog/Text"));
+            game.Click("Center/NewbieSceneEndDialog");
+            game.Until(() => game.Shows("NewbieSceneEndDialog/Hint"));
+            game.Do("wait 0.5");
+            game.Click("Center/NewbieSceneEndDialog");
+            game.Until(() => ActivityJobsTests.Me(run).PassedScenes.Contains(1) && ActivityJobsTests.Me(run).InScene == 2);
+            game.Until(() => game.Level == "GameHall" && ActivityJobsTests.Me(run).PassedScenes.Contains(2), 40f);
         }
     }
 }
