@@ -12,13 +12,13 @@ namespace GameServer
     /// A stage of the GameScene table is entered when the role has its UnLockLevel and its CostTili
     /// in stamina, which the entry takes; a hero stage (Difficulty 2) also takes one of its Number
     /// entries a day and those bought (as many a day as the role's Vip row's SceneBuy, the n-th for
-    /// GameConfig 74 + (n - 1) * GameConfig 75 diamonds). The fight itself runs on the client: the server hands the role its battle
-    /// attributes (the Players row of its profession), a relive in the stage for the price of the
-    /// relive coin item or, without one, its diamonds, and on a won stage records it passed with
-    /// its stars and gives its money award (WinType_1 money, Win_1_1 the sum); a passed stage is
-    /// swept for its stamina and award a run. The money and fairy dungeons (GameScene BattleType 3000,
-    /// 4000) take one of their activity's Number entries a day and those bought (GameConfig 332 or
-    /// 334 a day, for GameConfig 333 or 335 diamonds each).
+    /// GameConfig 74 + (n - 1) * GameConfig 75 diamonds). The fight itself runs on the client: the
+    /// server hands the role its battle attributes (the Players row of its profession), a relive in
+    /// the stage for the price of the relive coin item or, without one, its diamonds, and on a won
+    /// stage records it passed with its stars and gives its money award (WinType_1 money, Win_1_1
+    /// the sum); a passed stage is swept for its stamina and award a run. The money and fairy
+    /// dungeons (GameScene BattleType 3000, 4000) take one of their activity's Number entries a day
+    /// and those bought (GameConfig 332 or 334 a day, for GameConfig 333 or 335 diamonds each).
     /// </summary>
     public class SceneArea : RequestArea
     {
@@ -179,7 +179,7 @@ namespace GameServer
             role.SceneDayBought.TryGetValue(sceneId, out bought);
             if (!scenes.Has(sceneId) || scenes.Int(sceneId, "Difficulty") != DifficultyHero || bought >= Tables.Get("Vip").Int(role.VipLevel, "SceneBuy"))
             {
-                Error(session, ErrorNoDayCount);
+                Error(session, ErrorNoBuyLeft);
                 return;
             }
             if (!BagArea.PayDiamond(session, Tables.GameConfig.Int(SceneBuyConfig, "Param") + bought * Tables.GameConfig.Int(SceneBuyAddConfig, "Param")))
@@ -388,7 +388,7 @@ namespace GameServer
         //--- the stage the role fights in (0: none), and its relives there
         public int InScene;
         public int Relives;
-        //--- hero stage to the entries taken today
+        //--- hero stage to the entries taken and bought today
         public Dictionary<int, int> SceneDayCounts = new Dictionary<int, int>();
         public Dictionary<int, int> SceneDayBought = new Dictionary<int, int>();
         //--- activity dungeon (BattleType) to its entries taken and bought today
