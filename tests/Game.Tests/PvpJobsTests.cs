@@ -171,9 +171,9 @@ public class PvpJobsTests
             Assert.Equal(2, room.Players.Count);
 
             game.Click("PvpRoom/ReadyBtn");
-            game.Until(() => room.Players[1].Ready);
+            game.Until(() => room.Players[1].Ready && game.Label("PvpRoom/m_PvpReady") == HostRun.Text(5));
             game.Click("PvpRoom/ReadyBtn");
-            game.Until(() => !room.Players[1].Ready);
+            game.Until(() => !room.Players[1].Ready && game.Label("PvpRoom/m_PvpReady") == HostRun.Text(4016));
         }
     }
 
@@ -275,7 +275,7 @@ public class PvpJobsTests
             game.Until(() => me.Queue == PvpQueue.None);
 
             // a quick battle spends the last free entry; once over, its award is the level's win honor
-            run.Server.State.SevenQuickSeconds = 1;
+            run.Server.State.SevenQuickSeconds = 0;
             me.SevenSpent = PvpArea.SevenFreeEntries - 1;
             Assert.Equal(HostRun.Text(47455), game.Label("FightControl/QuickBattleBtn/Label"));
             game.Click("FightControl/QuickBattleBtn");
