@@ -35,9 +35,11 @@ namespace GameServer
         public const int AwardRouletteScore = 12;
         public const int ErrorNoSpinsLeft = -109021;
 
-        //--- the tarot: a card's face before it is opened; opening one already open
+        //--- the tarot: a card's face before it is opened; opening one already open; the gold a tarot card sells for
         public const int TarotHidden = 95000;
         public const int ErrorTarotOpen = -109031;
+        public const int ErrorTarotCards = -109032;
+        public const int TarotCardPrice = 50;
 
         //--- the client's own code for a second prayer in a day
         public const int ErrorPrayed = -25907;
@@ -85,6 +87,9 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_LAKESS_GET_PRICE] = (s, b) => GoddessPrice(s);
             routes[NetOpcodes_C2SEnum.C2S_LAKESS_PRAY] = (s, b) => GoddessPray(s, Serializer.Deserialize<PBInt>(b).int_value);
             routes[NetOpcodes_C2SEnum.C2S_TL_OPEN] = (s, b) => TarotOpen(s, Serializer.Deserialize<PBInt>(b).int_value);
+            routes[NetOpcodes_C2SEnum.C2S_TL_SELL] = (s, b) => TarotSell(s);
+            routes[NetOpcodes_C2SEnum.C2S_TLAWARD_SHOW] = (s, b) => TarotAwards(s);
+            routes[NetOpcodes_C2SEnum.C2S_TLAWARD_GET] = (s, b) => TarotAwardGet(s, Serializer.Deserialize<PBInt>(b).int_value);
         }
 
         public override void FillEnter(Role role, S2CEnterData data)
@@ -421,13 +426,88 @@ namespace GameServer
             Role role = session.Role;
             lock (role)
             {
-                S2CTLCardList list = new S2CTLCardList();
-                foreach (int card in Deal(role))
+                session.Send(NetOpcodes_S2CEnum.S2C_TL_SHOW, TarotCards(role));
+            }
+        }
+
+        private S2CTLCardList TarotCards(Role role)
+        {
+            S2CTLCardList list = new S2CTLCardList();
+            list.singleCardPrice = TarotCardPrice;
+            foreach (int card in Deal(role))
+            {
+                bool open = role.TarotOpen.Contains(list.cards.Count + 1);
+                S2CTLCard tl = TarotCard(card, open);
+                tl.isavailable = role.TarotExchanged.Contains(list.cards.Count + 1);
+                list.cards.Add(tl);
+            }
+            return list;
+        }
+
+        /// <summary>
+        /// The positions of the open tarot cards (TarotDeck Group 1 or 2) not yet traded, of the
+        /// group (0: either).
+        /// </summary>
+        private List<int> TarotKept(Role role, int group)
+        {
+            Tables deck = Tables.Get("TarotDeck");
+            List<int> cards = Deal(role);
+            return role.TarotOpen.FindAll(pos => deck.Int(cards[pos - 1], "Group") > 0 && !role.TarotExchanged.Contains(pos)
+                && (group == 0 || deck.Int(cards[pos - 1], "Group") == group));
+        }
+
+        private void TarotSell(GameSession session)
+        {
+            Role role = session.Role;
+            lock (role)
+            {
+                List<int> kept = TarotKept(role, 0);
+                if (kept.Count == 0)
                 {
-                    bool open = role.TarotOpen.Contains(list.cards.Count + 1);
-                    list.cards.Add(TarotCard(card, open));
+                    Error(session, ErrorTarotCards);
+                    return;
                 }
-                session.Send(NetOpcodes_S2CEnum.S2C_TL_SHOW, list);
+                role.TarotExchanged.AddRange(kept);
+                BagArea.SetMoney(session, role.Money + kept.Count * TarotCardPrice);
+                session.SendEmpty(NetOpcodes_S2CEnum.S2C_TL_SELL);
+            }
+        }
+
+        /// <summary>
+        /// The five awards of the stand-in's TarotAward table: so many cards of a group (0: either).
+        /// </summary>
+        private void TarotAwards(GameSession session)
+        {
+            Tables table = Tables.Get("TarotAward");
+            S2CTLAwardList list = new S2CTLAwardList();
+            foreach (int id in table.Ids)
+            {
+                list.awards.Add(new S2CTLAward() { index = id, cardGroup = table.Int(id, "Group"), count = table.Int(id, "Count"), item_id = table.Int(id, "ItemId") });
+            }
+            session.Send(NetOpcodes_S2CEnum.S2C_TL_AWARD_SHOW, list);
+        }
+
+        /// <summary>
+        /// The award is traded for its count of kept cards of its group, which are traded then.
+        /// </summary>
+        private void TarotAwardGet(GameSession session, int index)
+        {
+            Role role = session.Role;
+            Tables table = Tables.Get("TarotAward");
+            lock (role)
+            {
+                List<int> kept = TarotKept(role, table.Int(index, "Group"));
+                if (!table.Has(index) || kept.Count < table.Int(index, "Count"))
+                {
+                    Error(session, ErrorTarotCards);
+                    return;
+                }
+                role.TarotExchanged.AddRange(kept.GetRange(0, table.Int(index, "Count")));
+                BagArea.GiveItem(session, table.Int(index, "ItemId"), table.Int(index, "ItemNum"));
+                S2CTLAwardSend got = new S2CTLAwardSend();
+                got.award.Add(new PBAward() { type = AwardArea.AwardItem, param1 = table.Int(index, "ItemId"), param2 = table.Int(index, "ItemNum") });
+                session.Send(NetOpcodes_S2CEnum.S2C_TL_AWARD_DATA, TarotCards(role));
+                session.Send(NetOpcodes_S2CEnum.S2C_TAROT_AWARD, got);
             }
         }
 
@@ -732,6 +812,8 @@ namespace GameServer
         //--- the tarot deck dealt (TarotDeck ids by position - 1) and the positions opened
         public List<int> TarotCards = new List<int>();
         public List<int> TarotOpen = new List<int>();
+        //--- the tarot cards traded for an award or sold (positions)
+        public List<int> TarotExchanged = new List<int>();
         //--- the goddess prayed to today (0: none)
         public int GoddessPrayed;
         //--- when the lottery signed up for may be drawn (unix seconds, 0: not signed up)

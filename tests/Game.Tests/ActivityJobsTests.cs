@@ -146,11 +146,13 @@ public class ActivityJobsTests
     }
 
     [Fact]
-    public void TheFirstTarotCardOpensFreeToADealtCardAndAnOpenCardIsNotOpenedAgain()
+    public void TheFirstTarotCardOpensFreeNotAgainAndTradesForItsSuitsAward()
     {
         using (HostRun run = new HostRun())
         {
             HostGame game = run.InCity();
+            // the deal: the first suit's first card last
+            Me(run).TarotCards.AddRange(Enumerable.Range(2, 15).Append(1));
             game.Click("TarotBtn");
             game.Until(() => game.Shows("TaLuoUI/parentGo/TaLuoCellPrafab"));
             game.Click("TaLuoUI/parentGo/TaLuoCellPrafab");
@@ -159,6 +161,15 @@ public class ActivityJobsTests
             game.Click("TaLuoUI/parentGo/TaLuoCellPrafab");
             game.Do("wait 1");
             Assert.Single(Me(run).TarotOpen);
+
+            // the first suit's first card (the last dealt) trades for the first award
+            game.Click("TaLuoUI/TarotBtn");
+            game.Until(() => game.Label("AwardUI/Awards/AwardCell/Lbl_Group") == "First suit x1 ([6fff21]1[-]/1)");
+            game.Click("AwardUI/Awards/AwardCell#0");
+            game.Until(() => game.Label("MessageBox/m_LabelMessage") == "Trade the cards for this award?");
+            game.Click("MessageBox/m_OkBtn");
+            game.Until(() => Me(run).TarotExchanged.Count == 1);
+            Assert.Equal(2, BagArea.CountItems(Me(run), BagJobsTests.Potion));
         }
     }
 
