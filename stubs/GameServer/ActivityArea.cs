@@ -86,6 +86,8 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_FIELD_BOSS_ENTER] = (s, b) => FieldBossEnter(s, Serializer.Deserialize<PBInt>(b).int_value);
             routes[NetOpcodes_C2SEnum.C2S_LAKESS_GET_PRICE] = (s, b) => GoddessPrice(s);
             routes[NetOpcodes_C2SEnum.C2S_LAKESS_PRAY] = (s, b) => GoddessPray(s, Serializer.Deserialize<PBInt>(b).int_value);
+            routes[NetOpcodes_C2SEnum.C2S_LAKESS_GET_AWARD] = (s, b) => GoddessAwards(s);
+            routes[NetOpcodes_C2SEnum.C2S_LAKESS_GET_DAILY_AWARD] = (s, b) => GoddessDailyAward(s, Serializer.Deserialize<C2SLakessAwardIncome>(b));
             routes[NetOpcodes_C2SEnum.C2S_TL_OPEN] = (s, b) => TarotOpen(s, Serializer.Deserialize<PBInt>(b).int_value);
             routes[NetOpcodes_C2SEnum.C2S_TL_SELL] = (s, b) => TarotSell(s);
             routes[NetOpcodes_C2SEnum.C2S_TLAWARD_SHOW] = (s, b) => TarotAwards(s);
@@ -602,8 +604,58 @@ namespace GameServer
                 if (Tables.Get("Goddess").Has(goddess) && BagArea.PayDiamond(session, Tables.Get("Goddess").Int(goddess, "Price")))
                 {
                     role.GoddessPrayed = goddess;
+                    role.GoddessPrayedAt = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
                     session.Send(NetOpcodes_S2CEnum.S2C_GODDESS_PRAY, new PBInt() { int_value = goddess });
                 }
+            }
+        }
+
+        /// <summary>
+        /// The daily awards of the goddess prayed to (the stand-in's GoddessAward rows of that
+        /// goddess): the award of day n is claimable from the n-th day since the prayer, once.
+        /// </summary>
+        private void GoddessAwards(GameSession session)
+        {
+            Role role = session.Role;
+            Tables table = Tables.Get("GoddessAward");
+            S2CLakessAwards list = new S2CLakessAwards();
+            lock (role)
+            {
+                int days = (int)((DateTimeOffset.UtcNow.ToUnixTimeSeconds() - role.GoddessPrayedAt) / 86400) + 1;
+                foreach (int id in table.Ids.FindAll(i => role.GoddessPrayed != 0 && table.Int(i, "Goddess") == role.GoddessPrayed))
+                {
+                    int day = table.Int(id, "Day");
+                    bool claimed = role.GoddessDaysClaimed.Contains(day);
+                    S2CLakessDailyAwards daily = new S2CLakessDailyAwards() { lakessId = role.GoddessPrayed, day = day, available = !claimed && day <= days ? 1 : 0, get_time = claimed ? 1 : 0 };
+                    string[] item = table.Str(id, "Param1").Split(',');
+                    daily.awards.Add(new PBAward() { type = table.Int(id, "Type1"), param1 = int.Parse(item[0]), param2 = int.Parse(item[1]) });
+                    list.awards.Add(daily);
+                }
+            }
+            session.Send(NetOpcodes_S2CEnum.S2C_GODDESS_AWARD, list);
+        }
+
+        private void GoddessDailyAward(GameSession session, C2SLakessAwardIncome want)
+        {
+            Role role = session.Role;
+            Tables table = Tables.Get("GoddessAward");
+            lock (role)
+            {
+                int id = table.Ids.Find(i => table.Int(i, "Goddess") == want.lakessId && table.Int(i, "Day") == want.day);
+                int days = (int)((DateTimeOffset.UtcNow.ToUnixTimeSeconds() - role.GoddessPrayedAt) / 86400) + 1;
+                if (id == 0 || want.lakessId != role.GoddessPrayed || want.day > days)
+                {
+                    Error(session, AwardArea.ErrorNotReached);
+                    return;
+                }
+                if (role.GoddessDaysClaimed.Contains(want.day))
+                {
+                    Error(session, AwardArea.ErrorClaimed);
+                    return;
+                }
+                role.GoddessDaysClaimed.Add(want.day);
+                AwardArea.GiveAwards(session, table, id, "Type", "Param");
+                session.Send(NetOpcodes_S2CEnum.S2C_OBTAIN_GODDESS_AWARD, new S2CLakessAwardIncome() { lakessId = want.lakessId, day = want.day });
             }
         }
 
@@ -814,8 +866,10 @@ namespace GameServer
         public List<int> TarotOpen = new List<int>();
         //--- the tarot cards traded for an award or sold (positions)
         public List<int> TarotExchanged = new List<int>();
-        //--- the goddess prayed to today (0: none)
+        //--- the goddess prayed to today (0: none), when (unix seconds), the days of her awards claimed
         public int GoddessPrayed;
+        public long GoddessPrayedAt;
+        public List<int> GoddessDaysClaimed = new List<int>();
         //--- when the lottery signed up for may be drawn (unix seconds, 0: not signed up)
         public long LotteryDrawAt;
         public int ConvoyStar = 1;

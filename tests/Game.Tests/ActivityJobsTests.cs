@@ -174,7 +174,7 @@ public class ActivityJobsTests
     }
 
     [Fact]
-    public void APrayerToAGoddessIsPaidInDiamondsOnceADay()
+    public void APrayerToAGoddessIsPaidInDiamondsOnceADayAndHerDailyAwardsFollow()
     {
         using (HostRun run = new HostRun("--new-role-diamonds", "30"))
         {
@@ -190,6 +190,17 @@ public class ActivityJobsTests
             game.Until(() => Me(run).GoddessPrayed == 2);
             Assert.Equal(0, Me(run).Diamond);
             game.Until(() => game.Shows("GoddessUI/m_parent/m_goddessPrefab/m_effect"));
+
+            // her first day's award is claimed in the award centre; the second waits for its day
+            game.Click("AwardBtn");
+            game.Until(() => game.Shows("AwardUI/GoddessAwardBtn"));
+            game.Click("AwardUI/GoddessAwardBtn");
+            game.Until(() => game.Label("GoddessAwardUI/Days/GoddessAwardDay/m_dayLabel") == "Day 1");
+            game.Click("GoddessAwardUI/Days/GoddessAwardDay/m_obtainBtn#0");
+            game.Until(() => BagArea.CountItems(Me(run), BagJobsTests.Potion) == 1);
+            game.Click("GoddessAwardUI/Days/GoddessAwardDay/m_obtainBtn#1");
+            game.Do("wait 1");
+            Assert.Equal(new[] { 1 }, Me(run).GoddessDaysClaimed);
         }
     }
 
