@@ -38,6 +38,7 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_AWARD_STATUS] = (s, b) => AwardStatus(s);
             routes[NetOpcodes_C2SEnum.C2S_EARLYACTIVITY_GET_INFO] = (s, b) => EarlyActivities(s);
             routes[NetOpcodes_C2SEnum.C2S_EARLYACTIVITY_DRAW] = (s, b) => EarlyActivityDraw(s, Serializer.Deserialize<PBInt>(b).int_value);
+            routes[NetOpcodes_C2SEnum.C2S_EARLYACTIVITY_OPTION_DISPLAY] = (s, b) => EarlyActivityButton(s);
         }
 
         /// <summary>
@@ -158,6 +159,20 @@ namespace GameServer
                 }
             }
             session.Send(NetOpcodes_S2CEnum.S2C_GET_EARLY_ACTIVITY_INFO, list);
+        }
+
+        /// <summary>
+        /// The new-server gifts' button shows while a gift is claimable (the count of them).
+        /// </summary>
+        private void EarlyActivityButton(GameSession session)
+        {
+            Role role = session.Role;
+            Tables table = Tables.Get("EarlyActivity");
+            lock (role)
+            {
+                int open = table.Ids.FindAll(id => role.Level >= table.Int(id, "Level") && !role.EarlyActivitiesDrawn.Contains(id)).Count;
+                session.Send(NetOpcodes_S2CEnum.S2C_EARLY_ACTIVITY_BTN_DISPLAY, new PBInt() { int_value = open });
+            }
         }
 
         /// <summary>
