@@ -22,6 +22,9 @@ namespace GameServer
         //--- the client's AwardType
         public const int AwardMoney = 2;
         public const int AwardItem = 3;
+        public const int AwardHonour = 4;
+        //--- the client's DataCountEnum.ARENA_COUNT
+        public const int CountArenaFights = 2;
         public const int AwardDiamond = 6;
         //--- the client's AwardMinType of the battle awards and the login-day boxes
         public const int AwardGrowUp = 3;
@@ -39,6 +42,59 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_EARLYACTIVITY_GET_INFO] = (s, b) => EarlyActivities(s);
             routes[NetOpcodes_C2SEnum.C2S_EARLYACTIVITY_DRAW] = (s, b) => EarlyActivityDraw(s, Serializer.Deserialize<PBInt>(b).int_value);
             routes[NetOpcodes_C2SEnum.C2S_EARLYACTIVITY_OPTION_DISPLAY] = (s, b) => EarlyActivityButton(s);
+            routes[NetOpcodes_C2SEnum.C2S_DAILY_AWARD_DRAW] = (s, b) => DailyAwardDraw(s, Serializer.Deserialize<PBInt>(b).int_value);
+        }
+
+        public override void FillEnter(Role role, S2CEnterData data)
+        {
+            //--- the arena's fights fought (the daily award's condition) and whether today's is drawn
+            data.data_count.data_count.Add(new PBCount() { id = CountArenaFights, count = role.ArenaFought });
+            AddDayCount(data, DayCountEnum.DC_ARENA_RANK_AWARD, role.ArenaAwardDrawn ? 1 : 0);
+        }
+
+        /// <summary>
+        /// The arena's daily award (type 2), once a fight is fought, once: the ArenaAward row of the
+        /// role's place (after the ranked players while unranked), its gold and honour.
+        /// </summary>
+        private void DailyAwardDraw(GameSession session, int type)
+        {
+            Role role = session.Role;
+            Tables table = Tables.Get("ArenaAward");
+            lock (role)
+            {
+                int place;
+                lock (State.PvpLock)
+                {
+                    place = State.ArenaRanking.Contains(role) ? State.ArenaRanking.IndexOf(role) + 1 : State.ArenaRanking.Count + 1;
+                }
+                int row = table.Ids.Find(id => table.Int(id, "Type") == type && place >= table.Int(id, "Levelup") && (table.Int(id, "Leveldown") == -1 || place <= table.Int(id, "Leveldown")));
+                if (row == 0 || role.ArenaFought == 0)
+                {
+                    Error(session, ErrorNotReached);
+                    return;
+                }
+                if (role.ArenaAwardDrawn)
+                {
+                    Error(session, ErrorClaimed);
+                    return;
+                }
+                role.ArenaAwardDrawn = true;
+                for (int n = 1; table.Str(row, "WinType_" + n) != string.Empty; n++)
+                {
+                    int amount = table.Int(row, "Win_" + n + "_1");
+                    if (table.Int(row, "WinType_" + n) == AwardMoney)
+                    {
+                        BagArea.SetMoney(session, role.Money + amount);
+                    }
+                    if (table.Int(row, "WinType_" + n) == AwardHonour)
+                    {
+                        role.Honor += amount;
+                        session.Send(NetOpcodes_S2CEnum.S2C_ROLE_HONOR, new PBLong() { long_value = role.Honor });
+                    }
+                }
+                DayCount(session, DayCountEnum.DC_ARENA_RANK_AWARD, 1);
+                session.Send(NetOpcodes_S2CEnum.S2C_DAILY_AWARD_DRAW, new PBInt() { int_value = type });
+            }
         }
 
         /// <summary>
@@ -315,6 +371,8 @@ namespace GameServer
         public int LoginDaysClaimed;
         //--- the battles whose award is claimed
         public List<int> BattleAwardsClaimed = new List<int>();
+        //--- whether the arena's daily award is drawn
+        public bool ArenaAwardDrawn;
         //--- the new-server gifts drawn
         public List<int> EarlyActivitiesDrawn = new List<int>();
     }

@@ -71,6 +71,35 @@ public class ActivityJobsTests
     }
 
     [Fact]
+    public void TheArenasDailyAwardOfThePlaceIsClaimedOnceAFightIsFought()
+    {
+        using (HostRun run = new HostRun())
+        {
+            string device = HostRun.NewDevice();
+            HostGame game = run.Game(device);
+            game.LogIn();
+            game.CreateRole(2);
+            game.Until(() => game.Level == "GameHall" && game.Shows("role_name_lbl"), 40f);
+            Me(run).ArenaFought = 1;
+            game = run.Game(device);
+            game.LogIn();
+            game.Until(() => game.Shows("ChooseRoleUI/StartBtn"), 30f);
+            game.Click("ChooseRoleUI/StartBtn");
+            game.Until(() => game.Level == "GameHall" && game.Shows("AwardBtn"), 40f);
+            game.Do("wait 1");
+            game.Click("AwardBtn");
+            game.Until(() => game.Shows("AwardUI/leftBtnList/Award_Item_2"));
+            game.Click("AwardUI/leftBtnList/Award_Item_2");
+            // unranked: the first place's award, the only place there is
+            game.Until(() => game.Label("ArenaAwardUI/itemlist/ArenaAwardCell/btnLabel") == HostRun.Text(30062));
+            game.Click("ArenaAwardUI/itemlist/ArenaAwardCell/btn");
+            game.Until(() => game.Label("ArenaAwardUI/itemlist/ArenaAwardCell/btnLabel") == HostRun.Text(3029));
+            Assert.Equal(50000, Me(run).Money);
+            Assert.Equal(500, Me(run).Honor);
+        }
+    }
+
+    [Fact]
     public void TheCalendarCountsDownToTheBossAndEntersItButRefusesAnActivityAboveTheLevel()
     {
         using (HostRun run = new HostRun())
