@@ -77,7 +77,7 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_ROULETTE_LEVEL_GET] = (s, b) => RouletteLevelGet(s, Serializer.Deserialize<PBInt>(b).int_value);
             routes[NetOpcodes_C2SEnum.C2S_ROULETTE_AWARD_LOG] = (s, b) => RouletteLog(s);
             routes[NetOpcodes_C2SEnum.C2S_TL_SHOW] = (s, b) => TarotShow(s);
-            routes[NetOpcodes_C2SEnum.C2S_WORLD_BOSS_OPEN] = (s, b) => s.Send(NetOpcodes_S2CEnum.S2C_WORLD_BOSS_OPEN, BossStatus());
+            routes[NetOpcodes_C2SEnum.C2S_WORLD_BOSS_OPEN] = (s, b) => WorldBossOpen(s);
             routes[NetOpcodes_C2SEnum.C2S_WORLD_BOSS_CALL] = (s, b) => CallWorldBoss(s, Serializer.Deserialize<PBInt>(b).int_value);
             routes[NetOpcodes_C2SEnum.C2S_TIME_DIAMOND_SHOW] = (s, b) => s.Send(NetOpcodes_S2CEnum.S2C_DIAMOND_LOTTERY_ENTER, Lottery(s.Role));
             routes[NetOpcodes_C2SEnum.C2S_TIME_DIAMOND_SIGN_UP] = (s, b) => LotterySignUp(s);
@@ -669,6 +669,16 @@ namespace GameServer
                 status.call_role_name = State.WorldBossCaller ?? string.Empty;
             }
             return status;
+        }
+
+        private void WorldBossOpen(GameSession session)
+        {
+            S2CBossStatus status = BossStatus();
+            lock (State)
+            {
+                status.awards.AddRange(BossArea.WorldBossAwards(State, session.Role));
+            }
+            session.Send(NetOpcodes_S2CEnum.S2C_WORLD_BOSS_OPEN, status);
         }
 
         /// <summary>

@@ -29,6 +29,7 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_GANG_BOSS_FIGHT_CD_TIME] = (s, b) => FightTime(s, FightGang);
             routes[NetOpcodes_C2SEnum.C2S_WORLD_BOSS_SCENE_OUT] = (s, b) => SceneOut(s);
             routes[NetOpcodes_C2SEnum.C2S_GANG_BOSS_SCENE_OUT] = (s, b) => SceneOut(s);
+            routes[NetOpcodes_C2SEnum.C2S_WORLD_BOSS_AWARD_GAIN] = (s, b) => WorldBossAwardGain(s);
         }
 
         /// <summary>
@@ -51,6 +52,7 @@ namespace GameServer
                     return;
                 }
                 session.Role.BossFight = FightWorld;
+                session.Role.WorldBossFought = State.WorldBoss;
                 session.Send(NetOpcodes_S2CEnum.S2C_ENTER_WORLD_BOSS_SCENE, new S2CBossEnter() { scene_id = Tables.Get("worldboss").Int(State.WorldBoss, "SceneId") });
             }
         }
@@ -90,6 +92,46 @@ namespace GameServer
             session.Send(NetOpcodes_S2CEnum.S2C_FIGHT_CD_TIME, new PBInt() { int_value = left });
         }
 
+        /// <summary>
+        /// The fight awards a role that fought the world boss is owed once its fight is over: the
+        /// worldboss_reward rows of the boss.
+        /// </summary>
+        public static List<PBAward> WorldBossAwards(ServerState state, Role role)
+        {
+            List<PBAward> awards = new List<PBAward>();
+            if (role.WorldBossFought != 0 && (state.WorldBoss != role.WorldBossFought || WorldBossLeft(state) == 0))
+            {
+                Tables table = Tables.Get("worldboss_reward");
+                int boss = Tables.Get("worldboss").Int(role.WorldBossFought, "BossID");
+                foreach (int id in table.Ids.FindAll(i => table.Int(i, "BossId") == boss))
+                {
+                    awards.Add(new PBAward() { type = AwardArea.AwardItem, param1 = table.Int(id, "Item_0"), param2 = table.Int(id, "Num_0") });
+                }
+            }
+            return awards;
+        }
+
+        private void WorldBossAwardGain(GameSession session)
+        {
+            Role role = session.Role;
+            PBAwardList got = new PBAwardList();
+            lock (State)
+            {
+                got.awards.AddRange(WorldBossAwards(State, role));
+            }
+            if (got.awards.Count == 0)
+            {
+                Error(session, AwardArea.ErrorNotReached);
+                return;
+            }
+            role.WorldBossFought = 0;
+            foreach (PBAward award in got.awards)
+            {
+                BagArea.GiveItem(session, (int)award.param1, award.param2);
+            }
+            session.Send(NetOpcodes_S2CEnum.S2C_GAIN_WORLD_BOSS_AWARD_SUCCESS, got);
+        }
+
         private void SceneOut(GameSession session)
         {
             session.Role.BossFight = 0;
@@ -105,7 +147,8 @@ namespace GameServer
 
     public partial class Role
     {
-        //--- the boss fight the role is in (0: none)
+        //--- the boss fight the role is in (0: none); the world boss it fought, its awards not yet taken (0: none)
         public int BossFight;
+        public int WorldBossFought;
     }
 }

@@ -276,6 +276,24 @@ public class ActivityJobsTests
     }
 
     [Fact]
+    public void TheWorldBossFightsAwardIsTakenOnceItsFightIsOver()
+    {
+        using (HostRun run = new HostRun())
+        {
+            run.Server.State.WorldBoss = 1;
+            HostGame game = run.InCity();
+            Me(run).WorldBossFought = 1;
+            game.Click("ActiveBtn");
+            game.Until(() => game.Shows("ActivityUI/BtnList/Activity_Item_Cell_0"));
+            game.Click("ActivityUI/m_EnterBtn");
+            game.Until(() => game.Label("WorldBossUI/boss0/m_lblSceneName") == "Frost Giant(0/3)");
+            game.Click("WorldBossUI/m_BtnGain");
+            game.Until(() => BagArea.CountItems(Me(run), BagJobsTests.Potion) == 3);
+            Assert.Equal(0, Me(run).WorldBossFought);
+        }
+    }
+
+    [Fact]
     public void TheDiamondLotteryCountsDownFromTheSignUpToTheDraw()
     {
         using (HostRun run = new HostRun())
