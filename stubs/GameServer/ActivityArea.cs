@@ -104,7 +104,8 @@ namespace GameServer
         }
 
         //--- the escort ship (L04): each other player with no client escorts a caravan on the road;
-        //--- the role's own escort (a ConvoyPeople row) is on the road for its CostTime minutes
+        //--- the role's own escort (a ConvoyPeople row) is on the road for its CostTime minutes (the shipped
+        //--- ConvoyExpend row, the client's price of it, asks nothing)
 
         private void ShipEnter(GameSession session, int opcode)
         {

@@ -9,7 +9,7 @@ namespace GameServer
     /// <summary>
     /// A summoned world boss fights for the span of its activity (the Activity row's hours) from
     /// its call, a gang boss for its Build_Boss FightTime minutes. The ranking lists the roles in
-    /// the fight in the order they came (no damage is heard: nothing in the boss scenes reports it).
+    /// the fight (no damage is heard: nothing in the boss scenes reports it).
     /// </summary>
     public class BossArea : RequestArea
     {
@@ -86,7 +86,7 @@ namespace GameServer
             S2CBossDamage rank = new S2CBossDamage();
             foreach (Role fighter in fighters)
             {
-                rank.item.Add(new PBBossDamage() { order = rank.item.Count + 1, role_name = fighter.Name, });
+                rank.item.Add(new PBBossDamage() { order = rank.item.Count + 1, role_name = fighter.Name });
             }
             session.Send(NetOpcodes_S2CEnum.S2C_BOSS_DAMAGE_RANK, rank);
             session.Send(NetOpcodes_S2CEnum.S2C_FIGHT_CD_TIME, new PBInt() { int_value = left });
