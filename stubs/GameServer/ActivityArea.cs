@@ -35,9 +35,11 @@ namespace GameServer
         public const int AwardRouletteScore = 12;
         public const int ErrorNoSpinsLeft = -109021;
 
-        //--- the tarot: a card's face before it is opened; opening one already open
+        //--- the tarot: a card's face before it is opened; opening one already open; the gold a tarot card sells for
         public const int TarotHidden = 95000;
         public const int ErrorTarotOpen = -109031;
+        public const int ErrorTarotCards = -109032;
+        public const int TarotCardPrice = 50;
 
         //--- the client's own code for a second prayer in a day
         public const int ErrorPrayed = -25907;
@@ -75,7 +77,7 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_ROULETTE_LEVEL_GET] = (s, b) => RouletteLevelGet(s, Serializer.Deserialize<PBInt>(b).int_value);
             routes[NetOpcodes_C2SEnum.C2S_ROULETTE_AWARD_LOG] = (s, b) => RouletteLog(s);
             routes[NetOpcodes_C2SEnum.C2S_TL_SHOW] = (s, b) => TarotShow(s);
-            routes[NetOpcodes_C2SEnum.C2S_WORLD_BOSS_OPEN] = (s, b) => s.Send(NetOpcodes_S2CEnum.S2C_WORLD_BOSS_OPEN, BossStatus());
+            routes[NetOpcodes_C2SEnum.C2S_WORLD_BOSS_OPEN] = (s, b) => WorldBossOpen(s);
             routes[NetOpcodes_C2SEnum.C2S_WORLD_BOSS_CALL] = (s, b) => CallWorldBoss(s, Serializer.Deserialize<PBInt>(b).int_value);
             routes[NetOpcodes_C2SEnum.C2S_TIME_DIAMOND_SHOW] = (s, b) => s.Send(NetOpcodes_S2CEnum.S2C_DIAMOND_LOTTERY_ENTER, Lottery(s.Role));
             routes[NetOpcodes_C2SEnum.C2S_TIME_DIAMOND_SIGN_UP] = (s, b) => LotterySignUp(s);
@@ -84,7 +86,12 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_FIELD_BOSS_ENTER] = (s, b) => FieldBossEnter(s, Serializer.Deserialize<PBInt>(b).int_value);
             routes[NetOpcodes_C2SEnum.C2S_LAKESS_GET_PRICE] = (s, b) => GoddessPrice(s);
             routes[NetOpcodes_C2SEnum.C2S_LAKESS_PRAY] = (s, b) => GoddessPray(s, Serializer.Deserialize<PBInt>(b).int_value);
+            routes[NetOpcodes_C2SEnum.C2S_LAKESS_GET_AWARD] = (s, b) => GoddessAwards(s);
+            routes[NetOpcodes_C2SEnum.C2S_LAKESS_GET_DAILY_AWARD] = (s, b) => GoddessDailyAward(s, Serializer.Deserialize<C2SLakessAwardIncome>(b));
             routes[NetOpcodes_C2SEnum.C2S_TL_OPEN] = (s, b) => TarotOpen(s, Serializer.Deserialize<PBInt>(b).int_value);
+            routes[NetOpcodes_C2SEnum.C2S_TL_SELL] = (s, b) => TarotSell(s);
+            routes[NetOpcodes_C2SEnum.C2S_TLAWARD_SHOW] = (s, b) => TarotAwards(s);
+            routes[NetOpcodes_C2SEnum.C2S_TLAWARD_GET] = (s, b) => TarotAwardGet(s, Serializer.Deserialize<PBInt>(b).int_value);
         }
 
         public override void FillEnter(Role role, S2CEnterData data)
@@ -97,7 +104,8 @@ namespace GameServer
         }
 
         //--- the escort ship (L04): each other player with no client escorts a caravan on the road;
-        //--- the role's own escort (a ConvoyPeople row) is on the road for its CostTime minutes
+        //--- the role's own escort (a ConvoyPeople row) is on the road for its CostTime minutes (the shipped
+        //--- ConvoyExpend row, the client's price of it, asks nothing)
 
         private void ShipEnter(GameSession session, int opcode)
         {
@@ -421,13 +429,88 @@ namespace GameServer
             Role role = session.Role;
             lock (role)
             {
-                S2CTLCardList list = new S2CTLCardList();
-                foreach (int card in Deal(role))
+                session.Send(NetOpcodes_S2CEnum.S2C_TL_SHOW, TarotCards(role));
+            }
+        }
+
+        private S2CTLCardList TarotCards(Role role)
+        {
+            S2CTLCardList list = new S2CTLCardList();
+            list.singleCardPrice = TarotCardPrice;
+            foreach (int card in Deal(role))
+            {
+                bool open = role.TarotOpen.Contains(list.cards.Count + 1);
+                S2CTLCard tl = TarotCard(card, open);
+                tl.isavailable = role.TarotExchanged.Contains(list.cards.Count + 1);
+                list.cards.Add(tl);
+            }
+            return list;
+        }
+
+        /// <summary>
+        /// The positions of the open tarot cards (TarotDeck Group 1 or 2) not yet traded, of the
+        /// group (0: either).
+        /// </summary>
+        private List<int> TarotKept(Role role, int group)
+        {
+            Tables deck = Tables.Get("TarotDeck");
+            List<int> cards = Deal(role);
+            return role.TarotOpen.FindAll(pos => deck.Int(cards[pos - 1], "Group") > 0 && !role.TarotExchanged.Contains(pos)
+                && (group == 0 || deck.Int(cards[pos - 1], "Group") == group));
+        }
+
+        private void TarotSell(GameSession session)
+        {
+            Role role = session.Role;
+            lock (role)
+            {
+                List<int> kept = TarotKept(role, 0);
+                if (kept.Count == 0)
                 {
-                    bool open = role.TarotOpen.Contains(list.cards.Count + 1);
-                    list.cards.Add(TarotCard(card, open));
+                    Error(session, ErrorTarotCards);
+                    return;
                 }
-                session.Send(NetOpcodes_S2CEnum.S2C_TL_SHOW, list);
+                role.TarotExchanged.AddRange(kept);
+                BagArea.SetMoney(session, role.Money + kept.Count * TarotCardPrice);
+                session.SendEmpty(NetOpcodes_S2CEnum.S2C_TL_SELL);
+            }
+        }
+
+        /// <summary>
+        /// The five awards of the stand-in's TarotAward table: so many cards of a group (0: either).
+        /// </summary>
+        private void TarotAwards(GameSession session)
+        {
+            Tables table = Tables.Get("TarotAward");
+            S2CTLAwardList list = new S2CTLAwardList();
+            foreach (int id in table.Ids)
+            {
+                list.awards.Add(new S2CTLAward() { index = id, cardGroup = table.Int(id, "Group"), count = table.Int(id, "Count"), item_id = table.Int(id, "ItemId") });
+            }
+            session.Send(NetOpcodes_S2CEnum.S2C_TL_AWARD_SHOW, list);
+        }
+
+        /// <summary>
+        /// The award is traded for its count of kept cards of its group, which are traded then.
+        /// </summary>
+        private void TarotAwardGet(GameSession session, int index)
+        {
+            Role role = session.Role;
+            Tables table = Tables.Get("TarotAward");
+            lock (role)
+            {
+                List<int> kept = TarotKept(role, table.Int(index, "Group"));
+                if (!table.Has(index) || kept.Count < table.Int(index, "Count"))
+                {
+                    Error(session, ErrorTarotCards);
+                    return;
+                }
+                role.TarotExchanged.AddRange(kept.GetRange(0, table.Int(index, "Count")));
+                BagArea.GiveItem(session, table.Int(index, "ItemId"), table.Int(index, "ItemNum"));
+                S2CTLAwardSend got = new S2CTLAwardSend();
+                got.award.Add(new PBAward() { type = AwardArea.AwardItem, param1 = table.Int(index, "ItemId"), param2 = table.Int(index, "ItemNum") });
+                session.Send(NetOpcodes_S2CEnum.S2C_TL_AWARD_DATA, TarotCards(role));
+                session.Send(NetOpcodes_S2CEnum.S2C_TAROT_AWARD, got);
             }
         }
 
@@ -522,8 +605,58 @@ namespace GameServer
                 if (Tables.Get("Goddess").Has(goddess) && BagArea.PayDiamond(session, Tables.Get("Goddess").Int(goddess, "Price")))
                 {
                     role.GoddessPrayed = goddess;
+                    role.GoddessPrayedAt = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
                     session.Send(NetOpcodes_S2CEnum.S2C_GODDESS_PRAY, new PBInt() { int_value = goddess });
                 }
+            }
+        }
+
+        /// <summary>
+        /// The daily awards of the goddess prayed to (the stand-in's GoddessAward rows of that
+        /// goddess): the award of day n is claimable from the n-th day since the prayer, once.
+        /// </summary>
+        private void GoddessAwards(GameSession session)
+        {
+            Role role = session.Role;
+            Tables table = Tables.Get("GoddessAward");
+            S2CLakessAwards list = new S2CLakessAwards();
+            lock (role)
+            {
+                int days = (int)((DateTimeOffset.UtcNow.ToUnixTimeSeconds() - role.GoddessPrayedAt) / 86400) + 1;
+                foreach (int id in table.Ids.FindAll(i => role.GoddessPrayed != 0 && table.Int(i, "Goddess") == role.GoddessPrayed))
+                {
+                    int day = table.Int(id, "Day");
+                    bool claimed = role.GoddessDaysClaimed.Contains(day);
+                    S2CLakessDailyAwards daily = new S2CLakessDailyAwards() { lakessId = role.GoddessPrayed, day = day, available = !claimed && day <= days ? 1 : 0, get_time = claimed ? 1 : 0 };
+                    string[] item = table.Str(id, "Param1").Split(',');
+                    daily.awards.Add(new PBAward() { type = table.Int(id, "Type1"), param1 = int.Parse(item[0]), param2 = int.Parse(item[1]) });
+                    list.awards.Add(daily);
+                }
+            }
+            session.Send(NetOpcodes_S2CEnum.S2C_GODDESS_AWARD, list);
+        }
+
+        private void GoddessDailyAward(GameSession session, C2SLakessAwardIncome want)
+        {
+            Role role = session.Role;
+            Tables table = Tables.Get("GoddessAward");
+            lock (role)
+            {
+                int id = table.Ids.Find(i => table.Int(i, "Goddess") == want.lakessId && table.Int(i, "Day") == want.day);
+                int days = (int)((DateTimeOffset.UtcNow.ToUnixTimeSeconds() - role.GoddessPrayedAt) / 86400) + 1;
+                if (id == 0 || want.lakessId != role.GoddessPrayed || want.day > days)
+                {
+                    Error(session, AwardArea.ErrorNotReached);
+                    return;
+                }
+                if (role.GoddessDaysClaimed.Contains(want.day))
+                {
+                    Error(session, AwardArea.ErrorClaimed);
+                    return;
+                }
+                role.GoddessDaysClaimed.Add(want.day);
+                AwardArea.GiveAwards(session, table, id, "Type", "Param");
+                session.Send(NetOpcodes_S2CEnum.S2C_OBTAIN_GODDESS_AWARD, new S2CLakessAwardIncome() { lakessId = want.lakessId, day = want.day });
             }
         }
 
@@ -537,6 +670,16 @@ namespace GameServer
                 status.call_role_name = State.WorldBossCaller ?? string.Empty;
             }
             return status;
+        }
+
+        private void WorldBossOpen(GameSession session)
+        {
+            S2CBossStatus status = BossStatus();
+            lock (State)
+            {
+                status.awards.AddRange(BossArea.WorldBossAwards(State, session.Role));
+            }
+            session.Send(NetOpcodes_S2CEnum.S2C_WORLD_BOSS_OPEN, status);
         }
 
         /// <summary>
@@ -732,8 +875,12 @@ namespace GameServer
         //--- the tarot deck dealt (TarotDeck ids by position - 1) and the positions opened
         public List<int> TarotCards = new List<int>();
         public List<int> TarotOpen = new List<int>();
-        //--- the goddess prayed to today (0: none)
+        //--- the tarot cards traded for an award or sold (positions)
+        public List<int> TarotExchanged = new List<int>();
+        //--- the goddess prayed to today (0: none), when (unix seconds), the days of her awards claimed
         public int GoddessPrayed;
+        public long GoddessPrayedAt;
+        public List<int> GoddessDaysClaimed = new List<int>();
         //--- when the lottery signed up for may be drawn (unix seconds, 0: not signed up)
         public long LotteryDrawAt;
         public int ConvoyStar = 1;

@@ -71,6 +71,35 @@ public class ActivityJobsTests
     }
 
     [Fact]
+    public void TheArenasDailyAwardOfThePlaceIsClaimedOnceAFightIsFought()
+    {
+        using (HostRun run = new HostRun())
+        {
+            string device = HostRun.NewDevice();
+            HostGame game = run.Game(device);
+            game.LogIn();
+            game.CreateRole(2);
+            game.Until(() => game.Level == "GameHall" && game.Shows("role_name_lbl"), 40f);
+            Me(run).ArenaFought = 1;
+            game = run.Game(device);
+            game.LogIn();
+            game.Until(() => game.Shows("ChooseRoleUI/StartBtn"), 30f);
+            game.Click("ChooseRoleUI/StartBtn");
+            game.Until(() => game.Level == "GameHall" && game.Shows("AwardBtn"), 40f);
+            game.Do("wait 1");
+            game.Click("AwardBtn");
+            game.Until(() => game.Shows("AwardUI/leftBtnList/Award_Item_2"));
+            game.Click("AwardUI/leftBtnList/Award_Item_2");
+            // unranked: the first place's award, the only place there is
+            game.Until(() => game.Label("ArenaAwardUI/itemlist/ArenaAwardCell/btnLabel") == HostRun.Text(30062));
+            game.Click("ArenaAwardUI/itemlist/ArenaAwardCell/btn");
+            game.Until(() => game.Label("ArenaAwardUI/itemlist/ArenaAwardCell/btnLabel") == HostRun.Text(3029));
+            Assert.Equal(50000, Me(run).Money);
+            Assert.Equal(500, Me(run).Honor);
+        }
+    }
+
+    [Fact]
     public void TheCalendarCountsDownToTheBossAndEntersItButRefusesAnActivityAboveTheLevel()
     {
         using (HostRun run = new HostRun())
@@ -146,11 +175,13 @@ public class ActivityJobsTests
     }
 
     [Fact]
-    public void TheFirstTarotCardOpensFreeToADealtCardAndAnOpenCardIsNotOpenedAgain()
+    public void TheFirstTarotCardOpensFreeNotAgainAndTradesForItsSuitsAward()
     {
         using (HostRun run = new HostRun())
         {
             HostGame game = run.InCity();
+            // the deal: the first suit's first card last
+            Me(run).TarotCards.AddRange(Enumerable.Range(2, 15).Append(1));
             game.Click("TarotBtn");
             game.Until(() => game.Shows("TaLuoUI/parentGo/TaLuoCellPrafab"));
             game.Click("TaLuoUI/parentGo/TaLuoCellPrafab");
@@ -159,11 +190,20 @@ public class ActivityJobsTests
             game.Click("TaLuoUI/parentGo/TaLuoCellPrafab");
             game.Do("wait 1");
             Assert.Single(Me(run).TarotOpen);
+
+            // the first suit's first card (the last dealt) trades for the first award
+            game.Click("TaLuoUI/TarotBtn");
+            game.Until(() => game.Label("AwardUI/Awards/AwardCell/Lbl_Group") == "First suit x1 ([6fff21]1[-]/1)");
+            game.Click("AwardUI/Awards/AwardCell#0");
+            game.Until(() => game.Label("MessageBox/m_LabelMessage") == "Trade the cards for this award?");
+            game.Click("MessageBox/m_OkBtn");
+            game.Until(() => Me(run).TarotExchanged.Count == 1);
+            Assert.Equal(2, BagArea.CountItems(Me(run), BagJobsTests.Potion));
         }
     }
 
     [Fact]
-    public void APrayerToAGoddessIsPaidInDiamondsOnceADay()
+    public void APrayerToAGoddessIsPaidInDiamondsOnceADayAndHerDailyAwardsFollow()
     {
         using (HostRun run = new HostRun("--new-role-diamonds", "30"))
         {
@@ -179,6 +219,17 @@ public class ActivityJobsTests
             game.Until(() => Me(run).GoddessPrayed == 2);
             Assert.Equal(0, Me(run).Diamond);
             game.Until(() => game.Shows("GoddessUI/m_parent/m_goddessPrefab/m_effect"));
+
+            // her first day's award is claimed in the award centre; the second waits for its day
+            game.Click("AwardBtn");
+            game.Until(() => game.Shows("AwardUI/GoddessAwardBtn"));
+            game.Click("AwardUI/GoddessAwardBtn");
+            game.Until(() => game.Label("GoddessAwardUI/Days/GoddessAwardDay/m_dayLabel") == "Day 1");
+            game.Click("GoddessAwardUI/Days/GoddessAwardDay/m_obtainBtn#0");
+            game.Until(() => BagArea.CountItems(Me(run), BagJobsTests.Potion) == 1);
+            game.Click("GoddessAwardUI/Days/GoddessAwardDay/m_obtainBtn#1");
+            game.Do("wait 1");
+            Assert.Equal(new[] { 1 }, Me(run).GoddessDaysClaimed);
         }
     }
 
@@ -221,6 +272,24 @@ public class ActivityJobsTests
             Assert.Equal(BossArea.FightWorld, Me(run).BossFight);
             game.Click("ExitBtn");
             game.Until(() => Me(run).BossFight == 0);
+        }
+    }
+
+    [Fact]
+    public void TheWorldBossFightsAwardIsTakenOnceItsFightIsOver()
+    {
+        using (HostRun run = new HostRun())
+        {
+            run.Server.State.WorldBoss = 1;
+            HostGame game = run.InCity();
+            Me(run).WorldBossFought = 1;
+            game.Click("ActiveBtn");
+            game.Until(() => game.Shows("ActivityUI/BtnList/Activity_Item_Cell_0"));
+            game.Click("ActivityUI/m_EnterBtn");
+            game.Until(() => game.Label("WorldBossUI/boss0/m_lblSceneName") == "Frost Giant(0/3)");
+            game.Click("WorldBossUI/m_BtnGain");
+            game.Until(() => BagArea.CountItems(Me(run), BagJobsTests.Potion) == 3);
+            Assert.Equal(0, Me(run).WorldBossFought);
         }
     }
 
