@@ -8,6 +8,12 @@ using ProtoBuf;
 
 namespace GameServer
 {
+    public partial class ServerState
+    {
+        //--- the first role to wake each fairy, and the day, for the fairy temple
+        public Dictionary<int, PBFairyRank> FairyFirsts = new Dictionary<int, PBFairyRank>();
+    }
+
     public partial class Role
     {
         public List<PBFairy> Fairies = new List<PBFairy>();
@@ -26,7 +32,8 @@ namespace GameServer
     /// is called at one of three places (leaving the one it had). The equipment its next level needs
     /// (Fairy_Level's Equip_POS of level + 1) goes on at its place from the fairy bag; with all of
     /// them on, the fairy rises that level (its equipment spent). A Fairy_Equip piece of Scene_Id
-    /// below 0 is crafted in the fairy bag from its Equip_N pieces, EquipNum_N each.
+    /// below 0 is crafted in the fairy bag from its Equip_N pieces, EquipNum_N each. The temple
+    /// names the first role to wake each fairy and the day.
     /// </summary>
     public class FairyArea : RequestArea
     {
@@ -48,6 +55,7 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_FAIRY_TREE_ADD_EXP] = (s, b) => TreeAddExp(s);
             routes[NetOpcodes_C2SEnum.C2S_FAIRY_EQUIP_LEVELUP] = (s, b) => LevelUp(s, Serializer.Deserialize<PBInt>(b).int_value);
             routes[NetOpcodes_C2SEnum.C2S_FAIRY_EQUIP_CRAFT] = (s, b) => Craft(s, Serializer.Deserialize<PBInt>(b).int_value);
+            routes[NetOpcodes_C2SEnum.C2S_FAIRY_RANK] = (s, b) => Rank(s);
         }
 
         public override void FillEnter(Role role, S2CEnterData data)
@@ -112,6 +120,17 @@ namespace GameServer
                 added.fairy_id = fairyId;
                 added.star = 1;
                 role.Fairies.Add(added);
+                lock (State.FairyFirsts)
+                {
+                    if (!State.FairyFirsts.ContainsKey(fairyId))
+                    {
+                        PBFairyRank first = new PBFairyRank();
+                        first.fairy_id = fairyId;
+                        first.role_name = role.Name;
+                        first.date = DateTime.Now.ToString("yyyy-MM-dd");
+                        State.FairyFirsts[fairyId] = first;
+                    }
+                }
                 session.Send(NetOpcodes_S2CEnum.S2C_FAIRY_ADD, added);
             }
         }
@@ -215,6 +234,16 @@ namespace GameServer
                 fairy.equipItems.Add(equip);
                 session.Send(NetOpcodes_S2CEnum.S2C_FAIRY_EQUIP_PUT_ON, putOn);
             }
+        }
+
+        private void Rank(GameSession session)
+        {
+            S2CFairyRank msg = new S2CFairyRank();
+            lock (State.FairyFirsts)
+            {
+                msg.fairyRank.AddRange(State.FairyFirsts.Values);
+            }
+            session.Send(NetOpcodes_S2CEnum.S2C_FAIRY_RANK, msg);
         }
 
         private void LevelUp(GameSession session, int fairyId)

@@ -437,4 +437,25 @@ public class GrowthLastJobsTests
             game.Until(() => game.Label("GemBagUI/BaseBag/BaseRowCell/Cell0/m_ItemCountLable") == "4");
         }
     }
+
+    [Fact]
+    public void TheFairyTempleNamesTheRoleThatWokeAFairyFirst()
+    {
+        using (HostRun run = new HostRun("--new-role-items", "60301:2"))
+        {
+            HostGame game = run.InCity();
+            game.Click("FairyBtn");
+            game.Until(() => game.Shows("FairyMainUI/Grid/Cell/m_UnlockParent"));
+            game.Click("Grid/Cell");
+            game.Until(() => game.Shows("FairyPreviewUI/Btn"));
+            game.Click("FairyPreviewUI/Btn");
+            game.Until(() => game.Shows("Grid/Cell/m_EquipList") && !game.Shows("FairyPreviewUI"));
+            game.Click("FairyMainUI/TreeBtn");
+            game.Until(() => game.Level == "TreeOfWorld" && game.Shows("Camera/TempleBtn"));
+            game.Click("Camera/TempleBtn");
+            string name = run.Server.State.Roles()[0].Name;
+            game.Until(() => game.Label("FairyTemple/Grid/Cell0/Have/Name") == name
+                && game.Label("FairyTemple/Grid/Cell0/Have/Date") == System.DateTime.Now.ToString("yyyy-MM-dd"));
+        }
+    }
 }
