@@ -1,4 +1,4 @@
-// A plain stand-in for the game's servers: the role's wing data and the wing it shows in town.
+// A plain stand-in for the game's servers: the role's wing data, the wing it shows in town, its god lights and the hell maps' battles.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -20,6 +20,9 @@ namespace GameServer
         public int GodFeathers;
         public List<GodLight> GodLights;
         public int GodLightCollects = -1;
+        //--- the wing-map battles passed, and the one being fought
+        public List<int> WingBarriersPassed = new List<int>();
+        public int WingBarrier;
     }
 
     /// <summary>
@@ -27,7 +30,10 @@ namespace GameServer
     /// Wi_Heaven rows its wing level opens (OpenLight): of them the first Wi_Config LightNum1 burn
     /// small, the next LightNum2 middle, the next LightNum3 big; a collect (FreeTimes a day) of a
     /// burning light puts it out for the Light1/2/3 god feathers of its size. A refresh of the
-    /// heaven, for Wi_Config's LightCost diamonds, lights them all again as at first.
+    /// heaven, for Wi_Config's LightCost diamonds, lights them all again as at first. Each Wi_Hell
+    /// row is a map of the Wi_Barrier battles of its HellLv: a battle opens once those of its
+    /// PreBar are passed; its enter starts its SceneID, and a won fight passes it; a map whose
+    /// battles are all passed is redeemed.
     /// </summary>
     public class WingArea : RequestArea
     {
@@ -45,6 +51,8 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_WING_COLLECT_GOD_LIGHT] = (s, b) => Collect(s, Serializer.Deserialize<PBInt>(b).int_value);
             routes[NetOpcodes_C2SEnum.C2S_WING_HIDE] = (s, b) => Show(s, Serializer.Deserialize<PBInt>(b).int_value);
             routes[NetOpcodes_C2SEnum.C2S_WING_REFRESH_HEAVEN] = (s, b) => RefreshHeaven(s);
+            routes[NetOpcodes_C2SEnum.C2S_WING_ENTER_SCENE] = (s, b) => EnterBattle(s, Serializer.Deserialize<PBInt>(b).int_value);
+            routes[NetOpcodes_C2SEnum.C2S_WING_OUT_SCENE] = (s, b) => OutBattle(s, Serializer.Deserialize<PBBool>(b).bool_value);
         }
 
         public override void FillEnter(Role role, S2CEnterData data)
@@ -80,6 +88,7 @@ namespace GameServer
             lock (role)
             {
                 msg.heaven.godLightList.AddRange(Lights(role));
+                msg.hellList.AddRange(Hells(role));
             }
             session.Send(NetOpcodes_S2CEnum.S2C_ENTER_WING_SCENE, msg);
         }
@@ -184,6 +193,87 @@ namespace GameServer
                 msg.heaven.godLightList.AddRange(Lights(role));
                 session.Send(NetOpcodes_S2CEnum.S2C_REFRESH_WING_LIGHT, msg);
             }
+        }
+
+        private static int BarrierStatus(Role role, int id)
+        {
+            if (role.WingBarriersPassed.Contains(id))
+            {
+                return 2;
+            }
+            foreach (string pre in Tables.Get("Wi_Barrier").Str(id, "PreBar").Split(','))
+            {
+                int preId;
+                if (int.TryParse(pre, out preId) && preId > 0 && !role.WingBarriersPassed.Contains(preId))
+                {
+                    return 0;
+                }
+            }
+            return 1;
+        }
+
+        private static List<Hell> Hells(Role role)
+        {
+            List<Hell> hells = new List<Hell>();
+            Tables barriers = Tables.Get("Wi_Barrier");
+            foreach (int id in Tables.Get("Wi_Hell").Ids)
+            {
+                Hell hell = new Hell();
+                hell.id = id;
+                foreach (int barrierId in barriers.Ids.FindAll(b => barriers.Int(b, "HellLv") == id))
+                {
+                    Barrier barrier = new Barrier();
+                    barrier.id = barrierId;
+                    barrier.status = BarrierStatus(role, barrierId);
+                    hell.barrierList.Add(barrier);
+                }
+                hell.status = hell.barrierList.TrueForAll(b => b.status == 2) ? 2 : 1;
+                hells.Add(hell);
+            }
+            return hells;
+        }
+
+        private void EnterBattle(GameSession session, int barrierId)
+        {
+            Role role = session.Role;
+            Tables barriers = Tables.Get("Wi_Barrier");
+            if (role == null || !barriers.Has(barrierId))
+            {
+                return;
+            }
+            lock (role)
+            {
+                if (BarrierStatus(role, barrierId) != 1)
+                {
+                    return;
+                }
+                role.WingBarrier = barrierId;
+                role.InScene = barriers.Int(barrierId, "SceneID");
+            }
+            PBInt msg = new PBInt();
+            msg.int_value = barriers.Int(barrierId, "SceneID");
+            session.Send(NetOpcodes_S2CEnum.S2C_WING_BATTLE_BEGIN, msg);
+        }
+
+        private void OutBattle(GameSession session, bool pass)
+        {
+            Role role = session.Role;
+            if (role == null || role.WingBarrier == 0)
+            {
+                return;
+            }
+            lock (role)
+            {
+                if (pass && !role.WingBarriersPassed.Contains(role.WingBarrier))
+                {
+                    role.WingBarriersPassed.Add(role.WingBarrier);
+                }
+                role.WingBarrier = 0;
+                role.InScene = 0;
+            }
+            S2CScenePassed msg = new S2CScenePassed();
+            msg.isAwarded = pass ? 1 : 0;
+            session.Send(NetOpcodes_S2CEnum.S2C_WING_SCENE_PASSED, msg);
         }
     }
 }

@@ -458,4 +458,21 @@ public class GrowthLastJobsTests
                 && game.Label("FairyTemple/Grid/Cell0/Have/Date") == System.DateTime.Now.ToString("yyyy-MM-dd"));
         }
     }
+
+    [Fact]
+    public void AnOpenBattleOfTheHellMapStartsItsFight()
+    {
+        using (HostRun run = new HostRun("--new-role-wing-level", "3"))
+        {
+            HostGame game = run.InCity();
+            game.Click("WingBtn");
+            game.Until(() => game.Level == "Wing" && game.Shows("WingMain/MapBtn") && !game.Shows("Camera/WingOut"));
+            game.Click("WingMain/MapBtn");
+            game.Until(() => game.Shows("WingOut/Pages/Page0/WingMapEvil(Clone)"));
+            game.Click("WingOut/Pages/Page0/WingMapEvil(Clone)");
+            game.Until(() => game.Label("Wing5/Lbl_Title") == "Ash Gate");
+            game.Click("Wing5/EnterBtn");
+            game.Until(() => game.Level == "PvPScene" && game.Shows("MainControl") && !game.Shows("Camera2D/Ready"), 30f);
+        }
+    }
 }
