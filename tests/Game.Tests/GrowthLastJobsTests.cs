@@ -229,7 +229,7 @@ public class GrowthLastJobsTests
             // it plays under a light it has just hidden, so it redraws nothing)
             game.Click("Wing2/RefreshBtn");
             GameServer.Role role = run.Server.State.Roles()[0];
-            game.Until(() => role.Diamond == 0 && role.GodLights.TrueForAll(l => l.status == WingArea.LightBurning) && !game.Shows("Map/WingMapVirtue"));
+            game.Until(() => role.Diamond == 0 && role.GodLights != null && role.GodLights.TrueForAll(l => l.status == WingArea.LightBurning) && !game.Shows("Map/WingMapVirtue"));
         }
     }
 
