@@ -234,7 +234,7 @@ public class GrowthLastJobsTests
             // it plays under a light it has just hidden, so it redraws nothing)
             game.Click("Wing2/RefreshBtn");
             GameServer.Role role = run.Server.State.Roles()[0];
-            game.Until(() => role.Diamond == 0 && role.GodLights.TrueForAll(l => l.status == WingArea.LightBurning) && !game.Shows("Map/WingMapVirtue"));
+            game.Until(() => role.Diamond == 0 && role.GodLights != null && role.GodLights.TrueForAll(l => l.status == WingArea.LightBurning) && !game.Shows("Map/WingMapVirtue"));
         }
     }
 
@@ -440,6 +440,44 @@ public class GrowthLastJobsTests
             game.Do("wait 1");
             game.Click("Role/Slot0");
             game.Until(() => game.Label("GemBagUI/BaseBag/BaseRowCell/Cell0/m_ItemCountLable") == "4");
+        }
+    }
+
+    [Fact]
+    public void TheFairyTempleNamesTheRoleThatWokeAFairyFirst()
+    {
+        using (HostRun run = new HostRun("--new-role-items", "60301:2"))
+        {
+            HostGame game = run.InCity();
+            game.Click("FairyBtn");
+            game.Until(() => game.Shows("FairyMainUI/Grid/Cell/m_UnlockParent"));
+            game.Click("Grid/Cell");
+            game.Until(() => game.Shows("FairyPreviewUI/Btn"));
+            game.Click("FairyPreviewUI/Btn");
+            game.Until(() => game.Shows("Grid/Cell/m_EquipList") && !game.Shows("FairyPreviewUI"));
+            game.Click("FairyMainUI/TreeBtn");
+            game.Until(() => game.Level == "TreeOfWorld" && game.Shows("Camera/TempleBtn"));
+            game.Click("Camera/TempleBtn");
+            string name = run.Server.State.Roles()[0].Name;
+            game.Until(() => game.Label("FairyTemple/Grid/Cell0/Have/Name") == name
+                && game.Label("FairyTemple/Grid/Cell0/Have/Date") == System.DateTime.Now.ToString("yyyy-MM-dd"));
+        }
+    }
+
+    [Fact]
+    public void AnOpenBattleOfTheHellMapStartsItsFight()
+    {
+        using (HostRun run = new HostRun("--new-role-wing-level", "3"))
+        {
+            HostGame game = run.InCity();
+            game.Click("WingBtn");
+            game.Until(() => game.Level == "Wing" && game.Shows("WingMain/MapBtn") && !game.Shows("Camera/WingOut"));
+            game.Click("WingMain/MapBtn");
+            game.Until(() => game.Shows("WingOut/Pages/Page0/WingMapEvil(Clone)"));
+            game.Click("WingOut/Pages/Page0/WingMapEvil(Clone)");
+            game.Until(() => game.Label("Wing5/Lbl_Title") == "Ash Gate");
+            game.Click("Wing5/EnterBtn");
+            game.Until(() => game.Level == "PvPScene" && game.Shows("MainControl") && !game.Shows("Camera2D/Ready"), 30f);
         }
     }
 }
