@@ -116,24 +116,29 @@ public class CityJobsTests
     }
 
     /// <summary>
-    /// B04: a tap on the city's NPC walks the role to it, then opens its dialog with its name and words, which
-    /// stays once frames run.
+    /// B04: a tap on the city's NPC walks the role to it, then opens its dialog with its name and words; the
+    /// quest panel's go button of a quest taken there finds the way back, where the dialog opens again.
     /// </summary>
     [Fact]
-    public void TappingAnNpcInTheCityWalksThereAndOpensItsDialog()
+    public void TappingAnNpcOrAQuestsGoButtonWalksThereAndOpensTheDialog()
     {
-        using (HostRun run = new HostRun("--new-role-quests", "1"))
+        using (HostRun run = new HostRun("--new-role-quests", "1", "--new-role-level", "2"))
         {
             HostGame game = run.InCity();
-            game.Until(() => game.Shows("NPC/NPC"));
-            game.Click("NPC/NPC");
+            game.Until(() => game.Shows("NPC/NPC#0"));
+            float elder = (float)((dynamic)game.Call("Host.GameHost", "Find", "NPC/NPC#0")).transform.position.x;
+            game.Click("NPC/NPC#0");
             game.Do("wait 0.2");
-            Assert.False(game.Shows("NpcDialog/Name"));
-            game.Until(() => game.Shows("NpcDialog/Name"));
-            Assert.Equal((float)((dynamic)game.Call("Host.GameHost", "Find", "NPC/NPC")).transform.position.x, (float)Hero(game).x);
-            game.Do("wait 1");
-            Assert.Equal("Smith", game.Label("NpcDialog/Name"));
-            Assert.True(game.ShowsText("Good blades need good steel, and good steel needs gold."));
+            Assert.False(game.Shows("NpcDialog/m_AcceptBtn"));
+            game.Until(() => game.Shows("NpcDialog/m_AcceptBtn") && game.Label("NpcDialog/Name") == "Elder");
+            Assert.Equal(elder, (float)Hero(game).x);
+            game.Click("NpcDialog/m_AcceptBtn");
+            game.Click("Near/Ground");
+            game.Until(() => Hero(game).x == 600f);
+            game.Click("QuestBtn");
+            game.Click("Tabs/AcceptedTab");
+            game.Click("QuestItem/GoBtn");
+            game.Until(() => Hero(game).x == elder && game.Label("NpcDialog/Dialog").StartsWith("Well done, "));
         }
     }
     /// <summary>
