@@ -21,10 +21,11 @@ public class CityJobsTests
     }
 
     /// <summary>
-    /// A tap on the ground (out of the UI and off the NPCs' boxes) walks the role to that spot.
+    /// A tap on the ground (out of the UI and off the NPCs' boxes) walks the role to that spot; a tap on the
+    /// gate walks there and enters the map it leads to.
     /// </summary>
     [Fact]
-    public void ATapOnTheGroundWalksTheRoleThere()
+    public void ATapOnTheGroundWalksTheRoleThereAndTheGateLeadsToTheNextMap()
     {
         using (HostRun run = new HostRun())
         {
@@ -33,6 +34,11 @@ public class CityJobsTests
             game.Click("Near/Ground");
             game.Until(() => Hero(game).x > 0f && Hero(game).x < 600f);
             game.Until(() => Hero(game).x == 600f && Hero(game).y == 200f);
+            game.Click("Trigger/Trigger");
+            game.Do("wait 1");
+            Assert.True(Hero(game).x > 600f && Hero(game).x < 900f);
+            game.Until(() => (int)game.GameType("Client").GetField("CurrentMapID").GetValue(null) == 2 && game.Level == "GameHall"
+                && game.Shows("Trigger/Trigger") && !game.Shows("NPC/NPC"), 30f);
         }
     }
 
