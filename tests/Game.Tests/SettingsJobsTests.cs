@@ -8,7 +8,8 @@ public class SettingsJobsTests
 {
     /// <summary>
     /// The options' system page: the boxes ticked show ticked, a tap on a volume bar (at its start) turns
-    /// that volume down to nothing, and the page opened again shows what was chosen.
+    /// that volume down to nothing, and the page opened again shows what was chosen; the main page's update
+    /// info shows what the start downloaded.
     /// </summary>
     [Fact]
     public void SettingsChosenOnTheSystemPageHoldWhenItOpensAgain()
@@ -39,6 +40,9 @@ public class SettingsJobsTests
             game.Click("Main/SystemBtn");
             game.Until(() => game.Shows("System/Mute/checkSprite") && game.Shows("System/HidePlayers/checkSprite"));
             Assert.False(game.Shows("System/Shake/checkSprite"));
+            game.Click("OptionsUI/CloseBtn");
+            game.Click("Main/UpdateInfoBtn");
+            game.Until(() => game.Label("UpdateInfo/Info") == "Version " + run.Server.Settings.Version);
         }
     }
 
