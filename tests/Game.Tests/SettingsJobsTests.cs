@@ -101,24 +101,31 @@ public class SettingsJobsTests
     }
 
     /// <summary>
-    /// Quest 2 taken from the elder starts the guide: its arrow shows the first step's text at the
-    /// bag button; a tap on the highlight opens the bag and moves on to the skills button, whose tap
-    /// opens the skills and ends the section.
+    /// Quest 1 handed in to the elder opens the help button live, its arrow on it, and a tap on the
+    /// highlight opens the help. Quest 2 then taken starts the guide: its arrow shows the first
+    /// step's text at the bag button; a tap on the highlight opens the bag and moves on to the
+    /// skills button, whose tap opens the skills and ends the section.
     /// </summary>
     [Fact]
     public void AnAcceptedQuestsGuideHighlightsItsButtonsOneTapAfterAnother()
     {
-        using (HostRun run = new HostRun("--new-role-quests", "1", "--new-role-level", "2"))
+        using (HostRun run = new HostRun("--new-role-taken-quests", "1", "--new-role-level", "2"))
         {
             HostGame game = run.InCity();
             game.Until(() => game.Shows("NPC/NPC#0"));
+            Assert.False(game.Shows("TopRightHorizontal/HelpBtn"));
             game.Click("NPC/NPC#0");
+            game.Until(() => game.Shows("NpcDialog/m_OKBtn"));
+            game.Click("NpcDialog/m_OKBtn");
+            game.Until(() => game.Shows("TopRightHorizontal/HelpBtn") && game.Label("GuideIcon/Down/Label") == "Ask for help here.");
+            game.Click("GuideClick");
+            game.Until(() => game.Shows("MainUIPanel/HelpUI") && !game.Shows("MainUIPanel/GuideClick"));
             game.Until(() => game.Shows("NpcDialog/m_AcceptBtn"));
             game.Click("NpcDialog/m_AcceptBtn");
-            game.Until(() => game.Label("GuideIcon/Down/Label") == "Open your bag here." && game.Shows("MainUIPanel/GuideClick"));
+            game.Until(() => game.Shows("GuideIcon/Down") && game.ShowsText("Open your bag here.") && game.Shows("MainUIPanel/GuideClick"));
             Assert.False(game.Shows("MainUIPanel/Bag"));
             game.Click("GuideClick");
-            game.Until(() => game.Shows("MainUIPanel/Bag") && game.Label("GuideIcon/Right/Label") == "Learn your skills here."
+            game.Until(() => game.Shows("MainUIPanel/Bag") && game.Shows("GuideIcon/Right") && game.ShowsText("Learn your skills here.")
                 && !game.Shows("GuideIcon/Down"));
             game.Click("GuideClick");
             game.Until(() => game.Shows("MainUIPanel/SkillupUI") && !game.Shows("MainUIPanel/GuideClick") && !game.Shows("MainUIPanel/GuideIcon"));
