@@ -117,7 +117,12 @@ public class SettingsJobsTests
             game.Click("NPC/NPC#0");
             game.Until(() => game.Shows("NpcDialog/m_OKBtn"));
             game.Click("NpcDialog/m_OKBtn");
-            game.Until(() => game.Shows("TopRightHorizontal/HelpBtn") && game.Label("GuideIcon/Down/Label") == "Ask for help here.");
+            game.Until(() => game.Shows("TopRightHorizontal/HelpBtn") && game.Label("GuideDialog/Text") == "Ask for help when the road grows hard.");
+            Assert.Equal("Elder", game.Label("GuideDialog/Name"));
+            game.Click("GuideDialog");
+            game.Until(() => game.Label("GuideDialog/Text") == "I will.");
+            game.Click("GuideDialog");
+            game.Until(() => !game.Shows("MainUIPanel/GuideDialog") && game.Label("GuideIcon/Down/Label") == "Ask for help here.");
             game.Click("GuideClick");
             game.Until(() => game.Shows("MainUIPanel/HelpUI") && !game.Shows("MainUIPanel/GuideClick"));
             game.Until(() => game.Shows("NpcDialog/m_AcceptBtn"));
