@@ -17,6 +17,8 @@ namespace GameServer
         //--- the costumes bought and the one worn in town (-1: none)
         public List<int> Fashions = new List<int>();
         public int FashionId = -1;
+        //--- the costume worn in battle (-1: none)
+        public int FashionBattleId = -1;
         //--- the titles earned
         public List<int> Titles = new List<int>();
         //--- the skill points spent (one comes at each odd level above the first)
@@ -50,6 +52,7 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_SKILL_POINTS_ROLE_LEVELUP] = (s, b) => SkillUpdate(s, Serializer.Deserialize<PBInt>(b).int_value, true);
             routes[NetOpcodes_C2SEnum.C2S_FASHION_BUY] = (s, b) => FashionBuy(s, Serializer.Deserialize<PBInt>(b).int_value);
             routes[NetOpcodes_C2SEnum.C2S_FASHION_UPDATE] = (s, b) => FashionWear(s, Serializer.Deserialize<PBInt>(b).int_value);
+            routes[NetOpcodes_C2SEnum.C2S_FASHION_BATTLE_UPDATE] = (s, b) => FashionBattleWear(s, Serializer.Deserialize<PBInt>(b).int_value);
             routes[NetOpcodes_C2SEnum.C2S_TITLE_DATA] = (s, b) => TitleList(s);
             routes[NetOpcodes_C2SEnum.C2S_TITLE_EQUIP_ON] = (s, b) => TitleWear(s, Serializer.Deserialize<PBInt>(b).int_value);
         }
@@ -130,6 +133,25 @@ namespace GameServer
             notify.role_id = role.RoleId;
             notify.fashion_id = fashionId;
             State.ToCity(role, NetOpcodes_S2CEnum.S2C_FASHION_UPDATE, notify);
+        }
+
+        /// <summary>
+        /// Wears a costume bought in battle (-1 takes it off).
+        /// </summary>
+        void FashionBattleWear(GameSession session, int fashionId)
+        {
+            Role role = session.Role;
+            if (role == null)
+            {
+                return;
+            }
+            if (fashionId != -1 && !role.Fashions.Contains(fashionId))
+            {
+                Error(session, ErrorNoFashion);
+                return;
+            }
+            role.FashionBattleId = fashionId;
+            session.Send(NetOpcodes_S2CEnum.S2C_BATTLE_FASHION_UPDATE, new PBInt() { int_value = fashionId });
         }
 
         static void SendFashions(GameSession session)

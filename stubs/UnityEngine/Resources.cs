@@ -23,7 +23,7 @@ namespace UnityEngine
             return Encoding.UTF8.GetString(bytes, skip, bytes.Length - skip);
         }
 
-        static Type ByExtension(string ext)
+        static Type ByExtension(string name, string ext)
         {
             switch ((ext ?? string.Empty).ToLowerInvariant())
             {
@@ -31,8 +31,11 @@ namespace UnityEngine
                 case ".png": case ".jpg": case ".jpeg": case ".tga": case ".psd": return typeof(Texture2D);
                 case ".mp3": case ".ogg": case ".wav": return typeof(AudioClip);
                 case ".mat": return typeof(Material);
-                // The project's .asset art is EasyMotion2D's sprite animation clips.
-                case ".asset": return Type.GetType("EasyMotion2D.SpriteAnimationClip, EasyMotion2D") ?? typeof(TextAsset);
+                // The project's .asset art is EasyMotion2D's sprite animation clips, but for the sprites of a model that
+                // dresses the body or the arms, named "Equip..." as the project's FashionData reads them: its EquipAsset.
+                case ".asset":
+                    return (name.Contains("Equip") ? Type.GetType("EquipAsset, Game") : null)
+                        ?? Type.GetType("EasyMotion2D.SpriteAnimationClip, EasyMotion2D") ?? typeof(TextAsset);
                 default: return typeof(TextAsset);
             }
         }
@@ -41,7 +44,7 @@ namespace UnityEngine
         // object of the asked type, named after the file.
         internal static Object Make(string name, string ext, Func<byte[]> read, Type asked)
         {
-            Type t = asked == null || asked == typeof(Object) ? ByExtension(ext) : asked;
+            Type t = asked == null || asked == typeof(Object) ? ByExtension(name, ext) : asked;
             if (t.IsAssignableFrom(typeof(TextAsset)) && ext != null) return new TextAsset { name = name, m_Bytes = read() };
             if (t == typeof(GameObject) || typeof(Component).IsAssignableFrom(t))
             {
@@ -55,7 +58,15 @@ namespace UnityEngine
                 return tex;
             }
             if (t == typeof(Material)) return new Material((Shader)null) { name = name };
-            if (typeof(ScriptableObject).IsAssignableFrom(t) && !t.IsAbstract) { Object so = ScriptableObject.CreateInstance(t); so.name = name; return so; }
+            if (typeof(ScriptableObject).IsAssignableFrom(t) && !t.IsAbstract)
+            {
+                Object so = ScriptableObject.CreateInstance(t);
+                so.name = name;
+                // As Unity loads an asset, its serialized arrays are empty, never null.
+                foreach (System.Reflection.FieldInfo f in Serialization.Fields(t))
+                    if (f.FieldType.IsArray && f.GetValue(so) == null) f.SetValue(so, Array.CreateInstance(f.FieldType.GetElementType(), 0));
+                return so;
+            }
             if (typeof(Object).IsAssignableFrom(t) && !t.IsAbstract && t.GetConstructor(Type.EmptyTypes) != null)
             {
                 Object o = (Object)Activator.CreateInstance(t);

@@ -174,9 +174,9 @@ public class RoleJobsTests
     }
 
     [Fact]
-    public void ACostumeOfTheClassIsBoughtForDiamondsAndADearerOneSaysWhatIsMissing()
+    public void ACostumeOfTheClassIsBoughtForDiamondsAndWornInBattleAndADearerOneSaysWhatIsMissing()
     {
-        using (HostRun run = new HostRun("--new-role-diamonds", "60"))
+        using (HostRun run = new HostRun("--new-role-diamonds", "150"))
         {
             HostGame game = run.InCity();
             game.Click("PersonBtn");
@@ -184,11 +184,16 @@ public class RoleJobsTests
             game.Click("RoleUI/Btns/FashionBtn");
             game.Until(() => game.Label("Fashion/Name") == "Starry Robe");
             Assert.Equal("50", game.Label("Fashion/Cost/Price"));
+            game.Click("FashionLeftCell#2");
+            game.Until(() => game.Label("Fashion/Name") == "Sage Armour");
             Assert.Equal("Buy", game.Label("BuyBtn/Label"));
             game.Click("BuyBtn");
             Role role = run.Server.State.Roles()[0];
-            game.Until(() => role.Fashions.Contains(1003));
-            Assert.Equal(10, role.Diamond);
+            game.Until(() => game.Label("Wear/BattleBtn/Label") == HostRun.Text(46604));
+            Assert.Equal(50, role.Diamond);
+            game.Click("Wear/BattleBtn");
+            game.Until(() => game.Label("Wear/BattleBtn/Label") == HostRun.Text(46605));
+            Assert.Equal(1005, role.FashionBattleId);
 
             game.Click("FashionLeftCell#1");
             game.Until(() => game.Label("Fashion/Name") == "Moon Robe");
