@@ -35,7 +35,8 @@ namespace GameServer
     /// 1 physics attack, 2 magic attack, 3 physics defence, 4 magic defence) rises a level for the
     /// CostPotentialDot of its Mercenary_Potential row, up to the cap of the Mercenary_Level row of the
     /// mercenary's profession and level. One mercenary at a time goes to battle (the one before
-    /// rests); a dismissed one leaves his slot.
+    /// rests); a dismissed one leaves his slot. A mercenary's soul opens once, for the GameConfig
+    /// diamonds its confirm shows.
     /// </summary>
     public class MercenaryArea : RequestArea
     {
@@ -48,6 +49,8 @@ namespace GameServer
         private Random m_Random = new Random();
         //--- the trials a day (no table holds the number)
         public const int TrialsPerDay = 5;
+        //--- GameConfig: the diamonds a mercenary's soul opens for
+        public const int ConfigSoulOpenCost = 340;
         private static readonly string[] PotentialCaps = { "LifePotential", "PhysicsAttackPotential", "MagicAttackPotential", "PhysicsDefencePotential", "MagicDefencePotential" };
 
         public override void Register(Dictionary<int, Action<GameSession, MemoryStream>> routes)
@@ -63,6 +66,7 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_MERCENARY_SELECT] = (s, b) => Select(s, Serializer.Deserialize<PBInt>(b).int_value, 1);
             routes[NetOpcodes_C2SEnum.C2S_MERCENARY_TRUCE] = (s, b) => Select(s, Serializer.Deserialize<PBInt>(b).int_value, 0);
             routes[NetOpcodes_C2SEnum.C2S_MERCENARY_DISMISS] = (s, b) => Dismiss(s, Serializer.Deserialize<PBInt>(b).int_value);
+            routes[NetOpcodes_C2SEnum.C2S_MERCENARY_SOUL_OPEN] = (s, b) => SoulOpen(s, Serializer.Deserialize<PBInt>(b).int_value);
         }
 
         public override void FillEnter(Role role, S2CEnterData data)
@@ -134,6 +138,20 @@ namespace GameServer
                     }
                 }
             }
+        }
+
+        private void SoulOpen(GameSession session, int slot)
+        {
+            Role role = session.Role;
+            S2CMercenary chosen = role == null ? null : role.Mercenaries.Find(m => m.mercenary.slot == slot);
+            if (chosen == null || chosen.mercenary.soul_is_open || !BagArea.PayDiamond(session, Tables.GameConfig.Int(ConfigSoulOpenCost, "Param")))
+            {
+                return;
+            }
+            chosen.mercenary.soul_is_open = true;
+            PBInt msg = new PBInt();
+            msg.int_value = slot;
+            session.Send(NetOpcodes_S2CEnum.S2C_MERCENARY_SOUL_OPEN, msg);
         }
 
         private void Dismiss(GameSession session, int slot)

@@ -266,4 +266,28 @@ public class GrowthMoreJobsTests
             Assert.DoesNotContain(role.Items, i => BagArea.BagOf(i.item_slot) == AngelArea.AngelBag);
         }
     }
+
+    [Fact]
+    public void TheBasePagesSoulButtonOpensTheViewedMercenarysSoulForItsDiamonds()
+    {
+        using (HostRun run = new HostRun("--new-role-items", "60201:1", "--new-role-diamonds", "25"))
+        {
+            HostGame game = run.InCity();
+            game.Click("MercenaryBtn");
+            game.Until(() => game.Shows("Grid/Cell/RecruitBtn"));
+            game.Click("Grid/Cell/RecruitBtn#0");
+            Role role = run.Server.State.Roles()[0];
+            game.Until(() => role.Mercenaries.Count == 1);
+            game.Click("MercenaryUIBtn");
+            game.Until(() => game.Level == "Angel" && game.Shows("Mercenary/Tabs/Tab1"));
+            game.Click("Mercenary/Tabs/Tab1");
+            game.Until(() => game.Shows("Page1/soulBtn") && game.Label("Page1/expLable") == "0/100");
+            game.Click("Page1/soulBtn");
+            game.Until(() => game.Label("SoulActiveConfirmTip/m_cost") == "20");
+            game.Click("SoulActiveConfirmTip(Clone)/ConfirmBtn");
+            game.Until(() => !game.Shows("Page1/soulBtn"));
+            Assert.True(role.Mercenaries[0].mercenary.soul_is_open);
+            Assert.Equal(5, role.Diamond);
+        }
+    }
 }
