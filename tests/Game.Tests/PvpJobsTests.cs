@@ -354,7 +354,8 @@ public class PvpJobsTests
             game.Click("MessageBox/m_OkBtn");
             game.Until(() => game.Level == "RoomScene" && game.Shows("Room/Hall/CreateBtn"));
             game.Click("Room/Hall/CreateBtn");
-            game.Until(() => run.Server.State.Roooms.Count == 1 && game.Shows("Seats/BeginButton"));
+            // the master's seat is drawn once the client has the room
+            game.Until(() => run.Server.State.Roooms.Count == 1 && game.Label("Seats/Seat0/UIName") != "");
             Rooom room = run.Server.State.Roooms[0];
 
             // the room the server sends back keeps the seat closed
