@@ -379,8 +379,7 @@ namespace GameServer
                     S2CRouletteLevelAwards row = new S2CRouletteLevelAwards();
                     row.level = level;
                     row.status = role.RouletteLevelsClaimed.Contains(level) ? 2 : role.RouletteScore >= level ? 1 : 0;
-                    string[] item = table.Str(level, "Param1").Split(',');
-                    row.awards.Add(new PBAward() { type = table.Int(level, "Type1"), param1 = int.Parse(item[0]), param2 = int.Parse(item[1]) });
+                    row.awards.Add(AwardArea.FirstAward(table, level));
                     levels.awards.Add(row);
                 }
             }
@@ -628,8 +627,7 @@ namespace GameServer
                     int day = table.Int(id, "Day");
                     bool claimed = role.GoddessDaysClaimed.Contains(day);
                     S2CLakessDailyAwards daily = new S2CLakessDailyAwards() { lakessId = role.GoddessPrayed, day = day, available = !claimed && day <= days ? 1 : 0, get_time = claimed ? 1 : 0 };
-                    string[] item = table.Str(id, "Param1").Split(',');
-                    daily.awards.Add(new PBAward() { type = table.Int(id, "Type1"), param1 = int.Parse(item[0]), param2 = int.Parse(item[1]) });
+                    daily.awards.Add(AwardArea.FirstAward(table, id));
                     list.awards.Add(daily);
                 }
             }

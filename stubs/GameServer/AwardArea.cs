@@ -330,10 +330,18 @@ namespace GameServer
                 GiveAwards(session, table, id, "Type", "Param");
                 S2CHolidayAwardGet got = new S2CHolidayAwardGet();
                 got.words.AddRange(Words(role));
-                string[] award = table.Str(id, "Param1").Split(',');
-                got.awards.Add(new PBAward() { type = table.Int(id, "Type1"), param1 = int.Parse(award[0]), param2 = int.Parse(award[1]) });
+                got.awards.Add(FirstAward(table, id));
                 session.Send(NetOpcodes_S2CEnum.S2C_HOLIDAY_AWARD_GET, got);
             }
+        }
+
+        /// <summary>
+        /// The first award of a table row (Type1, Param1 "index,count") as the client shows it.
+        /// </summary>
+        public static PBAward FirstAward(Tables table, int id)
+        {
+            string[] item = table.Str(id, "Param1").Split(',');
+            return new PBAward() { type = table.Int(id, "Type1"), param1 = int.Parse(item[0]), param2 = int.Parse(item[1]) };
         }
 
         /// <summary>

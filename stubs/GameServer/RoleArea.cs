@@ -117,14 +117,9 @@ namespace GameServer
         /// </summary>
         void FashionWear(GameSession session, int fashionId)
         {
-            Role role = session.Role;
+            Role role = Wearer(session, fashionId);
             if (role == null)
             {
-                return;
-            }
-            if (fashionId != -1 && !role.Fashions.Contains(fashionId))
-            {
-                Error(session, ErrorNoFashion);
                 return;
             }
             role.FashionId = fashionId;
@@ -140,18 +135,27 @@ namespace GameServer
         /// </summary>
         void FashionBattleWear(GameSession session, int fashionId)
         {
-            Role role = session.Role;
+            Role role = Wearer(session, fashionId);
             if (role == null)
             {
                 return;
             }
-            if (fashionId != -1 && !role.Fashions.Contains(fashionId))
-            {
-                Error(session, ErrorNoFashion);
-                return;
-            }
             role.FashionBattleId = fashionId;
             session.Send(NetOpcodes_S2CEnum.S2C_BATTLE_FASHION_UPDATE, new PBInt() { int_value = fashionId });
+        }
+
+        /// <summary>
+        /// The role that may wear the costume (one it bought, or -1: none); null when it has not bought it.
+        /// </summary>
+        Role Wearer(GameSession session, int fashionId)
+        {
+            Role role = session.Role;
+            if (role != null && fashionId != -1 && !role.Fashions.Contains(fashionId))
+            {
+                Error(session, ErrorNoFashion);
+                return null;
+            }
+            return role;
         }
 
         static void SendFashions(GameSession session)
