@@ -47,6 +47,8 @@ namespace GameServer
         public const int ErrorPotentialPoints = -107104;
         public const int ErrorPotentialTop = -107105;
         private Random m_Random = new Random();
+        //--- the client's Mercenary.GetBag: a mercenary's equipment is bag 24 + his slot
+        public const int MercenaryBagBase = 24;
         //--- the trials a day (no table holds the number)
         public const int TrialsPerDay = 5;
         //--- GameConfig: the diamonds a mercenary's soul opens for
@@ -67,6 +69,7 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_MERCENARY_TRUCE] = (s, b) => Select(s, Serializer.Deserialize<PBInt>(b).int_value, 0);
             routes[NetOpcodes_C2SEnum.C2S_MERCENARY_DISMISS] = (s, b) => Dismiss(s, Serializer.Deserialize<PBInt>(b).int_value);
             routes[NetOpcodes_C2SEnum.C2S_MERCENARY_SOUL_OPEN] = (s, b) => SoulOpen(s, Serializer.Deserialize<PBInt>(b).int_value);
+            routes[NetOpcodes_C2SEnum.C2S_MERCENARY_EQUIP_ON] = (s, b) => EquipOn(s, Serializer.Deserialize<C2SMercenaryEquipOn>(b));
         }
 
         public override void FillEnter(Role role, S2CEnterData data)
@@ -152,6 +155,34 @@ namespace GameServer
             PBInt msg = new PBInt();
             msg.int_value = slot;
             session.Send(NetOpcodes_S2CEnum.S2C_MERCENARY_SOUL_OPEN, msg);
+        }
+
+        /// <summary>
+        /// A piece of the role's bag (an equipment row whose UseLv the mercenary's level reaches)
+        /// goes to the slot of its PartID in the mercenary's bag (24 + his slot, the client's
+        /// Mercenary.GetBag); the piece worn there before takes its place in the role's bag.
+        /// </summary>
+        private void EquipOn(GameSession session, C2SMercenaryEquipOn request)
+        {
+            Role role = session.Role;
+            S2CMercenary mercenary = role == null ? null : role.Mercenaries.Find(m => m.mercenary.slot == request.slot);
+            S2CInventoryAddItem item = mercenary == null || request.itemId == null ? null : BagArea.FindItem(role, request.itemId.long_value);
+            if (item == null || BagArea.BagOf(item.item_slot) != BagArea.MainBag || !Tables.Equip.Has(item.item_data.item_index)
+                || Tables.Equip.Int(item.item_data.item_index, "UseLv") > mercenary.mercenary.level)
+            {
+                return;
+            }
+            lock (role)
+            {
+                int target = BagArea.Slot(MercenaryBagBase + request.slot, Tables.Equip.Int(item.item_data.item_index, "PartID"));
+                S2CInventoryAddItem worn = BagArea.ItemAt(role, target);
+                int from = item.item_slot;
+                BagArea.MoveItem(session, item, target);
+                if (worn != null)
+                {
+                    BagArea.MoveItem(session, worn, from);
+                }
+            }
         }
 
         private void Dismiss(GameSession session, int slot)

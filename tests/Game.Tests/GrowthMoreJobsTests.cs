@@ -290,4 +290,28 @@ public class GrowthMoreJobsTests
             Assert.Equal(5, role.Diamond);
         }
     }
+
+    [Fact]
+    public void AnEmptyEquipmentCellOpensTheMercenaryBagAndTheOneKeyButtonPutsThePieceOnHim()
+    {
+        using (HostRun run = new HostRun("--new-role-items", "60201:1,30001:1"))
+        {
+            HostGame game = run.InCity();
+            game.Click("MercenaryBtn");
+            game.Until(() => game.Shows("Grid/Cell/RecruitBtn"));
+            game.Click("Grid/Cell/RecruitBtn#0");
+            Role role = run.Server.State.Roles()[0];
+            game.Until(() => role.Mercenaries.Count == 1);
+            game.Click("MercenaryUIBtn");
+            game.Until(() => game.Level == "Angel" && game.Shows("Mercenary/Tabs/Tab1"));
+            game.Click("Mercenary/Tabs/Tab1");
+            game.Until(() => game.Shows("Page1/Equip0"));
+            game.Click("Page1/Equip0");
+            game.Until(() => game.Label("BagUI/BaseBag/BaseRowCell/Cell0/m_EquipCellInfo/m_UseLbl") == "[ffffff]Lv.1[-]");
+            game.Click("Page1/OneKeyEquipBtn");
+            game.Until(() => !game.Shows("MercenaryBagUI(Clone)"));
+            game.Until(() => game.Label("Page1/Equip0/m_EquipCellInfo/m_UseLbl") == "[ffffff]Lv.1[-]");
+            Assert.Equal(BagArea.Slot(MercenaryArea.MercenaryBagBase, 0), role.Items.Find(i => i.item_data.item_index == 30001).item_slot);
+        }
+    }
 }
