@@ -20,6 +20,8 @@ namespace GameServer
         public int TavernRecruited;
         //--- by slot: the encouragement rolled and not yet saved
         public Dictionary<int, PBMercenaryEncourageValue> EncourageRolls = new Dictionary<int, PBMercenaryEncourageValue>();
+        //--- by part: the star of the mercenaries' equipment part (the requests name no mercenary)
+        public Dictionary<int, int> MercenaryPartStars = new Dictionary<int, int>();
         //--- the trials fought (their ends)
         public int MercenaryTrials;
     }
@@ -70,6 +72,8 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_MERCENARY_DISMISS] = (s, b) => Dismiss(s, Serializer.Deserialize<PBInt>(b).int_value);
             routes[NetOpcodes_C2SEnum.C2S_MERCENARY_SOUL_OPEN] = (s, b) => SoulOpen(s, Serializer.Deserialize<PBInt>(b).int_value);
             routes[NetOpcodes_C2SEnum.C2S_MERCENARY_EQUIP_ON] = (s, b) => EquipOn(s, Serializer.Deserialize<C2SMercenaryEquipOn>(b));
+            routes[NetOpcodes_C2SEnum.C2S_MERCENARY_EQUIP_STAR_LIST] = (s, b) => PartStarList(s);
+            routes[NetOpcodes_C2SEnum.C2S_MERCENARY_EQUIP_STAR_UP] = (s, b) => PartStarUp(s, Serializer.Deserialize<PBInt>(b).int_value);
         }
 
         public override void FillEnter(Role role, S2CEnterData data)
@@ -182,6 +186,79 @@ namespace GameServer
                 {
                     BagArea.MoveItem(session, worn, from);
                 }
+            }
+        }
+
+        private static PBEquipStar PartStar(Role role, int part)
+        {
+            PBEquipStar star = new PBEquipStar();
+            star.part_id = part;
+            int level;
+            role.MercenaryPartStars.TryGetValue(part, out level);
+            star.part_star = level;
+            return star;
+        }
+
+        private void PartStarList(GameSession session)
+        {
+            Role role = session.Role;
+            if (role == null)
+            {
+                return;
+            }
+            lock (role)
+            {
+                S2CEquipStarList list = new S2CEquipStarList();
+                for (int part = 0; part < BagArea.EquipSlotCount; part++)
+                {
+                    list.equip_star_list.Add(PartStar(role, part));
+                }
+                session.Send(NetOpcodes_S2CEnum.S2C_MER_EQUIP_LIST, list);
+            }
+        }
+
+        /// <summary>
+        /// As the role's part star (EquipArea): the part's next star costs Money gold and Num Dragon
+        /// Souls of its current level's Equipstar row, up to the StarMax (Starconfig) of the piece the
+        /// mercenary in battle wears there.
+        /// </summary>
+        private void PartStarUp(GameSession session, int part)
+        {
+            Role role = session.Role;
+            S2CMercenary fighter = role == null ? null : role.Mercenaries.Find(m => m.mercenary.selected > 0);
+            if (fighter == null)
+            {
+                return;
+            }
+            lock (role)
+            {
+                S2CInventoryAddItem worn = BagArea.ItemAt(role, BagArea.Slot(MercenaryBagBase + fighter.mercenary.slot, part));
+                if (worn == null)
+                {
+                    return;
+                }
+                Tables stars = Tables.Get("Equipstar");
+                Tables config = Tables.Get("Starconfig");
+                int level = PartStar(role, part).part_star;
+                if (level >= config.Int(config.Find("Quality", Tables.Item.Int(worn.item_data.item_index, "Quality")), "StarMax") || !stars.Has(level + 1))
+                {
+                    Error(session, EquipArea.ErrorMaxLevel);
+                    return;
+                }
+                if (BagArea.CountItems(role, EquipArea.DragonSoul) < stars.Int(level, "Num"))
+                {
+                    Error(session, EquipArea.ErrorNoMaterial);
+                    return;
+                }
+                if (!BagArea.PayMoney(session, stars.Int(level, "Money")))
+                {
+                    return;
+                }
+                BagArea.TakeItems(session, EquipArea.DragonSoul, stars.Int(level, "Num"));
+                role.MercenaryPartStars[part] = level + 1;
+                S2CEquipStarUp up = new S2CEquipStarUp();
+                up.equip_star = PartStar(role, part);
+                session.Send(NetOpcodes_S2CEnum.S2C_MER_EQUIP_UP_STAR, up);
             }
         }
 

@@ -314,4 +314,48 @@ public class GrowthMoreJobsTests
             Assert.Equal(BagArea.Slot(MercenaryArea.MercenaryBagBase, 0), role.Items.Find(i => i.item_data.item_index == 30001).item_slot);
         }
     }
+
+    [Fact]
+    public void APartStarOfTheMercenaryInBattlesWornSwordCostsGoldAndADragonSoul()
+    {
+        using (HostRun run = new HostRun("--new-role-items", "60201:1,30001:1,170000:4", "--new-role-gold", "100"))
+        {
+            string device = HostRun.NewDevice();
+            HostGame game = run.Game(device);
+            game.LogIn();
+            game.CreateRole(2);
+            game.Until(() => game.Level == "GameHall" && game.Shows("role_name_lbl"), 40f);
+            game.Do("wait 1");
+            game.Click("MercenaryBtn");
+            game.Until(() => game.Shows("Grid/Cell/RecruitBtn"));
+            game.Click("Grid/Cell/RecruitBtn#0");
+            Role role = run.Server.State.Roles()[0];
+            game.Until(() => role.Mercenaries.Count == 1);
+            game.Click("MercenaryUIBtn");
+            game.Until(() => game.Level == "Angel" && game.Shows("List/Grid/Cell(Clone)"));
+            game.Click("List/Grid/Cell(Clone)");
+            game.Until(() => game.Shows("MercenaryToolTips(Clone)/BattleBtn"));
+            game.Click("MercenaryToolTips(Clone)/BattleBtn");
+            game.Until(() => role.Mercenaries[0].mercenary.selected == 1);
+            game.Click("Mercenary/Tabs/Tab1");
+            game.Until(() => game.Shows("Page1/OneKeyEquipBtn"));
+            game.Click("Page1/OneKeyEquipBtn");
+            game.Until(() => game.Label("Page1/Equip0/m_EquipCellInfo/m_UseLbl") == "[ffffff]Lv.1[-]");
+            game = run.Game(device);
+            game.LogIn();
+            game.Until(() => game.Shows("ChooseRoleUI/StartBtn"));
+            game.Do("wait 1");
+            game.Click("ChooseRoleUI/StartBtn");
+            game.Until(() => game.Level == "GameHall" && game.Shows("role_name_lbl"), 40f);
+            game.Click("EquipBtn");
+            game.Until(() => game.Shows("PartStarTap"));
+            game.Click("PartStarTap");
+            game.Until(() => game.Shows("MerCell(Clone)/Btn"));
+            game.Click("MerCell(Clone)/Btn");
+            game.Click("UpstarBtn");
+            game.Until(() => game.Label("m_NowAttr/m_LevelLbl") == "One star" && game.Label("m_SoulHave") == "3");
+            Assert.Equal("[6fff21]Iron Sword[-]", game.Label("MerCell/Cell/m_EquipName"));
+            Assert.Equal(90, role.Money);
+        }
+    }
 }
