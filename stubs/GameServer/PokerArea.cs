@@ -1,4 +1,4 @@
-// A plain stand-in for the game's servers: the poker cards combined from their relics and upgraded, by the shipped Poker_Combining and Poker_Rorm tables.
+// A plain stand-in for the game's servers: the poker cards combined from their relics and upgraded, by the shipped Poker_Combining and Poker_Rorm tables; relics seized from the other roles holding them.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -17,11 +17,16 @@ namespace GameServer
     {
         public Dictionary<int, int> Pokers = new Dictionary<int, int>();
         public Dictionary<int, int> PokerRelics;
+        //--- the role whose relic is being seized, and the seizures the role made or suffered
+        public Role PokerRobTarget;
+        public List<PBRelicsSeizeMessage> PokerRobLog = new List<PBRelicsSeizeMessage>();
     }
 
     /// <summary>
     /// A card is combined from the relics its Poker_Combining row names (NeedItemID0/Num0 and on,
     /// up to the first empty pair). UpCostNum cards of a Poker_Rorm row make one of its PokerUpId.
+    /// Every role starts with the relics a new role holds; a won seizure takes one of the relic
+    /// from the role fought, a lost one takes none.
     /// </summary>
     public class PokerArea : RequestArea
     {
@@ -33,17 +38,26 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_POKER_ENTER] = (s, b) => Enter(s);
             routes[NetOpcodes_C2SEnum.C2S_POKER_COMPOSE] = (s, b) => Compose(s, Serializer.Deserialize<PBInt>(b).int_value);
             routes[NetOpcodes_C2SEnum.C2S_POKER_UP_LEVEL] = (s, b) => UpLevel(s, Serializer.Deserialize<PBInt>(b).int_value);
+            routes[NetOpcodes_C2SEnum.C2S_POKER_RELICS_SEIZE_QUERY] = (s, b) => SeizeQuery(s, Serializer.Deserialize<PBInt>(b).int_value);
+            routes[NetOpcodes_C2SEnum.C2S_POKER_RELICS_SEIZE_ENTER] = (s, b) => SeizeEnter(s, Serializer.Deserialize<PBLong>(b).long_value);
+            routes[NetOpcodes_C2SEnum.C2S_POKER_RELICS_SEIZE] = (s, b) => Seize(s, Serializer.Deserialize<C2SPokerRelicsSeize>(b));
+            routes[NetOpcodes_C2SEnum.C2S_POKER_RELICS_SEIZE_MESSAGE] = (s, b) => SeizeMessage(s);
         }
 
         public override void FillEnter(Role role, S2CEnterData data)
         {
             lock (role)
             {
-                if (role.PokerRelics == null)
-                {
-                    role.PokerRelics = new Dictionary<int, int>();
-                    State.NewRolePokerRelics.ForEach(r => role.PokerRelics[r[0]] = r[1]);
-                }
+                StartRelics(role);
+            }
+        }
+
+        private void StartRelics(Role role)
+        {
+            if (role.PokerRelics == null)
+            {
+                role.PokerRelics = new Dictionary<int, int>();
+                State.NewRolePokerRelics.ForEach(r => role.PokerRelics[r[0]] = r[1]);
             }
         }
 
@@ -140,6 +154,113 @@ namespace GameServer
                 session.Send(NetOpcodes_S2CEnum.S2C_POKER_CHANGE, Poker(role, up));
                 session.SendEmpty(NetOpcodes_S2CEnum.S2C_POKER_UPGRADE_RESULT);
             }
+        }
+
+        /// <summary>
+        /// The other roles holding the relic, each a sure seizure (rate 100).
+        /// </summary>
+        private void SeizeQuery(GameSession session, int relicId)
+        {
+            Role role = session.Role;
+            if (role == null)
+            {
+                return;
+            }
+            S2CPokerRelicSeizeQuery resp = new S2CPokerRelicSeizeQuery();
+            foreach (Role other in State.Roles().FindAll(r => r != role))
+            {
+                lock (other)
+                {
+                    StartRelics(other);
+                    if (Relic(other, relicId).pokerNum > 0)
+                    {
+                        PBSeizeRoleInfo info = new PBSeizeRoleInfo();
+                        info.roleId = other.RoleId;
+                        info.roleName = other.Name;
+                        info.roleLevel = other.Level;
+                        info.occupation = other.Occupation;
+                        info.rate = 100;
+                        resp.seizeRoleInfo.Add(info);
+                    }
+                }
+            }
+            session.Send(NetOpcodes_S2CEnum.S2C_RELIC_ROB_QUERY_RESULT, resp);
+        }
+
+        private void SeizeEnter(GameSession session, long roleId)
+        {
+            Role role = session.Role;
+            Role target = State.Roles().Find(r => r.RoleId == roleId);
+            if (role == null || target == null || target == role)
+            {
+                return;
+            }
+            role.PokerRobTarget = target;
+            S2CPlayerAttrs resp = new S2CPlayerAttrs();
+            resp.player_attrs.Add(PvpArea.Attr(target));
+            session.Send(NetOpcodes_S2CEnum.S2C_POKER_ROB_START, resp);
+        }
+
+        private void Seize(GameSession session, C2SPokerRelicsSeize seize)
+        {
+            Role role = session.Role;
+            if (role == null || role.PokerRobTarget == null || role.PokerRobTarget.RoleId != seize.seizeRoleId)
+            {
+                return;
+            }
+            Role target = role.PokerRobTarget;
+            role.PokerRobTarget = null;
+            bool taken = false;
+            lock (target)
+            {
+                StartRelics(target);
+                if (seize.result == 1 && Relic(target, seize.pokerRelicId).pokerNum > 0)
+                {
+                    target.PokerRelics[seize.pokerRelicId]--;
+                    taken = true;
+                }
+                target.PokerRobLog.Add(Log(role, seize.pokerRelicId, 0, taken ? 2 : 1));
+            }
+            lock (role)
+            {
+                role.PokerRobLog.Add(Log(target, seize.pokerRelicId, 1, taken ? 1 : 2));
+                if (taken)
+                {
+                    role.PokerRelics[seize.pokerRelicId] = Relic(role, seize.pokerRelicId).pokerNum + 1;
+                    session.Send(NetOpcodes_S2CEnum.S2C_POKER_RELIC_CHANGE, Relic(role, seize.pokerRelicId));
+                }
+            }
+            S2CPokerRelicsSeize resp = new S2CPokerRelicsSeize();
+            resp.result = taken ? 1 : 2;
+            resp.awards.Add(new PBAward() { type = AwardArea.AwardItem, param1 = seize.pokerRelicId, param2 = taken ? 1 : 0 });
+            session.Send(NetOpcodes_S2CEnum.S2C_ROB_RESULT, resp);
+        }
+
+        private static PBRelicsSeizeMessage Log(Role other, int relicId, int isAttack, int type)
+        {
+            PBRelicsSeizeMessage log = new PBRelicsSeizeMessage();
+            log.seizeRoleName = other.Name;
+            log.seizeRoleLevel = other.Level;
+            log.relicId = relicId;
+            log.isAttack = isAttack;
+            log.type = type;
+            log.logTime = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
+            return log;
+        }
+
+        private void SeizeMessage(GameSession session)
+        {
+            Role role = session.Role;
+            if (role == null)
+            {
+                return;
+            }
+            S2CRoleRelicsSeizeMessage resp = new S2CRoleRelicsSeizeMessage();
+            lock (role)
+            {
+                resp.relicsSeizeMessage.AddRange(role.PokerRobLog);
+            }
+            session.Send(NetOpcodes_S2CEnum.S2C_ROB_INFO_QUERY_RESULT, resp);
         }
     }
 }

@@ -480,4 +480,31 @@ public class GrowthLastJobsTests
             game.Until(() => game.Level == "PvPScene" && game.Shows("MainControl") && !game.Shows("Camera2D/Ready"), 30f);
         }
     }
+
+    [Fact]
+    public void ARelicTheRoleLacksListsTheRolesHoldingItAndAFightLeftTakesNone()
+    {
+        using (HostRun run = new HostRun("--new-role-poker-relics", "90101:3,90102:1", "--other-roles", "1"))
+        {
+            HostGame game = run.InCity();
+            Role other = run.Server.State.ArenaRanking[0];
+            game.Click("PokerBtn");
+            game.Until(() => game.Level == "Poker" && game.Label("PokerMainUI/PokerNameLbl") == "Ace of Flames");
+            game.Click("Wheel/Poker4");
+            game.Until(() => game.Shows("PokerCombineUI/CombineBtn"));
+            game.Click("PokerCombineUI/CombineBtn");
+            game.Until(() => game.Label("PokerMainUI/PokerNumLbl") == "1");
+            // the Flame Corner is spent: its cell asks who holds one
+            game.Click("Wheel/Poker4");
+            game.Until(() => game.Shows("PokerCombineUI/Relics/Relic3"));
+            game.Click("PokerCombineUI/Relics/Relic3");
+            game.Until(() => game.Label("PokerRobUI/Roles/Role0/RoleName") == other.Name);
+            Assert.Equal("[ffd700]1[-]", game.Label("PokerRobUI/RemainLbl"));
+            game.Click("PokerRobUI/Roles/Role0/RobBtn");
+            game.Until(() => game.Level == "PvPScene", 30f);
+            game.Click("ExitBtn");
+            game.Until(() => game.Level == "Poker" && other.PokerRobLog.Count == 1, 30f);
+            Assert.Equal(1, other.PokerRelics[90102]);
+        }
+    }
 }
