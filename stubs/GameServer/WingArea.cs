@@ -1,4 +1,4 @@
-// A plain stand-in for the game's servers: the role's wing data, the wing it shows in town, its god lights and the hell maps' battles.
+// A plain stand-in for the game's servers: the role's wing data, the wing it shows in town, its god lights, the hell maps' battles and the virtues they redeem.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -23,6 +23,8 @@ namespace GameServer
         //--- the wing-map battles passed, and the one being fought
         public List<int> WingBarriersPassed = new List<int>();
         public int WingBarrier;
+        //--- the virtues redeemed, by id
+        public Dictionary<int, Virtue> WingVirtues = new Dictionary<int, Virtue>();
     }
 
     /// <summary>
@@ -33,13 +35,18 @@ namespace GameServer
     /// heaven, for Wi_Config's LightCost diamonds, lights them all again as at first. Each Wi_Hell
     /// row is a map of the Wi_Barrier battles of its HellLv: a battle opens once those of its
     /// PreBar are passed; its enter starts its SceneID, and a won fight passes it; a map whose
-    /// battles are all passed is redeemed.
+    /// battles are all passed is redeemed, and with it the Wi_Virtue row its OpenVir names, at the
+    /// first Wi_Virtuelevel. A virtue's upgrade costs its level's Plume god feathers and Money gold
+    /// (or Xcost diamonds and Ycost gold) and goes to the next level with the chance BasePercent
+    /// (in ten-thousandths) and the rest in the share of its god points to MaxLight; a failed one
+    /// adds LowLight to HighLight god points, up to MaxLight.
     /// </summary>
     public class WingArea : RequestArea
     {
         //--- error codes, shown by the client as the Texts line of that id
         public const int ErrorWingNotReached = -107801;
         public const int ErrorNoCollects = -107802;
+        public const int ErrorNoFeathers = -107803;
         //--- a god light's status as the client's WingMapLightState counts it
         public const int LightHidden = 0;
         public const int LightBurning = 1;
@@ -53,6 +60,7 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_WING_REFRESH_HEAVEN] = (s, b) => RefreshHeaven(s);
             routes[NetOpcodes_C2SEnum.C2S_WING_ENTER_SCENE] = (s, b) => EnterBattle(s, Serializer.Deserialize<PBInt>(b).int_value);
             routes[NetOpcodes_C2SEnum.C2S_WING_OUT_SCENE] = (s, b) => OutBattle(s, Serializer.Deserialize<PBBool>(b).bool_value);
+            routes[NetOpcodes_C2SEnum.C2S_WING_UPGRADE_VIRTUE] = (s, b) => UpgradeVirtue(s, Serializer.Deserialize<C2SUpgradeVirtue>(b));
         }
 
         public override void FillEnter(Role role, S2CEnterData data)
@@ -89,6 +97,7 @@ namespace GameServer
             {
                 msg.heaven.godLightList.AddRange(Lights(role));
                 msg.hellList.AddRange(Hells(role));
+                msg.virtueList.AddRange(Virtues(role));
             }
             session.Send(NetOpcodes_S2CEnum.S2C_ENTER_WING_SCENE, msg);
         }
@@ -274,6 +283,84 @@ namespace GameServer
             S2CScenePassed msg = new S2CScenePassed();
             msg.isAwarded = pass ? 1 : 0;
             session.Send(NetOpcodes_S2CEnum.S2C_WING_SCENE_PASSED, msg);
+        }
+
+        private static List<Virtue> Virtues(Role role)
+        {
+            Tables hell = Tables.Get("Wi_Hell");
+            foreach (Hell map in Hells(role))
+            {
+                int id = hell.Int(map.id, "OpenVir");
+                if (map.status == 2 && id > 0 && !role.WingVirtues.ContainsKey(id))
+                {
+                    Virtue virtue = new Virtue();
+                    virtue.id = id;
+                    virtue.level = Tables.Get("Wi_Virtuelevel").Ids[0];
+                    virtue.status = 1;
+                    role.WingVirtues[id] = virtue;
+                }
+            }
+            return new List<Virtue>(role.WingVirtues.Values);
+        }
+
+        private void UpgradeVirtue(GameSession session, C2SUpgradeVirtue upgrade)
+        {
+            Role role = session.Role;
+            Tables levels = Tables.Get("Wi_Virtuelevel");
+            if (role == null || !role.WingVirtues.ContainsKey(upgrade.id))
+            {
+                return;
+            }
+            lock (role)
+            {
+                Virtue virtue = role.WingVirtues[upgrade.id];
+                int level = virtue.level;
+                if (!levels.Has(level + 1))
+                {
+                    return;
+                }
+                if (!upgrade.isUseDiamond && role.GodFeathers < levels.Int(level, "Plume"))
+                {
+                    Error(session, ErrorNoFeathers);
+                    return;
+                }
+                if (upgrade.isUseDiamond && role.Diamond < levels.Int(level, "Xcost"))
+                {
+                    Error(session, BagArea.ErrorNoDiamond);
+                    return;
+                }
+                if (!BagArea.PayMoney(session, levels.Int(level, upgrade.isUseDiamond ? "Ycost" : "Money")))
+                {
+                    return;
+                }
+                if (upgrade.isUseDiamond)
+                {
+                    BagArea.PayDiamond(session, levels.Int(level, "Xcost"));
+                }
+                else
+                {
+                    role.GodFeathers -= levels.Int(level, "Plume");
+                }
+                int max = levels.Int(level, "MaxLight");
+                int basePercent = levels.Int(level, "BasePercent");
+                Random random = new Random();
+                bool success = random.Next(10000) < basePercent + (10000 - basePercent) * virtue.godPoint / Math.Max(max, 1);
+                if (success)
+                {
+                    virtue.level = level + 1;
+                    virtue.godPoint = 0;
+                }
+                else
+                {
+                    virtue.godPoint = Math.Min(max, virtue.godPoint + random.Next(levels.Int(level, "LowLight"), levels.Int(level, "HighLight") + 1));
+                }
+                S2CUpgradeVirtue msg = new S2CUpgradeVirtue();
+                msg.godFeatherNum = role.GodFeathers;
+                msg.wingType = role.WingLevel;
+                msg.virtue = virtue;
+                msg.isSuc = success;
+                session.Send(NetOpcodes_S2CEnum.S2C_UPGRADE_WING_VIRTUE, msg);
+            }
         }
     }
 }

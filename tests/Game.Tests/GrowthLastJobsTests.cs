@@ -222,6 +222,8 @@ public class GrowthLastJobsTests
         using (HostRun run = new HostRun("--new-role-wing-level", "3", "--new-role-diamonds", "10"))
         {
             HostGame game = run.InCity();
+            // the light button shows once a wing map is redeemed
+            run.Server.State.Roles()[0].WingBarriersPassed.Add(1);
             game.Click("WingBtn");
             // the screen's start has closed its pages but the main one
             game.Until(() => game.Level == "Wing" && game.Shows("WingMain/WingLightBtn") && !game.Shows("Camera/WingOut"));
@@ -505,6 +507,27 @@ public class GrowthLastJobsTests
             game.Click("ExitBtn");
             game.Until(() => game.Level == "Poker" && other.PokerRobLog.Count == 1, 30f);
             Assert.Equal(1, other.PokerRelics[90102]);
+        }
+    }
+
+    [Fact]
+    public void AVirtueARedeemedMapOpensIsUpgradedForGodFeathersAndGold()
+    {
+        using (HostRun run = new HostRun("--new-role-wing-level", "3", "--new-role-gold", "100"))
+        {
+            HostGame game = run.InCity();
+            GameServer.Role role = run.Server.State.Roles()[0];
+            role.WingBarriersPassed.Add(1);
+            role.GodFeathers = 10;
+            game.Click("WingBtn");
+            game.Until(() => game.Level == "Wing" && game.Shows("WingMain/VirtueListParent/WingVirtueCell(Clone)"));
+            Assert.Equal("[6fff21]Patience[-]", game.Label("WingVirtueCell/Lbl_lb"));
+            game.Click("WingMain/VirtueListParent/WingVirtueCell(Clone)");
+            game.Until(() => game.Label("Wing4/Lbl_WingName") == "Patience I");
+            game.Click("Wing4/UpgradeBtn");
+            game.Until(() => game.Label("Wing4/Lbl_WingName") == "Patience II");
+            Assert.Equal(0, role.GodFeathers);
+            Assert.Equal(0, role.Money);
         }
     }
 }
