@@ -219,11 +219,11 @@ namespace GameServer
                     target.PokerRelics[seize.pokerRelicId]--;
                     taken = true;
                 }
-                target.PokerRobLog.Add(Log(role, seize.pokerRelicId, 0, taken ? 2 : 1));
+                target.PokerRobLog.Add(Log(role, seize.pokerRelicId, 0, seize.result != 1 ? 1 : taken ? 2 : 4));
             }
             lock (role)
             {
-                role.PokerRobLog.Add(Log(target, seize.pokerRelicId, 1, taken ? 1 : 2));
+                role.PokerRobLog.Add(Log(target, seize.pokerRelicId, 1, seize.result != 1 ? 2 : taken ? 1 : 3));
                 if (taken)
                 {
                     role.PokerRelics[seize.pokerRelicId] = Relic(role, seize.pokerRelicId).pokerNum + 1;
