@@ -222,6 +222,8 @@ public class GrowthLastJobsTests
         using (HostRun run = new HostRun("--new-role-wing-level", "3", "--new-role-diamonds", "10"))
         {
             HostGame game = run.InCity();
+            // the light button shows once a wing map is redeemed
+            run.Server.State.Roles()[0].WingBarriersPassed.Add(1);
             game.Click("WingBtn");
             // the screen's start has closed its pages but the main one
             game.Until(() => game.Level == "Wing" && game.Shows("WingMain/WingLightBtn") && !game.Shows("Camera/WingOut"));
@@ -478,6 +480,54 @@ public class GrowthLastJobsTests
             game.Until(() => game.Label("Wing5/Lbl_Title") == "Ash Gate");
             game.Click("Wing5/EnterBtn");
             game.Until(() => game.Level == "PvPScene" && game.Shows("MainControl") && !game.Shows("Camera2D/Ready"), 30f);
+        }
+    }
+
+    [Fact]
+    public void ARelicTheRoleLacksListsTheRolesHoldingItAndAFightLeftTakesNone()
+    {
+        using (HostRun run = new HostRun("--new-role-poker-relics", "90101:3,90102:1", "--other-roles", "1"))
+        {
+            HostGame game = run.InCity();
+            Role other = run.Server.State.ArenaRanking[0];
+            game.Click("PokerBtn");
+            game.Until(() => game.Level == "Poker" && game.Label("PokerMainUI/PokerNameLbl") == "Ace of Flames");
+            game.Click("Wheel/Poker4");
+            game.Until(() => game.Shows("PokerCombineUI/CombineBtn"));
+            game.Click("PokerCombineUI/CombineBtn");
+            game.Until(() => game.Label("PokerMainUI/PokerNumLbl") == "1");
+            // the Flame Corner is spent: its cell asks who holds one
+            game.Click("Wheel/Poker4");
+            game.Until(() => game.Shows("PokerCombineUI/Relics/Relic3"));
+            game.Click("PokerCombineUI/Relics/Relic3");
+            game.Until(() => game.Label("PokerRobUI/Roles/Role0/RoleName") == other.Name);
+            Assert.Equal("[ffd700]1[-]", game.Label("PokerRobUI/RemainLbl"));
+            game.Click("PokerRobUI/Roles/Role0/RobBtn");
+            game.Until(() => game.Level == "PvPScene", 30f);
+            game.Click("ExitBtn");
+            game.Until(() => game.Level == "Poker" && other.PokerRobLog.Count == 1, 30f);
+            Assert.Equal(1, other.PokerRelics[90102]);
+        }
+    }
+
+    [Fact]
+    public void AVirtueARedeemedMapOpensIsUpgradedForGodFeathersAndGold()
+    {
+        using (HostRun run = new HostRun("--new-role-wing-level", "3", "--new-role-gold", "100"))
+        {
+            HostGame game = run.InCity();
+            GameServer.Role role = run.Server.State.Roles()[0];
+            role.WingBarriersPassed.Add(1);
+            role.GodFeathers = 10;
+            game.Click("WingBtn");
+            game.Until(() => game.Level == "Wing" && game.Shows("WingMain/VirtueListParent/WingVirtueCell(Clone)"));
+            Assert.Equal("[6fff21]Patience[-]", game.Label("WingVirtueCell/Lbl_lb"));
+            game.Click("WingMain/VirtueListParent/WingVirtueCell(Clone)");
+            game.Until(() => game.Label("Wing4/Lbl_WingName") == "Patience I");
+            game.Click("Wing4/UpgradeBtn");
+            game.Until(() => game.Label("Wing4/Lbl_WingName") == "Patience II");
+            Assert.Equal(0, role.GodFeathers);
+            Assert.Equal(0, role.Money);
         }
     }
 }
