@@ -271,7 +271,7 @@ public class ActivityJobsTests
             game.Until(() => game.Level == "PvPScene" && !game.Shows("Camera2D/Ready") && (game.Label("RankNode/node/CdTime") ?? "").StartsWith("29:"), 30f);
             Assert.Equal(BossArea.FightWorld, Me(run).BossFight);
             game.Click("ExitBtn");
-            game.Until(() => Me(run).BossFight == 0);
+            game.Until(() => Me(run).BossFight == 0 && game.Level == "GameHall" && game.Shows("role_name_lbl"), 30f);
         }
     }
 

@@ -218,6 +218,10 @@ public class BattleJobsTests
             game.Click("SummaryUI/Lose/Panel/ReliveButton");
             game.Until(() => game.ShowsText("You need 10 more diamonds to relive\n" + HostRun.Text(40201)));
             Assert.True(game.Shows("SummaryUI/Lose/Panel/ReliveButton"));
+            // a frame for the lose window's Start, which sets its exit button's click
+            game.Do("wait 1");
+            game.Click("SummaryUI/Lose/Panel/ExitButton");
+            game.Until(() => game.Level == "GameHall" && game.Shows("role_name_lbl"), 30f);
         }
     }
 
