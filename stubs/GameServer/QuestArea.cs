@@ -11,7 +11,8 @@ namespace GameServer
     /// A quest of the Quest table (assets/data/Data/Quest.txt, as the client reads it) is
     /// acceptable once the quest it names in UnLockQuest is finished (-1: none) and its accept
     /// conditions are met; accepted, it is finishable when its complete conditions are met; a
-    /// finishable one is finished on request, for its money awards (WinType_n 2, Win_n_1 the sum).
+    /// finishable one is finished on request, for its money awards (WinType_n 2, Win_n_1 the sum)
+    /// and exp (WinType_n 1, given as a won stage's).
     /// The stand-in judges the level condition (1000) and the empty one (-1); any other condition
     /// stays unmet.
     /// </summary>
@@ -151,6 +152,10 @@ namespace GameServer
                     if (table.Int(questId, "WinType_" + i) == SceneArea.AwardMoney)
                     {
                         BagArea.SetMoney(session, role.Money + table.Int(questId, "Win_" + i + "_1"));
+                    }
+                    if (table.Int(questId, "WinType_" + i) == SceneArea.AwardExp)
+                    {
+                        SceneArea.GiveExp(session, table.Int(questId, "Win_" + i + "_1"));
                     }
                 }
                 PBInt finished = new PBInt();

@@ -16,9 +16,11 @@ namespace GameServer
     /// server hands the role its battle attributes (the Players row of its profession), a relive in
     /// the stage for the price of the relive coin item or, without one, its diamonds, and on a won
     /// stage records it passed with its stars and gives its money award (WinType_1 money, Win_1_1
-    /// the sum); a passed stage is swept for its stamina and award a run. The money and fairy
-    /// dungeons (GameScene BattleType 3000, 4000) take one of their activity's Number entries a day
-    /// and those bought (GameConfig 332 or 334 a day, for GameConfig 333 or 335 diamonds each).
+    /// the sum, or WinType_1 exp: the role's level goes up while its exp reaches the Exp row of its
+    /// level, which that level-up takes); a passed stage is swept for its stamina and award a run.
+    /// The money and fairy dungeons (GameScene BattleType 3000, 4000) take one of their activity's
+    /// Number entries a day and those bought (GameConfig 332 or 334 a day, for GameConfig 333 or 335
+    /// diamonds each).
     /// </summary>
     public class SceneArea : RequestArea
     {
@@ -34,6 +36,7 @@ namespace GameServer
         //--- the newbie battle, whose fight begins at the server's word
         public const int NewbieShowScene = 1;
         public const int AwardMoney = 2;
+        public const int AwardExp = 1;
         public const int ReliveCoinConfig = 55;
         public const int RelivePriceItem = 150009;
         public const int SceneBuyConfig = 74;
@@ -292,8 +295,32 @@ namespace GameServer
                     resp.sceneAwards.Add(award);
                     BagArea.SetMoney(session, role.Money + award.param1);
                 }
+                if (Tables.Get("GameScene").Int(req.scene_id, "WinType_1") == AwardExp)
+                {
+                    award = new PBAward() { type = AwardExp, param1 = Tables.Get("GameScene").Int(req.scene_id, "Win_1_1") };
+                    resp.sceneAwards.Add(award);
+                    GiveExp(session, award.param1);
+                }
             }
             session.Send(NetOpcodes_S2CEnum.S2C_SCENE_PASSED, resp);
+        }
+
+        public static void GiveExp(GameSession session, long exp)
+        {
+            Role role = session.Role;
+            Tables levels = Tables.Get("Exp");
+            int level = role.Level;
+            role.Exp += exp;
+            while (levels.Has(role.Level) && role.Exp >= levels.Int(role.Level, "Experience"))
+            {
+                role.Exp -= levels.Int(role.Level, "Experience");
+                role.Level++;
+            }
+            if (role.Level != level)
+            {
+                session.Send(NetOpcodes_S2CEnum.S2C_ROLE_LEVEL, new PBLong() { long_value = role.Level });
+            }
+            session.Send(NetOpcodes_S2CEnum.S2C_ROLE_EXP, new PBLong() { long_value = role.Exp });
         }
 
         public static PBAward MoneyAward(int sceneId)
@@ -388,6 +415,8 @@ namespace GameServer
         //--- the stage the role fights in (0: none), and its relives there
         public int InScene;
         public int Relives;
+        //--- the exp toward the next level
+        public long Exp;
         //--- hero stage to the entries taken and bought today
         public Dictionary<int, int> SceneDayCounts = new Dictionary<int, int>();
         public Dictionary<int, int> SceneDayBought = new Dictionary<int, int>();

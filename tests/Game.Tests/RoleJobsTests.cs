@@ -392,5 +392,28 @@ public class RoleJobsTests
         Assert.Equal(name, PlayerPrefsEx.GetString("lastServerName"));
         Assert.Equal(recommended.text, main.m_Login.serverlist.GetComponent<UILabel>().text);
     }
-}
 
+    /// <summary>
+    /// C06: quest 1's 100 exp, handed in at level 1, reaches the Exp row of level 1: the role goes up a
+    /// level, in the hall's label, and the guide's hint box of that level shows; its tap opens the skills.
+    /// </summary>
+    [Fact]
+    public void C06_AQuestsExpThatReachesTheLevelsExpRaisesTheHallsLevel()
+    {
+        using (HostRun run = new HostRun("--new-role-taken-quests", "1"))
+        {
+            HostGame game = run.InCity();
+            game.Until(() => game.Shows("NPC/NPC#0"));
+            Assert.Contains("Lv1 ", game.Label("role_level_lbl"));
+            game.Click("NPC/NPC#0");
+            game.Until(() => game.Shows("NpcDialog/m_OKBtn"));
+            game.Click("NpcDialog/m_OKBtn");
+            game.Until(() => game.Label("role_level_lbl").Contains("Lv2 "));
+            // O01: the Guide row of a level up to 2 brings its hint box
+            game.Until(() => game.Label("GuideHintBox/Title") == "Level up!");
+            Assert.Equal("A new level may open new skills.", game.Label("GuideHintBox/Content"));
+            game.Click("GuideHintBox/LinkBtn");
+            game.Until(() => game.Shows("MainUIPanel/SkillupUI") && !game.Shows("GuideHintBox"));
+        }
+    }
+}
