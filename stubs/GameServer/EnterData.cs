@@ -18,6 +18,7 @@ namespace GameServer
             attr.role_id = role.RoleId;
             attr.name = role.Name;
             attr.level = role.Level;
+            attr.exp = role.Exp;
             attr.occupation = role.Occupation;
             attr.stamina = role.Stamina;
             attr.createTime = role.CreateTime;
