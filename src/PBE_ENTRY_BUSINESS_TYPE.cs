@@ -9,8 +9,8 @@ public enum PBE_ENTRY_BUSINESS_TYPE
     [ProtoEnum(Name=@"ePBGang", Value=9)]
     ePBGang = 9,
 
-    [ProtoEnum(Name=@"ePBHeroWeapon", Value=10)]
-    ePBHeroWeapon = 10,
+    [ProtoEnum(Name=@"ePBHeroWeapon", Value=1)]
+    ePBHeroWeapon = 1,
 
     [ProtoEnum(Name=@"ePBWingsPve", Value=11)]
     ePBWingsPve = 11,
