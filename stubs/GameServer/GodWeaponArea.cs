@@ -26,7 +26,7 @@ namespace GameServer
     /// bag (one of its stack) and takes the first free hole; a soul offloaded leaves its hole for
     /// the bag. A weapon dungeon stage (a Gods_Barrier row) is open once its ParentNum stages are
     /// passed; an entry, fought or run automatically (hang: the stage's award without the fight),
-    /// uses one of the day's entries, and a win passes it. An entry more costs 10 diamonds for each
+    /// uses one of the day's entries (a fought one holds the role in the stage till its out), and a win passes it. An entry more costs 10 diamonds for each
     /// bought that day and 10, at most 100 (the client's price).
     /// </summary>
     public class GodWeaponArea : RequestArea
@@ -148,6 +148,7 @@ namespace GameServer
                 DayCount(session, DayCountEnum.GODWEAPON_SCENE_COUNT, EntriesLeft(role));
                 if (!hang)
                 {
+                    role.InScene = scene;
                     PBInt msg = new PBInt();
                     msg.int_value = scene;
                     session.Send(NetOpcodes_S2CEnum.S2C_GOD_WEAPON_ENTER_SCENE, msg);
@@ -167,6 +168,10 @@ namespace GameServer
         private void OutStage(GameSession session, C2SGodWeaponOutScene req)
         {
             Role role = session.Role;
+            if (role != null && role.InScene == req.scene_id)
+            {
+                role.InScene = 0;
+            }
             if (role != null && req.pass > 0 && StageOpen(role, req.scene_id) && !role.GodWeaponScenes.Contains(req.scene_id))
             {
                 role.GodWeaponScenes.Add(req.scene_id);

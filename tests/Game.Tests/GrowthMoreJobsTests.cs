@@ -159,7 +159,7 @@ public class GrowthMoreJobsTests
     }
 
     [Fact]
-    public void TheWeaponDungeonsStageRunsAutomaticallyAndIsEnteredForTheDaysEntriesAndABoughtOne()
+    public void TheWeaponDungeonsStageRunsAutomaticallyAndIsWonForTheDaysEntriesAndABoughtOne()
     {
         using (HostRun run = new HostRun("--new-role-diamonds", "10"))
         {
@@ -184,6 +184,20 @@ public class GrowthMoreJobsTests
             game.Click("ThroneSceneUI(Clone)/EnterBtn");
             game.Until(() => game.Level == "PvPScene", 30f);
             Assert.Equal(2, role.GodWeaponEntries);
+            // its wolves killed, the win's confirm leads back to the dungeon's map with the stage passed
+            game.Do("wait 2");
+            for (int i = 0; i < 20 && game.Shows("Attackstick"); i++)
+            {
+                game.Click("Attackstick");
+                game.Do("wait 0.6");
+            }
+            game.Until(() => game.Shows("SummaryUI/Win/Panel"), 30f);
+            game.Click("SummaryUI/Win/Panel");
+            game.Until(() => game.Shows("SummaryUI/Win/Panel/ConfirmButton"));
+            game.Do("wait 1");
+            game.Click("SummaryUI/Win/Panel/ConfirmButton");
+            game.Until(() => game.Level == "GodWeapon" && game.Label("ThroneBattleUI/Times") == "Entries left today: 4", 40f);
+            Assert.Equal(new[] { 3 }, role.GodWeaponScenes);
         }
     }
 
