@@ -222,6 +222,8 @@ public class BattleJobsTests
             game.Do("wait 1");
             game.Click("SummaryUI/Lose/Panel/ExitButton");
             game.Until(() => game.Level == "GameHall" && game.Shows("role_name_lbl"), 30f);
+            // O01: the Guide row of a lost stage brings its hint box in the city
+            game.Until(() => game.Label("GuideHintBox/Title") == "Become stronger");
         }
     }
 
