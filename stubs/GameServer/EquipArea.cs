@@ -580,14 +580,27 @@ namespace GameServer
         //--- the client's EquipPartStarManager: Need 1 costs this item, else dragon stones
         public const int DragonSoul = 170000;
 
-        private static PBEquipStar PartStar(Role role, int part)
+        public static PBEquipStar PartStar(Dictionary<int, int> stars, int part)
         {
             PBEquipStar star = new PBEquipStar();
             star.part_id = part;
             int level;
-            role.PartStars.TryGetValue(part, out level);
+            stars.TryGetValue(part, out level);
             star.part_star = level;
             return star;
+        }
+
+        /// <summary>
+        /// The stars of every part (the role's own, or its mercenaries').
+        /// </summary>
+        public static void SendPartStars(GameSession session, Dictionary<int, int> stars, int opcode)
+        {
+            S2CEquipStarList list = new S2CEquipStarList();
+            for (int part = 0; part < BagArea.EquipSlotCount; part++)
+            {
+                list.equip_star_list.Add(PartStar(stars, part));
+            }
+            session.Send(opcode, list);
         }
 
         private void PartStarList(GameSession session)
@@ -599,19 +612,10 @@ namespace GameServer
             }
             lock (role)
             {
-                S2CEquipStarList list = new S2CEquipStarList();
-                for (int part = 0; part < BagArea.EquipSlotCount; part++)
-                {
-                    list.equip_star_list.Add(PartStar(role, part));
-                }
-                session.Send(NetOpcodes_S2CEnum.S2C_EQUIP_PART_STAR_LIST, list);
+                SendPartStars(session, role.PartStars, NetOpcodes_S2CEnum.S2C_EQUIP_PART_STAR_LIST);
             }
         }
 
-        /// <summary>
-        /// A worn part's next star costs Money gold and Num Dragon Souls of its current level's
-        /// Equipstar row, up to the StarMax of the worn piece's quality (Starconfig).
-        /// </summary>
         private void PartStarUp(GameSession session, int part)
         {
             Role role = session.Role;
@@ -621,35 +625,45 @@ namespace GameServer
             }
             lock (role)
             {
-                S2CInventoryAddItem worn = BagArea.ItemAt(role, BagArea.Slot(BagArea.EquipBag, part));
-                if (worn == null)
-                {
-                    return;
-                }
-                Tables stars = Tables.Get("Equipstar");
-                Tables config = Tables.Get("Starconfig");
-                int level = PartStar(role, part).part_star;
-                int max = config.Int(config.Find("Quality", Tables.Item.Int(worn.item_data.item_index, "Quality")), "StarMax");
-                if (level >= max || !stars.Has(level + 1))
-                {
-                    Error(session, ErrorMaxLevel);
-                    return;
-                }
-                if (BagArea.CountItems(role, DragonSoul) < stars.Int(level, "Num"))
-                {
-                    Error(session, ErrorNoMaterial);
-                    return;
-                }
-                if (!BagArea.PayMoney(session, stars.Int(level, "Money")))
-                {
-                    return;
-                }
-                BagArea.TakeItems(session, DragonSoul, stars.Int(level, "Num"));
-                role.PartStars[part] = level + 1;
-                S2CEquipStarUp up = new S2CEquipStarUp();
-                up.equip_star = PartStar(role, part);
-                session.Send(NetOpcodes_S2CEnum.S2C_EQUIP_STAR_UP, up);
+                RaisePartStar(session, role.PartStars, part, BagArea.Slot(BagArea.EquipBag, part), NetOpcodes_S2CEnum.S2C_EQUIP_STAR_UP);
             }
+        }
+
+        /// <summary>
+        /// A worn part's next star costs Money gold and Num Dragon Souls of its current level's
+        /// Equipstar row, up to the StarMax of the quality of the piece worn at the slot (Starconfig).
+        /// </summary>
+        public static void RaisePartStar(GameSession session, Dictionary<int, int> partStars, int part, int wornSlot, int opcode)
+        {
+            Role role = session.Role;
+            S2CInventoryAddItem worn = BagArea.ItemAt(role, wornSlot);
+            if (worn == null)
+            {
+                return;
+            }
+            Tables stars = Tables.Get("Equipstar");
+            Tables config = Tables.Get("Starconfig");
+            int level = PartStar(partStars, part).part_star;
+            int max = config.Int(config.Find("Quality", Tables.Item.Int(worn.item_data.item_index, "Quality")), "StarMax");
+            if (level >= max || !stars.Has(level + 1))
+            {
+                Error(session, ErrorMaxLevel);
+                return;
+            }
+            if (BagArea.CountItems(role, DragonSoul) < stars.Int(level, "Num"))
+            {
+                Error(session, ErrorNoMaterial);
+                return;
+            }
+            if (!BagArea.PayMoney(session, stars.Int(level, "Money")))
+            {
+                return;
+            }
+            BagArea.TakeItems(session, DragonSoul, stars.Int(level, "Num"));
+            partStars[part] = level + 1;
+            S2CEquipStarUp up = new S2CEquipStarUp();
+            up.equip_star = PartStar(partStars, part);
+            session.Send(opcode, up);
         }
 
         private static S2CEquipMasterItem Master(Role role, int pos)

@@ -189,16 +189,6 @@ namespace GameServer
             }
         }
 
-        private static PBEquipStar PartStar(Role role, int part)
-        {
-            PBEquipStar star = new PBEquipStar();
-            star.part_id = part;
-            int level;
-            role.MercenaryPartStars.TryGetValue(part, out level);
-            star.part_star = level;
-            return star;
-        }
-
         private void PartStarList(GameSession session)
         {
             Role role = session.Role;
@@ -208,19 +198,12 @@ namespace GameServer
             }
             lock (role)
             {
-                S2CEquipStarList list = new S2CEquipStarList();
-                for (int part = 0; part < BagArea.EquipSlotCount; part++)
-                {
-                    list.equip_star_list.Add(PartStar(role, part));
-                }
-                session.Send(NetOpcodes_S2CEnum.S2C_MER_EQUIP_LIST, list);
+                EquipArea.SendPartStars(session, role.MercenaryPartStars, NetOpcodes_S2CEnum.S2C_MER_EQUIP_LIST);
             }
         }
 
         /// <summary>
-        /// As the role's part star (EquipArea): the part's next star costs Money gold and Num Dragon
-        /// Souls of its current level's Equipstar row, up to the StarMax (Starconfig) of the piece the
-        /// mercenary in battle wears there.
+        /// As the role's part star (EquipArea), up to the StarMax of the piece the mercenary in battle wears there.
         /// </summary>
         private void PartStarUp(GameSession session, int part)
         {
@@ -232,33 +215,7 @@ namespace GameServer
             }
             lock (role)
             {
-                S2CInventoryAddItem worn = BagArea.ItemAt(role, BagArea.Slot(MercenaryBagBase + fighter.mercenary.slot, part));
-                if (worn == null)
-                {
-                    return;
-                }
-                Tables stars = Tables.Get("Equipstar");
-                Tables config = Tables.Get("Starconfig");
-                int level = PartStar(role, part).part_star;
-                if (level >= config.Int(config.Find("Quality", Tables.Item.Int(worn.item_data.item_index, "Quality")), "StarMax") || !stars.Has(level + 1))
-                {
-                    Error(session, EquipArea.ErrorMaxLevel);
-                    return;
-                }
-                if (BagArea.CountItems(role, EquipArea.DragonSoul) < stars.Int(level, "Num"))
-                {
-                    Error(session, EquipArea.ErrorNoMaterial);
-                    return;
-                }
-                if (!BagArea.PayMoney(session, stars.Int(level, "Money")))
-                {
-                    return;
-                }
-                BagArea.TakeItems(session, EquipArea.DragonSoul, stars.Int(level, "Num"));
-                role.MercenaryPartStars[part] = level + 1;
-                S2CEquipStarUp up = new S2CEquipStarUp();
-                up.equip_star = PartStar(role, part);
-                session.Send(NetOpcodes_S2CEnum.S2C_MER_EQUIP_UP_STAR, up);
+                EquipArea.RaisePartStar(session, role.MercenaryPartStars, part, BagArea.Slot(MercenaryBagBase + fighter.mercenary.slot, part), NetOpcodes_S2CEnum.S2C_MER_EQUIP_UP_STAR);
             }
         }
 
