@@ -104,9 +104,9 @@ public class UICamera : MonoBehaviour
 		if (world)
 			foreach (Camera cam in Camera.allCameras)
 				if (cam.orthographic && cam.GetComponents<UICamera>().Length == 0 && (cam.cullingMask & (1 << target.layer)) != 0) { screen = cam.WorldToScreenPoint(pos); break; }
-		if (!ui) Input.Tap(screen);
 		// A sprite of the world (the city's NPCs) takes no NGUI event: the scene's own pick of the touch does.
-		if (world && sprite) { Input.Tap(screen); current = null; return; }
+		if (!ui || (world && sprite)) Input.Tap(screen);
+		if (world && sprite) { current = null; return; }
 
 		TouchPressObject = target;
 		target.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
