@@ -1,4 +1,4 @@
-// A plain stand-in for the game's servers: the NPC shops, the limited-time shop, the soul-fragment shop, the quick buy, the battle buff shop and the player exchange, by the shipped Shop, OffShop, SoulShop, ItemBuy, Market_Money and BuffWares tables.
+// A plain stand-in for the game's servers: the NPC shops, the limited-time shop, the soul-fragment shop, the quick buy (with its achievement discount), the battle buff shop and the player exchange, by the shipped Shop, OffShop, SoulShop, ItemBuy, Discount, AchieveScene, Market_Money and BuffWares tables.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -89,6 +89,7 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_SOUL_SHOP_FLUSH] = (s, b) => SoulShopFlush(s, Serializer.Deserialize<PBInt>(b).int_value);
             routes[NetOpcodes_C2SEnum.C2S_EFFECTIVELY_OPEN] = (s, b) => QuickBuyOpen(s, Serializer.Deserialize<PBInt>(b).int_value);
             routes[NetOpcodes_C2SEnum.C2S_EFFECTIVELY_BUY] = (s, b) => QuickBuy(s, Serializer.Deserialize<C2SEffectivelyBuy>(b));
+            routes[NetOpcodes_C2SEnum.C2S_ACHIEVE_ITEMBUY_DISCOUNT] = (s, b) => QuickBuyDiscount(s, Serializer.Deserialize<PBInt>(b).int_value);
             routes[NetOpcodes_C2SEnum.C2S_EXCHANGE_GOODS_LIST] = (s, b) => GoodsList(s, Serializer.Deserialize<C2SExchangeGoodsList>(b));
             routes[NetOpcodes_C2SEnum.C2S_EXCHANGE_SELL] = (s, b) => Sell(s, Serializer.Deserialize<C2SExchangeSell>(b));
             routes[NetOpcodes_C2SEnum.C2S_EXCHANGE_SELL_LIST] = (s, b) => SellList(s);
@@ -347,6 +348,37 @@ namespace GameServer
             session.Send(NetOpcodes_S2CEnum.S2C_CHECK_QUICK_BUY_OPEN, resp);
         }
 
+        /// <summary>
+        /// The rate (of 10000) an ItemBuy row sells at: the lowest Cost of its Discount rows (BuyType)
+        /// whose achievement the role has, an AchieveScene battle of the row's Part and Type passed.
+        /// </summary>
+        private static int Discount(Role role, int id)
+        {
+            Tables discounts = Tables.Get("Discount");
+            Tables battles = Tables.Get("AchieveScene");
+            int rate = 10000;
+            foreach (int row in discounts.Ids)
+            {
+                foreach (int scene in role.AchievesPassed)
+                {
+                    int battle = battles.Find("SceneID", scene);
+                    if (discounts.Int(row, "BuyType") == id && battles.Int(battle, "Part") == discounts.Int(row, "Part") && battles.Int(battle, "Type") == discounts.Int(row, "Type"))
+                    {
+                        rate = Math.Min(rate, discounts.Int(row, "Cost"));
+                    }
+                }
+            }
+            return rate;
+        }
+
+        private void QuickBuyDiscount(GameSession session, int id)
+        {
+            if (session.Role != null)
+            {
+                session.Send(NetOpcodes_S2CEnum.S2C_ACHIEVE_ITEM_BUY_DISCOUNT, new PBInt() { int_value = Discount(session.Role, id) });
+            }
+        }
+
         private void QuickBuy(GameSession session, C2SEffectivelyBuy req)
         {
             Role role = session.Role;
@@ -358,7 +390,7 @@ namespace GameServer
             }
             lock (role)
             {
-                int cost = offers.Int(req.id, "SalePrice" + req.item_num);
+                int cost = offers.Int(req.id, "SalePrice" + req.item_num) * Discount(role, req.id) / 10000;
                 if (role.Diamond < cost)
                 {
                     Error(session, BagArea.ErrorNoDiamond);

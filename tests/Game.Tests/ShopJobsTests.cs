@@ -249,11 +249,13 @@ public class ShopJobsTests
         }
     }
     [Fact]
-    public void M03APartStarShortOfDragonSoulsOpensTheQuickBuyWhichSellsThemForDiamonds()
+    public void M03APartStarShortOfDragonSoulsOpensTheQuickBuyWhichSellsThemForDiamondsAtTheAchievementsDiscount()
     {
         using (HostRun run = new HostRun("--new-role-diamonds", "10"))
         {
             HostGame game = EquipJobsTests.InCity(run, 100, new[] { BagJobsTests.IronSword, 1, InventoryFormula.MakeSlot((int)EInventoryIndicies.EII_Equip, EquipSlot.WEAPON) });
+            // the achievement battle Old Mill (AchieveScene Part 1, Type 1) passed: Discount row 1, 8000 of 10000
+            Me(run).AchievesPassed.Add(6001);
             game.Click("EquipBtn");
             game.Until(() => game.Shows("PartStarTap"));
             game.Click("PartStarTap");
@@ -261,13 +263,15 @@ public class ShopJobsTests
             game.Click("UpstarBtn");
             game.Until(() => game.Shows("QuickBuyUI(Clone)/Cells/Cell(Clone)#4"));
             Assert.True(game.ShowsText("x 5"));
+            game.Until(() => game.ShowsText("The Trials passed: dragon souls 20% off."));
+            Assert.True(Shows(game, "mDicountLbl \"6\""));
 
-            // five souls and one more for 8 diamonds
+            // five souls and one more for 8 diamonds, 6 at the discount
             game.Click("Cells/Cell(Clone)#1");
             game.Until(() => game.Shows("MessageBox/m_OkBtn"));
             game.Click("MessageBox/m_OkBtn");
             game.Until(() => !game.Shows("QuickBuyUI(Clone)") && game.Label("m_SoulHave") == "6");
-            Assert.Equal(2, Me(run).Diamond);
+            Assert.Equal(4, Me(run).Diamond);
         }
     }
 
