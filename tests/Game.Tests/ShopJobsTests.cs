@@ -263,7 +263,7 @@ public class ShopJobsTests
             game.Click("UpstarBtn");
             game.Until(() => game.Shows("QuickBuyUI(Clone)/Cells/Cell(Clone)#4"));
             Assert.True(game.ShowsText("x 5"));
-            game.Until(() => game.ShowsText("The Trials passed: dragon souls 20% off."));
+            game.Until(() => game.ShowsText("Dragon souls 20% off once a Trials battle is passed."));
             Assert.True(Shows(game, "mDicountLbl \"6\""));
 
             // five souls and one more for 8 diamonds, 6 at the discount
