@@ -1,4 +1,4 @@
-// A plain stand-in for the game's servers: chat, friends, friend stamina gifts and the flower list.
+// A plain stand-in for the game's servers: chat, friends, friend stamina gifts and the flowers (by the FlowerExpend, FlowerNumber and FlowerExp tables).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -340,7 +340,8 @@ namespace GameServer
 
         /// <summary>
         /// I04: the FlowerExpend row's flowers (the FlowerNumber row's FlowerID item) go from the bag to
-        /// the other player's records, for the row's price (MoneyType 2: diamonds).
+        /// the other player's records, for the row's price (MoneyType 2: diamonds); the giver gains the
+        /// exp the client's box names, FlowerExp's Escort_TYPE_1 of his level.
         /// </summary>
         private void FlowerGrant(GameSession session, C2SSendFlower req)
         {
@@ -363,6 +364,7 @@ namespace GameServer
                 return;
             }
             State.GrantFlower(role, to, count);
+            SceneArea.GiveExp(session, Tables.Get("FlowerExp").Int(role.Level, "Escort_" + req.type + "_1"));
             session.Send(NetOpcodes_S2CEnum.S2C_PRESSENT_FLOWER, new PBInt());
         }
 

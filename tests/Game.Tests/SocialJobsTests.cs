@@ -154,10 +154,12 @@ public class SocialJobsTests
             game.Click("FriendMainCell/FlowerBtn");
             game.Until(() => game.Shows("FlowerUI/Cells/FlowerCell"));
             game.Click("FlowerCell#0");
-            game.Until(() => game.Shows("MessageBox/m_OkBtn"));
+            game.Until(() => game.ShowsText("Give Bob 1 flowers (10 exp)?"));
             game.Click("MessageBox/m_OkBtn");
             game.Until(() => bob.FlowerRecords.Count == 1 && !game.Shows("FlowerUI/Cells"));
             Assert.Equal(1, bob.FlowerRecords[0].flower_count);
+            // the giver gains the box's exp (FlowerExp Escort_1_1 of level 1)
+            Assert.Equal(10, me.Exp);
         }
     }
 
