@@ -10,7 +10,8 @@ namespace GameServer
     /// <summary>
     /// Each board (0 junior: treasure_arthur, 1 senior: treasure_new) has a boat with lives; a roll
     /// of 1-6 moves it that many squares round the table's rows, gives the square's Money and takes
-    /// its Dam lives; a life costs the client's price in diamonds, up to 5.
+    /// its Dam lives; a life costs the client's price in diamonds, up to 5. The day's summary of a
+    /// board is the gold its rolls gave today.
     /// </summary>
     public class DiceArea : RequestArea
     {
@@ -20,6 +21,7 @@ namespace GameServer
         //--- the client's CPlayerConfig.DiamondForBuyBoatHp(_senior) and its cap of lives
         static readonly int[] LifeCost = { 10, 20 };
         public const int MaxLife = 5;
+        public const int AwardCash = 1;
 
         readonly Random m_Random = new Random();
 
@@ -28,6 +30,7 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_AUTHUR_MAP_RECOVERY_NOTIFY] = (s, b) => Enter(s, Serializer.Deserialize<PBInt>(b).int_value);
             routes[NetOpcodes_C2SEnum.C2S_AUTHUR_MAP] = (s, b) => Roll(s, Serializer.Deserialize<PBInt>(b).int_value);
             routes[NetOpcodes_C2SEnum.C2S_AUTHUR_MAP_PAY] = (s, b) => BuyLife(s, Serializer.Deserialize<PBInt>(b).int_value);
+            routes[NetOpcodes_C2SEnum.C2S_AUTHUR_MAP_COUNT_AWARD] = (s, b) => DaySummary(s, Serializer.Deserialize<PBInt>(b).int_value);
         }
 
         private Boat BoatOf(Role role, int board)
@@ -65,8 +68,29 @@ namespace GameServer
                 boat.Room = (boat.Room + dice - 1) % squares.Ids.Count + 1;
                 int money = squares.Int(boat.Room, "Money"), dam = Math.Min(boat.Life, squares.Int(boat.Room, "Dam"));
                 boat.Life -= dam;
+                if (boat.Day != DateTime.Today)
+                {
+                    boat.Day = DateTime.Today;
+                    boat.DayGold = 0;
+                }
+                boat.DayGold += money;
                 BagArea.SetMoney(session, role.Money + money);
                 session.Send(NetOpcodes_S2CEnum.S2C_PLAY_BOULT, new S2CAuthurMap() { awardId = boat.Room, count = dice, awardValue = money, dam = dam });
+            }
+        }
+
+        //--- a row a kind of award (the client's EnumAwardType): the gold
+        private void DaySummary(GameSession session, int board)
+        {
+            lock (session.Role)
+            {
+                Boat boat = BoatOf(session.Role, board);
+                S2CAuthurMapReportDaily resp = new S2CAuthurMapReportDaily();
+                if (boat.Day == DateTime.Today && boat.DayGold > 0)
+                {
+                    resp.award.Add(new S2CAuthurMapAward() { item_id = AwardCash, item_count = boat.DayGold });
+                }
+                session.Send(NetOpcodes_S2CEnum.S2C_AUTHUR_MAP_AWARD_SUM_LOG, resp);
             }
         }
 
@@ -89,6 +113,9 @@ namespace GameServer
         //--- the square it stands on (0: the start) and its lives
         public int Room;
         public int Life;
+        //--- the day its gold was counted for, and the gold of that day
+        public DateTime Day;
+        public int DayGold;
     }
 
     public partial class ServerState

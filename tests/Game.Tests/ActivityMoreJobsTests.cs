@@ -8,7 +8,7 @@ using Xunit;
 public class ActivityMoreJobsTests
 {
     [Fact]
-    public void TheDiceMoveTheBoatToAHoldThatGivesItsGoldAndTakesALifeAndABoatWithoutLivesAsksToBuyOne()
+    public void TheDiceMoveTheBoatToAHoldThatGivesItsGoldAndTakesALifeTheDaysSummaryTellsItAndABoatWithoutLivesAsksToBuyOne()
     {
         using (HostRun run = new HostRun("--new-role-level", "20"))
         {
@@ -23,6 +23,9 @@ public class ActivityMoreJobsTests
             Assert.Equal("A reef! The boat loses a life.", game.Label("StoreHouseBox/hpContent"));
             game.Click("StoreHouseBox/OkBtn");
             game.Until(() => !game.Shows("m_HpSprite0"));
+            // the day's summary: the gold the board gave today
+            game.Click("SumLogBtn");
+            game.Until(() => game.ShowsText("Gold  [ffffff]" + me.Money + "[-]"));
 
             // no life left: the dice ask for a life, and the client knows no diamonds
             game.Click("BoultGo");
