@@ -11,6 +11,8 @@ namespace GameServer
     /// A role has logged in on each day since it was made; the login-day box of a day (OpenServer
     /// table) is claimable once that many days have passed, once; a battle's award (BattleReward)
     /// once its last scene is passed; a holiday gift (Holiday) for one of each of its word items.
+    /// The gifts the server holds for a role (compensations, "i-TYPE-ID" and a count) are claimed
+    /// in part or whole: gold (type 2) or items (type 3).
     /// </summary>
     public class AwardArea : RequestArea
     {
@@ -42,6 +44,8 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_EARLYACTIVITY_GET_INFO] = (s, b) => EarlyActivities(s);
             routes[NetOpcodes_C2SEnum.C2S_EARLYACTIVITY_DRAW] = (s, b) => EarlyActivityDraw(s, Serializer.Deserialize<PBInt>(b).int_value);
             routes[NetOpcodes_C2SEnum.C2S_EARLYACTIVITY_OPTION_DISPLAY] = (s, b) => EarlyActivityButton(s);
+            routes[NetOpcodes_C2SEnum.C2S_AWARD_PANEL_COMPENSATION_QUERY] = (s, b) => CompensationQuery(s);
+            routes[NetOpcodes_C2SEnum.C2S_AWARD_PANEL_COMPENSATION_GAIN] = (s, b) => CompensationGain(s, Serializer.Deserialize<PBUserItemMinus>(b));
             routes[NetOpcodes_C2SEnum.C2S_DAILY_AWARD_DRAW] = (s, b) => DailyAwardDraw(s, Serializer.Deserialize<PBInt>(b).int_value);
         }
 
@@ -348,6 +352,45 @@ namespace GameServer
         /// The awards of a table row (TypeN, ParamN from N = 1, as the client's triples): the item
         /// awards, "index,count;..."; the shipped rows hold no other kind.
         /// </summary>
+        private void CompensationQuery(GameSession session)
+        {
+            lock (session.Role)
+            {
+                S2CActivityItemQueryResultList resp = new S2CActivityItemQueryResultList();
+                resp.row.AddRange(session.Role.Compensations);
+                session.Send(NetOpcodes_S2CEnum.S2C_COMPENSATION_QUERY, resp);
+            }
+        }
+
+        private void CompensationGain(GameSession session, PBUserItemMinus gain)
+        {
+            Role role = session.Role;
+            lock (role)
+            {
+                S2CActivityItemQueryResult gift = role.Compensations.Find(g => g.activity_id == gain.activity_id && g.item_code == gain.item_code);
+                if (gift == null || gain.item_num <= 0 || gain.item_num > gift.item_num)
+                {
+                    Error(session, ErrorClaimed);
+                    return;
+                }
+                gift.item_num -= gain.item_num;
+                if (gift.item_num == 0)
+                {
+                    role.Compensations.Remove(gift);
+                }
+                string[] code = gain.item_code.Split('-');
+                if (int.Parse(code[1]) == AwardMoney)
+                {
+                    BagArea.SetMoney(session, role.Money + gain.item_num);
+                }
+                else if (int.Parse(code[1]) == AwardItem)
+                {
+                    BagArea.GiveItem(session, int.Parse(code[2]), gain.item_num);
+                }
+                session.Send(NetOpcodes_S2CEnum.S2C_COMPENSATION_GAIN, gain);
+            }
+        }
+
         public static void GiveAwards(GameSession session, Tables table, int id, string type, string param)
         {
             for (int n = 1; table.Str(id, type + n) != string.Empty; n++)
@@ -383,5 +426,7 @@ namespace GameServer
         public bool ArenaAwardDrawn;
         //--- the new-server gifts drawn
         public List<int> EarlyActivitiesDrawn = new List<int>();
+        //--- the gifts the server holds for the role (compensations), none for a new role
+        public List<S2CActivityItemQueryResult> Compensations = new List<S2CActivityItemQueryResult>();
     }
 }

@@ -53,7 +53,7 @@ public class ActivityJobsTests
     }
 
     [Fact]
-    public void ANewServerGiftReachedIsDrawnAndOneAboveTheLevelIsNotListed()
+    public void ANewServerGiftReachedIsDrawnAndOneAboveTheLevelIsNotListedAndAGiftTheServerHoldsIsClaimed()
     {
         using (HostRun run = new HostRun())
         {
@@ -67,6 +67,14 @@ public class ActivityJobsTests
             game.Until(() => !game.Shows("ServerAwardUI/List/ServerAwardCell"));
             Assert.Equal(1000, Me(run).Money);
             Assert.Equal(5, BagArea.CountItems(Me(run), BagJobsTests.Potion));
+
+            // the gifts page: a gift the server holds for the role (notice 1 of the compensate table)
+            Me(run).Compensations.Add(new S2CActivityItemQueryResult() { activity_id = 12010001, item_code = "i-3-" + BagJobsTests.Potion, item_num = 2 });
+            game.Click("AwardUI/leftBtnList/Award_Item_5");
+            game.Until(() => game.Label("GiftAwardUI/List/GiftCell/m_Content1") == "A gift for the server's upkeep.");
+            game.Click("GiftAwardUI/List/GiftCell(Clone)/m_ObtainBtn");
+            game.Until(() => game.Label("GiftAwardUI/List/GiftCell/m_Content1") == null);
+            Assert.Equal(7, BagArea.CountItems(Me(run), BagJobsTests.Potion));
         }
     }
 
