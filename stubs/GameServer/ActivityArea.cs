@@ -2,6 +2,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Threading;
 using net_protocol;
 using ProtoBuf;
 
@@ -19,6 +20,7 @@ namespace GameServer
         public const int ErrorConvoyRunning = -109011;
         public const int ErrorNoWrest = -109012;
         public const int ErrorNoConvoy = -109013;
+        public const int ErrorNoBox = -109014;
 
         //--- the convoy's settings in GameConfig: minutes on the road, gold and diamond star-up prices
         public const int ConfigConvoyMinutes = 298;
@@ -63,6 +65,7 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_CONVOY_INFO] = (s, b) => ConvoyInfo(s, NetOpcodes_S2CEnum.S2C_CONVOY_MAIN_INFO);
             routes[NetOpcodes_C2SEnum.C2S_CONVOY_STAR_UP] = (s, b) => ConvoyStarUp(s, Serializer.Deserialize<PBInt>(b).int_value);
             routes[NetOpcodes_C2SEnum.C2S_CONVOY_ACTION] = (s, b) => ConvoyStart(s);
+            routes[NetOpcodes_C2SEnum.C2S_CONVOY_SCORE_BOX_BUY] = (s, b) => ScoreBoxOpen(s, Serializer.Deserialize<PBInt>(b).int_value);
             routes[NetOpcodes_C2SEnum.C2S_CONVOY_ENTER] = (s, b) => ShipEnter(s, NetOpcodes_S2CEnum.S2C_CONVOY_ENTER);
             routes[NetOpcodes_C2SEnum.C2S_CONVOY_REFRESH] = (s, b) => ShipEnter(s, NetOpcodes_S2CEnum.S2C_CONVOY_REFRESH);
             routes[NetOpcodes_C2SEnum.C2S_CONVOY_BEGIN] = (s, b) => ShipBegin(s, Serializer.Deserialize<PBInt>(b).int_value);
@@ -101,6 +104,13 @@ namespace GameServer
             AddDayCount(data, DayCountEnum.DC_WREST_COUNT, Tables.Get("ConvoyExplain").Int(1, "WrestCount") - role.Wrests);
             //--- the escort ship's own escorts left today
             AddDayCount(data, DayCountEnum.DC_CONVOY_COUNT, Tables.Get("ConvoyExplain").Int(1, "ConvoyCount") - role.ShipConvoys);
+            //--- the convoy's score today and its score boxes opened (bit n: box n + 1)
+            if (role.ConvoyScore < 0)
+            {
+                role.ConvoyScore = State.NewRoleConvoyScore;
+            }
+            AddDayCount(data, DayCountEnum.CONVOY_SCORECOUNT, role.ConvoyScore);
+            AddDayCount(data, DayCountEnum.CONVOY_BOXSTATE, role.ConvoyBoxes);
         }
 
         //--- the escort ship (L04): each other player with no client escorts a caravan on the road;
@@ -293,8 +303,61 @@ namespace GameServer
                     Error(session, ErrorConvoyRunning);
                     return;
                 }
-                role.ConvoyEnd = DateTimeOffset.UtcNow.ToUnixTimeSeconds() + Tables.GameConfig.Int(ConfigConvoyMinutes, "Param") * 60;
+                int seconds = State.ConvoySeconds > 0 ? State.ConvoySeconds : Tables.GameConfig.Int(ConfigConvoyMinutes, "Param") * 60;
+                role.ConvoyEnd = DateTimeOffset.UtcNow.ToUnixTimeSeconds() + seconds;
+                role.ConvoyClock = new Timer(o => ConvoyArrive(role), null, seconds * 1000, Timeout.Infinite);
                 ConvoyInfo(session, NetOpcodes_S2CEnum.S2C_CONVOY_START);
+            }
+        }
+
+        /// <summary>
+        /// The caravan arrived: the ArmsConvoyReward row of the role's level and star gives its
+        /// experience (WinNum_1) and the day's convoy score (WinNum_2); an online role is told (none
+        /// robbed: nothing robs a convoy caravan).
+        /// </summary>
+        private void ConvoyArrive(Role role)
+        {
+            lock (role)
+            {
+                Tables table = Tables.Get("ArmsConvoyReward");
+                int row = table.Ids.Find(id => role.Level >= table.Int(id, "LevelMin") && role.Level <= table.Int(id, "LevelMax") && table.Int(id, "Quality") == role.ConvoyStar);
+                role.ConvoyScore += row == 0 ? 0 : table.Int(row, "WinNum_2");
+                GameSession session = State.SessionOf(role);
+                if (session == null)
+                {
+                    role.Exp += row == 0 ? 0 : table.Int(row, "WinNum_1");
+                    return;
+                }
+                SceneArea.GiveExp(session, row == 0 ? 0 : table.Int(row, "WinNum_1"));
+                DayCount(session, DayCountEnum.CONVOY_SCORECOUNT, role.ConvoyScore);
+                session.Send(NetOpcodes_S2CEnum.S2C_CONVOY_REWARDS, new S2CConvoyInfo() { star = role.ConvoyStar });
+            }
+        }
+
+        /// <summary>
+        /// A score box (ConvoyApBox row) opens once the day's score reaches its ApNum, once, and
+        /// gives its items.
+        /// </summary>
+        private void ScoreBoxOpen(GameSession session, int box)
+        {
+            Role role = session.Role;
+            lock (role)
+            {
+                Tables table = Tables.Get("ConvoyApBox");
+                if (!table.Has(box) || role.ConvoyScore < table.Int(box, "ApNum") || (role.ConvoyBoxes & 1 << box - 1) != 0)
+                {
+                    Error(session, ErrorNoBox);
+                    return;
+                }
+                role.ConvoyBoxes |= 1 << box - 1;
+                for (int n = 1; n <= 3; n++)
+                {
+                    if (table.Int(box, "ItemID_" + n) > 0)
+                    {
+                        BagArea.GiveItem(session, table.Int(box, "ItemID_" + n), table.Int(box, "ItemNum_" + n));
+                    }
+                }
+                DayCount(session, DayCountEnum.CONVOY_BOXSTATE, role.ConvoyBoxes);
             }
         }
 
@@ -858,6 +921,10 @@ namespace GameServer
         public int LotteryWait = 600;
         //--- the roles in each field boss line
         public Dictionary<int, List<Role>> FieldBossRooms = new Dictionary<int, List<Role>>();
+        //--- a convoy caravan's time on the road in seconds (0: GameConfig's minutes)
+        public int ConvoySeconds;
+        //--- a new role's convoy score
+        public int NewRoleConvoyScore;
     }
 
     public partial class Role
@@ -882,8 +949,11 @@ namespace GameServer
         //--- when the lottery signed up for may be drawn (unix seconds, 0: not signed up)
         public long LotteryDrawAt;
         public int ConvoyStar = 1;
-        //--- when the caravan on the road arrives (unix seconds)
+        //--- when the caravan on the road arrives (unix seconds), its clock, the day's convoy score
         public long ConvoyEnd;
+        public Timer ConvoyClock;
+        public int ConvoyScore = -1;
+        public int ConvoyBoxes;
         //--- robs today, the caravan's escort being robbed, the escort ship's log (newest first)
         public int Wrests;
         public Role WrestTarget;

@@ -133,19 +133,30 @@ public class ActivityJobsTests
     }
 
     [Fact]
-    public void AConvoyIsRaisedAStarForGoldAndStarted()
+    public void AConvoysScoreBoxIsOpenedAndACaravanIsRaisedAStarForGoldStartedAndArrives()
     {
         using (HostRun run = new HostRun("--new-role-level", "30", "--new-role-gold", "300"))
         {
+            run.Server.State.NewRoleConvoyScore = 10;
+            run.Server.State.ConvoySeconds = 2;
             HostGame game = PvpJobsTests.EnterActivity(run, "Activity_Item_Cell_1");
             game.Until(() => game.Label("ConvoyOperatePanel/mConvoyBtnLbl") == "Escort");
             Assert.Equal("Life +10%", game.Label("ConvoyOperatePanel/mBloodAddLbl"));
+
+            // the first score box reached: its items, once
+            game.Click("ConvoyOperatePanel/mScoreBoxParrent/mScoreBoxCloneHost(Clone)#0");
+            game.Until(() => game.Shows("mScoreBoxCloneHost(Clone)/ConvoyBoxInfo(Clone)/mBoxCanGet"));
+            game.Click("mScoreBoxCloneHost(Clone)/ConvoyBoxInfo(Clone)/mBoxCanGet");
+            game.Until(() => BagArea.CountItems(Me(run), BagJobsTests.Potion) == 1 && Me(run).ConvoyBoxes == 1);
 
             game.Click("ConvoyOperatePanel/GoldRefreshBtn");
             game.Until(() => game.Label("ConvoyOperatePanel/mBloodAddLbl") == "Life +15%");
             Assert.Equal("Exp +150", game.Label("ConvoyOperatePanel/mExpAddLbl"));
             game.Click("ConvoyOperatePanel/StartBtn");
             game.Until(() => !game.Shows("ConvoyOperatePanel"));
+            // the caravan arrives: the star's experience and score
+            game.Until(() => game.Label("RewardsUI/Label_RoleExp") == "Role exp +150");
+            Assert.Equal(18, Me(run).ConvoyScore);
         }
     }
 
