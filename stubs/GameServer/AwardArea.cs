@@ -11,7 +11,7 @@ namespace GameServer
     /// A role has logged in on each day since it was made; the login-day box of a day (OpenServer
     /// table) is claimable once that many days have passed, once; a battle's award (BattleReward)
     /// once its last scene is passed; a holiday gift (Holiday) for one of each of its word items.
-    /// The gifts the server holds for a role (compensations, "i-TYPE-ID" and a count) are claimed
+    /// The gifts the server holds for a role (compensations, charge awards: "i-TYPE-ID" and a count) are claimed
     /// in part or whole: gold (type 2) or items (type 3).
     /// </summary>
     public class AwardArea : RequestArea
@@ -44,8 +44,10 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_EARLYACTIVITY_GET_INFO] = (s, b) => EarlyActivities(s);
             routes[NetOpcodes_C2SEnum.C2S_EARLYACTIVITY_DRAW] = (s, b) => EarlyActivityDraw(s, Serializer.Deserialize<PBInt>(b).int_value);
             routes[NetOpcodes_C2SEnum.C2S_EARLYACTIVITY_OPTION_DISPLAY] = (s, b) => EarlyActivityButton(s);
-            routes[NetOpcodes_C2SEnum.C2S_AWARD_PANEL_COMPENSATION_QUERY] = (s, b) => CompensationQuery(s);
-            routes[NetOpcodes_C2SEnum.C2S_AWARD_PANEL_COMPENSATION_GAIN] = (s, b) => CompensationGain(s, Serializer.Deserialize<PBUserItemMinus>(b));
+            routes[NetOpcodes_C2SEnum.C2S_AWARD_PANEL_COMPENSATION_QUERY] = (s, b) => GiftQuery(s, s.Role.Compensations, NetOpcodes_S2CEnum.S2C_COMPENSATION_QUERY);
+            routes[NetOpcodes_C2SEnum.C2S_AWARD_PANEL_COMPENSATION_GAIN] = (s, b) => GiftGain(s, s.Role.Compensations, Serializer.Deserialize<PBUserItemMinus>(b), NetOpcodes_S2CEnum.S2C_COMPENSATION_GAIN);
+            routes[NetOpcodes_C2SEnum.C2S_AWARD_PANEL_CHARGE_AWARD_QUERY] = (s, b) => GiftQuery(s, s.Role.ChargeAwards, NetOpcodes_S2CEnum.S2C_CHARGE_AWARD_QUERY);
+            routes[NetOpcodes_C2SEnum.C2S_AWARD_PANEL_CHARGE_AWARD_GAIN] = (s, b) => GiftGain(s, s.Role.ChargeAwards, Serializer.Deserialize<PBUserItemMinus>(b), NetOpcodes_S2CEnum.S2C_CHARGE_AWARD_GAIN);
             routes[NetOpcodes_C2SEnum.C2S_DAILY_AWARD_DRAW] = (s, b) => DailyAwardDraw(s, Serializer.Deserialize<PBInt>(b).int_value);
         }
 
@@ -352,22 +354,22 @@ namespace GameServer
         /// The awards of a table row (TypeN, ParamN from N = 1, as the client's triples): the item
         /// awards, "index,count;..."; the shipped rows hold no other kind.
         /// </summary>
-        private void CompensationQuery(GameSession session)
+        private void GiftQuery(GameSession session, List<S2CActivityItemQueryResult> gifts, int opcode)
         {
             lock (session.Role)
             {
                 S2CActivityItemQueryResultList resp = new S2CActivityItemQueryResultList();
-                resp.row.AddRange(session.Role.Compensations);
-                session.Send(NetOpcodes_S2CEnum.S2C_COMPENSATION_QUERY, resp);
+                resp.row.AddRange(gifts);
+                session.Send(opcode, resp);
             }
         }
 
-        private void CompensationGain(GameSession session, PBUserItemMinus gain)
+        private void GiftGain(GameSession session, List<S2CActivityItemQueryResult> gifts, PBUserItemMinus gain, int opcode)
         {
             Role role = session.Role;
             lock (role)
             {
-                S2CActivityItemQueryResult gift = role.Compensations.Find(g => g.activity_id == gain.activity_id && g.item_code == gain.item_code);
+                S2CActivityItemQueryResult gift = gifts.Find(g => g.activity_id == gain.activity_id && g.item_code == gain.item_code);
                 if (gift == null || gain.item_num <= 0 || gain.item_num > gift.item_num)
                 {
                     Error(session, ErrorClaimed);
@@ -376,7 +378,7 @@ namespace GameServer
                 gift.item_num -= gain.item_num;
                 if (gift.item_num == 0)
                 {
-                    role.Compensations.Remove(gift);
+                    gifts.Remove(gift);
                 }
                 string[] code = gain.item_code.Split('-');
                 if (int.Parse(code[1]) == AwardMoney)
@@ -387,7 +389,7 @@ namespace GameServer
                 {
                     BagArea.GiveItem(session, int.Parse(code[2]), gain.item_num);
                 }
-                session.Send(NetOpcodes_S2CEnum.S2C_COMPENSATION_GAIN, gain);
+                session.Send(opcode, gain);
             }
         }
 
@@ -428,5 +430,7 @@ namespace GameServer
         public List<int> EarlyActivitiesDrawn = new List<int>();
         //--- the gifts the server holds for the role (compensations), none for a new role
         public List<S2CActivityItemQueryResult> Compensations = new List<S2CActivityItemQueryResult>();
+        //--- the charge awards the server holds for the role, none for a role that never charged
+        public List<S2CActivityItemQueryResult> ChargeAwards = new List<S2CActivityItemQueryResult>();
     }
 }

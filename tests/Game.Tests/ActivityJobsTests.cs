@@ -53,7 +53,7 @@ public class ActivityJobsTests
     }
 
     [Fact]
-    public void ANewServerGiftReachedIsDrawnAndOneAboveTheLevelIsNotListedAndAGiftTheServerHoldsIsClaimed()
+    public void ANewServerGiftReachedIsDrawnAndOneAboveTheLevelIsNotListedAndTheGiftsAndChargeAwardsTheServerHoldsAreClaimed()
     {
         using (HostRun run = new HostRun())
         {
@@ -75,6 +75,13 @@ public class ActivityJobsTests
             game.Click("GiftAwardUI/List/GiftCell(Clone)/m_ObtainBtn");
             game.Until(() => game.Label("GiftAwardUI/List/GiftCell/m_Content1") == null);
             Assert.Equal(7, BagArea.CountItems(Me(run), BagJobsTests.Potion));
+            // the charge awards' page likewise (notice 2)
+            Me(run).ChargeAwards.Add(new S2CActivityItemQueryResult() { activity_id = 12020001, item_code = "i-2-0", item_num = 300 });
+            game.Click("AwardUI/leftBtnList/Award_Item_6");
+            game.Until(() => game.Label("CrashAwardUI/List/GiftCell/m_Content2") == "Gold +300");
+            game.Click("CrashAwardUI/List/GiftCell(Clone)/m_ObtainBtn");
+            game.Until(() => game.Label("CrashAwardUI/List/GiftCell/m_Content1") == null);
+            Assert.Equal(1300, Me(run).Money);
         }
     }
 
