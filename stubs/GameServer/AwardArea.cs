@@ -44,6 +44,7 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_EARLYACTIVITY_GET_INFO] = (s, b) => EarlyActivities(s);
             routes[NetOpcodes_C2SEnum.C2S_EARLYACTIVITY_DRAW] = (s, b) => EarlyActivityDraw(s, Serializer.Deserialize<PBInt>(b).int_value);
             routes[NetOpcodes_C2SEnum.C2S_EARLYACTIVITY_OPTION_DISPLAY] = (s, b) => EarlyActivityButton(s);
+            routes[NetOpcodes_C2SEnum.C2S_EARLYACTIVITY_DISPLAY] = (s, b) => EarlyActivityNotice(s);
             routes[NetOpcodes_C2SEnum.C2S_AWARD_PANEL_COMPENSATION_QUERY] = (s, b) => GiftQuery(s, s.Role.Compensations, NetOpcodes_S2CEnum.S2C_COMPENSATION_QUERY);
             routes[NetOpcodes_C2SEnum.C2S_AWARD_PANEL_COMPENSATION_GAIN] = (s, b) => GiftGain(s, s.Role.Compensations, Serializer.Deserialize<PBUserItemMinus>(b), NetOpcodes_S2CEnum.S2C_COMPENSATION_GAIN);
             routes[NetOpcodes_C2SEnum.C2S_AWARD_PANEL_CHARGE_AWARD_QUERY] = (s, b) => GiftQuery(s, s.Role.ChargeAwards, NetOpcodes_S2CEnum.S2C_CHARGE_AWARD_QUERY);
@@ -240,6 +241,16 @@ namespace GameServer
         /// <summary>
         /// A claimable gift's awards ("type-id-count;...": 2 gold, 3 items), once.
         /// </summary>
+        /// <summary>
+        /// The new-server gifts' notice: each EarlyActivity row's title and text, a line each.
+        /// </summary>
+        private void EarlyActivityNotice(GameSession session)
+        {
+            Tables table = Tables.Get("EarlyActivity");
+            List<string> lines = table.Ids.ConvertAll(id => table.Str(id, "Title") + ": " + table.Str(id, "Desc"));
+            session.Send(NetOpcodes_S2CEnum.S2C_EARLY_ACTIVITY_DISPLAY, new PBString() { str_value = string.Join("\n", lines) });
+        }
+
         private void EarlyActivityDraw(GameSession session, int id)
         {
             Role role = session.Role;

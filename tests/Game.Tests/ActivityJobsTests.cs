@@ -53,11 +53,19 @@ public class ActivityJobsTests
     }
 
     [Fact]
-    public void ANewServerGiftReachedIsDrawnAndOneAboveTheLevelIsNotListedAndTheGiftsAndChargeAwardsTheServerHoldsAreClaimed()
+    public void TheNewServerGiftsNoticeShowsAGiftReachedIsDrawnAndTheGiftsAndChargeAwardsHeldAreClaimed()
     {
         using (HostRun run = new HostRun())
         {
             HostGame game = run.InCity();
+            // the hall's new-server button: the gifts' notice
+            game.Click("NewServerAwardBtn");
+            game.Until(() => game.Do("dump").Contains("m_content \"Welcome: A gift for every new hero.\nLevel 10: Reach level 10.\""));
+            Assert.True(game.ShowsText("New Server Gifts"));
+            game.Click("GiftUI/CloseBtn");
+            game.Until(() => !game.Shows("GiftUI/CloseBtn"));
+
+            // a gift above the level is not listed
             game.Click("AwardBtn");
             game.Until(() => game.Shows("AwardUI/leftBtnList/Award_Item_4"));
             game.Click("AwardUI/leftBtnList/Award_Item_4");
