@@ -53,11 +53,19 @@ public class ActivityJobsTests
     }
 
     [Fact]
-    public void ANewServerGiftReachedIsDrawnAndOneAboveTheLevelIsNotListed()
+    public void TheNewServerGiftsNoticeShowsAGiftReachedIsDrawnAndTheGiftsAndChargeAwardsHeldAreClaimed()
     {
         using (HostRun run = new HostRun())
         {
             HostGame game = run.InCity();
+            // the hall's new-server button: the gifts' notice
+            game.Click("NewServerAwardBtn");
+            game.Until(() => game.Do("dump").Contains("m_content \"Welcome: A gift for every new hero.\nLevel 10: Reach level 10.\""));
+            Assert.True(game.ShowsText("New Server Gifts"));
+            game.Click("GiftUI/CloseBtn");
+            game.Until(() => !game.Shows("GiftUI/CloseBtn"));
+
+            // a gift above the level is not listed
             game.Click("AwardBtn");
             game.Until(() => game.Shows("AwardUI/leftBtnList/Award_Item_4"));
             game.Click("AwardUI/leftBtnList/Award_Item_4");
@@ -67,6 +75,21 @@ public class ActivityJobsTests
             game.Until(() => !game.Shows("ServerAwardUI/List/ServerAwardCell"));
             Assert.Equal(1000, Me(run).Money);
             Assert.Equal(5, BagArea.CountItems(Me(run), BagJobsTests.Potion));
+
+            // the gifts page: a gift the server holds for the role (notice 1 of the compensate table)
+            Me(run).Compensations.Add(new S2CActivityItemQueryResult() { activity_id = 12010001, item_code = "i-3-" + BagJobsTests.Potion, item_num = 2 });
+            game.Click("AwardUI/leftBtnList/Award_Item_5");
+            game.Until(() => game.Label("GiftAwardUI/List/GiftCell/m_Content1") == "A gift for the server's upkeep.");
+            game.Click("GiftAwardUI/List/GiftCell(Clone)/m_ObtainBtn");
+            game.Until(() => game.Label("GiftAwardUI/List/GiftCell/m_Content1") == null);
+            Assert.Equal(7, BagArea.CountItems(Me(run), BagJobsTests.Potion));
+            // the charge awards' page likewise (notice 2)
+            Me(run).ChargeAwards.Add(new S2CActivityItemQueryResult() { activity_id = 12020001, item_code = "i-2-0", item_num = 300 });
+            game.Click("AwardUI/leftBtnList/Award_Item_6");
+            game.Until(() => game.Label("CrashAwardUI/List/GiftCell/m_Content2") == "Gold +300");
+            game.Click("CrashAwardUI/List/GiftCell(Clone)/m_ObtainBtn");
+            game.Until(() => game.Label("CrashAwardUI/List/GiftCell/m_Content1") == null);
+            Assert.Equal(1300, Me(run).Money);
         }
     }
 
@@ -125,19 +148,30 @@ public class ActivityJobsTests
     }
 
     [Fact]
-    public void AConvoyIsRaisedAStarForGoldAndStarted()
+    public void AConvoysScoreBoxIsOpenedAndACaravanIsRaisedAStarForGoldStartedAndArrives()
     {
         using (HostRun run = new HostRun("--new-role-level", "30", "--new-role-gold", "300"))
         {
+            run.Server.State.NewRoleConvoyScore = 10;
+            run.Server.State.ConvoySeconds = 2;
             HostGame game = PvpJobsTests.EnterActivity(run, "Activity_Item_Cell_1");
             game.Until(() => game.Label("ConvoyOperatePanel/mConvoyBtnLbl") == "Escort");
             Assert.Equal("Life +10%", game.Label("ConvoyOperatePanel/mBloodAddLbl"));
+
+            // the first score box reached: its items, once
+            game.Click("ConvoyOperatePanel/mScoreBoxParrent/mScoreBoxCloneHost(Clone)#0");
+            game.Until(() => game.Shows("mScoreBoxCloneHost(Clone)/ConvoyBoxInfo(Clone)/mBoxCanGet"));
+            game.Click("mScoreBoxCloneHost(Clone)/ConvoyBoxInfo(Clone)/mBoxCanGet");
+            game.Until(() => BagArea.CountItems(Me(run), BagJobsTests.Potion) == 1 && Me(run).ConvoyBoxes == 1);
 
             game.Click("ConvoyOperatePanel/GoldRefreshBtn");
             game.Until(() => game.Label("ConvoyOperatePanel/mBloodAddLbl") == "Life +15%");
             Assert.Equal("Exp +150", game.Label("ConvoyOperatePanel/mExpAddLbl"));
             game.Click("ConvoyOperatePanel/StartBtn");
             game.Until(() => !game.Shows("ConvoyOperatePanel"));
+            // the caravan arrives: the star's experience and score
+            game.Until(() => game.Label("RewardsUI/Label_RoleExp") == "Role exp +150");
+            Assert.Equal(18, Me(run).ConvoyScore);
         }
     }
 
