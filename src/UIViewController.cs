@@ -8,7 +8,8 @@ using System.Collections.Generic;
 /// (ItemGetHintSheetLine) is acted on once the new level's controller starts. It answers
 /// Client.DoUINodeShow and Client.DoOpenUI: the node of that name under the panel is shown or hidden,
 /// and an opened one gets the caller's data through SetUIOpenData. Client.DoOpenVipUI shows the VipUI
-/// node and Client.DoPayment the PayUI node.
+/// node and Client.DoPayment the PayUI node; Client.DoOpenQuestionTextTips puts a question box under the
+/// UI root.
 /// </summary>
 public class UIViewController : MonoBehaviour
 {
@@ -22,6 +23,7 @@ public class UIViewController : MonoBehaviour
         Singleton<Client>.Instance.OpenUI += OnOpenUI;
         Singleton<Client>.Instance.OpenVipUI += OnOpenVipUI;
         Singleton<Client>.Instance.Payment += OnPayment;
+        Singleton<Client>.Instance.DoQuestionTextTips += OnQuestionTextTips;
     }
 
     void OnDestroy()
@@ -30,6 +32,7 @@ public class UIViewController : MonoBehaviour
         Singleton<Client>.Instance.OpenUI -= OnOpenUI;
         Singleton<Client>.Instance.OpenVipUI -= OnOpenVipUI;
         Singleton<Client>.Instance.Payment -= OnPayment;
+        Singleton<Client>.Instance.DoQuestionTextTips -= OnQuestionTextTips;
     }
 
     private void OnOpenVipUI()
@@ -40,6 +43,12 @@ public class UIViewController : MonoBehaviour
     private void OnPayment()
     {
         OnUINodeShow("PayUI", true);
+    }
+
+    private void OnQuestionTextTips(int titleId, string content, int btnTextId, QuestionTips.OkCallBack okCallBack)
+    {
+        GameObject go = NGUITools.AddChildByPath("QuestionTips", UIRoot.mSelf.gameObject);
+        go.GetComponent<QuestionTips>().SetQuestionTips(titleId, content, btnTextId, okCallBack);
     }
 
     private GameObject OnUINodeShow(string nodeName, bool openFlag)

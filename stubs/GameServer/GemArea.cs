@@ -1,4 +1,4 @@
-// A plain stand-in for the game's servers: gems in the equipment's slots (open a slot, embed, unload, one by one or all at once), gem merging and exchange, by the shipped gem tables.
+// A plain stand-in for the game's servers: gems in the equipment's slots (open a slot, embed, unload, one by one or all at once), gem merging and exchange, gem resonance, by the shipped gem tables.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -12,6 +12,8 @@ namespace GameServer
         //--- the gem slots of the role (-1) and of each mercenary slot
         public Dictionary<int, PBGem> Gems = new Dictionary<int, PBGem>();
         public int GemBagOpens;
+        //--- the gem resonance level of the role (-1) and of each mercenary slot
+        public Dictionary<int, int> GemResonance = new Dictionary<int, int>();
     }
 
     /// <summary>
@@ -21,7 +23,8 @@ namespace GameServer
     /// from Num (on the result's row) each of the row's own gem. Exchanging gives, for each gem and
     /// its gem row's Money0 gold, Num0 of the gem of the same level whose Type is Change0 on the
     /// Gem_Change row of the gem's Type. All at once: every open empty slot takes the gem bag's
-    /// first gem, or every gem goes back.
+    /// first gem, or every gem goes back. Resonance: the role (-1) and each mercenary rise a
+    /// Gem_Physics level at a time, from GameConfig 193's to 194's, for ResonanceGold gold a level.
     /// </summary>
     public class GemArea : RequestArea
     {
@@ -29,6 +32,10 @@ namespace GameServer
         public const int ErrorSlotClosed = -107001;
         public const int ErrorOpenShort = -107002;
         public const int ErrorMergeShort = -107003;
+        //--- the client's own: the resonance at its top (the last Gem_Physics row's text)
+        public const int ErrorResonanceTop = -25510;
+        //--- the stand-in's number: a resonance level costs its level times this gold
+        public const int ResonanceGold = 100;
 
         public const int GemBag = 2;
         public const int SlotsAPart = 4;
@@ -46,6 +53,13 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_GEM_MERGE] = (s, b) => Merge(s, Serializer.Deserialize<C2SGemMerge>(b));
             routes[NetOpcodes_C2SEnum.C2S_GEM_EXCHANGE] = (s, b) => Exchange(s, Serializer.Deserialize<C2SGemExchange>(b));
             routes[NetOpcodes_C2SEnum.C2S_INCREASE_GEM_BAG] = (s, b) => IncreaseBag(s, Serializer.Deserialize<PBInt>(b).int_value);
+            routes[NetOpcodes_C2SEnum.C2S_GEM_RESONANCE_COST] = (s, b) => ResonanceCost(s, Serializer.Deserialize<PBInt>(b).int_value);
+            routes[NetOpcodes_C2SEnum.C2S_GEM_RESONANCE] = (s, b) => Resonance(s, Serializer.Deserialize<PBInt>(b).int_value);
+        }
+
+        public override void FillEnter(Role role, S2CEnterData data)
+        {
+            data.battle_attr.gem_resonance.AddRange(Resonances(role).gem_resonance);
         }
 
         public static PBGem GemsOf(Role role, int mercenarySlot)
@@ -323,6 +337,89 @@ namespace GameServer
                 PBInt size = new PBInt();
                 size.int_value = role.BagSize + role.GemBagOpens * slots;
                 session.Send(NetOpcodes_S2CEnum.S2C_GEM_INCREASE_BAG, size);
+            }
+        }
+    
+        /// <summary>
+        /// The resonance of the role and of each of its mercenaries, level 0 until raised.
+        /// </summary>
+        public static S2CGemResonance Resonances(Role role)
+        {
+            S2CGemResonance all = new S2CGemResonance();
+            List<int> groups = new List<int> { -1 };
+            groups.AddRange(role.Mercenaries.ConvertAll(m => m.mercenary.slot));
+            foreach (int group in groups)
+            {
+                PBGemResonance one = new PBGemResonance();
+                one.group = group;
+                role.GemResonance.TryGetValue(group, out int level);
+                one.level = level;
+                all.gem_resonance.Add(one);
+            }
+            return all;
+        }
+
+        /// <summary>
+        /// The level a resonance rises to next, as the client counts it; 0 at the top.
+        /// </summary>
+        private static int NextResonance(Role role, int group)
+        {
+            role.GemResonance.TryGetValue(group, out int level);
+            int min = Tables.GameConfig.Int(193, "Param");
+            return level >= Tables.GameConfig.Int(194, "Param") ? 0 : level < min ? min : level + 1;
+        }
+
+        private static int ResonanceForce(int level)
+        {
+            Tables physics = Tables.Get("Gem_Physics");
+            return physics.Int(physics.Find("Lv", level), "Force");
+        }
+
+        private void ResonanceCost(GameSession session, int group)
+        {
+            Role role = session.Role;
+            if (role == null)
+            {
+                return;
+            }
+            lock (role)
+            {
+                int next = NextResonance(role, group);
+                if (next == 0)
+                {
+                    Error(session, ErrorResonanceTop);
+                    return;
+                }
+                role.GemResonance.TryGetValue(group, out int level);
+                S2CGemResonanceCost cost = new S2CGemResonanceCost();
+                cost.type = group;
+                cost.cost = next * ResonanceGold;
+                cost.add_power = ResonanceForce(next) - ResonanceForce(level);
+                session.Send(NetOpcodes_S2CEnum.S2C_GEM_RESONANCE_COST, cost);
+            }
+        }
+
+        private void Resonance(GameSession session, int group)
+        {
+            Role role = session.Role;
+            if (role == null)
+            {
+                return;
+            }
+            lock (role)
+            {
+                int next = NextResonance(role, group);
+                if (next == 0)
+                {
+                    Error(session, ErrorResonanceTop);
+                    return;
+                }
+                if (!BagArea.PayMoney(session, next * ResonanceGold))
+                {
+                    return;
+                }
+                role.GemResonance[group] = next;
+                session.Send(NetOpcodes_S2CEnum.S2C_GEM_RESONANCE, Resonances(role));
             }
         }
     }

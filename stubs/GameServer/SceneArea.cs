@@ -145,6 +145,7 @@ namespace GameServer
             attr.level = role.Level;
             attr.life = players.Int(role.Occupation, "Life");
             attr.physics_attack = players.Int(role.Occupation, "PhysicsAttack");
+            attr.gem_resonance.AddRange(GemArea.Resonances(role).gem_resonance);
             return attr;
         }
 

@@ -115,6 +115,30 @@ public class GrowthJobsTests
     }
 
     [Fact]
+    public void TheEquipmentPagesResonanceButtonRaisesTheRolesGemResonanceForGold()
+    {
+        using (HostRun run = new HostRun("--new-role-gold", "300"))
+        {
+            HostGame game = run.InCity();
+            game.Click("PersonBtn");
+            game.Until(() => game.Shows("RoleEquipPage/GemResonanceBtn"));
+            game.Click("RoleEquipPage/GemResonanceBtn");
+            game.Until(() => (game.Label("QuestionTips/Content") ?? "").StartsWith("Wake gem resonance Lv.1 for 100 gold? Power +50."));
+            game.Click("QuestionTips/MsgBtn");
+            game.Until(() => game.Label("RoleEquipPage/GemResonanceBtn/Level") == "+1");
+            game.Click("RoleEquipPage/GemResonanceBtn");
+            game.Until(() => (game.Label("QuestionTips/Content") ?? "").StartsWith("Raise gem resonance from Lv.1 to Lv.2 for 200 gold? Power +70."));
+            game.Click("QuestionTips/MsgBtn");
+            game.Until(() => game.Label("RoleEquipPage/GemResonanceBtn/Level") == "+2");
+            // the third level's 300 gold is short
+            game.Click("RoleEquipPage/GemResonanceBtn");
+            game.Until(() => game.Shows("QuestionTips/MsgBtn"));
+            game.Click("QuestionTips/MsgBtn");
+            game.Until(() => game.ShowsText(HostRun.Text(BagArea.ErrorNoMoney)));
+        }
+    }
+
+    [Fact]
     public void AShutSlotTakesNoGemAndOpensOnlyForItsDrill()
     {
         using (GameRun run = BagJobsTests.RunWith(new[] { Ruby, 4, GemSlot(0) }))
