@@ -341,14 +341,12 @@ namespace GameServer
         }
     
         /// <summary>
-        /// The resonance of the role and of each of its mercenaries, level 0 until raised.
+        /// The resonance of the role and of each mercenary slot (one a tavern row), level 0 until raised.
         /// </summary>
         public static S2CGemResonance Resonances(Role role)
         {
             S2CGemResonance all = new S2CGemResonance();
-            List<int> groups = new List<int> { -1 };
-            groups.AddRange(role.Mercenaries.ConvertAll(m => m.mercenary.slot));
-            foreach (int group in groups)
+            for (int group = -1; group < Tables.Get("Mercenary_Tavern").Ids.Count; group++)
             {
                 PBGemResonance one = new PBGemResonance();
                 one.group = group;
