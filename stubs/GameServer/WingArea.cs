@@ -1,4 +1,4 @@
-// A plain stand-in for the game's servers: the role's wing data, the wing it shows in town, its god lights, the hell maps' battles and the virtues they redeem.
+// A plain stand-in for the game's servers: the role's wing data, the wing it shows in town, its god lights, the hell maps' battles and the virtues they redeem, their upgrade and bless.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -39,7 +39,8 @@ namespace GameServer
     /// first Wi_Virtuelevel. A virtue's upgrade costs its level's Plume god feathers and Money gold
     /// (or Xcost diamonds and Ycost gold) and goes to the next level with the chance BasePercent
     /// (in ten-thousandths) and the rest in the share of its god points to MaxLight; a failed one
-    /// adds LowLight to HighLight god points, up to MaxLight.
+    /// adds LowLight to HighLight god points, up to MaxLight. A redeemed virtue comes with one
+    /// bless, which fills its god points to MaxLight for Wi_Config's MaxCost diamonds.
     /// </summary>
     public class WingArea : RequestArea
     {
@@ -61,6 +62,7 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_WING_ENTER_SCENE] = (s, b) => EnterBattle(s, Serializer.Deserialize<PBInt>(b).int_value);
             routes[NetOpcodes_C2SEnum.C2S_WING_OUT_SCENE] = (s, b) => OutBattle(s, Serializer.Deserialize<PBBool>(b).bool_value);
             routes[NetOpcodes_C2SEnum.C2S_WING_UPGRADE_VIRTUE] = (s, b) => UpgradeVirtue(s, Serializer.Deserialize<C2SUpgradeVirtue>(b));
+            routes[NetOpcodes_C2SEnum.C2S_WING_USE_BLESS] = (s, b) => UseBless(s, Serializer.Deserialize<PBInt>(b).int_value);
         }
 
         public override void FillEnter(Role role, S2CEnterData data)
@@ -297,6 +299,7 @@ namespace GameServer
                     virtue.id = id;
                     virtue.level = Tables.Get("Wi_Virtuelevel").Ids[0];
                     virtue.status = 1;
+                    virtue.isBless = true;
                     role.WingVirtues[id] = virtue;
                 }
             }
@@ -360,6 +363,28 @@ namespace GameServer
                 msg.virtue = virtue;
                 msg.isSuc = success;
                 session.Send(NetOpcodes_S2CEnum.S2C_UPGRADE_WING_VIRTUE, msg);
+            }
+        }
+
+        private void UseBless(GameSession session, int id)
+        {
+            Role role = session.Role;
+            if (role == null || !role.WingVirtues.ContainsKey(id) || !role.WingVirtues[id].isBless)
+            {
+                return;
+            }
+            lock (role)
+            {
+                if (!BagArea.PayDiamond(session, Tables.Get("Wi_Config").Int(1, "MaxCost")))
+                {
+                    return;
+                }
+                Virtue virtue = role.WingVirtues[id];
+                virtue.godPoint = Tables.Get("Wi_Virtuelevel").Int(virtue.level, "MaxLight");
+                virtue.isBless = false;
+                PBInt msg = new PBInt();
+                msg.int_value = id;
+                session.Send(NetOpcodes_S2CEnum.S2C_USE_WING_BLESS, msg);
             }
         }
     }

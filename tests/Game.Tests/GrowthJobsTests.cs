@@ -510,6 +510,26 @@ public class GrowthJobsTests
     }
 
     [Fact]
+    public void ARedeemedVirtuesBlessFillsItsGodPointsOnceForDiamonds()
+    {
+        using (HostRun run = new HostRun("--new-role-wing-level", "3", "--new-role-diamonds", "10"))
+        {
+            HostGame game = run.InCity();
+            run.Server.State.Roles()[0].WingBarriersPassed.Add(1);
+            game.Click("WingBtn");
+            game.Until(() => game.Level == "Wing" && game.Shows("WingMain/VirtueListParent/WingVirtueCell(Clone)"));
+            game.Click("WingMain/VirtueListParent/WingVirtueCell(Clone)");
+            game.Until(() => game.Label("Wing4/Lbl_UpgradeNum") == "God points:0/100" && game.Shows("Wing4/BlessBtn"));
+            game.Click("Wing4/BlessBtn");
+            game.Until(() => game.Shows("MessageBox/m_OkBtn"));
+            game.Click("MessageBox/m_OkBtn");
+            game.Until(() => game.Label("Wing4/Lbl_UpgradeNum") == "God points:100/100");
+            Assert.False(game.Shows("Wing4/BlessBtn"));
+            Assert.Equal(0, run.Server.State.Roles()[0].Diamond);
+        }
+    }
+
+    [Fact]
     public void AHiredMercenarysQualityRisesForHisBadge()
     {
         using (HostRun run = new HostRun("--new-role-items", "60201:1,60203:1", "--new-role-gold", "100"))
