@@ -115,6 +115,30 @@ public class GrowthJobsTests
     }
 
     [Fact]
+    public void TheEquipmentPagesResonanceButtonRaisesTheRolesGemResonanceForGold()
+    {
+        using (HostRun run = new HostRun("--new-role-gold", "300"))
+        {
+            HostGame game = run.InCity();
+            game.Click("PersonBtn");
+            game.Until(() => game.Shows("RoleEquipPage/GemResonanceBtn"));
+            game.Click("RoleEquipPage/GemResonanceBtn");
+            game.Until(() => (game.Label("QuestionTips/Content") ?? "").StartsWith("Wake gem resonance Lv.1 for 100 gold? Power +50."));
+            game.Click("QuestionTips/MsgBtn");
+            game.Until(() => game.Label("RoleEquipPage/GemResonanceBtn/Level") == "+1");
+            game.Click("RoleEquipPage/GemResonanceBtn");
+            game.Until(() => (game.Label("QuestionTips/Content") ?? "").StartsWith("Raise gem resonance from Lv.1 to Lv.2 for 200 gold? Power +70."));
+            game.Click("QuestionTips/MsgBtn");
+            game.Until(() => game.Label("RoleEquipPage/GemResonanceBtn/Level") == "+2");
+            // the third level's 300 gold is short
+            game.Click("RoleEquipPage/GemResonanceBtn");
+            game.Until(() => game.Shows("QuestionTips/MsgBtn"));
+            game.Click("QuestionTips/MsgBtn");
+            game.Until(() => game.ShowsText(HostRun.Text(BagArea.ErrorNoMoney)));
+        }
+    }
+
+    [Fact]
     public void AShutSlotTakesNoGemAndOpensOnlyForItsDrill()
     {
         using (GameRun run = BagJobsTests.RunWith(new[] { Ruby, 4, GemSlot(0) }))
@@ -482,6 +506,26 @@ public class GrowthJobsTests
             game.Do("wait 1");
             game.Click("WingSelectBtn");
             game.Until(() => game.Shows("WingSelect/List/Cell/ShowFalg"));
+        }
+    }
+
+    [Fact]
+    public void ARedeemedVirtuesBlessFillsItsGodPointsOnceForDiamonds()
+    {
+        using (HostRun run = new HostRun("--new-role-wing-level", "3", "--new-role-diamonds", "10"))
+        {
+            HostGame game = run.InCity();
+            run.Server.State.Roles()[0].WingBarriersPassed.Add(1);
+            game.Click("WingBtn");
+            game.Until(() => game.Level == "Wing" && game.Shows("WingMain/VirtueListParent/WingVirtueCell(Clone)"));
+            game.Click("WingMain/VirtueListParent/WingVirtueCell(Clone)");
+            game.Until(() => game.Label("Wing4/Lbl_UpgradeNum") == "God points:0/100" && game.Shows("Wing4/BlessBtn"));
+            game.Click("Wing4/BlessBtn");
+            game.Until(() => game.Shows("MessageBox/m_OkBtn"));
+            game.Click("MessageBox/m_OkBtn");
+            game.Until(() => game.Label("Wing4/Lbl_UpgradeNum") == "God points:100/100");
+            Assert.False(game.Shows("Wing4/BlessBtn"));
+            Assert.Equal(0, run.Server.State.Roles()[0].Diamond);
         }
     }
 
