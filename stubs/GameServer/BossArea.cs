@@ -2,6 +2,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using net_protocol;
 
 namespace GameServer
@@ -9,7 +10,8 @@ namespace GameServer
     /// <summary>
     /// A summoned world boss fights for the span of its activity (the Activity row's hours) from
     /// its call, a gang boss for its Build_Boss FightTime minutes. The ranking lists the roles in
-    /// the fight (no damage is heard: nothing in the boss scenes reports it).
+    /// the fight by the damage each reported (the boss's ActivityBossControl) since the boss's call;
+    /// the boss's life is its Monsters row's Life less that damage.
     /// </summary>
     public class BossArea : RequestArea
     {
@@ -30,6 +32,10 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_WORLD_BOSS_SCENE_OUT] = (s, b) => SceneOut(s);
             routes[NetOpcodes_C2SEnum.C2S_GANG_BOSS_SCENE_OUT] = (s, b) => SceneOut(s);
             routes[NetOpcodes_C2SEnum.C2S_WORLD_BOSS_AWARD_GAIN] = (s, b) => WorldBossAwardGain(s);
+            routes[NetOpcodes_C2SEnum.C2S_WORLD_BOSS_DAMAGE] = (s, b) => Damage(s, FightWorld, (UsActivityBossDamage)UsStructTo.BytesToStuct(b.ToArray(), typeof(UsActivityBossDamage)));
+            routes[NetOpcodes_C2SEnum.C2S_GANG_BOSS_DAMAGE] = (s, b) => Damage(s, FightGang, (UsActivityBossDamage)UsStructTo.BytesToStuct(b.ToArray(), typeof(UsActivityBossDamage)));
+            routes[NetOpcodes_C2SEnum.C2S_WORLD_BOSS_CURRENT_LIFE] = (s, b) => CurrentLife(s, FightWorld);
+            routes[NetOpcodes_C2SEnum.C2S_GANG_BOSS_CURRENT_LIFE] = (s, b) => CurrentLife(s, FightGang);
         }
 
         /// <summary>
@@ -53,8 +59,21 @@ namespace GameServer
                 }
                 session.Role.BossFight = FightWorld;
                 session.Role.WorldBossFought = State.WorldBoss;
-                session.Send(NetOpcodes_S2CEnum.S2C_ENTER_WORLD_BOSS_SCENE, new S2CBossEnter() { scene_id = Tables.Get("worldboss").Int(State.WorldBoss, "SceneId") });
+                S2CBossEnter enter = new S2CBossEnter() { scene_id = Tables.Get("worldboss").Int(State.WorldBoss, "SceneId") };
+                session.Role.InScene = enter.scene_id;
+                enter.players.AddRange(State.Roles().FindAll(r => r.BossFight == FightWorld).ConvertAll(Fighter));
+                session.Send(NetOpcodes_S2CEnum.S2C_ENTER_WORLD_BOSS_SCENE, enter);
             }
+        }
+
+        /// <summary>
+        /// A role in a boss fight, as the fight's scene makes it: its battle attributes by its profession.
+        /// </summary>
+        public static PlayerAttr Fighter(Role role)
+        {
+            PlayerAttr attr = PvpArea.Attr(role);
+            attr.battleAttr = SceneArea.Attr(role);
+            return attr;
         }
 
         /// <summary>
@@ -64,14 +83,12 @@ namespace GameServer
         {
             Role role = session.Role;
             int left;
-            List<Role> fighters;
             if (fight == FightWorld)
             {
                 lock (State)
                 {
                     left = WorldBossLeft(State);
                 }
-                fighters = State.Roles().FindAll(r => r.BossFight == FightWorld);
             }
             else
             {
@@ -80,16 +97,94 @@ namespace GameServer
                     Gang gang = State.GangOf(role);
                     left = gang == null || gang.BossId == 0 ? 0 : Math.Max(0, (int)(gang.BossCallTime + Tables.Get("Build_Boss").Int(gang.BossId, "FightTime") * 60 - DateTimeOffset.UtcNow.ToUnixTimeSeconds()));
                     role.BossFight = FightGang;
-                    fighters = State.Roles().FindAll(r => r.BossFight == FightGang && State.GangOf(r) == gang);
                 }
             }
-            S2CBossDamage rank = new S2CBossDamage();
-            foreach (Role fighter in fighters)
+            S2CBossDamage rank;
+            lock (State.GangLock)
             {
-                rank.item.Add(new PBBossDamage() { order = rank.item.Count + 1, role_name = fighter.Name });
+                rank = Rank(role, fight);
             }
             session.Send(NetOpcodes_S2CEnum.S2C_BOSS_DAMAGE_RANK, rank);
             session.Send(NetOpcodes_S2CEnum.S2C_FIGHT_CD_TIME, new PBInt() { int_value = left });
+        }
+
+        /// <summary>
+        /// The roles in the role's boss fight, the most damage first; and the call of that fight's boss.
+        /// </summary>
+        private List<Role> Fighters(Role role, int fight)
+        {
+            long call = BossCall(role, fight);
+            List<Role> fighters = State.Roles().FindAll(r => r.BossFight == fight && BossCall(r, fight) == call);
+            fighters.Sort((a, b) => DamageOf(b, call).CompareTo(DamageOf(a, call)));
+            return fighters;
+        }
+
+        private long BossCall(Role role, int fight)
+        {
+            Gang gang = fight == FightGang ? State.GangOf(role) : null;
+            return fight == FightWorld ? State.WorldBossCallTime : gang == null ? -1 : gang.BossCallTime;
+        }
+
+        private static int DamageOf(Role role, long call)
+        {
+            return role.BossDamageCall == call ? role.BossDamage : 0;
+        }
+
+        private S2CBossDamage Rank(Role role, int fight)
+        {
+            long call = BossCall(role, fight);
+            S2CBossDamage rank = new S2CBossDamage();
+            foreach (Role fighter in Fighters(role, fight))
+            {
+                rank.item.Add(new PBBossDamage() { order = rank.item.Count + 1, role_name = fighter.Name, damage = DamageOf(fighter, call) });
+            }
+            return rank;
+        }
+
+        /// <summary>
+        /// The life the role's boss lost in its client: the role's damage grows, the role hears its
+        /// place and the fighters the ranking.
+        /// </summary>
+        private void Damage(GameSession session, int fight, UsActivityBossDamage damage)
+        {
+            Role role = session.Role;
+            List<Role> fighters;
+            S2CBossDamage rank;
+            lock (State.GangLock)
+            {
+                long call = BossCall(role, fight);
+                role.BossDamage = DamageOf(role, call) + damage.Damage;
+                role.BossDamageCall = call;
+                role.BossHit = damage.BossId;
+                fighters = Fighters(role, fight);
+                rank = Rank(role, fight);
+            }
+            session.Send(NetOpcodes_S2CEnum.S2C_BOSS_DAMAGE_SELF, rank.item[fighters.IndexOf(role)]);
+            foreach (Role fighter in fighters)
+            {
+                State.SendTo(fighter, NetOpcodes_S2CEnum.S2C_BOSS_DAMAGE_RANK, rank);
+            }
+        }
+
+        /// <summary>
+        /// The life left of the boss the role's fight hit (its Monsters row's Life less the fighters'
+        /// damage); none heard yet of the world boss: the boss of its worldboss row.
+        /// </summary>
+        private void CurrentLife(GameSession session, int fight)
+        {
+            Role role = session.Role;
+            S2CBossCurrentLife life = new S2CBossCurrentLife();
+            lock (State.GangLock)
+            {
+                long call = BossCall(role, fight);
+                List<Role> fighters = Fighters(role, fight).FindAll(r => r.BossDamageCall == call);
+                life.boss_id = fighters.Count > 0 ? fighters[0].BossHit : fight == FightWorld && State.WorldBoss != 0 ? Tables.Get("worldboss").Int(State.WorldBoss, "BossID") : 0;
+                if (life.boss_id != 0)
+                {
+                    life.current_life = Math.Max(0, Tables.Get("Monsters").Int(life.boss_id, "Life") - fighters.Sum(r => r.BossDamage));
+                }
+            }
+            session.Send(NetOpcodes_S2CEnum.S2C_REFRESH_ACTIVITY_BOSS_BLOOD, life);
         }
 
         /// <summary>
@@ -150,5 +245,9 @@ namespace GameServer
         //--- the boss fight the role is in (0: none); the world boss it fought, its awards not yet taken (0: none)
         public int BossFight;
         public int WorldBossFought;
+        //--- the damage the role did to its boss fight's boss (the boss's Monsters id) since the boss's call (unix seconds)
+        public int BossDamage;
+        public int BossHit;
+        public long BossDamageCall;
     }
 }

@@ -1157,6 +1157,7 @@ namespace GameServer
                 role.Relives = 0;
                 S2CBossEnter resp = new S2CBossEnter();
                 resp.scene_id = sceneId;
+                resp.players.AddRange(gang.Members.ConvertAll(m => m.Role).FindAll(r => r == role || r.BossFight == BossArea.FightGang).ConvertAll(BossArea.Fighter));
                 session.Send(NetOpcodes_S2CEnum.S2C_ENTER_GANG_BOSS_SCENE, resp);
             }
         }

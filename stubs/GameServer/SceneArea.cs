@@ -138,7 +138,7 @@ namespace GameServer
             attr.open_scenes = string.Join(",", opened);
         }
 
-        static PlayerBattleAttr Attr(Role role)
+        public static PlayerBattleAttr Attr(Role role)
         {
             Tables players = Tables.Get("Players");
             PlayerBattleAttr attr = new PlayerBattleAttr();

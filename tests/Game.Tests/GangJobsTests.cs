@@ -287,6 +287,8 @@ public class GangJobsTests
                 || game.Label("GangBossUI/m_WaitCallCDTime").StartsWith(hour.Substring(0, hour.Length - 2)));
             game.Click("GangBossUI/m_FightBtn");
             game.Until(() => game.Level == "PvPScene" && game.Shows("MainControl") && !game.Shows("Camera2D/Ready"), 30f);
+            // the blows on the boss count on the fight's rank panel
+            PvpJobsTests.HitTheBoss(game);
         }
     }
 

@@ -367,4 +367,38 @@ public class PvpJobsTests
             game.Until(() => room.Closed.Count == 0 && !game.Shows("Seats/Seat1/UIClose"));
         }
     }
+
+    [Fact]
+    public void TheWorldBossFightsBlowsCountOnItsRankPanel()
+    {
+        using (HostRun run = new HostRun())
+        {
+            run.Server.State.WorldBoss = 1;
+            run.Server.State.WorldBossCallTime = System.DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+            HostGame game = EnterActivity(run, "Activity_Item_Cell_0");
+            game.Until(() => game.Label("WorldBossUI/boss0/m_lblSceneName") == "Frost Giant(0/3)");
+            game.Do("wait 1");
+            game.Click("WorldBossUI/m_BtnFight");
+            game.Until(() => game.Level == "PvPScene" && !game.Shows("Camera2D/Ready") && game.Label("RankNode/node/Rank0/rankDamage") == "0", 30f);
+            HitTheBoss(game);
+            Role me = run.Server.State.Roles()[0];
+            game.Until(() => game.Label("RankNode/node/Self/rankDamage") == me.BossDamage.ToString());
+            Assert.Equal(9001, me.BossHit);
+        }
+    }
+
+    /// <summary>
+    /// In a boss fight: the attack button tapped till the boss takes blows, which the rank panel
+    /// counts as the role's damage, first.
+    /// </summary>
+    public static void HitTheBoss(HostGame game)
+    {
+        game.Do("wait 2");
+        for (int i = 0; i < 20 && game.Label("RankNode/node/Self/rankIndex") != "1"; i++)
+        {
+            game.Click("Attackstick");
+            game.Do("wait 0.6");
+        }
+        game.Until(() => game.Label("RankNode/node/Self/rankIndex") == "1" && int.Parse(game.Label("RankNode/node/Rank0/rankDamage")) > 0);
+    }
 }
