@@ -803,7 +803,7 @@ namespace GameServer
                 enter.group_room = new S2CGroupGameRoom() { room_id = line, scene_id = table.Int(line, "SceneId") };
                 foreach (Role role in room)
                 {
-                    enter.group_room.players.Add(new PlayerAttr() { role_id = role.RoleId });
+                    enter.group_room.players.Add(BossArea.Fighter(role));
                 }
             }
             session.Send(NetOpcodes_S2CEnum.S2C_FIELD_BOSS_ENTER, enter);

@@ -1,4 +1,4 @@
-// A plain stand-in for the game's servers: the boss fights (the world boss and the gang boss) once entered, by the shipped tables.
+// A plain stand-in for the game's servers: the boss fights (the world boss, the gang boss and the field boss) once entered, by the shipped tables.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -11,7 +11,8 @@ namespace GameServer
     /// A summoned world boss fights for the span of its activity (the Activity row's hours) from
     /// its call, a gang boss for its Build_Boss FightTime minutes. The ranking lists the roles in
     /// the fight by the damage each reported (the boss's ActivityBossControl) since the boss's call;
-    /// the boss's life is its Monsters row's Life less that damage.
+    /// the boss's life is its Monsters row's Life less that damage. The field boss of a line likewise
+    /// (FieldBossConfig), ranked among the line's players.
     /// </summary>
     public class BossArea : RequestArea
     {
@@ -36,6 +37,8 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_GANG_BOSS_DAMAGE] = (s, b) => Damage(s, FightGang, (UsActivityBossDamage)UsStructTo.BytesToStuct(b.ToArray(), typeof(UsActivityBossDamage)));
             routes[NetOpcodes_C2SEnum.C2S_WORLD_BOSS_CURRENT_LIFE] = (s, b) => CurrentLife(s, FightWorld);
             routes[NetOpcodes_C2SEnum.C2S_GANG_BOSS_CURRENT_LIFE] = (s, b) => CurrentLife(s, FightGang);
+            routes[NetOpcodes_C2SEnum.C2S_GROUP_GAME_LOADED] = (s, b) => FieldBossLoaded(s);
+            routes[NetOpcodes_C2SEnum.C2S_FIELD_BOSS_DAMAGE] = (s, b) => FieldBossDamage(s, (UsFieldBossDamage)UsStructTo.BytesToStuct(b.ToArray(), typeof(UsFieldBossDamage)));
         }
 
         /// <summary>
@@ -227,6 +230,77 @@ namespace GameServer
             session.Send(NetOpcodes_S2CEnum.S2C_GAIN_WORLD_BOSS_AWARD_SUCCESS, got);
         }
 
+        /// <summary>
+        /// The field boss line whose room holds the role (0: none).
+        /// </summary>
+        private int FieldBossLine(Role role)
+        {
+            foreach (KeyValuePair<int, List<Role>> room in State.FieldBossRooms)
+            {
+                if (room.Value.Contains(role))
+                {
+                    return room.Key;
+                }
+            }
+            return 0;
+        }
+
+        private static int FieldBossDamageOf(Role role, int line)
+        {
+            return role.FieldBossLine == line ? role.FieldBossDamage : 0;
+        }
+
+        /// <summary>
+        /// The field boss's scene is loaded: the role is told the life its line's boss has left (its
+        /// Monsters row's Life less the damage the line's players did).
+        /// </summary>
+        private void FieldBossLoaded(GameSession session)
+        {
+            PBInt life = new PBInt();
+            lock (State)
+            {
+                int line = FieldBossLine(session.Role);
+                if (line == 0)
+                {
+                    return;
+                }
+                life.int_value = Math.Max(0, Tables.Get("Monsters").Int(Tables.Get("FieldBossConfig").Int(line, "BossId"), "Life") - State.FieldBossRooms[line].Sum(r => FieldBossDamageOf(r, line)));
+            }
+            session.Send(NetOpcodes_S2CEnum.S2C_FIELD_BOSS_INFO, life);
+        }
+
+        /// <summary>
+        /// The life the field boss lost in the role's client: the role's damage on its line grows, the
+        /// role hears its place and the line's players the ranking, the most damage first.
+        /// </summary>
+        private void FieldBossDamage(GameSession session, UsFieldBossDamage damage)
+        {
+            Role role = session.Role;
+            S2CDamageRank rank = new S2CDamageRank();
+            List<Role> room;
+            lock (State)
+            {
+                int line = FieldBossLine(role);
+                if (line == 0)
+                {
+                    return;
+                }
+                role.FieldBossDamage = FieldBossDamageOf(role, line) + damage.Damage;
+                role.FieldBossLine = line;
+                room = new List<Role>(State.FieldBossRooms[line]);
+                room.Sort((a, b) => FieldBossDamageOf(b, line).CompareTo(FieldBossDamageOf(a, line)));
+                foreach (Role fighter in room)
+                {
+                    rank.rank_list.Add(new PBDamageRank() { rank = rank.rank_list.Count + 1, role_name = fighter.Name, damage = FieldBossDamageOf(fighter, line) });
+                }
+            }
+            session.Send(NetOpcodes_S2CEnum.S2C_FIELD_BOSS_RANK_SELF, rank.rank_list[room.IndexOf(role)]);
+            foreach (Role fighter in room)
+            {
+                State.SendTo(fighter, NetOpcodes_S2CEnum.S2C_FIELD_BOSS_RANK_LIST, rank);
+            }
+        }
+
         private void SceneOut(GameSession session)
         {
             session.Role.BossFight = 0;
@@ -249,5 +323,8 @@ namespace GameServer
         public int BossDamage;
         public int BossHit;
         public long BossDamageCall;
+        //--- the damage the role did to the field boss of its line
+        public int FieldBossDamage;
+        public int FieldBossLine;
     }
 }

@@ -387,6 +387,29 @@ public class PvpJobsTests
         }
     }
 
+    [Fact]
+    public void TheFieldBossFightsBlowsAreRankedOnItsLine()
+    {
+        using (HostRun run = new HostRun("--new-role-level", "20"))
+        {
+            HostGame game = EnterActivity(run, "Activity_Item_Cell_8");
+            game.Until(() => game.Label("ChangeLineUI/ItemListContainer/LineItemTemplate/LineName") == "Line 1");
+            // the last line, line 2
+            game.Click("ChangeLineUI/ItemListContainer/LineItemTemplate");
+            game.Click("ChangeLineUI/OkBtn");
+            // the boss up, the fight begins after its wait (GameConfig 230)
+            game.Until(() => game.Level == "PvPScene" && game.Shows("FieldBossRankList"), 30f);
+            game.Do("wait 3");
+            for (int i = 0; i < 20 && game.Label("FieldBossRankList/Self/rankIndex") != "1"; i++)
+            {
+                game.Click("Attackstick");
+                game.Do("wait 0.6");
+            }
+            Role me = run.Server.State.FieldBossRooms[2][0];
+            game.Until(() => game.Label("FieldBossRankList/Self/rankDamage") == me.FieldBossDamage.ToString() && game.Label("FieldBossRankList/Rank0/rankName") == me.Name);
+        }
+    }
+
     /// <summary>
     /// In a boss fight: the attack button tapped till the boss takes blows, which the rank panel
     /// counts as the role's damage, first.
