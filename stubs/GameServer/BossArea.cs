@@ -37,6 +37,7 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_GANG_BOSS_DAMAGE] = (s, b) => Damage(s, FightGang, (UsActivityBossDamage)UsStructTo.BytesToStuct(b.ToArray(), typeof(UsActivityBossDamage)));
             routes[NetOpcodes_C2SEnum.C2S_WORLD_BOSS_CURRENT_LIFE] = (s, b) => CurrentLife(s, FightWorld);
             routes[NetOpcodes_C2SEnum.C2S_GANG_BOSS_CURRENT_LIFE] = (s, b) => CurrentLife(s, FightGang);
+            routes[NetOpcodes_C2SEnum.C2S_GANG_BOSS_AWARD_GAIN] = (s, b) => GangBossAwardGain(s);
             routes[NetOpcodes_C2SEnum.C2S_GROUP_GAME_LOADED] = (s, b) => FieldBossLoaded(s);
             routes[NetOpcodes_C2SEnum.C2S_FIELD_BOSS_DAMAGE] = (s, b) => FieldBossDamage(s, (UsFieldBossDamage)UsStructTo.BytesToStuct(b.ToArray(), typeof(UsFieldBossDamage)));
         }
@@ -100,6 +101,11 @@ namespace GameServer
                     Gang gang = State.GangOf(role);
                     left = gang == null || gang.BossId == 0 ? 0 : Math.Max(0, (int)(gang.BossCallTime + Tables.Get("Build_Boss").Int(gang.BossId, "FightTime") * 60 - DateTimeOffset.UtcNow.ToUnixTimeSeconds()));
                     role.BossFight = FightGang;
+                    if (gang != null && gang.BossId != 0)
+                    {
+                        role.GangBossFought = gang.BossId;
+                        role.GangBossFoughtCall = gang.BossCallTime;
+                    }
                 }
             }
             S2CBossDamage rank;
@@ -207,6 +213,45 @@ namespace GameServer
                 }
             }
             return awards;
+        }
+
+        /// <summary>
+        /// The fight awards a role that fought its gang's boss is owed once that fight is over: the
+        /// boss's Build_Boss BattleItem rows.
+        /// </summary>
+        public static List<PBAward> GangBossAwards(Gang gang, Role role)
+        {
+            List<PBAward> awards = new List<PBAward>();
+            Tables bosses = Tables.Get("Build_Boss");
+            if (role.GangBossFought != 0 && gang != null && (gang.BossCallTime != role.GangBossFoughtCall || gang.BossCallTime + bosses.Int(gang.BossId, "FightTime") * 60 <= DateTimeOffset.UtcNow.ToUnixTimeSeconds()))
+            {
+                for (int i = 0; i < 2; i++)
+                {
+                    awards.Add(new PBAward() { type = AwardArea.AwardItem, param1 = bosses.Int(role.GangBossFought, "BattleItem" + i), param2 = bosses.Int(role.GangBossFought, "BattleNum" + i) });
+                }
+            }
+            return awards;
+        }
+
+        private void GangBossAwardGain(GameSession session)
+        {
+            Role role = session.Role;
+            PBAwardList got = new PBAwardList();
+            lock (State.GangLock)
+            {
+                got.awards.AddRange(GangBossAwards(State.GangOf(role), role));
+                if (got.awards.Count == 0)
+                {
+                    Error(session, AwardArea.ErrorNotReached);
+                    return;
+                }
+                role.GangBossFought = 0;
+            }
+            foreach (PBAward award in got.awards)
+            {
+                BagArea.GiveItem(session, (int)award.param1, award.param2);
+            }
+            session.Send(NetOpcodes_S2CEnum.S2C_GANG_BOSS_AWARD_GAIN, got);
         }
 
         private void WorldBossAwardGain(GameSession session)
@@ -323,6 +368,9 @@ namespace GameServer
         public int BossDamage;
         public int BossHit;
         public long BossDamageCall;
+        //--- the gang boss (Build_Boss id) the role fought and its call (unix seconds), its awards not yet taken (0: none)
+        public int GangBossFought;
+        public long GangBossFoughtCall;
         //--- the damage the role did to the field boss of its line
         public int FieldBossDamage;
         public int FieldBossLine;

@@ -1080,7 +1080,9 @@ namespace GameServer
                     Error(session, ErrorNoGang);
                     return;
                 }
-                session.Send(NetOpcodes_S2CEnum.S2C_GANG_BOSS_OPEN, BossStatus(gang));
+                S2CBossStatus status = BossStatus(gang);
+                status.awards.AddRange(BossArea.GangBossAwards(gang, role));
+                session.Send(NetOpcodes_S2CEnum.S2C_GANG_BOSS_OPEN, status);
             }
         }
 

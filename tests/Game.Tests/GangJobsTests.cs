@@ -289,6 +289,19 @@ public class GangJobsTests
             game.Until(() => game.Level == "PvPScene" && game.Shows("MainControl") && !game.Shows("Camera2D/Ready"), 30f);
             // the blows on the boss count on the fight's rank panel
             PvpJobsTests.HitTheBoss(game);
+            // once the fight is over, its fighter takes the boss's fight awards
+            run.Server.State.Gangs[0].BossCallTime -= 1800;
+            game.Click("ExitBtn");
+            game.Until(() => game.Level == "GameHall" && game.Shows("GangBtn"), 30f);
+            game.Click("GangBtn");
+            game.Until(() => game.Label("GangMain/lblLevel") == "2", 30f);
+            game.Click("GangMain/ActivityBtn");
+            game.Until(() => game.Shows("GangActivity/ActivityUI/BtnList/Activity_Item_Cell_0"));
+            game.Click("GangActivity/ActivityUI/BtnList/Activity_Item_Cell_0");
+            game.Click("GangActivity/ActivityUI/m_EnterBtn");
+            game.Until(() => game.Shows("GangBossUI/m_GainBtn"));
+            game.Click("GangBossUI/m_GainBtn");
+            game.Until(() => BagArea.CountItems(run.Server.State.Gangs[0].Members[0].Role, BagJobsTests.Potion) == 2);
         }
     }
 
