@@ -12,7 +12,8 @@ namespace GameServer
     /// its call, a gang boss for its Build_Boss FightTime minutes. The ranking lists the roles in
     /// the fight by the damage each reported (the boss's ActivityBossControl) since the boss's call;
     /// the boss's life is its Monsters row's Life less that damage. The field boss of a line likewise
-    /// (FieldBossConfig), ranked among the line's players.
+    /// (FieldBossConfig), ranked among the line's players. A world or gang boss whose fighters' damage
+    /// reaches its life is killed: its fight is over, won, and each fighter hears its share and awards.
     /// </summary>
     public class BossArea : RequestArea
     {
@@ -49,7 +50,7 @@ namespace GameServer
         {
             Tables table = Tables.Get("Activity");
             int span = (table.Int(WorldBossActivity, "Hour1") - table.Int(WorldBossActivity, "Hour0")) * 3600 + (table.Int(WorldBossActivity, "Minute1") - table.Int(WorldBossActivity, "Minute0")) * 60;
-            return state.WorldBoss == 0 ? 0 : Math.Max(0, (int)(state.WorldBossCallTime + span - DateTimeOffset.UtcNow.ToUnixTimeSeconds()));
+            return state.WorldBoss == 0 || state.BossesKilled.Contains(state.WorldBossCallTime) ? 0 : Math.Max(0, (int)(state.WorldBossCallTime + span - DateTimeOffset.UtcNow.ToUnixTimeSeconds()));
         }
 
         private void WorldBossEnter(GameSession session)
@@ -159,19 +160,42 @@ namespace GameServer
             Role role = session.Role;
             List<Role> fighters;
             S2CBossDamage rank;
+            S2CBossEnd end = null;
             lock (State.GangLock)
             {
                 long call = BossCall(role, fight);
+                if (State.BossesKilled.Contains(call))
+                {
+                    return;
+                }
                 role.BossDamage = DamageOf(role, call) + damage.Damage;
                 role.BossDamageCall = call;
                 role.BossHit = damage.BossId;
                 fighters = Fighters(role, fight);
                 rank = Rank(role, fight);
+                int life = Tables.Get("Monsters").Int(damage.BossId, "Life");
+                if (fighters.Sum(r => DamageOf(r, call)) >= life)
+                {
+                    //--- the boss is killed: its fight is over, each fighter owed its awards
+                    State.BossesKilled.Add(call);
+                    end = new S2CBossEnd() { is_win = true };
+                    foreach (Role fighter in fighters)
+                    {
+                        PBBossEnd line = new PBBossEnd() { role_id = fighter.RoleId, role_name = fighter.Name, damage = DamageOf(fighter, call), damage_percent = DamageOf(fighter, call) * 10000 / life };
+                        line.awards.AddRange(fight == FightWorld ? WorldBossAwards(State, fighter) : GangBossAwards(State, State.GangOf(fighter), fighter));
+                        end.item.Add(line);
+                    }
+                }
             }
             session.Send(NetOpcodes_S2CEnum.S2C_BOSS_DAMAGE_SELF, rank.item[fighters.IndexOf(role)]);
             foreach (Role fighter in fighters)
             {
                 State.SendTo(fighter, NetOpcodes_S2CEnum.S2C_BOSS_DAMAGE_RANK, rank);
+                if (end != null)
+                {
+                    State.SendTo(fighter, NetOpcodes_S2CEnum.S2C_ACTIVITY_BOSS_DIE, new PBInt() { int_value = damage.BossId });
+                    State.SendTo(fighter, NetOpcodes_S2CEnum.S2C_ACTIVITY_BOSS_FIGHT_END, end);
+                }
             }
         }
 
@@ -219,11 +243,11 @@ namespace GameServer
         /// The fight awards a role that fought its gang's boss is owed once that fight is over: the
         /// boss's Build_Boss BattleItem rows.
         /// </summary>
-        public static List<PBAward> GangBossAwards(Gang gang, Role role)
+        public static List<PBAward> GangBossAwards(ServerState state, Gang gang, Role role)
         {
             List<PBAward> awards = new List<PBAward>();
             Tables bosses = Tables.Get("Build_Boss");
-            if (role.GangBossFought != 0 && gang != null && (gang.BossCallTime != role.GangBossFoughtCall || gang.BossCallTime + bosses.Int(gang.BossId, "FightTime") * 60 <= DateTimeOffset.UtcNow.ToUnixTimeSeconds()))
+            if (role.GangBossFought != 0 && gang != null && (gang.BossCallTime != role.GangBossFoughtCall || state.BossesKilled.Contains(gang.BossCallTime) || gang.BossCallTime + bosses.Int(gang.BossId, "FightTime") * 60 <= DateTimeOffset.UtcNow.ToUnixTimeSeconds()))
             {
                 for (int i = 0; i < 2; i++)
                 {
@@ -239,7 +263,7 @@ namespace GameServer
             PBAwardList got = new PBAwardList();
             lock (State.GangLock)
             {
-                got.awards.AddRange(GangBossAwards(State.GangOf(role), role));
+                got.awards.AddRange(GangBossAwards(State, State.GangOf(role), role));
                 if (got.awards.Count == 0)
                 {
                     Error(session, AwardArea.ErrorNotReached);
@@ -357,6 +381,8 @@ namespace GameServer
     {
         //--- when the world boss up was called (unix seconds)
         public long WorldBossCallTime;
+        //--- the calls of the bosses killed (world and gang boss): their fights are over
+        public HashSet<long> BossesKilled = new HashSet<long>();
     }
 
     public partial class Role

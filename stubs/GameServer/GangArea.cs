@@ -1081,7 +1081,7 @@ namespace GameServer
                     return;
                 }
                 S2CBossStatus status = BossStatus(gang);
-                status.awards.AddRange(BossArea.GangBossAwards(gang, role));
+                status.awards.AddRange(BossArea.GangBossAwards(State, gang, role));
                 session.Send(NetOpcodes_S2CEnum.S2C_GANG_BOSS_OPEN, status);
             }
         }

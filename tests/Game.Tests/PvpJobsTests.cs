@@ -369,7 +369,7 @@ public class PvpJobsTests
     }
 
     [Fact]
-    public void TheWorldBossFightsBlowsCountOnItsRankPanel()
+    public void TheWorldBossFightsBlowsCountOnItsRankPanelTillItIsSlain()
     {
         using (HostRun run = new HostRun())
         {
@@ -384,6 +384,14 @@ public class PvpJobsTests
             Role me = run.Server.State.Roles()[0];
             game.Until(() => game.Label("RankNode/node/Self/rankDamage") == me.BossDamage.ToString());
             Assert.Equal(9001, me.BossHit);
+            // its life (1500) spent, the boss is slain: the summary shows, and the fight is over
+            for (int i = 0; i < 30 && !game.Shows("GangBossSummaryUI"); i++)
+            {
+                game.Click("Attackstick");
+                game.Do("wait 0.6");
+            }
+            game.Until(() => game.Label("GangBossSummaryUI/Title") == "The boss is slain!" && BossArea.WorldBossLeft(run.Server.State) == 0);
+            Assert.True(me.BossDamage >= 1500);
         }
     }
 
