@@ -340,20 +340,24 @@ namespace GameServer
 
         /// <summary>
         /// The life the field boss lost in the role's client: the role's damage on its line grows, the
-        /// role hears its place and the line's players the ranking, the most damage first.
+        /// role hears its place and the line's players the ranking, the most damage first. The blow
+        /// that spends the boss's life kills it (for good: the stand-in's bosses come back never).
         /// </summary>
         private void FieldBossDamage(GameSession session, UsFieldBossDamage damage)
         {
             Role role = session.Role;
             S2CDamageRank rank = new S2CDamageRank();
             List<Role> room;
+            bool killed;
             lock (State)
             {
                 int line = FieldBossLine(role);
-                if (line == 0)
+                int life = line == 0 ? 0 : Tables.Get("Monsters").Int(Tables.Get("FieldBossConfig").Int(line, "BossId"), "Life") - State.FieldBossRooms[line].Sum(r => FieldBossDamageOf(r, line));
+                if (life <= 0)
                 {
                     return;
                 }
+                killed = damage.Damage >= life;
                 role.FieldBossDamage = FieldBossDamageOf(role, line) + damage.Damage;
                 role.FieldBossLine = line;
                 room = new List<Role>(State.FieldBossRooms[line]);
@@ -367,6 +371,12 @@ namespace GameServer
             foreach (Role fighter in room)
             {
                 State.SendTo(fighter, NetOpcodes_S2CEnum.S2C_FIELD_BOSS_RANK_LIST, rank);
+                if (killed)
+                {
+                    //--- the blow that spends the boss's life kills it: the line's fight is over, won
+                    State.SendTo(fighter, NetOpcodes_S2CEnum.S2C_FIELD_BOSS_DIE, new PBInt());
+                    State.SendTo(fighter, NetOpcodes_S2CEnum.S2C_FIELD_BOSS_END, new S2CFieldBossEnd() { kill_boss = fighter == role, killer_name = role.Name });
+                }
             }
         }
 

@@ -396,7 +396,7 @@ public class PvpJobsTests
     }
 
     [Fact]
-    public void TheFieldBossFightsBlowsAreRankedOnItsLine()
+    public void TheFieldBossFightsBlowsAreRankedOnItsLineTillItIsKilled()
     {
         using (HostRun run = new HostRun("--new-role-level", "20"))
         {
@@ -415,6 +415,15 @@ public class PvpJobsTests
             }
             Role me = run.Server.State.FieldBossRooms[2][0];
             game.Until(() => game.Label("FieldBossRankList/Self/rankDamage") == me.FieldBossDamage.ToString() && game.Label("FieldBossRankList/Rank0/rankName") == me.Name);
+            // its life (1500) spent, the boss dies: the result names its killer, the way home
+            for (int i = 0; i < 30 && !game.Shows("SummaryUI/FieldBoss"); i++)
+            {
+                game.Click("Attackstick");
+                game.Do("wait 0.6");
+            }
+            game.Until(() => game.Label("SummaryUI/FieldBoss/Panel/Killer") == me.Name, 30f);
+            game.Click("SummaryUI/FieldBoss/Panel/ExitBtn");
+            game.Until(() => game.Level == "GameHall" && game.Shows("role_name_lbl"), 30f);
         }
     }
 
