@@ -1080,7 +1080,9 @@ namespace GameServer
                     Error(session, ErrorNoGang);
                     return;
                 }
-                session.Send(NetOpcodes_S2CEnum.S2C_GANG_BOSS_OPEN, BossStatus(gang));
+                S2CBossStatus status = BossStatus(gang);
+                status.awards.AddRange(BossArea.GangBossAwards(State, gang, role));
+                session.Send(NetOpcodes_S2CEnum.S2C_GANG_BOSS_OPEN, status);
             }
         }
 
@@ -1157,6 +1159,7 @@ namespace GameServer
                 role.Relives = 0;
                 S2CBossEnter resp = new S2CBossEnter();
                 resp.scene_id = sceneId;
+                resp.players.AddRange(gang.Members.ConvertAll(m => m.Role).FindAll(r => r == role || r.BossFight == BossArea.FightGang).ConvertAll(BossArea.Fighter));
                 session.Send(NetOpcodes_S2CEnum.S2C_ENTER_GANG_BOSS_SCENE, resp);
             }
         }

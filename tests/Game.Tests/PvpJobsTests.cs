@@ -367,4 +367,78 @@ public class PvpJobsTests
             game.Until(() => room.Closed.Count == 0 && !game.Shows("Seats/Seat1/UIClose"));
         }
     }
+
+    [Fact]
+    public void TheWorldBossFightsBlowsCountOnItsRankPanelTillItIsSlain()
+    {
+        using (HostRun run = new HostRun())
+        {
+            run.Server.State.WorldBoss = 1;
+            run.Server.State.WorldBossCallTime = System.DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+            HostGame game = EnterActivity(run, "Activity_Item_Cell_0");
+            game.Until(() => game.Label("WorldBossUI/boss0/m_lblSceneName") == "Frost Giant(0/3)");
+            game.Do("wait 1");
+            game.Click("WorldBossUI/m_BtnFight");
+            game.Until(() => game.Level == "PvPScene" && !game.Shows("Camera2D/Ready") && game.Label("RankNode/node/Rank0/rankDamage") == "0", 30f);
+            HitTheBoss(game);
+            Role me = run.Server.State.Roles()[0];
+            game.Until(() => game.Label("RankNode/node/Self/rankDamage") == me.BossDamage.ToString());
+            Assert.Equal(9001, me.BossHit);
+            // its life (1500) spent, the boss is slain: the summary shows, and the fight is over
+            for (int i = 0; i < 30 && !game.Shows("GangBossSummaryUI"); i++)
+            {
+                game.Click("Attackstick");
+                game.Do("wait 0.6");
+            }
+            game.Until(() => game.Label("GangBossSummaryUI/Title") == "The boss is slain!" && BossArea.WorldBossLeft(run.Server.State) == 0);
+            Assert.True(me.BossDamage >= 1500);
+        }
+    }
+
+    [Fact]
+    public void TheFieldBossFightsBlowsAreRankedOnItsLineTillItIsKilled()
+    {
+        using (HostRun run = new HostRun("--new-role-level", "20"))
+        {
+            HostGame game = EnterActivity(run, "Activity_Item_Cell_8");
+            game.Until(() => game.Label("ChangeLineUI/ItemListContainer/LineItemTemplate/LineName") == "Line 1");
+            // the last line, line 2
+            game.Click("ChangeLineUI/ItemListContainer/LineItemTemplate");
+            game.Click("ChangeLineUI/OkBtn");
+            // the boss up, the fight begins after its wait (GameConfig 230)
+            game.Until(() => game.Level == "PvPScene" && game.Shows("FieldBossRankList"), 30f);
+            game.Do("wait 3");
+            for (int i = 0; i < 20 && game.Label("FieldBossRankList/Self/rankIndex") != "1"; i++)
+            {
+                game.Click("Attackstick");
+                game.Do("wait 0.6");
+            }
+            Role me = run.Server.State.FieldBossRooms[2][0];
+            game.Until(() => game.Label("FieldBossRankList/Self/rankDamage") == me.FieldBossDamage.ToString() && game.Label("FieldBossRankList/Rank0/rankName") == me.Name);
+            // its life (1500) spent, the boss dies: the result names its killer, the way home
+            for (int i = 0; i < 30 && !game.Shows("SummaryUI/FieldBoss"); i++)
+            {
+                game.Click("Attackstick");
+                game.Do("wait 0.6");
+            }
+            game.Until(() => game.Label("SummaryUI/FieldBoss/Panel/Killer") == me.Name, 30f);
+            game.Click("SummaryUI/FieldBoss/Panel/ExitBtn");
+            game.Until(() => game.Level == "GameHall" && game.Shows("role_name_lbl"), 30f);
+        }
+    }
+
+    /// <summary>
+    /// In a boss fight: the attack button tapped till the boss takes blows, which the rank panel
+    /// counts as the role's damage, first.
+    /// </summary>
+    public static void HitTheBoss(HostGame game)
+    {
+        game.Do("wait 2");
+        for (int i = 0; i < 20 && game.Label("RankNode/node/Self/rankIndex") != "1"; i++)
+        {
+            game.Click("Attackstick");
+            game.Do("wait 0.6");
+        }
+        game.Until(() => game.Label("RankNode/node/Self/rankIndex") == "1" && int.Parse(game.Label("RankNode/node/Rank0/rankDamage")) > 0);
+    }
 }
