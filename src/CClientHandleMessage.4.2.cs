@@ -41,6 +41,7 @@ public partial class CClientHandleMessage : ILogicHandleMessage
         // PlayerList and the manager fields are set before entering so the scene can read them on
         // load.
         Client.CurrentScene.EnterActivityBossScene(pbBossEnter.scene_id);
+        Client.UniqueSkillManager.InitInScene(pbBossEnter.current_unique_skill_times);
     }
 
     /// <summary>

@@ -22,6 +22,7 @@ public partial class CClientHandleMessage : ILogicHandleMessage
         Client.CurrentScene.EBossSceneType = 2;
         Singleton<Client>.Instance.ActivityBossMgr.CurrentUniqueSkillTime = pbBossEnter.current_unique_skill_times;
         Client.CurrentScene.EnterActivityBossScene(pbBossEnter.scene_id);
+        Client.UniqueSkillManager.InitInScene(pbBossEnter.current_unique_skill_times);
     }
 
     /// <summary>

@@ -53,7 +53,10 @@ namespace GameServer
                 }
                 session.Role.BossFight = FightWorld;
                 session.Role.WorldBossFought = State.WorldBoss;
-                session.Send(NetOpcodes_S2CEnum.S2C_ENTER_WORLD_BOSS_SCENE, new S2CBossEnter() { scene_id = Tables.Get("worldboss").Int(State.WorldBoss, "SceneId") });
+                session.Role.InScene = Tables.Get("worldboss").Int(State.WorldBoss, "SceneId");
+                S2CBossEnter resp = new S2CBossEnter() { scene_id = session.Role.InScene, current_unique_skill_times = SceneArea.UniqueSkillUsed(session.Role, session.Role.InScene) };
+                resp.players.AddRange(State.Roles().FindAll(r => r.BossFight == FightWorld).ConvertAll(PvpArea.Attr));
+                session.Send(NetOpcodes_S2CEnum.S2C_ENTER_WORLD_BOSS_SCENE, resp);
             }
         }
 

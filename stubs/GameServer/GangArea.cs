@@ -1157,6 +1157,7 @@ namespace GameServer
                 role.Relives = 0;
                 S2CBossEnter resp = new S2CBossEnter();
                 resp.scene_id = sceneId;
+                resp.current_unique_skill_times = SceneArea.UniqueSkillUsed(role, sceneId);
                 session.Send(NetOpcodes_S2CEnum.S2C_ENTER_GANG_BOSS_SCENE, resp);
             }
         }

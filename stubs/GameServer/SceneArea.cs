@@ -20,7 +20,9 @@ namespace GameServer
     /// level, which that level-up takes); a passed stage is swept for its stamina and award a run.
     /// The money and fairy dungeons (GameScene BattleType 3000, 4000) take one of their activity's
     /// Number entries a day and those bought (GameConfig 332 or 334 a day, for GameConfig 333 or 335
-    /// diamonds each).
+    /// diamonds each). A scene's unique skill is used FreeSkill times free, then BuySkill times (-1: no
+    /// end) for GameConfig 101 + n * GameConfig 102 diamonds (the n-th bought one from 0, at most
+    /// GameConfig 103); the boss fights' entries tell the uses so far.
     /// </summary>
     public class SceneArea : RequestArea
     {
@@ -41,6 +43,9 @@ namespace GameServer
         public const int RelivePriceItem = 150009;
         public const int SceneBuyConfig = 74;
         public const int SceneBuyAddConfig = 75;
+        public const int UniqueSkillFirstConfig = 101;
+        public const int UniqueSkillNextConfig = 102;
+        public const int UniqueSkillMaxConfig = 103;
         //--- the activity dungeons: BattleType, activity, the day counts of entries left and bought, the GameConfig rows of
         //    the buys a day and of their price
         static readonly int[][] Dungeons =
@@ -60,6 +65,7 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_SCENE_ADD_DAY_COUNT] = (s, b) => BuyDayCount(s, Serializer.Deserialize<PBInt>(b).int_value);
             routes[NetOpcodes_C2SEnum.C2S_SCENE_MONEY_ADD_DAYCOUNT] = (s, b) => BuyDungeon(s, Dungeons[0]);
             routes[NetOpcodes_C2SEnum.C2S_SCENE_FAIRY_ADD_DAYCOUNT] = (s, b) => BuyDungeon(s, Dungeons[1]);
+            routes[NetOpcodes_C2SEnum.C2S_SKILL_UNIQUE] = (s, b) => UseUniqueSkill(s, Serializer.Deserialize<PBInt>(b).int_value);
         }
 
         public override void FillEnter(Role role, S2CEnterData data)
@@ -383,6 +389,36 @@ namespace GameServer
             session.Send(NetOpcodes_S2CEnum.S2C_HANG_ACTION, resp);
         }
 
+        public static int UniqueSkillUsed(Role role, int sceneId)
+        {
+            int used;
+            role.UniqueSkillUsed.TryGetValue(sceneId, out used);
+            return used;
+        }
+
+        void UseUniqueSkill(GameSession session, int sceneId)
+        {
+            Role role = session.Role;
+            if (role == null)
+            {
+                return;
+            }
+            Tables scenes = Tables.Get("GameScene");
+            int used = UniqueSkillUsed(role, sceneId);
+            int free = scenes.Int(sceneId, "FreeSkill");
+            int buy = scenes.Int(sceneId, "BuySkill");
+            if (!scenes.Has(sceneId) || (buy != -1 && used >= free + buy))
+            {
+                Error(session, ErrorNoBuyLeft);
+                return;
+            }
+            if (used >= free && !BagArea.PayDiamond(session, Math.Min(Tables.GameConfig.Int(UniqueSkillFirstConfig, "Param") + (used - free) * Tables.GameConfig.Int(UniqueSkillNextConfig, "Param"), Tables.GameConfig.Int(UniqueSkillMaxConfig, "Param"))))
+            {
+                return;
+            }
+            role.UniqueSkillUsed[sceneId] = used + 1;
+        }
+
         void Relive(GameSession session, int sceneId)
         {
             Role role = session.Role;
@@ -423,5 +459,7 @@ namespace GameServer
         //--- activity dungeon (BattleType) to its entries taken and bought today
         public Dictionary<int, int> DungeonUsed = new Dictionary<int, int>();
         public Dictionary<int, int> DungeonBought = new Dictionary<int, int>();
+        //--- scene to the unique skill's uses there
+        public Dictionary<int, int> UniqueSkillUsed = new Dictionary<int, int>();
     }
 }

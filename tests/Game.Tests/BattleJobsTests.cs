@@ -81,6 +81,35 @@ public class BattleJobsTests
     }
 
     [Fact]
+    public void D02_TheWorldBossFightsUniqueSkillIsUsedFreeThenForItsDiamonds()
+    {
+        using (HostRun run = new HostRun("--new-role-diamonds", "10"))
+        {
+            run.Server.State.WorldBoss = 1;
+            run.Server.State.WorldBossCallTime = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+            HostGame game = run.InCity();
+            game.Click("ActiveBtn");
+            game.Until(() => game.Shows("ActivityUI/BtnList/Activity_Item_Cell_0"));
+            game.Click("ActivityUI/m_EnterBtn");
+            game.Until(() => game.Label("WorldBossUI/boss0/m_lblSceneName") == "Frost Giant(0/3)");
+            game.Do("wait 1");
+            game.Click("WorldBossUI/m_BtnFight");
+            game.Until(() => game.Level == "PvPScene" && !game.Shows("Camera2D/Ready") && game.Shows("Camera/UniqueSkill"), 30f);
+            game.Click("UniqueSkill");
+            game.Until(() => ActivityJobsTests.Me(run).UniqueSkillUsed.GetValueOrDefault(201) == 1);
+            // its 5 seconds' cooldown over, the second use is the first bought (GameConfig 101)
+            game.Do("wait 6");
+            game.Click("UniqueSkill");
+            game.Until(() => ActivityJobsTests.Me(run).UniqueSkillUsed.GetValueOrDefault(201) == 2);
+            Assert.Equal(0, ActivityJobsTests.Me(run).Diamond);
+            // the next costs 15, which the role lacks
+            game.Do("wait 6");
+            game.Click("UniqueSkill");
+            game.Until(() => game.ShowsText("Not enough diamonds."));
+        }
+    }
+
+    [Fact]
     public void D05_AStageWonByKillingItsWolvesShowsItsResultWithItsMoneyAward()
     {
         using (HostRun run = new HostRun())
