@@ -16,11 +16,17 @@ namespace GameServer
     /// floor the game ends. A started PvE room plays its scene the same way; its order (wave) after the
     /// first starts once every connected player has asked for it, and a player's end of the game gives
     /// him, when won, the scene's money award. The main AI's death hands the monsters to a living player.
+    /// The group scenes' entries a day are the Castle Siege activity's Number and those bought (GameConfig
+    /// 330 a day, for GameConfig 331 diamonds each); the stand-in's rooms take none.
     /// </summary>
     public class RoomGameArea : RequestArea
     {
         //--- a game's result as the client reports it
         public const int SceneWin = 1;
+        //--- the group scenes' activity, and the GameConfig rows of their buys a day and of a buy's price
+        public const int GroupActivity = 201;
+        public const int GroupBuysConfig = 330;
+        public const int GroupBuyCostConfig = 331;
 
         public override void Register(Dictionary<int, Action<GameSession, MemoryStream>> routes)
         {
@@ -32,6 +38,34 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_PVE_GAME_NEXT_ORDER] = (s, b) => NextOrder(s, Serializer.Deserialize<C2SPveNextOrder>(b));
             routes[NetOpcodes_C2SEnum.C2S_PVE_GAME_END] = (s, b) => End(s, Serializer.Deserialize<C2SPveGameEnd>(b));
             routes[NetOpcodes_C2SEnum.C2S_PVE_PLAYER_DEAD_RELIVE] = (s, b) => DeadOrRelive(s, Serializer.Deserialize<C2SPvePlayerDeadOrRelive>(b));
+            routes[NetOpcodes_C2SEnum.C2S_PVE_GROUP_ADD_COUNT] = (s, b) => BuyGroupCount(s);
+        }
+
+        public override void FillEnter(Role role, S2CEnterData data)
+        {
+            AddDayCount(data, DayCountEnum.PVE_GROUP, Tables.Get("Activity").Int(GroupActivity, "Number") + role.PveGroupBought);
+            AddDayCount(data, DayCountEnum.PVE_GROUP_BUY, role.PveGroupBought);
+        }
+
+        void BuyGroupCount(GameSession session)
+        {
+            Role role = session.Role;
+            if (role == null)
+            {
+                return;
+            }
+            if (role.PveGroupBought >= Tables.GameConfig.Int(GroupBuysConfig, "Param"))
+            {
+                Error(session, SceneArea.ErrorNoBuyLeft);
+                return;
+            }
+            if (!BagArea.PayDiamond(session, Tables.GameConfig.Int(GroupBuyCostConfig, "Param")))
+            {
+                return;
+            }
+            role.PveGroupBought++;
+            DayCount(session, DayCountEnum.PVE_GROUP, Tables.Get("Activity").Int(GroupActivity, "Number") + role.PveGroupBought);
+            DayCount(session, DayCountEnum.PVE_GROUP_BUY, role.PveGroupBought);
         }
 
         /// <summary>
@@ -292,5 +326,11 @@ namespace GameServer
                 }
             }
         }
+    }
+
+    public partial class Role
+    {
+        //--- the group scenes' entries bought today
+        public int PveGroupBought;
     }
 }

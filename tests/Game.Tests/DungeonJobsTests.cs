@@ -214,6 +214,25 @@ public class DungeonJobsTests
     }
 
     [Fact]
+    public void D09_AGroupSceneEntryIsBoughtForItsDiamondsInTheSceneChooser()
+    {
+        using (HostRun run = new HostRun("--new-role-diamonds", "20"))
+        {
+            HostGame game = run.InCity();
+            OpenCastleRooms(game);
+            game.Click("Hall/CreateBtn");
+            game.Until(() => game.Label("SceneChooseUI/AllCountLeftLbl") == string.Format(HostRun.Text(10403), 0));
+            game.Click("SceneChooseUI/BuyCount/AddBtn");
+            game.Click("MessageBox/m_OkBtn");
+            game.Until(() => game.Label("SceneChooseUI/AllCountLeftLbl") == string.Format(HostRun.Text(10403), 1) && ActivityJobsTests.Me(run).Diamond == 0);
+            // GameConfig 330: one a day
+            game.Click("SceneChooseUI/BuyCount/AddBtn");
+            game.Click("MessageBox/m_OkBtn");
+            game.Until(() => game.ShowsText(HostRun.Text(SceneArea.ErrorNoBuyLeft)));
+        }
+    }
+
+    [Fact]
     public void AGreetingInTheBalanceTowerFightShowsAboveThePlayersOwnSide()
     {
         using (GameRun run = new GameRun())
