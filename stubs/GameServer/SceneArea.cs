@@ -20,7 +20,9 @@ namespace GameServer
     /// level, which that level-up takes); a passed stage is swept for its stamina and award a run.
     /// The money and fairy dungeons (GameScene BattleType 3000, 4000) take one of their activity's
     /// Number entries a day and those bought (GameConfig 332 or 334 a day, for GameConfig 333 or 335
-    /// diamonds each). A scene's unique skill is used FreeSkill times free, then BuySkill times (-1: no
+    /// diamonds each); the exp dungeon (2000) takes its activity's too, its buys a day the role's Vip row's
+    /// ExpBuy, the n-th (from 0) for GameConfig 169 + n / GameConfig 170 * GameConfig 171 diamonds, at
+    /// most GameConfig 172. A scene's unique skill is used FreeSkill times free, then BuySkill times (-1: no
     /// end) for GameConfig 101 + n * GameConfig 102 diamonds (the n-th bought one from 0, at most
     /// GameConfig 103); the boss fights' entries tell the uses so far.
     /// </summary>
@@ -52,7 +54,12 @@ namespace GameServer
         {
             new[] { 3000, 204, (int)DayCountEnum.MONEY_ACTIVITY_DAY_COUNT, (int)DayCountEnum.SCENE_TYPE_MONEY_BUY, 332, 333 },
             new[] { 4000, 106, (int)DayCountEnum.EXP_ACTIVITY_FAME_COUNT, (int)DayCountEnum.SCENE_TYPE_FAIRY_BUY, 334, 335 },
+            new[] { 2000, 203, (int)DayCountEnum.EXP_ACTIVITY_DAY_COUNT, (int)DayCountEnum.EXP_ACTIVITY_BUY_DAY_COUNT, 0, 0 },
         };
+        public const int ExpBuyCostConfig = 169;
+        public const int ExpBuyStepCountConfig = 170;
+        public const int ExpBuyStepCostConfig = 171;
+        public const int ExpBuyMaxCostConfig = 172;
 
         public override void Register(Dictionary<int, Action<GameSession, MemoryStream>> routes)
         {
@@ -65,6 +72,7 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_SCENE_ADD_DAY_COUNT] = (s, b) => BuyDayCount(s, Serializer.Deserialize<PBInt>(b).int_value);
             routes[NetOpcodes_C2SEnum.C2S_SCENE_MONEY_ADD_DAYCOUNT] = (s, b) => BuyDungeon(s, Dungeons[0]);
             routes[NetOpcodes_C2SEnum.C2S_SCENE_FAIRY_ADD_DAYCOUNT] = (s, b) => BuyDungeon(s, Dungeons[1]);
+            routes[NetOpcodes_C2SEnum.C2S_SCENE_EXP_ADD_DAYCOUNT] = (s, b) => BuyExpDungeon(s, Dungeons[2]);
             routes[NetOpcodes_C2SEnum.C2S_SKILL_UNIQUE] = (s, b) => UseUniqueSkill(s, Serializer.Deserialize<PBInt>(b).int_value);
         }
 
@@ -109,6 +117,29 @@ namespace GameServer
                 return;
             }
             if (!BagArea.PayDiamond(session, Tables.GameConfig.Int(dungeon[5], "Param")))
+            {
+                return;
+            }
+            role.DungeonBought[dungeon[0]] = bought + 1;
+            DayCount(session, (DayCountEnum)dungeon[2], DungeonLeft(role, dungeon));
+            DayCount(session, (DayCountEnum)dungeon[3], bought + 1);
+        }
+
+        void BuyExpDungeon(GameSession session, int[] dungeon)
+        {
+            Role role = session.Role;
+            if (role == null)
+            {
+                return;
+            }
+            int bought = DungeonCount(role.DungeonBought, dungeon);
+            if (bought >= Tables.Get("Vip").Int(role.VipLevel, "ExpBuy"))
+            {
+                Error(session, ErrorNoBuyLeft);
+                return;
+            }
+            int cost = Tables.GameConfig.Int(ExpBuyCostConfig, "Param") + bought / Tables.GameConfig.Int(ExpBuyStepCountConfig, "Param") * Tables.GameConfig.Int(ExpBuyStepCostConfig, "Param");
+            if (!BagArea.PayDiamond(session, Math.Min(cost, Tables.GameConfig.Int(ExpBuyMaxCostConfig, "Param"))))
             {
                 return;
             }

@@ -213,6 +213,35 @@ public class BattleJobsTests
         }
     }
 
+    [Fact]
+    public void D01_TheExpDungeonsEntryUsedOneIsBoughtForItsDiamondsByAVipRole()
+    {
+        using (HostRun run = new HostRun("--new-role-diamonds", "20", "--new-role-level", "10", "--new-role-vip", "1"))
+        {
+            HostGame game = run.InCity();
+            for (int left = 1; left >= 0; left--)
+            {
+                game.Click("ActiveBtn");
+                game.Until(() => game.Label("ActivityUI/BtnList/Activity_Item_Cell_20/mTitle") == "Exp Dungeon");
+                game.Click("ActivityUI/BtnList/Activity_Item_Cell_20");
+                game.Click("ActivityUI/m_EnterBtn");
+                game.Until(() => game.Label("ExpActivityUI/AllCountLeftLbl") == string.Format(HostRun.Text(10403), left));
+                if (left == 1)
+                {
+                    Assert.False(game.Shows("ExpActivityUI/AddDayCountBtn"));
+                    game.Click("ExpActivityUI/EnterBtn");
+                    game.Until(() => game.Level == "PvPScene" && game.Shows("MainControl") && !game.Shows("Camera2D/Ready"), 30f);
+                    game.Click("ExitBtn");
+                    game.Until(() => game.Level == "GameHall" && game.Shows("role_name_lbl"), 30f);
+                }
+            }
+            // none left: the buy button, GameConfig 169's 20 diamonds (the VIP row's ExpBuy 1 a day)
+            game.Click("ExpActivityUI/AddDayCountBtn");
+            game.Click("MessageBox/m_OkBtn");
+            game.Until(() => game.Label("ExpActivityUI/AllCountLeftLbl") == string.Format(HostRun.Text(10403), 1) && ActivityJobsTests.Me(run).Diamond == 0);
+        }
+    }
+
     /// <summary>
     /// Stage 6's dire wolf kills the role at its first bite: the lose window with its relive.
     /// </summary>
