@@ -66,6 +66,7 @@ namespace GameServer
                 session.Role.WorldBossFought = State.WorldBoss;
                 S2CBossEnter enter = new S2CBossEnter() { scene_id = Tables.Get("worldboss").Int(State.WorldBoss, "SceneId") };
                 session.Role.InScene = enter.scene_id;
+                enter.current_unique_skill_times = SceneArea.UniqueSkillUsed(session.Role, enter.scene_id);
                 enter.players.AddRange(State.Roles().FindAll(r => r.BossFight == FightWorld).ConvertAll(Fighter));
                 session.Send(NetOpcodes_S2CEnum.S2C_ENTER_WORLD_BOSS_SCENE, enter);
             }
