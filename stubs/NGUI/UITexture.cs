@@ -16,15 +16,11 @@ public class UITexture : UIWidget
 	public int visibleFlag = 0;
 
 	/// <summary>
-	/// Never null: a texture without one gets a blank material to hold what is loaded into it.
+	/// The material given to the texture; null until one is.
 	/// </summary>
 	public override Material material
 	{
-		get
-		{
-			if (mMat == null) mMat = new Material(Shader.Find("Unlit/Transparent Colored"));
-			return mMat;
-		}
+		get { return mMat; }
 		set { if (mMat != value) { mMat = value; MarkAsChanged(); } }
 	}
 

@@ -175,6 +175,8 @@ public class AccountTests
             // the second confirmation deletes on its right-hand button
             game.Click("MessageBox/m_CancelBtn");
             UntilServer(game, () => run.Server.State.RolesOf(account).Count == 1);
+            // the list is drawn afresh: the deleted role's slot is empty
+            game.Until(() => !game.Shows("mRoleList1/lv"));
             game.Click("mRoleList0");
             game.Click("ChooseRoleUI/StartBtn");
             game.Until(() => game.Level == "GameHall" && game.Label("role_name_lbl") == name, 40f);
