@@ -310,6 +310,8 @@ public class RoleJobsTests
             game.Until(() => game.Shows("TooltipsButton203"));
             game.Click("TooltipsButton203");
             game.Until(() => game.Shows("EquipImproveHint/EquipBtn"));
+            // the guide's hint box of better gear (O01)
+            game.Until(() => game.Label("GuideHintBox/Title") == "Better gear");
             game.Click("EquipImproveHint/EquipBtn");
             game.Until(() => !game.Shows("EquipImproveHint"));
             Role role = run.Server.State.Roles()[0];
