@@ -107,6 +107,7 @@ namespace GameServer
                     ArenaInfo(session, Serializer.Deserialize<C2SArenaInfo>(body));
                     break;
                 case NetOpcodes_C2SEnum.C2S_MONITOR_ALIVE:
+                case NetOpcodes_C2SEnum.C2S_PLAYER_PING_TIME:
                     break;
                 default:
                     if (msgID == NetOpcodes_C2SEnum.C2S_TIME_DIAMOND_SHOW && (m_Settings.GmPopUi != null || m_Settings.GmBulletin != null))
