@@ -387,7 +387,7 @@ public class PvpJobsTests
             // its life (1500) spent, the boss is slain: the summary shows, and the fight is over
             for (int i = 0; i < 30 && !game.Shows("GangBossSummaryUI"); i++)
             {
-                game.Click("Attackstick");
+                if (game.Shows("Attackstick")) game.Click("Attackstick");
                 game.Do("wait 0.6");
             }
             game.Until(() => game.Label("GangBossSummaryUI/Title") == "The boss is slain!" && BossArea.WorldBossLeft(run.Server.State) == 0);
@@ -418,7 +418,7 @@ public class PvpJobsTests
             // its life (1500) spent, the boss dies: the result names its killer, the way home
             for (int i = 0; i < 30 && !game.Shows("SummaryUI/FieldBoss"); i++)
             {
-                game.Click("Attackstick");
+                if (game.Shows("Attackstick")) game.Click("Attackstick");
                 game.Do("wait 0.6");
             }
             game.Until(() => game.Label("SummaryUI/FieldBoss/Panel/Killer") == me.Name, 30f);
