@@ -3,7 +3,7 @@
 /// </summary>
 public enum DataCountEnum
 {
-    ACTIVE_MER = 1,
+    ACTIVE_MER = 9,
     ARENA_COUNT = 2,
     CONVOY_GOLD_REFRESH_TIME = 3,
     MONTH_CARD_EXPIREDTIME = 4,

@@ -24,6 +24,8 @@ namespace GameServer
         public Dictionary<int, int> MercenaryPartStars = new Dictionary<int, int>();
         //--- the trials fought (their ends)
         public int MercenaryTrials;
+        //--- the mercenaries activated (the base page's activate button)
+        public bool MercenaryActive;
     }
 
     /// <summary>
@@ -38,7 +40,8 @@ namespace GameServer
     /// CostPotentialDot of its Mercenary_Potential row, up to the cap of the Mercenary_Level row of the
     /// mercenary's profession and level. One mercenary at a time goes to battle (the one before
     /// rests); a dismissed one leaves his slot. A mercenary's soul opens once, for the GameConfig
-    /// diamonds its confirm shows.
+    /// diamonds its confirm shows. The mercenaries are activated once, for GameConfig 338's diamonds
+    /// (the client's ACTIVE_MER count then 1).
     /// </summary>
     public class MercenaryArea : RequestArea
     {
@@ -55,6 +58,8 @@ namespace GameServer
         public const int TrialsPerDay = 5;
         //--- GameConfig: the diamonds a mercenary's soul opens for
         public const int ConfigSoulOpenCost = 340;
+        //--- GameConfig: the diamonds the mercenaries are activated for
+        public const int ConfigActiveCost = 338;
         private static readonly string[] PotentialCaps = { "LifePotential", "PhysicsAttackPotential", "MagicAttackPotential", "PhysicsDefencePotential", "MagicDefencePotential" };
 
         public override void Register(Dictionary<int, Action<GameSession, MemoryStream>> routes)
@@ -71,6 +76,7 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_MERCENARY_TRUCE] = (s, b) => Select(s, Serializer.Deserialize<PBInt>(b).int_value, 0);
             routes[NetOpcodes_C2SEnum.C2S_MERCENARY_DISMISS] = (s, b) => Dismiss(s, Serializer.Deserialize<PBInt>(b).int_value);
             routes[NetOpcodes_C2SEnum.C2S_MERCENARY_SOUL_OPEN] = (s, b) => SoulOpen(s, Serializer.Deserialize<PBInt>(b).int_value);
+            routes[NetOpcodes_C2SEnum.C2S_MERCENARY_SELECT_OPEN] = (s, b) => Activate(s);
             routes[NetOpcodes_C2SEnum.C2S_MERCENARY_EQUIP_ON] = (s, b) => EquipOn(s, Serializer.Deserialize<C2SMercenaryEquipOn>(b));
             routes[NetOpcodes_C2SEnum.C2S_MERCENARY_EQUIP_STAR_LIST] = (s, b) => PartStarList(s);
             routes[NetOpcodes_C2SEnum.C2S_MERCENARY_EQUIP_STAR_UP] = (s, b) => PartStarUp(s, Serializer.Deserialize<PBInt>(b).int_value);
@@ -87,6 +93,7 @@ namespace GameServer
                 data.role_attr.potential_points = role.PotentialPoints;
                 data.mercenarys.item.AddRange(role.Mercenaries);
                 data.data_count.data_count.Add(TavernCount(role));
+                data.data_count.data_count.Add(ActiveCount(role));
                 AddDayCount(data, DayCountEnum.MERCENARY_BATTLE, TrialsPerDay - role.MercenaryTrials);
             }
         }
@@ -240,6 +247,25 @@ namespace GameServer
             }
             DayCount(session, DayCountEnum.MERCENARY_BATTLE, TrialsPerDay - ++role.MercenaryTrials);
             session.SendEmpty(NetOpcodes_S2CEnum.S2C_MERCENARY_TRIAL_END);
+        }
+
+        private void Activate(GameSession session)
+        {
+            Role role = session.Role;
+            if (role == null || role.MercenaryActive || !BagArea.PayDiamond(session, Tables.GameConfig.Int(ConfigActiveCost, "Param")))
+            {
+                return;
+            }
+            role.MercenaryActive = true;
+            session.Send(NetOpcodes_S2CEnum.S2C_DATA_COUNT, ActiveCount(role));
+        }
+
+        private static PBCount ActiveCount(Role role)
+        {
+            PBCount count = new PBCount();
+            count.id = (int)DataCountEnum.ACTIVE_MER;
+            count.count = role.MercenaryActive ? 1 : 0;
+            return count;
         }
 
         private static PBCount TavernCount(Role role)

@@ -306,6 +306,33 @@ public class GrowthMoreJobsTests
     }
 
     [Fact]
+    public void TwoMercenariesAreActivatedFromTheSecondsBasePageForTheirDiamondsOnce()
+    {
+        using (HostRun run = new HostRun("--new-role-items", "60201:1,60202:1", "--new-role-diamonds", "25"))
+        {
+            HostGame game = run.InCity();
+            game.Click("MercenaryBtn");
+            game.Until(() => game.Shows("Grid/Cell/RecruitBtn"));
+            game.Click("Grid/Cell/RecruitBtn#0");
+            Role role = run.Server.State.Roles()[0];
+            game.Until(() => role.Mercenaries.Count == 1);
+            game.Click("Grid/Cell/RecruitBtn#1");
+            game.Until(() => role.Mercenaries.Count == 2);
+            game.Click("MercenaryUIBtn");
+            game.Until(() => game.Level == "Angel" && game.Shows("List/Grid/Cell(Clone)#1"));
+            game.Click("List/Grid/Cell(Clone)#1");
+            game.Click("Mercenary/Tabs/Tab1");
+            game.Until(() => game.Shows("Page1/activeBtn"));
+            game.Click("Page1/activeBtn");
+            game.Until(() => game.Shows("MessageBox/m_OkBtn"));
+            game.Click("MessageBox/m_OkBtn");
+            game.Until(() => game.ShowsText("The mercenaries are activated.") && !game.Shows("Page1/activeBtn"));
+            Assert.True(role.MercenaryActive);
+            Assert.Equal(5, role.Diamond);
+        }
+    }
+
+    [Fact]
     public void AnEmptyEquipmentCellOpensTheMercenaryBagAndTheOneKeyButtonPutsThePieceOnHim()
     {
         using (HostRun run = new HostRun("--new-role-items", "60201:1,30001:1"))
