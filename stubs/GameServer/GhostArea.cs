@@ -21,7 +21,8 @@ namespace GameServer
     /// a star up, below its MaxStar. A merge feeds souls that neither fight nor are the target into
     /// it: the GodCord gold of the target's Soul_Level row for each, their rows' Expfusion into its
     /// exp, which raises its level by the Explvlup of each row passed. A soul of the bag is put on
-    /// show (0: none).
+    /// show (0: none). A Shop_SoulShow row's ItemId is the fragment of its CardID's soul: a soul whose Soul row asks
+    /// ActivateNum fragments wakes from them into the soul bag.
     /// </summary>
     public class GhostArea : RequestArea
     {
@@ -29,6 +30,7 @@ namespace GameServer
         public const int ErrorNoSoulSlot = -107301;
         public const int ErrorTameShort = -107302;
         public const int ErrorBreakShort = -107303;
+        public const int ErrorFragmentsShort = -107304;
 
         public const int GhostBag = 5;
         public const int FunctionGhost = 800;
@@ -45,6 +47,8 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_SOUL_MERGE] = (s, b) => Merge(s, Serializer.Deserialize<C2SSoulMerge>(b));
             routes[NetOpcodes_C2SEnum.C2S_SOUL_BREAK] = (s, b) => Break(s, Serializer.Deserialize<C2SSoulBreak>(b));
             routes[NetOpcodes_C2SEnum.C2S_SOUL_INHERIT] = (s, b) => Inherit(s, Serializer.Deserialize<C2SSoulInherit>(b));
+            routes[NetOpcodes_C2SEnum.C2S_SOUL_FRAGMENT_INFO] = (s, b) => FragmentInfo(s);
+            routes[NetOpcodes_C2SEnum.C2S_SOUL_FRAGMENT_ACTIVATE] = (s, b) => Activate(s, Serializer.Deserialize<PBInt>(b).int_value);
         }
 
         private static bool Equipped(S2CInventoryAddItem item)
@@ -68,6 +72,56 @@ namespace GameServer
         public override void FillEnter(Role role, S2CEnterData data)
         {
             data.equip_soul = role.ShownSoul;
+        }
+
+        private static PBSoulFagment Fragments(Role role, int item)
+        {
+            PBSoulFagment fragment = new PBSoulFagment();
+            fragment.item_id = item;
+            fragment.item_count = BagArea.CountItems(role, item);
+            return fragment;
+        }
+
+        private void FragmentInfo(GameSession session)
+        {
+            Tables show = Tables.Get("Shop_SoulShow");
+            S2CSoulFagmentInfo info = new S2CSoulFagmentInfo();
+            show.Ids.ForEach(id => info.item.Add(Fragments(session.Role, show.Int(id, "ItemId"))));
+            session.Send(NetOpcodes_S2CEnum.S2C_SOUL_FRAGMENT_INFO, info);
+        }
+
+        private void Activate(GameSession session, int soul)
+        {
+            Role role = session.Role;
+            Tables souls = Tables.Get("Soul");
+            Tables show = Tables.Get("Shop_SoulShow");
+            int row = souls.Has(soul) ? show.Find("CardID", souls.Int(soul, "CardID")) : -1;
+            if (role == null || row < 0 || souls.Int(soul, "ActivateNum") <= 0)
+            {
+                return;
+            }
+            lock (role)
+            {
+                int slot = BagArea.InvalidSlot;
+                for (int n = role.BagSize - 1; n >= 0; n--)
+                {
+                    slot = BagArea.ItemAt(role, BagArea.Slot(GhostBag, n)) == null ? BagArea.Slot(GhostBag, n) : slot;
+                }
+                if (slot == BagArea.InvalidSlot)
+                {
+                    Error(session, BagArea.ErrorBagFull);
+                    return;
+                }
+                if (!BagArea.TakeItems(session, show.Int(row, "ItemId"), souls.Int(soul, "ActivateNum")))
+                {
+                    Error(session, ErrorFragmentsShort);
+                    return;
+                }
+                S2CInventoryAddItem item = BagArea.NewItem(role, soul, 1, slot, string.Empty);
+                role.Items.Add(item);
+                session.Send(NetOpcodes_S2CEnum.S2C_INVENTORY_CREATE_ITEM, item);
+                session.Send(NetOpcodes_S2CEnum.S2C_SOUL_FRAGMENT_UPDATE, Fragments(role, show.Int(row, "ItemId")));
+            }
         }
 
         private void Display(GameSession session, long itemId)

@@ -103,6 +103,24 @@ public class GrowthMoreJobsTests
     }
 
     [Fact]
+    public void ARoleWithoutSoulsWakesTheDuskWispFromItsTenFragmentsInTheSoulScene()
+    {
+        using (HostRun run = new HostRun("--new-role-items", "70203:10"))
+        {
+            HostGame game = run.InCity();
+            game.Click("GhostBtn");
+            game.Until(() => game.Level == "Soul" && game.ShowsText("[6fff21]10/10[-]"));
+            game.Click("Cells/SoultItemCell#2");
+            game.Until(() => game.Label("SoulPage/Name") == "Dusk Wisp" && game.Shows("SoulPage/ActiveBtn"));
+            game.Click("SoulPage/ActiveBtn");
+            game.Until(() => game.ShowsText("[ff0000]0/10[-]"));
+            Role role = run.Server.State.Roles()[0];
+            Assert.Contains(role.Items, i => i.item_data.item_index == 70003 && BagArea.BagOf(i.item_slot) == GhostArea.GhostBag);
+            Assert.Equal(0, BagArea.CountItems(role, 70203));
+        }
+    }
+
+    [Fact]
     public void TheSoulOnShowBreaksForItsStonesOnceAndIsRefusedWithoutThem()
     {
         using (HostRun run = new HostRun("--new-role-items", GrowthJobsTests.GreyWisp + ":1," + TamingStone + ":2"))
