@@ -32,7 +32,8 @@ namespace GameServer
     /// power pieces for the power of its id, into the angel bag. A power of the bag whose GodPower
     /// row names a BreakID breaks through into that power for its TopExpNum pieces. A power of the
     /// bag is locked and unlocked in its data (lck=), and sold for its item row's Price. The day's
-    /// free call-up lights the third angel.
+    /// free call-up lights the third angel. A summoned power of quality 1 is sold where it lies (every one for -1,
+    /// the sell and pick-up buttons) for its item row's Price.
     /// </summary>
     public class AngelArea : RequestArea
     {
@@ -54,6 +55,7 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_POWER_GENERATE_BATCH] = (s, b) => Batch(s);
             routes[NetOpcodes_C2SEnum.C2S_POWER_ENABLE_NPC_FREE] = (s, b) => Callup(s);
             routes[NetOpcodes_C2SEnum.C2S_POWER_SELL_IN_BAG] = (s, b) => SellInBag(s, Serializer.Deserialize<PBInt>(b).int_value);
+            routes[NetOpcodes_C2SEnum.C2S_POWER_SELL] = (s, b) => Sell(s, Serializer.Deserialize<PBInt>(b).int_value);
             routes[NetOpcodes_C2SEnum.C2S_POWER_COLLECT] = (s, b) => Collect(s, Serializer.Deserialize<PBInt>(b).int_value);
             routes[NetOpcodes_C2SEnum.C2S_POWER_EQUIP] = (s, b) => Equip(s, Serializer.Deserialize<C2SGodPowerEquip>(b));
             routes[NetOpcodes_C2SEnum.C2S_POWER_EXCHANGE] = (s, b) => Exchange(s, Serializer.Deserialize<PBInt>(b).int_value);
@@ -197,6 +199,30 @@ namespace GameServer
             }
             resp.godPower = powers;
             session.Send(NetOpcodes_S2CEnum.S2C_POW_PICK_UP, resp);
+        }
+
+        private void Sell(GameSession session, int index)
+        {
+            Role role = session.Role;
+            S2CPowers powers = role == null ? null : PowersOf(role);
+            if (powers == null || index < -1 || index >= powers.power.Count)
+            {
+                return;
+            }
+            S2CGodPowerResp resp = new S2CGodPowerResp();
+            long money = role.Money;
+            for (int i = powers.power.Count - 1; i >= 0; i--)
+            {
+                if ((index == i || index == -1) && Tables.Item.Int(powers.power[i], "Quality") == 1)
+                {
+                    money += Tables.Item.Int(powers.power[i], "Price");
+                    powers.power.RemoveAt(i);
+                    resp.change.Add(i);
+                }
+            }
+            BagArea.SetMoney(session, money);
+            resp.godPower = powers;
+            session.Send(NetOpcodes_S2CEnum.S2C_POW_SELL_RESP, resp);
         }
 
         private void Equip(GameSession session, C2SGodPowerEquip req)

@@ -12,6 +12,8 @@ public class GrowthMoreJobsTests
 {
     public const int TamingStone = 70101;
     public const int BlazeOfNoon = 61004;
+    public const int SparkOfValour = 61001;
+    public const int SparkOfDust = 61005;
 
     [Fact]
     public void ASummonAtTheFirstAngelPaysItsGoldForAGodPowerUntilTheGoldRunsShort()
@@ -24,7 +26,7 @@ public class GrowthMoreJobsTests
             Assert.False(game.Shows("AngelMainUI/Power0"));
             game.Click("AngelMainUI/Angel0");
             game.Until(() => game.Shows("AngelMainUI/Power0"));
-            Assert.Contains(game.Label("AngelMainUI/Power0"), new[] { "Spark of Grace", "Spark of Valour", "Flame of Dawn", "Blaze of Noon" });
+            Assert.Contains(game.Label("AngelMainUI/Power0"), new[] { "Spark of Grace", "Spark of Valour", "Flame of Dawn", "Blaze of Noon", "Spark of Dust" });
             game.Click("AngelMainUI/Angel0");
             game.Until(() => game.ShowsText(HostRun.Text(BagArea.ErrorNoMoney)));
             Assert.False(game.Shows("AngelMainUI/Power1"));
@@ -37,13 +39,15 @@ public class GrowthMoreJobsTests
         using (HostRun run = new HostRun("--new-role-gold", "1000", "--new-role-godpower-pieces", "30"))
         {
             HostGame game = run.InCity();
+            Role role = run.Server.State.Roles()[0];
+            // a power of quality 1 (drawn at random) is sold where it lies: the first on the row is set
+            role.Powers.power.Add(SparkOfValour);
             game.Click("AngelBtn");
             game.Until(() => game.Level == "Angel" && game.Shows("AngelMainUI/Angel0"));
             game.Click("AngelMainUI/Angel0");
-            game.Until(() => game.Shows("AngelMainUI/Power0"));
+            game.Until(() => game.Shows("AngelMainUI/Power1"));
             game.Click("AngelMainUI/Power0");
-            game.Until(() => !game.Shows("AngelMainUI/Power0"));
-            Role role = run.Server.State.Roles()[0];
+            game.Until(() => !game.Shows("AngelMainUI/Power1"));
             Assert.Single(role.Items, i => BagArea.BagOf(i.item_slot) == AngelArea.AngelBag && i.item_data.item_index / 1000 == 61);
             // the chip exchange's first row (GogExchange) trades 20 of the 30 pieces for a Flame of Dawn, once asked
             game.Click("AngelMainUI/ChipBtn");
@@ -276,17 +280,37 @@ public class GrowthMoreJobsTests
     }
 
     [Fact]
+    public void ASummonedPowerOfQualityOneIsSoldWhereItLiesForItsPrice()
+    {
+        using (HostRun run = new HostRun("--new-role-gold", "1000"))
+        {
+            HostGame game = run.InCity();
+            Role role = run.Server.State.Roles()[0];
+            role.Powers.power.Add(SparkOfDust);
+            game.Click("AngelBtn");
+            game.Until(() => game.Level == "Angel" && game.Shows("AngelMainUI/Angel0"));
+            game.Click("AngelMainUI/Angel0");
+            game.Until(() => game.Label("AngelMainUI/Power0") == "Spark of Dust" && game.Shows("AngelMainUI/Power1"));
+            game.Click("AngelMainUI/Power0");
+            game.Until(() => !game.Shows("AngelMainUI/Power1"));
+            Assert.Equal(3, role.Money);
+            Assert.Single(role.Powers.power);
+        }
+    }
+
+    [Fact]
     public void ACollectedGodPowerIsSoldFromTheGodBagForItsPrice()
     {
         using (HostRun run = new HostRun("--new-role-gold", "1000"))
         {
             HostGame game = run.InCity();
+            run.Server.State.Roles()[0].Powers.power.Add(SparkOfValour);
             game.Click("AngelBtn");
             game.Until(() => game.Level == "Angel" && game.Shows("AngelMainUI/Angel0"));
             game.Click("AngelMainUI/Angel0");
-            game.Until(() => game.Shows("AngelMainUI/Power0"));
+            game.Until(() => game.Shows("AngelMainUI/Power1"));
             game.Click("AngelMainUI/Power0");
-            game.Until(() => !game.Shows("AngelMainUI/Power0"));
+            game.Until(() => !game.Shows("AngelMainUI/Power1"));
             game.Click("AngelMainUI/BlessBtn");
             game.Until(() => game.Shows("GodBag/Cell0/mLblName"));
             game.Click("GodBag/Cell0");
