@@ -355,10 +355,10 @@ public class GrowthMoreJobsTests
             HostGame game = run.InCity();
             game.Click("MercenaryBtn");
             game.Until(() => game.Shows("Grid/Cell/RecruitBtn"));
-            game.Click("Grid/Cell/RecruitBtn#0");
+            game.Click("Grid/Cell/RecruitBtn#1");
             Role role = run.Server.State.Roles()[0];
             game.Until(() => role.Mercenaries.Count == 1);
-            game.Click("Grid/Cell/RecruitBtn#1");
+            game.Click("Grid/Cell/RecruitBtn#0");
             game.Until(() => role.Mercenaries.Count == 2);
             game.Click("MercenaryUIBtn");
             game.Until(() => game.Level == "Angel" && game.Shows("List/Grid/Cell(Clone)#1"));
