@@ -20,6 +20,8 @@ namespace GameServer
         public int FreeCallups;
         //--- the powers equipped in each group (HeroGrid: the role 0, its mercenaries)
         public Dictionary<int, PBGodPowerEquip> PowerEquips = new Dictionary<int, PBGodPowerEquip>();
+        //--- the angel bag's slots opened past the bag size
+        public int GodPowerBagOpens;
     }
 
     /// <summary>
@@ -33,7 +35,8 @@ namespace GameServer
     /// row names a BreakID breaks through into that power for its TopExpNum pieces. A power of the
     /// bag is locked and unlocked in its data (lck=), and sold for its item row's Price. The day's
     /// free call-up lights the third angel. A summoned power of quality 1 is sold where it lies (every one for -1,
-    /// the sell and pick-up buttons) for its item row's Price.
+    /// the sell and pick-up buttons) for its item row's Price. The angel bag opens a slot more for GameConfig 317's
+    /// diamonds.
     /// </summary>
     public class AngelArea : RequestArea
     {
@@ -48,6 +51,8 @@ namespace GameServer
         public const int FreeCallupsPerDay = 1;
 
         public const int AngelBag = 4;
+        //--- GameConfig: the diamonds an angel bag slot opens for (BagCost)
+        public const int ConfigBagCost = 317;
 
         public override void Register(Dictionary<int, Action<GameSession, MemoryStream>> routes)
         {
@@ -55,6 +60,7 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_POWER_GENERATE_BATCH] = (s, b) => Batch(s);
             routes[NetOpcodes_C2SEnum.C2S_POWER_ENABLE_NPC_FREE] = (s, b) => Callup(s);
             routes[NetOpcodes_C2SEnum.C2S_POWER_SELL_IN_BAG] = (s, b) => SellInBag(s, Serializer.Deserialize<PBInt>(b).int_value);
+            routes[NetOpcodes_C2SEnum.C2S_INCREASE_GODPOWER_BAG] = (s, b) => OpenBag(s, Serializer.Deserialize<PBInt>(b).int_value);
             routes[NetOpcodes_C2SEnum.C2S_POWER_SELL] = (s, b) => Sell(s, Serializer.Deserialize<PBInt>(b).int_value);
             routes[NetOpcodes_C2SEnum.C2S_POWER_COLLECT] = (s, b) => Collect(s, Serializer.Deserialize<PBInt>(b).int_value);
             routes[NetOpcodes_C2SEnum.C2S_POWER_EQUIP] = (s, b) => Equip(s, Serializer.Deserialize<C2SGodPowerEquip>(b));
@@ -82,7 +88,26 @@ namespace GameServer
                 role.GodPowerPieces = State.NewRoleGodPowerPieces;
             }
             data.role_attr.godpower_piece = role.GodPowerPieces;
+            data.role_attr.godpower_bag_size = BagSize(role);
             AddDayCount(data, DayCountEnum.GODPOWER_ANGEL_CALLUP_NPC, FreeCallupsPerDay - role.FreeCallups);
+        }
+
+        private static int BagSize(Role role)
+        {
+            return role.BagSize + role.GodPowerBagOpens;
+        }
+
+        private void OpenBag(GameSession session, int slots)
+        {
+            Role role = session.Role;
+            if (role == null || slots <= 0 || !BagArea.PayDiamond(session, slots * Tables.GameConfig.Int(ConfigBagCost, "Param")))
+            {
+                return;
+            }
+            role.GodPowerBagOpens += slots;
+            PBInt size = new PBInt();
+            size.int_value = BagSize(role);
+            session.Send(NetOpcodes_S2CEnum.S2C_INCREASE_ANGEL_BAG, size);
         }
 
         private void SellInBag(GameSession session, int slot)
@@ -184,7 +209,7 @@ namespace GameServer
             for (int i = powers.power.Count - 1; i >= 0; i--)
             {
                 int slot = BagArea.InvalidSlot;
-                for (int n = role.BagSize - 1; n >= 0; n--)
+                for (int n = BagSize(role) - 1; n >= 0; n--)
                 {
                     slot = BagArea.ItemAt(role, BagArea.Slot(AngelBag, n)) == null ? BagArea.Slot(AngelBag, n) : slot;
                 }
@@ -276,7 +301,7 @@ namespace GameServer
             lock (role)
             {
                 int slot = BagArea.InvalidSlot;
-                for (int n = role.BagSize - 1; n >= 0; n--)
+                for (int n = BagSize(role) - 1; n >= 0; n--)
                 {
                     slot = BagArea.ItemAt(role, BagArea.Slot(AngelBag, n)) == null ? BagArea.Slot(AngelBag, n) : slot;
                 }

@@ -299,6 +299,31 @@ public class GrowthMoreJobsTests
     }
 
     [Fact]
+    public void TheGodBagsFirstLockedCellOpensASlotForDiamondsOnceAsked()
+    {
+        using (HostRun run = new HostRun("--new-role-diamonds", "10"))
+        {
+            HostGame game = run.InCity();
+            game.Click("AngelBtn");
+            game.Until(() => game.Level == "Angel" && game.Shows("AngelMainUI/BlessBtn"));
+            game.Click("AngelMainUI/BlessBtn");
+            game.Until(() => game.Shows("GodBag/Page2/Cell8"));
+            game.Click("GodBag/Page2/Cell8");
+            game.Until(() => game.Shows("MessageBox/m_OkBtn"));
+            game.Click("MessageBox/m_OkBtn");
+            Role role = run.Server.State.Roles()[0];
+            game.Until(() => role.GodPowerBagOpens == 1 && role.Diamond == 0 && !game.Shows("MessageBox/m_OkBtn"));
+            // the slot opened (40) asks no more, the next one does
+            game.Do("wait 1");
+            game.Click("GodBag/Page2/Cell8");
+            game.Do("wait 1");
+            Assert.False(game.Shows("MessageBox/m_OkBtn"));
+            game.Click("GodBag/Page2/Cell9");
+            game.Until(() => game.Shows("MessageBox/m_OkBtn"));
+        }
+    }
+
+    [Fact]
     public void ACollectedGodPowerIsSoldFromTheGodBagForItsPrice()
     {
         using (HostRun run = new HostRun("--new-role-gold", "1000"))
