@@ -12,6 +12,8 @@ public class GrowthMoreJobsTests
 {
     public const int TamingStone = 70101;
     public const int BlazeOfNoon = 61004;
+    public const int SparkOfValour = 61001;
+    public const int SparkOfDust = 61005;
 
     [Fact]
     public void ASummonAtTheFirstAngelPaysItsGoldForAGodPowerUntilTheGoldRunsShort()
@@ -24,7 +26,7 @@ public class GrowthMoreJobsTests
             Assert.False(game.Shows("AngelMainUI/Power0"));
             game.Click("AngelMainUI/Angel0");
             game.Until(() => game.Shows("AngelMainUI/Power0"));
-            Assert.Contains(game.Label("AngelMainUI/Power0"), new[] { "Spark of Grace", "Spark of Valour", "Flame of Dawn", "Blaze of Noon" });
+            Assert.Contains(game.Label("AngelMainUI/Power0"), new[] { "Spark of Grace", "Spark of Valour", "Flame of Dawn", "Blaze of Noon", "Spark of Dust" });
             game.Click("AngelMainUI/Angel0");
             game.Until(() => game.ShowsText(HostRun.Text(BagArea.ErrorNoMoney)));
             Assert.False(game.Shows("AngelMainUI/Power1"));
@@ -37,13 +39,15 @@ public class GrowthMoreJobsTests
         using (HostRun run = new HostRun("--new-role-gold", "1000", "--new-role-godpower-pieces", "30"))
         {
             HostGame game = run.InCity();
+            Role role = run.Server.State.Roles()[0];
+            // a power of quality 1 (drawn at random) is sold where it lies: the first on the row is set
+            role.Powers.power.Add(SparkOfValour);
             game.Click("AngelBtn");
             game.Until(() => game.Level == "Angel" && game.Shows("AngelMainUI/Angel0"));
             game.Click("AngelMainUI/Angel0");
-            game.Until(() => game.Shows("AngelMainUI/Power0"));
+            game.Until(() => game.Shows("AngelMainUI/Power1"));
             game.Click("AngelMainUI/Power0");
-            game.Until(() => !game.Shows("AngelMainUI/Power0"));
-            Role role = run.Server.State.Roles()[0];
+            game.Until(() => !game.Shows("AngelMainUI/Power1"));
             Assert.Single(role.Items, i => BagArea.BagOf(i.item_slot) == AngelArea.AngelBag && i.item_data.item_index / 1000 == 61);
             // the chip exchange's first row (GogExchange) trades 20 of the 30 pieces for a Flame of Dawn, once asked
             game.Click("AngelMainUI/ChipBtn");
@@ -99,6 +103,24 @@ public class GrowthMoreJobsTests
             Assert.DoesNotContain(role.Items, i => i.item_data.item_index == GrowthJobsTests.GreyWisp);
             Assert.Equal(gold + 100, role.Money);
             Assert.InRange(BagArea.CountItems(role, TamingStone), 1, 2);
+        }
+    }
+
+    [Fact]
+    public void ARoleWithoutSoulsWakesTheDuskWispFromItsTenFragmentsInTheSoulScene()
+    {
+        using (HostRun run = new HostRun("--new-role-items", "70203:10"))
+        {
+            HostGame game = run.InCity();
+            game.Click("GhostBtn");
+            game.Until(() => game.Level == "Soul" && game.ShowsText("[6fff21]10/10[-]"));
+            game.Click("Cells/SoultItemCell#2");
+            game.Until(() => game.Label("SoulPage/Name") == "Dusk Wisp" && game.Shows("SoulPage/ActiveBtn"));
+            game.Click("SoulPage/ActiveBtn");
+            game.Until(() => game.ShowsText("[ff0000]0/10[-]"));
+            Role role = run.Server.State.Roles()[0];
+            Assert.Contains(role.Items, i => i.item_data.item_index == 70003 && BagArea.BagOf(i.item_slot) == GhostArea.GhostBag);
+            Assert.Equal(0, BagArea.CountItems(role, 70203));
         }
     }
 
@@ -258,17 +280,62 @@ public class GrowthMoreJobsTests
     }
 
     [Fact]
+    public void ASummonedPowerOfQualityOneIsSoldWhereItLiesForItsPrice()
+    {
+        using (HostRun run = new HostRun("--new-role-gold", "1000"))
+        {
+            HostGame game = run.InCity();
+            Role role = run.Server.State.Roles()[0];
+            role.Powers.power.Add(SparkOfDust);
+            game.Click("AngelBtn");
+            game.Until(() => game.Level == "Angel" && game.Shows("AngelMainUI/Angel0"));
+            game.Click("AngelMainUI/Angel0");
+            game.Until(() => game.Label("AngelMainUI/Power0") == "Spark of Dust" && game.Shows("AngelMainUI/Power1"));
+            game.Click("AngelMainUI/Power0");
+            game.Until(() => !game.Shows("AngelMainUI/Power1"));
+            Assert.Equal(3, role.Money);
+            Assert.Single(role.Powers.power);
+        }
+    }
+
+    [Fact]
+    public void TheGodBagsFirstLockedCellOpensASlotForDiamondsOnceAsked()
+    {
+        using (HostRun run = new HostRun("--new-role-diamonds", "10"))
+        {
+            HostGame game = run.InCity();
+            game.Click("AngelBtn");
+            game.Until(() => game.Level == "Angel" && game.Shows("AngelMainUI/BlessBtn"));
+            game.Click("AngelMainUI/BlessBtn");
+            game.Until(() => game.Shows("GodBag/Page2/Cell8"));
+            game.Click("GodBag/Page2/Cell8");
+            game.Until(() => game.Shows("MessageBox/m_OkBtn"));
+            game.Click("MessageBox/m_OkBtn");
+            Role role = run.Server.State.Roles()[0];
+            game.Until(() => role.GodPowerBagOpens == 1 && role.Diamond == 0 && !game.Shows("MessageBox/m_OkBtn"));
+            // the slot opened (40) asks no more, the next one does
+            game.Do("wait 1");
+            game.Click("GodBag/Page2/Cell8");
+            game.Do("wait 1");
+            Assert.False(game.Shows("MessageBox/m_OkBtn"));
+            game.Click("GodBag/Page2/Cell9");
+            game.Until(() => game.Shows("MessageBox/m_OkBtn"));
+        }
+    }
+
+    [Fact]
     public void ACollectedGodPowerIsSoldFromTheGodBagForItsPrice()
     {
         using (HostRun run = new HostRun("--new-role-gold", "1000"))
         {
             HostGame game = run.InCity();
+            run.Server.State.Roles()[0].Powers.power.Add(SparkOfValour);
             game.Click("AngelBtn");
             game.Until(() => game.Level == "Angel" && game.Shows("AngelMainUI/Angel0"));
             game.Click("AngelMainUI/Angel0");
-            game.Until(() => game.Shows("AngelMainUI/Power0"));
+            game.Until(() => game.Shows("AngelMainUI/Power1"));
             game.Click("AngelMainUI/Power0");
-            game.Until(() => !game.Shows("AngelMainUI/Power0"));
+            game.Until(() => !game.Shows("AngelMainUI/Power1"));
             game.Click("AngelMainUI/BlessBtn");
             game.Until(() => game.Shows("GodBag/Cell0/mLblName"));
             game.Click("GodBag/Cell0");
@@ -301,6 +368,33 @@ public class GrowthMoreJobsTests
             game.Click("SoulActiveConfirmTip(Clone)/ConfirmBtn");
             game.Until(() => !game.Shows("Page1/soulBtn"));
             Assert.True(role.Mercenaries[0].mercenary.soul_is_open);
+            Assert.Equal(5, role.Diamond);
+        }
+    }
+
+    [Fact]
+    public void TwoMercenariesAreActivatedFromTheSecondsBasePageForTheirDiamondsOnce()
+    {
+        using (HostRun run = new HostRun("--new-role-items", "60201:1,60202:1", "--new-role-diamonds", "25"))
+        {
+            HostGame game = run.InCity();
+            game.Click("MercenaryBtn");
+            game.Until(() => game.Shows("Grid/Cell/RecruitBtn"));
+            game.Click("Grid/Cell/RecruitBtn#1");
+            Role role = run.Server.State.Roles()[0];
+            game.Until(() => role.Mercenaries.Count == 1);
+            game.Click("Grid/Cell/RecruitBtn#0");
+            game.Until(() => role.Mercenaries.Count == 2);
+            game.Click("MercenaryUIBtn");
+            game.Until(() => game.Level == "Angel" && game.Shows("List/Grid/Cell(Clone)#1"));
+            game.Click("List/Grid/Cell(Clone)#1");
+            game.Click("Mercenary/Tabs/Tab1");
+            game.Until(() => game.Shows("Page1/activeBtn"));
+            game.Click("Page1/activeBtn");
+            game.Until(() => game.Shows("MessageBox/m_OkBtn"));
+            game.Click("MessageBox/m_OkBtn");
+            game.Until(() => game.ShowsText("The mercenaries are activated.") && !game.Shows("Page1/activeBtn"));
+            Assert.True(role.MercenaryActive);
             Assert.Equal(5, role.Diamond);
         }
     }
