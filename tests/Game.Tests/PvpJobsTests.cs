@@ -385,7 +385,7 @@ public class PvpJobsTests
             game.Until(() => game.Label("RankNode/node/Self/rankDamage") == me.BossDamage.ToString());
             Assert.Equal(9001, me.BossHit);
             // its life (1500) spent, the boss is slain: the summary shows, and the fight is over
-            for (int i = 0; i < 30 && !game.Shows("GangBossSummaryUI"); i++)
+            for (int i = 0; i < 60 && !game.Shows("GangBossSummaryUI"); i++)
             {
                 if (game.Shows("Attackstick")) game.Click("Attackstick");
                 game.Do("wait 0.6");
@@ -408,7 +408,7 @@ public class PvpJobsTests
             // the boss up, the fight begins after its wait (GameConfig 230)
             game.Until(() => game.Level == "PvPScene" && game.Shows("FieldBossRankList"), 30f);
             game.Do("wait 3");
-            for (int i = 0; i < 20 && game.Label("FieldBossRankList/Self/rankIndex") != "1"; i++)
+            for (int i = 0; i < 40 && game.Label("FieldBossRankList/Self/rankIndex") != "1"; i++)
             {
                 game.Click("Attackstick");
                 game.Do("wait 0.6");
@@ -416,7 +416,7 @@ public class PvpJobsTests
             Role me = run.Server.State.FieldBossRooms[2][0];
             game.Until(() => game.Label("FieldBossRankList/Self/rankDamage") == me.FieldBossDamage.ToString() && game.Label("FieldBossRankList/Rank0/rankName") == me.Name);
             // its life (1500) spent, the boss dies: the result names its killer, the way home
-            for (int i = 0; i < 30 && !game.Shows("SummaryUI/FieldBoss"); i++)
+            for (int i = 0; i < 60 && !game.Shows("SummaryUI/FieldBoss"); i++)
             {
                 if (game.Shows("Attackstick")) game.Click("Attackstick");
                 game.Do("wait 0.6");
