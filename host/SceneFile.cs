@@ -13,7 +13,8 @@ namespace Host
     /// <summary>
     /// A block starts with "scene NAME" or "prefab RESOURCE-PATH"; each line after it is
     /// "PATH: ITEM ...". PATH names an object from a scene's roots, or under a prefab's root (".").
-    /// An ITEM is a component, named by its type as a scene file names its scripts, or
+    /// An ITEM is a component, named by its type as a scene file names its scripts (a type named again on
+    /// the same line adds a second one, as a prefab may hold two of a kind; otherwise one already there is used), or
     /// "field=VALUE" for the component before it: a number or word, a path under the same root
     /// ("." the root, "null" none), "@RESOURCE-PATH" for a prefab, "[N]" for an array of N blank entries, or "[PATH,PATH]" for an
     /// array of those objects, or "[{field=VALUE;field=VALUE},{...}]" for an array of a serializable
@@ -97,6 +98,7 @@ namespace Host
         {
             GameObject go = At(root, path);
             Component last = null;
+            HashSet<Type> named = new HashSet<Type>();
             foreach (string item in items.Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries))
             {
                 int eq = item.IndexOf('=');
@@ -106,7 +108,7 @@ namespace Host
                 {
                     Type type = FindType(item);
                     if (type == null && s_Missing.Add(item)) Console.Error.WriteLine("host: no component " + item + " (not built yet)");
-                    last = type == null ? null : go.GetComponent(type) ?? go.AddComponent(type);
+                    last = type == null ? null : named.Add(type) ? go.GetComponent(type) ?? go.AddComponent(type) : go.AddComponent(type);
                 }
                 else if (last != null) Set(root, last, item.Substring(0, eq), item.Substring(eq + 1));
             }

@@ -507,6 +507,9 @@ public class GrowthLastJobsTests
             game.Click("ExitBtn");
             game.Until(() => game.Level == "Poker" && other.PokerRobLog.Count == 1, 30f);
             Assert.Equal(1, other.PokerRelics[90102]);
+            // the seizure log shows the fight left
+            game.Click("PokerMainUI/InfoBtn");
+            game.Until(() => game.Label("PokerRobInfoUI/CellParent/RobInfoCell/RoleNameLbl") == other.Name);
         }
     }
 
