@@ -18,6 +18,8 @@ namespace GameServer
         public int GodPowerPieces = -1;
         //--- the day's free call-ups used
         public int FreeCallups;
+        //--- the day's paid call-ups (as many as the role's Vip row's Vocation)
+        public int PaidCallups;
         //--- the powers equipped in each group (HeroGrid: the role 0, its mercenaries)
         public Dictionary<int, PBGodPowerEquip> PowerEquips = new Dictionary<int, PBGodPowerEquip>();
         //--- the angel bag's slots opened past the bag size
@@ -34,7 +36,8 @@ namespace GameServer
     /// power pieces for the power of its id, into the angel bag. A power of the bag whose GodPower
     /// row names a BreakID breaks through into that power for its TopExpNum pieces. A power of the
     /// bag is locked and unlocked in its data (lck=), and sold for its item row's Price. The day's
-    /// free call-up lights the third angel. A summoned power of quality 1 is sold where it lies (every one for -1,
+    /// free call-up lights the third angel; a paid one (as many a day as the Vip row's Vocation) the
+    /// fourth for the client's 200 diamonds. A summoned power of quality 1 is sold where it lies (every one for -1,
     /// the sell and pick-up buttons) for its item row's Price. The angel bag opens a slot more for GameConfig 317's
     /// diamonds.
     /// </summary>
@@ -49,6 +52,8 @@ namespace GameServer
         public const int SummonRow = 10;
         //--- the free call-ups a day (no table holds the number)
         public const int FreeCallupsPerDay = 1;
+        //--- the paid call-up's price (AngelMainCallupBtn's)
+        public const int CallupCost = 200;
 
         public const int AngelBag = 4;
         //--- GameConfig: the diamonds an angel bag slot opens for (BagCost)
@@ -59,6 +64,7 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_POWER_GENERATE] = (s, b) => Generate(s, Serializer.Deserialize<PBInt>(b).int_value);
             routes[NetOpcodes_C2SEnum.C2S_POWER_GENERATE_BATCH] = (s, b) => Batch(s);
             routes[NetOpcodes_C2SEnum.C2S_POWER_ENABLE_NPC_FREE] = (s, b) => Callup(s);
+            routes[NetOpcodes_C2SEnum.C2S_POWER_ENABLE_NPC] = (s, b) => PaidCallup(s);
             routes[NetOpcodes_C2SEnum.C2S_POWER_SELL_IN_BAG] = (s, b) => SellInBag(s, Serializer.Deserialize<PBInt>(b).int_value);
             routes[NetOpcodes_C2SEnum.C2S_INCREASE_GODPOWER_BAG] = (s, b) => OpenBag(s, Serializer.Deserialize<PBInt>(b).int_value);
             routes[NetOpcodes_C2SEnum.C2S_POWER_SELL] = (s, b) => Sell(s, Serializer.Deserialize<PBInt>(b).int_value);
@@ -90,6 +96,7 @@ namespace GameServer
             data.role_attr.godpower_piece = role.GodPowerPieces;
             data.role_attr.godpower_bag_size = BagSize(role);
             AddDayCount(data, DayCountEnum.GODPOWER_ANGEL_CALLUP_NPC, FreeCallupsPerDay - role.FreeCallups);
+            AddDayCount(data, DayCountEnum.GODPOWER_ENABLE_NPC, role.PaidCallups);
         }
 
         private static int BagSize(Role role)
@@ -123,6 +130,20 @@ namespace GameServer
                 BagArea.TakeItem(session, item, 1, false);
                 BagArea.SetMoney(session, role.Money + Tables.Item.Int(item.item_data.item_index, "Price"));
             }
+        }
+
+        private void PaidCallup(GameSession session)
+        {
+            Role role = session.Role;
+            S2CPowers powers = role == null ? null : PowersOf(role);
+            if (powers == null || powers.npc.Count < 4 || role.PaidCallups >= Tables.Get("Vip").Int(role.VipLevel, "Vocation")
+                || !BagArea.PayDiamond(session, CallupCost))
+            {
+                return;
+            }
+            DayCount(session, DayCountEnum.GODPOWER_ENABLE_NPC, ++role.PaidCallups);
+            powers.npc[3] = 1;
+            session.Send(NetOpcodes_S2CEnum.S2C_GOD_POWER_RESP, powers);
         }
 
         private void Callup(GameSession session)

@@ -280,6 +280,22 @@ public class GrowthMoreJobsTests
     }
 
     [Fact]
+    public void AVipsPaidCallUpLightsTheFourthAngelForItsDiamonds()
+    {
+        using (HostRun run = new HostRun("--new-role-vip", "1", "--new-role-diamonds", "200"))
+        {
+            HostGame game = run.InCity();
+            game.Click("AngelBtn");
+            game.Until(() => game.Level == "Angel" && game.Shows("AngelMainUI/btnCallUp") && !game.Shows("Angel3/mLightEffect"));
+            game.Click("AngelMainUI/btnCallUp");
+            game.Until(() => game.Shows("MessageBox/m_OkBtn"));
+            game.Click("MessageBox/m_OkBtn");
+            game.Until(() => game.Shows("Angel3/mLightEffect") && !game.Shows("AngelMainUI/btnCallUp"));
+            Assert.Equal(0, run.Server.State.Roles()[0].Diamond);
+        }
+    }
+
+    [Fact]
     public void ASummonedPowerOfQualityOneIsSoldWhereItLiesForItsPrice()
     {
         using (HostRun run = new HostRun("--new-role-gold", "1000"))
