@@ -24,6 +24,8 @@ namespace GameServer
         public Dictionary<int, int> MercenaryPartStars = new Dictionary<int, int>();
         //--- the trials fought (their ends)
         public int MercenaryTrials;
+        //--- the trials bought today (as many as the role's Vip row's MVMTime)
+        public int MercenaryTrialBuys;
         //--- the mercenaries activated (the base page's activate button)
         public bool MercenaryActive;
     }
@@ -60,6 +62,10 @@ namespace GameServer
         public const int ConfigSoulOpenCost = 340;
         //--- GameConfig: the diamonds the mercenaries are activated for
         public const int ConfigActiveCost = 338;
+        //--- GameConfig: a trial bought's diamonds, their rise every three bought, their most (MercenaryTrialUI's)
+        public const int ConfigTrialBuyCost = 14;
+        public const int ConfigTrialBuyAddCost = 128;
+        public const int ConfigTrialBuyMaxCost = 15;
         private static readonly string[] PotentialCaps = { "LifePotential", "PhysicsAttackPotential", "MagicAttackPotential", "PhysicsDefencePotential", "MagicDefencePotential" };
 
         public override void Register(Dictionary<int, Action<GameSession, MemoryStream>> routes)
@@ -72,6 +78,7 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_MERCENARY_ENCOURAGE_SAVE] = (s, b) => EncourageSave(s, Serializer.Deserialize<PBInt>(b).int_value);
             routes[NetOpcodes_C2SEnum.C2S_MERCENARY_BATTLE_START] = (s, b) => TrialStart(s, Serializer.Deserialize<PBInt>(b).int_value);
             routes[NetOpcodes_C2SEnum.C2S_MERCENARY_BATTLE_END] = (s, b) => TrialEnd(s);
+            routes[NetOpcodes_C2SEnum.C2S_MERCENARY_BATTLE_COUNT_ADD] = (s, b) => TrialBuy(s);
             routes[NetOpcodes_C2SEnum.C2S_MERCENARY_SELECT] = (s, b) => Select(s, Serializer.Deserialize<PBInt>(b).int_value, 1);
             routes[NetOpcodes_C2SEnum.C2S_MERCENARY_TRUCE] = (s, b) => Select(s, Serializer.Deserialize<PBInt>(b).int_value, 0);
             routes[NetOpcodes_C2SEnum.C2S_MERCENARY_DISMISS] = (s, b) => Dismiss(s, Serializer.Deserialize<PBInt>(b).int_value);
@@ -94,7 +101,7 @@ namespace GameServer
                 data.mercenarys.item.AddRange(role.Mercenaries);
                 data.data_count.data_count.Add(TavernCount(role));
                 data.data_count.data_count.Add(ActiveCount(role));
-                AddDayCount(data, DayCountEnum.MERCENARY_BATTLE, TrialsPerDay - role.MercenaryTrials);
+                AddDayCount(data, DayCountEnum.MERCENARY_BATTLE, TrialsPerDay + role.MercenaryTrialBuys - role.MercenaryTrials);
             }
         }
 
@@ -108,7 +115,7 @@ namespace GameServer
             Role role = session.Role;
             S2CMercenary mine = role == null ? null : role.Mercenaries.Find(m => m.mercenary.slot == slot);
             List<int> others = Tables.Get("Mercenary_Rorm").Ids.FindAll(id => mine != null && id != mine.mercenary.mercenary_id);
-            if (mine == null || others.Count == 0 || role.MercenaryTrials >= TrialsPerDay)
+            if (mine == null || others.Count == 0 || role.MercenaryTrials >= TrialsPerDay + role.MercenaryTrialBuys)
             {
                 return;
             }
@@ -238,14 +245,35 @@ namespace GameServer
             session.Send(NetOpcodes_S2CEnum.S2C_MERCENARY_DISMISS, msg);
         }
 
-        private void TrialEnd(GameSession session)
+        /// <summary>
+        /// A trial more, as many a day as the role's Vip row's MVMTime, for the client's price: GameConfig
+        /// 14's diamonds and 128's more for every three bought before, at most 15's.
+        /// </summary>
+        private void TrialBuy(GameSession session)
         {
             Role role = session.Role;
-            if (role == null || role.MercenaryTrials >= TrialsPerDay)
+            if (role == null || role.MercenaryTrialBuys >= Tables.Get("Vip").Int(role.VipLevel, "MVMTime"))
             {
                 return;
             }
-            DayCount(session, DayCountEnum.MERCENARY_BATTLE, TrialsPerDay - ++role.MercenaryTrials);
+            int cost = Math.Min(Tables.GameConfig.Int(ConfigTrialBuyCost, "Param") + role.MercenaryTrialBuys / 3
+                * Tables.GameConfig.Int(ConfigTrialBuyAddCost, "Param"), Tables.GameConfig.Int(ConfigTrialBuyMaxCost, "Param"));
+            if (!BagArea.PayDiamond(session, cost))
+            {
+                return;
+            }
+            DayCount(session, DayCountEnum.MERCENARY_BATTLE_COUNT_BUY, ++role.MercenaryTrialBuys);
+            DayCount(session, DayCountEnum.MERCENARY_BATTLE, TrialsPerDay + role.MercenaryTrialBuys - role.MercenaryTrials);
+        }
+
+        private void TrialEnd(GameSession session)
+        {
+            Role role = session.Role;
+            if (role == null || role.MercenaryTrials >= TrialsPerDay + role.MercenaryTrialBuys)
+            {
+                return;
+            }
+            DayCount(session, DayCountEnum.MERCENARY_BATTLE, TrialsPerDay + role.MercenaryTrialBuys - ++role.MercenaryTrials);
             session.SendEmpty(NetOpcodes_S2CEnum.S2C_MERCENARY_TRIAL_END);
         }
 

@@ -296,6 +296,30 @@ public class GrowthMoreJobsTests
     }
 
     [Fact]
+    public void AVipBuysAMercenaryTrialMoreOnTheTrialScreenForItsDiamonds()
+    {
+        using (HostRun run = new HostRun("--new-role-items", "60201:1", "--new-role-vip", "1", "--new-role-diamonds", "20"))
+        {
+            HostGame game = run.InCity();
+            game.Click("MercenaryBtn");
+            game.Until(() => game.Shows("Grid/Cell/RecruitBtn"));
+            game.Click("Grid/Cell/RecruitBtn#0");
+            game.Until(() => game.Shows("MercenaryUIBtn"));
+            game.Click("MercenaryUIBtn");
+            game.Until(() => game.Level == "Angel" && game.Shows("Mercenary/Tabs/Tab2"));
+            game.Click("Mercenary/Tabs/Tab2");
+            game.Until(() => game.Shows("Skills/TrialBtn"));
+            game.Click("Skills/TrialBtn");
+            game.Until(() => game.Shows("MercenaryTrialUI(Clone)/AddBtn") && (game.Label("MercenaryTrialUI/m_BattleCount") ?? "").Contains("]5["));
+            game.Click("MercenaryTrialUI(Clone)/AddBtn");
+            game.Until(() => game.Shows("MessageBox/m_OkBtn"));
+            game.Click("MessageBox/m_OkBtn");
+            game.Until(() => (game.Label("MercenaryTrialUI/m_BattleCount") ?? "").Contains("]6["));
+            Assert.Equal(0, run.Server.State.Roles()[0].Diamond);
+        }
+    }
+
+    [Fact]
     public void ASummonedPowerOfQualityOneIsSoldWhereItLiesForItsPrice()
     {
         using (HostRun run = new HostRun("--new-role-gold", "1000"))
