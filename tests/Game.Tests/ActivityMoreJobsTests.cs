@@ -34,6 +34,26 @@ public class ActivityMoreJobsTests
     }
 
     [Fact]
+    public void AVipsChangeButtonTakesTheBoatToTheSeniorBoardWhoseHoldsGiveTheirGold()
+    {
+        using (HostRun run = new HostRun("--new-role-level", "20", "--new-role-vip", "1"))
+        {
+            HostGame game = PvpJobsTests.EnterActivity(run, "Activity_Item_Cell_9");
+            game.Until(() => game.Level == "StoreHouse" && game.Shows("m_HpSprite0") && game.Shows("Camera/m_ChangeBtn"));
+            game.Do("wait 1");
+            game.Click("Camera/m_ChangeBtn");
+            game.Do("wait 1");
+            game.Click("BoultGo");
+            game.Until(() => game.Shows("StoreHouseBox/OkBtn"), 30f);
+            Role me = ActivityJobsTests.Me(run);
+            // the senior board's hold (treasure_new: 200 gold a square), the junior boat unmoved
+            Assert.Equal(200 * me.Boats[1].Room, me.Money);
+            Assert.False(me.Boats.ContainsKey(0) && me.Boats[0].Room > 0);
+            Assert.Equal("The hold gives gold +" + me.Money, game.Label("StoreHouseBox/boxContent"));
+        }
+    }
+
+    [Fact]
     public void TheSlotMachineShowsItsReelsAndTheCostOfASpinWithoutFreeSpins()
     {
         using (HostRun run = new HostRun())
