@@ -11,7 +11,8 @@ namespace GameServer
     /// Each board (0 junior: treasure_arthur, 1 senior: treasure_new) has a boat with lives; a roll
     /// of 1-6 moves it that many squares round the table's rows, gives the square's Money and takes
     /// its Dam lives; a life costs the client's price in diamonds, up to 5. The day's summary of a
-    /// board is the gold its rolls gave today.
+    /// board is the gold its rolls gave today. An auto run (its start and end) is answered with the
+    /// gold its rolls gave.
     /// </summary>
     public class DiceArea : RequestArea
     {
@@ -31,6 +32,8 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_AUTHUR_MAP] = (s, b) => Roll(s, Serializer.Deserialize<PBInt>(b).int_value);
             routes[NetOpcodes_C2SEnum.C2S_AUTHUR_MAP_PAY] = (s, b) => BuyLife(s, Serializer.Deserialize<PBInt>(b).int_value);
             routes[NetOpcodes_C2SEnum.C2S_AUTHUR_MAP_COUNT_AWARD] = (s, b) => DaySummary(s, Serializer.Deserialize<PBInt>(b).int_value);
+            routes[NetOpcodes_C2SEnum.C2S_AUTHUR_MAP_START_BATCH] = (s, b) => StartBatch(s);
+            routes[NetOpcodes_C2SEnum.C2S_AUTHUR_MAP_END_BATCH] = (s, b) => EndBatch(s);
         }
 
         private Boat BoatOf(Role role, int board)
@@ -74,6 +77,10 @@ namespace GameServer
                     boat.DayGold = 0;
                 }
                 boat.DayGold += money;
+                if (role.BatchGold >= 0)
+                {
+                    role.BatchGold += money;
+                }
                 BagArea.SetMoney(session, role.Money + money);
                 session.Send(NetOpcodes_S2CEnum.S2C_PLAY_BOULT, new S2CAuthurMap() { awardId = boat.Room, count = dice, awardValue = money, dam = dam });
             }
@@ -91,6 +98,26 @@ namespace GameServer
                     resp.award.Add(new S2CAuthurMapAward() { item_id = AwardCash, item_count = boat.DayGold });
                 }
                 session.Send(NetOpcodes_S2CEnum.S2C_AUTHUR_MAP_AWARD_SUM_LOG, resp);
+            }
+        }
+
+        private void StartBatch(GameSession session)
+        {
+            session.Role.BatchGold = 0;
+            session.SendEmpty(NetOpcodes_S2CEnum.S2C_AUTHUR_MAP_START);
+        }
+
+        private void EndBatch(GameSession session)
+        {
+            lock (session.Role)
+            {
+                S2CAuthurMapBatchEnd resp = new S2CAuthurMapBatchEnd();
+                if (session.Role.BatchGold > 0)
+                {
+                    resp.award.Add(new S2CAuthurMapAward() { item_id = AwardCash, item_count = session.Role.BatchGold });
+                }
+                session.Role.BatchGold = -1;
+                session.Send(NetOpcodes_S2CEnum.S2C_AUTHUR_MAP_END, resp);
             }
         }
 
@@ -128,5 +155,7 @@ namespace GameServer
     {
         //--- the boat of each dice board
         public Dictionary<int, Boat> Boats = new Dictionary<int, Boat>();
+        //--- the gold of the auto run going on (-1: none)
+        public int BatchGold = -1;
     }
 }

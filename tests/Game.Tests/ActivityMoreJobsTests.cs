@@ -54,6 +54,23 @@ public class ActivityMoreJobsTests
     }
 
     [Fact]
+    public void AVipsAutoRunRollsTenTimesBuyingLivesAndEndsWithItsGold()
+    {
+        using (HostRun run = new HostRun("--new-role-level", "20", "--new-role-vip", "1", "--new-role-diamonds", "100"))
+        {
+            HostGame game = PvpJobsTests.EnterActivity(run, "Activity_Item_Cell_9");
+            game.Until(() => game.Level == "StoreHouse" && game.Shows("m_HpSprite0") && game.Shows("Camera/AutoRideTenBtn"));
+            game.Do("wait 1");
+            game.Click("Camera/AutoRideTenBtn");
+            Role me = ActivityJobsTests.Me(run);
+            game.Until(() => me.BatchGold == -1 && me.Boats[0].DayGold > 0, 180f);
+            // ten rolls, each hold taking a life: five lives bought for 10 diamonds each
+            Assert.Equal(me.Boats[0].DayGold, me.Money);
+            Assert.Equal(50, me.Diamond);
+        }
+    }
+
+    [Fact]
     public void TheSlotMachineShowsItsReelsAndTheCostOfASpinWithoutFreeSpins()
     {
         using (HostRun run = new HostRun())
