@@ -71,6 +71,24 @@ public class ActivityMoreJobsTests
     }
 
     [Fact]
+    public void AVipsEndlessAutoRunRollsUntilStoppedAndEndsWithItsGold()
+    {
+        using (HostRun run = new HostRun("--new-role-level", "20", "--new-role-vip", "1"))
+        {
+            HostGame game = PvpJobsTests.EnterActivity(run, "Activity_Item_Cell_9");
+            game.Until(() => game.Level == "StoreHouse" && game.Shows("m_HpSprite0") && game.Shows("Camera/AutoRideBtn"));
+            game.Do("wait 1");
+            game.Click("Camera/AutoRideBtn");
+            Role me = ActivityJobsTests.Me(run);
+            game.Until(() => me.Boats[0].DayGold > 0, 60f);
+            game.Click("Camera/AutoRideBtn");
+            game.Until(() => me.BatchGold == -1, 60f);
+            Assert.Equal(me.Boats[0].DayGold, me.Money);
+            Assert.True(me.Boats[0].Life > 0);
+        }
+    }
+
+    [Fact]
     public void TheSlotMachineShowsItsReelsAndTheCostOfASpinWithoutFreeSpins()
     {
         using (HostRun run = new HostRun())
