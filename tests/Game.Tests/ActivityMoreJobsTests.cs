@@ -50,6 +50,7 @@ public class ActivityMoreJobsTests
             Assert.Equal(200 * me.Boats[1].Room, me.Money);
             Assert.False(me.Boats.ContainsKey(0) && me.Boats[0].Room > 0);
             Assert.Equal("The hold gives gold +" + me.Money, game.Label("StoreHouseBox/boxContent"));
+            Assert.Equal("Junior board", game.Label("Camera/m_ChangeBtn/Label"));
         }
     }
 
