@@ -256,8 +256,7 @@ namespace GameServer
             {
                 return;
             }
-            int cost = Math.Min(Tables.GameConfig.Int(ConfigTrialBuyCost, "Param") + role.MercenaryTrialBuys / 3
-                * Tables.GameConfig.Int(ConfigTrialBuyAddCost, "Param"), Tables.GameConfig.Int(ConfigTrialBuyMaxCost, "Param"));
+            int cost = SteppedPrice(ConfigTrialBuyCost, role.MercenaryTrialBuys, 3, ConfigTrialBuyAddCost, ConfigTrialBuyMaxCost);
             if (!BagArea.PayDiamond(session, cost))
             {
                 return;

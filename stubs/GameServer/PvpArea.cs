@@ -265,8 +265,7 @@ namespace GameServer
             {
                 return;
             }
-            Tables config = Tables.Get("GameConfig");
-            int cost = Math.Min(config.Int(76, "Param") + role.ArenaBought / 3 * config.Int(77, "Param"), config.Int(129, "Param"));
+            int cost = SteppedPrice(76, role.ArenaBought, 3, 77, 129);
             if (role.ArenaBought >= Tables.Get("Vip").Int(role.VipLevel, "Pvp"))
             {
                 Error(session, ErrorNoArenaBuys);

@@ -59,6 +59,15 @@ namespace GameServer
             session.Send(NetOpcodes_S2CEnum.S2C_DAY_COUNT_UPDATE, DayCountOf(type, count));
         }
 
+        /// <summary>
+        /// A buy's diamonds as the client prices it: GameConfig baseId's, addId's more for every step bought
+        /// before, at most maxId's.
+        /// </summary>
+        public static int SteppedPrice(int baseId, int bought, int step, int addId, int maxId)
+        {
+            return Math.Min(Tables.GameConfig.Int(baseId, "Param") + bought / step * Tables.GameConfig.Int(addId, "Param"), Tables.GameConfig.Int(maxId, "Param"));
+        }
+
         public static List<RequestArea> MakeAll(ServerSettings settings, ServerState state)
         {
             List<RequestArea> areas = new List<RequestArea>();

@@ -138,8 +138,8 @@ namespace GameServer
                 Error(session, ErrorNoBuyLeft);
                 return;
             }
-            int cost = Tables.GameConfig.Int(ExpBuyCostConfig, "Param") + bought / Tables.GameConfig.Int(ExpBuyStepCountConfig, "Param") * Tables.GameConfig.Int(ExpBuyStepCostConfig, "Param");
-            if (!BagArea.PayDiamond(session, Math.Min(cost, Tables.GameConfig.Int(ExpBuyMaxCostConfig, "Param"))))
+            int cost = SteppedPrice(ExpBuyCostConfig, bought, Tables.GameConfig.Int(ExpBuyStepCountConfig, "Param"), ExpBuyStepCostConfig, ExpBuyMaxCostConfig);
+            if (!BagArea.PayDiamond(session, cost))
             {
                 return;
             }
