@@ -28,7 +28,8 @@ namespace GameServer
     /// <summary>
     /// A rename takes one rename card (item function 1003, as the client's ItemOperator opens the
     /// rename screen for it); the role's online friends hear the new name. Skills go up one level
-    /// at a time, for gold; costumes are bought with diamonds; titles earned elsewhere are worn.
+    /// at a time, for gold; costumes are bought with diamonds; a title is earned once the role
+    /// meets its condition and then worn.
     /// </summary>
     public class RoleArea : RequestArea
     {
@@ -43,6 +44,10 @@ namespace GameServer
 
         public const int RenameCard = 1003;
 
+        //--- the kinds of a title's condition (Title_Rorm TitleType): the role's level, the stages passed
+        public const int TitleLevel = 1;
+        public const int TitleScenes = 2;
+
         public override void Register(Dictionary<int, Action<GameSession, MemoryStream>> routes)
         {
             routes[NetOpcodes_C2SEnum.C2S_RENAME_ROLE] = (s, b) => Rename(s, Serializer.Deserialize<C2SRenameRole>(b));
@@ -55,13 +60,64 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_FASHION_BATTLE_UPDATE] = (s, b) => FashionBattleWear(s, Serializer.Deserialize<PBInt>(b).int_value);
             routes[NetOpcodes_C2SEnum.C2S_TITLE_DATA] = (s, b) => TitleList(s);
             routes[NetOpcodes_C2SEnum.C2S_TITLE_EQUIP_ON] = (s, b) => TitleWear(s, Serializer.Deserialize<PBInt>(b).int_value);
+            routes[NetOpcodes_C2SEnum.C2S_TITLE_CURRENT_VALUE] = (s, b) => TitleValue(s, Serializer.Deserialize<PBInt>(b).int_value);
         }
 
+        /// <summary>
+        /// The count of a title's condition, which the title page shows against its Condition_Num0.
+        /// </summary>
+        static int TitleCount(Role role, int titleId)
+        {
+            int type = Tables.Get("Title_Rorm").Int(titleId, "TitleType");
+            return type == TitleLevel ? role.Level : type == TitleScenes ? role.PassedScenes.Count : 0;
+        }
+
+        /// <summary>
+        /// Earns a title of a condition the role meets; true when it is new.
+        /// </summary>
+        static bool EarnTitle(Role role, int titleId)
+        {
+            Tables titles = Tables.Get("Title_Rorm");
+            if (role.Titles.Contains(titleId) || titles.Int(titleId, "TitleType") <= 0 || TitleCount(role, titleId) < titles.Int(titleId, "Condition_Num0"))
+            {
+                return false;
+            }
+            role.Titles.Add(titleId);
+            return true;
+        }
+
+        /// <summary>
+        /// A title's progress; one whose condition is met comes with it.
+        /// </summary>
+        void TitleValue(GameSession session, int titleId)
+        {
+            Role role = session.Role;
+            if (role == null || !Tables.Get("Title_Rorm").Has(titleId))
+            {
+                return;
+            }
+            S2CTitleCurrentValue resp = new S2CTitleCurrentValue();
+            resp.title_id = titleId;
+            resp.value = TitleCount(role, titleId);
+            session.Send(NetOpcodes_S2CEnum.S2C_GET_TITLE_VALUE, resp);
+            if (EarnTitle(role, titleId))
+            {
+                session.Send(NetOpcodes_S2CEnum.S2C_TITLE_ADD, new PBTitle() { title_id = titleId });
+            }
+        }
+
+        /// <summary>
+        /// The titles earned, those of a condition the role meets among them.
+        /// </summary>
         void TitleList(GameSession session)
         {
             if (session.Role == null)
             {
                 return;
+            }
+            foreach (int id in Tables.Get("Title_Rorm").Ids)
+            {
+                EarnTitle(session.Role, id);
             }
             S2CTitleName resp = new S2CTitleName();
             resp.item.AddRange(session.Role.Titles.ConvertAll(id => new PBTitle() { title_id = id }));

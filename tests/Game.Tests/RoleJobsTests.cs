@@ -204,19 +204,26 @@ public class RoleJobsTests
         }
     }
 
+    /// <summary>
+    /// C04: a role of level 10 has earned the Veteran title (its condition, the level) and wears it;
+    /// an unearned title shows its progress (the stages passed).
+    /// </summary>
     [Fact]
     public void TheTitleScreenListsAnEarnedTitleWhichIsWorn()
     {
-        using (HostRun run = new HostRun("--new-role-titles", "1"))
+        using (HostRun run = new HostRun("--new-role-level", "10"))
         {
             HostGame game = run.InCity();
             game.Click("TitleBtn");
             game.Until(() => game.Label("TitleSort/Sort1/SortName") == "Honour" && TitlesHeld(game) == 1);
             game.Click("TitleSort/Sort1");
             game.Until(() => game.Shows("Page/ConfirmBtn"));
-            Assert.Equal("Newcomer", game.Label("Page/FromLbl"));
-            Assert.Equal("Earned 1/1", game.Label("Page/TitleNumLbl"));
-            Assert.Equal("Newcomer", game.Label("Page/LeftCellParent/TitleCell/Title/Name"));
+            Assert.Equal("Veteran", game.Label("Page/FromLbl"));
+            Assert.Equal("Earned 1/3", game.Label("Page/TitleNumLbl"));
+            game.Click("Page/LeftCellParent/TitleCell#1");
+            game.Until(() => game.Shows("Page/CountLbl") && game.Label("Page/CountLbl").Contains("Progress: ") && game.Label("Page/CountLbl").Contains("2/5"));
+            Assert.False(game.Shows("Page/ConfirmBtn"));
+            game.Click("Page/LeftCellParent/TitleCell#0");
             game.Click("Page/ConfirmBtn");
             game.Until(() => !game.Shows("Page/ConfirmBtn") && game.Shows("TitleCell/TitleOnUse"));
         }
