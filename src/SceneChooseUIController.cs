@@ -640,7 +640,7 @@ public class SceneChooseUIController : MonoBehaviour
             // DivideByZeroException.
             needDigoad = baseCost + (bringCount / bringCost) * addCost;
             needDigoad = needDigoad > maxCost ? maxCost : needDigoad;
-            ClientOperator.CheckBlueAndRedDiamond(needDigoad, CDataMgr.GetText( 46137), delegate()
+            ClientOperator.CheckBlueAndRedDiamond(needDigoad, CDataMgr.GetText(EClientText.E_CT_2024), delegate()
             {
                 CClientSendMessage.SendAddExpSceneDayCount();
             },true);

@@ -237,6 +237,7 @@ public class BattleJobsTests
             }
             // none left: the buy button, GameConfig 169's 20 diamonds (the VIP row's ExpBuy 1 a day)
             game.Click("ExpActivityUI/AddDayCountBtn");
+            game.Until(() => game.Label("MessageBox/m_LabelMessage") == "You need 20 more diamonds to buy one more attempt.");
             game.Click("MessageBox/m_OkBtn");
             game.Until(() => game.Label("ExpActivityUI/AllCountLeftLbl") == string.Format(HostRun.Text(10403), 1) && ActivityJobsTests.Me(run).Diamond == 0);
         }

@@ -157,6 +157,7 @@ public class DungeonJobsTests
             brom.Id = ++run.Server.State.LastRoomId;
             brom.SceneId = 5001;
             brom.Battle = 500;
+            brom.Name = "Brom";
             brom.Players.Add(new PvpRoomSeat(run.Server.State.CreateOtherRole("Brom", 10), 0));
             run.Server.State.PveRooms.Add(brom);
             HostGame game = run.InCity();
@@ -167,6 +168,11 @@ public class DungeonJobsTests
             game.Until(() => game.Label("Room/Seat1/UIName") == me.Name);
             Assert.Equal("Brom", game.Label("Room/Seat0/UIName"));
             Assert.Equal(2, brom.Players.Count);
+            // out, and in again by a tap on the hall's list of rooms
+            game.Click("Camera/CloseBtn");
+            game.Until(() => game.Label("Hall/Rooms/RoomItem/UIName") == "Brom" && brom.Players.Count == 1);
+            game.Click("Hall/Rooms/RoomItem(Clone)");
+            game.Until(() => game.Label("Room/Seat1/UIName") == me.Name && brom.Players.Count == 2);
 
             // out of Brom's room into one of its own for the Castle Gate, whose master it is: its start plays the scene
             game.Click("Camera/CloseBtn");
