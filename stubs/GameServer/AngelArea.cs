@@ -74,6 +74,7 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_GODPOWER_BREAK] = (s, b) => Break(s, Serializer.Deserialize<C2SGodPowerBreak>(b));
             routes[NetOpcodes_C2SEnum.C2S_POWER_LOCK] = (s, b) => Lock(s, Serializer.Deserialize<PBInt>(b).int_value, 1);
             routes[NetOpcodes_C2SEnum.C2S_POWER_UNLOCK] = (s, b) => Lock(s, Serializer.Deserialize<PBInt>(b).int_value, 0);
+            routes[NetOpcodes_C2SEnum.C2S_POWER_MERGE] = (s, b) => MergeAll(s, Serializer.Deserialize<C2SMerge>(b));
         }
 
         private static S2CPowers PowersOf(Role role)
@@ -391,6 +392,56 @@ namespace GameServer
                 session.Send(NetOpcodes_S2CEnum.S2C_INVENTORY_CREATE_ITEM, broken);
                 session.Send(NetOpcodes_S2CEnum.S2C_GOD_POWER_BREAK, new PBInt());
             }
+        }
+
+        /// <summary>
+        /// The bless screen's merge of all (every field -1, its only sender): the unlocked powers of
+        /// the angel bag go into the first of the highest quality, which gains each one's GodPower Exp
+        /// and its own exp (exp=) and rises a level (lvl=) while its exp reaches its God_LvExp row's
+        /// Exp for its quality and level (none, or -1: its top level).
+        /// </summary>
+        private void MergeAll(GameSession session, C2SMerge req)
+        {
+            Role role = session.Role;
+            if (role == null || req.from != -1)
+            {
+                return;
+            }
+            lock (role)
+            {
+                List<S2CInventoryAddItem> bag = role.Items.FindAll(i => BagArea.BagOf(i.item_slot) == AngelBag && GhostArea.DataOf(i, "lck", 0) == 0);
+                bag.Sort((a, b) => a.item_slot.CompareTo(b.item_slot));
+                S2CInventoryAddItem target = bag.Find(i => !bag.Exists(o => Tables.Item.Int(o.item_data.item_index, "Quality") > Tables.Item.Int(i.item_data.item_index, "Quality")));
+                if (target == null || bag.Count < 2)
+                {
+                    return;
+                }
+                Tables levels = Tables.Get("God_LvExp");
+                int quality = Tables.Item.Int(target.item_data.item_index, "Quality");
+                int level = GhostArea.DataOf(target, "lvl", 0);
+                int exp = GhostArea.DataOf(target, "exp", 0);
+                foreach (S2CInventoryAddItem power in bag.FindAll(i => i != target))
+                {
+                    exp += Tables.Get("GodPower").Int(power.item_data.item_index, "Exp") + GhostArea.DataOf(power, "exp", 0);
+                    BagArea.TakeItem(session, power, 1, true);
+                }
+                for (int up = UpExp(levels, quality, level); up > 0 && exp >= up; up = UpExp(levels, quality, level))
+                {
+                    level++;
+                }
+                List<string> data = new List<string>(target.item_data.data.Split(new char[] { '#' }, StringSplitOptions.RemoveEmptyEntries));
+                data.RemoveAll(d => d.StartsWith("lvl=") || d.StartsWith("exp="));
+                data.Add("lvl=" + level);
+                data.Add("exp=" + exp);
+                BagArea.SetItemData(session, target, string.Join("#", data) + "#");
+                session.SendEmpty(NetOpcodes_S2CEnum.S2C_POWER_GOD_POWER_MERGE);
+            }
+        }
+
+        private static int UpExp(Tables levels, int quality, int level)
+        {
+            int id = levels.Ids.Find(i => levels.Int(i, "Type") == quality && levels.Int(i, "Level") == level);
+            return id == 0 ? 0 : levels.Int(id, "Exp");
         }
 
         private void Lock(GameSession session, int slot, int locked)

@@ -246,9 +246,9 @@ namespace GameServer
         }
 
         /// <summary>
-        /// The value of a key=value field of a soul's data, or the default.
+        /// The value of a key=value field of a soul's (or a god power's) data, or the default.
         /// </summary>
-        private static int DataOf(S2CInventoryAddItem item, string key, int value)
+        internal static int DataOf(S2CInventoryAddItem item, string key, int value)
         {
             foreach (string d in item.item_data.data.Split('#'))
             {

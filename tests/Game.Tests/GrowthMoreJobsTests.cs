@@ -339,6 +339,35 @@ public class GrowthMoreJobsTests
     }
 
     [Fact]
+    public void TheBlessScreensMergeOfAllFeedsTheGodBagsPowersIntoOne()
+    {
+        using (HostRun run = new HostRun("--new-role-gold", "1000"))
+        {
+            HostGame game = run.InCity();
+            Role role = run.Server.State.Roles()[0];
+            role.Powers.power.Add(SparkOfValour);
+            role.Powers.power.Add(SparkOfValour);
+            game.Click("AngelBtn");
+            game.Until(() => game.Level == "Angel" && game.Shows("AngelMainUI/Angel0"));
+            game.Click("AngelMainUI/Angel0");
+            game.Until(() => game.Shows("AngelMainUI/Power2"));
+            game.Click("AngelMainUI/Power0");
+            game.Until(() => !game.Shows("AngelMainUI/Power2"));
+            game.Click("AngelMainUI/Power0");
+            game.Until(() => !game.Shows("AngelMainUI/Power1"));
+            game.Click("AngelMainUI/BlessBtn");
+            game.Until(() => game.Shows("GodBag/Cell1/mLblName"));
+            game.Click("BlessUI/FusionAllBtn");
+            // the second Spark's GodPower Exp (10) raises the first to level 1 (God_LvExp)
+            game.Until(() => !game.Shows("GodBag/Cell1/mLblName"));
+            game.Click("GodBag/Cell0");
+            game.Until(() => game.ShowsText("[fff8e7]Level 1[-]"));
+            Assert.True(game.ShowsText("[fff8e7]Exp 10/100[-]"));
+            Assert.Single(role.Items, i => BagArea.BagOf(i.item_slot) == AngelArea.AngelBag);
+        }
+    }
+
+    [Fact]
     public void TheGodBagsFirstLockedCellOpensASlotForDiamondsOnceAsked()
     {
         using (HostRun run = new HostRun("--new-role-diamonds", "10"))
