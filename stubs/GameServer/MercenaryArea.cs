@@ -43,7 +43,10 @@ namespace GameServer
     /// mercenary's profession and level. One mercenary at a time goes to battle (the one before
     /// rests); a dismissed one leaves his slot. A mercenary's soul opens once, for the GameConfig
     /// diamonds its confirm shows. The mercenaries are activated once, for GameConfig 338's diamonds
-    /// (the client's ACTIVE_MER count then 1).
+    /// (the client's ACTIVE_MER count then 1). A recruit has SkillPlaces places for skills from books
+    /// (an item of function 2000-2300, its Para1 the skill): a book's skill goes into a free place,
+    /// or else over an unlocked skill at random, for the Mercenary_SkillLock Num gold of the skills
+    /// locked; two places stay unlocked.
     /// </summary>
     public class MercenaryArea : RequestArea
     {
@@ -53,6 +56,9 @@ namespace GameServer
         public const int ErrorQualityCost = -107103;
         public const int ErrorPotentialPoints = -107104;
         public const int ErrorPotentialTop = -107105;
+        public const int ErrorSkillLocks = -107106;
+        //--- the places a mercenary learns skills into (no table holds the number)
+        public const int SkillPlaces = 4;
         private Random m_Random = new Random();
         //--- the client's Mercenary.GetBag: a mercenary's equipment is bag 24 + his slot
         public const int MercenaryBagBase = 24;
@@ -84,6 +90,8 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_MERCENARY_DISMISS] = (s, b) => Dismiss(s, Serializer.Deserialize<PBInt>(b).int_value);
             routes[NetOpcodes_C2SEnum.C2S_MERCENARY_SOUL_OPEN] = (s, b) => SoulOpen(s, Serializer.Deserialize<PBInt>(b).int_value);
             routes[NetOpcodes_C2SEnum.C2S_MERCENARY_SELECT_OPEN] = (s, b) => Activate(s);
+            routes[NetOpcodes_C2SEnum.C2S_MERCENARY_SKILL_LOCK_STATUS] = (s, b) => SkillLock(s, Serializer.Deserialize<C2SMercenarySkillLockStatus>(b));
+            routes[NetOpcodes_C2SEnum.C2S_MERCENARY_SKILL_USE_ITEM] = (s, b) => SkillStudy(s, Serializer.Deserialize<C2SMercenarySkillItem>(b));
             routes[NetOpcodes_C2SEnum.C2S_MERCENARY_EQUIP_ON] = (s, b) => EquipOn(s, Serializer.Deserialize<C2SMercenaryEquipOn>(b));
             routes[NetOpcodes_C2SEnum.C2S_MERCENARY_EQUIP_STAR_LIST] = (s, b) => PartStarList(s);
             routes[NetOpcodes_C2SEnum.C2S_MERCENARY_EQUIP_STAR_UP] = (s, b) => PartStarUp(s, Serializer.Deserialize<PBInt>(b).int_value);
@@ -233,6 +241,66 @@ namespace GameServer
             }
         }
 
+        private void SkillLock(GameSession session, C2SMercenarySkillLockStatus req)
+        {
+            Role role = session.Role;
+            S2CMercenary mine = role == null ? null : role.Mercenaries.Find(m => m.mercenary.slot == req.slot);
+            PBMercenarySkill skill = mine == null ? null : mine.mercenary.skills.Find(k => k.skill_id == req.skill_id);
+            if (skill == null)
+            {
+                return;
+            }
+            if (req.@lock && mine.mercenary.skills.FindAll(k => k.@lock).Count >= mine.mercenary.skill_slot - 2)
+            {
+                Error(session, ErrorSkillLocks);
+                return;
+            }
+            skill.@lock = req.@lock;
+            S2CMercenarySkillLockStatus msg = new S2CMercenarySkillLockStatus();
+            msg.slot = req.slot;
+            msg.skill_id = req.skill_id;
+            msg.@lock = req.@lock;
+            session.Send(NetOpcodes_S2CEnum.S2C_MERCENARY_SKILL_LOCK_STATUS, msg);
+        }
+
+        private void SkillStudy(GameSession session, C2SMercenarySkillItem req)
+        {
+            Role role = session.Role;
+            S2CMercenary mine = role == null ? null : role.Mercenaries.Find(m => m.mercenary.slot == req.slot);
+            int function = Tables.Item.Int(req.item_id, "Function");
+            int learnt = Tables.Item.Int(req.item_id, "Para1");
+            if (mine == null || function < 2000 || function > 2300 || mine.mercenary.skills.Exists(k => k.skill_id == learnt))
+            {
+                return;
+            }
+            lock (role)
+            {
+                List<PBMercenarySkill> skills = mine.mercenary.skills;
+                List<PBMercenarySkill> free = skills.FindAll(k => !k.@lock);
+                if (BagArea.CountItems(role, req.item_id) == 0 || skills.Count >= mine.mercenary.skill_slot && free.Count == 0
+                    || !BagArea.PayMoney(session, Tables.Get("Mercenary_SkillLock").Int(skills.Count - free.Count, "Num")))
+                {
+                    return;
+                }
+                BagArea.TakeItems(session, req.item_id, 1);
+                PBMercenarySkill skill = new PBMercenarySkill();
+                skill.skill_id = learnt;
+                if (skills.Count < mine.mercenary.skill_slot)
+                {
+                    skills.Add(skill);
+                }
+                else
+                {
+                    skills[skills.IndexOf(free[m_Random.Next(free.Count)])] = skill;
+                }
+                S2CMercenarySkillsStudy msg = new S2CMercenarySkillsStudy();
+                msg.slot = req.slot;
+                msg.skill_id = learnt;
+                msg.skillIds.AddRange(skills);
+                session.Send(NetOpcodes_S2CEnum.S2C_MERCENARY_SKILL_USE_ITEM, msg);
+            }
+        }
+
         private void Dismiss(GameSession session, int slot)
         {
             Role role = session.Role;
@@ -334,6 +402,7 @@ namespace GameServer
                 }
                 mercenary.mercenary.mercenary_id = mercenaryId;
                 mercenary.mercenary.level = 1;
+                mercenary.mercenary.skill_slot = SkillPlaces;
                 mercenary.mercenary.encourageValue = new PBMercenaryEncourageValue();
                 int quality = Tables.Get("Mercenary_Rorm").Int(mercenaryId, "Quality");
                 for (int i = 1; i <= 4; i++)

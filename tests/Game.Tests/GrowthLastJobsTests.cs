@@ -113,6 +113,33 @@ public class GrowthLastJobsTests
     }
 
     [Fact]
+    public void AMercenaryLearnsABooksSkillIntoHisPlacesAndLocksIt()
+    {
+        using (HostRun run = new HostRun("--new-role-items", "60201:1,60211:1"))
+        {
+            HostGame game = run.InCity();
+            game.Click("MercenaryBtn");
+            game.Until(() => RecruitButtons(game) == 2);
+            game.Click("Grid/Cell/RecruitBtn#0");
+            game.Until(() => RecruitButtons(game) == 1);
+            game.Click("MercenaryUIBtn");
+            game.Until(() => game.Level == "Angel" && game.Shows("Mercenary/Tabs/Tab4"));
+            game.Click("Mercenary/Tabs/Tab4");
+            game.Until(() => game.Shows("Study/LearnBtn"));
+            game.Click("Study/LearnBtn");
+            game.Until(() => game.Label("MercenaryStudySkillUI/m_ItemName") == "Tome of Moonbeam");
+            // the book's skill (its Para1) goes into his first free place
+            game.Click("MercenaryStudySkillUI/UseBtn");
+            game.Until(() => game.ShowsText("Lina learns Moonbeam.") && game.Label("Study/Cell0/m_SkillName") == "[000000]Moonbeam[-]");
+            Assert.Equal(0, BagArea.CountItems(run.Server.State.Roles()[0], 60211));
+            game.Click("MercenaryStudySkillUI/CloseBtn");
+            game.Click("Study/Cell0");
+            game.Click("Study/LockBtn");
+            game.Until(() => game.Label("Study/m_LockLbl") == "Unlock" && game.Label("Study/m_LockNum") == "1/2");
+        }
+    }
+
+    [Fact]
     public void AMercenarysPotentialRisesFromTheTrialScreenForItsPoints()
     {
         using (HostRun run = new HostRun("--new-role-items", "60201:1", "--new-role-potential-points", "5"))
