@@ -171,6 +171,7 @@ public class DungeonJobsTests
             // out, and in again by a tap on the hall's list of rooms
             game.Click("Camera/CloseBtn");
             game.Until(() => game.Label("Hall/Rooms/RoomItem/UIName") == "Brom" && brom.Players.Count == 1);
+            Assert.Equal("Castle Gate", game.Label("Hall/Rooms/RoomItem/UIFubenName"));
             game.Click("Hall/Rooms/RoomItem(Clone)");
             game.Until(() => game.Label("Room/Seat1/UIName") == me.Name && brom.Players.Count == 2);
 
