@@ -207,7 +207,7 @@ public class AccountTests
     }
 
     [Fact]
-    public void ChangingRoleFromTheOptionsGoesToTheLoginAndChooseRoleScreens()
+    public void ChangingRoleFromTheOptionsGoesToTheLoginAndChooseRoleScreensAndExitQuits()
     {
         using (HostRun run = new HostRun())
         {
@@ -222,6 +222,12 @@ public class AccountTests
             game.Click("mRoleList0");
             game.Click("ChooseRoleUI/StartBtn");
             game.Until(() => game.Level == "GameHall" && game.Shows("role_name_lbl"), 40f);
+            // the options' exit: logs out and quits
+            game.Click("OptionsBtn");
+            game.Click("Main/BtnExitGame");
+            game.Until(() => game.Shows("MessageBox/m_OkBtn"));
+            game.Click("MessageBox/m_OkBtn");
+            UntilServer(game, () => (bool)game.Call("UnityEngine.EngineHost", "get_QuitRequested") && run.Server.State.SessionOf(run.Server.State.Roles()[0]) == null);
         }
     }
 

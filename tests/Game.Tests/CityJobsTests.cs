@@ -152,7 +152,7 @@ public class CityJobsTests
     /// that role's name, level and the piece it wears.
     /// </summary>
     [Fact]
-    public void AGangMembersMenuShowsHisDetailsAndWornEquipment()
+    public void AGangMembersMenuShowsHisDetailsAndWornEquipmentAndHisChatSaysHeIsOffline()
     {
         using (HostRun run = new HostRun("--other-roles", "1", "--other-gangs", "1"))
         {
@@ -172,6 +172,11 @@ public class CityJobsTests
                 && !game.Shows("MemberMenu/DetailBtn"));
             game.Click("PlayerEquipUI/Equip0");
             game.Until(() => game.ShowsText("Steel Sword"));
+            // the menu's chat: the leader is not online
+            game.Click("MemberCell");
+            game.Until(() => game.Shows("MemberMenu/ChatBtn"));
+            game.Click("MemberMenu/ChatBtn");
+            game.Until(() => game.ShowsText(HostRun.Text(-10316)) && !game.Shows("MemberMenu/ChatBtn"));
         }
     }
 

@@ -77,7 +77,7 @@ public class EquipJobsTests
     }
 
     [Fact]
-    public void CombiningMakesOneRuneFromThreeAndTheOneKeyCombineUsesAllItCan()
+    public void CombiningMakesOneRuneFromThreeAndTheQuickCombineAllThePageCan()
     {
         using (HostRun run = new HostRun())
         {
@@ -87,14 +87,15 @@ public class EquipJobsTests
             Assert.Equal("Great Star Rune", game.Label("EquipCombineRightPage/Pages/Page/mNextName"));
             game.Click("EquipCombineRightPage/CombineBtn");
             game.Until(() => game.Label("EquipCombineRightPage/Pages/Page/mPreNumLbl").Contains("7/3"));
-            game.Click("EquipCombineRightPage/OneKeyCombineBtn");
+            game.Click("EquipCombineRightPage/m_QuickCombineBtn");
             game.Until(() => game.Shows("MessageBox/m_OkBtn"));
-            Assert.Contains("Runes", Text(game, "MessageBox/m_LabelMessage"));
+            Assert.StartsWith("Combine 6 ", Text(game, "MessageBox/m_LabelMessage"));
             game.Click("MessageBox/m_OkBtn");
             game.Until(() => game.Label("EquipCombineRightPage/Pages/Page/mPreNumLbl").Contains("1/3"));
             Assert.Equal(3, BagArea.CountItems(run.Server.State.Roles()[0], GreatStarRune));
             game.Click("EquipCombineRightPage/OneKeyCombineBtn");
             game.Until(() => game.Shows("MessageBox/m_OkBtn"));
+            Assert.Contains("Runes", Text(game, "MessageBox/m_LabelMessage"));
             game.Click("MessageBox/m_OkBtn");
             game.Until(() => game.ShowsText("Not enough materials."));
         }
@@ -164,7 +165,7 @@ public class EquipJobsTests
     {
         using (HostRun run = new HostRun())
         {
-            HostGame game = InCity(run, 0);
+            HostGame game = InCity(run, 0, new[] { BagJobsTests.IronSword, 1, Weapon });
             game.Click("EquipBtn");
             game.Until(() => game.Shows("EquipUI/EquipMainUI/UpStarPage/EquipUpStarFunctionUI"));
             Assert.False(game.Shows("EquipMainUI/Taps/WashTap"));
@@ -176,6 +177,12 @@ public class EquipJobsTests
             game.Until(() => !game.Shows("MainUIPanel/EquipUI"));
             game.Click("EquipBtn");
             game.Until(() => game.Shows("UpStarPage/EquipUpStarFunctionUI"));
+            // the character panel's equipment button: the up-star page with the worn piece in
+            game.Click("EquipMainUI/CloseBtn");
+            game.Click("PersonBtn");
+            game.Until(() => game.Shows("RoleEquipPage/OpenEquipUIBtn"));
+            game.Click("RoleEquipPage/OpenEquipUIBtn");
+            game.Until(() => game.Label("GoldCostCountLabel") == "20");
         }
     }
 

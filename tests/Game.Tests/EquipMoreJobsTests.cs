@@ -24,7 +24,7 @@ public class EquipMoreJobsTests
     public void OrangeComposeTurnsTheBasePieceIntoTheTargetAfterASwallowRaisedItsLuck()
     {
         using (HostRun run = new HostRun("--new-role-level", "40", "--new-role-items", Items(new[] { BagJobsTests.IronSword, 1, Weapon }, new[] { BagJobsTests.IronSword, 1 },
-            new[] { DuskPlan, 1 }, new[] { EquipJobsTests.StarDust, 3 }, new[] { EquipJobsTests.StarRune, 1 }, new[] { EquipJobsTests.GreatStarRune, 1 }, new[] { LuckCharm, 1 })))
+            new[] { DuskPlan, 2 }, new[] { EquipJobsTests.StarDust, 3 }, new[] { EquipJobsTests.StarRune, 1 }, new[] { EquipJobsTests.GreatStarRune, 1 }, new[] { LuckCharm, 1 })))
         {
             HostGame game = run.InCity();
             game.Click("EquipBtn");
@@ -48,9 +48,13 @@ public class EquipMoreJobsTests
             game.Until(() => (game.Label("Mat0/Num") ?? "").Contains("3/3"));
             game.Click("OrangeCombineRightPage/CombineBtn");
             game.Until(() => run.Server.State.Roles()[0].Items.Exists(i => i.item_slot == Weapon && i.item_data.item_index == DuskBlade) && game.Label("Mat0/Num") == "0/?");
-            Assert.DoesNotContain(run.Server.State.Roles()[0].Items, i => i.item_data.item_index == DuskPlan || i.item_data.item_index == EquipJobsTests.StarDust);
+            Assert.DoesNotContain(run.Server.State.Roles()[0].Items, i => i.item_data.item_index == EquipJobsTests.StarDust);
+            Assert.Equal(1, GameServer.BagArea.CountItems(run.Server.State.Roles()[0], DuskPlan));
             game.Click("OrangeCombineRightPage/CombineBtn");
             game.Until(() => game.Label("TishiCentre/Tips") == "Put in a plan first.");
+            // the one-key put-in: the second plan with the bag's Iron Sword, the materials short
+            game.Click("OrangeCombineRightPage/OneKeyPutInBtn");
+            game.Until(() => game.Label("Mat0/Num").Contains("0/3"));
         }
     }
 

@@ -111,6 +111,9 @@ public class GrowthJobsTests
             game.Until(() => game.Shows("MessageBox/m_OkBtn"));
             game.Click("MessageBox/m_OkBtn");
             game.Until(() => game.ShowsText(HostRun.Text(GemArea.ErrorMergeShort)));
+            // the compose page's shop button: the diamond shop
+            game.Click("EquipCombineRightPage/m_GemShopBtn");
+            game.Until(() => game.Shows("ShopUI/Pages/Page0/ShopItemCell(Clone)/Name"));
         }
     }
 

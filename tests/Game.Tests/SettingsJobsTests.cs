@@ -43,6 +43,8 @@ public class SettingsJobsTests
             game.Click("OptionsUI/CloseBtn");
             game.Click("Main/UpdateInfoBtn");
             game.Until(() => game.Label("UpdateInfo/Info") == "Version " + run.Server.Settings.Version);
+            game.Click("UpdateInfo/BackBtn");
+            game.Until(() => game.Shows("Main/SystemBtn") && !game.Shows("UpdateInfo/Info"));
         }
     }
 
