@@ -382,6 +382,8 @@ public class ActivityJobsTests
             run.Server.State.FieldBossRooms[2].RemoveAt(0);
             game.Click("ChangeLineUI/OkBtn");
             game.Until(() => run.Server.State.FieldBossRooms[2].Exists(r => r == Me(run)));
+            // the fight holds the role and the line's other players, each under its name tag
+            game.Until(() => game.Level == "PvPScene" && game.ShowsText("Lv.10 Hunter1") && game.Label("RoleInfo/NameText").StartsWith("Lv20"), 60f);
         }
     }
 
