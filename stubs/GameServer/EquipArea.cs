@@ -428,12 +428,13 @@ namespace GameServer
         /// A wash costs MoneyCord0 ten-thousandths of the Price in gold and UseItems of UseItem
         /// (its Equip_Wash row), each times its Equip_WashCost multiplier for the mode (1 plain, 2
         /// advanced) and quality; it rolls RandomEffectNum different effects of Equip_RandomValue
-        /// whose levels hold the equipment's EquiLv, each at a rise 0-6, kept until saved.
+        /// whose levels hold the equipment's EquiLv, each at a rise 0-6, kept until saved. The advanced
+        /// mode is for a role whose Vip row has EquipWash.
         /// </summary>
         private void Wash(GameSession session, C2SEquipWash req)
         {
             Role role = session.Role;
-            if (role == null)
+            if (role == null || (req.advanced != 0 && Tables.Get("Vip").Int(role.VipLevel, "EquipWash") == 0))
             {
                 return;
             }

@@ -208,7 +208,7 @@ public class EquipJobsTests
     [Fact]
     public void WashingTheWornPieceShowsNewAttributesBesideTheOldSavingKeepsThemAndShortGoldStopsIt()
     {
-        using (HostRun run = new HostRun("--new-role-quests", "1", "--new-role-gold", "50", "--new-role-items", StarRune + ":2"))
+        using (HostRun run = new HostRun("--new-role-quests", "1", "--new-role-gold", "150", "--new-role-vip", "4", "--new-role-items", StarRune + ":4"))
         {
             // a Rune Blade worn at the top of its strengthening, whose tooltip offers the wash
             run.Server.State.NewRoleItems.Add(new[] { RuneBlade, 1, Weapon, 10 });
@@ -223,11 +223,22 @@ public class EquipJobsTests
             game.Click("WashBtn");
             game.Until(() => game.Shows("EquipWashFunctionUI/SaveBtn"));
             Role role = run.Server.State.Roles()[0];
-            Assert.Equal(0, role.Money);
+            Assert.Equal(100, role.Money);
             string fresh = game.Label("EquipWashFunctionUI/NewAttrs/EquipWashAttr");
             Assert.Contains(" +", fresh);
             game.Click("SaveBtn");
             game.Until(() => game.Shows("EquipWashFunctionUI/WashBtn") && game.Label("EquipWashFunctionUI/OldAttrs/EquipWashAttr") == fresh);
+            // the VIP's advanced wash: twice the gold and runes
+            game.Click("AdvanceBtn");
+            game.Click("MessageBox/m_OkBtn");
+            game.Until(() => game.Label("EquipWashFunctionUI/GoldBox/Gold") == "100" && game.Label("WashBtn/Label") == "Advanced wash");
+            game.Click("WashBtn");
+            game.Until(() => game.Shows("EquipWashFunctionUI/SaveBtn"));
+            Assert.Equal(0, role.Money);
+            Assert.Equal(1, BagArea.CountItems(role, StarRune));
+            game.Click("CancleBtn");
+            game.Click("AdvanceBtn");
+            game.Until(() => game.Label("EquipWashFunctionUI/GoldBox/Gold") == "50");
             game.Click("WashBtn");
             game.Until(() => game.ShowsText(HostRun.Text(BagArea.ErrorNoMoney)));
             Assert.False(game.Shows("EquipWashFunctionUI/SaveBtn"));
@@ -350,6 +361,7 @@ public class EquipJobsTests
     {
         using (HostRun run = new HostRun())
         {
+            run.Server.State.NewRoleDiamond = 3;
             HostGame game = InCity(run, 100);
             game.Click("BottomHorizontal/MasterBtn");
             game.Until(() => game.Label("Result/equip_name_lbl") == "Weapon");
@@ -365,6 +377,10 @@ public class EquipJobsTests
             game.Click("Result/MasterBtn");
             game.Until(() => game.Shows("MessageBox/m_OkBtn"));
             Assert.Matches(@"^Clear the cooldown for [23] diamonds\?$", game.Label("MessageBox/m_LabelMessage"));
+            // the cooldown's cup clears it at once for the stand-in's diamonds
+            game.Click("Result/WaterCup");
+            game.Until(() => game.Label("Result/MasterBtn/Label") == "Master" && !game.Shows("Result/WaterCup"));
+            Assert.InRange(run.Server.State.Roles()[0].Diamond, 0, 1);
         }
     }
 
