@@ -30,6 +30,10 @@ public class ActivityMoreJobsTests
             // no life left: the dice ask for a life, and the client knows no diamonds
             game.Click("BoultGo");
             game.Until(() => game.Shows("MessageBox/m_OkBtn") && game.Do("dump").Contains(HostRun.Text(40201) + "\""));
+            // the auto-buy of lives buys one at once, for diamonds the role has not
+            game.Click("MessageBox/m_CancelBtn");
+            game.Click("AutoBuyHpBtn");
+            game.Until(() => game.ShowsText(HostRun.Text(3093)));
         }
     }
 

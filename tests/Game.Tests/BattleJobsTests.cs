@@ -26,11 +26,14 @@ public class BattleJobsTests
     [Fact]
     public void D01_AStageChosenOnTheCampaignMapIsEnteredForItsStamina()
     {
-        using (HostRun run = new HostRun())
+        using (HostRun run = new HostRun("--new-role-scenes", "1,2,101"))
         {
             HostGame game = run.InCity();
             OpenStage(game, 3);
             game.Until(() => game.Label("SceneUI/m_Title") == "Forest Road");
+            // the campaign's last stage (101) passed, the page gives its award once
+            game.Click("BattleMap/Pages/Page/PassAwardBtn");
+            game.Until(() => ActivityJobsTests.Me(run).BattleAwardsClaimed.Contains(1));
             game.Click("SceneUI/m_EnterButton");
             game.Until(() => game.Level == "PvPScene" && game.Shows("MainControl"), 30f);
         }
@@ -306,6 +309,13 @@ public class BattleJobsTests
             OpenTower(game);
             game.Until(() => game.Level == "SceneThrough" && game.Label("Camera/CurrentSceneCharacteristicLabel") == "Foot soldiers");
             Assert.Equal("Floor 1", game.Label("Floor0/Label"));
+            // the next floor chosen offers the way back to the current one
+            game.Click("Floor0");
+            game.Click("Floor1");
+            game.Until(() => game.Shows("BackToThroughButton") && !game.Shows("ContinueThroughButton"));
+            Assert.Equal("Back to floor 1", game.Label("Camera/BackToThroughLabel"));
+            game.Click("BackToThroughButton");
+            game.Until(() => game.Shows("ContinueThroughButton"));
             game.Click("ContinueThroughButton");
             game.Until(() => game.Level == "PvPScene" && game.Shows("MainControl") && !game.Shows("Camera2D/Ready"), 30f);
             game.Do("wait 2");

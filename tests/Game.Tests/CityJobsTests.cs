@@ -91,6 +91,10 @@ public class CityJobsTests
             game.Click("RankBtn");
             game.Until(() => game.ShowsText(HostRun.Text(7029) + ": [fff8e7]" + HostRun.Text(7030) + "[-]"));
             Assert.Equal(2, Rows(game, "NameLable").Length);
+
+            // another tab: the prestige board, which the stand-in keeps empty
+            game.Click("PveRankUI/CreditBtn");
+            game.Until(() => game.Label("PveRankUI/RankTopNUmLabel") == HostRun.Text(6005) && Rows(game, "NameLable").Length == 0);
         }
     }
 

@@ -119,6 +119,21 @@ public class PvpJobsTests
             game.Do("wait 1");
             game.Click("PvpBack/CloseBtn");
             game.Until(() => run.Server.State.Rooms.Count == 0 && game.Shows("PvpHall/CreateBtn"));
+
+            // the practice rooms: the hall lists them apart, a room made there is one of them
+            game.Click("PvpHall/PvpPracticeBtn");
+            game.Until(() => !game.Shows("PvpHall/PvpPracticeBtn"));
+            game.Click("PvpHall/CreateBtn");
+            game.Click("PvpCreate/OneBtn");
+            game.Click("PvpCreate/OkBtn");
+            game.Until(() => run.Server.State.Rooms.Count == 1 && game.Shows("PvpRoom/ReadyBtn"));
+            Assert.Equal(1, run.Server.State.Rooms[0].RoomType);
+
+            // the hall's way to the matched mode (K03)
+            game.Click("PvpBack/CloseBtn");
+            game.Until(() => run.Server.State.Rooms.Count == 0 && game.Shows("PvpHall/ZSZZBtn"));
+            game.Click("PvpHall/ZSZZBtn");
+            game.Until(() => game.Shows("PvpZSZZ/MatchBtn/NormalSprite") && !game.Shows("PvpHall/CreateBtn"));
         }
     }
 
