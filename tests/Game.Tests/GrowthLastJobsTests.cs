@@ -169,7 +169,7 @@ public class GrowthLastJobsTests
     [Fact]
     public void AMercenaryTrialFightsARandomMercenaryAndItsEndUsesATrial()
     {
-        using (HostRun run = new HostRun("--new-role-items", "60201:1"))
+        using (HostRun run = new HostRun("--new-role-items", "60201:1", "--new-role-vip", "3"))
         {
             HostGame game = run.InCity();
             game.Click("MercenaryBtn");
@@ -182,12 +182,16 @@ public class GrowthLastJobsTests
             game.Until(() => game.Shows("Skills/TrialBtn"));
             game.Click("Skills/TrialBtn");
             game.Until(() => game.Shows("MercenaryTrialUI(Clone)/MatchBtn"));
+            Role role = run.Server.State.Roles()[0];
+            // a VIP 3's quick duel: the client settles it by power, a trial used, no fight
+            game.Click("MercenaryTrialUI(Clone)/QuickVsBtn");
+            game.Until(() => role.MercenaryTrials == 1 && game.Shows("PVPSummarys(Clone)"), 30f);
+            Assert.Equal("Angel", game.Level);
             game.Click("MercenaryTrialUI(Clone)/MatchBtn");
             // the async PvP scene with the two mercenaries (Mercenary_Rorm's QuoteMonsterID rows); leaving it loses
             game.Until(() => game.Level == "PvPScene" && game.Shows("Players/Mercenary"), 30f);
             game.Click("ExitBtn");
-            Role role = run.Server.State.Roles()[0];
-            game.Until(() => game.Level == "GameHall" && role.MercenaryTrials == 1, 30f);
+            game.Until(() => game.Level == "GameHall" && role.MercenaryTrials == 2, 30f);
         }
     }
 
