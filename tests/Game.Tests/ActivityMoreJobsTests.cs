@@ -123,6 +123,8 @@ public class ActivityMoreJobsTests
             HostGame game = PvpJobsTests.EnterActivity(run, "Activity_Item_Cell_11");
             game.Until(() => game.Level == "GuardianShip" && game.Label("Way/Caravan/Name") == other.Name, 30f);
             Assert.Equal("Robs left today: 5/5", game.Label("m_RobOtherNumLabel"));
+            game.Click("RefreshBtn");
+            game.Until(() => game.Label("Way/Caravan/Name") == other.Name);
 
             // the rob is a fight against a copy of its escort; the fight left, the rob is lost
             game.Click("Way/Caravan#0");

@@ -159,6 +159,11 @@ public class PvpJobsTests
             game.Click("PvpCreate/OneBtn");
             game.Click("PvpCreate/OkBtn");
             game.Until(() => game.ShowsText(other.Name));
+            // the seated player's avatar: his menu, whose details show his name and level
+            game.Click("PvpRoom/Seat/m_SpriteRole#1");
+            game.Until(() => game.Shows("Menu(Clone)/DetailBtn"));
+            game.Click("Menu(Clone)/DetailBtn");
+            game.Until(() => game.Label("PlayerEquipUI/Name") == other.Name && game.Label("PlayerEquipUI/Level") == "Lv" + other.Level);
             run.Server.State.RoomFightSeconds = 3;
             game.Click("PvpRoom/ReadyBtn");
             game.Until(() => game.Level == "PvPScene" && run.Server.State.Rooms[0].Loading == null, 30f);
