@@ -283,7 +283,7 @@ public class PvpJobsTests
     [Fact]
     public void APlayerSignsUpForTheSevenBattleFightsAQuickBattleAndBuysAnEntry()
     {
-        using (HostRun run = new HostRun("--new-role-level", "40", "--new-role-vip", "1", "--new-role-diamonds", "100"))
+        using (HostRun run = new HostRun("--new-role-level", "40", "--new-role-vip", "1", "--new-role-diamonds", "100", "--new-role-items", "30005:1"))
         {
             HostGame game = EnterActivity(run, "Activity_Item_Cell_7");
             game.Until(() => game.Label("FightControl/Label_FreeNum") == "Free entries: " + PvpArea.SevenFreeEntries + "/0");
@@ -311,6 +311,10 @@ public class PvpJobsTests
             game.Click("MessageBox/m_OkBtn");
             game.Until(() => game.Label("FightControl/Label_FreeNum") == "Free entries: 1/0");
             Assert.Equal(50, me.Diamond);
+
+            // the strengthen button: the equipment screen on its refactor page (the bag holds a piece for it)
+            game.Click("StrengthenBtn");
+            game.Until(() => game.Shows("EquipMainUI/RefactorPage"));
         }
     }
 
