@@ -30,6 +30,7 @@ namespace GameServer
         //--- the broadcast kind of the city walk (CClientSendMessage.SendCityWalk)
         const int CityWalk = 5;
         const int LevelBoard = 1;
+        const int ThroughBoard = 11;
         //--- what one purchase of stamina gives (the client names no number)
         public const int StaminaBought = 50;
         public const int ErrorStaminaNotForSale = -104006;
@@ -98,8 +99,9 @@ namespace GameServer
         }
 
         /// <summary>
-        /// The level board (1) ranks the roles shown on it by level; the stand-in keeps no values
-        /// for the other boards, which are empty. The top ten, and the five around the role.
+        /// The level board (1) ranks the roles shown on it by level, the trial tower's (11) the roles
+        /// with tower points by them; the stand-in keeps no values for the other boards, which are
+        /// empty. The top ten, and the five around the role.
         /// </summary>
         void RankList(GameSession session, int board)
         {
@@ -108,27 +110,29 @@ namespace GameServer
             {
                 return;
             }
-            List<Role> ranked = board == LevelBoard ? State.Roles().FindAll(r => (r.RankState & (1 << (board - 1))) != 0) : new List<Role>();
-            ranked.Sort((a, b) => b.Level - a.Level);
+            Func<Role, int> value = board == ThroughBoard ? r => (int)r.ThroughPoints : r => r.Level;
+            List<Role> ranked = board == LevelBoard ? State.Roles().FindAll(r => (r.RankState & (1 << (board - 1))) != 0)
+                : board == ThroughBoard ? State.Roles().FindAll(r => r.ThroughPoints > 0) : new List<Role>();
+            ranked.Sort((a, b) => value(b) - value(a));
             S2CRankListWithRoleData resp = new S2CRankListWithRoleData();
             resp.rank_data = new S2CRankData();
             resp.rank_data.rank_type = board;
             resp.rank_data.update_time = (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
-            resp.rank_data.rank_list = Rows(ranked, 0, 10);
+            resp.rank_data.rank_list = Rows(ranked, 0, 10, value);
             resp.role_rank_index = ranked.IndexOf(role) + 1;
-            resp.role_rank_value = role.Level;
-            resp.rank_data_extra = Rows(ranked, Math.Max(0, ranked.IndexOf(role) - 2), 5);
+            resp.role_rank_value = value(role);
+            resp.rank_data_extra = Rows(ranked, Math.Max(0, ranked.IndexOf(role) - 2), 5, value);
             session.Send(NetOpcodes_S2CEnum.S2C_PVE_RANK_LIST, resp);
         }
 
-        static S2CRankRowList Rows(List<Role> ranked, int from, int count)
+        static S2CRankRowList Rows(List<Role> ranked, int from, int count, Func<Role, int> value)
         {
             S2CRankRowList rows = new S2CRankRowList();
             for (int i = from; i < ranked.Count && i < from + count; i++)
             {
                 S2CRankRowData row = new S2CRankRowData();
                 row.rank_index = i + 1;
-                row.rank_value = ranked[i].Level;
+                row.rank_value = value(ranked[i]);
                 row.obj_id = ranked[i].RoleId;
                 row.obj_name = ranked[i].Name;
                 rows.rank_rows.Add(row);

@@ -328,6 +328,13 @@ public class BattleJobsTests
             Assert.Equal(10, ActivityJobsTests.Me(run).ThroughPoints);
             game.Click("SummaryUI/ThroughWin/Panel/ExitButton");
             game.Until(() => game.Level == "GameHall" && game.Shows("role_name_lbl"), 40f);
+
+            // the tower's ranking: the boards on the tower's tab, the role first with its points
+            OpenTower(game);
+            game.Until(() => game.Level == "SceneThrough" && game.Shows("RankingBtn"));
+            game.Click("RankingBtn");
+            game.Until(() => game.Label("PveRankUI/List/ItemPrefab/ValueLabe1") == "10");
+            Assert.Equal(ActivityJobsTests.Me(run).Name, game.Label("PveRankUI/List/ItemPrefab/NameLable"));
         }
     }
 
