@@ -30,6 +30,10 @@ public class ActivityMoreJobsTests
             // no life left: the dice ask for a life, and the client knows no diamonds
             game.Click("BoultGo");
             game.Until(() => game.Shows("MessageBox/m_OkBtn") && game.Do("dump").Contains(HostRun.Text(40201) + "\""));
+            // the auto-buy of lives buys one at once, for diamonds the role has not
+            game.Click("MessageBox/m_CancelBtn");
+            game.Click("AutoBuyHpBtn");
+            game.Until(() => game.ShowsText(HostRun.Text(3093)));
         }
     }
 
@@ -119,6 +123,8 @@ public class ActivityMoreJobsTests
             HostGame game = PvpJobsTests.EnterActivity(run, "Activity_Item_Cell_11");
             game.Until(() => game.Level == "GuardianShip" && game.Label("Way/Caravan/Name") == other.Name, 30f);
             Assert.Equal("Robs left today: 5/5", game.Label("m_RobOtherNumLabel"));
+            game.Click("RefreshBtn");
+            game.Until(() => game.Label("Way/Caravan/Name") == other.Name);
 
             // the rob is a fight against a copy of its escort; the fight left, the rob is lost
             game.Click("Way/Caravan#0");

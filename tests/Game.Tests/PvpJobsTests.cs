@@ -119,6 +119,21 @@ public class PvpJobsTests
             game.Do("wait 1");
             game.Click("PvpBack/CloseBtn");
             game.Until(() => run.Server.State.Rooms.Count == 0 && game.Shows("PvpHall/CreateBtn"));
+
+            // the practice rooms: the hall lists them apart, a room made there is one of them
+            game.Click("PvpHall/PvpPracticeBtn");
+            game.Until(() => !game.Shows("PvpHall/PvpPracticeBtn"));
+            game.Click("PvpHall/CreateBtn");
+            game.Click("PvpCreate/OneBtn");
+            game.Click("PvpCreate/OkBtn");
+            game.Until(() => run.Server.State.Rooms.Count == 1 && game.Shows("PvpRoom/ReadyBtn"));
+            Assert.Equal(1, run.Server.State.Rooms[0].RoomType);
+
+            // the hall's way to the matched mode (K03)
+            game.Click("PvpBack/CloseBtn");
+            game.Until(() => run.Server.State.Rooms.Count == 0 && game.Shows("PvpHall/ZSZZBtn"));
+            game.Click("PvpHall/ZSZZBtn");
+            game.Until(() => game.Shows("PvpZSZZ/MatchBtn/NormalSprite") && !game.Shows("PvpHall/CreateBtn"));
         }
     }
 
@@ -144,6 +159,11 @@ public class PvpJobsTests
             game.Click("PvpCreate/OneBtn");
             game.Click("PvpCreate/OkBtn");
             game.Until(() => game.ShowsText(other.Name));
+            // the seated player's avatar: his menu, whose details show his name and level
+            game.Click("PvpRoom/Seat/m_SpriteRole#1");
+            game.Until(() => game.Shows("Menu(Clone)/DetailBtn"));
+            game.Click("Menu(Clone)/DetailBtn");
+            game.Until(() => game.Label("PlayerEquipUI/Name") == other.Name && game.Label("PlayerEquipUI/Level") == "Lv" + other.Level);
             run.Server.State.RoomFightSeconds = 3;
             game.Click("PvpRoom/ReadyBtn");
             game.Until(() => game.Level == "PvPScene" && run.Server.State.Rooms[0].Loading == null, 30f);
@@ -263,7 +283,7 @@ public class PvpJobsTests
     [Fact]
     public void APlayerSignsUpForTheSevenBattleFightsAQuickBattleAndBuysAnEntry()
     {
-        using (HostRun run = new HostRun("--new-role-level", "40", "--new-role-vip", "1", "--new-role-diamonds", "100"))
+        using (HostRun run = new HostRun("--new-role-level", "40", "--new-role-vip", "1", "--new-role-diamonds", "100", "--new-role-items", "30005:1"))
         {
             HostGame game = EnterActivity(run, "Activity_Item_Cell_7");
             game.Until(() => game.Label("FightControl/Label_FreeNum") == "Free entries: " + PvpArea.SevenFreeEntries + "/0");
@@ -291,6 +311,10 @@ public class PvpJobsTests
             game.Click("MessageBox/m_OkBtn");
             game.Until(() => game.Label("FightControl/Label_FreeNum") == "Free entries: 1/0");
             Assert.Equal(50, me.Diamond);
+
+            // the strengthen button: the equipment screen on its refactor page (the bag holds a piece for it)
+            game.Click("StrengthenBtn");
+            game.Until(() => game.Shows("EquipMainUI/RefactorPage"));
         }
     }
 
