@@ -11,7 +11,7 @@ namespace GameServer
     /// The world war stays in the one phase the server's WorldWarPhase sets (the client's
     /// PVS_State: 0 not open, 1 score matches). A role signs up for a score match only in phase 1
     /// and is matched at once with the copy of another player (an AI), else waits in the room until
-    /// it cancels. No role has a place among the score's top ten.
+    /// it cancels. The score ranks the roles with a score, highest first.
     /// </summary>
     public class WorldWarArea : RequestArea
     {
@@ -31,6 +31,8 @@ namespace GameServer
         public const int Won = 1;
         public const int ScoreAWin = 10;
         public const int AwardScore = 24;
+        //--- the rows of the score's top ten
+        public const int TopRows = 10;
 
         public override void Register(Dictionary<int, Action<GameSession, MemoryStream>> routes)
         {
@@ -43,7 +45,7 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_WORLDWAR_INCREASE_SCOREGAME_MAX] = (s, b) => Buy(s);
             routes[NetOpcodes_C2SEnum.C2S_WORLDWAR_PVI_END] = (s, b) => FightEnd(s, Serializer.Deserialize<PBInt>(b).int_value);
             //--- the role's place among the score's top ten, 0 for none
-            routes[NetOpcodes_C2SEnum.C2S_WORLDWAR_SCORERANK_AWARD_RANK] = (s, b) => s.Send(NetOpcodes_S2CEnum.S2C_GET_WORLD_WAR_SCORE_RANK, new PBInt());
+            routes[NetOpcodes_C2SEnum.C2S_WORLDWAR_SCORERANK_AWARD_RANK] = (s, b) => AwardRank(s);
         }
 
         public override void FillEnter(Role role, S2CEnterData data)
@@ -96,9 +98,45 @@ namespace GameServer
             data.worldwar_attr.playerAttr = CityArea.Attr(role);
             data.worldwar_attr.score = role.WorldWarScore;
             data.worldwar_attr.score_game_winner_streak = role.WorldWarStreak;
-            data.score_rank = new WorldS2CRank();
+            data.score_rank = ScoreRank(role);
             data.fight_history.AddRange(role.WorldWarHistory);
             session.Send(NetOpcodes_S2CEnum.S2C_ENTER_PV_STRIDE_INTEGRAL, data);
+        }
+
+        void AwardRank(GameSession session)
+        {
+            if (session.Role == null)
+            {
+                return;
+            }
+            int place = ScoreRank(session.Role).self_index;
+            session.Send(NetOpcodes_S2CEnum.S2C_GET_WORLD_WAR_SCORE_RANK, new PBInt() { int_value = place <= TopRows ? place : 0 });
+        }
+
+        /// <summary>
+        /// The score's ranking as the role sees it: its place (0 for none) and score, the top ten
+        /// and the rows around its place.
+        /// </summary>
+        WorldS2CRank ScoreRank(Role role)
+        {
+            List<Role> ranked = State.Roles().FindAll(r => r.WorldWarScore > 0);
+            ranked.Sort((a, b) => a.WorldWarScore != b.WorldWarScore ? b.WorldWarScore - a.WorldWarScore : a.RoleId.CompareTo(b.RoleId));
+            WorldS2CRank rank = new WorldS2CRank();
+            rank.self_index = ranked.IndexOf(role) + 1;
+            rank.self_value = role.WorldWarScore;
+            for (int i = 0; i < ranked.Count; i++)
+            {
+                WorldS2CRankRow row = new WorldS2CRankRow() { rank_index = i + 1, rank_value = ranked[i].WorldWarScore, obj_id = ranked[i].RoleId, obj_name = ranked[i].Name };
+                if (i < TopRows)
+                {
+                    rank.rank_top10.Add(row);
+                }
+                if (rank.self_index > 0 && Math.Abs(i + 1 - rank.self_index) <= TopRows / 2)
+                {
+                    rank.rank_self.Add(row);
+                }
+            }
+            return rank;
         }
 
         void Match(GameSession session)

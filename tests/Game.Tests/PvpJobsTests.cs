@@ -206,6 +206,13 @@ public class PvpJobsTests
             game.Until(() => game.Shows("PvpZSZZ/MatchBtn/NormalSprite"));
             game.Click("PvpZSZZ/MatchBtn");
             game.Until(() => game.Shows("PvpZSZZ/m_MatchingTip"));
+            // the back button leaves the queue for the room hall, whose button comes back
+            game.Click("PvpZSZZ/BackBtn");
+            game.Until(() => game.Shows("PvpHall/CreateBtn") && !game.Shows("PvpZSZZ"));
+            Assert.Equal(PvpQueue.None, run.Server.State.Roles()[0].Queue);
+            game.Click("PvpHall/ZSZZBtn");
+            game.Click("PvpZSZZ/MatchBtn");
+            game.Until(() => game.Shows("PvpZSZZ/m_MatchingTip"));
             game.Click("PvpBack/CloseBtn");
             game.Until(() => !game.Shows("PvpZSZZ/m_MatchingTip"));
         }
@@ -351,12 +358,22 @@ public class PvpJobsTests
             Role me = run.Server.State.Roles()[0];
             run.Server.State.MakeOtherRoles(1, me.CityId, me.PassedScenes);
             Role other = run.Server.State.Roles().Find(r => r != me);
+            other.WorldWarScore = 20;
             game.Click("PvsIntegralUI/BeginBtn");
             game.Until(() => game.Level == "PvPScene" && game.Shows("ExitBtn"), 30f);
             game.Click("ExitBtn");
             game.Until(() => game.Level == "PvPStrideServer" && game.Shows("PvsIntegralUI/Msg0/Label"), 30f);
             Assert.Equal("Against [ff9b00]Stand-in One[-] [ff9b00]" + other.Name + "[-]: [ff0000]Lost[-]. Score [ff0000]0[-]", game.Label("PvsIntegralUI/Msg0/Label"));
             Assert.Equal("Score fights left today: " + WorldWarArea.ScoreGames, game.Label("PvsIntegralUI/Lbl_PkCount"));
+
+            // the ranking: the other player's score tops it, the role has no place
+            game.Click("PvsIntegralUI/RankBtn");
+            game.Until(() => game.Shows("ScoreRankUI/Rows/Row"));
+            Assert.Equal(other.Name, game.Label("ScoreRankUI/Rows/Row/Name"));
+            Assert.Equal("20", game.Label("ScoreRankUI/Rows/Row/Score"));
+            Assert.Equal(HostRun.Text(7029) + " " + HostRun.Text(7030), game.Label("ScoreRankUI/Order"));
+            game.Click("ScoreRankUI/DisplayBtn");
+            game.Until(() => !game.Shows("ScoreRankUI/Rows/Row"));
             game.Click("CloseBtn");
             game.Until(() => game.Level == "GameHall", 30f);
         }
