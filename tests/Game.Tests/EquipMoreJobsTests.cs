@@ -95,6 +95,9 @@ public class EquipMoreJobsTests
             game.Click("HardeningBtn");
             game.Do("wait 3");
             Assert.False(game.Shows("Hardening/Step3"));
+            game.Click("CrystalUI/CrystalTap");
+            game.Click("CrystalUI/TipsLbl");
+            game.Until(() => !game.Shows("Hardening/HardeningBtn") && game.ShowsText(HostRun.Text(7103)));
             game.Click("CrystalUI/BackBtn");
             game.Until(() => game.Level == "GameHall" && game.Label("m_MoneyWidget/Lbl_Gold") == "0");
         }

@@ -81,6 +81,8 @@ public class GrowthJobsTests
             HostGame game = run.InCity();
             game.Click("GemBtn");
             game.Until(() => game.Shows("GemStoneUI/Tab3"));
+            game.Click("Role/ExchangeBtn");
+            game.Until(() => game.Shows("RedEquipGemExchangeUI/BuyBtn0"));
             game.Click("GemStoneUI/Tab3");
             game.Until(() => game.Shows("GemChangeFunctionUI/ChangeBtn"));
             game.Click("GemChangeFunctionUI/ChangeBtn");
@@ -91,6 +93,11 @@ public class GrowthJobsTests
             game.Click("GemChangeFunctionUI/ChangeBtn");
             // the sapphire goes to the gem bag; only the ruby's kind is offered for exchange here
             game.Until(() => game.Label("Change/BaseBag/BaseRowCell/Cell0/m_ItemCountLable") == "3");
+            // the one-key button trades the three left at once, once asked
+            game.Click("GemChangeFunctionUI/OneKeyChangeBtn");
+            game.Until(() => game.Shows("MessageBox/m_OkBtn"));
+            game.Click("MessageBox/m_OkBtn");
+            game.Until(() => BagArea.CountItems(run.Server.State.Roles()[0], Ruby) == 0 && run.Server.State.Roles()[0].Money == 600);
         }
     }
 
@@ -264,6 +271,8 @@ public class GrowthJobsTests
             Assert.Equal("[1eff00]Wisp Blade+[-]", game.Label("GhostTameUI/Final_SkillName"));
             Role role = run.Server.State.Roles()[0];
             Assert.Equal(0, BagArea.CountItems(role, TamingStone));
+            game.Click("GhostTameUI/RuleBtn");
+            game.Until(() => game.Shows("Rule/List/GhostTameRuleCell#1"));
             // the two souls that do not fight, picked, merge into it for their Expfusion: level 2 with 20 of 200 (Soul_Level)
             game.Click("Camera/MergeBtn");
             game.Until(() => game.Shows("GhostMergeUI/SelBtn"));
@@ -475,6 +484,9 @@ public class GrowthJobsTests
             game.Click("PokerCombineUI/CombineBtn");
             game.Until(() => game.Label("PokerMainUI/PokerNumLbl") == "1");
             Assert.Equal("1", game.Label("PokerMainUI/PokerRelicNumLbl"));
+            game.Click("PokerMainUI/GroupBtn");
+            game.Until(() => game.Label("PokerGroupRightPage/Progress") == "1/2");
+            game.Click("PokerGroupUI/CloseBtn");
             game.Click("Wheel/Poker4");
             game.Until(() => game.Shows("PokerCombineUI/CombineBtn"));
             game.Click("PokerCombineUI/CombineBtn");

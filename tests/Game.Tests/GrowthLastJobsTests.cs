@@ -533,6 +533,8 @@ public class GrowthLastJobsTests
             game.Click("PokerCombineUI/Relics/Relic3");
             game.Until(() => game.Label("PokerRobUI/Roles/Role0/RoleName") == other.Name);
             Assert.Equal("[ffd700]1[-]", game.Label("PokerRobUI/RemainLbl"));
+            game.Click("PokerRobUI/AddCountBtn");
+            game.Until(() => game.ShowsText(HostRun.Text(49)));
             game.Click("PokerRobUI/Roles/Role0/RobBtn");
             game.Until(() => game.Level == "PvPScene", 30f);
             game.Click("ExitBtn");

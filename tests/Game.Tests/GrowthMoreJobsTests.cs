@@ -140,6 +140,8 @@ public class GrowthMoreJobsTests
             // the Soul_Break rows of its quality ask two taming stones a level
             game.Click("Camera/BreakBtn");
             game.Until(() => game.Label("GhostBreakUI/Cost/Count") == "[6fff21]2/2[-]");
+            game.Click("GhostBreakUI/GhostBtn");
+            game.Until(() => game.Do("dump").Contains("m_monsterName \"Grey Wisp\""));
             game.Click("GhostBreakUI/BreakBtn");
             game.Until(() => game.Shows("MessageBox/m_OkBtn"));
             game.Click("MessageBox/m_OkBtn");
@@ -151,6 +153,8 @@ public class GrowthMoreJobsTests
             game.Until(() => game.Shows("MessageBox/m_OkBtn"));
             game.Click("MessageBox/m_OkBtn");
             game.Until(() => game.ShowsText(HostRun.Text(GhostArea.ErrorBreakShort)));
+            game.Click("Camera/GodBtn");
+            game.Until(() => game.Level == "Angel" && game.Shows("BlessUI/GodBag/Cell0"));
         }
     }
 
