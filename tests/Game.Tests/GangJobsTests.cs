@@ -277,6 +277,8 @@ public class GangJobsTests
             game.Click("GangActivity/ActivityUI/m_EnterBtn");
             // the summon waits for the server's answer of the boss's state
             game.Until(() => game.Label("GangBossUI/m_WaitCallCDTime") == string.Format(HostRun.Text(30092), 0, 0));
+            game.Click("GangBossUI/IntroduceBtn");
+            game.Until(() => game.Label("BossIntroduceUI/IntroduceLbl") == HostRun.Text(30086));
             game.Click("GangBossUI/m_SummonBtn");
             game.Until(() => game.Shows("MessageBox/m_OkBtn"));
             game.Click("MessageBox/m_OkBtn");
@@ -377,6 +379,8 @@ public class GangJobsTests
             Assert.Equal(HostRun.Text(30061), game.Label("ActivityUI/BtnList/Activity_Item_Cell_2/mDescLbl"));
             game.Click("GangActivity/ActivityUI/m_EnterBtn");
             game.Until(() => game.Level == "GangGvG" && game.Label("GangGvGUI/Members/State/Label") == "Waiting", 30f);
+            game.Click("GangGvGUI/Tab1");
+            game.Until(() => game.Shows("GangGvGUI/Page1") && !game.Shows("GangGvGUI/Page0"));
             game.Click("GangGvGUI/JoinBtn");
             game.Until(() => game.Level == "PvPScene" && game.Shows("MainControl"), 30f);
             // the gang it meets (the other role's) on the field: one a side, till the wait before the fight ends
@@ -399,6 +403,9 @@ public class GangJobsTests
             game.Until(() => game.Label("GangGvGUI/mJoinOrTakePrizeBtnLbl") != HostRun.Text(69));
             Role me = run.Server.State.Gangs.Find(g => g.Name == "Lions").Members[0].Role;
             Assert.Equal(50, me.GvgPoint);
+            // the lobby's exchange: the battle points' shop (shop 17) with its points
+            game.Click("GangGvGUI/ExchangeBtn");
+            game.Until(() => game.ShowsText(string.Format(HostRun.Text(47318), 50)) && game.Do("dump").Contains("Badge of Valour"));
         }
     }
 
@@ -425,7 +432,7 @@ public class GangJobsTests
             run.Server.State.GangJoin(run.Server.State.Gangs.Find(g => g.Name == "Lions"), brom);
             run.Server.State.TerritoryOpenBattle();
             game.Until(() => game.Label("GangCityUI/m_BidBtnText") == HostRun.Text(7079));
-            game.Click("GangCityUI/BidBtn");
+            game.Click("GangCityUI/Auction/IntoFightBtn");
             game.Until(() => game.Level == "GangBattle" && game.Label("LeaveFriends/lbl_num") == "Friends 2/2" && game.Label("LeaveEnemys/lbl_num") == "Enemies 1/1", 30f);
 
             // before the fight the leader puts a member off the field
@@ -491,6 +498,8 @@ public class GangJobsTests
             game.Until(() => game.Label("SupportAward/GangName") == "Lions" && game.Label("SupportAward/Income") == "Gold +100");
             game.Click("SupportAward/OKBtn");
             game.Until(() => game.ShowsText(HostRun.Text(7087)) && me.Money == before + 100);
+            game.Click("SupportAward/CloseBtn");
+            game.Until(() => !game.Shows("GangCityUI/SupportAward"));
         }
     }
 

@@ -164,6 +164,32 @@ public class SocialJobsTests
     }
 
     [Fact]
+    public void AGangMembersMenuGivesHimARoseFromTheBag()
+    {
+        using (HostRun run = new HostRun("--new-role-items", "20001:1"))
+        {
+            // Bob plays on a device of his own: an online member of the player's gang
+            using HostGame bobs = new HostGame(run.Checkout, HostRun.NewDevice());
+            bobs.LogIn();
+            bobs.CreateRole(2);
+            bobs.Until(() => bobs.Level == "GameHall" && bobs.Shows("role_name_lbl"), 40f);
+            Role bob = Me(run, bobs);
+            HostGame game = run.InCity();
+            run.Server.State.GangJoin(run.Server.State.CreateGang(Me(run, game), "Lions"), bob);
+            game.Click("GangBtn");
+            game.Until(() => game.Shows("Members/MemberCell#1"), 30f);
+            game.Click("Members/MemberCell#1");
+            game.Until(() => game.Shows("MemberMenu/FlowerItem"));
+            game.Click("MemberMenu/FlowerItem");
+            game.Until(() => game.Shows("FlowerUI/Cells/FlowerCell"));
+            game.Click("FlowerCell#0");
+            game.Until(() => game.Shows("MessageBox/m_OkBtn"));
+            game.Click("MessageBox/m_OkBtn");
+            game.Until(() => bob.FlowerRecords.Count == 1);
+        }
+    }
+
+    [Fact]
     public void WithoutFlowersTheGiftIsRefusedBeforeItIsSent()
     {
         using (HostRun run = new HostRun())
@@ -301,6 +327,13 @@ public class SocialJobsTests
                 game.Click("Tabs/ShareTab");
                 game.Until(() => game.Label("FriendInviteAwardCell/FinishFlag") == "[909090]in progress[-]");
                 Assert.Equal("", game.Label("FriendShare/MyCode"));
+                // the share wants a code first; the detail and gift buttons show the invite's rules and gift
+                game.Click("FriendShare/ShareBtn");
+                game.Until(() => game.ShowsText(HostRun.Text(200060)));
+                game.Click("FriendShare/DetailBtn");
+                game.Until(() => game.ShowsText(HostRun.Text(30197)) && game.ShowsText(HostRun.Text(90001)));
+                game.Click("FriendShare/GiftBtn");
+                game.Until(() => game.Do("dump").Contains(HostRun.Text(90000)));
                 game.Click("FriendShare/GenerateBtn");
                 game.Until(() => invite.Codes.Count == 2 && game.Label("FriendShare/MyCode").Length == 8);
 
