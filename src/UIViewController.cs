@@ -8,8 +8,8 @@ using System.Collections.Generic;
 /// (ItemGetHintSheetLine) is acted on once the new level's controller starts. It answers
 /// Client.DoUINodeShow and Client.DoOpenUI: the node of that name under the panel is shown or hidden,
 /// and an opened one gets the caller's data through SetUIOpenData. Client.DoOpenVipUI shows the VipUI
-/// node and Client.DoPayment the PayUI node; Client.DoOpenQuestionTextTips puts a question box under the
-/// UI root.
+/// node and Client.DoPayment the PayUI node; Client.DoOpenQuestionTextTips and Client.DoOpenQuestionTips
+/// put a question box under the UI root.
 /// </summary>
 public class UIViewController : MonoBehaviour
 {
@@ -24,6 +24,7 @@ public class UIViewController : MonoBehaviour
         Singleton<Client>.Instance.OpenVipUI += OnOpenVipUI;
         Singleton<Client>.Instance.Payment += OnPayment;
         Singleton<Client>.Instance.DoQuestionTextTips += OnQuestionTextTips;
+        Singleton<Client>.Instance.OpenQuestionTips += OnOpenQuestionTips;
     }
 
     void OnDestroy()
@@ -33,6 +34,7 @@ public class UIViewController : MonoBehaviour
         Singleton<Client>.Instance.OpenVipUI -= OnOpenVipUI;
         Singleton<Client>.Instance.Payment -= OnPayment;
         Singleton<Client>.Instance.DoQuestionTextTips -= OnQuestionTextTips;
+        Singleton<Client>.Instance.OpenQuestionTips -= OnOpenQuestionTips;
     }
 
     private void OnOpenVipUI()
@@ -49,6 +51,12 @@ public class UIViewController : MonoBehaviour
     {
         GameObject go = NGUITools.AddChildByPath("QuestionTips", UIRoot.mSelf.gameObject);
         go.GetComponent<QuestionTips>().SetQuestionTips(titleId, content, btnTextId, okCallBack);
+    }
+
+    private void OnOpenQuestionTips(int titleId, List<int> descIdList)
+    {
+        GameObject go = NGUITools.AddChildByPath("QuestionTips", UIRoot.mSelf.gameObject);
+        go.GetComponent<QuestionTips>().SetQuestionTips(titleId, descIdList.ToArray());
     }
 
     private GameObject OnUINodeShow(string nodeName, bool openFlag)

@@ -339,6 +339,22 @@ public class BattleJobsTests
     }
 
     [Fact]
+    public void D06_TheTowersArrowsMoveItsFloorsAFloorBackAndOn()
+    {
+        using (HostRun run = new HostRun())
+        {
+            HostGame game = run.InCity();
+            ActivityJobsTests.Me(run).ThroughFloor = 3;
+            OpenTower(game);
+            game.Until(() => game.Level == "SceneThrough" && game.Label("Floor0/Label") == "Floor 2");
+            game.Click("LeftSceneBtn");
+            game.Until(() => game.Label("Floor0/Label") == "Floor 1");
+            game.Click("RightSceneBtn");
+            game.Until(() => game.Label("Floor0/Label") == "Floor 2");
+        }
+    }
+
+    [Fact]
     public void D06_ATowerWithNoFloorPassedHasNothingToSweep()
     {
         using (HostRun run = new HostRun())

@@ -412,6 +412,8 @@ public class EquipJobsTests
             game.Click("WashBtn");
             game.Until(() => game.ShowsText(HostRun.Text(BagArea.ErrorNoMoney)));
             Assert.False(game.Shows("EquipRefactorFunctionUI/SaveBtn"));
+            game.Click("EquipRefactorFunctionUI/QuestionBtn");
+            game.Until(() => game.Label("QuestionTips/Title") == HostRun.Text(46208));
         }
     }
 

@@ -55,6 +55,8 @@ public class EquipMoreJobsTests
             // the one-key put-in: the second plan with the bag's Iron Sword, the materials short
             game.Click("OrangeCombineRightPage/OneKeyPutInBtn");
             game.Until(() => game.Label("Mat0/Num").Contains("0/3"));
+            game.Click("OrangeCombineRightPage/QuestionBtn");
+            game.Until(() => game.Label("QuestionTips/Title") == HostRun.Text(42009));
         }
     }
 
