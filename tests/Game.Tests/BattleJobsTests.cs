@@ -355,6 +355,25 @@ public class BattleJobsTests
     }
 
     [Fact]
+    public void D06_AFloorWhoseTimeRunsOutIsGivenUpAndEnteredAgainFromItsLoseWindow()
+    {
+        using (HostRun run = new HostRun())
+        {
+            HostGame game = run.InCity();
+            OpenTower(game);
+            game.Until(() => game.Level == "SceneThrough" && game.Shows("ContinueThroughButton"));
+            game.Do("wait 1");
+            game.Click("ContinueThroughButton");
+            // the wolves left alone for the floor's 60 seconds: the time panel, its OK with no time chosen gives up
+            game.Until(() => game.Shows("SceneThroughBuyTimeUI/OkBtn"), 70f);
+            game.Click("SceneThroughBuyTimeUI/OkBtn");
+            game.Until(() => game.Label("SummaryUI/Lose/Panel/SceneThroughRepeatButton") == HostRun.Text(41017));
+            game.Click("SceneThroughRepeatButton");
+            game.Until(() => !game.Shows("SummaryUI") && game.Shows("Attackstick") && !game.Shows("Camera2D/Ready"), 30f);
+        }
+    }
+
+    [Fact]
     public void D06_ATowerWithNoFloorPassedHasNothingToSweep()
     {
         using (HostRun run = new HostRun())
