@@ -339,6 +339,41 @@ public class BattleJobsTests
     }
 
     [Fact]
+    public void D06_TheTowersArrowsMoveItsFloorsAFloorBackAndOn()
+    {
+        using (HostRun run = new HostRun())
+        {
+            HostGame game = run.InCity();
+            ActivityJobsTests.Me(run).ThroughFloor = 3;
+            OpenTower(game);
+            game.Until(() => game.Level == "SceneThrough" && game.Label("Floor0/Label") == "Floor 2");
+            game.Click("LeftSceneBtn");
+            game.Until(() => game.Label("Floor0/Label") == "Floor 1");
+            game.Click("RightSceneBtn");
+            game.Until(() => game.Label("Floor0/Label") == "Floor 2");
+        }
+    }
+
+    [Fact]
+    public void D06_AFloorWhoseTimeRunsOutIsGivenUpAndEnteredAgainFromItsLoseWindow()
+    {
+        using (HostRun run = new HostRun())
+        {
+            HostGame game = run.InCity();
+            OpenTower(game);
+            game.Until(() => game.Level == "SceneThrough" && game.Shows("ContinueThroughButton"));
+            game.Do("wait 1");
+            game.Click("ContinueThroughButton");
+            // the wolves left alone for the floor's 60 seconds: the time panel, its OK with no time chosen gives up
+            game.Until(() => game.Shows("SceneThroughBuyTimeUI/OkBtn"), 70f);
+            game.Click("SceneThroughBuyTimeUI/OkBtn");
+            game.Until(() => game.Label("SummaryUI/Lose/Panel/SceneThroughRepeatButton") == HostRun.Text(41017));
+            game.Click("SceneThroughRepeatButton");
+            game.Until(() => !game.Shows("SummaryUI") && game.Shows("Attackstick") && !game.Shows("Camera2D/Ready"), 30f);
+        }
+    }
+
+    [Fact]
     public void D06_ATowerWithNoFloorPassedHasNothingToSweep()
     {
         using (HostRun run = new HostRun())
