@@ -420,6 +420,8 @@ namespace GameServer
                     }
                 }
             }
+            //--- the price order: 0 the cheapest first, 1 the dearest
+            found.Sort((a, b) => req.order == 1 ? b.price.CompareTo(a.price) : a.price.CompareTo(b.price));
             S2CExchangeGoodsList resp = new S2CExchangeGoodsList();
             resp.page = Math.Max(req.page, 1);
             resp.total_count = found.Count;

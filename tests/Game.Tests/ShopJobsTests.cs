@@ -149,6 +149,12 @@ public class ShopJobsTests
             Search(game, "Rune", true);
             Assert.False(game.Shows("ExchangeBuyUI/NoItemHint"));
             Assert.Equal(2, run.Server.State.Goods.Count);
+            // the price order's step: the dearest first
+            game.Click("ExchangeBuyUI/ConditionBtn");
+            game.Click("Condition/DecreaseOrderBtn");
+            Assert.Equal(HostRun.Text(41105), game.Label("Condition/Price"));
+            game.Click("Condition/SearchBtn");
+            game.Until(() => game.Label("Goods/Goods/RedDiamondLbl") == "25");
 
             game.Click("Goods/Goods/BuyBtn");
             game.Until(() => game.Shows("MessageBox/m_OkBtn"));
