@@ -26,6 +26,11 @@ public class ActivityMoreJobsTests
             // the day's summary: the gold the board gave today
             game.Click("SumLogBtn");
             game.Until(() => game.ShowsText("Gold  [ffffff]" + me.Money + "[-]"));
+            // the rules' page hides the log, and closes
+            game.Click("RuleBtn");
+            Assert.True(game.Shows("m_RuleTips") && !game.Shows("m_LogUI"));
+            game.Click("m_RuleTips/CloseBtn");
+            Assert.False(game.Shows("m_RuleTips"));
 
             // no life left: the dice ask for a life, and the client knows no diamonds
             game.Click("BoultGo");
