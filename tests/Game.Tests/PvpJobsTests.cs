@@ -262,6 +262,9 @@ public class PvpJobsTests
             game.Click("LadderMainUI/PreBtn");
             game.Until(() => game.ShowsText("Privileges of Bronze") && !game.Shows("LadderMainUI/PreBtn") && game.Shows("LadderMainUI/NextBtn"));
             game.Click("LadderMainUI/CloseBtn");
+            game.Click("PvpLadder/LadderBtn");
+            game.Click("LadderMainUI/LadderBtn");
+            Assert.False(game.Shows("LadderMainUI/Name"));
             game.Click("PvpLadder/CloseBtn");
             game.Until(() => game.Level == "GameHall" && game.Shows("ActiveBtn"), 30f);
         }
