@@ -428,6 +428,7 @@ public class PvpJobsTests
             Role me = run.Server.State.Roles()[0];
             game.Until(() => game.Label("RankNode/node/Self/rankDamage") == me.BossDamage.ToString());
             Assert.Equal(9001, me.BossHit);
+            game.Click("RankNode/node/ShrinkBtn");
             // its life (1500) spent, the boss is slain: the summary shows, and the fight is over
             for (int i = 0; i < 60 && !game.Shows("GangBossSummaryUI"); i++)
             {
