@@ -107,6 +107,9 @@ public class ActivityMoreJobsTests
             game.Until(() => game.Shows("HappyTigerUI/Group3/mImages2/spriteLable"));
             Assert.Equal("Award X 0", game.Label("HappyTigerUI/Award"));
             Assert.True(game.Shows("HappyTigerUI/CossBlueDiamondy"));
+            // no reel rolls: the stop button asks nothing
+            game.Click("HappyTigerUI/StopBtn");
+            Assert.Equal("Award X 0", game.Label("HappyTigerUI/Award"));
         }
     }
 
