@@ -14,6 +14,8 @@ namespace GameServer
         //--- the orders among them that buy a month card
         public HashSet<string> MonthCardOrders = new HashSet<string>();
         private int m_NextOrder;
+        //--- the days of month card a new role has left, today one
+        public int NewRoleMonthCard;
 
         /// <summary>
         /// The billing service's notice that an order was paid: its role gets the diamonds, and
@@ -101,6 +103,7 @@ namespace GameServer
         //--- the month card: asked for (its order comes next), its last day, the day last claimed
         public bool MonthCardAsked;
         public DateTime MonthCardEnd;
+        public bool MonthCardGiven;
         public DateTime MonthCardClaimed;
         //--- the phone number left for the download gift, and the one for the charge's WeChat gift
         public string DownPkgPhone;
@@ -148,6 +151,12 @@ namespace GameServer
         public override void FillEnter(Role role, S2CEnterData data)
         {
             data.vip_award_status = role.VipAwards;
+            if (!role.MonthCardGiven)
+            {
+                role.MonthCardGiven = true;
+                role.MonthCardEnd = State.NewRoleMonthCard > 0 ? DateTime.Today.AddDays(State.NewRoleMonthCard - 1) : role.MonthCardEnd;
+            }
+            data.monthcard = role.MonthCardEnd >= DateTime.Today ? 1 : 0;
         }
 
         private void Order(GameSession session)

@@ -23,6 +23,7 @@ namespace GameServer
             State.NewRoleDiamond = settings.NewRoleDiamonds;
             State.NewRoleSoulMoney = settings.NewRoleSoulFragments;
             State.NewRoleVip = settings.NewRoleVip;
+            State.NewRoleMonthCard = settings.NewRoleMonthCard;
             State.NewRoleWingLevel = settings.NewRoleWingLevel;
             State.NewRoleDragonStone = settings.NewRoleDragonStones;
             State.NewRoleRuneStarPower = settings.NewRoleRuneStarPower;

@@ -239,12 +239,17 @@ public class ShopJobsTests
     [Fact]
     public void M06TheMonthCardPageListsTheDaysLeftAndClaimsTodaysDiamonds()
     {
-        using (HostRun run = new HostRun())
+        using (HostRun run = new HostRun("--new-role-month-card", "3"))
         {
             HostGame game = run.InCity();
-            // a month card bought (the charge answers unpaid here): two days left after today
+            // a month card (the charge answers unpaid here): two days left after today; the equipment page's mark tells of it
             Role me = Me(run);
-            me.MonthCardEnd = System.DateTime.Today.AddDays(2);
+            game.Click("PersonBtn");
+            game.Until(() => game.Shows("RoleEquipPage/MoonCard"));
+            game.Click("RoleEquipPage/MoonCard");
+            game.Until(() => game.Label("MessageBox/m_LabelMessage") == HostRun.Text(7258));
+            game.Click("MessageBox/m_OkBtn");
+            game.Click("RoleUI/CloseBtn");
             game.Click("AwardBtn");
             game.Until(() => game.ShowsText("Month Card"));
             game.Click("AwardUI/leftBtnList/Award_Item_3");
