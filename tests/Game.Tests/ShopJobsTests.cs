@@ -149,6 +149,12 @@ public class ShopJobsTests
             Search(game, "Rune", true);
             Assert.False(game.Shows("ExchangeBuyUI/NoItemHint"));
             Assert.Equal(2, run.Server.State.Goods.Count);
+            // the price order's step: the dearest first
+            game.Click("ExchangeBuyUI/ConditionBtn");
+            game.Click("Condition/DecreaseOrderBtn");
+            Assert.Equal(HostRun.Text(41105), game.Label("Condition/Price"));
+            game.Click("Condition/SearchBtn");
+            game.Until(() => game.Label("Goods/Goods/RedDiamondLbl") == "25");
 
             game.Click("Goods/Goods/BuyBtn");
             game.Until(() => game.Shows("MessageBox/m_OkBtn"));
@@ -204,6 +210,10 @@ public class ShopJobsTests
             Assert.Equal("9", game.Label("Offers/Offer/Lbl_RemainNum"));
             Assert.Equal(5, Me(run).Diamond);
             Assert.Equal(1, BagArea.CountItems(Me(run), 10001));
+            // another's buy shows once the refresh button asks the list again
+            run.Server.State.OffShopSold[new System.Collections.Generic.List<int>(run.Server.State.OffShopSold.Keys)[0]]++;
+            game.Click("LimitMarketUI/RefreshBtn");
+            game.Until(() => game.Label("Offers/Offer/Lbl_RemainNum") == "8");
         }
     }
 
@@ -229,12 +239,17 @@ public class ShopJobsTests
     [Fact]
     public void M06TheMonthCardPageListsTheDaysLeftAndClaimsTodaysDiamonds()
     {
-        using (HostRun run = new HostRun())
+        using (HostRun run = new HostRun("--new-role-month-card", "3"))
         {
             HostGame game = run.InCity();
-            // a month card bought (the charge answers unpaid here): two days left after today
+            // a month card (the charge answers unpaid here): two days left after today; the equipment page's mark tells of it
             Role me = Me(run);
-            me.MonthCardEnd = System.DateTime.Today.AddDays(2);
+            game.Click("PersonBtn");
+            game.Until(() => game.Shows("RoleEquipPage/MoonCard"));
+            game.Click("RoleEquipPage/MoonCard");
+            game.Until(() => game.Label("MessageBox/m_LabelMessage") == HostRun.Text(7258));
+            game.Click("MessageBox/m_OkBtn");
+            game.Click("RoleUI/CloseBtn");
             game.Click("AwardBtn");
             game.Until(() => game.ShowsText("Month Card"));
             game.Click("AwardUI/leftBtnList/Award_Item_3");
