@@ -15,7 +15,11 @@ public class GrowthLastJobsTests
         {
             HostGame game = run.InCity();
             game.Click("StarBtn");
-            game.Until(() => game.Level == "Star");
+            game.Until(() => game.Level == "Star" && game.Shows("StarMainUI/NextStarBtn"));
+            game.Click("StarMainUI/NextStarBtn");
+            game.Until(() => game.Label("StarMainUI/m_TitleName") == "The Bull");
+            game.Click("StarMainUI/PreStarBtn");
+            game.Until(() => game.Label("StarMainUI/m_TitleName") == "The Ram");
             game.Click("ConsUpBtn");
             game.Until(() => game.Label("ConstellationUpCell/Label_Button") == HostRun.Text(8312));
             game.Click("GoBtn");
@@ -82,6 +86,46 @@ public class GrowthLastJobsTests
             game.Until(() => game.Shows("MessageBox/m_OkBtn"));
             game.Click("MessageBox/m_OkBtn");
             game.Until(() => game.Label("MagicBoxUI/Result/Count") == "1" && game.Label("MagicBoxUI/Slot0/Count") == "");
+        }
+    }
+
+    [Fact]
+    public void TheDungeonMapsBoxButtonOpensThePandoraBoxWhoseOrderMergesTheRubiesAndWhoseWeaponButtonLeadsBack()
+    {
+        using (HostRun run = new HostRun("--new-role-god-weapons", "1", "--new-role-items", "60001:2:0,60001:2:2"))
+        {
+            HostGame game = run.InCity();
+            game.Click("GodWeaponBtn");
+            game.Until(() => game.Level == "GodWeapon" && game.Shows("WeaponListUI/BattleBtn"));
+            game.Click("WeaponListUI/BattleBtn");
+            game.Until(() => game.Shows("ThroneBattleUI(Clone)/BoxBtn"));
+            game.Click("ThroneBattleUI(Clone)/BoxBtn");
+            game.Until(() => game.Label("MagicBoxUI/Bag/Pages/Page0/Cell0/Count") == "2");
+            Role role = run.Server.State.Roles()[0];
+            game.Click("MagicBoxUI/TrimBtn");
+            game.Until(() => role.Items.Count(i => i.item_data.item_index == 60001) == 1 && game.Label("MagicBoxUI/Bag/Pages/Page0/Cell0/Count") == "4");
+            game.Click("MagicBoxUI/GhostGemBtn");
+            game.Until(() => !game.Shows("MagicBoxUI") && game.Shows("WeaponListUI/Weapons/Weapon(Clone)"));
+        }
+    }
+
+    [Fact]
+    public void TheBasePagesDetailButtonShowsTheViewedMercenarysAttributes()
+    {
+        using (HostRun run = new HostRun("--new-role-items", "60201:1"))
+        {
+            HostGame game = run.InCity();
+            game.Click("MercenaryBtn");
+            game.Until(() => RecruitButtons(game) == 2);
+            game.Click("Grid/Cell/RecruitBtn#0");
+            game.Until(() => RecruitButtons(game) == 1);
+            game.Click("MercenaryUIBtn");
+            game.Until(() => game.Level == "Angel" && game.Shows("Mercenary/Tabs/Tab1"));
+            game.Click("Mercenary/Tabs/Tab1");
+            game.Until(() => game.Shows("Page1/DetailBtn"));
+            game.Click("Page1/DetailBtn");
+            // the battle attributes the stand-in gives a recruit (none yet)
+            game.Until(() => game.Label("MercenaryDetailUI/Life") == "0");
         }
     }
 
@@ -163,6 +207,8 @@ public class GrowthLastJobsTests
             game.Until(() => game.Label("MercenaryPotentialUI/m_PotentialNum") == "1/3"
                 && game.Label("MercenaryPotentialUI/m_PotentialLeft") == "4" && game.ShowsText(HostRun.Text(12106)));
             Assert.Equal("Life+100", game.Label("MercenaryPotentialUI/m_PotentialAdd"));
+            game.Click("MercenaryPotentialUI(Clone)/Potential_4");
+            game.Until(() => game.Label("MercenaryPotentialUI/m_PotentialName") == "Physical Defence" && game.Label("MercenaryPotentialUI/m_PotentialNum") == "0/3");
         }
     }
 
@@ -244,6 +290,10 @@ public class GrowthLastJobsTests
             game.Click("FairyUpdateUI/Equips/E0");
             game.Until(() => game.Label("FairyEquipUI/Info/Btn/Label") == HostRun.Text(4)
                 && game.Label("FairyEquipUI/Info/m_EquipCount") == string.Format(HostRun.Text(10631), 0));
+            game.Click("FairyUpdateUI/ExtraAttrBtn");
+            game.Until(() => game.Label("FairyExtraAttrUI/m_ExtralTitle") == HostRun.Text(47022));
+            game.Click("FairyUpdateUI/PowerBtn");
+            game.Until(() => game.Level == "Angel" && game.Shows("BlessUI/FairyBag"));
         }
     }
 
@@ -258,6 +308,8 @@ public class GrowthLastJobsTests
             game.Click("WingBtn");
             // the screen's start has closed its pages but the main one
             game.Until(() => game.Level == "Wing" && game.Shows("WingMain/WingLightBtn") && !game.Shows("Camera/WingOut"));
+            game.Click("WingMain/NextWingBtn");
+            game.Until(() => game.Shows("Camera/Wing6"));
             game.Click("WingMain/WingLightBtn");
             game.Until(() => game.Label("Wing2/Times") == string.Format(HostRun.Text(7298), 1) && game.Shows("Map/WingMapVirtue#1"));
             Assert.Equal("0", game.Label("Wing2/Light"));
@@ -330,7 +382,10 @@ public class GrowthLastJobsTests
             game.Until(() => game.Shows("FairyMainUI/TreeBtn"));
             game.Click("FairyMainUI/TreeBtn");
             game.Until(() => game.Level == "TreeOfWorld" && game.Label("Camera/ExpLbl") == "0/30" && game.Label("Camera/CostCoinLbl") == "100");
+            // the skip switch turned off: the watering plays its animation
+            game.Click("Camera/SkipBtn");
             game.Click("Camera/UpExpBtn");
+            game.Until(() => game.Shows("Camera/libao_02(Clone)"));
             // the Sapling's Exp 10 times a Tree_Pro row's Zoom (1 to 3); at 30 it goes to its next level (60 more)
             GameServer.Role role = run.Server.State.Roles()[0];
             object own = game.Call("Client", "get_ClientRole");
@@ -339,6 +394,8 @@ public class GrowthLastJobsTests
                 && game.Label("Camera/ExpLbl") == role.TreeExp + (role.TreeLevel == 0 ? "/30" : "/60"));
             game.Click("Camera/UpExpBtn");
             game.Until(() => game.ShowsText(HostRun.Text(47108)));
+            game.Click("Camera/EffectsBtn");
+            game.Until(() => game.Label("FairyExtraAttrUI/m_ExtralTitle") == HostRun.Text(47027));
         }
     }
 
@@ -547,7 +604,7 @@ public class GrowthLastJobsTests
     [Fact]
     public void AVirtueARedeemedMapOpensIsUpgradedForGodFeathersAndGold()
     {
-        using (HostRun run = new HostRun("--new-role-wing-level", "3", "--new-role-gold", "100"))
+        using (HostRun run = new HostRun("--new-role-wing-level", "3", "--new-role-gold", "300", "--new-role-diamonds", "20"))
         {
             HostGame game = run.InCity();
             GameServer.Role role = run.Server.State.Roles()[0];
@@ -561,7 +618,10 @@ public class GrowthLastJobsTests
             game.Click("Wing4/UpgradeBtn");
             game.Until(() => game.Label("Wing4/Lbl_WingName") == "Patience II");
             Assert.Equal(0, role.GodFeathers);
-            Assert.Equal(0, role.Money);
+            // the diamond upgrade asks first (Patience II's Xcost diamonds and Ycost gold): half a chance at no points
+            game.Click("Wing4/DymondBtn");
+            game.Click("MessageBox/m_OkBtn");
+            game.Until(() => role.Diamond == 0 && role.Money == 0);
         }
     }
 }
