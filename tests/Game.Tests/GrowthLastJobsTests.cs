@@ -149,6 +149,8 @@ public class GrowthLastJobsTests
             game.Click("Mercenary/Tabs/Tab2");
             game.Until(() => game.Label("Skills/Level") == "1/1" && game.Label("Skills/Cost") == "[6fff20]4/5[-]"
                 && game.Label("Skills/Cell0/SkillName") == "Shield Bash");
+            game.Click("Skills/LookBtn");
+            game.Until(() => game.Label("SkillDisplayUI/Display/Title") == "Shield Bash");
             game.Click("Skills/UpdateBtn");
             game.Until(() => game.Label("Skills/Level") == "2/1" && game.Label("Skills/Cost") == "[ff0000]6/1[-]");
             game.Click("Skills/UpdateBtn");
