@@ -186,6 +186,11 @@ public class GrowthJobsTests
             Assert.Equal("Red Dragon", game.Label("DragonUI/DragonName"));
             game.Click("ActiveBtn");
             game.Until(() => game.Label("DragonUI/DragonStoneNum") == "25" && game.Label("DragonUI/DragonStoneCostLbl").Contains("20"));
+            // the next orb's tap brings its text tip, whose button opens it
+            game.Click("UIDragonCellPrefab(Clone)#2");
+            game.Until(() => game.Label("TextTips/Lines/Text") == "Defence[6fff21]  +20[-]");
+            game.Click("TextTips(Clone)/Lines/Btns/Btn");
+            game.Until(() => game.Label("DragonUI/DragonStoneNum") == "5");
         }
     }
 
