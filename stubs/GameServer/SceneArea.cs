@@ -328,6 +328,7 @@ namespace GameServer
                 resp.pass_scene_info.scene_id = req.scene_id;
                 resp.pass_scene_info.star = req.star;
                 PBAward award = MoneyAward(req.scene_id);
+                CardArea.Deal(role, award);
                 if (award != null)
                 {
                     resp.sceneAwards.Add(award);

@@ -130,6 +130,10 @@ public class BattleJobsTests
             // a tap on the result turns it to its prize page
             game.Click("SummaryUI/Win/Panel");
             game.Until(() => (game.Label("SummaryUI/Win/Panel/RoleExpNumLabel") ?? "").Contains("100"));
+            // its cards, shown, turned and shuffled, flip for what they were dealt: the first free
+            game.Until(() => game.Label("Cards/Card1/Desc/Free") == HostRun.Text(46315));
+            game.Click("Cards/Card1");
+            game.Until(() => game.Label("Cards/Card1/Award/Count") == "200");
         }
     }
 
