@@ -47,8 +47,9 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_EARLYACTIVITY_DISPLAY] = (s, b) => EarlyActivityNotice(s);
             routes[NetOpcodes_C2SEnum.C2S_AWARD_PANEL_COMPENSATION_QUERY] = (s, b) => GiftQuery(s, s.Role.Compensations, NetOpcodes_S2CEnum.S2C_COMPENSATION_QUERY);
             routes[NetOpcodes_C2SEnum.C2S_AWARD_PANEL_COMPENSATION_GAIN] = (s, b) => GiftGain(s, s.Role.Compensations, Serializer.Deserialize<PBUserItemMinus>(b), NetOpcodes_S2CEnum.S2C_COMPENSATION_GAIN);
-            routes[NetOpcodes_C2SEnum.C2S_AWARD_PANEL_CHARGE_AWARD_QUERY] = (s, b) => GiftQuery(s, s.Role.ChargeAwards, NetOpcodes_S2CEnum.S2C_CHARGE_AWARD_QUERY);
+            routes[NetOpcodes_C2SEnum.C2S_AWARD_PANEL_CHARGE_AWARD_QUERY] = (s, b) => ChargeAwardQuery(s);
             routes[NetOpcodes_C2SEnum.C2S_AWARD_PANEL_CHARGE_AWARD_GAIN] = (s, b) => GiftGain(s, s.Role.ChargeAwards, Serializer.Deserialize<PBUserItemMinus>(b), NetOpcodes_S2CEnum.S2C_CHARGE_AWARD_GAIN);
+            routes[NetOpcodes_C2SEnum.C2S_AWARD_SERVER_CHARGE_DRAW] = (s, b) => ServerChargeDraw(s, Serializer.Deserialize<PBInt>(b).int_value);
             routes[NetOpcodes_C2SEnum.C2S_DAILY_AWARD_DRAW] = (s, b) => DailyAwardDraw(s, Serializer.Deserialize<PBInt>(b).int_value);
         }
 
@@ -404,6 +405,51 @@ namespace GameServer
             }
         }
 
+        /// <summary>
+        /// The charge awards' page: the charge awards held, then the server's charge awards, if any
+        /// (the client adds the second list to the first).
+        /// </summary>
+        private void ChargeAwardQuery(GameSession session)
+        {
+            GiftQuery(session, session.Role.ChargeAwards, NetOpcodes_S2CEnum.S2C_CHARGE_AWARD_QUERY);
+            lock (session.Role)
+            {
+                if (session.Role.ServerChargeAwards.Count > 0)
+                {
+                    S2CAwardServerCharge resp = new S2CAwardServerCharge();
+                    resp.awards.AddRange(session.Role.ServerChargeAwards);
+                    session.Send(NetOpcodes_S2CEnum.S2C_SERVER_AWARD_QUERY, resp);
+                }
+            }
+        }
+
+        /// <summary>
+        /// A server's charge award drawn whole: gold (type 2, param2 of it) or an item (type 3: param1, param2 of it).
+        /// </summary>
+        private void ServerChargeDraw(GameSession session, int id)
+        {
+            Role role = session.Role;
+            lock (role)
+            {
+                PBChargeAward award = role.ServerChargeAwards.Find(a => a.id == id);
+                if (award == null)
+                {
+                    Error(session, ErrorClaimed);
+                    return;
+                }
+                role.ServerChargeAwards.Remove(award);
+                if (award.type == AwardMoney)
+                {
+                    BagArea.SetMoney(session, role.Money + award.param2);
+                }
+                else if (award.type == AwardItem)
+                {
+                    BagArea.GiveItem(session, award.param1, award.param2);
+                }
+                session.Send(NetOpcodes_S2CEnum.S2C_SERVER_CHARGE_GAIN, new PBInt() { int_value = id });
+            }
+        }
+
         public static void GiveAwards(GameSession session, Tables table, int id, string type, string param)
         {
             for (int n = 1; table.Str(id, type + n) != string.Empty; n++)
@@ -443,5 +489,7 @@ namespace GameServer
         public List<S2CActivityItemQueryResult> Compensations = new List<S2CActivityItemQueryResult>();
         //--- the charge awards the server holds for the role, none for a role that never charged
         public List<S2CActivityItemQueryResult> ChargeAwards = new List<S2CActivityItemQueryResult>();
+        //--- the server's charge awards held for the role (id, param1 the item, param2 the count, type), none likewise
+        public List<PBChargeAward> ServerChargeAwards = new List<PBChargeAward>();
     }
 }

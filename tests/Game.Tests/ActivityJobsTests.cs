@@ -83,13 +83,16 @@ public class ActivityJobsTests
             game.Click("GiftAwardUI/List/GiftCell(Clone)/m_ObtainBtn");
             game.Until(() => game.Label("GiftAwardUI/List/GiftCell/m_Content1") == null);
             Assert.Equal(7, BagArea.CountItems(Me(run), BagJobsTests.Potion));
-            // the charge awards' page likewise (notice 2)
+            // the charge awards' page likewise (notice 2), then a server's charge award
             Me(run).ChargeAwards.Add(new S2CActivityItemQueryResult() { activity_id = 12020001, item_code = "i-2-0", item_num = 300 });
+            Me(run).ServerChargeAwards.Add(new PBChargeAward() { id = 1, param2 = 200, type = 2 });
             game.Click("AwardUI/leftBtnList/Award_Item_6");
-            game.Until(() => game.Label("CrashAwardUI/List/GiftCell/m_Content2") == "Gold +300");
+            game.Until(() => game.ShowsText("Gold +300") && game.ShowsText("Gold +200"));
+            game.Click("CrashAwardUI/List/GiftCell(Clone)/m_ObtainBtn");
+            game.Until(() => !game.ShowsText("Gold +200"));
             game.Click("CrashAwardUI/List/GiftCell(Clone)/m_ObtainBtn");
             game.Until(() => game.Label("CrashAwardUI/List/GiftCell/m_Content1") == null);
-            Assert.Equal(1300, Me(run).Money);
+            Assert.Equal(1500, Me(run).Money);
         }
     }
 
