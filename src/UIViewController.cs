@@ -9,7 +9,7 @@ using System.Collections.Generic;
 /// Client.DoUINodeShow and Client.DoOpenUI: the node of that name under the panel is shown or hidden,
 /// and an opened one gets the caller's data through SetUIOpenData. Client.DoOpenVipUI shows the VipUI
 /// node and Client.DoPayment the PayUI node; Client.DoOpenQuestionTextTips and Client.DoOpenQuestionTips put a
-/// question box under the UI root.
+/// question box under the UI root, Client.DoShowItemGainHint the item gain hint (Prefab/UI/ItemGetHint).
 /// </summary>
 public class UIViewController : MonoBehaviour
 {
@@ -25,6 +25,7 @@ public class UIViewController : MonoBehaviour
         Singleton<Client>.Instance.Payment += OnPayment;
         Singleton<Client>.Instance.DoQuestionTextTips += OnQuestionTextTips;
         Singleton<Client>.Instance.OpenQuestionTips += OnOpenQuestionTips;
+        Singleton<Client>.Instance.ShowItemGainHint += OnShowItemGainHint;
     }
 
     void OnDestroy()
@@ -35,6 +36,7 @@ public class UIViewController : MonoBehaviour
         Singleton<Client>.Instance.Payment -= OnPayment;
         Singleton<Client>.Instance.DoQuestionTextTips -= OnQuestionTextTips;
         Singleton<Client>.Instance.OpenQuestionTips -= OnOpenQuestionTips;
+        Singleton<Client>.Instance.ShowItemGainHint -= OnShowItemGainHint;
     }
 
     private void OnOpenVipUI()
@@ -57,6 +59,12 @@ public class UIViewController : MonoBehaviour
     {
         GameObject go = NGUITools.AddChildByPath("QuestionTips", UIRoot.mSelf.gameObject);
         go.GetComponent<QuestionTips>().SetQuestionTips(titleId, descIdList.ToArray());
+    }
+
+    private void OnShowItemGainHint(int itemId, int howMuchNeed, MessageBox.OnOK diamondGainCallBack)
+    {
+        GameObject go = NGUITools.AddChildByPath("ItemGetHint", UIRoot.mSelf.gameObject);
+        go.GetComponent<ItemGetHintController>().SetCheckItem(itemId, howMuchNeed, diamondGainCallBack);
     }
 
     private GameObject OnUINodeShow(string nodeName, bool openFlag)

@@ -47,6 +47,10 @@ public class GrowthJobsTests
             game.Click("MessageBox/m_OkBtn");
             game.Until(() => game.Shows("Role/Slot0/ZLayInHint"));
             Assert.False(game.Shows("Role/Slot1/ZLayInHint"));
+            // the next slot wants two drills: the gain hint tells what is short
+            game.Click("Role/Slot1");
+            game.Until(() => game.Label("ItemGetHint/Common/Text") == "[ffffff]Gem Drill[-] " + HostRun.Text(40344));
+            game.Click("ItemGetHint/CloseBtn");
             game.Click("Role/Slot0");
             game.Until(() => game.Label("GemBagUI/BaseBag/BaseRowCell/Cell0/m_ItemCountLable") == "4");
             // the gem's tooltip inlays it in the slot and closes the bag; the laid gem's unloads it
