@@ -24,6 +24,7 @@ namespace GameServer
         public const int ErrorBidTooLow = -101021;
         public const int ErrorSupported = -101022;
         public const int ErrorSupportAward = -101023;
+        public const int ErrorHolderAward = -101024;
 
         public const int StateBidding = 0;
         public const int StateReady = 1;
@@ -59,6 +60,7 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_GANG_BATTLE_HAVE_SUPPORT_AWARD] = (s, b) => HaveSupportAward(s);
             routes[NetOpcodes_C2SEnum.C2S_GANGTERRITORY_CHECK_SUPPORT_AWARD] = (s, b) => CheckSupportAward(s);
             routes[NetOpcodes_C2SEnum.C2S_GANG_BATTLE_SUPPORT_AWARD] = (s, b) => SupportAward(s);
+            routes[NetOpcodes_C2SEnum.C2S_GANG_BATTLE_TERRITORY_GET_AWARD] = (s, b) => HolderAward(s, Serializer.Deserialize<PBInt>(b).int_value);
             routes[NetOpcodes_C2SEnum.C2S_ROOM_PLAYER_DEAD] = (s, b) => { if (s.Role != null) State.TerritoryDuelEnd(s.Role, Serializer.Deserialize<PBLong>(b).long_value); };
         }
 
@@ -191,6 +193,37 @@ namespace GameServer
                     }
                 }
                 session.Send(NetOpcodes_S2CEnum.S2C_GANG_SUPPORT_AWARD, new PBInt());
+            }
+        }
+
+        /// <summary>
+        /// A held city's award, once a member of the gang that holds it: its WarDendfit rows of items
+        /// (AwardType 1), each ItemID Win of them.
+        /// </summary>
+        void HolderAward(GameSession session, int city)
+        {
+            Role role = session.Role;
+            if (role == null)
+            {
+                return;
+            }
+            lock (State.GangLock)
+            {
+                Gang owner;
+                if (!State.TerritoryOwners.TryGetValue(city, out owner) || owner != State.GangOf(role) || !State.TerritoryAwardsPaid.Add(city + ":" + role.RoleId))
+                {
+                    Error(session, ErrorHolderAward);
+                    return;
+                }
+                Tables awards = Tables.Get("WarDendfit");
+                foreach (int id in awards.Ids)
+                {
+                    if (awards.Int(id, "CityID") == city && awards.Int(id, "AwardType") == 1)
+                    {
+                        BagArea.GiveItem(session, awards.Int(id, "ItemID"), awards.Int(id, "Win"));
+                    }
+                }
+                session.Send(NetOpcodes_S2CEnum.S2C_GANG_TERRITORY_GET_AWARD, new PBInt());
             }
         }
 
@@ -771,5 +804,7 @@ namespace GameServer
         public Dictionary<int, Gang> TerritoryOwners = new Dictionary<int, Gang>();
         //--- "city:role id" of the supports whose award is taken
         public HashSet<string> TerritorySupportsPaid = new HashSet<string>();
+        //--- "city:role id" of the holders whose city award is taken
+        public HashSet<string> TerritoryAwardsPaid = new HashSet<string>();
     }
 }

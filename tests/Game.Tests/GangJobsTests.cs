@@ -500,6 +500,11 @@ public class GangJobsTests
             game.Until(() => game.ShowsText(HostRun.Text(7087)) && me.Money == before + 100);
             game.Click("SupportAward/CloseBtn");
             game.Until(() => !game.Shows("GangCityUI/SupportAward"));
+            // the held city's panel: its award (WarDendfit's 5 Star Dust, the map's award cell)
+            Assert.Equal("5", game.Label("GangCityUI/Awards/Award0/Count"));
+            game.Click("GangCityUI/BidBtn");
+            game.Click("Occupy/AwardBtn");
+            game.Until(() => game.Shows("Occupy/CheckSpr") && me.Items.Exists(i => i.item_data.item_index == 10005 && i.item_data.quantity == 5));
         }
     }
 
