@@ -34,6 +34,11 @@ public class BattleJobsTests
             // the campaign's last stage (101) passed, the page gives its award once
             game.Click("BattleMap/Pages/Page/PassAwardBtn");
             game.Until(() => ActivityJobsTests.Me(run).BattleAwardsClaimed.Contains(1));
+            // its star award chest lists the campaign's battleaward row, owed once every stage is passed
+            game.Click("BattleMap/Pages/Page/StarAwardBtn");
+            game.Until(() => game.Do("dump").Contains("Iron Sword  +1"));
+            game.Click("BattleStarAward/GetAwardBtn");
+            game.Until(() => game.ShowsText(HostRun.Text(7032)));
             game.Click("SceneUI/m_EnterButton");
             game.Until(() => game.Level == "PvPScene" && game.Shows("MainControl"), 30f);
         }
@@ -152,12 +157,16 @@ public class BattleJobsTests
             game.Do("wait 1");
             game.Click("SummaryUI/Win/Panel/ConfirmButton");
             game.Until(() => game.Level == "GameHall" && game.Shows("role_name_lbl"), 40f);
+            // the hero stage it opened is told in a box, which OK closes
+            game.Until(() => game.Shows("EnterHeroSceneBox/OkBtn"));
+            game.Click("EnterHeroSceneBox/OkBtn");
             OpenStage(game, 3);
             game.Click("SceneUI/m_AutoPlayButton");
-            game.Until(() => game.Shows("AutoFight/AutoFight/StartBtn"));
+            game.Until(() => game.Label("MonsterItemCell/Label") == "Forest Wolf * 2");
             game.Click("AutoFight/Five");
             game.Click("AutoFight/StartBtn");
             game.Until(() => game.ShowsText("Run 5"));
+            Assert.False(game.ShowsText("Run 6"));
         }
     }
 

@@ -204,6 +204,10 @@ public class PvpJobsTests
         {
             HostGame game = EnterActivity(run, "Activity_Item_Cell_4");
             game.Until(() => game.Shows("PvpZSZZ/MatchBtn/NormalSprite"));
+            // its rule tip, which OK takes away
+            game.Click("PvpZSZZ/RuleBtn");
+            game.Click("PVP_ZSZZRuleTip/OkBtn");
+            game.Until(() => !game.Shows("PVP_ZSZZRuleTip"));
             game.Click("PvpZSZZ/MatchBtn");
             game.Until(() => game.Shows("PvpZSZZ/m_MatchingTip"));
             // the back button leaves the queue for the room hall, whose button comes back
