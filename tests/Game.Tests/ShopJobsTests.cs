@@ -210,6 +210,7 @@ public class ShopJobsTests
             Assert.Equal("9", game.Label("Offers/Offer/Lbl_RemainNum"));
             Assert.Equal(5, Me(run).Diamond);
             Assert.Equal(1, BagArea.CountItems(Me(run), 10001));
+            Assert.EndsWith(" bought [ffffff]Healing Potion[-]", game.Label("LimitMsgCell/MsgLabel"));
             // another's buy shows once the refresh button asks the list again
             run.Server.State.OffShopSold[new System.Collections.Generic.List<int>(run.Server.State.OffShopSold.Keys)[0]]++;
             game.Click("LimitMarketUI/RefreshBtn");
