@@ -38,6 +38,22 @@ public class ShopJobsTests
     }
 
     [Fact]
+    public void M07TheAwardCentresVipPageClaimsTheGiftOfALevelReached()
+    {
+        using (HostRun run = new HostRun("--new-role-vip", "1"))
+        {
+            HostGame game = run.InCity();
+            game.Click("AwardBtn");
+            game.Until(() => game.Shows("AwardUI/leftBtnList/Award_Item_7"));
+            game.Click("AwardUI/leftBtnList/Award_Item_7");
+            game.Until(() => game.Label("VipAwardCell/btn/Label") == HostRun.Text(30062));
+            game.Click("VipAwardCell(Clone)/btn#0");
+            game.Until(() => game.Label("VipAwardCell/btn/Label") == HostRun.Text(3029));
+            Assert.Equal(5, BagArea.CountItems(Me(run), 10001));
+        }
+    }
+
+    [Fact]
     public void M07TheVipScreenShowsTheLevelAndPrivilegesAndGivesTheLevelsGiftOnce()
     {
         using (HostRun run = new HostRun("--new-role-vip", "1"))
