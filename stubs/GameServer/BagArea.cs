@@ -193,16 +193,17 @@ namespace GameServer
 
         /// <summary>
         /// Puts quantity of the item into the main bag: onto its stacks up to StackSum first, then
-        /// into free slots. False, and nothing given, when the bag has no room for it all.
+        /// into free slots. False, and nothing given, when the bag has no room for it all. Binding 1 is
+        /// unbound (what the client lets be listed on the exchange), kept apart from bound stacks.
         /// </summary>
-        public static bool GiveItem(GameSession session, int index, int quantity, string data = "")
+        public static bool GiveItem(GameSession session, int index, int quantity, string data = "", int binding = 0)
         {
             Role role = session.Role;
             int stack = FixStack(Tables.Item.Int(index, "StackSum"));
             int room = 0;
             foreach (S2CInventoryAddItem item in role.Items)
             {
-                if (item.item_data.item_index == index && BagOf(item.item_slot) == MainBag)
+                if (item.item_data.item_index == index && BagOf(item.item_slot) == MainBag && item.item_data.binding == binding)
                 {
                     room += stack - item.item_data.quantity;
                 }
@@ -222,7 +223,7 @@ namespace GameServer
             }
             foreach (S2CInventoryAddItem item in role.Items)
             {
-                if (quantity > 0 && item.item_data.item_index == index && BagOf(item.item_slot) == MainBag && item.item_data.quantity < stack)
+                if (quantity > 0 && item.item_data.item_index == index && BagOf(item.item_slot) == MainBag && item.item_data.quantity < stack && item.item_data.binding == binding)
                 {
                     int add = Math.Min(quantity, stack - item.item_data.quantity);
                     quantity -= add;
@@ -234,6 +235,7 @@ namespace GameServer
                 int add = Math.Min(quantity, stack);
                 quantity -= add;
                 S2CInventoryAddItem item = NewItem(role, index, add, FirstFreeSlot(role, MainBag), data);
+                item.item_data.binding = binding;
                 role.Items.Add(item);
                 session.Send(NetOpcodes_S2CEnum.S2C_INVENTORY_CREATE_ITEM, item);
             }

@@ -571,7 +571,7 @@ namespace GameServer
             lock (role)
             {
                 PBExchangeGoods goods = role.Bought.Find(g => g.exchange_id == id);
-                if (goods != null && BagArea.GiveItem(session, goods.goods_attr.item_date.item_index, goods.quantity, goods.goods_attr.item_date.data))
+                if (goods != null && BagArea.GiveItem(session, goods.goods_attr.item_date.item_index, goods.quantity, goods.goods_attr.item_date.data, 1))
                 {
                     role.Bought.Remove(goods);
                     PBLong resp = new PBLong();

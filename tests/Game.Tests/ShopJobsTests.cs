@@ -184,6 +184,19 @@ public class ShopJobsTests
             game.Until(() => game.Label("BoughtPage/ExchangeBuyHistoryUI/Table/Bought/BuyHintLbl") == "You bought [0070dd]Great Star Rune[-].");
             game.Click("Table/Bought/DrawBtn");
             game.Until(() => BagArea.CountItems(Me(run), 10004) > 0);
+            // goods drawn come unbound: the sell page's cell opens the common bag, whose tooltip puts one in to list
+            game.Click("ExchangeMainUI/SellTab");
+            game.Click("ExchangeSellUI/SellBtn");
+            game.Until(() => game.Shows("CommonBackCloseBag/BaseRowCell/Cell0"));
+            game.Click("CommonBackCloseBag/BaseRowCell/Cell0#0");
+            game.Until(() => game.Label("TooltipsButton0/Label") == "Sell");
+            game.Click("TooltipsButton0");
+            game.Click("Count/OkBtn");
+            game.Type("ExchangeSellUI/Price", "30");
+            game.Click("ExchangeSellUI/SellBtn");
+            game.Until(() => game.Shows("MessageBox/m_OkBtn"));
+            game.Click("MessageBox/m_OkBtn");
+            game.Until(() => game.Label("Selling/Goods/RedDiamondLbl") == "30");
         }
     }
 
