@@ -38,6 +38,22 @@ public class ShopJobsTests
     }
 
     [Fact]
+    public void M07TheAwardCentresVipPageClaimsTheGiftOfALevelReached()
+    {
+        using (HostRun run = new HostRun("--new-role-vip", "1"))
+        {
+            HostGame game = run.InCity();
+            game.Click("AwardBtn");
+            game.Until(() => game.Shows("AwardUI/leftBtnList/Award_Item_7"));
+            game.Click("AwardUI/leftBtnList/Award_Item_7");
+            game.Until(() => game.Label("VipAwardCell/btn/Label") == HostRun.Text(30062));
+            game.Click("VipAwardCell(Clone)/btn#0");
+            game.Until(() => game.Label("VipAwardCell/btn/Label") == HostRun.Text(3029));
+            Assert.Equal(5, BagArea.CountItems(Me(run), 10001));
+        }
+    }
+
+    [Fact]
     public void M07TheVipScreenShowsTheLevelAndPrivilegesAndGivesTheLevelsGiftOnce()
     {
         using (HostRun run = new HostRun("--new-role-vip", "1"))
@@ -168,6 +184,19 @@ public class ShopJobsTests
             game.Until(() => game.Label("BoughtPage/ExchangeBuyHistoryUI/Table/Bought/BuyHintLbl") == "You bought [0070dd]Great Star Rune[-].");
             game.Click("Table/Bought/DrawBtn");
             game.Until(() => BagArea.CountItems(Me(run), 10004) > 0);
+            // goods drawn come unbound: the sell page's cell opens the common bag, whose tooltip puts one in to list
+            game.Click("ExchangeMainUI/SellTab");
+            game.Click("ExchangeSellUI/SellBtn");
+            game.Until(() => game.Shows("CommonBackCloseBag/BaseRowCell/Cell0"));
+            game.Click("CommonBackCloseBag/BaseRowCell/Cell0#0");
+            game.Until(() => game.Label("TooltipsButton0/Label") == "Sell");
+            game.Click("TooltipsButton0");
+            game.Click("Count/OkBtn");
+            game.Type("ExchangeSellUI/Price", "30");
+            game.Click("ExchangeSellUI/SellBtn");
+            game.Until(() => game.Shows("MessageBox/m_OkBtn"));
+            game.Click("MessageBox/m_OkBtn");
+            game.Until(() => game.Label("Selling/Goods/RedDiamondLbl") == "30");
         }
     }
 
@@ -210,6 +239,7 @@ public class ShopJobsTests
             Assert.Equal("9", game.Label("Offers/Offer/Lbl_RemainNum"));
             Assert.Equal(5, Me(run).Diamond);
             Assert.Equal(1, BagArea.CountItems(Me(run), 10001));
+            Assert.EndsWith(" bought [ffffff]Healing Potion[-]", game.Label("LimitMsgCell/MsgLabel"));
             // another's buy shows once the refresh button asks the list again
             run.Server.State.OffShopSold[new System.Collections.Generic.List<int>(run.Server.State.OffShopSold.Keys)[0]]++;
             game.Click("LimitMarketUI/RefreshBtn");
