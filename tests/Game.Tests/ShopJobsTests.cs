@@ -347,6 +347,22 @@ public class ShopJobsTests
     }
 
     [Fact]
+    public void M10AChargedRoleLeavesItsNumberForTheWeChatGiftAndIsToldForFiveSeconds()
+    {
+        using (HostRun run = new HostRun("--new-role-vip", "1"))
+        {
+            HostGame game = run.InCity();
+            game.Click("WeChatGiftBtn");
+            game.Until(() => game.Label("ChargeActive/CommitBtn/Label") == HostRun.Text(30205));
+            game.Type("ChargeActive/PhoneNum", "13800000000");
+            game.Click("ChargeActive/CommitBtn");
+            game.Until(() => game.Shows("MessageBox/m_OkBtn"));
+            game.Click("MessageBox/m_OkBtn");
+            game.Until(() => Me(run).WxGiftPhone == "13800000000" && game.ShowsText(HostRun.Text(30213)));
+        }
+    }
+
+    [Fact]
     public void M11TheSoulFragmentShopSellsASlotForFragmentsAndARestockShortOfDiamondsIsToldSo()
     {
         using (HostRun run = new HostRun("--new-role-soul-fragments", "30", "--new-role-diamonds", "5"))
