@@ -247,6 +247,8 @@ public class GrowthJobsTests
             HostGame game = run.InCity();
             game.Click("MercenaryBtn");
             game.Until(() => game.ShowsText("Bran") && Count(game, "RecruitBtn") == 2);
+            game.Click("Grid/Cell/Texes0");
+            game.Until(() => game.Label("TextTips/Lines/Text") == "Backstab");
             game.Click("Grid/Cell/RecruitBtn");
             game.Until(() => Count(game, "RecruitBtn") == 1);
             // the one button left is Lina's, whose contract the role lacks
