@@ -569,6 +569,8 @@ public class GrowthJobsTests
             game.Until(() => game.Level == "Angel" && game.Label("Update/ExpBar/Exp") == "0/20");
             game.Click("Update/CommonBtn");
             game.Until(() => game.Label("Update/ExpBar/Exp") == "10/20" && game.ShowsText("Quality +10"));
+            game.Click("Update/UnLockBtn");
+            game.Until(() => game.Label("TextTips/Lines/Text") == "War Cry");
         }
     }
 }
