@@ -261,6 +261,8 @@ public class PvpJobsTests
             game.Until(() => game.Shows("LadderMainUI/NextBtn"));
             game.Click("LadderMainUI/PreBtn");
             game.Until(() => game.ShowsText("Privileges of Bronze") && !game.Shows("LadderMainUI/PreBtn") && game.Shows("LadderMainUI/NextBtn"));
+            game.Click("Privilege/hook/commonIconPrefab");
+            game.Until(() => game.Label("TextTips/Lines/Text") == "Attack +1% in the ladder");
             game.Click("LadderMainUI/CloseBtn");
             game.Click("PvpLadder/LadderBtn");
             game.Click("LadderMainUI/LadderBtn");
