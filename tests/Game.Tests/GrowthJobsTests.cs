@@ -247,6 +247,8 @@ public class GrowthJobsTests
             HostGame game = run.InCity();
             game.Click("MercenaryBtn");
             game.Until(() => game.ShowsText("Bran") && Count(game, "RecruitBtn") == 2);
+            game.Click("Grid/Cell/Texes0");
+            game.Until(() => game.Label("TextTips/Lines/Text") == "Backstab");
             game.Click("Grid/Cell/RecruitBtn");
             game.Until(() => Count(game, "RecruitBtn") == 1);
             // the one button left is Lina's, whose contract the role lacks
@@ -567,6 +569,8 @@ public class GrowthJobsTests
             game.Until(() => game.Level == "Angel" && game.Label("Update/ExpBar/Exp") == "0/20");
             game.Click("Update/CommonBtn");
             game.Until(() => game.Label("Update/ExpBar/Exp") == "10/20" && game.ShowsText("Quality +10"));
+            game.Click("Update/UnLockBtn");
+            game.Until(() => game.Label("TextTips/Lines/Text") == "War Cry");
         }
     }
 }
