@@ -20,10 +20,12 @@ public class AwardLog : MonoBehaviour
     void Awake()
     {
         Singleton<Client>.Instance.GetAuthurMapSumLog += showSumLogUI;
+        Singleton<Client>.Instance.GetAuthurMapLog += showSumLogUI;
     }
     void OnDestroy()
     {
         Singleton<Client>.Instance.GetAuthurMapSumLog -= showSumLogUI;
+        Singleton<Client>.Instance.GetAuthurMapLog -= showSumLogUI;
     }
 
     // Use this for initialization

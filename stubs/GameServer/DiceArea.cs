@@ -32,6 +32,7 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_AUTHUR_MAP] = (s, b) => Roll(s, Serializer.Deserialize<PBInt>(b).int_value);
             routes[NetOpcodes_C2SEnum.C2S_AUTHUR_MAP_PAY] = (s, b) => BuyLife(s, Serializer.Deserialize<PBInt>(b).int_value);
             routes[NetOpcodes_C2SEnum.C2S_AUTHUR_MAP_COUNT_AWARD] = (s, b) => DaySummary(s, Serializer.Deserialize<PBInt>(b).int_value);
+            routes[NetOpcodes_C2SEnum.C2S_AUTHUR_MAP_LIST_AWARD] = (s, b) => AwardLog(s);
             routes[NetOpcodes_C2SEnum.C2S_AUTHUR_MAP_START_BATCH] = (s, b) => StartBatch(s);
             routes[NetOpcodes_C2SEnum.C2S_AUTHUR_MAP_END_BATCH] = (s, b) => EndBatch(s);
         }
@@ -77,6 +78,10 @@ namespace GameServer
                     boat.DayGold = 0;
                 }
                 boat.DayGold += money;
+                if (money > 0)
+                {
+                    role.RollGold.Add(money);
+                }
                 if (role.BatchGold >= 0)
                 {
                     role.BatchGold += money;
@@ -98,6 +103,20 @@ namespace GameServer
                     resp.award.Add(new S2CAuthurMapAward() { item_id = AwardCash, item_count = boat.DayGold });
                 }
                 session.Send(NetOpcodes_S2CEnum.S2C_AUTHUR_MAP_AWARD_SUM_LOG, resp);
+            }
+        }
+
+        //--- the log: a row the gold of each roll that gave some
+        private void AwardLog(GameSession session)
+        {
+            lock (session.Role)
+            {
+                S2CAuthurMapAwardList resp = new S2CAuthurMapAwardList();
+                foreach (int gold in session.Role.RollGold)
+                {
+                    resp.award.Add(new S2CAuthurMapAward() { item_id = AwardCash, item_count = gold });
+                }
+                session.Send(NetOpcodes_S2CEnum.S2C_AUTHUR_MAP_AWARD_LOG, resp);
             }
         }
 
@@ -155,6 +174,8 @@ namespace GameServer
     {
         //--- the boat of each dice board
         public Dictionary<int, Boat> Boats = new Dictionary<int, Boat>();
+        //--- the gold of each roll that gave some, in order
+        public List<int> RollGold = new List<int>();
         //--- the gold of the auto run going on (-1: none)
         public int BatchGold = -1;
     }

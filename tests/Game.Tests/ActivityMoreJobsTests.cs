@@ -26,6 +26,10 @@ public class ActivityMoreJobsTests
             // the day's summary: the gold the board gave today
             game.Click("SumLogBtn");
             game.Until(() => game.ShowsText("Gold  [ffffff]" + me.Money + "[-]"));
+            // the log: a row each roll's gold
+            game.Click("m_LogUI/CloseBtn");
+            game.Click("Camera/LogBtn");
+            game.Until(() => game.ShowsText("Gold  [ffffff]" + me.Money + "[-]"));
             // the rules' page hides the log, and closes
             game.Click("RuleBtn");
             Assert.True(game.Shows("m_RuleTips") && !game.Shows("m_LogUI"));
