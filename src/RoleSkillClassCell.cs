@@ -32,6 +32,7 @@ public class RoleSkillClassCell : MonoBehaviour
         Singleton<Client>.Instance.SelectSkillClass += RefreshState;
         Singleton<Client>.Instance.SkillEquip += RefreshUI;
         Singleton<Client>.Instance.SkillDataUpdate += ResetUI;
+        Singleton<Client>.Instance.ResetSkillPoint += RefreshUI;
     }
 
     void OnDestroy()
@@ -39,6 +40,7 @@ public class RoleSkillClassCell : MonoBehaviour
         Singleton<Client>.Instance.SelectSkillClass -= RefreshState;
         Singleton<Client>.Instance.SkillEquip -= RefreshUI;
         Singleton<Client>.Instance.SkillDataUpdate -= ResetUI;
+        Singleton<Client>.Instance.ResetSkillPoint -= RefreshUI;
     }
 
 	public void SetCell(RoleActiveSkills skill)

@@ -100,6 +100,7 @@ public class RoleJobsTests
             game.Click("MessageBox/m_OkBtn");
             game.Until(() => BagArea.CountItems(role, SkillResetScroll) == 0);
             game.Until(() => role.Skills.Find(k => k != null && k.skill_id == Fireball)?.pos == -1);
+            game.Until(() => game.Label("SkillClass0/Key") == "");
         }
     }
 
