@@ -321,6 +321,19 @@ public class ShopJobsTests
     }
 
     [Fact]
+    public void M08AChargedRolesFirstChargeButtonOpensTheAwardCentresChargeAwards()
+    {
+        using (HostRun run = new HostRun("--new-role-vip", "1"))
+        {
+            HostGame game = run.InCity();
+            game.Click("FirstPayBtn");
+            game.Until(() => game.Label("FirstPayUI/AwardBtn/Label") == HostRun.Text(41714));
+            game.Click("FirstPayUI/AwardBtn");
+            game.Until(() => game.Label("LoginAward/AwardUI/leftBtnList/Award_Item_0/TextLabel") == "Charge Awards" && game.Shows("CrashAwardUI"));
+        }
+    }
+
+    [Fact]
     public void M08TheFirstAndCumulativeChargeShowTheirAwardsAndSendTheUnpaidToTheChargeScreen()
     {
         using (HostRun run = new HostRun())
