@@ -849,6 +849,7 @@ namespace GameServer
         {
             Tables table = Tables.Get("FieldBossConfig");
             S2CFieldBossEnter enter = new S2CFieldBossEnter();
+            bool mainAi;
             lock (State)
             {
                 List<Role> room = RoomOf(line);
@@ -868,8 +869,15 @@ namespace GameServer
                 {
                     enter.group_room.players.Add(BossArea.Fighter(role));
                 }
+                session.Role.InScene = (int)enter.group_room.scene_id;
+                //--- the first player on the line runs its boss's AI
+                mainAi = room.TrueForAll(r => r == session.Role || State.SessionOf(r) == null);
             }
             session.Send(NetOpcodes_S2CEnum.S2C_FIELD_BOSS_ENTER, enter);
+            if (mainAi)
+            {
+                session.Send(NetOpcodes_S2CEnum.S2C_PVE_GAME_SCENE_MAIN_AI, new S2CPveGameSceneMainAi() { main_ai = 1 });
+            }
         }
 
         /// <summary>

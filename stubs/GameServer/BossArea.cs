@@ -3,7 +3,9 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using net_protocol;
+using ProtoBuf;
 
 namespace GameServer
 {
@@ -25,6 +27,8 @@ namespace GameServer
         public const int FightWorld = 2;
         //--- the world boss's row of the Activity table
         public const int WorldBossActivity = 206;
+        //--- the GameConfig row of the wait before a killed role relives
+        public const int ReliveWaitConfig = 400;
 
         public override void Register(Dictionary<int, Action<GameSession, MemoryStream>> routes)
         {
@@ -40,6 +44,7 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_GANG_BOSS_CURRENT_LIFE] = (s, b) => CurrentLife(s, FightGang);
             routes[NetOpcodes_C2SEnum.C2S_GANG_BOSS_AWARD_GAIN] = (s, b) => GangBossAwardGain(s);
             routes[NetOpcodes_C2SEnum.C2S_GROUP_GAME_LOADED] = (s, b) => FieldBossLoaded(s);
+            routes[NetOpcodes_C2SEnum.C2S_SCENE_PLAYER_DEAD] = (s, b) => Dead(s, Serializer.Deserialize<PBInt>(b).int_value);
             routes[NetOpcodes_C2SEnum.C2S_FIELD_BOSS_DAMAGE] = (s, b) => FieldBossDamage(s, (UsFieldBossDamage)UsStructTo.BytesToStuct(b.ToArray(), typeof(UsFieldBossDamage)));
         }
 
@@ -381,6 +386,43 @@ namespace GameServer
             }
         }
 
+        /// <summary>
+        /// A role the boss killed relives after GameConfig 400's wait less 3 s (as the field boss's
+        /// client counts it), unless it relived for diamonds meanwhile; the world or gang boss's
+        /// fighter is told the wait, then its end.
+        /// </summary>
+        private void Dead(GameSession session, int sceneId)
+        {
+            Role role = session.Role;
+            //--- the fight's client names no scene (0): the role's own counts
+            if (role == null || role.InScene == 0 || (role.BossFight == 0 && FieldBossLine(role) == 0))
+            {
+                return;
+            }
+            sceneId = role.InScene;
+            int wait = Tables.GameConfig.Int(ReliveWaitConfig, "Param") - 3;
+            int relives = role.Relives;
+            if (role.BossFight != 0)
+            {
+                session.Send(NetOpcodes_S2CEnum.S2C_ACTIVITY_BOSS_DEAD_CD, new PBInt() { int_value = wait });
+            }
+            role.ReliveClock = new Timer(o =>
+            {
+                if (role.InScene != sceneId)
+                {
+                    return;
+                }
+                if (role.BossFight != 0)
+                {
+                    State.SendTo(role, NetOpcodes_S2CEnum.S2C_ACTIVITY_BOSS_DEAD_CD, new PBInt());
+                }
+                if (role.Relives == relives)
+                {
+                    State.SendTo(role, NetOpcodes_S2CEnum.S2C_SCENE_RELIVE, new PBInt() { int_value = role.Relives });
+                }
+            }, null, Math.Max(0, wait) * 1000, Timeout.Infinite);
+        }
+
         private void SceneOut(GameSession session)
         {
             session.Role.BossFight = 0;
@@ -411,5 +453,7 @@ namespace GameServer
         //--- the damage the role did to the field boss of its line
         public int FieldBossDamage;
         public int FieldBossLine;
+        //--- the wait of a role the boss killed
+        public Timer ReliveClock;
     }
 }

@@ -476,6 +476,21 @@ public class PvpJobsTests
         }
     }
 
+    [Fact]
+    public void TheFieldBossKillsTheRoleWhichRelivesAfterItsWait()
+    {
+        using (HostRun run = new HostRun("--new-role-level", "20"))
+        {
+            HostGame game = EnterActivity(run, "Activity_Item_Cell_8");
+            game.Until(() => game.Label("ChangeLineUI/ItemListContainer/LineItemTemplate/LineName") == "Line 1");
+            game.Click("ChangeLineUI/ItemListContainer/LineItemTemplate");
+            game.Click("ChangeLineUI/OkBtn");
+            // the boss strikes till the role falls: the relive window counts its wait down, then it is gone
+            game.Until(() => game.Shows("UIFieldBossRelive/ReliveBtn") && game.Label("UIFieldBossRelive/Cost") == "10", 120f);
+            game.Until(() => !game.Shows("UIFieldBossRelive") && game.Shows("Attackstick"), 60f);
+        }
+    }
+
     /// <summary>
     /// In a boss fight: the attack button tapped till the boss takes blows, which the rank panel
     /// counts as the role's damage, first.
