@@ -43,6 +43,8 @@ namespace GameServer
         public const int AwardExp = 1;
         public const int ReliveCoinConfig = 55;
         public const int RelivePriceItem = 150009;
+        //--- the Players row of each profession (0 to 3), as the client's Client.GetPlayerByProfession picks it
+        static readonly int[] ProfessionPlayers = { 2, 1, 4, 3 };
         public const int SceneBuyConfig = 74;
         public const int SceneBuyAddConfig = 75;
         public const int UniqueSkillFirstConfig = 101;
@@ -180,8 +182,8 @@ namespace GameServer
             Tables players = Tables.Get("Players");
             PlayerBattleAttr attr = new PlayerBattleAttr();
             attr.level = role.Level;
-            attr.life = players.Int(role.Occupation, "Life");
-            attr.physics_attack = players.Int(role.Occupation, "PhysicsAttack");
+            attr.life = players.Int(ProfessionPlayers[role.Occupation], "Life");
+            attr.physics_attack = players.Int(ProfessionPlayers[role.Occupation], "PhysicsAttack");
             attr.gem_resonance.AddRange(GemArea.Resonances(role).gem_resonance);
             return attr;
         }

@@ -10,7 +10,8 @@ namespace GameServer
     /// <summary>
     /// The hero and balance towers: a role queues with an attempt left (one a day and those bought,
     /// the hero tower's for the balance tower's GameConfig 342 diamonds); the opponent is another
-    /// role not playing (--other-roles), the two sides battle groups 1 and 2 in the tower's scene;
+    /// role not playing (--other-roles), the two sides (with their battle attributes) battle groups 1 and 2 in the tower's
+    /// scene, whose fight begins once the role has loaded it;
     /// with none the role stays queued until it leaves the queue. A role that leaves the fight loses
     /// it (the balance tower's player is told it quit). The boss challenge: one fight a day; its end keeps the role's best score and the fight's
     /// time, and ranks it among the roles that fought by score. After a fight the clearance box
@@ -48,6 +49,9 @@ namespace GameServer
             Action<GameSession, MemoryStream> quit;
             routes.TryGetValue(NetOpcodes_C2SEnum.C2S_GROUP_GAME_QUIT_BATTLE, out quit);
             routes[NetOpcodes_C2SEnum.C2S_GROUP_GAME_QUIT_BATTLE] = (s, b) => { TowerLeave(s); if (quit != null) quit(s, b); };
+            Action<GameSession, MemoryStream> loaded;
+            routes.TryGetValue(NetOpcodes_C2SEnum.C2S_PVE_GAME_SCENE_LOADED, out loaded);
+            routes[NetOpcodes_C2SEnum.C2S_PVE_GAME_SCENE_LOADED] = (s, b) => { if (!TowerLoaded(s) && loaded != null) loaded(s, b); };
             routes[NetOpcodes_C2SEnum.C2S_SOUL_COLLECT_ENTER] = (s, b) => SoulEnter(s, NetOpcodes_S2CEnum.S2C_ENTER_SOUL_COLLECT, 0);
             routes[NetOpcodes_C2SEnum.C2S_SOUL_COLLECT_HOLE_OPEN] = (s, b) => SoulHoleOpen(s, Serializer.Deserialize<PBInt>(b).int_value);
             routes[NetOpcodes_C2SEnum.C2S_SOUL_COLLECT_ACTION] = (s, b) => SoulStart(s);
@@ -108,11 +112,12 @@ namespace GameServer
             S2CPveRoomStart resp = new S2CPveRoomStart();
             resp.scene_id = balance ? BalanceTowerScene : PushTowerScene;
             resp.tower_index = 1;
-            resp.player_attrs.Add(PvpArea.Attr(role));
-            resp.player_attrs.Add(PvpArea.Attr(other));
+            resp.player_attrs.Add(BossArea.Fighter(role));
+            resp.player_attrs.Add(BossArea.Fighter(other));
             resp.player_attrs[0].battle_group = 1;
             resp.player_attrs[1].battle_group = 2;
             role.TowerFoe = other;
+            role.InScene = resp.scene_id;
             session.Send(balance ? NetOpcodes_S2CEnum.S2C_BALANCE_TOWER_END_MATCH : NetOpcodes_S2CEnum.S2C_PUSH_TOWER_END_MATCH, new PBBool());
             session.Send(balance ? NetOpcodes_S2CEnum.S2C_BALANCE_TOWER_BEGIN_BATTLE : NetOpcodes_S2CEnum.S2C_PUSH_TOWER_BEGIN_BATTLE, resp);
         }
@@ -153,6 +158,7 @@ namespace GameServer
             }
             role.InTower = role.TowerFoe.InTower = false;
             role.TowerFoe = null;
+            role.InScene = 0;
             S2CHeroTowerBattleEnd resp = new S2CHeroTowerBattleEnd();
             session.Send(role.InBalance ? NetOpcodes_S2CEnum.S2C_BALANCE_TOWER_END_BATTLE : NetOpcodes_S2CEnum.S2C_PUSH_TOWER_END_BATTLE, resp);
             if (role.InBalance)
@@ -161,6 +167,19 @@ namespace GameServer
                 quit.long_value = role.RoleId;
                 session.Send(NetOpcodes_S2CEnum.S2C_GROUP_GAME_BATTLE_QUIT, quit);
             }
+        }
+
+        /// <summary>
+        /// The foe has no client, so the fight's scene is loaded once the role has loaded it.
+        /// </summary>
+        bool TowerLoaded(GameSession session)
+        {
+            if (session.Role == null || session.Role.TowerFoe == null)
+            {
+                return false;
+            }
+            session.Send(NetOpcodes_S2CEnum.S2C_PVE_GAME_SCENE_LOADED, new PBInt());
+            return true;
         }
 
         //--- G07: the soul field

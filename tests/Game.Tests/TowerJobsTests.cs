@@ -137,6 +137,12 @@ public class TowerJobsTests
             game.Click("MatchBtn");
             // the fight against the other role: the kills and deaths shown
             game.Until(() => game.Level != "PushTowerUIScene" && game.Label("UIPushTowerGrade/KillCountLabel") == "Kills 0", 30f);
+            // it runs: the clock goes, both sides have their life (the foe's level shown), the attack is made
+            dynamic scene = game.GameType("SceneControl").GetField("mSelf").GetValue(null);
+            Role foe = run.Server.State.Roles().Find(r => r.TowerFoe != null).TowerFoe;
+            game.Until(() => scene.UseTime > 1 && scene.RoleModelGo.CUnderAttack.Life > 0 && scene.GetModelGo(foe.RoleId).CUnderAttack.Life > 0 && game.ShowsText("Lv" + foe.Level + " " + foe.Name));
+            game.Click("Attackstick");
+            game.Until(() => scene.RoleModelGo.CAction.CurrStatus == 4);
             game.Click("ExitBtn");
             // left: lost, then back in the lobby, where the day's attempt is used
             game.Until(() => game.Shows("PushTower/Panel/LoseTitle") && game.Label("PushTower/Panel/Kill") == "0");
