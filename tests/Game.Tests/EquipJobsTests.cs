@@ -351,7 +351,7 @@ public class EquipJobsTests
             shown.Add(label.text);
         }
         Assert.Contains("Steel Sword", shown);
-        Assert.Contains("[6fff21] +0/10[-]", shown);
+        Assert.Contains("Upgrade[6fff21] +0/10[-]", shown);
         Assert.Contains("Level needed [ffffff]1[-]", shown);
         Assert.Contains("Class:[ffffff] All[-]", shown);
     }

@@ -35,7 +35,7 @@ public class QuestJobsTests
             // the first open lists nothing (its tab is chosen before its table has a data source): the tab again
             game.Click("QuestBtn");
             game.Click("Tabs/AcceptedTab");
-            game.Until(() => game.ShowsText("[6fff21]The Gate[-]: Reach level 2"));
+            game.Until(() => game.ShowsText("[6fff21][Main] The Gate[-]: Reach level 2"));
             game.Click("NPC/NPC#0");
             game.Do("wait 1");
             game.Until(() => game.Shows("NpcDialog/m_OKBtn") && game.Label("NpcDialog/Dialog").StartsWith("Well done, "));
