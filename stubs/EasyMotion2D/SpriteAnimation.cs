@@ -266,6 +266,11 @@ namespace EasyMotion2D
             {
                 mCurrent = mStates.Find(s => s.enabled);
             }
+            if (mCurrent == null || mCurrent.clip == null)
+            {
+                // No clip plays: nothing is posed and the pose handlers don't run.
+                return;
+            }
             if (r != null && mCurrent != null && mCurrent.clip != null)
             {
                 SpriteAnimationClip c = mCurrent.clip;
