@@ -22,6 +22,7 @@ namespace GameServer
             attr.occupation = role.Occupation;
             attr.stamina = role.Stamina;
             attr.createTime = role.CreateTime;
+            attr.bind_name_flag = role.NameBound ? 1 : 0;
             attr.inventory_bag_size = role.BagSize;
             attr.bank_bag_size = role.BagSize;
             attr.gem_bag_size = role.BagSize + role.GemBagOpens;

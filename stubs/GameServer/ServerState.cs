@@ -141,6 +141,8 @@ namespace GameServer
             role.Level = Math.Max(role.Level, NewRoleLevel);
             role.VipLevel = NewRoleVip;
             role.TotalCharge = Tables.Get("Vip").Int(NewRoleVip, "Cost");
+            // scene 2 (the client's CPlayerConfig.DefaultScene) asks the name: a role past it has bound it
+            role.NameBound = role.PassedScenes.Contains(2);
             lock (role.QuestStates)
             {
                 foreach (int questId in NewRoleQuests)

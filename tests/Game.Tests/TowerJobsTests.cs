@@ -139,8 +139,9 @@ public class TowerJobsTests
             game.Until(() => game.Level != "PushTowerUIScene" && game.Label("UIPushTowerGrade/KillCountLabel") == "Kills 0", 30f);
             // it runs: the clock goes, both sides have their life (the foe's level shown), the attack is made
             dynamic scene = game.GameType("SceneControl").GetField("mSelf").GetValue(null);
-            Role foe = run.Server.State.Roles().Find(r => r.TowerFoe != null).TowerFoe;
+            Role me = run.Server.State.Roles().Find(r => r.TowerFoe != null), foe = me.TowerFoe;
             game.Until(() => scene.UseTime > 1 && scene.RoleModelGo.CUnderAttack.Life > 0 && scene.GetModelGo(foe.RoleId).CUnderAttack.Life > 0 && game.ShowsText("Lv" + foe.Level + " " + foe.Name));
+            Assert.True(game.ShowsText("Lv.1 " + me.Name));
             game.Click("Attackstick");
             game.Until(() => scene.RoleModelGo.CAction.CurrStatus == 4);
             game.Click("ExitBtn");
