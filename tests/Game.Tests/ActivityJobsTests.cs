@@ -160,6 +160,7 @@ public class ActivityJobsTests
             HostGame game = PvpJobsTests.EnterActivity(run, "Activity_Item_Cell_1");
             game.Until(() => game.Label("ConvoyOperatePanel/mConvoyBtnLbl") == "Escort");
             Assert.Equal("Life +10%", game.Label("ConvoyOperatePanel/mBloodAddLbl"));
+            Assert.False(game.Shows("Stars/Star#1"));
 
             // the first score box reached: its items, once
             game.Click("ConvoyOperatePanel/mScoreBoxParrent/mScoreBoxCloneHost(Clone)#0");
@@ -170,6 +171,7 @@ public class ActivityJobsTests
             game.Click("ConvoyOperatePanel/GoldRefreshBtn");
             game.Until(() => game.Label("ConvoyOperatePanel/mBloodAddLbl") == "Life +15%");
             Assert.Equal("Exp +150", game.Label("ConvoyOperatePanel/mExpAddLbl"));
+            Assert.True(game.Shows("Stars/Star#1"));
             game.Click("ConvoyOperatePanel/StartBtn");
             game.Until(() => !game.Shows("ConvoyOperatePanel"));
             // the caravan arrives: the star's experience and score
