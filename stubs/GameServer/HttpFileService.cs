@@ -7,13 +7,14 @@ using System.Net;
 using System.Security;
 using System.Text;
 using System.Threading;
+using net_protocol;
 
 namespace GameServer
 {
     /// <summary>
     /// Serves the server list (in the form ServerlistAnalyse reads, naming the servers' game
     /// ports), the notice document, the update info, the update folder's apk list and bundles, and
-    /// the pay config (the Pay table's packs). Anything else is 404.
+    /// the pay config (the Pay table's packs) and the gift codes' use. Anything else is 404.
     /// </summary>
     public class HttpFileService
     {
@@ -112,6 +113,10 @@ namespace GameServer
                 body = PayConfig();
                 type = "text/xml; charset=utf-8";
             }
+            else if (path == "/activecode")
+            {
+                body = ActiveCode(context.Request.QueryString["user"], context.Request.QueryString["code"]);
+            }
             bool found = body != null || bytes != null;
             Console.WriteLine("http: GET " + path + (found ? " 200" : " 404"));
 
@@ -137,6 +142,7 @@ namespace GameServer
             sb.AppendFormat("  <updatepath>{0}/update/</updatepath>\n", BaseUrl);
             sb.AppendFormat("  <updateinfo>{0}/updateinfo</updateinfo>\n", BaseUrl);
             sb.AppendFormat("  <noticeurl>{0}/notice</noticeurl>\n", BaseUrl);
+            sb.AppendFormat("  <activecodeopen>{0}</activecodeopen>\n", m_Settings.GiftCodes.Count > 0 ? 1 : 0);
             List<Role> roles = m_State.Roles();
             foreach (ServerSettings server in m_Servers)
             {
@@ -179,6 +185,38 @@ namespace GameServer
         }
 
         /// <summary>
+        /// A gift code used by the account of this name: "1" once its gift is held for each of the
+        /// account's roles (a compensation of notice 4, the gifts page's), "-1" for a code unknown
+        /// or used by the account before, or an unknown account.
+        /// </summary>
+        private string ActiveCode(string user, string code)
+        {
+            int index = m_Settings.GiftCodes.FindIndex(c => c[0] == code);
+            Account account = m_State.FindAccount(user ?? "");
+            if (index < 0 || account == null)
+            {
+                return "-1";
+            }
+            lock (account)
+            {
+                if (account.GiftCodesUsed.Contains(code))
+                {
+                    return "-1";
+                }
+                account.GiftCodesUsed.Add(code);
+            }
+            string[] gift = m_Settings.GiftCodes[index];
+            foreach (Role role in m_State.RolesOf(account))
+            {
+                lock (role)
+                {
+                    role.Compensations.Add(new S2CActivityItemQueryResult() { activity_id = 12040001 + index, item_code = "i-3-" + gift[1], item_num = int.Parse(gift[2]) });
+                }
+            }
+            return "1";
+        }
+
+        /// <summary>
         /// The packs on sale, one item a row of the shipped Pay table (type 1 diamonds, 2 the month card).
         /// </summary>
         private string PayConfig()
@@ -205,6 +243,26 @@ namespace GameServer
                     m_Started.AddDays(-1), m_Started.AddDays(1), SecurityElement.Escape(m_Settings.Notice));
             }
             return "<?xml version=\"1.0\" encoding=\"utf-8\"?>\n<serverlist>\n" + notice + "</serverlist>\n";
+        }
+    }
+
+    public partial class Account
+    {
+        //--- the gift codes the account has used
+        public List<string> GiftCodesUsed = new List<string>();
+    }
+
+    public partial class ServerState
+    {
+        /// <summary>
+        /// The account of this name, or null.
+        /// </summary>
+        public Account FindAccount(string userName)
+        {
+            lock (m_Lock)
+            {
+                return m_Accounts.Find(a => a.UserName == userName);
+            }
         }
     }
 }

@@ -26,6 +26,7 @@ namespace GameServer
     /// C2S_TIME_DIAMOND_SHOW): type 36 a GM mail of TEXT, another type the call to customer service.
     /// --gm-bulletin TEXT: the GM's bulletin (S2C_BULLETIN) of TEXT to a role, at that moment too.
     /// --notice TEXT: the notice document's notice, from a day before the start to a day after.
+    /// --gift-codes CODE:ID:COUNT,...: the gift codes the server list offers, each the item ID (COUNT of it) once an account.
     /// </summary>
     public class ServerSettings
     {
@@ -67,6 +68,8 @@ namespace GameServer
         public string GmPopUi;
         public string GmBulletin;
         public string Notice;
+        //--- { code, item index, quantity }
+        public List<string[]> GiftCodes = new List<string[]>();
         public int OtherGangs;
         public int TerritoryBattleIn;
         //--- the servers listed, and which of them this one is (from 1)
@@ -133,6 +136,10 @@ namespace GameServer
             settings.GmPopUi = Option(args, "--gm-pop-ui");
             settings.GmBulletin = Option(args, "--gm-bulletin");
             settings.Notice = Option(args, "--notice");
+            foreach (string code in (Option(args, "--gift-codes") ?? "").Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
+            {
+                settings.GiftCodes.Add(code.Split(':'));
+            }
             settings.OtherGangs = IntOption(args, "--other-gangs", 0);
             settings.TerritoryBattleIn = IntOption(args, "--territory-battle-in", 0);
             settings.Servers = Math.Max(1, IntOption(args, "--servers", 1));

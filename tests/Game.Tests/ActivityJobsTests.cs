@@ -55,7 +55,7 @@ public class ActivityJobsTests
     [Fact]
     public void TheNewServerGiftsNoticeShowsAGiftReachedIsDrawnAndTheGiftsAndChargeAwardsHeldAreClaimed()
     {
-        using (HostRun run = new HostRun())
+        using (HostRun run = new HostRun("--gift-codes", "HERO1:10001:2"))
         {
             HostGame game = run.InCity();
             // the hall's new-server button: the gifts' notice
@@ -83,6 +83,12 @@ public class ActivityJobsTests
             game.Click("GiftAwardUI/List/GiftCell(Clone)/m_ObtainBtn");
             game.Until(() => game.Label("GiftAwardUI/List/GiftCell/m_Content1") == null);
             Assert.Equal(7, BagArea.CountItems(Me(run), BagJobsTests.Potion));
+            // a gift code's gift (notice 4) joins the page, once
+            game.Type("GiftCodeItem/Input", "HERO1");
+            game.Click("GiftCodeItem/m_ObtainBtn");
+            game.Until(() => game.Label("GiftAwardUI/List/GiftCell/m_Content1") == "The gift of your gift code.");
+            game.Click("GiftCodeItem/m_ObtainBtn");
+            game.Until(() => game.ShowsText("The gift code could not be used."));
             // the charge awards' page likewise (notice 2), then a server's charge award
             Me(run).ChargeAwards.Add(new S2CActivityItemQueryResult() { activity_id = 12020001, item_code = "i-2-0", item_num = 300 });
             Me(run).ServerChargeAwards.Add(new PBChargeAward() { id = 1, param2 = 200, type = 2 });
