@@ -279,8 +279,12 @@ public class EquipJobsTests
     {
         using (HostRun run = new HostRun())
         {
-            HostGame game = InCity(run, 0, new[] { BagJobsTests.IronSword, 1 }, new[] { SteelSwordPlan, 1 }, new[] { StarDust, 2 });
-            OpenCraft(game);
+            HostGame game = InCity(run, 0, new[] { BagJobsTests.IronSword, 1, Weapon }, new[] { SteelSwordPlan, 1 }, new[] { StarDust, 2 });
+            // the worn sword's craft cell on the character panel opens the craft screen with its plan
+            game.Click("PersonBtn");
+            game.Until(() => game.Shows("RoleEquipPage/Equip0/Craft"));
+            game.Click("RoleEquipPage/Equip0/Craft");
+            game.Until(() => game.Shows("EquipCraftUI/Materials/Material"));
             Assert.Contains("\"[ffffff]Star Dust[-]   [ff0000]2[-]/3\"", game.Do("dump"));
             game.Click("EquipCraftUI/CraftBtn");
             game.Until(() => game.Do("dump").Contains(HostRun.Text((int)EClientText.E_CT_1104)));

@@ -194,7 +194,10 @@ public class EquipMoreJobsTests
             game.Until(() => game.Shows("TooltipsButton234"));
             game.Click("TooltipsButton234");
             game.Until(() => game.Label("TishiCentre/Tips") == "It cannot be embedded.");
-            game.Click("Page0/Cell1");
+            // the sort puts the Fire Crystal first
+            game.Click("CrystalBagUI/RearrangeBtn");
+            game.Do("wait 1");
+            game.Click("Page0/Cell0");
             game.Until(() => game.Shows("TooltipsButton234"));
             game.Click("TooltipsButton234");
             game.Until(() => run.Server.State.Roles()[0].Items.TrueForAll(i => i.item_data.item_index != FireCrystal)

@@ -87,9 +87,11 @@ public class RoleJobsTests
             dynamic show = ((dynamic)game.Call("Host.GameHost", "Find", "RoleSkillUI/SkillShow")).GetComponent(game.GameType("SkillShowController"));
             Assert.Equal("skillShow", (string)show.mt.mainTexture.name);
             Assert.Equal("", game.Label("SkillClass0/Key"));
+            Assert.Equal("[fff8e7]Fireball[-]", game.Label("SkillList/Grid/SkillCell/Name"));
             game.Click("RoleSkillUI/UpdateBtn");
             Role role = run.Server.State.Roles()[0];
             game.Until(() => game.ShowsText("Level up!") && role.Skills.Find(k => k.skill_id == Fireball)?.level == 1);
+            game.Until(() => game.Label("SkillCell/Level") == "[ff6000]Lv 1/5[-]");
             game.Click("Bar/Slot1");
             game.Until(() => game.Label("SkillClass0/Key") == "2");
             Assert.Equal(1, role.Skills.Find(k => k.skill_id == Fireball).pos);
@@ -344,6 +346,7 @@ public class RoleJobsTests
             game.Until(() => game.Shows("RoleUI/RoleDetailUI/Life"));
             Assert.Equal("1000", game.Label("RoleDetailUI/Life"));
             Assert.Equal("50", game.Label("RoleDetailUI/PhysicsAttack"));
+            Assert.Equal("0", game.Label("RoleDetailUI/DefDam"));
             Assert.Equal(HostRun.Text(8321), game.Label("RightBtn/Label"));
             game.Until(() => !game.Shows("RoleUI/MainBag"));
 
