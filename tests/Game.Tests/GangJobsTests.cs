@@ -174,7 +174,7 @@ public class GangJobsTests
     [Fact]
     public void TheDonationPageListsTheThreeKindsAndADiamondDonationWithoutDiamondsIsRefused()
     {
-        using (HostRun run = new HostRun())
+        using (HostRun run = new HostRun("--new-role-gold", "1000"))
         {
             HostGame game = InGangScene(run);
             Found(game, "Lions");
@@ -184,6 +184,8 @@ public class GangJobsTests
             game.Click("DonateCell/DonateBtn");
             game.Until(() => game.Do("dump").Contains("m_LabelMessage \"" + HostRun.Text(40200) + "20"));
             Assert.Equal(0, run.Server.State.Gangs[0].Exp);
+            game.Click("DonateCell/DonateBtn#0");
+            game.Until(() => game.ShowsText(string.Format(HostRun.Text(8190), run.Server.State.Roles()[0].Name, 10)));
         }
     }
 
