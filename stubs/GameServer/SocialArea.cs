@@ -30,6 +30,7 @@ namespace GameServer
         public const int PresentStamina = 1;
         public const int PresentWaiting = 1;
         public const int PresentCollected = 2;
+        public const int PresentShop = 14;
 
         public override void Register(Dictionary<int, Action<GameSession, MemoryStream>> routes)
         {
@@ -46,6 +47,7 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_FRIEND_GET_PRESENT] = (s, b) => GetPresent(s, Serializer.Deserialize<C2SFriendGetPresent>(b));
             routes[NetOpcodes_C2SEnum.C2S_FRIEND_GET_PRESENT_QUICKLY] = (s, b) => GetPresentsQuickly(s);
             routes[NetOpcodes_C2SEnum.C2S_FRIEND_SEND_STAMINA_QUICKLY] = (s, b) => SendStaminaQuickly(s);
+            routes[NetOpcodes_C2SEnum.C2S_FRIEND_SEND_BUY_ITEM] = (s, b) => SendBuyItem(s, Serializer.Deserialize<C2SFriendSendBuyItem>(b));
             routes[NetOpcodes_C2SEnum.C2S_FLOWER_LIST] = (s, b) => FlowerList(s);
             routes[NetOpcodes_C2SEnum.C2S_FLOWER_FORBID] = (s, b) => FlowerForbid(s, Serializer.Deserialize<PBInt>(b).int_value);
             routes[NetOpcodes_C2SEnum.C2S_FLOWER_GET] = (s, b) => FlowerGet(s, Serializer.Deserialize<PBLong>(b).long_value);
@@ -208,6 +210,45 @@ namespace GameServer
             PBLong resp = new PBLong();
             resp.long_value = friendId;
             session.Send(NetOpcodes_S2CEnum.S2C_PRESENT_STAMINA, resp);
+        }
+
+        /// <summary>
+        /// I03: a present shop's item (a Shop row of type 14) bought for its diamonds goes to a friend's bag.
+        /// </summary>
+        private void SendBuyItem(GameSession session, C2SFriendSendBuyItem req)
+        {
+            Role role = Online(session);
+            Role to = State.FindRoleById(req.to_role_id);
+            Tables shop = Tables.Get("Shop");
+            if (role == null || to == null || !shop.Has(req.item_index) || shop.Int(req.item_index, "shopType") != PresentShop)
+            {
+                return;
+            }
+            if (!role.FriendIds.Contains(to.RoleId))
+            {
+                Error(session, ErrorNotFriend);
+                return;
+            }
+            int slot = BagArea.FirstFreeSlot(to, BagArea.MainBag);
+            if (slot == BagArea.InvalidSlot)
+            {
+                Error(session, BagArea.ErrorBagFull);
+                return;
+            }
+            if (!BagArea.PayDiamond(session, shop.Int(req.item_index, "Expend")))
+            {
+                return;
+            }
+            GameSession his = State.SessionOf(to);
+            if (his != null)
+            {
+                BagArea.GiveItem(his, req.item_index, 1);
+            }
+            else
+            {
+                to.Items.Add(BagArea.NewItem(to, req.item_index, 1, slot, string.Empty));
+            }
+            session.Send(NetOpcodes_S2CEnum.S2C_PRESENT_GIFT, new PBInt());
         }
 
         private void GetPresent(GameSession session, C2SFriendGetPresent req)

@@ -94,7 +94,7 @@ public class SocialJobsTests
     [Fact]
     public void AFriendsStaminaIsCollectedAndStaminaIsSentBack()
     {
-        using (HostRun run = new HostRun())
+        using (HostRun run = new HostRun("--new-role-diamonds", "10"))
         {
             Role bob = OtherRole(run, "Bob");
             HostGame game = run.InCity();
@@ -113,6 +113,12 @@ public class SocialJobsTests
             game.Until(() => game.Label("SendGiftBtn/Label") == "Sent");
             Assert.Equal(SocialArea.PresentWaiting, bob.FriendPresents[0].status);
             Assert.Equal(new long[] { bob.RoleId }, me.StaminaSentTo.ToArray());
+            // the present page: a present shop's rose bought for Bob (the first friend, chosen)
+            game.Click("Tabs/PresentTab");
+            game.Click("Gift0/Item");
+            game.Until(() => game.Shows("TooltipsButton0"));
+            game.Click("TooltipsButton0");
+            game.Until(() => game.ShowsText(HostRun.Text(7325)) && bob.Items.Exists(i => i.item_data.item_index == 20001) && me.Diamond == 0);
         }
     }
 
