@@ -82,6 +82,8 @@ public class BattleJobsTests
             game.Until(() => Lives(game).SequenceEqual(new[] { 300, 300 }));
             // the wolves come at the role; one tap on the attack button as they reach it
             game.Do("wait 2");
+            // C02: as they wake, the SkillLink row of the stage and class hints its skills (Fireball, Meteor)
+            game.Until(() => game.Shows("SkillLinkUI/Skill1"));
             game.Click("Attackstick");
             game.Until(() => Lives(game).All(life => life < 300) && game.Shows("DamageNum"));
             Assert.True(game.ShowsText("Lv1 Forest Wolf"));
@@ -103,6 +105,7 @@ public class BattleJobsTests
             game.Do("wait 1");
             game.Click("WorldBossUI/m_BtnFight");
             game.Until(() => game.Level == "PvPScene" && !game.Shows("Camera2D/Ready") && game.Shows("Camera/UniqueSkill"), 30f);
+            Assert.Equal("1/1", game.Label("UniqueSkill/Times/Free/Count"));
             game.Click("UniqueSkill");
             game.Until(() => ActivityJobsTests.Me(run).UniqueSkillUsed.GetValueOrDefault(201) == 1);
             // its 5 seconds' cooldown over, the second use is the first bought (GameConfig 101)
@@ -266,6 +269,8 @@ public class BattleJobsTests
     {
         OpenStage(game, 6);
         Enter(game);
+        // B09: the dire wolf, a boss whose Monsters row has WillWarning, wakes with the fight's warning
+        game.Until(() => game.Label("WarnUI/SmallWarn1") == HostRun.Text(46201));
         game.Until(() => game.Shows("SummaryUI/Lose/Panel/ReliveButton"), 30f);
         Assert.Equal("Defeated", game.Label("SummaryUI/Lose/Panel/TitleLabel"));
     }
