@@ -52,6 +52,7 @@ public class CityJobsTests
             Assert.Equal("5000", game.Label("m_MoneyWidget/Lbl_Gold"));
             Assert.Equal("300", game.Label("m_RedDymondWidget/Lbl_Gold"));
             Assert.Equal("100/200", game.Label("m_LabelStamina"));
+            Assert.Equal("0 / 14400", game.Label("BottomExp/ExpLbl"));
         }
     }
 
