@@ -217,6 +217,32 @@ public class CityJobsTests
     }
 
     /// <summary>
+    /// B09: with F02's strengthen cooldown forbidding, the cup on the hall's StrEquipBtn shows its tips (the time
+    /// left), whose button buys it off for diamonds.
+    /// </summary>
+    [Fact]
+    public void TheCooldownsCupShowsItsTipsWhoseButtonBuysItOff()
+    {
+        using (HostRun run = new HostRun())
+        {
+            run.Server.State.NewRoleDiamond = 10;
+            HostGame game = EquipJobsTests.InCity(run, 100, new[] { BagJobsTests.IronSword, 1, InventoryFormula.MakeSlot((int)EInventoryIndicies.EII_Equip, EquipSlot.WEAPON) }, new[] { EquipJobsTests.StarRune, 1 });
+            game.Click("StrEquipBtn");
+            game.Until(() => game.Shows("StrBtn"));
+            game.Click("StrBtn");
+            game.Until(() => EquipJobsTests.Text(game, "Result/result_attr").Contains("Stage 1, step 2"));
+            game.Click("StrBtn");
+            game.Until(() => EquipJobsTests.Text(game, "StrBtn/lable") == "Clear cooldown");
+            game.Click("StrEquipBtn");
+            game.Click("StrEquipBtn/SystemCD");
+            game.Until(() => System.Text.RegularExpressions.Regex.IsMatch(game.Label("SystemCDTips/Move/Time") ?? "", @"^0[12]:\d\d$"));
+            game.Click("SystemCDTips/Move/UnfreezeBtn");
+            game.Until(() => game.Label("m_RedDymondWidget/Lbl_Gold") != "10");
+            Assert.Matches("^[78]$", game.Label("m_RedDymondWidget/Lbl_Gold"));
+        }
+    }
+
+    /// <summary>
     /// B09: a gang founded is broadcast (S2C_SPLURGE) to every role online, and the client shows it in the centre
     /// notice (Client.DoSplurge, Texts 6201).
     /// </summary>
