@@ -50,6 +50,7 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_SCENE_THROUGH_PASSED] = (s, b) => ThroughPassed(s, Serializer.Deserialize<C2SSceneThroughPassed>(b));
             routes[NetOpcodes_C2SEnum.C2S_SCENE_THROUGH_QUICK_PASSING] = (s, b) => ThroughSweep(s);
             routes[NetOpcodes_C2SEnum.C2S_SCENE_THROUGH_RESET] = (s, b) => ThroughReset(s);
+            routes[NetOpcodes_C2SEnum.C2S_SCENE_THROUGH_BUY_TIME] = (s, b) => ThroughBuyTime(s, Serializer.Deserialize<PBInt>(b).int_value);
             routes[NetOpcodes_C2SEnum.C2S_CONSTELLATION_ENTER] = (s, b) => ZodiacEnter(s, Serializer.Deserialize<PBInt>(b).int_value);
             routes[NetOpcodes_C2SEnum.C2S_CONSTELLATION_PASSED] = (s, b) => ZodiacPassed(s, Serializer.Deserialize<C2SOutScene>(b));
             routes[NetOpcodes_C2SEnum.C2S_CONSTELLATION_MOP_UP] = (s, b) => ZodiacMopUp(s, Serializer.Deserialize<C2SConstellationMopUp>(b));
@@ -203,6 +204,25 @@ namespace GameServer
             resp.historical_max_scene_no = role.ThroughMax;
             resp.real_historical_max_scene_no = role.ThroughMax;
             session.Send(NetOpcodes_S2CEnum.S2C_SCENE_THROUGH_RESET, resp);
+        }
+
+        /// <summary>
+        /// A floor's time run out: its panel's choice 0 buys GameConfig 413's seconds for 414's diamonds, choice 1
+        /// 415's for 416's.
+        /// </summary>
+        void ThroughBuyTime(GameSession session, int timeType)
+        {
+            if (session.Role == null || timeType < 0 || timeType > 1)
+            {
+                return;
+            }
+            if (!BagArea.PayDiamond(session, Tables.GameConfig.Int(414 + timeType * 2, "Param")))
+            {
+                return;
+            }
+            PBInt resp = new PBInt();
+            resp.int_value = Tables.GameConfig.Int(413 + timeType * 2, "Param");
+            session.Send(NetOpcodes_S2CEnum.S2C_SCENE_THROUGH_BUY_TIME, resp);
         }
 
         //--- D07: the zodiac scenes

@@ -370,7 +370,7 @@ public class BattleJobsTests
     [Fact]
     public void D06_AFloorWhoseTimeRunsOutIsGivenUpAndEnteredAgainFromItsLoseWindow()
     {
-        using (HostRun run = new HostRun())
+        using (HostRun run = new HostRun("--new-role-diamonds", "20"))
         {
             HostGame game = run.InCity();
             OpenTower(game);
@@ -383,6 +383,12 @@ public class BattleJobsTests
             game.Until(() => game.Label("SummaryUI/Lose/Panel/SceneThroughRepeatButton") == HostRun.Text(41017));
             game.Click("SceneThroughRepeatButton");
             game.Until(() => !game.Shows("SummaryUI") && game.Shows("Attackstick") && !game.Shows("Camera2D/Ready"), 30f);
+            // its time run out again, the panel's second choice buys its 30 seconds for 20 diamonds
+            game.Until(() => game.Label("SceneThroughBuyTimeUI/Right/Time") == "30S", 70f);
+            game.Click("SceneThroughBuyTimeUI/Right");
+            game.Until(() => game.Label("SceneThroughBuyTimeUI/OkBtn") == HostRun.Text(41108));
+            game.Click("SceneThroughBuyTimeUI/OkBtn");
+            game.Until(() => !game.Shows("SceneThroughBuyTimeUI") && ActivityJobsTests.Me(run).Diamond == 0 && !game.Shows("SummaryUI"));
         }
     }
 
