@@ -14,8 +14,10 @@ public class TowerJobsTests
         using (HostRun run = new HostRun())
         {
             HostGame game = run.InCity();
+            Assert.False(game.Shows("AchieveBtn/Flag"));
             game.Click("AchieveBtn");
             game.Until(() => (game.Label("AchieveUI/mEnterConditionLbl") ?? "").Contains("(1/1)"));
+            game.Until(() => game.Shows("AchieveBtn/Flag"));
             // the second battle, before the first is passed
             game.Click("Scenes/SceneCell#1");
             game.Click("AchieveUI/mEnterBtn");
