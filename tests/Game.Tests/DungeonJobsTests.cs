@@ -28,6 +28,21 @@ public class DungeonJobsTests
         }
     }
 
+    [Fact]
+    public void D07_TheWheelsBattleButtonOpensTheZodiacPageWithTheDaysAttempts()
+    {
+        using (HostRun run = new HostRun())
+        {
+            HostGame game = run.InCity();
+            game.Click("StarBtn");
+            game.Until(() => game.Level == "Star" && game.Shows("StarMainUI/BattleBtn"));
+            game.Click("StarMainUI/BattleBtn");
+            game.Until(() => game.Label("ZodiacUI/DayCount") == string.Format(HostRun.Text(30177), 3));
+            game.Click("ZodiacUI/CloseBtn");
+            game.Until(() => !game.Shows("ZodiacUI") && game.Shows("StarMainUI/BattleBtn"));
+        }
+    }
+
     static void ZodiacWinMopUp(string url, string device)
     {
         Player.EnterNewRole(url, device);
