@@ -315,6 +315,8 @@ public class GrowthLastJobsTests
             game.Click("WingMain/WingLightBtn");
             game.Until(() => game.Label("Wing2/Times") == string.Format(HostRun.Text(7298), 1) && game.Shows("Map/WingMapVirtue#1"));
             Assert.Equal("0", game.Label("Wing2/Light"));
+            game.Click("Wing2/RuleBtn");
+            game.Until(() => game.Label("RuleUI/GiftUI/m_title") == "Rules" && game.Label("GiftUI/m_content").StartsWith("Each day a god light"));
             game.Click("Map/WingMapVirtue#0");
             game.Until(() => game.Label("Wing2/Light") == "10" && !game.Shows("Wing2/Times") && !game.Shows("Map/WingMapVirtue#2"));
             // the refresh lights them all again for Wi_Config's LightCost diamonds (the screen waits on an effect
@@ -602,6 +604,20 @@ public class GrowthLastJobsTests
             // the seizure log shows the fight left
             game.Click("PokerMainUI/InfoBtn");
             game.Until(() => game.Label("PokerRobInfoUI/CellParent/RobInfoCell/RoleNameLbl") == other.Name);
+        }
+    }
+
+    [Fact]
+    public void TheRuneScenesShopButtonListsTheRuneShop()
+    {
+        using (HostRun run = new HostRun())
+        {
+            HostGame game = run.InCity();
+            game.Click("RuneBtn");
+            game.Until(() => game.Level == "RuneScene" && game.Shows("Camera/ShopBtn"));
+            game.Click("Camera/ShopBtn");
+            game.Until(() => game.Label("RuneShop/ShopUI/Pages/Page0/ShopItemCell/Name") == "[6fff21]Rune of Fire[-]");
+            Assert.Equal("300", game.Label("Page0/ShopItemCell/Price"));
         }
     }
 
