@@ -364,6 +364,8 @@ public class GrowthJobsTests
             game.Click("XiLian/Btns/XiLianBtn");
             game.Until(() => role.RuneRefreshes == 1 && game.Label("XiLian/Attr2/lbl_Desc").Split(' ')[1] == "+" + attrs[2].value);
             Assert.True(attrs[0].locked == 2 && attrs[0].value == kept && attrs[1].value >= 10 && attrs[1].value <= 30);
+            game.Click("XiLian/Btns/LayInBtn");
+            game.Until(() => game.Shows("Pages/Page/Hole0/RuneForShortName") && !game.Shows("XiLian/Btns/LayInBtn"));
             // tapped while the lock box is checked, the bag's first rune locks; the quick sell (asked twice) spares it
             game.Click("ConstellationUI/ToLockBtn");
             game.Click("BagParent/Bag/Table/RuneBagRowCell/Cell0#0");
@@ -373,9 +375,9 @@ public class GrowthJobsTests
             game.Click("MessageBox/m_OkBtn");
             game.Until(() => game.ShowsText(HostRun.Text(45003)));
             game.Click("MessageBox/m_OkBtn");
-            game.Until(() => game.ShowsText(string.Format(HostRun.Text(46007), 250)));
+            game.Until(() => game.ShowsText(string.Format(HostRun.Text(46007), 50)));
             Assert.Single(role.Items, i => i.item_data.item_index == FireRune);
-            Assert.Equal(250, role.Money);
+            Assert.Equal(50, role.Money);
         }
     }
 
