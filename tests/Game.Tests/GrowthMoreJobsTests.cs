@@ -418,6 +418,8 @@ public class GrowthMoreJobsTests
             Role role = run.Server.State.Roles()[0];
             Assert.Equal(5, role.Money);
             Assert.DoesNotContain(role.Items, i => BagArea.BagOf(i.item_slot) == AngelArea.AngelBag);
+            game.Click("BlessUI/CloseBtn");
+            game.Until(() => game.Shows("AngelMainUI/BlessBtn") && !game.Shows("Camera/BlessUI"));
         }
     }
 
