@@ -513,7 +513,7 @@ public class GrowthLastJobsTests
     [Fact]
     public void AllOpenSlotsTakeGemsAtOnceAndGiveThemBackAtOnce()
     {
-        using (HostRun run = new HostRun("--new-role-items", "60101:1,60001:4", "--new-role-diamonds", "100"))
+        using (HostRun run = new HostRun("--new-role-items", "60101:1,60001:2:8192,60001:2:8194", "--new-role-diamonds", "100"))
         {
             HostGame game = run.InCity();
             game.Click("GemBtn");
@@ -523,6 +523,8 @@ public class GrowthLastJobsTests
             game.Click("MessageBox/m_OkBtn");
             game.Until(() => game.Shows("Role/Slot0/ZLayInHint"));
             game.Click("Role/Slot0");
+            game.Until(() => game.Label("GemBagUI/BaseBag/BaseRowCell/Cell0/m_ItemCountLable") == "2");
+            game.Click("GemBagUI/RearrangeBtn");
             game.Until(() => game.Label("GemBagUI/BaseBag/BaseRowCell/Cell0/m_ItemCountLable") == "4");
             // a gem laid in closes the bag, as one laid by its tooltip does
             game.Click("GemBagUI/EmbedAllBtn");
