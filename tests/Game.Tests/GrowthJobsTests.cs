@@ -47,6 +47,11 @@ public class GrowthJobsTests
             game.Click("MessageBox/m_OkBtn");
             game.Until(() => game.Shows("Role/Slot0/ZLayInHint"));
             Assert.False(game.Shows("Role/Slot1/ZLayInHint"));
+            // the helm's part cell shows its shut slots; the weapon's brings the opened one back
+            game.Click("Role/Parts/Grid/Cell#1");
+            game.Until(() => game.ShowsText("Helm") && !game.Shows("Role/Slot0/ZLayInHint"));
+            game.Click("Role/Parts/Grid/Cell#0");
+            game.Until(() => game.Shows("Role/Slot0/ZLayInHint"));
             // the next slot wants two drills: the gain hint tells what is short
             game.Click("Role/Slot1");
             game.Until(() => game.Label("ItemGetHint/Common/Text") == "[ffffff]Gem Drill[-] " + HostRun.Text(40344));
