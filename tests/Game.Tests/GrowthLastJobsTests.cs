@@ -315,6 +315,8 @@ public class GrowthLastJobsTests
             game.Click("WingMain/WingLightBtn");
             game.Until(() => game.Label("Wing2/Times") == string.Format(HostRun.Text(7298), 1) && game.Shows("Map/WingMapVirtue#1"));
             Assert.Equal("0", game.Label("Wing2/Light"));
+            game.Click("Wing2/RuleBtn");
+            game.Until(() => game.Label("RuleUI/GiftUI/m_title") == "Rules" && game.Label("GiftUI/m_content").StartsWith("Each day a god light"));
             game.Click("Map/WingMapVirtue#0");
             game.Until(() => game.Label("Wing2/Light") == "10" && !game.Shows("Wing2/Times") && !game.Shows("Map/WingMapVirtue#2"));
             // the refresh lights them all again for Wi_Config's LightCost diamonds (the screen waits on an effect
@@ -511,7 +513,7 @@ public class GrowthLastJobsTests
     [Fact]
     public void AllOpenSlotsTakeGemsAtOnceAndGiveThemBackAtOnce()
     {
-        using (HostRun run = new HostRun("--new-role-items", "60101:1,60001:4", "--new-role-diamonds", "100"))
+        using (HostRun run = new HostRun("--new-role-items", "60101:1,60001:2:8192,60001:2:8194", "--new-role-diamonds", "100"))
         {
             HostGame game = run.InCity();
             game.Click("GemBtn");
@@ -521,6 +523,8 @@ public class GrowthLastJobsTests
             game.Click("MessageBox/m_OkBtn");
             game.Until(() => game.Shows("Role/Slot0/ZLayInHint"));
             game.Click("Role/Slot0");
+            game.Until(() => game.Label("GemBagUI/BaseBag/BaseRowCell/Cell0/m_ItemCountLable") == "2");
+            game.Click("GemBagUI/RearrangeBtn");
             game.Until(() => game.Label("GemBagUI/BaseBag/BaseRowCell/Cell0/m_ItemCountLable") == "4");
             // a gem laid in closes the bag, as one laid by its tooltip does
             game.Click("GemBagUI/EmbedAllBtn");
@@ -602,6 +606,20 @@ public class GrowthLastJobsTests
             // the seizure log shows the fight left
             game.Click("PokerMainUI/InfoBtn");
             game.Until(() => game.Label("PokerRobInfoUI/CellParent/RobInfoCell/RoleNameLbl") == other.Name);
+        }
+    }
+
+    [Fact]
+    public void TheRuneScenesShopButtonListsTheRuneShop()
+    {
+        using (HostRun run = new HostRun())
+        {
+            HostGame game = run.InCity();
+            game.Click("RuneBtn");
+            game.Until(() => game.Level == "RuneScene" && game.Shows("Camera/ShopBtn"));
+            game.Click("Camera/ShopBtn");
+            game.Until(() => game.Label("RuneShop/ShopUI/Pages/Page0/ShopItemCell/Name") == "[6fff21]Rune of Fire[-]");
+            Assert.Equal("300", game.Label("Page0/ShopItemCell/Price"));
         }
     }
 
