@@ -298,10 +298,9 @@ public class BattleJobsTests
             game.Click("SummaryUI/Lose/Panel/ReliveButton");
             game.Until(() => game.ShowsText("You need 10 more diamonds to relive\n" + HostRun.Text(40201)));
             Assert.True(game.Shows("SummaryUI/Lose/Panel/ReliveButton"));
-            // a frame for the lose window's Start, which sets its exit button's click
-            game.Do("wait 1");
-            game.Click("SummaryUI/Lose/Panel/ExitButton");
-            game.Until(() => game.Level == "GameHall" && game.Shows("role_name_lbl"), 30f);
+            // D05: the lose window's market button leaves for the city, which opens its limited-time shop
+            game.Click("SummaryUI/Lose/Panel/MarketButton");
+            game.Until(() => game.Level == "GameHall" && game.Shows("LimitMarketUI/CloseBtn"), 30f);
             // O01: the Guide row of a lost stage brings its hint box in the city
             game.Until(() => game.Label("GuideHintBox/Title") == "Become stronger");
         }
