@@ -71,7 +71,33 @@ namespace GameServer
             msg.open_id = role.DragonOpenId;
             msg.exp = role.DragonExp;
             msg.pro = role.DragonPro;
+            SendEffect(session, role);
             session.Send(NetOpcodes_S2CEnum.S2C_DRAGON_ENTER, msg);
+        }
+
+        /// <summary>
+        /// The opened orbs' effects (the NextNum chain from orb 1 to the last opened), each orb's
+        /// Effect_n and num_n for the role's occupation n, summed by effect.
+        /// </summary>
+        private void SendEffect(GameSession session, Role role)
+        {
+            Tables dragon = Tables.Get("Dragon");
+            S2CDragonEffect msg = new S2CDragonEffect();
+            int id = role.DragonOpenId == 0 ? -1 : 1;
+            while (dragon.Has(id))
+            {
+                int effectId = dragon.Int(id, "Effect_" + role.Occupation);
+                PBEffect effect = msg.open.Find(e => e.effect_id == effectId);
+                if (effect == null)
+                {
+                    effect = new PBEffect();
+                    effect.effect_id = effectId;
+                    msg.open.Add(effect);
+                }
+                effect.effect_value += dragon.Int(id, "num_" + role.Occupation);
+                id = id == role.DragonOpenId ? -1 : dragon.Int(id, "NextNum");
+            }
+            session.Send(NetOpcodes_S2CEnum.S2C_DRAGON_EFFECT_CHANGE, msg);
         }
 
         private void Open(GameSession session)
@@ -107,6 +133,7 @@ namespace GameServer
                 PBInt open = new PBInt();
                 open.int_value = next;
                 session.Send(NetOpcodes_S2CEnum.S2C_DRAGON_OPEN, open);
+                SendEffect(session, role);
             }
         }
 

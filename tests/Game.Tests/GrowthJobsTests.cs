@@ -195,6 +195,8 @@ public class GrowthJobsTests
             Assert.Equal("Red Dragon", game.Label("DragonUI/DragonName"));
             game.Click("ActiveBtn");
             game.Until(() => game.Label("DragonUI/DragonStoneNum") == "25" && game.Label("DragonUI/DragonStoneCostLbl").Contains("20"));
+            // the left list: the opened orb's Attack (the server's effect change)
+            game.Until(() => game.Label("LeftDot/EffectNameLbl") == "Attack" && game.Label("LeftDot/BaseEffectLbl") == "10");
             // the next orb's tap brings its text tip, whose button opens it
             game.Click("UIDragonCellPrefab(Clone)#2");
             game.Until(() => game.Label("TextTips/Lines/Text") == "Defence[6fff21]  +20[-]");
