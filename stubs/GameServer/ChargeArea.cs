@@ -352,7 +352,8 @@ namespace GameServer
 
         /// <summary>
         /// The big gift packs: one activity of the week's charges, a condition for each
-        /// AccumulateExpense row (ExpenseNum diamonds; its Type_1 items "id,count;..." the awards).
+        /// AccumulateExpense row (ExpenseNum diamonds; its Type_1 items "id,count;..." the awards);
+        /// its single charge and charge awards sections hold the same tiers.
         /// </summary>
         private void GiftPacks(GameSession session)
         {
@@ -385,6 +386,25 @@ namespace GameServer
             }
             S2CActivityChargeInfo info = new S2CActivityChargeInfo();
             info.charge_info.Add(act);
+            // the same tiers as a single charge's awards and as the awards of all the charges
+            info.charge_per_order = new S2CChargePerOrder();
+            info.charge_per_order.title = "Single charge";
+            info.charge_per_order.description = "Gifts for one charge of the amount";
+            info.charge_per_order.left_second = act.left_second;
+            info.charge_choice = new S2CChargeChoice();
+            info.charge_choice.title = "Charge awards";
+            info.charge_choice.description = "Awards for all the charges";
+            info.charge_choice.left_second = act.left_second;
+            info.charge_choice.total_amount = role.TotalCharge;
+            foreach (PBActivityChargeCondition condition in act.conditions)
+            {
+                PBActivityChargeCondition single = new PBActivityChargeCondition();
+                single.condition_value = condition.condition_value;
+                single.description = "Charge " + condition.condition_value + " diamonds at once";
+                single.awards.AddRange(condition.awards);
+                info.charge_per_order.item.Add(single);
+                info.charge_choice.conditions.Add(condition);
+            }
             session.Send(NetOpcodes_S2CEnum.S2C_RECEIVE_GIFT_PKG, info);
         }
 

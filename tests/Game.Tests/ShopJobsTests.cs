@@ -358,6 +358,10 @@ public class ShopJobsTests
             Assert.True(game.Shows("Awards/Cell(Clone)/Items/Item(Clone)#1") && !game.Shows("Awards/Cell(Clone)/DrawBtn"));
             game.Click("Awards/Cell(Clone)/GoChargeBtn");
             game.Until(() => game.Shows("VipUI/VipUI/CashBtn"));
+            game.Click("Tabs/Tab#1");
+            game.Until(() => game.Label("Awards/SingleCell/Desc") == "Charge 600 diamonds at once");
+            game.Click("Tabs/Tab#2");
+            game.Until(() => game.Label("Awards/RechargeCell/Desc") == "Charge 600 diamonds this week (0/600)" && game.Shows("RechargeCell(Clone)/GoChargeBtn"));
         }
     }
 
