@@ -99,6 +99,8 @@ public class SettingsJobsTests
             game.Until(() => game.ShowsText("The arena"));
             Assert.True(game.ShowsText("The shop"));
             Assert.True(game.ShowsText(HostRun.Text(10349)));
+            // the arena's awards: gold at two stars, honour at three
+            Assert.True(game.ShowsText(HostRun.Text(10423)) && game.Shows("LabelAndStar/Star1#1") && !game.Shows("LabelAndStar/Star2#1"));
             game.Click("MainPage/NewCell/JoinBtn");
             game.Until(() => game.ShowsText(HostRun.Text(1100)));
             game.Click("Tabs/LeftBtnCell");
