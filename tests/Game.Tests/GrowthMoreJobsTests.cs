@@ -363,7 +363,8 @@ public class GrowthMoreJobsTests
             game.Until(() => game.Shows("GodBag/Cell1/mLblName"));
             game.Click("BlessUI/FusionAllBtn");
             // the second Spark's GodPower Exp (10) raises the first to level 1 (God_LvExp)
-            game.Until(() => !game.Shows("GodBag/Cell1/mLblName"));
+            game.Until(() => !game.Shows("GodBag/Cell1/mLblName") && role.Items.FindAll(i => BagArea.BagOf(i.item_slot) == AngelArea.AngelBag).Count == 1);
+            game.Do("wait 1");
             game.Click("GodBag/Cell0");
             game.Until(() => game.ShowsText("[fff8e7]Level 1[-]"));
             Assert.True(game.ShowsText("[fff8e7]Exp 10/100[-]"));
