@@ -303,6 +303,10 @@ public class BattleJobsTests
             game.Until(() => game.Level == "GameHall" && game.Shows("LimitMarketUI/CloseBtn"), 30f);
             // O01: the Guide row of a lost stage brings its hint box in the city
             game.Until(() => game.Label("GuideHintBox/Title") == "Become stronger");
+            // D04: the exp bar's check opens the become-stronger hint (the role's power, the level's recommended one, a Tips row a cell)
+            game.Until(() => game.Label("CombatImproveHint/CombatRecommend") == HostRun.Text(44302) + "  300");
+            game.Click("HintCell/GoBtn#2");
+            game.Until(() => game.Shows("SkillupUI/SkillUI/Skills"));
         }
     }
 
