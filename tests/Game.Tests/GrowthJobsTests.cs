@@ -50,6 +50,7 @@ public class GrowthJobsTests
             // the next slot wants two drills: the gain hint tells what is short
             game.Click("Role/Slot1");
             game.Until(() => game.Label("ItemGetHint/Common/Text") == "[ffffff]Gem Drill[-] " + HostRun.Text(40344));
+            Assert.Equal("Daily quests", game.Label("ItemGetHint/Ways/Cell/Desc"));
             game.Click("ItemGetHint/CloseBtn");
             game.Click("Role/Slot0");
             game.Until(() => game.Label("GemBagUI/BaseBag/BaseRowCell/Cell0/m_ItemCountLable") == "4");

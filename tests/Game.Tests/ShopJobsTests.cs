@@ -192,6 +192,7 @@ public class ShopJobsTests
             game.Until(() => game.Label("TooltipsButton0/Label") == "Sell");
             game.Click("TooltipsButton0");
             game.Click("Count/OkBtn");
+            Assert.Equal("5", game.Label("ExchangeSellUI/Price/Label"));
             game.Type("ExchangeSellUI/Price", "30");
             game.Click("ExchangeSellUI/SellBtn");
             game.Until(() => game.Shows("MessageBox/m_OkBtn"));
