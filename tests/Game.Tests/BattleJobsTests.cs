@@ -190,6 +190,7 @@ public class BattleJobsTests
         {
             HostGame game = run.InCity();
             OpenHeroStage(game);
+            Assert.Equal("Lv.1", game.Label("Flags/Flag3/Lbl_Level"));
             Enter(game);
             game.Until(() => game.Shows("SummaryUI/Win/Panel"), 30f);
             game.Click("SummaryUI/Win/Panel");
@@ -268,6 +269,8 @@ public class BattleJobsTests
         Enter(game);
         game.Until(() => game.Shows("SummaryUI/Lose/Panel/ReliveButton"), 30f);
         Assert.Equal("Defeated", game.Label("SummaryUI/Lose/Panel/TitleLabel"));
+        game.Do("wait 1");
+        Assert.Equal(HostRun.Text(44201), game.Label("SummaryUI/Lose/Panel/SwordSuggestionLabel"));
     }
 
     [Fact]
