@@ -191,6 +191,7 @@ public class BattleJobsTests
             HostGame game = run.InCity();
             OpenHeroStage(game);
             Assert.Equal("Lv.1", game.Label("Flags/Flag3/Lbl_Level"));
+            Assert.Equal(HostRun.Text(30179) + "  150", game.Label("SceneUI/m_Type"));
             Enter(game);
             game.Until(() => game.Shows("SummaryUI/Win/Panel"), 30f);
             game.Click("SummaryUI/Win/Panel");
