@@ -28,6 +28,7 @@ public class GrowthLastJobsTests
             Assert.Equal(string.Format(HostRun.Text(47669), 30), game.Label("ConstellationUpCell/Label_Cost"));
             game.Click("ConstellationTipsCell(Clone)/CancelBtn");
             game.Click("GoBtn");
+            Assert.Equal("10 (+5)", game.Label("ConstellationTipsCell/Label_UpDescRight"));
             game.Click("ConstellationTipsCell(Clone)/OkBtn");
             game.Until(() => game.ShowsText(HostRun.Text(-201404)));
         }
