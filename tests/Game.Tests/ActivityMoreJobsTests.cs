@@ -76,6 +76,7 @@ public class ActivityMoreJobsTests
             game.Until(() => game.Level == "StoreHouse" && game.Shows("m_HpSprite0") && game.Shows("Camera/AutoRideTenBtn"));
             game.Do("wait 1");
             game.Click("Camera/AutoRideTenBtn");
+            game.Until(() => game.Do("dump").Contains("\"Gold X "), 60f);
             Role me = ActivityJobsTests.Me(run);
             game.Until(() => me.BatchGold == -1 && me.Boats[0].DayGold > 0, 180f);
             // ten rolls, each hold taking a life: five lives bought for 10 diamonds each
