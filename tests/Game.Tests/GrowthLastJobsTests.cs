@@ -177,7 +177,7 @@ public class GrowthLastJobsTests
             game.Until(() => game.Label("MercenaryStudySkillUI/m_ItemName") == "Tome of Moonbeam");
             // the book's skill (its Para1) goes into his first free place
             game.Click("MercenaryStudySkillUI/UseBtn");
-            game.Until(() => game.ShowsText("Lina learns Moonbeam.") && game.Label("Study/Cell0/m_SkillName") == "[000000]Moonbeam[-]");
+            game.Until(() => game.ShowsText("Lina learns Moonbeam.") && game.Label("Study/Cell0/m_SkillName") == "[6fff21]Moonbeam[-]");
             Assert.Equal(0, BagArea.CountItems(run.Server.State.Roles()[0], 60211));
             game.Click("MercenaryStudySkillUI/CloseBtn");
             game.Click("Study/Cell0");
