@@ -570,7 +570,7 @@ public class GrowthJobsTests
             game.Until(() => game.Level == "Angel" && game.Label("Update/ExpBar/Exp") == "0/20");
             game.Click("Update/CommonBtn");
             game.Until(() => game.Label("Update/ExpBar/Exp") == "10/20" && game.ShowsText("Quality +10"));
-            Assert.True(game.Label("Update/m_NextAttr") == "Life+20" && game.Label("Update/m_OldAddRateLbl") == HostRun.Text(46317) + " 10%");
+            Assert.True(game.Label("Update/m_NextAttr") == "Life+20" && game.Label("Update/m_NewLife") == "+50" && game.Label("Update/m_OldAddRateLbl") == HostRun.Text(46317) + " 10%");
             game.Click("Update/UnLockBtn");
             game.Until(() => game.Label("TextTips/Lines/Text") == "War Cry");
         }
