@@ -193,6 +193,8 @@ public class BattleJobsTests
         {
             HostGame game = run.InCity();
             OpenHeroStage(game);
+            Assert.Equal("Lv.1", game.Label("Flags/Flag3/Lbl_Level"));
+            Assert.Equal(HostRun.Text(30179) + "  150", game.Label("SceneUI/m_Type"));
             Enter(game);
             game.Until(() => game.Shows("SummaryUI/Win/Panel"), 30f);
             game.Click("SummaryUI/Win/Panel");
@@ -273,6 +275,8 @@ public class BattleJobsTests
         game.Until(() => game.Label("WarnUI/SmallWarn1") == HostRun.Text(46201));
         game.Until(() => game.Shows("SummaryUI/Lose/Panel/ReliveButton"), 30f);
         Assert.Equal("Defeated", game.Label("SummaryUI/Lose/Panel/TitleLabel"));
+        game.Do("wait 1");
+        Assert.Equal(HostRun.Text(44201), game.Label("SummaryUI/Lose/Panel/SwordSuggestionLabel"));
     }
 
     [Fact]

@@ -55,6 +55,7 @@ public class GrowthJobsTests
             // the next slot wants two drills: the gain hint tells what is short
             game.Click("Role/Slot1");
             game.Until(() => game.Label("ItemGetHint/Common/Text") == "[ffffff]Gem Drill[-] " + HostRun.Text(40344));
+            Assert.Equal("Daily quests", game.Label("ItemGetHint/Ways/Cell/Desc"));
             game.Click("ItemGetHint/CloseBtn");
             game.Click("Role/Slot0");
             game.Until(() => game.Label("GemBagUI/BaseBag/BaseRowCell/Cell0/m_ItemCountLable") == "4");
@@ -578,6 +579,7 @@ public class GrowthJobsTests
             game.Until(() => game.Level == "Angel" && game.Label("Update/ExpBar/Exp") == "0/20");
             game.Click("Update/CommonBtn");
             game.Until(() => game.Label("Update/ExpBar/Exp") == "10/20" && game.ShowsText("Quality +10"));
+            Assert.True(game.Label("Update/m_NextAttr") == "Life+20" && game.Label("Update/m_NewLife") == "+50" && game.Label("Update/m_OldAddRateLbl") == HostRun.Text(46317) + " 10%");
             game.Click("Update/UnLockBtn");
             game.Until(() => game.Label("TextTips/Lines/Text") == "War Cry");
         }
