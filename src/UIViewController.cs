@@ -70,7 +70,13 @@ public class UIViewController : MonoBehaviour
     private GameObject OnUINodeShow(string nodeName, bool openFlag)
     {
         GameObject node = FindNode(nodeName);
-        if (node != null)
+        UIPrefabDummy dummy = node != null && openFlag ? node.GetComponent<UIPrefabDummy>() : null;
+        if (dummy != null)
+        {
+            // A screen that closed itself (destroyed or hidden) under a node still shown comes again.
+            dummy.Open<Transform>(null);
+        }
+        else if (node != null)
         {
             node.SetActive(openFlag);
         }

@@ -87,7 +87,7 @@ public class SocialJobsTests
             game.Click("Camera/CloseBtn");
             game.Until(() => game.Shows("Hall/CreateBtn"));
             game.Click("Camera/CloseBtn");
-            game.Until(() => game.Level == "GameHall" && game.Do("dump").Contains("\"[World]" + me.Name + ": Level 0 Castle Gate, room 1: come and join me!\""), 30f);
+            game.Until(() => game.Level == "GameHall" && game.Do("dump").Contains("\"[World]" + me.Name + ": Level 1 Castle Gate, room 1: come and join me!\""), 30f);
         }
     }
 
