@@ -260,13 +260,14 @@ public class GrowthLastJobsTests
             game.Until(() => game.Label("FairyCallSettingUI/CallBtn/Label") == HostRun.Text(47017)
                 && game.Label("FairyCallSettingUI/Grid/Cell/m_SkillName") == HostRun.Text(12060) + ":Moonbeam");
             game.Click("FairyCallSettingUI/CallBtn");
-            game.Until(() => game.Label("FairyCallSettingUI/CallBtn/Label") == HostRun.Text(47122));
+            // the called fairy follows the role in the city, and goes at the call-off
+            game.Until(() => game.Label("FairyCallSettingUI/CallBtn/Label") == HostRun.Text(47122) && game.Shows("Fairy(Clone)"));
             game.Click("FairyCallSettingUI/SetBtn");
             game.Until(() => game.Shows("SetBtn/Pos2"));
             game.Click("SetBtn/Pos2");
             game.Until(() => game.Label("FairyCallSettingUI/Grid/Cell/m_SkillOrder") == HostRun.Text(47131) + "2");
             game.Click("FairyCallSettingUI/CallBtn");
-            game.Until(() => game.Label("FairyCallSettingUI/CallBtn/Label") == HostRun.Text(47017));
+            game.Until(() => game.Label("FairyCallSettingUI/CallBtn/Label") == HostRun.Text(47017) && !game.Shows("Fairy(Clone)"));
         }
     }
 
