@@ -21,9 +21,11 @@ namespace GameServer
     /// unlocked; the quick sell sells every unlocked rune of the bag for its Price. A rune's open
     /// attribute lines (locked 1; 2 is locked) are washed anew within their RuneEffect row: free
     /// the first FreeRefreshes times a day, then for the Diamond and Money of the runecord row of
-    /// its quality, the locked count and the advanced flag. An inherit passes a laid rune's lines
-    /// to a rune of the bag of no lower quality and as many open lines, and the bag rune's lines to
-    /// the laid one, for GameConfig 163's diamonds.
+    /// its quality, the locked count and the advanced flag. The advanced wash (a role whose Vip row
+    /// has Signbaptize) is never free nor counted, and a line keeps its value if the new one is
+    /// lower (the client warns of washing a starred line only in the plain wash). An inherit passes
+    /// a laid rune's lines to a rune of the bag of no lower quality and as many open lines, and the
+    /// bag rune's lines to the laid one, for GameConfig 163's diamonds.
     /// </summary>
     public class RuneArea : RequestArea
     {
@@ -204,7 +206,7 @@ namespace GameServer
         private void Refresh(GameSession session, C2SRuneRefreshAttr req)
         {
             Role role = session.Role;
-            PBRuneSlot slot = role == null ? null : WashedRune(role, req.item_id, req.rune_slot, req.type);
+            PBRuneSlot slot = role == null || (req.advanced != 0 && Tables.Get("Vip").Int(role.VipLevel, "Signbaptize") == 0) ? null : WashedRune(role, req.item_id, req.rune_slot, req.type);
             if (slot == null)
             {
                 return;
@@ -212,7 +214,7 @@ namespace GameServer
             lock (role)
             {
                 int quality = Tables.Item.Int(slot.rune_id, "Quality");
-                if (role.RuneRefreshes >= FreeRefreshes)
+                if (req.advanced != 0 || role.RuneRefreshes >= FreeRefreshes)
                 {
                     Tables cost = Tables.Get("runecord");
                     int locked = slot.rune_attrs.FindAll(a => a.locked == 2).Count;
@@ -222,12 +224,15 @@ namespace GameServer
                         return;
                     }
                 }
-                role.RuneRefreshes++;
-                DayCount(session, DayCountEnum.RUNE_REFRESH_COUNT, role.RuneRefreshes);
+                if (req.advanced == 0)
+                {
+                    role.RuneRefreshes++;
+                    DayCount(session, DayCountEnum.RUNE_REFRESH_COUNT, role.RuneRefreshes);
+                }
                 foreach (PBRuneAttr attr in slot.rune_attrs.FindAll(a => a.locked == 1))
                 {
                     PBRuneAttr washed = RedRuneArea.NewAttrs(slot.rune_id).rune_attrs.Find(a => a.effect == attr.effect);
-                    attr.value = washed == null ? attr.value : washed.value;
+                    attr.value = washed == null ? attr.value : req.advanced != 0 ? Math.Max(attr.value, washed.value) : washed.value;
                 }
                 SendSlot(session, req.item_id, slot);
             }

@@ -343,7 +343,7 @@ public class GrowthJobsTests
     [Fact]
     public void ARuneOfTheBagIsLaidIntoTheRamTakenOutAgainWashedLockedAndSparedByTheQuickSell()
     {
-        using (HostRun run = new HostRun("--new-role-items", FireRune + ":2," + StarRune + ":1"))
+        using (HostRun run = new HostRun("--new-role-items", FireRune + ":2," + StarRune + ":1", "--new-role-vip", "4", "--new-role-diamonds", "40", "--new-role-gold", "200"))
         {
             HostGame game = run.InCity();
             game.Click("StarBtn");
@@ -372,6 +372,15 @@ public class GrowthJobsTests
             game.Click("XiLian/Btns/XiLianBtn");
             game.Until(() => role.RuneRefreshes == 1 && game.Label("XiLian/Attr2/lbl_Desc").Split(' ')[1] == "+" + attrs[2].value);
             Assert.True(attrs[0].locked == 2 && attrs[0].value == kept && attrs[1].value >= 10 && attrs[1].value <= 30);
+            // VIP 4 (Signbaptize) turns the advanced wash on: never free, runecord's advanced row, no open line falls
+            int low = attrs[1].value;
+            game.Click("XiLian/Btns/SuperBtn");
+            game.Until(() => game.Shows("MessageBox/m_OkBtn"));
+            game.Click("MessageBox/m_OkBtn");
+            game.Until(() => game.Label("XiLian/lbl_Remind") == string.Format(HostRun.Text(3091), 40, 200));
+            game.Click("XiLian/Btns/XiLianBtn");
+            game.Until(() => role.Diamond == 0 && role.Money == 0);
+            Assert.True(role.RuneRefreshes == 1 && attrs[1].value >= low);
             game.Click("XiLian/Btns/LayInBtn");
             game.Until(() => game.Shows("Pages/Page/Hole0/RuneForShortName") && !game.Shows("XiLian/Btns/LayInBtn"));
             // tapped while the lock box is checked, the bag's first rune locks; the quick sell (asked twice) spares it
