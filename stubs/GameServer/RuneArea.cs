@@ -22,10 +22,9 @@ namespace GameServer
     /// attribute lines (locked 1; 2 is locked) are washed anew within their RuneEffect row: free
     /// the first FreeRefreshes times a day, then for the Diamond and Money of the runecord row of
     /// its quality, the locked count and the advanced flag. The advanced wash (a role whose Vip row
-    /// has Signbaptize) is never free nor counted, and a line keeps its value if the new one is
-    /// lower (the client warns of washing a starred line only in the plain wash). An inherit passes
-    /// a laid rune's lines to a rune of the bag of no lower quality and as many open lines, and the
-    /// bag rune's lines to the laid one, for GameConfig 163's diamonds.
+    /// has Signbaptize) is never free nor counted. An inherit passes a laid rune's lines to a rune
+    /// of the bag of no lower quality and as many open lines, and the bag rune's lines to the laid
+    /// one, for GameConfig 163's diamonds.
     /// </summary>
     public class RuneArea : RequestArea
     {
@@ -232,7 +231,7 @@ namespace GameServer
                 foreach (PBRuneAttr attr in slot.rune_attrs.FindAll(a => a.locked == 1))
                 {
                     PBRuneAttr washed = RedRuneArea.NewAttrs(slot.rune_id).rune_attrs.Find(a => a.effect == attr.effect);
-                    attr.value = washed == null ? attr.value : req.advanced != 0 ? Math.Max(attr.value, washed.value) : washed.value;
+                    attr.value = washed == null ? attr.value : washed.value;
                 }
                 SendSlot(session, req.item_id, slot);
             }

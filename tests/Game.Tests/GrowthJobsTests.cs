@@ -372,15 +372,14 @@ public class GrowthJobsTests
             game.Click("XiLian/Btns/XiLianBtn");
             game.Until(() => role.RuneRefreshes == 1 && game.Label("XiLian/Attr2/lbl_Desc").Split(' ')[1] == "+" + attrs[2].value);
             Assert.True(attrs[0].locked == 2 && attrs[0].value == kept && attrs[1].value >= 10 && attrs[1].value <= 30);
-            // VIP 4 (Signbaptize) turns the advanced wash on: never free, runecord's advanced row, no open line falls
-            int low = attrs[1].value;
+            // VIP 4 (Signbaptize) turns the advanced wash on: never free, runecord's advanced row
             game.Click("XiLian/Btns/SuperBtn");
             game.Until(() => game.Shows("MessageBox/m_OkBtn"));
             game.Click("MessageBox/m_OkBtn");
             game.Until(() => game.Label("XiLian/lbl_Remind") == string.Format(HostRun.Text(3091), 40, 200));
             game.Click("XiLian/Btns/XiLianBtn");
             game.Until(() => role.Diamond == 0 && role.Money == 0);
-            Assert.True(role.RuneRefreshes == 1 && attrs[1].value >= low);
+            Assert.Equal(1, role.RuneRefreshes);
             game.Click("XiLian/Btns/LayInBtn");
             game.Until(() => game.Shows("Pages/Page/Hole0/RuneForShortName") && !game.Shows("XiLian/Btns/LayInBtn"));
             // tapped while the lock box is checked, the bag's first rune locks; the quick sell (asked twice) spares it
