@@ -284,8 +284,10 @@ public class BattleJobsTests
     {
         using (HostRun run = new HostRun("--new-role-diamonds", "10"))
         {
-            HostGame game = run.InCity();
+            HostGame game = run.InCity(0);
             Die(game);
+            // D05: the lose window's bars, the role's life, damage and defences against stage 6's SenceValue row
+            Assert.Equal("85% Strong,70% Fair,0% Weak", string.Join(",", new[] { "Life", "Damage", "Defence" }.Select(b => game.Label("NoteNormal/" + b + "/Value") + " " + game.Label("NoteNormal/" + b + "/Auto"))));
             game.Click("SummaryUI/Lose/Panel/ReliveButton");
             game.Until(() => !game.Shows("SummaryUI/Lose") && game.Shows("Attackstick"));
             Assert.Equal(0, ActivityJobsTests.Me(run).Diamond);
