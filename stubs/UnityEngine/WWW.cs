@@ -22,8 +22,9 @@ namespace UnityEngine
         public WWW(string url)
         {
             this.url = url;
-            m_Task = Task.Run(() => Fetch(url));
-            s_Pending.Add(this);
+            // A thread of its own and a blocking request: many downloads at once must not wait for the pool's threads.
+            m_Task = Task.Factory.StartNew(() => Fetch(url), TaskCreationOptions.LongRunning);
+            lock (s_Pending) s_Pending.Add(this);
         }
 
         public string url { get; private set; }
@@ -57,7 +58,7 @@ namespace UnityEngine
         public AudioClip GetAudioClip(bool threeD, bool stream) { return new AudioClip { name = url }; }
         public AudioClip GetAudioClip(bool threeD, bool stream, AudioType audioType) { return new AudioClip { name = url }; }
 
-        public void Dispose() { s_Pending.Remove(this); }
+        public void Dispose() { lock (s_Pending) s_Pending.Remove(this); }
 
 
         static byte[] Fetch(string url)
@@ -66,10 +67,12 @@ namespace UnityEngine
             {
                 Uri uri = new Uri(url);
                 if (!uri.IsLoopback) throw new IOException("Could not resolve host: " + uri.Host);
-                using (HttpResponseMessage r = s_Http.GetAsync(uri).Result)
+                using (HttpResponseMessage r = s_Http.Send(new HttpRequestMessage(HttpMethod.Get, uri)))
+                using (MemoryStream body = new MemoryStream())
                 {
                     if (!r.IsSuccessStatusCode) throw new IOException((int)r.StatusCode + " " + r.ReasonPhrase);
-                    return r.Content.ReadAsByteArrayAsync().Result;
+                    r.Content.ReadAsStream().CopyTo(body);
+                    return body.ToArray();
                 }
             }
             string path = url;
@@ -88,13 +91,14 @@ namespace UnityEngine
         internal static void CommitAll()
         {
             if (s_Pending.Count == 0) return;
-            WWW[] pending = s_Pending.ToArray();
+            WWW[] pending;
+            lock (s_Pending) pending = s_Pending.ToArray();
             try { Task.WaitAll(Array.ConvertAll(pending, w => (Task)w.m_Task), TimeSpan.FromSeconds(2)); }
             catch (AggregateException) { }
             foreach (WWW w in pending)
             {
                 if (!w.m_Task.IsCompleted) continue;
-                s_Pending.Remove(w);
+                lock (s_Pending) s_Pending.Remove(w);
                 if (w.m_Task.IsFaulted)
                 {
                     Exception e = w.m_Task.Exception.GetBaseException();
