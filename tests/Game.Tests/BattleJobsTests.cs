@@ -417,6 +417,8 @@ public class BattleJobsTests
             game.Click("FastThroughButton");
             game.Until(() => game.ShowsText(HostRun.Text(-105002)));
             Assert.Equal(1, ActivityJobsTests.Me(run).ThroughFloor);
+            game.Click("CloseBtn");
+            game.Until(() => game.Level == "GameHall" && game.Shows("role_name_lbl"), 40f);
         }
     }
 
