@@ -11,7 +11,7 @@ public class GrowthLastJobsTests
     [Fact]
     public void AFormationIsActivatedForItsDiamondsAndItsLevelUpWantsStarPower()
     {
-        using (HostRun run = new HostRun("--new-role-diamonds", "20"))
+        using (HostRun run = new HostRun("--new-role-diamonds", "20", "--new-role-rune-star-power", "30"))
         {
             HostGame game = run.InCity();
             game.Click("StarBtn");
@@ -29,6 +29,9 @@ public class GrowthLastJobsTests
             game.Click("ConstellationTipsCell(Clone)/CancelBtn");
             game.Click("GoBtn");
             Assert.Equal("10 (+5)", game.Label("ConstellationTipsCell/Label_UpDescRight"));
+            game.Click("ConstellationTipsCell(Clone)/OkBtn");
+            game.Until(() => game.Label("ConstellationUpCell/Label_Cost") == string.Format(HostRun.Text(47669), 60));
+            game.Click("GoBtn");
             game.Click("ConstellationTipsCell(Clone)/OkBtn");
             game.Until(() => game.ShowsText(HostRun.Text(-201404)));
         }
