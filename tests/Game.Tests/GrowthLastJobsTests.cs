@@ -617,7 +617,7 @@ public class GrowthLastJobsTests
     [Fact]
     public void TheRuneScenesShopButtonListsTheRuneShop()
     {
-        using (HostRun run = new HostRun())
+        using (HostRun run = new HostRun("--new-role-gold", "300"))
         {
             HostGame game = run.InCity();
             game.Click("RuneBtn");
@@ -625,6 +625,9 @@ public class GrowthLastJobsTests
             game.Click("Camera/ShopBtn");
             game.Until(() => game.Label("RuneShop/ShopUI/Pages/Page0/ShopItemCell/Name") == "[6fff21]Rune of Fire[-]");
             Assert.Equal("300", game.Label("Page0/ShopItemCell/Price"));
+            game.Click("RuneShop/ShopUI/Pages/Page0/ShopItemCell(Clone)");
+            game.Click("TooltipsButton231");
+            game.Until(() => BagArea.CountItems(run.Server.State.Roles()[0], 80001) == 1);
         }
     }
 
