@@ -11,7 +11,7 @@ public class GrowthLastJobsTests
     [Fact]
     public void AFormationIsActivatedForItsDiamondsAndItsLevelUpWantsStarPower()
     {
-        using (HostRun run = new HostRun("--new-role-diamonds", "20"))
+        using (HostRun run = new HostRun("--new-role-diamonds", "20", "--new-role-rune-star-power", "30"))
         {
             HostGame game = run.InCity();
             game.Click("StarBtn");
@@ -29,6 +29,9 @@ public class GrowthLastJobsTests
             game.Click("ConstellationTipsCell(Clone)/CancelBtn");
             game.Click("GoBtn");
             Assert.Equal("10 (+5)", game.Label("ConstellationTipsCell/Label_UpDescRight"));
+            game.Click("ConstellationTipsCell(Clone)/OkBtn");
+            game.Until(() => game.Label("ConstellationUpCell/Label_Cost") == string.Format(HostRun.Text(47669), 60));
+            game.Click("GoBtn");
             game.Click("ConstellationTipsCell(Clone)/OkBtn");
             game.Until(() => game.ShowsText(HostRun.Text(-201404)));
         }
@@ -614,7 +617,7 @@ public class GrowthLastJobsTests
     [Fact]
     public void TheRuneScenesShopButtonListsTheRuneShop()
     {
-        using (HostRun run = new HostRun())
+        using (HostRun run = new HostRun("--new-role-gold", "300"))
         {
             HostGame game = run.InCity();
             game.Click("RuneBtn");
@@ -622,6 +625,9 @@ public class GrowthLastJobsTests
             game.Click("Camera/ShopBtn");
             game.Until(() => game.Label("RuneShop/ShopUI/Pages/Page0/ShopItemCell/Name") == "[6fff21]Rune of Fire[-]");
             Assert.Equal("300", game.Label("Page0/ShopItemCell/Price"));
+            game.Click("RuneShop/ShopUI/Pages/Page0/ShopItemCell(Clone)");
+            game.Click("TooltipsButton231");
+            game.Until(() => BagArea.CountItems(run.Server.State.Roles()[0], 80001) == 1);
         }
     }
 
