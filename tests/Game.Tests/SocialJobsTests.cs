@@ -45,6 +45,8 @@ public class SocialJobsTests
             game.Until(() => cara.FriendIds.Count == 1 && !game.Shows("Friends/InviteCount"));
             game.Click("MyFriendsTab");
             game.Until(() => game.Label("FriendMainCell/RoleName") == "Cara");
+            game.Click("FriendMainCell");
+            game.Until(() => game.Label("PlayerEquipUI/Name") == "Cara");
             game.Click("RemoveTab");
             game.Until(() => game.Label("DeleteCell/RoleName") == "Cara");
             game.Click("DeleteCell/DeleteBtn");
