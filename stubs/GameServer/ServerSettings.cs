@@ -20,7 +20,8 @@ namespace GameServer
     /// --new-role-titles ID,ID (earned). --other-roles N
     /// makes N roles of other players, standing in the city, on the first server; with --other-gangs N the
     /// first N of them lead a gang each (--territory-battle-in N: they bid for the cities, whose battle
-    /// opens N seconds after the start). --shutdown-in N: a role entering the game is told each second that
+    /// opens N seconds after the start; --territory-ready-in N: the bidding closes, ready for battle, N seconds
+    /// after the start). --shutdown-in N: a role entering the game is told each second that
     /// the server shuts down in N, N-1, ... seconds, then the server puts it off (a forced disconnect).
     /// --gm-pop-ui TYPE:TEXT: the GM's push (S2C_POP_GM_UI) to a role once it is in the hall (its first
     /// C2S_TIME_DIAMOND_SHOW): type 36 a GM mail of TEXT, another type the call to customer service.
@@ -72,6 +73,7 @@ namespace GameServer
         public List<string[]> GiftCodes = new List<string[]>();
         public int OtherGangs;
         public int TerritoryBattleIn;
+        public int TerritoryReadyIn;
         //--- the servers listed, and which of them this one is (from 1)
         public int Servers = 1;
         public int ServerId = 1;
@@ -142,6 +144,7 @@ namespace GameServer
             }
             settings.OtherGangs = IntOption(args, "--other-gangs", 0);
             settings.TerritoryBattleIn = IntOption(args, "--territory-battle-in", 0);
+            settings.TerritoryReadyIn = IntOption(args, "--territory-ready-in", 0);
             settings.Servers = Math.Max(1, IntOption(args, "--servers", 1));
             return settings;
         }

@@ -45,6 +45,7 @@ namespace GameServer
             State.MakeOtherRoles(settings.OtherRoles, settings.CityId, settings.NewRolePassedScenes);
             State.MakeOtherGangs(settings.OtherGangs);
             State.TerritoryBattleIn(settings.TerritoryBattleIn);
+            State.TerritoryReadyIn(settings.TerritoryReadyIn);
             for (int id = 1; id <= settings.Servers; id++)
             {
                 Servers.Add(id == settings.ServerId ? settings : settings.ForServer(id));

@@ -547,9 +547,17 @@ namespace GameServer
         /// </summary>
         public void TerritoryOpenBattle()
         {
+            TerritoryPhase(TerritoryArea.StateBattle);
+        }
+
+        /// <summary>
+        /// The war goes on to the phase: the roles on the territory screen see each city change.
+        /// </summary>
+        public void TerritoryPhase(int phase)
+        {
             lock (GangLock)
             {
-                TerritoryState = TerritoryArea.StateBattle;
+                TerritoryState = phase;
                 foreach (int city in Tables.Get("GangTower").Ids)
                 {
                     foreach (Role viewer in TerritoryViewers.ToArray())
@@ -585,6 +593,19 @@ namespace GameServer
         }
 
         private Timer m_TerritoryClock;
+
+        /// <summary>
+        /// The war's bidding closes after the seconds: it is ready for battle, when a role supports a bidding gang.
+        /// </summary>
+        public void TerritoryReadyIn(int seconds)
+        {
+            if (seconds > 0)
+            {
+                m_TerritoryReadyClock = new Timer(o => TerritoryPhase(TerritoryArea.StateReady), null, seconds * 1000, Timeout.Infinite);
+            }
+        }
+
+        private Timer m_TerritoryReadyClock;
 
         public TerritoryBattle TerritoryBattleOf(Role role)
         {

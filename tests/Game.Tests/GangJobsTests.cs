@@ -466,16 +466,14 @@ public class GangJobsTests
     [Fact]
     public void OnceTheWarIsReadyAMemberSupportsABiddingGangOnce()
     {
-        using (HostRun run = new HostRun())
+        using (HostRun run = new HostRun("--other-roles", "1", "--other-gangs", "1", "--territory-battle-in", "3600", "--territory-ready-in", "1"))
         {
             HostGame game = InGangActivities(run);
-            run.Server.State.TerritoryBids[1] = new Dictionary<Gang, int> { { run.Server.State.Gangs[0], 1200 } };
-            run.Server.State.TerritoryState = TerritoryArea.StateReady;
             game.Click("GangActivity/ActivityUI/BtnList/Activity_Item_Cell_3");
             OpenCity(game);
             game.Click("GangCityUI/Auction/Icon0");
             game.Click("GangSupport/SupportBtn");
-            game.Until(() => game.Label("GangCityUI/Auction/SupportLbl") == "You support Lions.");
+            game.Until(() => game.Label("GangCityUI/Auction/SupportLbl") == "You support " + run.Server.State.Gangs[0].Name + ".");
             Assert.Single(run.Server.State.TerritorySupports[1]);
         }
     }
