@@ -41,6 +41,14 @@ public class LKUITableView : MonoBehaviour
     }
 
     /// <summary>
+    /// The rows come as the table starts: a screen may choose its page before it hands the table its data source.
+    /// </summary>
+    void Start()
+    {
+        ReloadData();
+    }
+
+    /// <summary>
     /// Lays the rows out anew from the first, at the top of the view.
     /// </summary>
     public void ReloadData()

@@ -32,9 +32,7 @@ public class QuestJobsTests
             dynamic quests = game.GameType("Client").GetProperty("QuestMgr").GetValue(null);
             game.Until(() => me.QuestStates[2] == QuestArea.StateFinishable && quests.FinishableQuests.Contains(2));
 
-            // the first open lists nothing (its tab is chosen before its table has a data source): the tab again
             game.Click("QuestBtn");
-            game.Click("Tabs/AcceptedTab");
             game.Until(() => game.ShowsText("[6fff21][Main] The Gate[-]: Reach level 2"));
             game.Click("NPC/NPC#0");
             game.Do("wait 1");
