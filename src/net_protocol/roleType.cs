@@ -5,7 +5,7 @@ namespace net_protocol
     [ProtoContract(Name=@"roleType")]
     public enum roleType
     {
-        [ProtoEnum(Name=@"ROLE_BOSS", Value=4)]
-        ROLE_BOSS = 4
+        [ProtoEnum(Name=@"ROLE_BOSS", Value=1)]
+        ROLE_BOSS = 1
     }
 }

@@ -306,14 +306,17 @@ public class ActivityJobsTests
             run.Server.State.WorldBossCaller = "Rival";
             run.Server.State.WorldBossCallTime = System.DateTimeOffset.UtcNow.ToUnixTimeSeconds();
             HostGame game = run.InCity();
+            Me(run).BossDamage = 500; Me(run).BossDamageCall = run.Server.State.WorldBossCallTime; Me(run).BossHit = 9001;
             game.Click("ActiveBtn");
             game.Until(() => game.Shows("ActivityUI/BtnList/Activity_Item_Cell_0"));
             game.Click("ActivityUI/m_EnterBtn");
             game.Until(() => game.Label("WorldBossUI/boss0/m_lblSceneName") == "Frost Giant(0/3)");
             game.Do("wait 1");
             game.Click("WorldBossUI/m_BtnFight");
-            // the rank panel lists the fighters and counts down the fight's time
+            // the rank panel lists the fighters and counts down the fight's time; the boss has the life the server says is left
             game.Until(() => game.Level == "PvPScene" && !game.Shows("Camera2D/Ready") && (game.Label("RankNode/node/CdTime") ?? "").StartsWith("29:"), 30f);
+            dynamic scene = game.GameType("SceneControl").GetField("mSelf").GetValue(null);
+            game.Until(() => ((IEnumerable<object>)scene.mAllModelGoDic.Values).Any(m => ((dynamic)m).GroupType == 1 && ((dynamic)m).CUnderAttack.Life == 1000));
             Assert.Equal(BossArea.FightWorld, Me(run).BossFight);
             game.Click("ExitBtn");
             game.Until(() => Me(run).BossFight == 0 && game.Level == "GameHall" && game.Shows("role_name_lbl"), 30f);
