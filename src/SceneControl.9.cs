@@ -702,12 +702,37 @@ public partial class SceneControl : MonoBehaviour
             {
                 InitSoul();
             }
+            else if (Client.CurrentScene.PveOne_Type == (int)SP_SceneType.Challenge_Boss)
+            {
+                InitChallengeBoss();
+            }
         }
         if (IsNormalStart)
         {
             InitBefore();
         }
         m_bWinEnd = false;
+    }
+
+    /// <summary>
+    /// The boss challenge: every boss of the list waits mid-field from the start, as the field boss
+    /// waits, and is kept in MonsterObj, where a death counts it off (the next Fight banner, or the
+    /// win after the last).
+    /// </summary>
+    private void InitChallengeBoss()
+    {
+        List<ChallengeBossData> bosses = Client.ChallengeBossMgr.MonsterList;
+        Vector3 pos = new Vector3((m_Range.left + m_Range.right) / 2, (m_Range.top + m_Range.bottom) / 2, 0);
+        Client.ChallengeBossMgr.MonsterObj.Clear();
+        for (int i = 0; i < bosses.Count; i++)
+        {
+            ModelGameObject boss = AddSole(bosses[i].BossID, pos, Vector3.left, 1, false);
+            if (boss != null)
+            {
+                boss.CMonsterAi.InitWaiting(boss.CMove.Data.BornToward, pos, boss.CAttack.Data.Zoom);
+                Client.ChallengeBossMgr.MonsterObj.Add(boss);
+            }
+        }
     }
 
     private void Update()

@@ -106,10 +106,11 @@ public class TowerJobsTests
             game.Click("BoxBtn");
             game.Until(() => game.ShowsText(HostRun.Text(-105033)));
             game.Click("BeginBtn");
-            game.Until(() => game.Level == "PvPScene" && game.Shows("Attackstick"), 30f);
-            game.Click("ExitBtn");
-            game.Click("MessageBox/m_OkBtn");
-            game.Until(() => game.Shows("WinWindow") && run.Server.State.Roles().Single().ChallengeFought, 30f);
+            // the boss (the dire wolf) wakes with its warning; a tap hits it, its bite fells the role: the end with the damage
+            game.Until(() => game.Level == "PvPScene" && game.Label("WarnUI/SmallWarn1") == HostRun.Text(46201), 30f);
+            game.Click("Attackstick");
+            game.Until(() => game.ShowsText("Lv1 Dire Wolf"));
+            game.Until(() => game.Shows("WinWindow") && run.Server.State.Roles().Single().ChallengeScore > 0, 30f);
 
             // started again: the box holds rank 1's reward, the day's fight is used
             game = run.Game(device);
