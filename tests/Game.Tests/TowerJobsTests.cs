@@ -106,11 +106,15 @@ public class TowerJobsTests
             game.Click("BoxBtn");
             game.Until(() => game.ShowsText(HostRun.Text(-105033)));
             game.Click("BeginBtn");
-            // the boss (the dire wolf) wakes with its warning; a tap hits it, its bite fells the role: the end with the damage
-            game.Until(() => game.Level == "PvPScene" && game.Label("WarnUI/SmallWarn1") == HostRun.Text(46201), 30f);
-            game.Click("Attackstick");
-            game.Until(() => game.ShowsText("Lv1 Dire Wolf"));
+            // the boss (the shadow wolf) waits mid-field; the role's taps fell it: the last boss counted off, the win with the damage
+            game.Until(() => game.Level == "PvPScene" && game.Shows("Attackstick"), 30f);
+            for (int i = 0; i < 30 && !game.Shows("WinWindow"); i++)
+            {
+                game.Click("Attackstick");
+                game.Do("wait 0.6");
+            }
             game.Until(() => game.Shows("WinWindow") && run.Server.State.Roles().Single().ChallengeScore > 0, 30f);
+            Assert.Equal(1, ((dynamic)game.GameType("Client").GetProperty("ChallengeBossMgr").GetValue(null)).BossListIndex);
 
             // started again: the box holds rank 1's reward, the day's fight is used
             game = run.Game(device);
