@@ -341,6 +341,8 @@ public class RoleJobsTests
             Assert.Equal("Lv1", game.Label("RoleEquipPage/Level"));
             Assert.Equal("3", game.Label("RoleUI/MainBag/Bag/Table/BaseRowCell/Cell0/Count"));
             Assert.Equal(HostRun.Text(8275), game.Label("RightBtn/Label"));
+            game.Click("RoleUI/MainBag/Bag/Table/BaseRowCell/Cell0#0");
+            game.Until(() => game.ShowsText("Healing Potion"));
 
             game.Click("RightBtn");
             game.Until(() => game.Shows("RoleUI/RoleDetailUI/Life"));
