@@ -250,6 +250,17 @@ namespace GameServer
             return scenes[Math.Min(scenes.IndexOf(role.ZodiacWon) + 1, scenes.Count - 1)];
         }
 
+        /// <summary>
+        /// The highest open scene and its battle (the Constellation_Scene row's BattleType).
+        /// </summary>
+        public static PBConstellationScene ZodiacScene(Role role)
+        {
+            PBConstellationScene scene = new PBConstellationScene();
+            scene.scene_id = ZodiacOpen(role);
+            scene.battle_id = Tables.Get("Constellation_Scene").IntBy("SceneID", scene.scene_id.ToString(), "BattleType");
+            return scene;
+        }
+
         bool ZodiacTake(GameSession session, int sceneId, int times, int highest)
         {
             Role role = session.Role;
@@ -273,6 +284,7 @@ namespace GameServer
             {
                 return;
             }
+            role.InScene = sceneId;
             PBInt resp = new PBInt();
             resp.int_value = sceneId;
             session.Send(NetOpcodes_S2CEnum.S2C_SCENE_ENTERED, resp);
@@ -284,16 +296,19 @@ namespace GameServer
         void ZodiacPassed(GameSession session, C2SOutScene req)
         {
             Role role = session.Role;
-            if (role == null || req.is_pass == 0 || !ZodiacTake(session, req.scene_id, 1, ZodiacOpen(role)))
+            if (role == null)
+            {
+                return;
+            }
+            role.InScene = 0;
+            if (req.is_pass == 0 || !ZodiacTake(session, req.scene_id, 1, ZodiacOpen(role)))
             {
                 return;
             }
             role.ZodiacFought++;
             role.ZodiacWon = Math.Max(role.ZodiacWon, req.scene_id);
             DayCount(session, DayCountEnum.ZODIAC_DAY_COUNT, ZodiacLeft(role));
-            PBConstellationScene resp = new PBConstellationScene();
-            resp.scene_id = ZodiacOpen(role);
-            session.Send(NetOpcodes_S2CEnum.S2C_CONSTELLATION_PASSED, resp);
+            session.Send(NetOpcodes_S2CEnum.S2C_CONSTELLATION_PASSED, ZodiacScene(role));
         }
 
         /// <summary>

@@ -97,7 +97,7 @@ namespace GameServer
                         msg.constellation_runes.Add(constellation);
                     }
                 }
-                msg.constellation_scene = new PBConstellationScene();
+                msg.constellation_scene = DungeonArea.ZodiacScene(role);
                 session.Send(NetOpcodes_S2CEnum.S2C_CONSTELLATION_IN, msg);
             }
         }

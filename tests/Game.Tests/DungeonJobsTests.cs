@@ -29,15 +29,43 @@ public class DungeonJobsTests
     }
 
     [Fact]
-    public void D07_TheWheelsBattleButtonOpensTheZodiacPageWithTheDaysAttempts()
+    public void D07_TheWheelsBattleButtonOpensTheZodiacPageWhoseStageIsFoughtAndOnceWonMoppedUp()
     {
-        using (HostRun run = new HostRun())
+        using (HostRun run = new HostRun("--new-role-vip", "5"))
         {
             HostGame game = run.InCity();
             game.Click("StarBtn");
-            game.Until(() => game.Level == "Star" && game.Shows("StarMainUI/BattleBtn"));
+            game.Until(() => game.Level == "Star" && game.Label("StarMainUI/m_TitleName") == "The Ram");
             game.Click("StarMainUI/BattleBtn");
             game.Until(() => game.Label("ZodiacUI/DayCount") == string.Format(HostRun.Text(30177), 3));
+            // the Ram's stage item: its panel fights it; the fight ends in the rune scene, back to the city
+            game.Click("Item1");
+            game.Click("SceneUI/m_EnterButton");
+            game.Until(() => game.Shows("Attackstick"));
+            game.Do("wait 2");
+            for (int i = 0; i < 20 && game.Shows("Attackstick"); i++)
+            {
+                game.Click("Attackstick");
+                game.Do("wait 0.6");
+            }
+            game.Until(() => game.Label("SummaryUI/Win/Panel/BattleKillNumLabel") == "2");
+            game.Click("SummaryUI/Win/Panel");
+            game.Until(() => game.Shows("SummaryUI/Win/Panel/ConfirmButton"));
+            game.Do("wait 1");
+            game.Click("SummaryUI/Win/Panel/ConfirmButton");
+            game.Until(() => game.Level == "RuneScene" && game.Shows("Camera/BackBtn"), 40f);
+            game.Click("Camera/BackBtn");
+            game.Until(() => game.Level == "GameHall" && game.Shows("StarBtn"), 40f);
+            // the wheel reopens the page; the won stage's auto-fight mops it up once for its award
+            game.Click("StarBtn");
+            game.Until(() => game.Shows("ZodiacUI/Pages/Page(Clone)/Item1"));
+            game.Click("Item1");
+            game.Click("SceneUI/m_AutoPlayButton");
+            game.Until(() => game.Label("ZodiacAutoFightUI/m_SweepTicketLbl") == HostRun.Text(30164) + ":0");
+            game.Click("ZodiacAutoFightUI/m_AutoOnceFightBtn");
+            game.Until(() => game.Shows("MessageBox/m_OkBtn"));
+            game.Click("MessageBox/m_OkBtn");
+            game.Until(() => game.Do("dump").Contains("Healing Potion[-] [6fff21]+1"));
             game.Click("ZodiacUI/CloseBtn");
             game.Until(() => !game.Shows("ZodiacUI") && game.Shows("StarMainUI/BattleBtn"));
         }
