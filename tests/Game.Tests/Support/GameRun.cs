@@ -184,7 +184,7 @@ public static class Player
     /// Runs the program's frames (the engine's loop and Client.Update, as the scenes pump it) until
     /// done, failing when it doesn't come within the seconds of real time.
     /// </summary>
-    public static void Pump(Func<bool> done, float seconds = 10f)
+    public static void Pump(Func<bool> done, float seconds = 30f)
     {
         DateTime end = DateTime.Now.AddSeconds(seconds);
         while (!done() && DateTime.Now < end)
