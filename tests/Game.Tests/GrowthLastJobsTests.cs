@@ -566,7 +566,7 @@ public class GrowthLastJobsTests
     }
 
     [Fact]
-    public void AnOpenBattleOfTheHellMapStartsItsFight()
+    public void AWonBattleOfTheHellMapRedeemsTheMap()
     {
         using (HostRun run = new HostRun("--new-role-wing-level", "3"))
         {
@@ -578,7 +578,18 @@ public class GrowthLastJobsTests
             game.Click("WingOut/Pages/Page0/WingMapEvil(Clone)");
             game.Until(() => game.Label("Wing5/Lbl_Title") == "Ash Gate");
             game.Click("Wing5/EnterBtn");
-            game.Until(() => game.Level == "PvPScene" && game.Shows("MainControl") && !game.Shows("Camera2D/Ready"), 30f);
+            game.Until(() => game.Level == "PvPScene" && game.Shows("Attackstick") && !game.Shows("Camera2D/Ready"), 30f);
+            for (int i = 0; i < 30 && game.Shows("Attackstick"); i++)
+            {
+                game.Click("Attackstick");
+                game.Do("wait 0.6");
+            }
+            game.Until(() => game.Label("SummaryUI/Win/Panel/BattleKillNumLabel") == "2");
+            game.Click("SummaryUI/Win/Panel");
+            game.Until(() => game.Shows("SummaryUI/Win/Panel/ConfirmButton"));
+            game.Do("wait 1");
+            game.Click("SummaryUI/Win/Panel/ConfirmButton");
+            game.Until(() => game.Level == "Wing" && game.Label("WingOut/Pages/Page0/Lbl_Title") == "Heaven of Dawn", 40f);
         }
     }
 
