@@ -129,11 +129,7 @@ public class BattleJobsTests
             OpenStage(game, 5);
             Enter(game);
             game.Do("wait 2");
-            for (int i = 0; i < 20 && game.Shows("Attackstick"); i++)
-            {
-                game.Click("Attackstick");
-                game.Do("wait 0.6");
-            }
+            game.Attack(() => !game.Shows("Attackstick"));
             game.Until(() => game.Label("SummaryUI/Win/Panel/BattleKillNumLabel") == "2");
             // a tap on the result turns it to its prize page
             game.Click("SummaryUI/Win/Panel");
@@ -346,11 +342,7 @@ public class BattleJobsTests
             game.Click("ContinueThroughButton");
             game.Until(() => game.Level == "PvPScene" && game.Shows("MainControl") && !game.Shows("Camera2D/Ready"), 30f);
             game.Do("wait 2");
-            for (int i = 0; i < 20 && game.Shows("Attackstick"); i++)
-            {
-                game.Click("Attackstick");
-                game.Do("wait 0.6");
-            }
+            game.Attack(() => !game.Shows("Attackstick"));
             game.Until(() => game.Label("SummaryUI/ThroughWin/Panel/IndexLabel") == "1");
             Assert.Equal(10, ActivityJobsTests.Me(run).ThroughPoints);
             game.Click("SummaryUI/ThroughWin/Panel/ExitButton");
@@ -431,11 +423,7 @@ public class BattleJobsTests
             game.LogIn();
             game.CreateRole(2);
             game.Until(() => game.Level == "PvPScene" && Lives(game).Count == 2, 40f);
-            for (int i = 0; i < 20 && !game.Shows("NewbieSceneEndDialog"); i++)
-            {
-                game.Click("Attackstick");
-                game.Do("wait 0.6");
-            }
+            game.Attack(() => game.Shows("NewbieSceneEndDialog"));
             // a wolf half dead: the end dialog, its text after the fade; a tap shows it all, the next passes scene 1
             // and enters scene 2
             game.Until(() => game.Shows("NewbieSceneEndDialog/Text"));

@@ -43,11 +43,7 @@ public class DungeonJobsTests
             game.Click("SceneUI/m_EnterButton");
             game.Until(() => game.Shows("Attackstick"));
             game.Do("wait 2");
-            for (int i = 0; i < 20 && game.Shows("Attackstick"); i++)
-            {
-                game.Click("Attackstick");
-                game.Do("wait 0.6");
-            }
+            game.Attack(() => !game.Shows("Attackstick"));
             game.Until(() => game.Label("SummaryUI/Win/Panel/BattleKillNumLabel") == "2");
             game.Click("SummaryUI/Win/Panel");
             game.Until(() => game.Shows("SummaryUI/Win/Panel/ConfirmButton"));
@@ -154,11 +150,7 @@ public class DungeonJobsTests
             game.Click("Seats/BeginButton");
             game.Until(() => game.Level == "PvPScene" && game.Shows("MainControl") && !game.Shows("Camera2D/Ready"), 30f);
             game.Do("wait 2");
-            for (int i = 0; i < 20 && game.Shows("Attackstick"); i++)
-            {
-                game.Click("Attackstick");
-                game.Do("wait 0.6");
-            }
+            game.Attack(() => !game.Shows("Attackstick"));
             game.Until(() => game.Label("TowerAward/Player1AwardLable") == "Gold 100" && game.Shows("TowerAward/exitButton"));
             Assert.Equal(money + 100, me.Money);
             game.Click("TowerAward/exitButton");
@@ -230,11 +222,7 @@ public class DungeonJobsTests
             game.Click("Room/BeginButton");
             game.Until(() => game.Level == "PvPScene" && game.Shows("MainControl") && !game.Shows("Camera2D/Ready"), 30f);
             game.Do("wait 2");
-            for (int i = 0; i < 20 && game.Shows("Attackstick"); i++)
-            {
-                game.Click("Attackstick");
-                game.Do("wait 0.6");
-            }
+            game.Attack(() => !game.Shows("Attackstick"));
             game.Until(() => game.Label("SummaryUI/Win/Panel/BattleKillNumLabel") == "2");
             game.Click("SummaryUI/Win/Panel");
             game.Until(() => (game.Label("SummaryUI/Win/Panel/RoleExpNumLabel") ?? "").Contains("100"));

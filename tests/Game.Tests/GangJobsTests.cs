@@ -387,11 +387,7 @@ public class GangJobsTests
             game.Until(() => game.Level == "PvPScene" && game.Shows("MainControl"), 30f);
             // the gang it meets (the other role's) on the field: one a side, till the wait before the fight ends
             game.Until(() => game.Label("UIGangGvGBattleDetail/Friends") == "1" && game.Label("UIGangGvGBattleDetail/Enemies") == "1" && !game.Shows("UIGangGvGReliveWaiting"));
-            for (int i = 0; i < 20 && !game.Shows("PVPSummarys/WinWindow"); i++)
-            {
-                game.Click("Attackstick");
-                game.Do("wait 0.6");
-            }
+            game.Attack(() => game.Shows("PVPSummarys/WinWindow"));
             game.Until(() => game.Shows("PVPSummarys/WinWindow") && run.Server.State.GvgBattles.Count == 0);
             game.Click("Camera/ExitBtn");
             game.Until(() => game.Shows("SevenPKTips/LeftBtn"));

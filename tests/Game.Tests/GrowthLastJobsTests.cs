@@ -579,11 +579,7 @@ public class GrowthLastJobsTests
             game.Until(() => game.Label("Wing5/Lbl_Title") == "Ash Gate");
             game.Click("Wing5/EnterBtn");
             game.Until(() => game.Level == "PvPScene" && game.Shows("Attackstick") && !game.Shows("Camera2D/Ready"), 30f);
-            for (int i = 0; i < 30 && game.Shows("Attackstick"); i++)
-            {
-                game.Click("Attackstick");
-                game.Do("wait 0.6");
-            }
+            game.Attack(() => !game.Shows("Attackstick"), 30);
             game.Until(() => game.Label("SummaryUI/Win/Panel/BattleKillNumLabel") == "2");
             game.Click("SummaryUI/Win/Panel");
             game.Until(() => game.Shows("SummaryUI/Win/Panel/ConfirmButton"));

@@ -212,11 +212,7 @@ public class GrowthMoreJobsTests
             Assert.Equal(2, role.GodWeaponEntries);
             // its wolves killed, the win's confirm leads back to the dungeon's map with the stage passed
             game.Do("wait 2");
-            for (int i = 0; i < 20 && game.Shows("Attackstick"); i++)
-            {
-                game.Click("Attackstick");
-                game.Do("wait 0.6");
-            }
+            game.Attack(() => !game.Shows("Attackstick"));
             game.Until(() => game.Shows("SummaryUI/Win/Panel"), 30f);
             game.Click("SummaryUI/Win/Panel");
             game.Until(() => game.Shows("SummaryUI/Win/Panel/ConfirmButton"));

@@ -459,11 +459,7 @@ public class PvpJobsTests
             // the boss up, the fight begins after its wait (GameConfig 230)
             game.Until(() => game.Level == "PvPScene" && game.Shows("FieldBossRankList"), 30f);
             game.Do("wait 3");
-            for (int i = 0; i < 40 && game.Label("FieldBossRankList/Self/rankIndex") != "1"; i++)
-            {
-                game.Click("Attackstick");
-                game.Do("wait 0.6");
-            }
+            game.Attack(() => game.Label("FieldBossRankList/Self/rankIndex") == "1", 40);
             Role me = run.Server.State.FieldBossRooms[2][0];
             game.Until(() => game.Label("FieldBossRankList/Self/rankDamage") == me.FieldBossDamage.ToString() && game.Label("FieldBossRankList/Rank0/rankName") == me.Name);
             // its life (1500) spent, the boss dies: the result names its killer, the way home
@@ -500,11 +496,7 @@ public class PvpJobsTests
     public static void HitTheBoss(HostGame game)
     {
         game.Do("wait 2");
-        for (int i = 0; i < 20 && game.Label("RankNode/node/Self/rankIndex") != "1"; i++)
-        {
-            game.Click("Attackstick");
-            game.Do("wait 0.6");
-        }
+        game.Attack(() => game.Label("RankNode/node/Self/rankIndex") == "1");
         game.Until(() => game.Label("RankNode/node/Self/rankIndex") == "1" && int.Parse(game.Label("RankNode/node/Rank0/rankDamage")) > 0);
     }
 }

@@ -26,11 +26,7 @@ public class TowerJobsTests
             game.Click("AchieveUI/mEnterBtn");
             game.Until(() => game.Level == "PvPScene" && game.Shows("MainControl") && !game.Shows("Camera2D/Ready"), 30f);
             game.Do("wait 2");
-            for (int i = 0; i < 20 && game.Shows("Attackstick"); i++)
-            {
-                game.Click("Attackstick");
-                game.Do("wait 0.6");
-            }
+            game.Attack(() => !game.Shows("Attackstick"));
             game.Until(() => game.Label("SummaryUI/Win/Panel/BattleKillNumLabel") == "2");
             game.Until(() => run.Server.State.Roles().Single().AchievesPassed.Contains(6001));
         }
@@ -108,11 +104,7 @@ public class TowerJobsTests
             game.Click("BeginBtn");
             // the boss (the shadow wolf) waits mid-field; the role's taps fell it: the last boss counted off, the win with the damage
             game.Until(() => game.Level == "PvPScene" && game.Shows("Attackstick"), 30f);
-            for (int i = 0; i < 30 && !game.Shows("WinWindow"); i++)
-            {
-                game.Click("Attackstick");
-                game.Do("wait 0.6");
-            }
+            game.Attack(() => game.Shows("WinWindow"), 30);
             game.Until(() => game.Shows("WinWindow") && run.Server.State.Roles().Single().ChallengeScore > 0, 30f);
             Assert.Equal(1, ((dynamic)game.GameType("Client").GetProperty("ChallengeBossMgr").GetValue(null)).BossListIndex);
 

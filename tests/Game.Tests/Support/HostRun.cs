@@ -195,6 +195,18 @@ public sealed class HostGame : IDisposable
     }
 
     /// <summary>
+    /// Taps the fight's attack button, 0.6 seconds apart, until done or after the given taps.
+    /// </summary>
+    public void Attack(Func<bool> done, int taps = 20)
+    {
+        for (int i = 0; i < taps && !done(); i++)
+        {
+            Click("Attackstick");
+            Do("wait 0.6");
+        }
+    }
+
+    /// <summary>
     /// The first text shown at or under the active object at the path, from the screen's dump.
     /// </summary>
     public string Label(string path)
