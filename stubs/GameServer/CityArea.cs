@@ -31,6 +31,14 @@ namespace GameServer
         const int CityWalk = 5;
         const int LevelBoard = 1;
         const int ThroughBoard = 11;
+        const int FlowerBoard = 14;
+        //--- what a board ranks the roles by, for the boards whose value the stand-in keeps (the others are empty)
+        static readonly Dictionary<int, Func<Role, int>> BoardValues = new Dictionary<int, Func<Role, int>>
+        {
+            { LevelBoard, r => r.Level },
+            { ThroughBoard, r => (int)r.ThroughPoints },
+            { FlowerBoard, FlowersGot },
+        };
         //--- what one purchase of stamina gives (the client names no number)
         public const int StaminaBought = 50;
         public const int ErrorStaminaNotForSale = -104006;
@@ -100,8 +108,9 @@ namespace GameServer
 
         /// <summary>
         /// The level board (1) ranks the roles shown on it by level, the trial tower's (11) the roles
-        /// with tower points by them; the stand-in keeps no values for the other boards, which are
-        /// empty. The top ten, and the five around the role.
+        /// with tower points by them, the flower board (14) the roles given flowers by those; the
+        /// stand-in keeps no values for the other boards, which are empty. The top ten, and the five
+        /// around the role.
         /// </summary>
         void RankList(GameSession session, int board)
         {
@@ -110,9 +119,12 @@ namespace GameServer
             {
                 return;
             }
-            Func<Role, int> value = board == ThroughBoard ? r => (int)r.ThroughPoints : r => r.Level;
-            List<Role> ranked = board == LevelBoard ? State.Roles().FindAll(r => (r.RankState & (1 << (board - 1))) != 0)
-                : board == ThroughBoard ? State.Roles().FindAll(r => r.ThroughPoints > 0) : new List<Role>();
+            Func<Role, int> value;
+            if (!BoardValues.TryGetValue(board, out value))
+            {
+                value = r => 0;
+            }
+            List<Role> ranked = State.Roles().FindAll(r => (r.RankState & (1 << (board - 1))) != 0 && value(r) > 0);
             ranked.Sort((a, b) => value(b) - value(a));
             S2CRankListWithRoleData resp = new S2CRankListWithRoleData();
             resp.rank_data = new S2CRankData();
@@ -123,6 +135,19 @@ namespace GameServer
             resp.role_rank_value = value(role);
             resp.rank_data_extra = Rows(ranked, Math.Max(0, ranked.IndexOf(role) - 2), 5, value);
             session.Send(NetOpcodes_S2CEnum.S2C_PVE_RANK_LIST, resp);
+        }
+
+        /// <summary>
+        /// The flowers given to the role: its received records, collected or not.
+        /// </summary>
+        static int FlowersGot(Role role)
+        {
+            int count = 0;
+            lock (role.FlowerRecords)
+            {
+                role.FlowerRecords.FindAll(f => !f.grant).ForEach(f => count += f.flower_count);
+            }
+            return count;
         }
 
         static S2CRankRowList Rows(List<Role> ranked, int from, int count, Func<Role, int> value)

@@ -96,6 +96,10 @@ public class CityJobsTests
             // another tab: the prestige board, which the stand-in keeps empty
             game.Click("PveRankUI/CreditBtn");
             game.Until(() => game.Label("PveRankUI/RankTopNUmLabel") == HostRun.Text(6005) && Rows(game, "NameLable").Length == 0);
+            // the flower board: the roles given flowers
+            run.Server.State.GrantFlower(run.Server.State.Roles()[2], run.Server.State.Roles()[0], 3);
+            game.Click("PveRankUI/FlowerBtn");
+            game.Until(() => game.Label("PveRankUI/RankTopNUmLabel") == "Flowers" && Rows(game, "ValueLabe1").SequenceEqual(new[] { "3" }));
         }
     }
 
