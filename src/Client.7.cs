@@ -2900,6 +2900,14 @@ public partial class Client : Singleton<Client>
         }
     }
 
+    public static void DoSoulSellectFinish()
+    {
+        if (Client.Instance.SoulSellectFinish != null)
+        {
+            Client.Instance.SoulSellectFinish();
+        }
+    }
+
     public static void DoStaminaBuySuccess()
     {
         if (Client.Instance.StaminaBuySuccess != null)

@@ -18,7 +18,9 @@ namespace GameServer
     /// opens once, with the ChallengeScore row of the role's rank; the rank rewards tell the
     /// role's standing. The soul field has three doors of three holes, all locked at first; a hole
     /// opens for GameConfig 275 diamonds; a collecting runs in the open holes for SoulCollectSeconds,
-    /// then its harvest gives SoulPerHole soul-fragment money a hole.
+    /// then its harvest gives SoulPerHole soul-fragment money a hole. A start takes into each open
+    /// hole the soul of the role's item the client names for it, which stays there until the next
+    /// start; a hole with a soul yields SoulPerHole times (2 + its Soul row's Quality).
     /// </summary>
     public class TowerArea : RequestArea
     {
@@ -54,7 +56,7 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_PVE_GAME_SCENE_LOADED] = (s, b) => { if (!TowerLoaded(s) && loaded != null) loaded(s, b); };
             routes[NetOpcodes_C2SEnum.C2S_SOUL_COLLECT_ENTER] = (s, b) => SoulEnter(s, NetOpcodes_S2CEnum.S2C_ENTER_SOUL_COLLECT, 0);
             routes[NetOpcodes_C2SEnum.C2S_SOUL_COLLECT_HOLE_OPEN] = (s, b) => SoulHoleOpen(s, Serializer.Deserialize<PBInt>(b).int_value);
-            routes[NetOpcodes_C2SEnum.C2S_SOUL_COLLECT_ACTION] = (s, b) => SoulStart(s);
+            routes[NetOpcodes_C2SEnum.C2S_SOUL_COLLECT_ACTION] = (s, b) => SoulStart(s, Serializer.Deserialize<C2SSoulCollectAction>(b));
             routes[NetOpcodes_C2SEnum.C2S_SOUL_COLLECT_PICK_UP] = (s, b) => SoulHarvest(s);
             routes[NetOpcodes_C2SEnum.C2S_CHALLENGE_BEGIN] = (s, b) => ChallengeBegin(s);
             routes[NetOpcodes_C2SEnum.C2S_CHALLENGE_END] = (s, b) => ChallengeEnd(s, Serializer.Deserialize<C2SChallengeEnd>(b));
@@ -194,7 +196,7 @@ namespace GameServer
             S2CSoulCollectInfo info = new S2CSoulCollectInfo();
             for (int i = 0; i < SoulHoles; i++)
             {
-                info.hole_soul_ids.Add(role.SoulHolesOpen.Contains(i) ? 0 : -1);
+                info.hole_soul_ids.Add(role.SoulHolesOpen.Contains(i) ? role.SoulHoleSouls[i] : -1);
             }
             info.state = role.SoulCollectEnd == default(DateTime) ? (int)CollectState.NotStart : DateTime.Now < role.SoulCollectEnd ? (int)CollectState.Collecting : (int)CollectState.Harvest;
             info.harvest = harvest;
@@ -215,7 +217,7 @@ namespace GameServer
             SoulEnter(session, NetOpcodes_S2CEnum.S2C_ENTER_SOUL_COLLECT, 0);
         }
 
-        void SoulStart(GameSession session)
+        void SoulStart(GameSession session, C2SSoulCollectAction action)
         {
             Role role = session.Role;
             if (role == null || role.SoulCollectEnd != default(DateTime))
@@ -226,6 +228,11 @@ namespace GameServer
             {
                 Error(session, ErrorNoOpenHole);
                 return;
+            }
+            for (int i = 0; i < SoulHoles; i++)
+            {
+                S2CInventoryAddItem soul = i < action.hole_soul_item_ids.Count && role.SoulHolesOpen.Contains(i) ? BagArea.FindItem(role, action.hole_soul_item_ids[i]) : null;
+                role.SoulHoleSouls[i] = soul != null && BagArea.BagOf(soul.item_slot) == GhostArea.GhostBag ? soul.item_data.item_index : 0;
             }
             role.SoulCollectEnd = DateTime.Now.AddSeconds(SoulCollectSeconds);
             SoulEnter(session, NetOpcodes_S2CEnum.S2C_START_SOUL_COLLECT, 0);
@@ -244,7 +251,11 @@ namespace GameServer
                 return;
             }
             role.SoulCollectEnd = default(DateTime);
-            int harvest = SoulPerHole * role.SoulHolesOpen.Count;
+            int harvest = 0;
+            foreach (int hole in role.SoulHolesOpen)
+            {
+                harvest += role.SoulHoleSouls[hole] > 0 ? SoulPerHole * (2 + Tables.Get("Soul").Int(role.SoulHoleSouls[hole], "Quality")) : SoulPerHole;
+            }
             role.SoulFragmentMoney += harvest;
             ShopArea.SendSoulMoney(session, role);
             SoulEnter(session, NetOpcodes_S2CEnum.S2C_SOUL_COLLECT_PICK_UP, harvest);
@@ -355,5 +366,6 @@ namespace GameServer
         public Role TowerFoe;
         public List<int> SoulHolesOpen = new List<int>();
         public DateTime SoulCollectEnd;
+        public int[] SoulHoleSouls = new int[TowerArea.SoulHoles];
     }
 }

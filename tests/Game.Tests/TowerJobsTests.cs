@@ -186,14 +186,20 @@ public class TowerJobsTests
             game.Click("Doors/Door1");
             game.Click("MessageBox/m_OkBtn");
             game.Until(() => game.Shows("Door1/Holes/Hole3") && !game.Shows("Door1/Holes/Hole3/LockSprite") && run.Server.State.Roles().Single().Diamond == 0);
+            // the open door's soul list: the soul picked and sure lay it into the hole
+            game.Click("Doors/Door1");
+            game.Until(() => game.ShowsText("Grey Wisp"));
+            game.Click("GhostBagRowCell/Cell0#0");
+            game.Click("SoulList/List/SureBtn");
+            game.Until(() => game.Shows("Door1/Holes/Hole3/HeadIcon"));
             game.Click("StartBtn");
             game.Until(() => game.Label("Camera/State") == "Collecting");
-            for (int i = 0; i < 20 && game.Label("Camera/Harvest") != "10"; i++)
+            for (int i = 0; i < 20 && game.Label("Camera/Harvest") != "20"; i++)
             {
                 game.Click("HarvestBtn");
                 game.Do("wait 1");
             }
-            game.Until(() => game.Label("Camera/Harvest") == "10" && game.Label("Camera/State") == "NotStart");
+            game.Until(() => game.Label("Camera/Harvest") == "20" && game.Label("Camera/State") == "NotStart" && game.Shows("Door1/Holes/Hole3/HeadIcon"));
         }
     }
 }
