@@ -368,6 +368,7 @@ public class GrowthLastJobsTests
             game.Click("Mercenary/Tabs/Tab3");
             // Lina's EncourageNum 20 for each of the four; the fight level 0 row's 100 gold
             game.Until(() => game.Label("Cheer/m_OldAllAttr") == "0/80" && game.Label("Cheer/m_CheerCost_1") == "100");
+            Assert.Equal("200", game.Label("Cheer/m_CheerCost_4"));
             game.Click("Cheer/CheerBtn");
             GameServer.Role role = run.Server.State.Roles()[0];
             game.Until(() => game.Shows("Cheer/SaveBtn") && role.Money == 0);
