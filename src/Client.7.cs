@@ -314,6 +314,14 @@ public partial class Client : Singleton<Client>
         }
     }
 
+    public static void DoCancleRefactorEquip(CItem equip)
+    {
+        if (Client.Instance.CancleRefactorEquip != null)
+        {
+            Client.Instance.CancleRefactorEquip(equip);
+        }
+    }
+
     public static void DoCancleResolveEquip(CItem equip)
     {
         if (Client.Instance.CancleResolveEquip != null)

@@ -418,6 +418,11 @@ public class EquipJobsTests
             Assert.False(game.Shows("EquipRefactorFunctionUI/SaveBtn"));
             game.Click("EquipRefactorFunctionUI/QuestionBtn");
             game.Until(() => game.Label("QuestionTips/Title") == HostRun.Text(46208));
+            // its cell's take-off takes the piece out of the panel
+            game.Click("EquipRefactorFunctionUI/EquipCell");
+            game.Until(() => game.Label("TooltipsButton0") == HostRun.Text(205));
+            game.Click("TooltipsButton0");
+            game.Until(() => game.Label("EquipRefactorFunctionUI/OldPrefix") == HostRun.Text(46121));
         }
     }
 
