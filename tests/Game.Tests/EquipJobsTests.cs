@@ -242,6 +242,11 @@ public class EquipJobsTests
             game.Click("WashBtn");
             game.Until(() => game.ShowsText(HostRun.Text(BagArea.ErrorNoMoney)));
             Assert.False(game.Shows("EquipWashFunctionUI/SaveBtn"));
+            // its cell's take-off takes the piece out of the panel
+            game.Click("EquipWashFunctionUI/EquipCell");
+            game.Until(() => game.Label("TooltipsButton0") == HostRun.Text(205));
+            game.Click("TooltipsButton0");
+            game.Until(() => game.Label("EquipWashFunctionUI/GoldBox/Gold") == "0");
         }
     }
 
