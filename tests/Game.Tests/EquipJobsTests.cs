@@ -202,6 +202,10 @@ public class EquipJobsTests
             game.Until(() => game.Label("TishiCentre/Tips") == "Not enough gold.");
             game.Do("wait 2");
             Assert.Equal("+2", game.Label("EquipUpStarFunctionUI/EquipCell/m_EquipCellInfo/m_LevelLbl"));
+            game.Click("EquipUpStarFunctionUI/EquipCell");
+            game.Until(() => game.Label("TooltipsButton0") == HostRun.Text(205));
+            game.Click("TooltipsButton0");
+            game.Until(() => game.Label("EquipUpStarFunctionUI/EquipCell/m_EquipCellInfo/m_LevelLbl") != "+2");
         }
     }
 
