@@ -114,6 +114,13 @@ public class EquipJobsTests
             game.Click("ResolvePage/CommonBag/BaseRowCell/Cell0#0");
             game.Until(() => game.Label("MoneyCostLabel") == "130");
             Assert.Equal("4", game.Label("EquipResolveFunctionUI/Get1/m_ItemCountLable"));
+            // its cell's take-off empties the page; the piece goes in again
+            game.Click("EquipResolveFunctionUI/ResolveCells");
+            game.Until(() => game.Label("TooltipsButton0") == HostRun.Text(205));
+            game.Click("TooltipsButton0");
+            game.Until(() => game.Label("MoneyCostLabel") == "1000");
+            game.Click("ResolvePage/CommonBag/BaseRowCell/Cell0#0");
+            game.Until(() => game.Label("MoneyCostLabel") == "130");
             game.Click("ResolveBtn");
             game.Until(() => game.Label("m_MoneyWidget/Lbl_Gold") == "130" && game.Label("MoneyCostLabel") == "1000");
         }
