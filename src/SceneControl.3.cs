@@ -1206,6 +1206,7 @@ public partial class SceneControl : MonoBehaviour {
                     if (m_sSceneConfigNameOne == m_sSceneConfigName)
                     {
                         m_iSceneId = mCurrentSceneId;
+                        m_iTotalReLiveCount = CDataMgr.GameScene.GetData<int>(m_iSceneId, WDB_GameSceneField.Relive);
                         mScenePlayType = Convert.ToInt32((string)obj1["type"]);
                         // 副本限定时间
                         m_fTotalTime = Convert.ToInt32((string)obj1["time"]) / 1000.0f;

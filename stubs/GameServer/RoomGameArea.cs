@@ -109,6 +109,7 @@ namespace GameServer
             foreach (PvpRoomSeat player in room.Players)
             {
                 player.Role.InScene = scene;
+                player.Role.Relives = 0;
             }
         }
 

@@ -233,7 +233,7 @@ public class DungeonJobsTests
     [Fact]
     public void D09_ACastleSceneLostShowsTheLoseWindowWithoutTheAwardAndEndsTheRoom()
     {
-        using (HostRun run = new HostRun())
+        using (HostRun run = new HostRun("--new-role-diamonds", "10"))
         {
             HostGame game = run.InCity();
             Role me = ActivityJobsTests.Me(run);
@@ -246,6 +246,10 @@ public class DungeonJobsTests
             long money = me.Money;
             // the hall's dire wolf kills the role at its first bite; its wolf alive when the time is up, the scene is lost
             game.Click("Room/BeginButton");
+            // its small relive panel (GameScene Relive 3) relives the role for 10 diamonds: its sticks are back
+            game.Until(() => game.Label("ReliveSmall/ReLiveText") == " to relive(0/3)", 30f);
+            game.Click("ReliveSmall(Clone)");
+            game.Until(() => game.Shows("Attackstick") && !game.Shows("ReliveSmall(Clone)") && me.Diamond == 0);
             game.Until(() => game.Label("SummaryUI/Lose/Panel/TitleLabel") == "Defeated" && run.Server.State.PveRooms.Count == 0, 40f);
             Assert.Equal(money, me.Money);
         }
