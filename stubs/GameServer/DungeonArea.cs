@@ -42,6 +42,7 @@ namespace GameServer
         //--- the award type the sweep dialog sums as points
         public const int AwardPoints = 18;
         public const int AwardItem = 3;
+        public const int SweepTicket = 280000;
 
         public override void Register(Dictionary<int, Action<GameSession, MemoryStream>> routes)
         {
@@ -312,7 +313,8 @@ namespace GameServer
         }
 
         /// <summary>
-        /// Each mop-up of a won scene is a passed scene with its reward.
+        /// Each mop-up of a won scene is a passed scene with its reward; it takes a sweep ticket, or
+        /// GameConfig 160's diamonds for each one missing.
         /// </summary>
         void ZodiacMopUp(GameSession session, C2SConstellationMopUp req)
         {
@@ -320,6 +322,15 @@ namespace GameServer
             if (role == null || !ZodiacTake(session, req.scene_id, req.times, role.ZodiacWon))
             {
                 return;
+            }
+            int tickets = Math.Min(BagArea.CountItems(role, SweepTicket), req.times);
+            if (!BagArea.PayDiamond(session, (req.times - tickets) * Tables.GameConfig.Int(160, "Param")))
+            {
+                return;
+            }
+            if (tickets > 0)
+            {
+                BagArea.TakeItems(session, SweepTicket, tickets);
             }
             int item = Tables.Get("GameScene").Int(req.scene_id, "Item_1");
             for (int i = 0; i < req.times; i++)

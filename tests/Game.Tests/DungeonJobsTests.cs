@@ -22,7 +22,7 @@ public class DungeonJobsTests
     [Fact]
     public void APlayerWinsAZodiacSceneMopsItUpAndIsRefusedPastTheDaysAttempts()
     {
-        using (GameRun run = new GameRun())
+        using (GameRun run = new GameRun("--new-role-diamonds", "20"))
         {
             run.Run(typeof(DungeonJobsTests), nameof(ZodiacWinMopUp), run.ServerListUrl, run.Device);
         }
@@ -31,7 +31,7 @@ public class DungeonJobsTests
     [Fact]
     public void D07_TheWheelsBattleButtonOpensTheZodiacPageWhoseStageIsFoughtAndOnceWonMoppedUp()
     {
-        using (HostRun run = new HostRun("--new-role-vip", "5"))
+        using (HostRun run = new HostRun("--new-role-vip", "5", "--new-role-diamonds", "10"))
         {
             HostGame game = run.InCity();
             game.Click("StarBtn");
@@ -59,9 +59,9 @@ public class DungeonJobsTests
             game.Click("SceneUI/m_AutoPlayButton");
             game.Until(() => game.Label("ZodiacAutoFightUI/m_SweepTicketLbl") == HostRun.Text(30164) + ":0");
             game.Click("ZodiacAutoFightUI/m_AutoOnceFightBtn");
-            game.Until(() => game.Shows("MessageBox/m_OkBtn"));
+            game.Until(() => game.ShowsText("You need 10 more diamonds to mop up without a sweep ticket."));
             game.Click("MessageBox/m_OkBtn");
-            game.Until(() => game.Do("dump").Contains("Healing Potion[-] [6fff21]+1"));
+            game.Until(() => game.Do("dump").Contains("Healing Potion[-] [6fff21]+1") && ActivityJobsTests.Me(run).Diamond == 0);
             game.Click("ZodiacUI/CloseBtn");
             game.Until(() => !game.Shows("ZodiacUI") && game.Shows("StarMainUI/BattleBtn"));
         }
