@@ -610,6 +610,7 @@ public partial class SceneControl : MonoBehaviour
             if (Client.CurrentScene.PveMoreType == (int)MorenPveType.PVECastle)
             {
                 InitPveCastle();
+                Client.PveCastle.Start();
             }
             else if (mSceneOperatorContainer.IniterComp is NormalSceneOperatorIniterComp)
             {
@@ -755,6 +756,12 @@ public partial class SceneControl : MonoBehaviour
             {
                 BrushSceneAdd();
             }
+        }
+
+        // A castle's waves come from its manager, once the castle has begun.
+        if (IsBegin && SceneType == (int)Scene.More && Client.CurrentScene.PveMoreType == (int)MorenPveType.PVECastle)
+        {
+            Client.PveCastle.Update();
         }
 
         UpdateCombo();
@@ -963,11 +970,18 @@ public partial class SceneControl : MonoBehaviour
     #region 召唤
 
     /// <summary>
-    /// A castle monster the server brings in, with the session it gave it.
+    /// A castle monster the main client brings in: its stop is the castle's line, and the room hears of it.
     /// </summary>
     public void CastleBrushMonster(int modelId, int orderId, Vector3 position, Vector3 vdir, int batch)
     {
-        AddMonster(modelId, position, vdir, orderId, true, batch);
+        long session = mMonsterSessionId;
+        AddMonster(modelId, position, vdir, orderId, false, batch);
+        ModelGameObject monsterModelGo = GetModelGo(session);
+        if (monsterModelGo != null)
+        {
+            monsterModelGo.CMonsterAi.SetCastleStopPos(Client.PveCastle.PveCastleStopX, position.y);
+            CClientSendMessage.SendPveCastleBrushMonster(session, modelId, position, (int)vdir.x, batch);
+        }
     }
 
     public void CastleBrushMonsterMsg(long session, int modelId, Vector3 position, int dir, int batch)

@@ -27,6 +27,8 @@ namespace GameServer
         public const int RoomSize = 4;
         //--- a team tower's room, made for the tower (its floors' battle type)
         public const int RoomTypeTower = 3;
+        //--- a castle defence room (PveMoreType 4), made for its castle scene
+        public const int RoomTypeCastle = 4;
         //--- seat states as the room screens read them
         public const int SeatUnready = 0;
         public const int SeatReady = 1;
@@ -233,7 +235,11 @@ namespace GameServer
                     State.SendTo(player.Role, NetOpcodes_S2CEnum.S2C_ROOM_PLAYER_ATTR, resp);
                 }
                 int floor = RoomGameArea.NextFloor(room.Battle, 0);
-                if (floor != 0)
+                if (room.RoomType == RoomTypeCastle)
+                {
+                    RoomGameArea.Castle(State, room);
+                }
+                else if (floor != 0)
                 {
                     RoomGameArea.Play(State, room, floor);
                 }
@@ -539,6 +545,8 @@ namespace GameServer
         //--- whose client runs the monsters, and who is dead
         public Role MainAi;
         public HashSet<Role> Dead = new HashSet<Role>();
+        //--- a castle's monsters passed
+        public int Passed;
         //--- the master first
         public List<PvpRoomSeat> Players = new List<PvpRoomSeat>();
         //--- the seats the master closed

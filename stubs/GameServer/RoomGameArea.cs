@@ -1,5 +1,5 @@
 // A plain stand-in for the game's servers: the games a started room plays (the team tower's floors, the
-// server-run PvE rooms' scene).
+// server-run PvE rooms' scene, the castle defence rooms' castle).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -17,7 +17,9 @@ namespace GameServer
     /// first starts once every connected player has asked for it, and a player's end of the game gives
     /// him, when won, the scene's money award. The main AI's death hands the monsters to a living player.
     /// The group scenes' entries a day are the Castle Siege activity's Number and those bought (GameConfig
-    /// 330 a day, for GameConfig 331 diamonds each); the stand-in's rooms take none.
+    /// 330 a day, for GameConfig 331 diamonds each); the stand-in's rooms take none. A started castle room
+    /// plays its castle scene: its waves one by one as the master's client asks, won past the last, lost
+    /// once as many monsters as the scene allows have passed; a won castle gives its scene's money award.
     /// </summary>
     public class RoomGameArea : RequestArea
     {
@@ -27,6 +29,8 @@ namespace GameServer
         public const int GroupActivity = 201;
         public const int GroupBuysConfig = 330;
         public const int GroupBuyCostConfig = 331;
+        //--- the castle defence activity
+        public const int CastleActivity = 305;
 
         public override void Register(Dictionary<int, Action<GameSession, MemoryStream>> routes)
         {
@@ -39,12 +43,15 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_PVE_GAME_END] = (s, b) => End(s, Serializer.Deserialize<C2SPveGameEnd>(b));
             routes[NetOpcodes_C2SEnum.C2S_PVE_PLAYER_DEAD_RELIVE] = (s, b) => DeadOrRelive(s, Serializer.Deserialize<C2SPvePlayerDeadOrRelive>(b));
             routes[NetOpcodes_C2SEnum.C2S_PVE_GROUP_ADD_COUNT] = (s, b) => BuyGroupCount(s);
+            routes[NetOpcodes_C2SEnum.C2S_ROOOM_INFO_SYN] = (s, b) => CastleGroup(s);
+            routes[NetOpcodes_C2SEnum.C2S_CASTLE_DEFENSE_UP_LOST_MONSTERS] = (s, b) => CastlePassed(s);
         }
 
         public override void FillEnter(Role role, S2CEnterData data)
         {
             AddDayCount(data, DayCountEnum.PVE_GROUP, Tables.Get("Activity").Int(GroupActivity, "Number") + role.PveGroupBought);
             AddDayCount(data, DayCountEnum.PVE_GROUP_BUY, role.PveGroupBought);
+            AddDayCount(data, DayCountEnum.PVE_CASTLE_DAY_COUNT, Tables.Get("Activity").Int(CastleActivity, "Number"));
         }
 
         void BuyGroupCount(GameSession session)
@@ -106,9 +113,82 @@ namespace GameServer
             room.Loaded.Clear();
             room.Dead.Clear();
             room.Order = 0;
+            room.Passed = 0;
             foreach (PvpRoomSeat player in room.Players)
             {
                 player.Role.InScene = scene;
+            }
+        }
+
+        /// <summary>
+        /// The room's players go into its castle scene (CastleDef_Act's row of the scene).
+        /// </summary>
+        public static void Castle(ServerState state, Rooom room)
+        {
+            Begin(room, room.SceneId);
+            PBInt resp = new PBInt();
+            resp.int_value = room.SceneId;
+            foreach (PvpRoomSeat player in room.Players.ToArray())
+            {
+                state.SendTo(player.Role, NetOpcodes_S2CEnum.S2C_CASTLE_ENTER_SCENE, resp);
+            }
+        }
+
+        static int CastleAct(Rooom room, string field)
+        {
+            Tables acts = Tables.Get("CastleDef_Act");
+            return acts.Int(acts.Find("SceneID", room.Floor), field);
+        }
+
+        /// <summary>
+        /// Each ask of the room's runner brings the castle's next wave; past its last (FinalGroup) the castle is held.
+        /// </summary>
+        void CastleGroup(GameSession session)
+        {
+            Rooom room = Playing(session);
+            if (room == null)
+            {
+                return;
+            }
+            lock (State.PvpLock)
+            {
+                room.Order++;
+                bool held = room.Order > CastleAct(room, "FinalGroup");
+                PBInt resp = new PBInt();
+                resp.int_value = held ? SceneWin : room.Order;
+                foreach (PvpRoomSeat player in room.Players.ToArray())
+                {
+                    State.SendTo(player.Role, held ? NetOpcodes_S2CEnum.S2C_PVE_CASTLE_RESOULT : NetOpcodes_S2CEnum.S2C_PVE_CASTLE_GROUP, resp);
+                }
+            }
+        }
+
+        /// <summary>
+        /// A monster past the castle's line: all hear the count; FailMonsterNum of them lose the castle.
+        /// </summary>
+        void CastlePassed(GameSession session)
+        {
+            Rooom room = Playing(session);
+            if (room == null)
+            {
+                return;
+            }
+            lock (State.PvpLock)
+            {
+                room.Passed++;
+                PBInt resp = new PBInt();
+                resp.int_value = room.Passed;
+                foreach (PvpRoomSeat player in room.Players.ToArray())
+                {
+                    State.SendTo(player.Role, NetOpcodes_S2CEnum.S2C_PVE_CASTLE_PASS_MONSTER_COUNT, resp);
+                }
+                if (room.Passed == CastleAct(room, "FailMonsterNum"))
+                {
+                    foreach (PvpRoomSeat player in room.Players.ToArray())
+                    {
+                        State.SendTo(player.Role, NetOpcodes_S2CEnum.S2C_PVE_CASTLE_RESOULT, new PBInt());
+                    }
+                }
             }
         }
 
@@ -273,7 +353,7 @@ namespace GameServer
             lock (State.PvpLock)
             {
                 S2CRooomSceneAward resp = new S2CRooomSceneAward();
-                PBAward award = SceneArea.MoneyAward(room.Floor);
+                PBAward award = room.RoomType == RoomArea.RoomTypeCastle && req.result != SceneWin ? null : SceneArea.MoneyAward(room.Floor);
                 foreach (PvpRoomSeat player in room.Players)
                 {
                     PBRooomAward mine = new PBRooomAward();
