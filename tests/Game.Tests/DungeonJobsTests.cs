@@ -276,6 +276,7 @@ public class DungeonJobsTests
             // the master's client brings the wave's two wolves (CastleDef_Fresh); both dead, the server holds the castle won
             game.Click("Room/BeginButton");
             game.Until(() => game.Label("SceneMessage/UIMessage") == "The wolves come for the wall!", 30f);
+            game.Attack(() => game.Label("SceneMessage/UIMessage") == "More wolves come for the wall!", 40);
             game.Attack(() => game.Shows("TowerAward(Clone)/WinImg"), 40);
             game.Until(() => (game.Label("TowerAward/Player1AwardLable") ?? "").Contains("+100") && run.Server.State.Roooms.Count == 0);
             Assert.Equal(money + 100, me.Money);
