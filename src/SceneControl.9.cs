@@ -970,7 +970,8 @@ public partial class SceneControl : MonoBehaviour
     #region 召唤
 
     /// <summary>
-    /// A castle monster the main client brings in: its stop is the castle's line, and the room hears of it.
+    /// A castle monster the main client brings in: it works (the begin's ResumePause is past), its stop is the castle's
+    /// line, and the room hears of it.
     /// </summary>
     public void CastleBrushMonster(int modelId, int orderId, Vector3 position, Vector3 vdir, int batch)
     {
@@ -979,6 +980,7 @@ public partial class SceneControl : MonoBehaviour
         ModelGameObject monsterModelGo = GetModelGo(session);
         if (monsterModelGo != null)
         {
+            monsterModelGo.Working = true;
             monsterModelGo.CMonsterAi.SetCastleStopPos(Client.PveCastle.PveCastleStopX, position.y);
             CClientSendMessage.SendPveCastleBrushMonster(session, modelId, position, (int)vdir.x, batch);
         }

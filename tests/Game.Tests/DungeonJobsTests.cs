@@ -262,16 +262,7 @@ public class DungeonJobsTests
         {
             HostGame game = run.InCity();
             Role me = ActivityJobsTests.Me(run);
-            game.Click("ActiveBtn");
-            game.Until(() => game.Label("ActivityUI/BtnList/Activity_Item_Cell_21/mTitle") == "Castle Defence");
-            game.Click("ActivityUI/BtnList/Activity_Item_Cell_21");
-            game.Click("ActivityUI/m_EnterBtn");
-            game.Until(() => game.Level == "HeroPveMore" && game.Shows("Hall/CreateBtn"));
-            game.Click("Hall/CreateBtn");
-            game.Until(() => game.Label("SceneChooseUI/Cells/Cell2/NameCountLbl") == "Castle Wall(0/0)");
-            game.Click("SceneChooseUI/Cells/Cell2");
-            game.Click("SceneChooseUI/EnterBtn");
-            game.Until(() => game.Shows("Room/BeginButton"));
+            OpenCastleDefence(game);
             long money = me.Money;
             // the master's client brings the wave's two wolves (CastleDef_Fresh); both dead, the server holds the castle won
             game.Click("Room/BeginButton");
@@ -281,6 +272,33 @@ public class DungeonJobsTests
             game.Until(() => (game.Label("TowerAward/Player1AwardLable") ?? "").Contains("+100") && run.Server.State.Roooms.Count == 0);
             Assert.Equal(money + 100, me.Money);
         }
+    }
+
+    [Fact]
+    public void D09_ACastleDefenceIsLostWhenItsWolfWalksPastTheLine()
+    {
+        using (HostRun run = new HostRun())
+        {
+            HostGame game = run.InCity();
+            OpenCastleDefence(game);
+            // no tap: the first wolf walks to the castle's line (PveCastleStopX); one passed (FailMonsterNum) loses, no gold
+            game.Click("Room/BeginButton");
+            game.Until(() => game.Label("TowerAward/Player1AwardLable") == "Gold 0" && run.Server.State.Roooms.Count == 0, 60f);
+        }
+    }
+
+    static void OpenCastleDefence(HostGame game)
+    {
+        game.Click("ActiveBtn");
+        game.Until(() => game.Label("ActivityUI/BtnList/Activity_Item_Cell_21/mTitle") == "Castle Defence");
+        game.Click("ActivityUI/BtnList/Activity_Item_Cell_21");
+        game.Click("ActivityUI/m_EnterBtn");
+        game.Until(() => game.Level == "HeroPveMore" && game.Shows("Hall/CreateBtn"));
+        game.Click("Hall/CreateBtn");
+        game.Until(() => game.Label("SceneChooseUI/Cells/Cell2/NameCountLbl") == "Castle Wall(0/0)");
+        game.Click("SceneChooseUI/Cells/Cell2");
+        game.Click("SceneChooseUI/EnterBtn");
+        game.Until(() => game.Shows("Room/BeginButton"));
     }
 
     [Fact]
