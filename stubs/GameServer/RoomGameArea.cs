@@ -179,13 +179,11 @@ namespace GameServer
                 room.Passed++;
                 PBInt resp = new PBInt();
                 resp.int_value = room.Passed;
+                bool lost = room.Passed == CastleAct(room, "FailMonsterNum");
                 foreach (PvpRoomSeat player in room.Players.ToArray())
                 {
                     State.SendTo(player.Role, NetOpcodes_S2CEnum.S2C_PVE_CASTLE_PASS_MONSTER_COUNT, resp);
-                }
-                if (room.Passed == CastleAct(room, "FailMonsterNum"))
-                {
-                    foreach (PvpRoomSeat player in room.Players.ToArray())
+                    if (lost)
                     {
                         State.SendTo(player.Role, NetOpcodes_S2CEnum.S2C_PVE_CASTLE_RESOULT, new PBInt());
                     }

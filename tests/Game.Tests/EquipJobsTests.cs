@@ -115,15 +115,23 @@ public class EquipJobsTests
             game.Until(() => game.Label("MoneyCostLabel") == "130");
             Assert.Equal("4", game.Label("EquipResolveFunctionUI/Get1/m_ItemCountLable"));
             // its cell's take-off empties the page; the piece goes in again
-            game.Click("EquipResolveFunctionUI/ResolveCells");
-            game.Until(() => game.Label("TooltipsButton0") == HostRun.Text(205));
-            game.Click("TooltipsButton0");
+            TakeOff(game, "EquipResolveFunctionUI/ResolveCells");
             game.Until(() => game.Label("MoneyCostLabel") == "1000");
             game.Click("ResolvePage/CommonBag/BaseRowCell/Cell0#0");
             game.Until(() => game.Label("MoneyCostLabel") == "130");
             game.Click("ResolveBtn");
             game.Until(() => game.Label("m_MoneyWidget/Lbl_Gold") == "130" && game.Label("MoneyCostLabel") == "1000");
         }
+    }
+
+    /// <summary>
+    /// Takes a page's piece out by its cell's tooltip (Take off, text 205).
+    /// </summary>
+    static void TakeOff(HostGame game, string cell)
+    {
+        game.Click(cell);
+        game.Until(() => game.Label("TooltipsButton0") == HostRun.Text(205));
+        game.Click("TooltipsButton0");
     }
 
     /// <summary>
@@ -209,9 +217,7 @@ public class EquipJobsTests
             game.Until(() => game.Label("TishiCentre/Tips") == "Not enough gold.");
             game.Do("wait 2");
             Assert.Equal("+2", game.Label("EquipUpStarFunctionUI/EquipCell/m_EquipCellInfo/m_LevelLbl"));
-            game.Click("EquipUpStarFunctionUI/EquipCell");
-            game.Until(() => game.Label("TooltipsButton0") == HostRun.Text(205));
-            game.Click("TooltipsButton0");
+            TakeOff(game, "EquipUpStarFunctionUI/EquipCell");
             game.Until(() => game.Label("EquipUpStarFunctionUI/EquipCell/m_EquipCellInfo/m_LevelLbl") != "+2");
         }
     }
@@ -254,9 +260,7 @@ public class EquipJobsTests
             game.Until(() => game.ShowsText(HostRun.Text(BagArea.ErrorNoMoney)));
             Assert.False(game.Shows("EquipWashFunctionUI/SaveBtn"));
             // its cell's take-off takes the piece out of the panel
-            game.Click("EquipWashFunctionUI/EquipCell");
-            game.Until(() => game.Label("TooltipsButton0") == HostRun.Text(205));
-            game.Click("TooltipsButton0");
+            TakeOff(game, "EquipWashFunctionUI/EquipCell");
             game.Until(() => game.Label("EquipWashFunctionUI/GoldBox/Gold") == "0");
         }
     }
@@ -435,9 +439,7 @@ public class EquipJobsTests
             game.Click("EquipRefactorFunctionUI/QuestionBtn");
             game.Until(() => game.Label("QuestionTips/Title") == HostRun.Text(46208));
             // its cell's take-off takes the piece out of the panel
-            game.Click("EquipRefactorFunctionUI/EquipCell");
-            game.Until(() => game.Label("TooltipsButton0") == HostRun.Text(205));
-            game.Click("TooltipsButton0");
+            TakeOff(game, "EquipRefactorFunctionUI/EquipCell");
             game.Until(() => game.Label("EquipRefactorFunctionUI/OldPrefix") == HostRun.Text(46121));
         }
     }
