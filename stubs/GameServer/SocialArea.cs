@@ -53,6 +53,7 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_FLOWER_GET] = (s, b) => FlowerGet(s, Serializer.Deserialize<PBLong>(b).long_value);
             routes[NetOpcodes_C2SEnum.C2S_FLOWER_GRANT_CHECK_ONLINE] = (s, b) => FlowerCheck(s, Serializer.Deserialize<PBLong>(b).long_value);
             routes[NetOpcodes_C2SEnum.C2S_FLOWER_GRANT] = (s, b) => FlowerGrant(s, Serializer.Deserialize<C2SSendFlower>(b));
+            routes[NetOpcodes_C2SEnum.C2S_FLOWER_GET_EXP_AWARD] = (s, b) => FlowerExpAward(s);
             routes[NetOpcodes_C2SEnum.C2S_WORLD_CHAT_MESSAGE] = (s, b) => WorldChat(s, Serializer.Deserialize<C2SWorldChatMessage>(b));
             routes[NetOpcodes_C2SEnum.C2S_PRIVATE_CHAT_MESSAGE] = (s, b) => PrivateChat(s, Serializer.Deserialize<C2SPrivateChatMessage>(b));
         }
@@ -404,9 +405,32 @@ namespace GameServer
             {
                 return;
             }
-            State.GrantFlower(role, to, count);
+            State.GrantFlower(role, to, count, req.type);
             SceneArea.GiveExp(session, Tables.Get("FlowerExp").Int(role.Level, "Escort_" + req.type + "_1"));
             session.Send(NetOpcodes_S2CEnum.S2C_PRESSENT_FLOWER, new PBInt());
+        }
+
+        /// <summary>
+        /// I04: the receiver's exp of the flowers he collected (each record's Escort_TYPE_2), once.
+        /// </summary>
+        private void FlowerExpAward(GameSession session)
+        {
+            Role role = Online(session);
+            if (role == null)
+            {
+                return;
+            }
+            int exp = -role.FlowerExpTaken;
+            lock (role.FlowerRecords)
+            {
+                foreach (S2CGrantFlowerItem record in role.FlowerRecords)
+                {
+                    exp += !record.grant && record.is_got ? record.exp : 0;
+                }
+                role.FlowerExpTaken += exp;
+            }
+            SceneArea.GiveExp(session, exp);
+            session.Send(NetOpcodes_S2CEnum.S2C_OBTAIN_FLOWER_AWARD_SUCC, new PBInt());
         }
 
         /// <summary>
@@ -509,6 +533,7 @@ namespace GameServer
         //--- the flowers sent and received, and the received ones collected
         public List<S2CGrantFlowerItem> FlowerRecords = new List<S2CGrantFlowerItem>();
         public int Flowers;
+        public int FlowerExpTaken;
     }
 
     public partial class ServerState
@@ -518,9 +543,10 @@ namespace GameServer
         private long m_NextFlowerId = 1;
 
         /// <summary>
-        /// A grant of flowers, recorded on the giver (sent) and on the receiver (to collect).
+        /// A grant of flowers, recorded on the giver (sent) and on the receiver (to collect), each with
+        /// the exp FlowerExp gives his side for a gift of that FlowerExpend row (type).
         /// </summary>
-        public void GrantFlower(Role from, Role to, int count)
+        public void GrantFlower(Role from, Role to, int count, int type = 0)
         {
             long id;
             lock (m_Lock)
@@ -529,15 +555,15 @@ namespace GameServer
             }
             lock (from.FlowerRecords)
             {
-                from.FlowerRecords.Add(FlowerRecord(id, to, count, true));
+                from.FlowerRecords.Add(FlowerRecord(id, to, count, true, Tables.Get("FlowerExp").Int(from.Level, "Escort_" + type + "_1")));
             }
             lock (to.FlowerRecords)
             {
-                to.FlowerRecords.Add(FlowerRecord(id, from, count, false));
+                to.FlowerRecords.Add(FlowerRecord(id, from, count, false, Tables.Get("FlowerExp").Int(to.Level, "Escort_" + type + "_2")));
             }
         }
 
-        static S2CGrantFlowerItem FlowerRecord(long id, Role friend, int count, bool grant)
+        static S2CGrantFlowerItem FlowerRecord(long id, Role friend, int count, bool grant, int exp)
         {
             S2CGrantFlowerItem record = new S2CGrantFlowerItem();
             record.id = id;
@@ -545,6 +571,7 @@ namespace GameServer
             record.role_friend_name_ = friend.Name;
             record.flower_count = count;
             record.grant = grant;
+            record.exp = exp;
             return record;
         }
 

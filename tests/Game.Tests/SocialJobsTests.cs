@@ -220,24 +220,29 @@ public class SocialJobsTests
     }
 
     [Fact]
-    public void TheFriendsFlowerTabCollectsAFriendsFlowersAndKeepsTheBlockChoice()
+    public void TheFriendsFlowerTabCollectsAFriendsFlowersAndTheirExpOnceAndKeepsTheBlockChoice()
     {
         using (HostRun run = new HostRun())
         {
             Role bob = OtherRole(run, "Bob");
             HostGame game = run.InCity();
             Role me = Me(run, game);
-            run.Server.State.GrantFlower(bob, me, 3);
+            // the second FlowerExpend row: 9 flowers, the receiver's exp FlowerExp Escort_2_2 of level 1
+            run.Server.State.GrantFlower(bob, me, 9, 2);
             game.Click("FriendBtn");
             game.Until(() => game.Shows("Friends/Tabs/FlowerTab"));
             game.Click("Tabs/FlowerTab");
-            game.Until(() => game.Label("FlowerMyMsgCell/Msg") == "Bob gave you 3 flowers (0 exp)" && game.Label("PresentBtn/Label") == "Collect");
+            game.Until(() => game.Label("FlowerMyMsgCell/Msg") == "Bob gave you 9 flowers (50 exp)" && game.Label("PresentBtn/Label") == "Collect");
             game.Click("FlowerMyMsgCell/PresentBtn");
-            game.Until(() => game.Label("FlowerRank/Totle") == "Flowers: 3" && game.Label("PresentBtn/Label") == "Collected");
-            Assert.Equal(3, me.Flowers);
+            game.Until(() => game.Label("FlowerRank/Totle") == "Flowers: 9" && game.Label("PresentBtn/Label") == "Collected");
+            Assert.Equal(9, me.Flowers);
+            game.Click("FlowerRank/ObtainBtn");
+            game.Until(() => me.Exp == 50);
+            game.Click("FlowerRank/ObtainBtn");
             game.Click("FlowerRank/Sel1Btn");
             game.Until(() => game.Shows("Sel1Btn/SelOne") && !game.Shows("Sel2Btn/SelTwo"));
             Assert.Equal(1, me.FlowerForbid);
+            Assert.Equal(50, me.Exp);
         }
     }
 
