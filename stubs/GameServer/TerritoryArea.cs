@@ -61,6 +61,7 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_GANGTERRITORY_CHECK_SUPPORT_AWARD] = (s, b) => CheckSupportAward(s);
             routes[NetOpcodes_C2SEnum.C2S_GANG_BATTLE_SUPPORT_AWARD] = (s, b) => SupportAward(s);
             routes[NetOpcodes_C2SEnum.C2S_GANG_BATTLE_TERRITORY_GET_AWARD] = (s, b) => HolderAward(s, Serializer.Deserialize<PBInt>(b).int_value);
+            routes[NetOpcodes_C2SEnum.C2S_GANG_BATTLE_PLAYER_STATE] = (s, b) => { if (s.Role != null) State.TerritoryFighterState(s.Role, Serializer.Deserialize<PBInt>(b).int_value); };
             routes[NetOpcodes_C2SEnum.C2S_ROOM_PLAYER_DEAD] = (s, b) => { if (s.Role != null) State.TerritoryDuelEnd(s.Role, Serializer.Deserialize<PBLong>(b).long_value); };
         }
 
@@ -516,6 +517,8 @@ namespace GameServer
         public Dictionary<Role, Role> Duels = new Dictionary<Role, Role>();
         public Dictionary<Role, int> Kills = new Dictionary<Role, int>();
         public Dictionary<Role, PBVector3> Positions = new Dictionary<Role, PBVector3>();
+        //--- fighter -> the state his client reports (the client's ENUM_PLAYER_STATE)
+        public Dictionary<Role, int> States = new Dictionary<Role, int>();
     }
 
     public partial class ServerState
@@ -633,6 +636,9 @@ namespace GameServer
             int kills;
             battle.Kills.TryGetValue(role, out kills);
             fighter.kill_count = kills;
+            int state;
+            battle.States.TryGetValue(role, out state);
+            fighter.player.state = state;
             PBVector3 position;
             if (battle.Positions.TryGetValue(role, out position))
             {
@@ -654,6 +660,22 @@ namespace GameServer
                     battle.Positions[role] = walk.position;
                     walk.role_id = role.RoleId;
                     TerritoryTell(battle, NetOpcodes_S2CEnum.S2C_GANG_BATTLE_MOVE_NOTIFY, walk, role);
+                }
+            }
+        }
+
+        /// <summary>
+        /// A fighter's state (a duel, its end, his protection over): the others see it.
+        /// </summary>
+        public void TerritoryFighterState(Role role, int state)
+        {
+            lock (GangLock)
+            {
+                TerritoryBattle battle = TerritoryBattleOf(role);
+                if (battle != null)
+                {
+                    battle.States[role] = state;
+                    TerritoryTell(battle, NetOpcodes_S2CEnum.S2C_GANG_BATTLE_STATE, TerritoryFighter(battle, role).player, role);
                 }
             }
         }
