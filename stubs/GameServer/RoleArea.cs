@@ -19,8 +19,9 @@ namespace GameServer
         public int FashionId = -1;
         //--- the costume worn in battle (-1: none)
         public int FashionBattleId = -1;
-        //--- the titles earned
+        //--- the titles earned, and the one worn of each sort (Title_Rorm Sort)
         public List<int> Titles = new List<int>();
+        public Dictionary<int, int> WornTitles = new Dictionary<int, int>();
         //--- the skill points spent (one comes at each odd level above the first)
         public int SkillPointsSpent;
     }
@@ -29,7 +30,7 @@ namespace GameServer
     /// A rename takes one rename card (item function 1003, as the client's ItemOperator opens the
     /// rename screen for it); the role's online friends hear the new name. Skills go up one level
     /// at a time, for gold; costumes are bought with diamonds; a title is earned once the role
-    /// meets its condition and then worn.
+    /// meets its condition and then worn, one of each sort.
     /// </summary>
     public class RoleArea : RequestArea
     {
@@ -125,7 +126,7 @@ namespace GameServer
         }
 
         /// <summary>
-        /// Wears a title the role has earned.
+        /// Wears a title the role has earned; the one worn of its sort comes off.
         /// </summary>
         void TitleWear(GameSession session, int titleId)
         {
@@ -139,6 +140,16 @@ namespace GameServer
                 Error(session, ErrorNoTitle);
                 return;
             }
+            int sort = Tables.Get("Title_Rorm").Int(titleId, "Sort");
+            int worn;
+            if (role.WornTitles.TryGetValue(sort, out worn) && worn != titleId)
+            {
+                PlayerAttr off = new PlayerAttr();
+                off.role_id = role.RoleId;
+                off.equip_title_list.Add(worn);
+                session.Send(NetOpcodes_S2CEnum.S2C_TITLE_EQUIP_OFF, off);
+            }
+            role.WornTitles[sort] = titleId;
             PlayerAttr resp = new PlayerAttr();
             resp.role_id = role.RoleId;
             resp.equip_title_list.Add(titleId);

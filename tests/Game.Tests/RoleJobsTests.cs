@@ -233,6 +233,31 @@ public class RoleJobsTests
     }
 
     /// <summary>
+    /// C04: a title worn takes the place of the one worn of its sort (Newcomer and Veteran are both Honour), which is
+    /// offered again.
+    /// </summary>
+    [Fact]
+    public void ATitleWornTakesOffTheOneOfItsSort()
+    {
+        using (HostRun run = new HostRun("--new-role-level", "10", "--new-role-titles", "1"))
+        {
+            HostGame game = run.InCity();
+            game.Click("TitleBtn");
+            game.Until(() => TitlesHeld(game) == 2);
+            game.Click("TitleSort/Sort1");
+            game.Until(() => game.Shows("Page/ConfirmBtn"));
+            game.Click("Page/ConfirmBtn");
+            game.Until(() => game.Shows("TitleCell/TitleOnUse"));
+            game.Click("Page/LeftCellParent/TitleCell#2");
+            Assert.Equal("Newcomer", game.Label("Page/TitleOnShow/Name"));
+            game.Click("Page/ConfirmBtn");
+            game.Until(() => !game.Shows("Page/ConfirmBtn") && game.Shows("TitleCell/TitleOnUse") && !game.Shows("TitleCell/TitleOnUse#1"));
+            game.Click("Page/LeftCellParent/TitleCell#0");
+            game.Until(() => game.Shows("Page/ConfirmBtn"));
+        }
+    }
+
+    /// <summary>
     /// The titles the client holds once the server's list came (the screen shows none of it before a category opens).
     /// </summary>
     static int TitlesHeld(HostGame game)
