@@ -12,6 +12,8 @@ namespace GameServer
         //--- the runes in each constellation's holes
         public Dictionary<int, List<PBRuneSlot>> Runes = new Dictionary<int, List<PBRuneSlot>>();
         public int RuneRefreshes;
+        //--- the rune bag's slots opened past its first ones
+        public int RuneBagOpens;
     }
 
     /// <summary>
@@ -24,7 +26,8 @@ namespace GameServer
     /// its quality, the locked count and the advanced flag. The advanced wash (a role whose Vip row
     /// has Signbaptize) is never free nor counted. An inherit passes a laid rune's lines to a rune
     /// of the bag of no lower quality and as many open lines, and the bag rune's lines to the laid
-    /// one, for GameConfig 163's diamonds.
+    /// one, for GameConfig 163's diamonds. The rune bag opens a slot more for (opens so far + 1) times
+    /// the BagCost diamonds.
     /// </summary>
     public class RuneArea : RequestArea
     {
@@ -37,10 +40,22 @@ namespace GameServer
         public const int XiLianBag = 1;
         public const int XiLianLaid = 2;
         public const int FunctionRune = 200;
+        //--- the rune bag's slots at first (the stand-in's number: the rune page's twelve rows of three
+        //--- hold 36 cells, so its last two rows show locked)
+        public const int FirstBagSize = 30;
+        //--- the client's DataCountEnum.OPEN_RUNE_BAG
+        public const int CountOpenRuneBag = 7;
 
         public override void FillEnter(Role role, S2CEnterData data)
         {
             AddDayCount(data, DayCountEnum.RUNE_REFRESH_COUNT, role.RuneRefreshes);
+            data.role_attr.rune_bag_size = BagSize(role);
+            data.data_count.data_count.Add(new PBCount() { id = CountOpenRuneBag, count = role.RuneBagOpens });
+        }
+
+        private static int BagSize(Role role)
+        {
+            return FirstBagSize + role.RuneBagOpens;
         }
 
         public override void Register(Dictionary<int, Action<GameSession, MemoryStream>> routes)
@@ -54,6 +69,7 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_RUNE_FRESH_ATTR] = (s, b) => Refresh(s, Serializer.Deserialize<C2SRuneRefreshAttr>(b));
             routes[NetOpcodes_C2SEnum.C2S_RUNE_LOCK_ATTR] = (s, b) => LockAttr(s, Serializer.Deserialize<C2SRuneLockAttr>(b));
             routes[NetOpcodes_C2SEnum.C2S_RUNE_INHERIT] = (s, b) => Inherit(s, Serializer.Deserialize<C2SRuneInherit>(b));
+            routes[NetOpcodes_C2SEnum.C2S_INCREASE_RUNE_BAG] = (s, b) => IncreaseBag(s, Serializer.Deserialize<PBInt>(b).int_value);
         }
 
         /// <summary>
@@ -159,7 +175,7 @@ namespace GameServer
                     return;
                 }
                 int free = BagArea.InvalidSlot;
-                for (int i = role.BagSize - 1; i >= 0; i--)
+                for (int i = BagSize(role) - 1; i >= 0; i--)
                 {
                     free = BagArea.ItemAt(role, BagArea.Slot(RuneBag, i)) == null ? BagArea.Slot(RuneBag, i) : free;
                 }
@@ -177,6 +193,27 @@ namespace GameServer
                 msg.equip_item_id = req.constellation_id;
                 msg.rune_slot = req.rune_slot;
                 session.Send(NetOpcodes_S2CEnum.S2C_RUNE_UN_LOAD, msg);
+            }
+        }
+
+        private void IncreaseBag(GameSession session, int slots)
+        {
+            Role role = session.Role;
+            if (role == null || slots <= 0)
+            {
+                return;
+            }
+            lock (role)
+            {
+                if (!BagArea.PayDiamond(session, (role.RuneBagOpens + 1) * Tables.GameConfig.IntBy("Name", "BagCost", "Param")))
+                {
+                    return;
+                }
+                role.RuneBagOpens += slots;
+                session.Send(NetOpcodes_S2CEnum.S2C_DATA_COUNT, new PBCount() { id = CountOpenRuneBag, count = role.RuneBagOpens });
+                PBInt size = new PBInt();
+                size.int_value = BagSize(role);
+                session.Send(NetOpcodes_S2CEnum.S2C_RUNE_IN_CREASE_BAG, size);
             }
         }
 

@@ -398,6 +398,32 @@ public class GrowthJobsTests
     }
 
     [Fact]
+    public void TheRuneBagsFirstLockedCellOpensASlotForDiamondsAndTheNextAsksMore()
+    {
+        using (HostRun run = new HostRun("--new-role-diamonds", "40"))
+        {
+            HostGame game = run.InCity();
+            game.Click("StarBtn");
+            game.Until(() => game.Level == "Star" && game.Shows("StarMainUI/BagBtn"));
+            game.Click("StarMainUI/BagBtn");
+            game.Until(() => game.Label("ConstellationUI/Pages/Page/ConstellationNameLbl") == "The Ram");
+            game.Do("wait 1");
+            // the bag's 30 slots fill ten rows: the eleventh's first cell opens slot 30 for BagCost's 10 diamonds
+            game.Click("BagParent/Bag/Table/RuneBagRowCell/Cell0#10");
+            game.Until(() => game.Shows("MessageBox/m_OkBtn"));
+            game.Click("MessageBox/m_OkBtn");
+            Role role = run.Server.State.Roles()[0];
+            game.Until(() => role.RuneBagOpens == 1 && role.Diamond == 30 && !game.Shows("MessageBox/m_OkBtn"));
+            game.Do("wait 1");
+            game.Click("BagParent/Bag/Table/RuneBagRowCell/Cell0#10");
+            game.Do("wait 1");
+            Assert.False(game.Shows("MessageBox/m_OkBtn"));
+            game.Click("BagParent/Bag/Table/RuneBagRowCell/Cell1#10");
+            game.Until(() => game.Label("MessageBox/m_LabelMessage") == "You need 20 more diamonds to open a bag slot.");
+        }
+    }
+
+    [Fact]
     public void TheRamsRedRuneWakesOverItsStarRunesAndTakesPicksLocksAWashAndALevel()
     {
         using (HostRun run = new HostRun("--new-role-items", StarRune + ":3", "--new-role-diamonds", "100", "--new-role-rune-star-power", "150"))
