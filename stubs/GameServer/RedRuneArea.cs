@@ -65,7 +65,7 @@ namespace GameServer
 
         /// <summary>
         /// A rune's attributes: one a RuneEffect row of its quality, open (locked 1), the value rolled
-        /// within the row's ranges.
+        /// within the row's ranges; the rest of the wash panel's lines come shut (locked 0).
         /// </summary>
         public static PBRuneSlot NewAttrs(int index)
         {
@@ -89,6 +89,12 @@ namespace GameServer
                     attr.value = random.Next(effects.Int(id, "Rise_Min0"), max + 1);
                     slot.rune_attrs.Add(attr);
                 }
+            }
+            while (slot.rune_attrs.Count < RuneArea.Lines)
+            {
+                PBRuneAttr shut = new PBRuneAttr();
+                shut.attrId = slot.rune_attrs.Count;
+                slot.rune_attrs.Add(shut);
             }
             return slot;
         }

@@ -27,7 +27,8 @@ namespace GameServer
     /// has Signbaptize) is never free nor counted. An inherit passes a laid rune's lines to a rune
     /// of the bag of no lower quality and as many open lines, and the bag rune's lines to the laid
     /// one, for GameConfig 163's diamonds. The rune bag opens a slot more for (opens so far + 1) times
-    /// the BagCost diamonds.
+    /// the BagCost diamonds. A rune's first shut line opens for GameConfig 164's diamonds with a RuneEffect
+    /// row of its quality drawn at random.
     /// </summary>
     public class RuneArea : RequestArea
     {
@@ -43,6 +44,10 @@ namespace GameServer
         //--- the rune bag's slots at first (the stand-in's number: the rune page's twelve rows of three
         //--- hold 36 cells, so its last two rows show locked)
         public const int FirstBagSize = 30;
+        //--- the wash panel's lines (XiLianUI.Attribs)
+        public const int Lines = 3;
+        //--- GameConfig: the diamonds a rune's shut line opens for
+        public const int ConfigOpenAttrCost = 164;
         //--- the client's DataCountEnum.OPEN_RUNE_BAG
         public const int CountOpenRuneBag = 7;
 
@@ -69,6 +74,7 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_RUNE_FRESH_ATTR] = (s, b) => Refresh(s, Serializer.Deserialize<C2SRuneRefreshAttr>(b));
             routes[NetOpcodes_C2SEnum.C2S_RUNE_LOCK_ATTR] = (s, b) => LockAttr(s, Serializer.Deserialize<C2SRuneLockAttr>(b));
             routes[NetOpcodes_C2SEnum.C2S_RUNE_INHERIT] = (s, b) => Inherit(s, Serializer.Deserialize<C2SRuneInherit>(b));
+            routes[NetOpcodes_C2SEnum.C2S_RUNE_OPEN_ATTR] = (s, b) => OpenAttr(s, Serializer.Deserialize<C2SRuneOpenAttr>(b));
             routes[NetOpcodes_C2SEnum.C2S_INCREASE_RUNE_BAG] = (s, b) => IncreaseBag(s, Serializer.Deserialize<PBInt>(b).int_value);
         }
 
@@ -270,6 +276,30 @@ namespace GameServer
                     PBRuneAttr washed = RedRuneArea.NewAttrs(slot.rune_id).rune_attrs.Find(a => a.effect == attr.effect);
                     attr.value = washed == null ? attr.value : washed.value;
                 }
+                SendSlot(session, req.item_id, slot);
+            }
+        }
+
+        private void OpenAttr(GameSession session, C2SRuneOpenAttr req)
+        {
+            Role role = session.Role;
+            PBRuneSlot slot = role == null ? null : WashedRune(role, req.item_id, req.rune_slot, req.type);
+            PBRuneAttr attr = slot == null ? null : slot.rune_attrs.Find(a => a.locked == 0);
+            List<PBRuneAttr> rows = attr == null ? null : RedRuneArea.NewAttrs(slot.rune_id).rune_attrs.FindAll(a => a.locked != 0);
+            if (rows == null || rows.Count == 0)
+            {
+                return;
+            }
+            lock (role)
+            {
+                if (!BagArea.PayDiamond(session, Tables.GameConfig.Int(ConfigOpenAttrCost, "Param")))
+                {
+                    return;
+                }
+                PBRuneAttr drawn = rows[new Random().Next(rows.Count)];
+                attr.locked = 1;
+                attr.effect = drawn.effect;
+                attr.value = drawn.value;
                 SendSlot(session, req.item_id, slot);
             }
         }

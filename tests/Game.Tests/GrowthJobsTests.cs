@@ -398,9 +398,9 @@ public class GrowthJobsTests
     }
 
     [Fact]
-    public void TheRuneBagsFirstLockedCellOpensASlotForDiamondsAndTheNextAsksMore()
+    public void ARuneOfFiresShutLineAndTheRuneBagsFirstLockedCellOpenForDiamonds()
     {
-        using (HostRun run = new HostRun("--new-role-diamonds", "40"))
+        using (HostRun run = new HostRun("--new-role-items", FireRune + ":1", "--new-role-diamonds", "50"))
         {
             HostGame game = run.InCity();
             game.Click("StarBtn");
@@ -408,11 +408,23 @@ public class GrowthJobsTests
             game.Click("StarMainUI/BagBtn");
             game.Until(() => game.Label("ConstellationUI/Pages/Page/ConstellationNameLbl") == "The Ram");
             game.Do("wait 1");
+            // the rune's one RuneEffect row is open, the next of the wash panel's lines opens for GameConfig 164's 10 diamonds
+            game.Click("BagParent/Bag/Table/RuneBagRowCell/Cell0#0");
+            game.Until(() => game.Shows("TooltipsButton1"));
+            game.Click("TooltipsButton1");
+            game.Until(() => game.Label("XiLian/Attr1/lbl_Desc") == HostRun.Text(8013) && game.Shows("XiLian/Attr1/ActiveBtn"));
+            Assert.False(game.Shows("XiLian/Attr2/ActiveBtn"));
+            game.Click("XiLian/Attr1/ActiveBtn");
+            game.Until(() => game.Label("MessageBox/m_LabelMessage") == "Open this line for 10 diamonds?");
+            game.Click("MessageBox/m_OkBtn");
+            Role role = run.Server.State.Roles()[0];
+            game.Until(() => role.Diamond == 40 && game.Label("XiLian/Attr1/lbl_Desc").StartsWith("Attack +") && game.Shows("XiLian/Attr2/ActiveBtn"));
+            game.Click("XiLian/Btns/LayInBtn");
+            game.Until(() => game.Shows("Pages/Page/Hole0/RuneForShortName"));
             // the bag's 30 slots fill ten rows: the eleventh's first cell opens slot 30 for BagCost's 10 diamonds
             game.Click("BagParent/Bag/Table/RuneBagRowCell/Cell0#10");
             game.Until(() => game.Shows("MessageBox/m_OkBtn"));
             game.Click("MessageBox/m_OkBtn");
-            Role role = run.Server.State.Roles()[0];
             game.Until(() => role.RuneBagOpens == 1 && role.Diamond == 30 && !game.Shows("MessageBox/m_OkBtn"));
             game.Do("wait 1");
             game.Click("BagParent/Bag/Table/RuneBagRowCell/Cell0#10");
