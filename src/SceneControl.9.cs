@@ -80,13 +80,14 @@ public partial class SceneControl : MonoBehaviour
         PVE13_Feixian = EPveOneType.E_PVE_ONE_ACTIVITY_BOSS,
     }
 
-    // Co-op kinds (the EPveMoreType numbers of PveMoreType).
+    // Co-op kinds (the EPveMoreType numbers of PveMoreType). The castle defence (PveCastleMgr) is
+    // the WarcraftFight whose summary Win opens with the castle's numbers.
     private enum EPVEMore
     {
         PushTower = EPveMoreType.E_PVE_MORE_PUSH_TOWER,
         FieldBoss = EPveMoreType.E_PVE_MORE_FIELD_BOSS,
-        Castle = EPveMoreType.E_PVE_MORE_CASTLE,
-        WarcraftFight = 15,
+        Castle = 15,
+        WarcraftFight = EPveMoreType.E_PVE_MORE_CASTLE,
     }
 
     private enum MorenPveType

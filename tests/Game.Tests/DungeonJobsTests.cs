@@ -270,6 +270,8 @@ public class DungeonJobsTests
             game.Attack(() => game.Label("SceneMessage/UIMessage") == "More wolves come for the wall!", 40);
             game.Attack(() => game.Shows("TowerAward(Clone)/WinImg"), 40);
             game.Until(() => (game.Label("TowerAward/Player1AwardLable") ?? "").Contains("+100") && run.Server.State.Roooms.Count == 0);
+            // the castle's own summary (WinCastle), not the push tower's
+            game.Until(() => game.Label("SummaryUI/Win/Panel/TitleLabel") == "The castle is held!");
             Assert.Equal(money + 100, me.Money);
         }
     }
@@ -284,6 +286,7 @@ public class DungeonJobsTests
             // no tap: the first wolf walks to the castle's line (PveCastleStopX); one passed (FailMonsterNum) loses, no gold
             game.Click("Room/BeginButton");
             game.Until(() => game.Label("TowerAward/Player1AwardLable") == "Gold 0" && run.Server.State.Roooms.Count == 0, 60f);
+            game.Until(() => game.Label("SummaryUI/Win/Panel/TitleLabel") == "The castle has fallen");
         }
     }
 
