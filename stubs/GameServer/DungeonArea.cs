@@ -52,6 +52,8 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_SCENE_THROUGH_QUICK_PASSING] = (s, b) => ThroughSweep(s);
             routes[NetOpcodes_C2SEnum.C2S_SCENE_THROUGH_RESET] = (s, b) => ThroughReset(s);
             routes[NetOpcodes_C2SEnum.C2S_SCENE_THROUGH_BUY_TIME] = (s, b) => ThroughBuyTime(s, Serializer.Deserialize<PBInt>(b).int_value);
+            // leaving the tower for the city: the client waits for no answer, and the tower keeps no one in it
+            routes[NetOpcodes_C2SEnum.C2S_SCENE_THROUGH_GO_OUT] = (s, b) => { };
             routes[NetOpcodes_C2SEnum.C2S_CONSTELLATION_ENTER] = (s, b) => ZodiacEnter(s, Serializer.Deserialize<PBInt>(b).int_value);
             routes[NetOpcodes_C2SEnum.C2S_CONSTELLATION_PASSED] = (s, b) => ZodiacPassed(s, Serializer.Deserialize<C2SOutScene>(b));
             routes[NetOpcodes_C2SEnum.C2S_CONSTELLATION_MOP_UP] = (s, b) => ZodiacMopUp(s, Serializer.Deserialize<C2SConstellationMopUp>(b));

@@ -24,7 +24,9 @@ namespace GameServer
     /// ExpBuy, the n-th (from 0) for GameConfig 169 + n / GameConfig 170 * GameConfig 171 diamonds, at
     /// most GameConfig 172. A scene's unique skill is used FreeSkill times free, then BuySkill times (-1: no
     /// end) for GameConfig 101 + n * GameConfig 102 diamonds (the n-th bought one from 0, at most
-    /// GameConfig 103); the boss fights' entries tell the uses so far.
+    /// GameConfig 103); the boss fights' entries tell the uses so far. The win window's multiplied award
+    /// (a BuyReward row) buys the stage just won's money award that many times over, once, for the price of
+    /// the row's column of that multiple in diamonds (BuyType 3).
     /// </summary>
     public class SceneArea : RequestArea
     {
@@ -35,6 +37,8 @@ namespace GameServer
         public const int ErrorNotInScene = -103005;
         public const int ErrorNotPassed = -103006;
         public const int ErrorNoBuyLeft = -103007;
+        public const int ErrorNoReward = -103008;
+        public const int RedDiamondType = 3;
 
         public const int DifficultyHero = 2;
         //--- the newbie battle, whose fight begins at the server's word
@@ -62,6 +66,8 @@ namespace GameServer
         public const int ExpBuyStepCountConfig = 170;
         public const int ExpBuyStepCostConfig = 171;
         public const int ExpBuyMaxCostConfig = 172;
+        //--- the stage each role won last, whose award may be bought again
+        readonly Dictionary<long, int> m_Won = new Dictionary<long, int>();
 
         public override void Register(Dictionary<int, Action<GameSession, MemoryStream>> routes)
         {
@@ -76,6 +82,7 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_SCENE_FAIRY_ADD_DAYCOUNT] = (s, b) => BuyDungeon(s, Dungeons[1]);
             routes[NetOpcodes_C2SEnum.C2S_SCENE_EXP_ADD_DAYCOUNT] = (s, b) => BuyExpDungeon(s, Dungeons[2]);
             routes[NetOpcodes_C2SEnum.C2S_SKILL_UNIQUE] = (s, b) => UseUniqueSkill(s, Serializer.Deserialize<PBInt>(b).int_value);
+            routes[NetOpcodes_C2SEnum.C2S_BUY_REWARD] = (s, b) => BuyReward(s, Serializer.Deserialize<C2SBuyReward>(b));
         }
 
         public override void FillEnter(Role role, S2CEnterData data)
@@ -329,6 +336,7 @@ namespace GameServer
                 resp.pass_scene_info = new PBPassSceneInfo();
                 resp.pass_scene_info.scene_id = req.scene_id;
                 resp.pass_scene_info.star = req.star;
+                m_Won[role.RoleId] = req.scene_id;
                 PBAward award = MoneyAward(req.scene_id);
                 CardArea.Deal(role, award);
                 if (award != null)
@@ -344,6 +352,31 @@ namespace GameServer
                 }
             }
             session.Send(NetOpcodes_S2CEnum.S2C_SCENE_PASSED, resp);
+        }
+
+        void BuyReward(GameSession session, C2SBuyReward req)
+        {
+            Role role = session.Role;
+            if (role == null)
+            {
+                return;
+            }
+            Tables rewards = Tables.Get("BuyReward");
+            int column = Enumerable.Range(1, 3).FirstOrDefault(i => rewards.Has(req.scene_id) && rewards.Int(req.scene_id, "Multiple_" + i + "_2") == req.buy_reward_times);
+            PBAward award = MoneyAward(req.scene_id);
+            int won;
+            if (!m_Won.TryGetValue(role.RoleId, out won) || won != req.scene_id || column == 0 || award == null
+                || rewards.Int(req.scene_id, "BuyType_" + column) != RedDiamondType)
+            {
+                Error(session, ErrorNoReward);
+                return;
+            }
+            if (!BagArea.PayDiamond(session, rewards.Int(req.scene_id, "Number_" + column + "_1")))
+            {
+                return;
+            }
+            m_Won.Remove(role.RoleId);
+            BagArea.SetMoney(session, role.Money + award.param1 * (req.buy_reward_times - 1));
         }
 
         public static void GiveExp(GameSession session, long exp)

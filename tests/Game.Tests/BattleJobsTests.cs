@@ -231,6 +231,30 @@ public class BattleJobsTests
     }
 
     [Fact]
+    public void D01_TheMoneyDungeonsWinBuysItsAwardDoubledForTheBuyRewardRowsDiamonds()
+    {
+        using (HostRun run = new HostRun("--new-role-diamonds", "10", "--new-role-level", "10"))
+        {
+            HostGame game = run.InCity();
+            long money = ActivityJobsTests.Me(run).Money;
+            game.Click("ActiveBtn");
+            game.Until(() => game.Label("ActivityUI/BtnList/Activity_Item_Cell_18/mTitle") == "Money Dungeon");
+            game.Click("ActivityUI/BtnList/Activity_Item_Cell_18");
+            game.Click("ActivityUI/m_EnterBtn");
+            game.Until(() => game.Label("ExpActivityUI/AllCountLeftLbl") == string.Format(HostRun.Text(10403), 1));
+            game.Click("ExpActivityUI/EnterBtn");
+            game.Until(() => game.Shows("SummaryUI/Win/Panel"), 40f);
+            game.Click("SummaryUI/Win/Panel");
+            game.Until(() => game.Label("SummaryUI/Win/Panel/RoleExpNumLabel") == "Gold +100");
+            // x2 for 10 diamonds: the money award once more
+            game.Click("MultiAwardGet/DoubleBtn");
+            game.Until(() => game.Label("SummaryUI/Win/Panel/RoleExpNumLabel") == "Gold +200");
+            game.Click("SummaryUI/Win/Panel/ConfirmButton");
+            game.Until(() => ActivityJobsTests.Me(run).Money == money + 200 && ActivityJobsTests.Me(run).Diamond == 0);
+        }
+    }
+
+    [Fact]
     public void D01_TheExpDungeonsEntryUsedOneIsBoughtForItsDiamondsByAVipRole()
     {
         using (HostRun run = new HostRun("--new-role-diamonds", "20", "--new-role-level", "10", "--new-role-vip", "1"))
