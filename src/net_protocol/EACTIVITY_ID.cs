@@ -14,7 +14,8 @@ namespace net_protocol
         [ProtoEnum(Name=@"E_ACI_QUESTION", Value=3)]
         E_ACI_QUESTION = 3,
 
-        [ProtoEnum(Name=@"E_ACI_MONSTER_CPPE", Value=4)]
-        E_ACI_MONSTER_CPPE = 4
+        // the city invasion, the Activity row the city's monsters and their requests name (302)
+        [ProtoEnum(Name=@"E_ACI_MONSTER_CPPE", Value=302)]
+        E_ACI_MONSTER_CPPE = 302
     }
 }

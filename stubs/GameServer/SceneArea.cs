@@ -26,7 +26,8 @@ namespace GameServer
     /// end) for GameConfig 101 + n * GameConfig 102 diamonds (the n-th bought one from 0, at most
     /// GameConfig 103); the boss fights' entries tell the uses so far. The win window's multiplied award
     /// (a BuyReward row) buys the stage just won's money award that many times over, once, for the price of
-    /// the row's column of that multiple in diamonds (BuyType 3).
+    /// the row's column of that multiple in diamonds (BuyType 3). A monster of a running activity in the city
+    /// (an ActivityNpc row, the role at its Level) is fought in its SceneId; won, the scene's money award.
     /// </summary>
     public class SceneArea : RequestArea
     {
@@ -83,6 +84,8 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_SCENE_EXP_ADD_DAYCOUNT] = (s, b) => BuyExpDungeon(s, Dungeons[2]);
             routes[NetOpcodes_C2SEnum.C2S_SKILL_UNIQUE] = (s, b) => UseUniqueSkill(s, Serializer.Deserialize<PBInt>(b).int_value);
             routes[NetOpcodes_C2SEnum.C2S_BUY_REWARD] = (s, b) => BuyReward(s, Serializer.Deserialize<C2SBuyReward>(b));
+            routes[NetOpcodes_C2SEnum.C2S_ACTIVITY_ENTER_SCENE] = (s, b) => ActivityEnter(s, Serializer.Deserialize<C2SActivityEnterScene>(b));
+            routes[NetOpcodes_C2SEnum.C2S_ACTIVITY_OUT_SCENE] = (s, b) => ActivityOut(s, Serializer.Deserialize<C2SActivityOutScene>(b));
         }
 
         public override void FillEnter(Role role, S2CEnterData data)
@@ -352,6 +355,52 @@ namespace GameServer
                 }
             }
             session.Send(NetOpcodes_S2CEnum.S2C_SCENE_PASSED, resp);
+        }
+
+        void ActivityEnter(GameSession session, C2SActivityEnterScene req)
+        {
+            Role role = session.Role;
+            if (role == null)
+            {
+                return;
+            }
+            Tables monsters = Tables.Get("ActivityNpc");
+            int monster = monsters.Find("SceneId", req.scene_id);
+            int error = !Tables.Get("Activity").Has(req.activity_id) || monster < 0 || !Tables.Get("GameScene").Has(req.scene_id) ? ErrorNoScene
+                : role.Level < monsters.Int(monster, "Level") ? ErrorLevel : 0;
+            if (error != 0)
+            {
+                Error(session, error);
+                return;
+            }
+            role.InScene = req.scene_id;
+            S2CActivityEnterScene resp = new S2CActivityEnterScene();
+            resp.activity_id = req.activity_id;
+            resp.scene_id = req.scene_id;
+            session.Send(NetOpcodes_S2CEnum.S2C_ACTIVITY_ENTER_SCENE, resp);
+        }
+
+        void ActivityOut(GameSession session, C2SActivityOutScene req)
+        {
+            Role role = session.Role;
+            if (role == null)
+            {
+                return;
+            }
+            if (role.InScene == 0 || role.InScene != req.scene_id)
+            {
+                Error(session, ErrorNotInScene);
+                return;
+            }
+            role.InScene = 0;
+            S2CActivityOutScene resp = new S2CActivityOutScene();
+            PBAward award = MoneyAward(req.scene_id);
+            if (req.is_pass == 1 && award != null)
+            {
+                resp.awards.Add(award);
+                BagArea.SetMoney(session, role.Money + award.param1);
+            }
+            session.Send(NetOpcodes_S2CEnum.S2C_ACTIVITY_QUIT_SCENE, resp);
         }
 
         void BuyReward(GameSession session, C2SBuyReward req)

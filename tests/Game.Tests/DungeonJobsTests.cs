@@ -290,6 +290,29 @@ public class DungeonJobsTests
         }
     }
 
+    [Fact]
+    public void D02_ACityInvasionMonsterTappedInTheCityIsFoughtForTheScenesGold()
+    {
+        using (HostRun run = new HostRun("--new-role-level", "10"))
+        {
+            HostGame game = run.InCity();
+            Role me = ActivityJobsTests.Me(run);
+            long money = me.Money;
+            // the calendar takes the running activities: the invasion's Wolf Raider (ActivityNpc) comes into the city;
+            // tapped, the role walks to it and is asked
+            game.Click("ActiveBtn");
+            game.Until(() => game.Label("ActivityUI/BtnList/Activity_Item_Cell_18/mTitle") == "Money Dungeon");
+            game.Click("ActivityUI/CloseBtn");
+            game.Until(() => game.Shows("Monster/CityMonster"), 30f);
+            game.Click("Monster/CityMonster");
+            game.Until(() => game.Label("MessageBox/m_LabelMessage") == "Fight the Wolf Raider?", 30f);
+            game.Click("MessageBox/m_OkBtn");
+            game.Until(() => game.Level == "PvPScene" && game.Shows("Attackstick"), 30f);
+            game.Attack(() => game.Shows("TowerAward(Clone)"), 40);
+            game.Until(() => (game.Label("TowerAward/Player1Name") ?? "").Contains("+100") && me.Money == money + 100);
+        }
+    }
+
     static void OpenCastleDefence(HostGame game)
     {
         game.Click("ActiveBtn");
