@@ -48,7 +48,8 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_HERO_TOWER_QUIT] = (s, b) => TowerUnqueue(s);
             routes[NetOpcodes_C2SEnum.C2S_HERO_BALANCE_TOWER_QUIT] = (s, b) => TowerUnqueue(s);
             routes[NetOpcodes_C2SEnum.C2S_HERO_ADD_DAYCOUNT] = (s, b) => TowerBuy(s);
-            routes[NetOpcodes_C2SEnum.C2S_HERO_TOWER_INFO] = (s, b) => TowerInfo(s, Serializer.Deserialize<C2SHeroTowerInfo>(b));
+            // the towers the fight's client made: the client waits for no answer, and no tower is hit (README D10)
+            routes[NetOpcodes_C2SEnum.C2S_HERO_TOWER_INFO] = (s, b) => { };
             Action<GameSession, MemoryStream> quit;
             routes.TryGetValue(NetOpcodes_C2SEnum.C2S_GROUP_GAME_QUIT_BATTLE, out quit);
             routes[NetOpcodes_C2SEnum.C2S_GROUP_GAME_QUIT_BATTLE] = (s, b) => { TowerLeave(s); if (quit != null) quit(s, b); };
@@ -169,17 +170,6 @@ namespace GameServer
                 PBLong quit = new PBLong();
                 quit.long_value = role.RoleId;
                 session.Send(NetOpcodes_S2CEnum.S2C_GROUP_GAME_BATTLE_QUIT, quit);
-            }
-        }
-
-        /// <summary>
-        /// The towers the role's client made for the fight, kept with it (the client waits for no answer).
-        /// </summary>
-        void TowerInfo(GameSession session, C2SHeroTowerInfo info)
-        {
-            if (session.Role != null && session.Role.TowerFoe != null)
-            {
-                session.Role.Towers = info.tower_info;
             }
         }
 
@@ -376,7 +366,6 @@ namespace GameServer
         public bool InTower;
         public bool InBalance;
         public Role TowerFoe;
-        public List<PBHeroTowerInfo> Towers = new List<PBHeroTowerInfo>();
         public List<int> SoulHolesOpen = new List<int>();
         public DateTime SoulCollectEnd;
         public int[] SoulHoleSouls = new int[TowerArea.SoulHoles];
