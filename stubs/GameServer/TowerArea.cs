@@ -48,6 +48,8 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_HERO_TOWER_QUIT] = (s, b) => TowerUnqueue(s);
             routes[NetOpcodes_C2SEnum.C2S_HERO_BALANCE_TOWER_QUIT] = (s, b) => TowerUnqueue(s);
             routes[NetOpcodes_C2SEnum.C2S_HERO_ADD_DAYCOUNT] = (s, b) => TowerBuy(s);
+            // the towers the fight's client made: the client waits for no answer, and no tower is hit (README D10)
+            routes[NetOpcodes_C2SEnum.C2S_HERO_TOWER_INFO] = (s, b) => { };
             Action<GameSession, MemoryStream> quit;
             routes.TryGetValue(NetOpcodes_C2SEnum.C2S_GROUP_GAME_QUIT_BATTLE, out quit);
             routes[NetOpcodes_C2SEnum.C2S_GROUP_GAME_QUIT_BATTLE] = (s, b) => { TowerLeave(s); if (quit != null) quit(s, b); };

@@ -270,6 +270,8 @@ public class DungeonJobsTests
             game.Attack(() => game.Label("SceneMessage/UIMessage") == "More wolves come for the wall!", 40);
             game.Attack(() => game.Shows("TowerAward(Clone)/WinImg"), 40);
             game.Until(() => (game.Label("TowerAward/Player1AwardLable") ?? "").Contains("+100") && run.Server.State.Roooms.Count == 0);
+            // the castle's own summary (WinCastle), not the push tower's
+            game.Until(() => game.Label("SummaryUI/Win/Panel/TitleLabel") == "The castle is held!");
             Assert.Equal(money + 100, me.Money);
         }
     }
@@ -284,6 +286,30 @@ public class DungeonJobsTests
             // no tap: the first wolf walks to the castle's line (PveCastleStopX); one passed (FailMonsterNum) loses, no gold
             game.Click("Room/BeginButton");
             game.Until(() => game.Label("TowerAward/Player1AwardLable") == "Gold 0" && run.Server.State.Roooms.Count == 0, 60f);
+            game.Until(() => game.Label("SummaryUI/Win/Panel/TitleLabel") == "The castle has fallen");
+        }
+    }
+
+    [Fact]
+    public void D02_ACityInvasionMonsterTappedInTheCityIsFoughtForTheScenesGold()
+    {
+        using (HostRun run = new HostRun("--new-role-level", "10"))
+        {
+            HostGame game = run.InCity();
+            Role me = ActivityJobsTests.Me(run);
+            long money = me.Money;
+            // the calendar takes the running activities: the invasion's Wolf Raider (ActivityNpc) comes into the city;
+            // tapped, the role walks to it and is asked
+            game.Click("ActiveBtn");
+            game.Until(() => game.Label("ActivityUI/BtnList/Activity_Item_Cell_18/mTitle") == "Money Dungeon");
+            game.Click("ActivityUI/CloseBtn");
+            game.Until(() => game.Shows("Monster/CityMonster"), 30f);
+            game.Click("Monster/CityMonster");
+            game.Until(() => game.Label("MessageBox/m_LabelMessage") == "Fight the Wolf Raider?", 30f);
+            game.Click("MessageBox/m_OkBtn");
+            game.Until(() => game.Level == "PvPScene" && game.Shows("Attackstick"), 30f);
+            game.Attack(() => game.Shows("TowerAward(Clone)"), 40);
+            game.Until(() => (game.Label("TowerAward/Player1Name") ?? "").Contains("+100") && me.Money == money + 100);
         }
     }
 
