@@ -104,7 +104,7 @@ public partial class SceneControl : MonoBehaviour
         JingJi = EPvpType.E_PVP_HONOR,
         GangGvG = EPvpType.E_PVP_GANG_GVGPK,
         ConvoyGvG = EPvpType.E_PVP_CONVOY,
-        SoulCollect = 9,
+        SoulCollect = EPvpType.E_PVP_GHOST,
     }
 
     private enum EPVP

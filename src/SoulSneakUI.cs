@@ -32,6 +32,19 @@ public class SoulSneakUI : MonoBehaviour
     float currentTime = 0;
 
     #region Unity
+    void Start()
+    {
+        Client.Instance.SoulSneakEvent += OnSoulSneak;
+    }
+    void OnDestroy()
+    {
+        Client.Instance.SoulSneakEvent -= OnSoulSneak;
+    }
+    void OnSoulSneak(S2CSoulCollectBattleMatch sneak)
+    {
+        Client.SoulManager.SoulSneak = sneak;
+        RefreshInfo(sneak);
+    }
     void OnDisable()
     {
         // Leaving the screen clears the sneak state and puts the retry label back, so a search cut

@@ -24,7 +24,7 @@ namespace Swift
             PvpSeven = EPvpType.E_PVP_SEVENPK,
             GangMeleeBattle = EPvpType.E_PVP_GANG_GVGPK,
             Convoy = EPvpType.E_PVP_CONVOY,
-            SevenSoul = 9,
+            SevenSoul = EPvpType.E_PVP_GHOST,
         }
 
         // Model types (ModelPlayer.Type) of the star and royal characters.

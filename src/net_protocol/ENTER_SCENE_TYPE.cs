@@ -8,7 +8,7 @@ namespace net_protocol
         [ProtoEnum(Name=@"CHALLENGE_BOSS", Value=18)]
         CHALLENGE_BOSS = 18,
 
-        [ProtoEnum(Name=@"WORLD_BOSS_BATTLE", Value=7)]
-        WORLD_BOSS_BATTLE = 7
+        [ProtoEnum(Name=@"WORLD_BOSS_BATTLE", Value=2)]
+        WORLD_BOSS_BATTLE = 2
     }
 }

@@ -8,8 +8,8 @@ namespace net_protocol
         [ProtoEnum(Name=@"SEVEN_PVP", Value=5)]
         SEVEN_PVP = 5,
 
-        [ProtoEnum(Name=@"SOUL_PVP", Value=5)]
-        SOUL_PVP = 5,
+        [ProtoEnum(Name=@"SOUL_PVP", Value=7)]
+        SOUL_PVP = 7,
 
         [ProtoEnum(Name=@"SOUL_MATH", Value=0)]
         SOUL_MATH = 0,

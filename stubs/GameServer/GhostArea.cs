@@ -51,7 +51,7 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_SOUL_FRAGMENT_ACTIVATE] = (s, b) => Activate(s, Serializer.Deserialize<PBInt>(b).int_value);
         }
 
-        private static bool Equipped(S2CInventoryAddItem item)
+        internal static bool Equipped(S2CInventoryAddItem item)
         {
             return Array.IndexOf(item.item_data.data.Split('#'), "e=1") >= 0;
         }

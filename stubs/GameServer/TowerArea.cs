@@ -30,10 +30,13 @@ namespace GameServer
         public const int ErrorNoTowerLeft = -105034;
         public const int ErrorNoOpenHole = -105035;
         public const int ErrorNotHarvest = -105036;
+        public const int ErrorNoSoulFoe = -105037;
 
         public const int SoulHoles = 9;
         public const int SoulCollectSeconds = 3;
         public const int SoulPerHole = 10;
+        //--- the sneak's souls fight at their whole power (in ten-thousandths)
+        public const int SoulPowerFull = 10000;
 
         public const int TowerFights = 1;
         public const int PushTowerScene = 802;
@@ -58,6 +61,12 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_SOUL_COLLECT_HOLE_OPEN] = (s, b) => SoulHoleOpen(s, Serializer.Deserialize<PBInt>(b).int_value);
             routes[NetOpcodes_C2SEnum.C2S_SOUL_COLLECT_ACTION] = (s, b) => SoulStart(s, Serializer.Deserialize<C2SSoulCollectAction>(b));
             routes[NetOpcodes_C2SEnum.C2S_SOUL_COLLECT_PICK_UP] = (s, b) => SoulHarvest(s);
+            routes[NetOpcodes_C2SEnum.C2S_SOUL_COLLECT_BATTLE_MATCH] = (s, b) => SoulMatch(s);
+            routes[NetOpcodes_C2SEnum.C2S_SOUL_COLLECT_BATTLE_BEGIN] = (s, b) => SoulSneak(s, Serializer.Deserialize<C2SSoulCollectBattleBegin>(b).other_id);
+            routes[NetOpcodes_C2SEnum.C2S_SOUL_COLLECT_BATTLE_END] = (s, b) => SoulSneakEnd(s);
+            Action<GameSession, MemoryStream> roomLoaded;
+            routes.TryGetValue(NetOpcodes_C2SEnum.C2S_ROOM_GAME_LOAD, out roomLoaded);
+            routes[NetOpcodes_C2SEnum.C2S_ROOM_GAME_LOAD] = (s, b) => { if (!SoulSneakLoaded(s) && roomLoaded != null) roomLoaded(s, b); };
             routes[NetOpcodes_C2SEnum.C2S_CHALLENGE_BEGIN] = (s, b) => ChallengeBegin(s);
             routes[NetOpcodes_C2SEnum.C2S_CHALLENGE_END] = (s, b) => ChallengeEnd(s, Serializer.Deserialize<C2SChallengeEnd>(b));
             routes[NetOpcodes_C2SEnum.C2S_CHALLENGE_CLEARANCE_AWARD] = (s, b) => ChallengeBox(s);
@@ -261,6 +270,74 @@ namespace GameServer
             SoulEnter(session, NetOpcodes_S2CEnum.S2C_SOUL_COLLECT_PICK_UP, harvest);
         }
 
+        /// <summary>
+        /// A sneak finds another role not playing: its name, its field's holes and its collecting's seconds left.
+        /// </summary>
+        void SoulMatch(GameSession session)
+        {
+            Role role = session.Role;
+            Role other = role == null ? null : State.Roles().Find(r => r != role && State.SessionOf(r) == null);
+            if (other == null)
+            {
+                Error(session, ErrorNoSoulFoe);
+                return;
+            }
+            S2CSoulCollectBattleMatch match = new S2CSoulCollectBattleMatch();
+            for (int i = 0; i < SoulHoles; i++)
+            {
+                match.holes.Add(other.SoulHolesOpen.Contains(i) ? other.SoulHoleSouls[i] : -1);
+            }
+            match.other_id = other.RoleId;
+            match.other_name = other.Name;
+            match.time_up = DateTime.Now < other.SoulCollectEnd ? (float)(other.SoulCollectEnd - DateTime.Now).TotalSeconds : 0;
+            session.Send(NetOpcodes_S2CEnum.S2C_SOUL_SNEAK, match);
+        }
+
+        /// <summary>
+        /// The sneak's fight: the role found, with its battle attributes and its fighting souls.
+        /// </summary>
+        void SoulSneak(GameSession session, long otherId)
+        {
+            Role other = session.Role == null ? null : State.Roles().Find(r => r != session.Role && r.RoleId == otherId);
+            if (other == null)
+            {
+                Error(session, ErrorNoSoulFoe);
+                return;
+            }
+            S2CSoulCollectBattleBegin begin = new S2CSoulCollectBattleBegin();
+            begin.other_player_attr = BossArea.Fighter(other);
+            begin.other_player_attr.battle_group = 2;
+            begin.soul_combat_power_percent = SoulPowerFull;
+            other.Items.FindAll(i => BagArea.BagOf(i.item_slot) == GhostArea.GhostBag && GhostArea.Equipped(i)).ForEach(i => begin.soul_equip_ids.Add(i.item_data.item_index));
+            session.Role.SoulFoe = other;
+            session.Send(NetOpcodes_S2CEnum.S2C_GHOST_PVP_ENTER, begin);
+        }
+
+        /// <summary>
+        /// The foe has no client, so the sneak's fight begins once the role has loaded it.
+        /// </summary>
+        bool SoulSneakLoaded(GameSession session)
+        {
+            if (session.Role == null || session.Role.SoulFoe == null)
+            {
+                return false;
+            }
+            PBInt seconds = new PBInt();
+            seconds.int_value = PvpArea.FightSeconds;
+            session.Send(NetOpcodes_S2CEnum.S2C_PVP_GAME_LOADED, seconds);
+            return true;
+        }
+
+        void SoulSneakEnd(GameSession session)
+        {
+            if (session.Role == null || session.Role.SoulFoe == null)
+            {
+                return;
+            }
+            session.Role.SoulFoe = null;
+            session.SendEmpty(NetOpcodes_S2CEnum.S2C_GHOST_PVP_END);
+        }
+
         //--- D11: the boss challenge
 
         S2CChallenge Challenge(Role role)
@@ -364,6 +441,7 @@ namespace GameServer
         public bool InTower;
         public bool InBalance;
         public Role TowerFoe;
+        public Role SoulFoe;
         public List<int> SoulHolesOpen = new List<int>();
         public DateTime SoulCollectEnd;
         public int[] SoulHoleSouls = new int[TowerArea.SoulHoles];

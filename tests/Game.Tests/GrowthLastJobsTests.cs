@@ -662,4 +662,29 @@ public class GrowthLastJobsTests
             game.Until(() => role.Diamond == 0 && role.Money == 0);
         }
     }
+    [Fact]
+    public void G07_ASneakFindsAnotherRolesSoulFieldAndLeavingItsFightGoesBackToTheField()
+    {
+        using (HostRun run = new HostRun("--other-roles", "1"))
+        {
+            run.Server.State.NewRoleItems.Add(new[] { GrowthJobsTests.GreyWisp, 1, InventoryFormula.MakeSlot(GhostArea.GhostBag, 0) });
+            HostGame game = run.InCity();
+            GameServer.Role other = run.Server.State.Roles().Find(r => r.Name != game.Label("role_name_lbl"));
+            other.SoulHolesOpen.Add(4);
+            other.SoulHoleSouls[4] = GrowthJobsTests.GreyWisp;
+            game.Click("GhostBtn");
+            game.Until(() => game.Shows("Camera/SoulCollectBtn"));
+            game.Click("Camera/SoulCollectBtn");
+            game.Until(() => game.Level == "SoulCollect" && game.Shows("SoulSneak/Label_AgainSearch"), 30f);
+            game.Click("SoulSneak/Label_AgainSearch");
+            game.Until(() => game.Label("SoulSneak/Label_Name") == string.Format(HostRun.Text(47425), other.Name));
+            Assert.True(game.Shows("SoulSneak/Door1") && !game.Shows("SoulSneak/Door0"));
+            game.Click("SoulSneak/SneakBtn");
+            game.Until(() => game.Level == "PvPScene", 30f);
+            game.Until(() => game.ShowsText("Lv" + other.Level + " " + other.Name), 30f);
+            // leaving the fight loses it and goes back to the field
+            game.Click("ExitBtn");
+            game.Until(() => game.Level == "SoulCollect" && game.Shows("SoulSneak/Label_AgainSearch") && run.Server.State.Roles().TrueForAll(r => r.SoulFoe == null), 30f);
+        }
+    }
 }
