@@ -49,6 +49,21 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_SOUL_INHERIT] = (s, b) => Inherit(s, Serializer.Deserialize<C2SSoulInherit>(b));
             routes[NetOpcodes_C2SEnum.C2S_SOUL_FRAGMENT_INFO] = (s, b) => FragmentInfo(s);
             routes[NetOpcodes_C2SEnum.C2S_SOUL_FRAGMENT_ACTIVATE] = (s, b) => Activate(s, Serializer.Deserialize<PBInt>(b).int_value);
+            routes[NetOpcodes_C2SEnum.C2S_SOUL_QUERY_POWER] = (s, b) => QueryPower(s, Serializer.Deserialize<C2SSoulQueryPower>(b).item_ids);
+        }
+
+        /// <summary>
+        /// The power of each soul asked for that the role holds: the stand-in keeps no combat power, so 0.
+        /// </summary>
+        private void QueryPower(GameSession session, List<long> itemIds)
+        {
+            if (session.Role == null)
+            {
+                return;
+            }
+            S2CSoulQueryPower msg = new S2CSoulQueryPower();
+            itemIds.FindAll(id => BagArea.FindItem(session.Role, id) != null).ForEach(id => msg.itemCombatPowers.Add(new PBItemCombatPower() { item_id = id }));
+            session.Send(NetOpcodes_S2CEnum.S2C_SOUL_QUERY_POWER, msg);
         }
 
         internal static bool Equipped(S2CInventoryAddItem item)

@@ -20,7 +20,9 @@ namespace GameServer
     /// opens for GameConfig 275 diamonds; a collecting runs in the open holes for SoulCollectSeconds,
     /// then its harvest gives SoulPerHole soul-fragment money a hole. A start takes into each open
     /// hole the soul of the role's item the client names for it, which stays there until the next
-    /// start; a hole with a soul yields SoulPerHole times (2 + its Soul row's Quality).
+    /// start; a hole with a soul yields SoulPerHole times (2 + its Soul row's Quality). A sneak finds
+    /// another role not playing, whose field and fighting souls the ghost fight then meets; its end
+    /// moves nothing.
     /// </summary>
     public class TowerArea : RequestArea
     {
