@@ -37,8 +37,9 @@ namespace GameServer
         public const int SoulHoles = 9;
         public const int SoulCollectSeconds = 3;
         public const int SoulPerHole = 10;
-        //--- the sneak's souls fight at their whole power (in ten-thousandths)
+        //--- the sneak's souls fight at their whole power (in ten-thousandths), in the client's ghost fight scene
         public const int SoulPowerFull = 10000;
+        public const int SoulSneakScene = 9002;
 
         public const int TowerFights = 1;
         public const int PushTowerScene = 802;
@@ -312,6 +313,7 @@ namespace GameServer
             begin.soul_combat_power_percent = SoulPowerFull;
             other.Items.FindAll(i => BagArea.BagOf(i.item_slot) == GhostArea.GhostBag && GhostArea.Equipped(i)).ForEach(i => begin.soul_equip_ids.Add(i.item_data.item_index));
             session.Role.SoulFoe = other;
+            session.Role.InScene = SoulSneakScene;
             session.Send(NetOpcodes_S2CEnum.S2C_GHOST_PVP_ENTER, begin);
         }
 
@@ -337,6 +339,7 @@ namespace GameServer
                 return;
             }
             session.Role.SoulFoe = null;
+            session.Role.InScene = 0;
             session.SendEmpty(NetOpcodes_S2CEnum.S2C_GHOST_PVP_END);
         }
 

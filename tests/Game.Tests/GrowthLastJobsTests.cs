@@ -681,10 +681,10 @@ public class GrowthLastJobsTests
             Assert.True(game.Shows("SoulSneak/Door1") && !game.Shows("SoulSneak/Door0"));
             game.Click("SoulSneak/SneakBtn");
             game.Until(() => game.Level == "PvPScene", 30f);
-            game.Until(() => game.ShowsText("Lv" + other.Level + " " + other.Name), 30f);
+            game.Until(() => game.ShowsText("Lv" + other.Level + " " + other.Name) && !game.ShowsText(HostRun.Text(6001)), 30f);
             // leaving the fight loses it and goes back to the field
             game.Click("ExitBtn");
-            game.Until(() => game.Level == "SoulCollect" && game.Shows("SoulSneak/Label_AgainSearch") && run.Server.State.Roles().TrueForAll(r => r.SoulFoe == null), 30f);
+            game.Until(() => game.Level == "SoulCollect" && game.Shows("SoulSneak/Label_AgainSearch") && run.Server.State.Roles().TrueForAll(r => r.SoulFoe == null && r.InScene == 0), 30f);
         }
     }
 }
