@@ -58,23 +58,35 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_DAILY_TASK_AWARD] = (s, b) => TaskAward(s, Serializer.Deserialize<C2SDailyTaskAward>(b));
         }
 
-        public override void FillEnter(Role role, S2CEnterData data)
+        /// <summary>
+        /// H03: the achievements of the Achi table whose first requirement the role meets with this
+        /// many stages passed (the stand-in judges ReqType1 1, the stages passed, against ReqValue1 by ReqCon1).
+        /// </summary>
+        public static List<int> AchisDone(Role role, int passed)
         {
-            // H03: the achievements of the Achi table whose first requirement the role meets (the
-            // stand-in judges ReqType1 1, the stages passed, against ReqValue1 by ReqCon1)
+            List<int> ids = new List<int>();
             Tables achi = Tables.Get("Achi");
             foreach (int id in achi.Ids)
             {
-                int have = achi.Int(id, "ReqType1") == AchiStagesPassed ? role.PassedScenes.Count : -1;
+                int have = achi.Int(id, "ReqType1") == AchiStagesPassed ? passed : -1;
                 int want = achi.Int(id, "ReqValue1");
                 int con = achi.Int(id, "ReqCon1");
                 if (have >= 0 && (con == 1 ? have == want : con == 2 ? have != want : con == 3 ? have > want : con == 4 ? have >= want : con == 5 ? have < want : have <= want))
                 {
-                    PBAchievement done = new PBAchievement();
-                    done.achi_id = id;
-                    done.complete_time = role.CreateTime;
-                    data.completeAchi.achievements.Add(done);
+                    ids.Add(id);
                 }
+            }
+            return ids;
+        }
+
+        public override void FillEnter(Role role, S2CEnterData data)
+        {
+            foreach (int id in AchisDone(role, role.PassedScenes.Count))
+            {
+                PBAchievement done = new PBAchievement();
+                done.achi_id = id;
+                done.complete_time = role.CreateTime;
+                data.completeAchi.achievements.Add(done);
             }
             lock (role.QuestStates)
             {

@@ -335,6 +335,18 @@ namespace GameServer
                 if (!role.PassedScenes.Contains(req.scene_id))
                 {
                     role.PassedScenes.Add(req.scene_id);
+                    // an achievement the new stage reaches is told as it completes
+                    List<int> before = QuestArea.AchisDone(role, role.PassedScenes.Count - 1);
+                    foreach (int id in QuestArea.AchisDone(role, role.PassedScenes.Count))
+                    {
+                        if (!before.Contains(id))
+                        {
+                            PBAchievement done = new PBAchievement();
+                            done.achi_id = id;
+                            done.complete_time = (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+                            session.Send(NetOpcodes_S2CEnum.S2C_ACHI_COMPLETE, done);
+                        }
+                    }
                 }
                 resp.pass_scene_info = new PBPassSceneInfo();
                 resp.pass_scene_info.scene_id = req.scene_id;

@@ -107,6 +107,27 @@ public class QuestJobsTests
         }
     }
 
+    [Fact]
+    public void AStageWonThatReachesAnAchievementCompletesIt()
+    {
+        // nine scenes passed: stage 3 won (by living through its two seconds) is the tenth, Road Warrior's
+        using (HostRun run = new HostRun("--new-role-scenes", "1,2,5001,5002,5003,6001,6002,9001,9101"))
+        {
+            HostGame game = run.InCity();
+            game.Click("BattleBtn");
+            game.Click("Flag3");
+            game.Click("SceneUI/m_EnterButton");
+            game.Until(() => game.Shows("SummaryUI/Win/Panel"), 40f);
+            game.Click("SummaryUI/Win/Panel");
+            game.Until(() => game.Shows("SummaryUI/Win/Panel/ConfirmButton"));
+            game.Do("wait 1");
+            game.Click("SummaryUI/Win/Panel/ConfirmButton");
+            game.Until(() => game.Level == "GameHall" && game.Shows("role_name_lbl"), 40f);
+            game.Click("AchiBtn");
+            game.Until(() => game.Label("AchiUI/Count") == "2/2");
+        }
+    }
+
     /// <summary>
     /// The player's role on the server, by the name the hall shows.
     /// </summary>
