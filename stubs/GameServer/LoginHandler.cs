@@ -291,6 +291,15 @@ namespace GameServer
                 session.Send(NetOpcodes_S2CEnum.S2C_TOTAL_CHARGE, total);
             }
 
+            if (role.WornTitles.Count > 0)
+            {
+                // the titles worn, which the client holds only as told them
+                PlayerAttr worn = new PlayerAttr();
+                worn.role_id = role.RoleId;
+                worn.equip_title_list.AddRange(role.WornTitles.Values);
+                session.Send(NetOpcodes_S2CEnum.S2C_TITLE_EQUIP_ON, worn);
+            }
+
             CityEnter(session, role.CityId);
             if (m_Settings.ShutdownIn > 0)
             {

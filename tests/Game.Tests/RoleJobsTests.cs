@@ -254,6 +254,20 @@ public class RoleJobsTests
             game.Until(() => !game.Shows("Page/ConfirmBtn") && game.Shows("TitleCell/TitleOnUse") && !game.Shows("TitleCell/TitleOnUse#1"));
             game.Click("Page/LeftCellParent/TitleCell#0");
             game.Until(() => game.Shows("Page/ConfirmBtn"));
+            // entered again, the role still wears it
+            game.Click("OptionsBtn");
+            game.Click("Main/ChangeRoleBtn");
+            game.Until(() => game.Level == "LoginUI" && game.Shows("enterBtn"));
+            game.Do("wait 2");
+            game.Click("enterBtn");
+            game.Until(() => game.Shows("ChooseRoleUI/StartBtn"));
+            game.Do("wait 1");
+            game.Click("ChooseRoleUI/StartBtn");
+            game.Until(() => game.Level == "GameHall" && game.Shows("role_name_lbl"), 40f);
+            game.Click("TitleBtn");
+            game.Until(() => TitlesHeld(game) == 2);
+            game.Click("TitleSort/Sort1");
+            game.Until(() => game.Shows("TitleCell/TitleOnUse"));
         }
     }
 
