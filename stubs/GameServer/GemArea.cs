@@ -11,6 +11,8 @@ namespace GameServer
     {
         //--- the gem slots of the role (-1) and of each mercenary slot
         public Dictionary<int, PBGem> Gems = new Dictionary<int, PBGem>();
+        //--- the red gem slots of the role (-1) and of each mercenary slot
+        public Dictionary<int, PBGem> RedGems = new Dictionary<int, PBGem>();
         public int GemBagOpens;
         //--- the gem resonance level of the role (-1) and of each mercenary slot
         public Dictionary<int, int> GemResonance = new Dictionary<int, int>();
@@ -23,7 +25,8 @@ namespace GameServer
     /// from Num (on the result's row) each of the row's own gem. Exchanging gives, for each gem and
     /// its gem row's Money0 gold, Num0 of the gem of the same level whose Type is Change0 on the
     /// Gem_Change row of the gem's Type. All at once: every open empty slot takes the gem bag's
-    /// first gem, or every gem goes back. Resonance: the role (-1) and each mercenary rise a
+    /// first gem, or every gem goes back. A red piece worn has RedSlotsAPart red slots more, open,
+    /// that take and give back gems the same way. Resonance: the role (-1) and each mercenary rise a
     /// Gem_Physics level at a time, from GameConfig 193's to 194's, for ResonanceGold gold a level.
     /// </summary>
     public class GemArea : RequestArea
@@ -39,6 +42,8 @@ namespace GameServer
 
         public const int GemBag = 2;
         public const int SlotsAPart = 4;
+        //--- the client's GemRoleUI draws two red slots
+        public const int RedSlotsAPart = 2;
         public const int FunctionGem = 507;
         public const int CountOpenGemBag = 5;
 
@@ -62,10 +67,10 @@ namespace GameServer
             data.battle_attr.gem_resonance.AddRange(Resonances(role).gem_resonance);
         }
 
-        public static PBGem GemsOf(Role role, int mercenarySlot)
+        public static PBGem GemsOf(Role role, int mercenarySlot, bool red = false)
         {
             PBGem gem;
-            if (!role.Gems.TryGetValue(mercenarySlot, out gem))
+            if (!(red ? role.RedGems : role.Gems).TryGetValue(mercenarySlot, out gem))
             {
                 gem = new PBGem();
                 gem.mercenary_slot = mercenarySlot;
@@ -73,28 +78,30 @@ namespace GameServer
                 {
                     PBGemPart gemPart = new PBGemPart();
                     gemPart.part = part;
-                    for (int i = 0; i < SlotsAPart; i++)
+                    for (int i = 0; i < (red ? RedSlotsAPart : SlotsAPart); i++)
                     {
                         PBGemSlot slot = new PBGemSlot();
                         slot.slot_gem = i;
+                        slot.open = red ? 1 : 0;
                         gemPart.gem_slot.Add(slot);
                     }
                     gem.gem_part.Add(gemPart);
                 }
-                role.Gems[mercenarySlot] = gem;
+                (red ? role.RedGems : role.Gems)[mercenarySlot] = gem;
             }
             return gem;
         }
 
-        private static PBGemSlot SlotOf(Role role, int mercenarySlot, int part, int slot)
+        private static PBGemSlot SlotOf(Role role, int mercenarySlot, int part, int slot, bool red = false)
         {
-            PBGemPart gemPart = GemsOf(role, mercenarySlot).gem_part.Find(p => p.part == part);
+            PBGemPart gemPart = GemsOf(role, mercenarySlot, red).gem_part.Find(p => p.part == part);
             return gemPart == null ? null : gemPart.gem_slot.Find(s => s.slot_gem == slot);
         }
 
-        private static void SendSlot(GameSession session, int opcode, int mercenarySlot, int part, PBGemSlot slot)
+        private static void SendSlot(GameSession session, int opcode, int mercenarySlot, int part, PBGemSlot slot, bool red = false)
         {
             S2CGemSlot msg = new S2CGemSlot();
+            msg.is_red_equip_gem = red;
             msg.mercenary_slot = mercenarySlot;
             msg.part_id = part;
             msg.gem_slot = slot.slot_gem;
@@ -144,8 +151,10 @@ namespace GameServer
             lock (role)
             {
                 GemsOf(role, -1);
+                GemsOf(role, -1, true);
                 S2CGem msg = new S2CGem();
                 msg.gem.AddRange(role.Gems.Values);
+                msg.red_equip_gem.AddRange(role.RedGems.Values);
                 session.Send(NetOpcodes_S2CEnum.S2C_GEM_ENTER, msg);
             }
         }
@@ -176,20 +185,21 @@ namespace GameServer
         }
 
         /// <summary>
-        /// Ordinary slots only; a gem already there goes back to the gem bag.
+        /// A red slot only on a red piece worn; a gem already there goes back to the gem bag.
         /// </summary>
         private void Embed(GameSession session, C2SGemEmbed req)
         {
             Role role = session.Role;
-            if (role == null || req.is_red_equip_gem)
+            if (role == null)
             {
                 return;
             }
             lock (role)
             {
-                PBGemSlot slot = SlotOf(role, req.mercenary_slot, req.part_id, req.gem_slot);
+                PBGemSlot slot = SlotOf(role, req.mercenary_slot, req.part_id, req.gem_slot, req.is_red_equip_gem);
                 S2CInventoryAddItem gem = BagArea.FindItem(role, req.gem_item_id);
-                if (slot == null || gem == null || BagArea.BagOf(gem.item_slot) != GemBag || Tables.Item.Int(gem.item_data.item_index, "Function") != FunctionGem)
+                S2CInventoryAddItem worn = BagArea.ItemAt(role, BagArea.Slot(req.mercenary_slot < 0 ? BagArea.EquipBag : MercenaryArea.MercenaryBagBase + req.mercenary_slot, req.part_id));
+                if (slot == null || gem == null || req.is_red_equip_gem && (worn == null || Tables.Item.Int(worn.item_data.item_index, "Quality") != EquipMoreArea.RedQuality) || BagArea.BagOf(gem.item_slot) != GemBag || Tables.Item.Int(gem.item_data.item_index, "Function") != FunctionGem)
                 {
                     return;
                 }
@@ -204,26 +214,26 @@ namespace GameServer
                 }
                 slot.gem_id = gem.item_data.item_index;
                 BagArea.TakeItem(session, gem, 1, false);
-                SendSlot(session, NetOpcodes_S2CEnum.S2C_GEM_EMBED, req.mercenary_slot, req.part_id, slot);
+                SendSlot(session, NetOpcodes_S2CEnum.S2C_GEM_EMBED, req.mercenary_slot, req.part_id, slot, req.is_red_equip_gem);
             }
         }
 
         private void Unload(GameSession session, C2SGemUnload req)
         {
             Role role = session.Role;
-            if (role == null || req.is_red_equip_gem)
+            if (role == null)
             {
                 return;
             }
             lock (role)
             {
-                PBGemSlot slot = SlotOf(role, req.mercenary_slot, req.part_id, req.gem_slot);
+                PBGemSlot slot = SlotOf(role, req.mercenary_slot, req.part_id, req.gem_slot, req.is_red_equip_gem);
                 if (slot == null || slot.gem_id <= 0 || !GiveGem(session, slot.gem_id, 1))
                 {
                     return;
                 }
                 slot.gem_id = 0;
-                SendSlot(session, NetOpcodes_S2CEnum.S2C_GEM_UN_LOAD, req.mercenary_slot, req.part_id, slot);
+                SendSlot(session, NetOpcodes_S2CEnum.S2C_GEM_UN_LOAD, req.mercenary_slot, req.part_id, slot, req.is_red_equip_gem);
             }
         }
 

@@ -61,7 +61,7 @@ public class EquipMoreJobsTests
     }
 
     [Fact]
-    public void AWornRedPieceShowsTheRedChangeWhoseExchangeTakesTheCostAndPutsTheGemInTheGemBag()
+    public void AWornRedPieceShowsTheRedChangeWhoseExchangeTakesTheCostAndPutsTheGemInTheGemBagForItsRedSlot()
     {
         using (HostRun run = new HostRun("--new-role-items", CrimsonBlade + ":1:" + Weapon + "," + EquipJobsTests.StarDust + ":3"))
         {
@@ -75,6 +75,21 @@ public class EquipMoreJobsTests
             game.Click("BuyBtn0");
             game.Until(() => game.Label("TishiCentre/Tips") == "Not enough materials to exchange for the gem.");
             Assert.Single(run.Server.State.Roles()[0].Items, i => i.item_data.item_index == BloodGem);
+            // the red piece's red slot on the gem page takes the gem and gives it back
+            game.Click("GemBtn");
+            game.Until(() => game.Shows("Role/Red0/ZLayInHint"));
+            game.Do("wait 1");
+            game.Click("Role/Red0");
+            game.Until(() => game.Shows("GemBagUI/BaseBag/BaseRowCell/Cell0#0"));
+            game.Click("GemBagUI/BaseBag/BaseRowCell/Cell0#0");
+            game.Until(() => game.Shows("TooltipsButton0"));
+            game.Click("TooltipsButton0");
+            game.Until(() => !game.Shows("Role/Red0/ZLayInHint") && !game.Shows("GemBagUI"));
+            Assert.Equal(BloodGem, run.Server.State.Roles()[0].RedGems[-1].gem_part[0].gem_slot[0].gem_id);
+            game.Click("Role/Red0");
+            game.Until(() => game.ShowsText("A red gem for red equipment.") && game.Shows("TooltipsButton212"));
+            game.Click("TooltipsButton212");
+            game.Until(() => game.Shows("Role/Red0/ZLayInHint"));
         }
     }
 
