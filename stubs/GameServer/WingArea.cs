@@ -20,6 +20,8 @@ namespace GameServer
         public int GodFeathers;
         public List<GodLight> GodLights;
         public int GodLightCollects = -1;
+        //--- the heaven refreshed (the client's St_WingLight.bTreble)
+        public bool GodLightsTreble;
         //--- the wing-map battles passed, and the one being fought
         public List<int> WingBarriersPassed = new List<int>();
         public int WingBarrier;
@@ -32,7 +34,8 @@ namespace GameServer
     /// Wi_Heaven rows its wing level opens (OpenLight): of them the first Wi_Config LightNum1 burn
     /// small, the next LightNum2 middle, the next LightNum3 big; a collect (FreeTimes a day) of a
     /// burning light puts it out for the Light1/2/3 god feathers of its size. A refresh of the
-    /// heaven, for Wi_Config's LightCost diamonds, lights them all again as at first. Each Wi_Hell
+    /// heaven, for Wi_Config's LightCost diamonds, lights them all again as at first and marks the
+    /// heaven treble (refreshed). Each Wi_Hell
     /// row is a map of the Wi_Barrier battles of its HellLv: a battle opens once those of its
     /// PreBar are passed; its enter starts its SceneID, and a won fight passes it; a map whose
     /// battles are all passed is redeemed, and with it the Wi_Virtue row its OpenVir names, at the
@@ -95,6 +98,7 @@ namespace GameServer
             msg.displayWingType = role.WingShown;
             msg.godFeatherNum = role.GodFeathers;
             msg.heaven = new Heaven();
+            msg.heaven.isTreble = role.GodLightsTreble;
             lock (role)
             {
                 msg.heaven.godLightList.AddRange(Lights(role));
@@ -181,6 +185,7 @@ namespace GameServer
                 S2CCollectGodLight msg = new S2CCollectGodLight();
                 msg.id = lightId;
                 msg.godFeatherNum = role.GodFeathers;
+                msg.isTreble = role.GodLightsTreble;
                 session.Send(NetOpcodes_S2CEnum.S2C_SELECT_WING_LIGHT, msg);
             }
         }
@@ -199,8 +204,10 @@ namespace GameServer
                     return;
                 }
                 role.GodLights = null;
+                role.GodLightsTreble = true;
                 S2CRefreshHeaven msg = new S2CRefreshHeaven();
                 msg.heaven = new Heaven();
+                msg.heaven.isTreble = true;
                 msg.heaven.godLightList.AddRange(Lights(role));
                 session.Send(NetOpcodes_S2CEnum.S2C_REFRESH_WING_LIGHT, msg);
             }

@@ -305,7 +305,7 @@ public class GrowthLastJobsTests
     }
 
     [Fact]
-    public void ABurningGodLightIsCollectedForItsFeathersOnceADayAndARefreshRelightsThem()
+    public void ABurningGodLightIsCollectedForItsFeathersOnceADayAndARefreshRelightsThemMarkedTreble()
     {
         using (HostRun run = new HostRun("--new-role-wing-level", "3", "--new-role-diamonds", "10"))
         {
@@ -329,6 +329,14 @@ public class GrowthLastJobsTests
             game.Click("Wing2/RefreshBtn");
             GameServer.Role role = run.Server.State.Roles()[0];
             game.Until(() => role.Diamond == 0 && role.GodLights != null && role.GodLights.TrueForAll(l => l.status == WingArea.LightBurning) && !game.Shows("Map/WingMapVirtue"));
+            Assert.False(game.Shows("Wing2/Treble"));
+            // out to the hall and in again: the refreshed heaven shows its treble mark
+            game.Click("Camera/CloseBtn");
+            game.Until(() => game.Level == "GameHall" && game.Shows("WingBtn"));
+            game.Click("WingBtn");
+            game.Until(() => game.Level == "Wing" && game.Shows("WingMain/WingLightBtn"));
+            game.Click("WingMain/WingLightBtn");
+            game.Until(() => game.Shows("Wing2/Treble") && game.Shows("Map/WingMapVirtue#1"));
         }
     }
 
