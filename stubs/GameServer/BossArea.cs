@@ -72,6 +72,7 @@ namespace GameServer
                 S2CBossEnter enter = new S2CBossEnter() { scene_id = Tables.Get("worldboss").Int(State.WorldBoss, "SceneId") };
                 session.Role.InScene = enter.scene_id;
                 enter.current_unique_skill_times = SceneArea.UniqueSkillUsed(session.Role, enter.scene_id);
+                enter.left_cd = (int)Math.Max(0, session.Role.ReliveTime - DateTimeOffset.UtcNow.ToUnixTimeSeconds());
                 enter.players.AddRange(State.Roles().FindAll(r => r.BossFight == FightWorld).ConvertAll(Fighter));
                 session.Send(NetOpcodes_S2CEnum.S2C_ENTER_WORLD_BOSS_SCENE, enter);
             }
@@ -402,6 +403,7 @@ namespace GameServer
             sceneId = role.InScene;
             int wait = Tables.GameConfig.Int(ReliveWaitConfig, "Param") - 3;
             int relives = role.Relives;
+            role.ReliveTime = DateTimeOffset.UtcNow.ToUnixTimeSeconds() + Math.Max(0, wait);
             if (role.BossFight != 0)
             {
                 session.Send(NetOpcodes_S2CEnum.S2C_ACTIVITY_BOSS_DEAD_CD, new PBInt() { int_value = wait });
@@ -453,7 +455,8 @@ namespace GameServer
         //--- the damage the role did to the field boss of its line
         public int FieldBossDamage;
         public int FieldBossLine;
-        //--- the wait of a role the boss killed
+        //--- the wait of a role the boss killed, and when it ends (unix seconds)
         public Timer ReliveClock;
+        public long ReliveTime;
     }
 }

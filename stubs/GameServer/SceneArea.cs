@@ -569,6 +569,7 @@ namespace GameServer
             {
                 return;
             }
+            role.ReliveTime = 0;
             PBInt relived = new PBInt();
             relived.int_value = ++role.Relives;
             session.Send(NetOpcodes_S2CEnum.S2C_SCENE_RELIVE, relived);

@@ -121,6 +121,34 @@ public class BattleJobsTests
     }
 
     [Fact]
+    public void L02_ARoleTheWorldBossKilledComesBackToItsFightStillWaitingItsRelive()
+    {
+        using (HostRun run = new HostRun())
+        {
+            run.Server.State.WorldBoss = 1;
+            run.Server.State.WorldBossCallTime = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+            HostGame game = PvpJobsTests.EnterActivity(run, "Activity_Item_Cell_0");
+            game.Until(() => game.Label("WorldBossUI/boss0/m_lblSceneName") == "Frost Giant(0/3)");
+            game.Click("WorldBossUI/m_BtnFight");
+            game.Until(() => game.Level == "PvPScene" && !game.Shows("Camera2D/Ready"), 30f);
+            PvpJobsTests.HitTheBoss(game);
+            // left alone by the boss's row, it is bitten to death: the relive window with its wait
+            game.Until(() => game.Shows("BossAutoReliveUI"), 60f);
+            game.Click("ExitBtn");
+            game.Until(() => game.Level == "GameHall" && game.Shows("role_name_lbl"), 30f);
+            game.Click("ActiveBtn");
+            game.Until(() => game.Shows("ActivityUI/BtnList/Activity_Item_Cell_0"));
+            game.Click("ActivityUI/BtnList/Activity_Item_Cell_0");
+            game.Click("ActivityUI/m_EnterBtn");
+            game.Until(() => game.Label("WorldBossUI/boss0/m_lblSceneName") == "Frost Giant(0/3)");
+            game.Click("WorldBossUI/m_BtnFight");
+            // back before its wait is over, the fight shows the role dead for the rest of it (the enter's left_cd)
+            game.Until(() => game.Label("BossAutoReliveUI/ReliveBtn/Title") == HostRun.Text(41306), 30f);
+            game.Until(() => !game.Shows("BossAutoReliveUI") && game.Shows("Attackstick"), 30f);
+        }
+    }
+
+    [Fact]
     public void D05_AStageWonByKillingItsWolvesShowsItsResultWithItsMoneyAward()
     {
         using (HostRun run = new HostRun())
