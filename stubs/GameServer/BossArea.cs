@@ -403,9 +403,9 @@ namespace GameServer
             sceneId = role.InScene;
             int wait = Tables.GameConfig.Int(ReliveWaitConfig, "Param") - 3;
             int relives = role.Relives;
-            role.ReliveTime = DateTimeOffset.UtcNow.ToUnixTimeSeconds() + Math.Max(0, wait);
             if (role.BossFight != 0)
             {
+                role.ReliveTime = DateTimeOffset.UtcNow.ToUnixTimeSeconds() + Math.Max(0, wait);
                 session.Send(NetOpcodes_S2CEnum.S2C_ACTIVITY_BOSS_DEAD_CD, new PBInt() { int_value = wait });
             }
             role.ReliveClock = new Timer(o =>
