@@ -149,6 +149,7 @@ namespace GameServer
             msg.member_role_name = member.Role.Name;
             msg.member_level = member.Role.Level;
             msg.online = state.SessionOf(member.Role) != null ? 1 : 0;
+            msg.member_last_logout_time = Math.Max(member.Role.LastOnline, member.Role.CreateTime);
             return msg;
         }
 

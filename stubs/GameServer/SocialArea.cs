@@ -528,6 +528,8 @@ namespace GameServer
         public List<long> ApplicantIds = new List<long>();
         //--- the friends this role has sent stamina
         public List<long> StaminaSentTo = new List<long>();
+        //--- when the role last came online (its gang's members list shows the time since)
+        public int LastOnline;
         public List<PBFriendPresent> FriendPresents = new List<PBFriendPresent>();
         public int FlowerForbid;
         //--- the flowers sent and received, and the received ones collected
@@ -580,6 +582,7 @@ namespace GameServer
             lock (m_Lock)
             {
                 m_OnlineSessions[role.RoleId] = session;
+                role.LastOnline = (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
             }
         }
 
@@ -668,7 +671,7 @@ namespace GameServer
 
         /// <summary>
         /// The other role as the viewer sees it: online, and whether the viewer may still send it
-        /// stamina.
+        /// stamina or flowers.
         /// </summary>
         public PBFriend Friend(Role viewer, Role other)
         {
@@ -682,6 +685,10 @@ namespace GameServer
                 friend.upgraded_occupation = -1;
                 friend.is_online = SessionOf(other) != null ? 1 : 0;
                 friend.is_send = viewer.StaminaSentTo.Contains(other.RoleId) ? 0 : 1;
+                lock (viewer.FlowerRecords)
+                {
+                    friend.is_send_flower = viewer.FlowerRecords.Exists(r => r.grant && r.role_friend_id == other.RoleId);
+                }
                 return friend;
             }
         }

@@ -113,6 +113,8 @@ public class GangJobsTests
                 game.Click("MessageBox/m_OkBtn");
                 game.Until(() => game.Label("GangMain/lblPeopleCount") == members.ToString() && Cells(game, "ApplyCell") == 3 - members);
             }
+            // an offline member's time away, since the server made him
+            Assert.True(game.ShowsText("1 minutes"));
 
             // the members' page: the last one made assistant, then chosen and put out
             game.Click("ManagerUI/GroupTab");

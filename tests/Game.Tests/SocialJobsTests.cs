@@ -268,7 +268,9 @@ public class SocialJobsTests
                 run.Server.State.GrantFlower(me, friend, 1);
             }
             game.Click("FriendBtn");
-            game.Until(() => game.Shows("Friends/Tabs/FlowerTab"));
+            game.Until(() => game.Shows("Friends/Tabs/FlowerTab") && game.Shows("FriendMainCell/FlowerBtn"));
+            // a friend given flowers: his cell's flower button takes no tap (the FlowerUI stays shut, below)
+            game.Click("FriendMainCell/FlowerBtn");
             game.Click("Tabs/FlowerTab");
             game.Until(() => game.Label("FlowerMyMsgCell/Msg") == "You gave Cara 1 flowers (0 exp)" && game.Label("PresentBtn/Label") == "Give again");
             game.Click("FlowerMyMsgCell/PresentBtn#0");
