@@ -816,7 +816,8 @@ namespace GameServer
         }
 
         /// <summary>
-        /// A line of each FieldBossConfig row: 1 free, 2 past half full, 3 full.
+        /// A line of each FieldBossConfig row: 1 free, 2 past half full, 3 full; its boss killed once
+        /// the line's players' damage spent its Monsters row's Life.
         /// </summary>
         private void FieldBossRooms(GameSession session)
         {
@@ -826,7 +827,10 @@ namespace GameServer
                 foreach (int line in Tables.Get("FieldBossConfig").Ids)
                 {
                     int players = RoomOf(line).Count;
-                    list.state_list.Add(new PBFieldBossRoomState() { id = line, state = players >= FieldBossRoomSize ? 3 : players * 2 >= FieldBossRoomSize ? 2 : 1 });
+                    int damage = 0;
+                    RoomOf(line).ForEach(r => damage += r.FieldBossLine == line ? r.FieldBossDamage : 0);
+                    list.state_list.Add(new PBFieldBossRoomState() { id = line, state = players >= FieldBossRoomSize ? 3 : players * 2 >= FieldBossRoomSize ? 2 : 1,
+                        boss_killed = damage >= Tables.Get("Monsters").Int(Tables.Get("FieldBossConfig").Int(line, "BossId"), "Life") });
                 }
             }
             session.Send(NetOpcodes_S2CEnum.S2C_FIELD_BOSS_ROOM_LIST, list);

@@ -386,8 +386,14 @@ public class ActivityJobsTests
                 full.Add(run.Server.State.CreateOtherRole("Hunter" + i, 10));
             }
             run.Server.State.FieldBossRooms[2] = full;
+            // line 1's boss was killed (its Monsters Life, 1500, spent)
+            Role slayer = run.Server.State.CreateOtherRole("Slayer", 10);
+            slayer.FieldBossLine = 1;
+            slayer.FieldBossDamage = 1500;
+            run.Server.State.FieldBossRooms[1] = new List<Role>() { slayer };
             HostGame game = PvpJobsTests.EnterActivity(run, "Activity_Item_Cell_8");
             game.Until(() => game.Label("ChangeLineUI/ItemListContainer/LineItemTemplate/LineName") == "Line 1");
+            Assert.True(game.Shows("LineItemTemplate/BossStateImage") && !game.Shows("LineItemTemplate/BossStateImage#1"));
             // the last line, line 2, is full
             game.Click("ChangeLineUI/ItemListContainer/LineItemTemplate");
             game.Click("ChangeLineUI/OkBtn");
