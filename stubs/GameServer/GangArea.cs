@@ -253,7 +253,8 @@ namespace GameServer
         }
 
         /// <summary>
-        /// One page (from 1) of the gangs whose name holds the text, highest level first.
+        /// One page (from 1) of the gangs whose name holds the text, highest level first, with the
+        /// city each holds.
         /// </summary>
         void List(GameSession session, int page, string name)
         {
@@ -264,7 +265,15 @@ namespace GameServer
                 S2CGangList resp = new S2CGangList();
                 for (int i = Math.Max(0, page - 1) * PageSize; i < gangs.Count && i < Math.Max(1, page) * PageSize; i++)
                 {
-                    resp.gang.Add(Message(gangs[i]));
+                    PBGang msg = Message(gangs[i]);
+                    foreach (KeyValuePair<int, Gang> owner in State.TerritoryOwners)
+                    {
+                        if (owner.Value == gangs[i])
+                        {
+                            msg.territory_name = Tables.Get("GangTower").Str(owner.Key, "Name");
+                        }
+                    }
+                    resp.gang.Add(msg);
                 }
                 session.Send(NetOpcodes_S2CEnum.S2C_GANG_LIST, resp);
             }

@@ -17,8 +17,10 @@ public class GangJobsTests
         {
             Gang oaks = run.Server.State.CreateGang(run.Server.State.CreateOtherRole("Brom", 12), "Old Oaks");
             Gang wolves = run.Server.State.CreateGang(run.Server.State.CreateOtherRole("Vera", 12), "Wolves");
+            run.Server.State.TerritoryOwners[1] = oaks;
             HostGame game = InGangScene(run);
-            game.Until(() => game.ShowsText("Old Oaks") && game.ShowsText("Wolves"));
+            // the gang holding a city shows its name (GangTower 1)
+            game.Until(() => game.ShowsText("Old Oaks") && game.ShowsText("Wolves") && game.ShowsText("Stone Ford"));
             game.Type("m_AddGangNode/SearchInput", "Wol");
             game.Click("m_AddGangNode/SearchBtn");
             game.Until(() => !game.ShowsText("Old Oaks") && game.ShowsText("Wolves"));
