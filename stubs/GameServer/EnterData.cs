@@ -45,7 +45,7 @@ namespace GameServer
             data.systemcd = new PBString();
             data.buffs = new S2CBuffs();
             data.powers = new S2CPowers();
-            data.pvp_info = new PBPvpInfo();
+            data.pvp_info = role.PvpInfo;
             data.completeAchi = new S2CAchievements();
             data.quests = new S2CQuests();
             data.questData = new S2CQuestData();

@@ -114,6 +114,8 @@ namespace GameServer
             attr.name = role.Name;
             attr.level = role.Level;
             attr.occupation = role.Occupation;
+            attr.pvp_win = role.PvpInfo.win_count;
+            attr.pvp_lose = role.PvpInfo.lose_count;
             attr.battleAttr = new PlayerBattleAttr();
             return attr;
         }
@@ -602,7 +604,8 @@ namespace GameServer
 
         /// <summary>
         /// The first summary after the time is up ends the fight: the side (the seats' even or odd,
-        /// as the client lines them up) with more life left wins; even, neither does.
+        /// as the client lines them up) with more life left wins; even, neither does. Each player's
+        /// room fights won and lost count it.
         /// </summary>
         void TimeUpSummary(GameSession session, C2SBattleInfo req)
         {
@@ -628,6 +631,9 @@ namespace GameServer
                 {
                     S2CRoomPvpGameEnded resp = new S2CRoomPvpGameEnded();
                     resp.win = life[player.Seat % 2] > life[1 - player.Seat % 2] ? 1 : 0;
+                    player.Role.PvpInfo.win_count += resp.win;
+                    player.Role.PvpInfo.lose_count += 1 - resp.win;
+                    State.SendTo(player.Role, NetOpcodes_S2CEnum.S2C_PVP_INFO, player.Role.PvpInfo);
                     State.SendTo(player.Role, NetOpcodes_S2CEnum.S2C_PVP_GAME_ENDED, resp);
                 }
             }
@@ -963,6 +969,8 @@ namespace GameServer
     {
         public int ArenaFought;
         public int ArenaBought;
+        //--- the room fights won and lost
+        public PBPvpInfo PvpInfo = new PBPvpInfo();
         public Role ArenaOpponent;
         public List<PBArenaRecord> ArenaRecords = new List<PBArenaRecord>();
         public PvpQueue Queue;

@@ -120,7 +120,11 @@ public class PvpJobsTests
             game.Click("PvpBack/CloseBtn");
             game.Until(() => run.Server.State.Rooms.Count == 0 && game.Shows("PvpHall/CreateBtn"));
 
-            // the practice rooms: the hall lists them apart, a room made there is one of them
+            // the practice rooms: the hall lists them apart, a room made there is one of them; its
+            // seats show the room fights' win rate
+            Role mine = ActivityJobsTests.Me(run);
+            mine.PvpInfo.win_count = 2;
+            mine.PvpInfo.lose_count = 1;
             game.Click("PvpHall/PvpPracticeBtn");
             game.Until(() => !game.Shows("PvpHall/PvpPracticeBtn"));
             game.Click("PvpHall/CreateBtn");
@@ -128,6 +132,7 @@ public class PvpJobsTests
             game.Click("PvpCreate/OkBtn");
             game.Until(() => run.Server.State.Rooms.Count == 1 && game.Shows("PvpRoom/ReadyBtn"));
             Assert.Equal(1, run.Server.State.Rooms[0].RoomType);
+            game.Until(() => game.Label("PvpRoom/Seat/m_LabelWinPercent") == "Win rate:[fff8e7]66%[-]");
 
             // the hall's way to the matched mode (K03)
             game.Click("PvpBack/CloseBtn");
@@ -169,8 +174,9 @@ public class PvpJobsTests
             game.Until(() => game.Level == "PvPScene" && run.Server.State.Rooms[0].Loading == null, 30f);
             game.Until(() => game.ShowsText(other.Name));
             // the time is up: the client's summary of the life left ends the fight
-            // (as much as the other's: neither side wins)
+            // (as much as the other's: neither side wins, each loses one)
             game.Until(() => game.Shows("PVPSummarys(Clone)/LoseWindow"), 30f);
+            Assert.Equal(2, run.Server.State.Roles().FindAll(r => r.PvpInfo.lose_count == 1 && r.PvpInfo.win_count == 0).Count);
         }
     }
 
