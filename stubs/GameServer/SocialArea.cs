@@ -335,6 +335,8 @@ namespace GameServer
             {
                 resp.forbid_flag = role.FlowerForbid;
                 resp.item.AddRange(role.FlowerRecords);
+                //--- each record's seconds since the gift
+                resp.item.ForEach(r => r.log_time = (int)(DateTimeOffset.UtcNow.ToUnixTimeSeconds() - role.FlowerTimes[r.id]));
             }
             session.Send(NetOpcodes_S2CEnum.S2C_FLOWER, resp);
         }
@@ -534,6 +536,8 @@ namespace GameServer
         public int FlowerForbid;
         //--- the flowers sent and received, and the received ones collected
         public List<S2CGrantFlowerItem> FlowerRecords = new List<S2CGrantFlowerItem>();
+        //--- when each record's flowers were given (by record id)
+        public Dictionary<long, long> FlowerTimes = new Dictionary<long, long>();
         public int Flowers;
         public int FlowerExpTaken;
     }
@@ -558,10 +562,12 @@ namespace GameServer
             lock (from.FlowerRecords)
             {
                 from.FlowerRecords.Add(FlowerRecord(id, to, count, true, Tables.Get("FlowerExp").Int(from.Level, "Escort_" + type + "_1")));
+                from.FlowerTimes[id] = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
             }
             lock (to.FlowerRecords)
             {
                 to.FlowerRecords.Add(FlowerRecord(id, from, count, false, Tables.Get("FlowerExp").Int(to.Level, "Escort_" + type + "_2")));
+                to.FlowerTimes[id] = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
             }
         }
 

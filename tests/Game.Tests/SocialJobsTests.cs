@@ -229,10 +229,12 @@ public class SocialJobsTests
             Role me = Me(run, game);
             // the second FlowerExpend row: 9 flowers, the receiver's exp FlowerExp Escort_2_2 of level 1
             run.Server.State.GrantFlower(bob, me, 9, 2);
+            me.FlowerTimes[me.FlowerRecords[0].id] -= 7200;
             game.Click("FriendBtn");
             game.Until(() => game.Shows("Friends/Tabs/FlowerTab"));
             game.Click("Tabs/FlowerTab");
-            game.Until(() => game.Label("FlowerMyMsgCell/Msg") == "Bob gave you 9 flowers (50 exp)" && game.Label("PresentBtn/Label") == "Collect");
+            game.Until(() => game.Label("FlowerMyMsgCell/Msg") == "Bob gave you 9 flowers (50 exp)" && game.Label("PresentBtn/Label") == "Collect"
+                && game.Label("FlowerMyMsgCell/Time") == "2 hours ago");
             game.Click("FlowerMyMsgCell/PresentBtn");
             game.Until(() => game.Label("FlowerRank/Totle") == "Flowers: 9" && game.Label("PresentBtn/Label") == "Collected");
             Assert.Equal(9, me.Flowers);
