@@ -335,6 +335,8 @@ namespace GameServer
             {
                 resp.forbid_flag = role.FlowerForbid;
                 resp.item.AddRange(role.FlowerRecords);
+                //--- each record's seconds since the gift
+                resp.item.ForEach(r => r.log_time = (int)(DateTimeOffset.UtcNow.ToUnixTimeSeconds() - role.FlowerTimes[r.id]));
             }
             session.Send(NetOpcodes_S2CEnum.S2C_FLOWER, resp);
         }
@@ -528,10 +530,14 @@ namespace GameServer
         public List<long> ApplicantIds = new List<long>();
         //--- the friends this role has sent stamina
         public List<long> StaminaSentTo = new List<long>();
+        //--- when the role last came online (its gang's members list shows the time since)
+        public int LastOnline;
         public List<PBFriendPresent> FriendPresents = new List<PBFriendPresent>();
         public int FlowerForbid;
         //--- the flowers sent and received, and the received ones collected
         public List<S2CGrantFlowerItem> FlowerRecords = new List<S2CGrantFlowerItem>();
+        //--- when each record's flowers were given (by record id)
+        public Dictionary<long, long> FlowerTimes = new Dictionary<long, long>();
         public int Flowers;
         public int FlowerExpTaken;
     }
@@ -556,10 +562,12 @@ namespace GameServer
             lock (from.FlowerRecords)
             {
                 from.FlowerRecords.Add(FlowerRecord(id, to, count, true, Tables.Get("FlowerExp").Int(from.Level, "Escort_" + type + "_1")));
+                from.FlowerTimes[id] = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
             }
             lock (to.FlowerRecords)
             {
                 to.FlowerRecords.Add(FlowerRecord(id, from, count, false, Tables.Get("FlowerExp").Int(to.Level, "Escort_" + type + "_2")));
+                to.FlowerTimes[id] = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
             }
         }
 
@@ -580,6 +588,7 @@ namespace GameServer
             lock (m_Lock)
             {
                 m_OnlineSessions[role.RoleId] = session;
+                role.LastOnline = (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
             }
         }
 
@@ -668,7 +677,7 @@ namespace GameServer
 
         /// <summary>
         /// The other role as the viewer sees it: online, and whether the viewer may still send it
-        /// stamina.
+        /// stamina or flowers.
         /// </summary>
         public PBFriend Friend(Role viewer, Role other)
         {
@@ -682,6 +691,10 @@ namespace GameServer
                 friend.upgraded_occupation = -1;
                 friend.is_online = SessionOf(other) != null ? 1 : 0;
                 friend.is_send = viewer.StaminaSentTo.Contains(other.RoleId) ? 0 : 1;
+                lock (viewer.FlowerRecords)
+                {
+                    friend.is_send_flower = viewer.FlowerRecords.Exists(r => r.grant && r.role_friend_id == other.RoleId);
+                }
                 return friend;
             }
         }

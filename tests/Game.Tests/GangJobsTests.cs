@@ -17,8 +17,10 @@ public class GangJobsTests
         {
             Gang oaks = run.Server.State.CreateGang(run.Server.State.CreateOtherRole("Brom", 12), "Old Oaks");
             Gang wolves = run.Server.State.CreateGang(run.Server.State.CreateOtherRole("Vera", 12), "Wolves");
+            run.Server.State.TerritoryOwners[1] = oaks;
             HostGame game = InGangScene(run);
-            game.Until(() => game.ShowsText("Old Oaks") && game.ShowsText("Wolves"));
+            // the gang holding a city shows its name (GangTower 1)
+            game.Until(() => game.ShowsText("Old Oaks") && game.ShowsText("Wolves") && game.ShowsText("Stone Ford"));
             game.Type("m_AddGangNode/SearchInput", "Wol");
             game.Click("m_AddGangNode/SearchBtn");
             game.Until(() => !game.ShowsText("Old Oaks") && game.ShowsText("Wolves"));
@@ -113,6 +115,8 @@ public class GangJobsTests
                 game.Click("MessageBox/m_OkBtn");
                 game.Until(() => game.Label("GangMain/lblPeopleCount") == members.ToString() && Cells(game, "ApplyCell") == 3 - members);
             }
+            // an offline member's time away, since the server made him
+            Assert.True(game.ShowsText("1 minutes"));
 
             // the members' page: the last one made assistant, then chosen and put out
             game.Click("ManagerUI/GroupTab");
