@@ -1170,6 +1170,7 @@ namespace GameServer
                 S2CBossEnter resp = new S2CBossEnter();
                 resp.scene_id = sceneId;
                 resp.current_unique_skill_times = SceneArea.UniqueSkillUsed(role, sceneId);
+                resp.left_cd = (int)Math.Max(0, role.ReliveTime - DateTimeOffset.UtcNow.ToUnixTimeSeconds());
                 resp.players.AddRange(gang.Members.ConvertAll(m => m.Role).FindAll(r => r == role || r.BossFight == BossArea.FightGang).ConvertAll(BossArea.Fighter));
                 session.Send(NetOpcodes_S2CEnum.S2C_ENTER_GANG_BOSS_SCENE, resp);
             }

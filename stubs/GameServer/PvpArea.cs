@@ -439,10 +439,7 @@ namespace GameServer
                 room.Players.Find(p => p.Role == role).Ready = ready;
                 PBLong resp = new PBLong();
                 resp.long_value = role.RoleId;
-                foreach (PvpRoomSeat player in room.Players.ToArray())
-                {
-                    State.SendTo(player.Role, answer, resp);
-                }
+                State.SendToRoom(room.Players, answer, resp);
             }
         }
 
@@ -470,10 +467,7 @@ namespace GameServer
                 resp.role_id = role.RoleId;
                 resp.master_id = room.Players.Count == 0 ? 0 : room.Players[0].Role.RoleId;
                 session.Send(NetOpcodes_S2CEnum.S2C_PVP_ROOM_OUTED, resp);
-                foreach (PvpRoomSeat player in room.Players.ToArray())
-                {
-                    State.SendTo(player.Role, NetOpcodes_S2CEnum.S2C_PVP_ROOM_OUTED, resp);
-                }
+                State.SendToRoom(room.Players, NetOpcodes_S2CEnum.S2C_PVP_ROOM_OUTED, resp);
             }
         }
 
@@ -493,10 +487,7 @@ namespace GameServer
                 }
                 PBLong resp = new PBLong();
                 resp.long_value = roleId;
-                foreach (PvpRoomSeat player in room.Players.ToArray())
-                {
-                    State.SendTo(player.Role, NetOpcodes_S2CEnum.S2C_PVP_ROOM_KICK_ROLE, resp);
-                }
+                State.SendToRoom(room.Players, NetOpcodes_S2CEnum.S2C_PVP_ROOM_KICK_ROLE, resp);
                 room.Players.RemoveAll(p => p.Role.RoleId == roleId);
             }
         }
@@ -519,10 +510,7 @@ namespace GameServer
                 S2CSeatMoved resp = new S2CSeatMoved();
                 resp.player = role.RoleId;
                 resp.seat = seat;
-                foreach (PvpRoomSeat player in room.Players.ToArray())
-                {
-                    State.SendTo(player.Role, NetOpcodes_S2CEnum.S2C_PVP_ROOM_SEAT_MOVED, resp);
-                }
+                State.SendToRoom(room.Players, NetOpcodes_S2CEnum.S2C_PVP_ROOM_SEAT_MOVED, resp);
             }
         }
 
@@ -545,10 +533,7 @@ namespace GameServer
                 room.Loading = new List<Role>(room.Players.ConvertAll(p => p.Role).FindAll(r => State.SessionOf(r) != null));
                 PBInt scene = new PBInt();
                 scene.int_value = RoomSceneId;
-                foreach (PvpRoomSeat player in room.Players.ToArray())
-                {
-                    State.SendTo(player.Role, NetOpcodes_S2CEnum.S2C_PVP_PRACTICE_STARTED, scene);
-                }
+                State.SendToRoom(room.Players, NetOpcodes_S2CEnum.S2C_PVP_PRACTICE_STARTED, scene);
             }
         }
 
@@ -579,10 +564,7 @@ namespace GameServer
                 room.Loading = null;
                 PBInt seconds = new PBInt();
                 seconds.int_value = State.RoomFightSeconds;
-                foreach (PvpRoomSeat player in room.Players.ToArray())
-                {
-                    State.SendTo(player.Role, NetOpcodes_S2CEnum.S2C_PVP_GAME_LOADED, seconds);
-                }
+                State.SendToRoom(room.Players, NetOpcodes_S2CEnum.S2C_PVP_GAME_LOADED, seconds);
                 room.Clock = new Timer(o => TimeUp(room), null, State.RoomFightSeconds * 1000, Timeout.Infinite);
             }
         }
@@ -595,10 +577,7 @@ namespace GameServer
             lock (State.PvpLock)
             {
                 room.TimeUp = true;
-                foreach (PvpRoomSeat player in room.Players.ToArray())
-                {
-                    State.SendTo(player.Role, NetOpcodes_S2CEnum.S2C_PVP_TIME_END, new PBInt());
-                }
+                State.SendToRoom(room.Players, NetOpcodes_S2CEnum.S2C_PVP_TIME_END, new PBInt());
             }
         }
 
@@ -659,10 +638,7 @@ namespace GameServer
         {
             S2CRoomPlayers resp = new S2CRoomPlayers();
             resp.players.AddRange(Seats(room));
-            foreach (PvpRoomSeat player in room.Players.ToArray())
-            {
-                State.SendTo(player.Role, NetOpcodes_S2CEnum.S2C_PVP_ROOM_PLAYERS, resp);
-            }
+            State.SendToRoom(room.Players, NetOpcodes_S2CEnum.S2C_PVP_ROOM_PLAYERS, resp);
         }
 
         void EnterQueue(GameSession session, PvpQueue queue, int answer)
@@ -994,6 +970,17 @@ namespace GameServer
         //--- seconds of a room's fight, and of a 7v7 quick battle
         public int RoomFightSeconds = PvpArea.FightSeconds;
         public int SevenQuickSeconds = 300;
+
+        /// <summary>
+        /// Tells every player of a room (a PvP room's or a Rooom's seats).
+        /// </summary>
+        public void SendToRoom<T>(List<PvpRoomSeat> players, int msgID, T msg)
+        {
+            foreach (PvpRoomSeat player in players.ToArray())
+            {
+                SendTo(player.Role, msgID, msg);
+            }
+        }
 
         public PvpRoom RoomOf(Role role)
         {

@@ -186,10 +186,7 @@ namespace GameServer
                 }
                 PBLong resp = new PBLong();
                 resp.long_value = roleId;
-                foreach (PvpRoomSeat player in room.Players.ToArray())
-                {
-                    State.SendTo(player.Role, NetOpcodes_S2CEnum.S2C_KICK_PLAYER, resp);
-                }
+                State.SendToRoom(room.Players, NetOpcodes_S2CEnum.S2C_KICK_PLAYER, resp);
                 room.Players.Remove(kicked);
             }
         }
@@ -230,10 +227,7 @@ namespace GameServer
                 {
                     resp.players.Add(Attr(player.Role));
                 }
-                foreach (PvpRoomSeat player in room.Players.ToArray())
-                {
-                    State.SendTo(player.Role, NetOpcodes_S2CEnum.S2C_ROOM_PLAYER_ATTR, resp);
-                }
+                State.SendToRoom(room.Players, NetOpcodes_S2CEnum.S2C_ROOM_PLAYER_ATTR, resp);
                 int floor = RoomGameArea.NextFloor(room.Battle, 0);
                 if (room.RoomType == RoomTypeCastle)
                 {
@@ -308,10 +302,7 @@ namespace GameServer
                 msg.state = player.Ready ? SeatReady : SeatUnready;
                 resp.players.Add(msg);
             }
-            foreach (PvpRoomSeat player in room.Players.ToArray())
-            {
-                State.SendTo(player.Role, answer, resp);
-            }
+            State.SendToRoom(room.Players, answer, resp);
         }
 
         //--- D09: the server-run PvE rooms
@@ -522,10 +513,7 @@ namespace GameServer
                     resp.player_attrs.Add(Attr(player.Role));
                 }
                 RoomGameArea.Begin(room, room.SceneId);
-                foreach (PvpRoomSeat player in room.Players.ToArray())
-                {
-                    State.SendTo(player.Role, NetOpcodes_S2CEnum.S2C_PVE_ROOM_START, resp);
-                }
+                State.SendToRoom(room.Players, NetOpcodes_S2CEnum.S2C_PVE_ROOM_START, resp);
             }
         }
     }

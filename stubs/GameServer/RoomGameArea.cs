@@ -157,10 +157,7 @@ namespace GameServer
                 bool held = room.Order > CastleAct(room, "FinalGroup");
                 PBInt resp = new PBInt();
                 resp.int_value = held ? SceneWin : room.Order;
-                foreach (PvpRoomSeat player in room.Players.ToArray())
-                {
-                    State.SendTo(player.Role, held ? NetOpcodes_S2CEnum.S2C_PVE_CASTLE_RESOULT : NetOpcodes_S2CEnum.S2C_PVE_CASTLE_GROUP, resp);
-                }
+                State.SendToRoom(room.Players, held ? NetOpcodes_S2CEnum.S2C_PVE_CASTLE_RESOULT : NetOpcodes_S2CEnum.S2C_PVE_CASTLE_GROUP, resp);
             }
         }
 
@@ -221,10 +218,7 @@ namespace GameServer
                 }
                 S2CPveGameSceneOrderStart resp = new S2CPveGameSceneOrderStart();
                 resp.scene_order = room.Order;
-                foreach (PvpRoomSeat player in room.Players.ToArray())
-                {
-                    State.SendTo(player.Role, NetOpcodes_S2CEnum.S2C_PVE_GAME_SCENE_ORDER_START, resp);
-                }
+                State.SendToRoom(room.Players, NetOpcodes_S2CEnum.S2C_PVE_GAME_SCENE_ORDER_START, resp);
             }
         }
 
