@@ -304,7 +304,12 @@ public class DungeonJobsTests
             game.Until(() => game.Label("ActivityUI/BtnList/Activity_Item_Cell_18/mTitle") == "Money Dungeon");
             game.Click("ActivityUI/CloseBtn");
             game.Until(() => game.Shows("Monster/CityMonster"), 30f);
-            game.Click("Monster/CityMonster");
+            // it wanders (its Walk_X): a role that reaches where it stood is asked only if it is still there, else taps again
+            for (int i = 0; i < 5 && game.Label("MessageBox/m_LabelMessage") != "Fight the Wolf Raider?"; i++)
+            {
+                game.Click("Monster/CityMonster");
+                game.Do("wait 6");
+            }
             game.Until(() => game.Label("MessageBox/m_LabelMessage") == "Fight the Wolf Raider?", 30f);
             game.Click("MessageBox/m_OkBtn");
             game.Until(() => game.Level == "PvPScene" && game.Shows("Attackstick"), 30f);
