@@ -364,6 +364,8 @@ public class DungeonJobsTests
     static void BalanceTower(string url, string device, long brom)
     {
         Player.EnterNewRole(url, device);
+        // the new role's first stage is entered first, which sets the scene's kind itself
+        Player.Pump(() => Singleton<Client>.Instance.CurrentState == EClientState.E_CS_PVP);
 
         // in the tower fight against Brom, a greeting shows above the player's own side
         Client.CurrentScene.Type = SceneType.ST_PVEMORE;
