@@ -99,11 +99,7 @@ namespace GameServer
                 data.role_attr.level = role.Level;
                 data.role_attr.inventory_bag_size = role.BagSize;
                 data.item_attrs.items.AddRange(role.Items);
-                // the parts of the red pieces worn, whose look the role may change
-                foreach (S2CInventoryAddItem item in role.Items.FindAll(i => BagOf(i.item_slot) == EquipBag && Tables.Item.Int(i.item_data.item_index, "Quality") == EquipMoreArea.RedQuality))
-                {
-                    data.red_equip_enable_change_parts.Add(Tables.Equip.Int(item.item_data.item_index, "PartID"));
-                }
+                data.red_equip_enable_change_parts.AddRange(RedParts(role));
                 PBCount opens = new PBCount();
                 opens.id = CountOpenBag;
                 opens.count = role.BagOpens;
@@ -447,6 +443,33 @@ namespace GameServer
             {
                 MoveItem(session, worn, from);
             }
+            if (IsRed(item) || worn != null && IsRed(worn))
+            {
+                SendRedParts(session);
+            }
+        }
+
+        private static bool IsRed(S2CInventoryAddItem item)
+        {
+            return Tables.Item.Int(item.item_data.item_index, "Quality") == EquipMoreArea.RedQuality;
+        }
+
+        /// <summary>
+        /// The parts of the red pieces worn, whose look the role may change.
+        /// </summary>
+        private static List<int> RedParts(Role role)
+        {
+            return role.Items.FindAll(i => BagOf(i.item_slot) == EquipBag && IsRed(i)).ConvertAll(i => Tables.Equip.Int(i.item_data.item_index, "PartID"));
+        }
+
+        /// <summary>
+        /// A red piece put on or taken off changes the parts open to the red change.
+        /// </summary>
+        private static void SendRedParts(GameSession session)
+        {
+            PBIntList parts = new PBIntList();
+            parts.item.AddRange(RedParts(session.Role));
+            session.Send(NetOpcodes_S2CEnum.S2C_RED_EQUIP_UPDATE, parts);
         }
 
         private static void OpenChest(GameSession session, S2CInventoryAddItem chest)
@@ -504,6 +527,10 @@ namespace GameServer
                     return;
                 }
                 MoveItem(session, item, target);
+                if (IsRed(item))
+                {
+                    SendRedParts(session);
+                }
             }
         }
 

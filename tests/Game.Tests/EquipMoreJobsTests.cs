@@ -63,10 +63,15 @@ public class EquipMoreJobsTests
     [Fact]
     public void AWornRedPieceShowsTheRedChangeWhoseExchangeTakesTheCostAndPutsTheGemInTheGemBagForItsRedSlot()
     {
-        using (HostRun run = new HostRun("--new-role-items", CrimsonBlade + ":1:" + Weapon + "," + EquipJobsTests.StarDust + ":3"))
+        using (HostRun run = new HostRun("--new-role-items", CrimsonBlade + ":1," + EquipJobsTests.StarDust + ":3"))
         {
             HostGame game = run.InCity();
-            game.Click("PersonBtn");
+            // worn from the bag, the red piece opens the red change at once (the server's red parts)
+            game.Click("BagBtn");
+            game.Until(() => game.Shows("BaseRowCell/Cell0#0"));
+            game.Click("BaseRowCell/Cell0#0");
+            game.Until(() => game.Shows("TooltipsButton0"));
+            game.Click("TooltipsButton0");
             game.Until(() => game.Shows("RoleEquipPage/RedChangeBtn"));
             game.Click("RoleEquipPage/RedChangeBtn");
             game.Until(() => game.Label("Gem0/Cell/Count") == "0" && (game.Label("Costs/Cost0/Count") ?? "").Contains("3/2"));
