@@ -745,7 +745,7 @@ namespace GameServer
 
         /// <summary>
         /// The boss of the worldboss row of that scene, for its Cost (CostType 1 gold, else
-        /// diamonds), while no other boss is up.
+        /// diamonds), while no other boss is up; the caller gets the row's ItemId, ItemNum.
         /// </summary>
         private void CallWorldBoss(GameSession session, int sceneId)
         {
@@ -768,6 +768,8 @@ namespace GameServer
                 State.WorldBossCallTime = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
             }
             session.Send(NetOpcodes_S2CEnum.S2C_WORLD_BOSS_CALL, BossStatus());
+            BagArea.GiveItem(session, table.Int(boss, "ItemId"), table.Int(boss, "ItemNum"));
+            session.Send(NetOpcodes_S2CEnum.S2C_WORLD_BOSS_CALL_AWARD, new PBAward() { type = AwardArea.AwardItem, param1 = table.Int(boss, "ItemId"), param2 = table.Int(boss, "ItemNum") });
         }
 
         private static S2CTimeDiamond Lottery(Role role)

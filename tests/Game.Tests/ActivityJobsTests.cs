@@ -279,7 +279,7 @@ public class ActivityJobsTests
     }
 
     [Fact]
-    public void AWorldBossIsSummonedForItsDiamonds()
+    public void AWorldBossIsSummonedForItsDiamondsAndItsCallerGetsTheCallAward()
     {
         using (HostRun run = new HostRun("--new-role-diamonds", "50"))
         {
@@ -294,6 +294,9 @@ public class ActivityJobsTests
             game.Click("MessageBox/m_OkBtn");
             game.Until(() => run.Server.State.WorldBoss != 0);
             Assert.Equal(0, Me(run).Diamond);
+            // the caller's award, the worldboss row's ItemId, ItemNum
+            game.Until(() => game.Label("MessageBox/m_LabelMessage") == "The boss answers your summons. You got Healing Potion x5.");
+            Assert.Equal(5, BagArea.CountItems(Me(run), BagJobsTests.Potion));
         }
     }
 
