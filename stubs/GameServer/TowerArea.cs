@@ -2,6 +2,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Threading;
 using net_protocol;
 using ProtoBuf;
 
@@ -17,12 +18,12 @@ namespace GameServer
     /// time, and ranks it among the roles that fought by score. After a fight the clearance box
     /// opens once, with the ChallengeScore row of the role's rank; the rank rewards tell the
     /// role's standing. The soul field has three doors of three holes, all locked at first; a hole
-    /// opens for GameConfig 275 diamonds; a collecting runs in the open holes for SoulCollectSeconds,
-    /// then its harvest gives SoulPerHole soul-fragment money a hole. A start takes into each open
-    /// hole the soul of the role's item the client names for it, which stays there until the next
-    /// start; a hole with a soul yields SoulPerHole times (2 + its Soul row's Quality). A sneak finds
-    /// another role not playing, whose field and fighting souls the ghost fight then meets; its end
-    /// moves nothing.
+    /// opens for GameConfig 275 diamonds; a collecting runs in the open holes for SoulCollectSeconds
+    /// (its time left told at its start, end and harvest), then its harvest gives SoulPerHole soul-fragment
+    /// money a hole. A start takes into each open hole the soul of the role's item the client names
+    /// for it, which stays there until the next start; a hole with a soul yields SoulPerHole times
+    /// (2 + its Soul row's Quality). A sneak finds another role not playing, whose field and
+    /// fighting souls the ghost fight then meets; its end moves nothing.
     /// </summary>
     public class TowerArea : RequestArea
     {
@@ -250,6 +251,8 @@ namespace GameServer
             }
             role.SoulCollectEnd = DateTime.Now.AddSeconds(SoulCollectSeconds);
             SoulEnter(session, NetOpcodes_S2CEnum.S2C_START_SOUL_COLLECT, 0);
+            session.Send(NetOpcodes_S2CEnum.S2C_SOUL_COLLECT_TIME_CHANGE, new PBInt() { int_value = SoulCollectSeconds });
+            role.SoulCollectClock = new Timer(o => State.SendTo(role, NetOpcodes_S2CEnum.S2C_SOUL_COLLECT_TIME_CHANGE, new PBInt()), null, SoulCollectSeconds * 1000, Timeout.Infinite);
         }
 
         void SoulHarvest(GameSession session)
@@ -273,6 +276,7 @@ namespace GameServer
             role.SoulFragmentMoney += harvest;
             ShopArea.SendSoulMoney(session, role);
             SoulEnter(session, NetOpcodes_S2CEnum.S2C_SOUL_COLLECT_PICK_UP, harvest);
+            session.Send(NetOpcodes_S2CEnum.S2C_SOUL_COLLECT_TIME_CHANGE, new PBInt() { int_value = SoulCollectSeconds });
         }
 
         /// <summary>
@@ -452,5 +456,6 @@ namespace GameServer
         public List<int> SoulHolesOpen = new List<int>();
         public DateTime SoulCollectEnd;
         public int[] SoulHoleSouls = new int[TowerArea.SoulHoles];
+        public Timer SoulCollectClock;
     }
 }

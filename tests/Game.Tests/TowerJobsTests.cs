@@ -177,7 +177,8 @@ public class TowerJobsTests
             run.Server.State.NewRoleItems.Add(new[] { GrowthJobsTests.GreyWisp, 1, InventoryFormula.MakeSlot(GhostArea.GhostBag, 0) });
             HostGame game = run.InCity();
             game.Click("GhostBtn");
-            game.Until(() => game.Level == "Ghost" && game.Shows("Camera/SoulCollectBtn"));
+            game.Until(() => game.Level == "Ghost" && game.Shows("Camera/SoulCollectBtn") && game.Label("GhostUI/OnFightNumLbl") == "0/1");
+            Assert.False(game.Shows("GhostUI/RedTipsObj"));
             game.Click("Camera/SoulCollectBtn");
             game.Until(() => game.Level == "SoulCollect" && game.Label("Camera/State") == "NotStart" && game.Shows("Door2/Holes/Hole8/LockSprite"), 30f);
             // no hole open: nothing to collect in
@@ -200,6 +201,14 @@ public class TowerJobsTests
                 game.Do("wait 1");
             }
             game.Until(() => game.Label("Camera/Harvest") == "20" && game.Label("Camera/State") == "NotStart" && game.Shows("Door1/Holes/Hole3/HeadIcon"));
+            // a collecting done tells the ghost screen, whose red tip shows the harvest waiting
+            game.Click("StartBtn");
+            game.Do("wait 4");
+            game.Click("CloseBtn");
+            game.Until(() => game.Level == "GameHall" && game.Shows("GhostBtn"), 30f);
+            game.Click("GhostBtn");
+            game.Until(() => game.Level == "Ghost" && game.Label("GhostUI/OnFightNumLbl") == "0/1");
+            Assert.True(game.Shows("GhostUI/RedTipsObj"));
         }
     }
 }
