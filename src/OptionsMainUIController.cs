@@ -18,6 +18,10 @@ public class OptionsMainUIController : MonoBehaviour {
     {
         Singleton<Client>.Instance.OpenMarketBtn += OpenServerAward;
         Singleton<Client>.Instance.HideMarketBtn += CloseServerAward;
+        if (PlatformSDKController.mSelf != null)
+        {
+            PlatformSDKController.mSelf.Sdk2UnityLogoutError += OnSdk2UnityLogoutError;
+        }
         // The first refresh runs 1 second after Awake, then every 3 seconds until OnDestroy
         // cancels it.
         InvokeRepeating("UpdateNetworkState", 1, 3);
@@ -28,6 +32,10 @@ public class OptionsMainUIController : MonoBehaviour {
         // from calling into a destroyed object.
         Singleton<Client>.Instance.OpenMarketBtn -= OpenServerAward;
         Singleton<Client>.Instance.HideMarketBtn -= CloseServerAward;
+        if (PlatformSDKController.mSelf != null)
+        {
+            PlatformSDKController.mSelf.Sdk2UnityLogoutError -= OnSdk2UnityLogoutError;
+        }
         CancelInvoke("UpdateNetworkState");
     }
     void UpdateNetworkState()
