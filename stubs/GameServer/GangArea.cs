@@ -1119,7 +1119,7 @@ namespace GameServer
 
         /// <summary>
         /// A manager calls the Build_Boss row of that scene, up to its Times a day; the members
-        /// online hear of it.
+        /// online hear of it, and the caller gets the row's ItemId, ItemNum.
         /// </summary>
         void BossCall(GameSession session, int sceneId)
         {
@@ -1144,6 +1144,8 @@ namespace GameServer
                 gang.BossCallTime = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
                 gang.BossCalls[sceneId] = times + 1;
                 State.SendToGang(gang, NetOpcodes_S2CEnum.S2C_GANG_BOSS_OPEN, BossStatus(gang));
+                BagArea.GiveItem(session, bosses.Int(boss, "ItemId"), bosses.Int(boss, "ItemNum"));
+                session.Send(NetOpcodes_S2CEnum.S2C_BOSS_CALL_AWARD, new PBAward() { type = AwardArea.AwardItem, param1 = bosses.Int(boss, "ItemId"), param2 = bosses.Int(boss, "ItemNum") });
             }
         }
 

@@ -289,6 +289,9 @@ public class GangJobsTests
             game.Until(() => game.Shows("MessageBox/m_OkBtn"));
             game.Click("MessageBox/m_OkBtn");
             game.Until(() => run.Server.State.Gangs[0].BossId == 1);
+            // its caller gets the Build_Boss row's call award
+            game.Until(() => game.Label("MessageBox/m_LabelMessage") == HostRun.Text(30091) + string.Format(HostRun.Text(101), "Healing Potion", 2));
+            game.Click("MessageBox/m_OkBtn");
             // the server's word of the call: the next call in GameConfig 100's hour
             string hour = string.Format(HostRun.Text(30092), 59, 0);
             game.Until(() => game.Label("GangBossUI/m_WaitCallCDTime") == string.Format(HostRun.Text(30092), 60, 0)
@@ -309,7 +312,7 @@ public class GangJobsTests
             game.Click("GangActivity/ActivityUI/m_EnterBtn");
             game.Until(() => game.Shows("GangBossUI/m_GainBtn"));
             game.Click("GangBossUI/m_GainBtn");
-            game.Until(() => BagArea.CountItems(run.Server.State.Gangs[0].Members[0].Role, BagJobsTests.Potion) == 2);
+            game.Until(() => BagArea.CountItems(run.Server.State.Gangs[0].Members[0].Role, BagJobsTests.Potion) == 4);
         }
     }
 
