@@ -27,7 +27,7 @@ namespace UnityEngine
         }
 
         // A script added to a placeholder gets each of its empty inspector fields of GameObject or Component type
-        // filled with a blank child named after the field.
+        // filled with a blank child named after the field, and an empty curve in each curve field, as Unity loads one.
         internal static void FillFields(Component c)
         {
             Type type = c.GetType();
@@ -38,6 +38,7 @@ namespace UnityEngine
                 foreach (FieldInfo f in Serialization.Fields(type))
                 {
                     Type ft = f.FieldType;
+                    if (ft == typeof(AnimationCurve) && f.GetValue(c) == null) f.SetValue(c, new AnimationCurve());
                     bool transform = ft == typeof(Component) || ft == typeof(Transform);
                     bool wanted = ft == typeof(GameObject) || transform || Concrete(ft) != null;
                     if (!wanted || f.GetValue(c) as Object != null || s_Filling.Contains(ft)) continue;
