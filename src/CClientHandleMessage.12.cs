@@ -494,7 +494,7 @@ public partial class CClientHandleMessage : ILogicHandleMessage
         if (Client.RuneMgr != null)
         {
             Client.RuneMgr.ConsLevelData = data.constellation_level_list;
-            foreach (PBConstellationLevel level in data.constellation_level_list)
+            foreach (PBConstellationLevel level in data.constellation_level_list.ToArray())
             {
                 Client.DoOnConstellationUp(level);
             }
