@@ -279,7 +279,8 @@ public class GrowthJobsTests
             // the bag fills its rows a frame after its start
             game.Do("wait 1");
             game.Click("GhostBag/GhostBagRowCell/Cell0#0");
-            game.Until(() => game.Shows("GhostDetailUI/EquipBtn"));
+            // the detail opens in the ghost screen's info panel
+            game.Until(() => game.Shows("Camera/info/GhostDetailUI/EquipBtn"));
             game.Click("GhostDetailUI/EquipBtn");
             game.Until(() => game.Label("GhostUI/OnFightNumLbl") == "1/1");
             // the soul on show is tamed for its quality's two stones (Soul_Star) into its next star's soul
