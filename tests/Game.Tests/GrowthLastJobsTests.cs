@@ -104,10 +104,11 @@ public class GrowthLastJobsTests
             game.Click("WeaponListUI/BattleBtn");
             game.Until(() => game.Shows("ThroneBattleUI(Clone)/BoxBtn"));
             game.Click("ThroneBattleUI(Clone)/BoxBtn");
-            game.Until(() => game.Label("MagicBoxUI/Bag/Pages/Page0/Cell0/Count") == "2");
+            game.Until(() => game.Label("MagicBoxUI/Bag/Pages/Page0/Cell0/Count") == "2" && game.Label("MagicBoxUI/Bag/Pages/Page0/Cell2/Count") == "2");
             Role role = run.Server.State.Roles()[0];
             game.Click("MagicBoxUI/TrimBtn");
-            game.Until(() => role.Items.Count(i => i.item_data.item_index == 60001) == 1 && game.Label("MagicBoxUI/Bag/Pages/Page0/Cell0/Count") == "4");
+            game.Until(() => role.Items.Count(i => i.item_data.item_index == 60001) == 1 && game.Label("MagicBoxUI/Bag/Pages/Page0/Cell0/Count") == "4"
+                && game.Label("MagicBoxUI/Bag/Pages/Page0/Cell2/Count") == "");
             game.Click("MagicBoxUI/GhostGemBtn");
             game.Until(() => !game.Shows("MagicBoxUI") && game.Shows("WeaponListUI/Weapons/Weapon(Clone)"));
         }
