@@ -4,7 +4,7 @@ using System;
 
 public class ChooseRoleUIController : MonoBehaviour
 {
-    public string[] roleName = new string[] { "login/role/nvjian.png", "login/role/nanquan.png", "login/role/luoli.png" };
+    public string[] roleName = new string[] { "login/role/nvjian.png", "login/role/nanquan.png", "login/role/luoli.png", "login/role/qiangshou.png" };
 
     public GameObject RoleNode;
     //老角色

@@ -220,6 +220,8 @@ public class AccountTests
             game.Until(() => game.Shows("ChooseRoleUI/StartBtn"));
             game.Do("wait 1");
             game.Click("mRoleList0");
+            // the role slides in and the screen's blocker lifts
+            game.Until(() => !game.Shows("ChooseRoleUI/m_BlockCollider"));
             game.Click("ChooseRoleUI/StartBtn");
             game.Until(() => game.Level == "GameHall" && game.Shows("role_name_lbl"), 40f);
             // the options' exit: logs out and quits
