@@ -4,6 +4,7 @@ using UnityEngine;
 
 namespace EasyMotion2D
 {
+    [RequireComponent(typeof(SpriteRenderer))]
     public class SpriteAnimation : MonoBehaviour
     {
         public static bool EnableParticle = true;
