@@ -106,6 +106,8 @@ public class BattleJobsTests
             game.Click("WorldBossUI/m_BtnFight");
             game.Until(() => game.Level == "PvPScene" && !game.Shows("Camera2D/Ready") && game.Shows("Camera/UniqueSkill"), 30f);
             Assert.Equal("1/1", game.Label("UniqueSkill/Times/Free/Count"));
+            // shown, the button is placed (its AlignMode) by the next frame
+            game.Do("wait 0.1");
             game.Click("UniqueSkill");
             game.Until(() => ActivityJobsTests.Me(run).UniqueSkillUsed.GetValueOrDefault(201) == 1);
             // its 5 seconds' cooldown over, the second use is the first bought (GameConfig 101)
