@@ -240,7 +240,7 @@ public class EquipMoreJobsTests
             game.Click("Pages/Cell0/CheckBox");
             object role = game.Call("Client", "get_ClientRole");
             game.Until(() => (int)role.GetType().GetProperty("equipGroupId").GetValue(role) == 1);
-            Assert.True(game.Shows("Pages/Cell0/CheckBox/On"));
+            game.Until(() => game.Shows("Pages/Cell0/CheckBox/On"));
             game.Click("RoleUI/LeftBtn");
             game.Until(() => game.Label("RoleUI/EquipGroupUI/Pages/Cell0/Desc") == "[6fff21]Iron set(1/1)[-]");
         }
