@@ -568,9 +568,8 @@ namespace GameServer
                     return;
                 }
                 role.TarotExchanged.AddRange(kept.GetRange(0, table.Int(index, "Count")));
-                BagArea.GiveItem(session, table.Int(index, "ItemId"), table.Int(index, "ItemNum"));
                 S2CTLAwardSend got = new S2CTLAwardSend();
-                got.award.Add(new PBAward() { type = AwardArea.AwardItem, param1 = table.Int(index, "ItemId"), param2 = table.Int(index, "ItemNum") });
+                got.award.Add(AwardArea.GiveItemAward(session, table, index));
                 session.Send(NetOpcodes_S2CEnum.S2C_TL_AWARD_DATA, TarotCards(role));
                 session.Send(NetOpcodes_S2CEnum.S2C_TAROT_AWARD, got);
             }
@@ -768,8 +767,7 @@ namespace GameServer
                 State.WorldBossCallTime = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
             }
             session.Send(NetOpcodes_S2CEnum.S2C_WORLD_BOSS_CALL, BossStatus());
-            BagArea.GiveItem(session, table.Int(boss, "ItemId"), table.Int(boss, "ItemNum"));
-            session.Send(NetOpcodes_S2CEnum.S2C_WORLD_BOSS_CALL_AWARD, new PBAward() { type = AwardArea.AwardItem, param1 = table.Int(boss, "ItemId"), param2 = table.Int(boss, "ItemNum") });
+            session.Send(NetOpcodes_S2CEnum.S2C_WORLD_BOSS_CALL_AWARD, AwardArea.GiveItemAward(session, table, boss));
         }
 
         private static S2CTimeDiamond Lottery(Role role)

@@ -458,6 +458,15 @@ namespace GameServer
             }
         }
 
+        /// <summary>
+        /// Gives the role the ItemId, ItemNum of a table row and returns that award as the client shows it.
+        /// </summary>
+        public static PBAward GiveItemAward(GameSession session, Tables table, int id)
+        {
+            BagArea.GiveItem(session, table.Int(id, "ItemId"), table.Int(id, "ItemNum"));
+            return new PBAward() { type = AwardItem, param1 = table.Int(id, "ItemId"), param2 = table.Int(id, "ItemNum") };
+        }
+
         public static void GiveAward(GameSession session, int type, string param)
         {
             if (type != AwardItem)

@@ -1144,8 +1144,7 @@ namespace GameServer
                 gang.BossCallTime = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
                 gang.BossCalls[sceneId] = times + 1;
                 State.SendToGang(gang, NetOpcodes_S2CEnum.S2C_GANG_BOSS_OPEN, BossStatus(gang));
-                BagArea.GiveItem(session, bosses.Int(boss, "ItemId"), bosses.Int(boss, "ItemNum"));
-                session.Send(NetOpcodes_S2CEnum.S2C_BOSS_CALL_AWARD, new PBAward() { type = AwardArea.AwardItem, param1 = bosses.Int(boss, "ItemId"), param2 = bosses.Int(boss, "ItemNum") });
+                session.Send(NetOpcodes_S2CEnum.S2C_BOSS_CALL_AWARD, AwardArea.GiveItemAward(session, bosses, boss));
             }
         }
 
