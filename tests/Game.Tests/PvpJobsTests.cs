@@ -365,6 +365,8 @@ public class PvpJobsTests
             run.Server.State.WorldWarPhase = WorldWarArea.PhaseScore;
             game.Click("PvsIntegralUI/BeginBtn");
             game.Until(() => game.Shows("PvsRoom") && !game.Shows("PvsIntegralUI"));
+            // the room seats the role (its name, streak and score) across an unknown opponent
+            Assert.Equal(run.Server.State.Roles()[0].Name, game.Label("PvsRoom/PvsRoomSeat/Lbl_Name"));
             // the close button cancels the match in the room
             game.Click("CloseBtn");
             game.Until(() => !game.Shows("PvsRoom") && game.Shows("PvsIntegralUI/BeginBtn"));
