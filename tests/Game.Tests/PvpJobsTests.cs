@@ -348,6 +348,7 @@ public class PvpJobsTests
             HostGame game = EnterActivity(run, "Activity_Item_Cell_6");
             game.Until(() => game.Level == "PvPStrideServer" && game.Shows("PvsIntegralUI/BeginBtn"), 30f);
             Assert.Equal("0", game.Label("PvsIntegralUI/Lbl_TotleIntegralNum"));
+            Assert.Equal("Lv 40", game.Label("RoleInfoUI/LblLevel"));
 
             // a VIP buys a score fight more (the PV_buytime row of the first buy)
             Assert.Equal("Score fights left today: " + WorldWarArea.ScoreGames, game.Label("PvsIntegralUI/Lbl_PkCount"));
