@@ -270,6 +270,12 @@ public class GrowthLastJobsTests
             game.Until(() => game.Shows("SetBtn/Pos2"));
             game.Click("SetBtn/Pos2");
             game.Until(() => game.Label("FairyCallSettingUI/Grid/Cell/m_SkillOrder") == HostRun.Text(47131) + "2");
+            // the place it holds takes no tap: the picker stays open
+            game.Click("FairyCallSettingUI/SetBtn");
+            game.Until(() => game.Shows("SetBtn/Pos3"));
+            game.Click("SetBtn/Pos2");
+            game.Do("wait 1");
+            Assert.True(game.Shows("SetBtn/Pos3"));
             game.Click("FairyCallSettingUI/CallBtn");
             game.Until(() => game.Label("FairyCallSettingUI/CallBtn/Label") == HostRun.Text(47017) && !game.Shows("Fairy(Clone)"));
         }
