@@ -198,6 +198,11 @@ public class ShopJobsTests
             game.Until(() => game.Shows("MessageBox/m_OkBtn"));
             game.Click("MessageBox/m_OkBtn");
             game.Until(() => game.Label("Selling/Goods/RedDiamondLbl") == "30");
+            // another's buy of it: the fourth tab lists what the role's goods sold for
+            Me(run).Sold.Add(new net_protocol.PBExchangeHistory { item_index = 10004, price = 30 });
+            game.Click("ExchangeMainUI/SoldTab");
+            game.Until(() => game.Label("Table/Sold/mHintLbl") == "You sold [0070dd]Great Star Rune[-].");
+            Assert.Equal("30", game.Label("Table/Sold/mGetDiamondLbl"));
         }
     }
 
