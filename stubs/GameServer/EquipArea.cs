@@ -691,6 +691,7 @@ namespace GameServer
                 {
                     list.items.Add(Master(role, pos));
                 }
+                list.resonanceLevel = MasterResonance(role);
                 session.Send(NetOpcodes_S2CEnum.S2C_EQUIP_MASTER_SHOW, list);
             }
         }
@@ -720,10 +721,38 @@ namespace GameServer
                     return;
                 }
                 CoolDown(session, CDEquipMaster, true);
+                int resonance = MasterResonance(role);
                 role.Masters[req.pos] = level + 1;
                 session.Send(NetOpcodes_S2CEnum.S2C_EQUIP_MASTER_LEVEL_UP, Master(role, req.pos));
+                if (MasterResonance(role) != resonance)
+                {
+                    session.Send(NetOpcodes_S2CEnum.S2C_EQUIP_MASTER_RESONANCE_LEVEL, new PBInt() { int_value = MasterResonance(role) });
+                }
                 SendCD(session);
             }
+        }
+
+        /// <summary>
+        /// The mastery resonance: the highest AllMaterLv of the Equip_MasterExtra rows that every
+        /// part's mastery reaches (as the strengthening resonance takes the least part), else 0.
+        /// </summary>
+        private static int MasterResonance(Role role)
+        {
+            int least = int.MaxValue;
+            for (int pos = 0; pos < BagArea.EquipSlotCount; pos++)
+            {
+                least = Math.Min(least, Master(role, pos).level);
+            }
+            Tables extra = Tables.Get("Equip_MasterExtra");
+            int resonance = 0;
+            foreach (int id in extra.Ids)
+            {
+                if (extra.Int(id, "AllMaterLv") <= least)
+                {
+                    resonance = Math.Max(resonance, extra.Int(id, "AllMaterLv"));
+                }
+            }
+            return resonance;
         }
 
         /// <summary>

@@ -385,8 +385,8 @@ public class EquipJobsTests
     {
         using (HostRun run = new HostRun())
         {
-            run.Server.State.NewRoleDiamond = 3;
-            HostGame game = InCity(run, 100);
+            run.Server.State.NewRoleDiamond = 12;
+            HostGame game = InCity(run, 200);
             game.Click("BottomHorizontal/MasterBtn");
             game.Until(() => game.Label("Result/equip_name_lbl") == "Weapon");
             Assert.Equal("0/40", game.Label("Result/equip_level_lbl"));
@@ -394,7 +394,7 @@ public class EquipJobsTests
             game.Click("Result/MasterBtn");
             game.Until(() => game.Label("Result/equip_level_lbl") == "1/40");
             Assert.Equal("[fff8e7]Attack[-] [03cf0b]+5[-]", game.Label("Result/Now0"));
-            Assert.Equal("80", game.Label("m_MoneyWidget/Lbl_Gold"));
+            Assert.Equal("180", game.Label("m_MoneyWidget/Lbl_Gold"));
             game.Click("Result/MasterBtn");
             game.Until(() => game.Label("Result/MasterBtn/Label") == "Clear cooldown" && game.Label("Result/equip_level_lbl") == "2/40");
             game.Do("wait 2");
@@ -404,7 +404,23 @@ public class EquipJobsTests
             // the cooldown's cup clears it at once for the stand-in's diamonds
             game.Click("Result/WaterCup");
             game.Until(() => game.Label("Result/MasterBtn/Label") == "Master" && !game.Shows("Result/WaterCup"));
-            Assert.InRange(run.Server.State.Roles()[0].Diamond, 0, 1);
+            Assert.InRange(run.Server.State.Roles()[0].Diamond, 9, 10);
+            // every part at mastery 1 reaches the first resonance tier (Equip_MasterExtra) and shows its bonuses
+            Assert.False(game.Shows("Resonance/Level"));
+            for (int part = 1; part < 8; part++)
+            {
+                game.Click("Cells/Cell" + part);
+                game.Do("wait 1");
+                if (game.Label("Result/MasterBtn/Label") == "Clear cooldown")
+                {
+                    game.Click("Result/WaterCup");
+                    game.Until(() => game.Label("Result/MasterBtn/Label") == "Master");
+                }
+                game.Click("Result/MasterBtn");
+                game.Until(() => game.Label("Cells/Cell" + part + "/masterEquipLevel") == "Lv.1");
+            }
+            game.Until(() => game.Label("Resonance/Level") == "Resonance level 1");
+            Assert.Equal("[fff8e7]Attack[-] [03cf0b]+10[-]", game.Label("Resonance/Attr0/Lbl"));
         }
     }
 
