@@ -10,7 +10,8 @@ public enum PveMoreType
     Castle = EPveMoreType.E_PVE_MORE_CASTLE,
     ENUM_PVE_MORE_BALANCE_TOWER = EPveMoreType.E_PVE_BALANCE_TOWER,
     EradicationDevil = 8,
-    PveDaPao = 9,
+    // the balance tower fight's, whose greeting panel (GreetingUIInBattle) checks it
+    PveDaPao = EPveMoreType.E_PVE_BALANCE_TOWER,
     PVE_MORE_TYPE_OBELISK = 10,
     PVE_MORE_TYPE_SAFEGUARD = 11,
     PVE_MORE_TYPE_SHADOW = 12,

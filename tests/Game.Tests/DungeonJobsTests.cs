@@ -14,11 +14,6 @@ public class DungeonJobsTests
     /// <summary>
     /// A screen or part whose prefab no file holds: a blank object that fills a script's empty fields.
     /// </summary>
-    static GameObject Placeholder(string prefab)
-    {
-        return (GameObject)Object.Instantiate(Resources.Load(prefab));
-    }
-
     [Fact]
     public void APlayerWinsAZodiacSceneMopsItUpAndIsRefusedPastTheDaysAttempts()
     {
@@ -349,32 +344,5 @@ public class DungeonJobsTests
             game.Click("MessageBox/m_OkBtn");
             game.Until(() => game.ShowsText(HostRun.Text(SceneArea.ErrorNoBuyLeft)));
         }
-    }
-
-    [Fact]
-    public void AGreetingInTheBalanceTowerFightShowsAboveThePlayersOwnSide()
-    {
-        using (GameRun run = new GameRun())
-        {
-            Role brom = run.Server.State.CreateOtherRole("Brom", 10);
-            run.Run(typeof(DungeonJobsTests), nameof(BalanceTower), run.ServerListUrl, run.Device, brom.RoleId);
-        }
-    }
-
-    static void BalanceTower(string url, string device, long brom)
-    {
-        Player.EnterNewRole(url, device);
-        // the new role's first stage is entered first, which sets the scene's kind itself
-        Player.Pump(() => Singleton<Client>.Instance.CurrentState == EClientState.E_CS_PVP);
-
-        // in the tower fight against Brom, a greeting shows above the player's own side
-        Client.CurrentScene.Type = SceneType.ST_PVEMORE;
-        Client.CurrentScene.PveMoreType = (int)PveMoreType.PveDaPao;
-        Client.PlayerList = new List<PlayerAttr> { new PlayerAttr { role_id = Client.ClientRole.role_id }, new PlayerAttr { role_id = brom } };
-        GreetingUIInBattle greeting = Placeholder("Prefab/UI/GreetingUIInBattle").AddComponent<GreetingUIInBattle>();
-        Player.Frames(1);
-        greeting.SendMessage("OnLooksClick", new GameObject("Look5"));
-        Player.Pump(() => greeting.m_group1.transform.childCount == 1);
-        Assert.Equal(CDataMgr.GetText(47676), greeting.m_group1.transform.GetChild(0).GetComponent<UILabel>().text);
     }
 }

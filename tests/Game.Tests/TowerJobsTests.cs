@@ -162,6 +162,10 @@ public class TowerJobsTests
             game.Until(() => game.Level == "BalanceTowerUIScene" && game.Shows("MatchBtn"), 30f);
             game.Click("MatchBtn");
             game.Until(() => game.Level != "BalanceTowerUIScene" && game.Label("UIPushTowerGrade/KillCountLabel") == "Kills 0", 30f);
+            // a greeting goes to the foe and shows above the role's own side
+            game.Click("HeroBalanceMsgGo/GreetingBtn");
+            game.Click("HeroBalanceMsgGo/Looks/Look5");
+            game.Until(() => game.Label("HeroBalanceMsgGo/Group1/tempLableObject") == HostRun.Text(47676));
             game.Click("ExitBtn");
             game.Until(() => game.Level == "BalanceTowerUIScene" && game.Shows("MatchBtn") && run.Server.State.Roles().Exists(r => r.BalanceFought == 1), 30f);
             game.Click("MatchBtn");
