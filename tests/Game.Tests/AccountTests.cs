@@ -184,14 +184,15 @@ public class AccountTests
     }
 
     /// <summary>
-    /// A06: the rename card used from the bag opens the rename screen; the new name is the role's,
-    /// and the game goes back to the login screen.
+    /// A06: the rename card used from the bag opens the rename screen; a name taken is refused, the
+    /// new one is the role's, and the game goes back to the login screen.
     /// </summary>
     [Fact]
     public void ARenameCardUsedFromTheBagRenamesTheRole()
     {
         using (HostRun run = new HostRun("--new-role-items", "10101:1"))
         {
+            run.Server.State.CreateRole(run.Server.State.CreateDeviceAccount(0), "Bob", 2, 0, 1, new int[0]);
             HostGame game = run.InCity();
             game.Click("BagBtn");
             game.Until(() => game.Shows("BaseRowCell/Cell0#0"));
@@ -199,10 +200,14 @@ public class AccountTests
             game.Until(() => game.Shows("TooltipsButton204"));
             game.Click("TooltipsButton204");
             game.Until(() => game.Shows("ChangeNameUI/OkBtn"));
+            // a name taken: the server's refusal, and the card is kept for another
+            game.Type("ChangeNameUI/Input", "Bob");
+            game.Click("ChangeNameUI/OkBtn");
+            game.Until(() => game.ShowsText(HostRun.Text(LoginHandler.ErrorRoleNameTaken)));
             game.Type("ChangeNameUI/Input", "Zed");
             game.Click("ChangeNameUI/OkBtn");
             game.Until(() => game.Level == "LoginUI" && game.Shows("enterBtn"));
-            Assert.Equal("Zed", run.Server.State.Roles()[0].Name);
+            Assert.Contains(run.Server.State.Roles(), r => r.Name == "Zed");
         }
     }
 

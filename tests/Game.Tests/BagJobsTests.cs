@@ -39,20 +39,6 @@ public class BagJobsTests
         return shown;
     }
 
-    /// <summary>
-    /// A tap on a tooltip's button as ToolTipsCtrl sets it up for the item and the order.
-    /// </summary>
-    internal static void TapTooltipButton(CItemProto item, ItemOperCode order)
-    {
-        GameObject tips = new GameObject("ToolTips");
-        GameObject button = new GameObject("Btn");
-        button.transform.parent = tips.transform;
-        button.AddComponent<UIImageButton>();
-        button.AddComponent<ToolTipsBtnResp>().SetData(tips, item, (int)order);
-        Player.Frames(1);
-        UICamera.SimulateClick(button);
-    }
-
     internal static CItem InBag(int bagSlot)
     {
         return Client.Inventory.GetMainBag().LookItem(bagSlot);

@@ -11,9 +11,6 @@ using Xunit;
 public class DungeonJobsTests
 {
 
-    /// <summary>
-    /// A screen or part whose prefab no file holds: a blank object that fills a script's empty fields.
-    /// </summary>
     [Fact]
     public void APlayerWinsAZodiacSceneMopsItUpAndIsRefusedPastTheDaysAttempts()
     {

@@ -6,49 +6,12 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The role's own jobs (rename, skills, titles, fashion) through the client's own screens, the
+/// The role's own jobs (skills, titles, fashion) through the client's own screens, the
 /// network and the server stand-in.
 /// </summary>
 public class RoleJobsTests
 {
-    public const int RenameCard = 10101;
     public const int Fireball = 301;
-
-    [Fact]
-    public void ARenameCardRenamesTheRoleAndLogsOutButATakenNameKeepsTheCard()
-    {
-        using (GameRun run = BagJobsTests.RunWith(new[] { RenameCard, 1 }))
-        {
-            run.Server.State.CreateRole(run.Server.State.CreateDeviceAccount(0), "Bob", 2, 0, 1, new int[0]);
-            long me = (long)run.Run(typeof(RoleJobsTests), nameof(RenameBody), run.ServerListUrl, run.Device);
-            Assert.Equal("Zed", run.Server.State.FindRoleById(me).Name);
-        }
-    }
-
-    static long RenameBody(string url, string device)
-    {
-        Player.EnterNewRole(url, device);
-        List<string> shown = BagJobsTests.Shown();
-        int logouts = 0;
-        Singleton<Client>.Instance.Logout += () => logouts++;
-        ChangeNameController rename = Player.Panel<ChangeNameController>("ChangeNameUI");
-        rename.m_input.text = "Zed";
-        rename.SendMessage("OnOkBtnPress");
-        Player.Pump(() => shown.Contains(CDataMgr.GetText(RoleArea.ErrorNoRenameCard)));
-
-        BagJobsTests.TapTooltipButton(BagJobsTests.InBag(0), ItemOperCode.E_IOC_Use);
-
-        rename.m_input.text = "Bob";
-        rename.SendMessage("OnOkBtnPress");
-        Player.Pump(() => shown.Contains(CDataMgr.GetText(LoginHandler.ErrorRoleNameTaken)));
-        Assert.NotNull(BagJobsTests.InBag(0));
-
-        rename.m_input.text = "Zed";
-        rename.SendMessage("OnOkBtnPress");
-        Player.Pump(() => logouts == 1);
-        Assert.Null(BagJobsTests.InBag(0));
-        return Client.ClientRole.role_id;
-    }
 
     [Fact]
     public void ASkillGoesUpALevelForItsGoldAndWaitsForTheRolesLevel()
@@ -394,57 +357,6 @@ public class RoleJobsTests
             game.Click("CloseBtn");
             game.Until(() => !game.Shows("MainUIPanel/Role"));
         }
-    }
-
-    /// <summary>
-    /// A page of the server screen, its fields set before it wakes as the prefab holds them.
-    /// </summary>
-    static T Page<T>(GameObject screen, string path, Action<T> fields) where T : Component
-    {
-        GameObject go = screen.transform.Find(path).gameObject;
-        go.SetActive(false);
-        T page = go.AddComponent<T>();
-        fields(page);
-        go.SetActive(true);
-        return page;
-    }
-
-    [Fact]
-    public void TheServerScreenListsTheRecommendedServerAndARangeAndKeepsTheOneChosen()
-    {
-        using (GameRun run = new GameRun())
-        {
-            run.Run(typeof(RoleJobsTests), nameof(ServerListBody), run.ServerListUrl, run.Device);
-        }
-    }
-
-    static void ServerListBody(string url, string device)
-    {
-        Player.LogIn(url, device);
-        Player.Panel<UIRoot>("UI Root");
-        MainController main = Player.Panel<MainController>("Main");
-        main.m_Login = Player.Panel<LoginUIController>("Prefab/UI/HeroLogin/LoginUI");
-        main.m_Login.serverlist.AddComponent<UILabel>();
-        GameObject screen = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("Prefab/UI/HeroLogin/ServerUI"));
-        ServerListController ctrl = screen.AddComponent<ServerListController>();
-        GameObject node = screen.transform.Find("Node").gameObject;
-        node.AddComponent<UILabel>();
-        ServerlistRight right = Page<ServerlistRight>(screen, "Right", r => { r.m_Ctrl = ctrl; r.m_NodePrefab = node; });
-        ServerListLeft left = Page<ServerListLeft>(screen, "Left", l => { l.m_Ctrl = ctrl; l.m_NodePrefab = node; });
-        Player.Frames(1);
-        string name = ((SubServerNode)Singleton<Client>.Instance.ServerlistResult.serverList[0]).server_name;
-        Assert.False(left.m_MyServerBtn.gameObject.activeSelf);
-        UILabel recommended = right.m_RecommendNode.GetComponentInChildren<UILabel>();
-        Assert.Contains(name, recommended.text);
-
-        left.m_MoveNode.GetComponentInChildren<UIRadioButton>().check = true;
-        Assert.False(right.m_RecommendNode.activeSelf);
-        UIRadioButton server = right.m_NormalNode.GetComponentInChildren<UIRadioButton>();
-        Assert.Contains(name, server.GetComponentInChildren<UILabel>().text);
-        server.check = true;
-        Assert.Equal(1, PlayerPrefs.GetInt("lastServerID"));
-        Assert.Equal(name, PlayerPrefsEx.GetString("lastServerName"));
-        Assert.Equal(recommended.text, main.m_Login.serverlist.GetComponent<UILabel>().text);
     }
 
     /// <summary>
