@@ -21,20 +21,6 @@ public class EquipJobsTests
     public const int DragonSoul = 170000;
     static readonly int Weapon = InventoryFormula.MakeSlot((int)EInventoryIndicies.EII_Equip, EquipSlot.WEAPON);
 
-    static GameRun RunWith(long money, int diamonds, int level, params int[][] items)
-    {
-        GameRun run = BagJobsTests.RunWith(items);
-        run.Server.State.NewRoleMoney = money;
-        run.Server.State.NewRoleDiamond = diamonds;
-        run.Server.State.NewRoleLevel = level;
-        return run;
-    }
-
-    static CItem Worn(int slot)
-    {
-        return Client.Inventory.GetEquipBag().LookItem(slot);
-    }
-
     [Fact]
     public void StrengtheningTheWornPieceRaisesItsStepUntilTheCooldownForbidsAndDiamondsClearIt()
     {
@@ -357,27 +343,17 @@ public class EquipJobsTests
     [Fact]
     public void AnEquipmentTooltipShowsItsNameStrengthenLevelAndNeeds()
     {
-        using (GameRun run = RunWith(0, 0, 1, new[] { BagJobsTests.SteelSword, 1 }))
+        using (HostRun run = new HostRun("--new-role-items", BagJobsTests.SteelSword + ":1"))
         {
-            run.Run(typeof(EquipJobsTests), nameof(ShowTooltip), run.ServerListUrl, run.Device);
+            HostGame game = run.InCity();
+            game.Click("BagBtn");
+            game.Until(() => game.Shows("BaseRowCell/Cell0#0"));
+            game.Click("BaseRowCell/Cell0#0");
+            game.Until(() => game.ShowsText("Steel Sword"));
+            Assert.True(game.ShowsText("Upgrade[6fff21] +0/10[-]"));
+            Assert.True(game.ShowsText("Level needed [ffffff]1[-]"));
+            Assert.True(game.ShowsText("Class:[ffffff] All[-]"));
         }
-    }
-
-    static void ShowTooltip(string url, string device)
-    {
-        Player.EnterNewRole(url, device);
-        Player.Panel<UIRoot>("UI Root");
-        ToolTipsCtrl tips = Player.Panel<ToolTipsCtrl>("Prefab/UI/ToolTips");
-        tips.OnItemToolTips(BagJobsTests.InBag(0), Vector3.zero, 0);
-        List<string> shown = new List<string>();
-        foreach (UILabel label in Object.FindObjectsOfType<UILabel>())
-        {
-            shown.Add(label.text);
-        }
-        Assert.Contains("Steel Sword", shown);
-        Assert.Contains("Upgrade[6fff21] +0/10[-]", shown);
-        Assert.Contains("Level needed [ffffff]1[-]", shown);
-        Assert.Contains("Class:[ffffff] All[-]", shown);
     }
 
     [Fact]
