@@ -724,9 +724,10 @@ namespace GameServer
                 int resonance = MasterResonance(role);
                 role.Masters[req.pos] = level + 1;
                 session.Send(NetOpcodes_S2CEnum.S2C_EQUIP_MASTER_LEVEL_UP, Master(role, req.pos));
-                if (MasterResonance(role) != resonance)
+                int raised = MasterResonance(role);
+                if (raised != resonance)
                 {
-                    session.Send(NetOpcodes_S2CEnum.S2C_EQUIP_MASTER_RESONANCE_LEVEL, new PBInt() { int_value = MasterResonance(role) });
+                    session.Send(NetOpcodes_S2CEnum.S2C_EQUIP_MASTER_RESONANCE_LEVEL, new PBInt() { int_value = raised });
                 }
                 SendCD(session);
             }
