@@ -61,6 +61,10 @@ public class AccountTests
             game.Until(() => game.Shows("AccountUI/Form/RegisterBtn"));
             game.Do("wait 1");
             Fill(game, "player01", "secret1");
+            game.Type("Form/pwd_again", "secret2");
+            game.Click("Form/RegisterBtn");
+            game.Until(() => game.ShowsText(HostRun.Text(51)));
+            game.Type("Form/pwd_again", "secret1");
             game.Click("Form/RegisterBtn");
             UntilServer(game, () => run.Server.State.Auth("player01", HashSecurity.Encrypt("player01 secret1")) != null);
             game.Until(() => game.Pref("arther_user") == "player01");
