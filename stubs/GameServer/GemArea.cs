@@ -65,6 +65,7 @@ namespace GameServer
         public override void FillEnter(Role role, S2CEnterData data)
         {
             data.battle_attr.gem_resonance.AddRange(Resonances(role).gem_resonance);
+            data.data_count.data_count.Add(new PBCount() { id = CountOpenGemBag, count = role.GemBagOpens });
         }
 
         public static PBGem GemsOf(Role role, int mercenarySlot, bool red = false)

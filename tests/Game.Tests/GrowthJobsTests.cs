@@ -73,6 +73,7 @@ public class GrowthJobsTests
             // the bag's 40 slots end in the fourteenth row: its second cell opens for diamonds, and then takes no more asking
             game.Click("GemBagUI/BaseBag/BaseRowCell/Cell1#13");
             game.Until(() => game.Shows("MessageBox/m_OkBtn"));
+            Assert.Contains("10", game.Label("MessageBox/m_LabelMessage"));
             game.Click("MessageBox/m_OkBtn");
             game.Do("wait 10");
             game.Click("GemBagUI/BaseBag/BaseRowCell/Cell1#13");
