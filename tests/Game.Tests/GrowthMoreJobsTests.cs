@@ -54,6 +54,7 @@ public class GrowthMoreJobsTests
             game.Until(() => game.Label("AngelChip/Grid/Item/Name") == "Flame of Dawn");
             game.Click("AngelChip/Grid/Item/CashButton#0");
             game.Until(() => game.Shows("MessageBox/m_OkBtn"));
+            Assert.EndsWith("]Flame of Dawn[-]?", game.Label("MessageBox/m_LabelMessage"));
             game.Click("MessageBox/m_OkBtn");
             game.Until(() => game.Label("AngelChip/Count") == "10");
             game.Click("AngelChip/CloseBtn");
