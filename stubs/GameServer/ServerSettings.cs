@@ -13,7 +13,7 @@ namespace GameServer
     /// --http-port N, --game-port N, --name TEXT; --servers N lists N servers, server i on game port
     /// GamePort + i - 1 and named "NAME i", a role belonging to the one it was made on. What a new
     /// role starts with: --city ID, --new-role-scenes ID,ID, --new-role-level N, --new-role-gold N,
-    /// --new-role-diamonds N, --new-role-vip N, --new-role-month-card N (days left, today one), --new-role-items ID:COUNT[:SLOT],... (into the bag of their kind, or that slot),
+    /// --new-role-diamonds N, --new-role-vip N, --new-role-month-card N (days left, today one), --new-role-items ID:COUNT[:SLOT[:STRENGTHEN]],... (into the bag of their kind, or that slot),
     /// --new-role-quests ID,ID (finished), --new-role-taken-quests ID,ID (taken), --new-role-wing-level N, --new-role-dragon-stones N,
     /// --new-role-rune-star-power N, --new-role-godpower-pieces N, --new-role-potential-points N,
     /// --new-role-poker-relics ID:COUNT,ID:COUNT, --new-role-god-weapons ID,ID (open), --new-role-soul-fragments N,

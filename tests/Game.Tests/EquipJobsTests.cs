@@ -211,10 +211,9 @@ public class EquipJobsTests
     [Fact]
     public void WashingTheWornPieceShowsNewAttributesBesideTheOldSavingKeepsThemAndShortGoldStopsIt()
     {
-        using (HostRun run = new HostRun("--new-role-quests", "1", "--new-role-gold", "150", "--new-role-vip", "4", "--new-role-items", StarRune + ":4"))
+        // a Rune Blade worn at the top of its strengthening, whose tooltip offers the wash
+        using (HostRun run = new HostRun("--new-role-quests", "1", "--new-role-gold", "150", "--new-role-vip", "4", "--new-role-items", StarRune + ":4," + RuneBlade + ":1:" + Weapon + ":10"))
         {
-            // a Rune Blade worn at the top of its strengthening, whose tooltip offers the wash
-            run.Server.State.NewRoleItems.Add(new[] { RuneBlade, 1, Weapon, 10 });
             HostGame game = run.InCity();
             game.Click("PersonBtn");
             game.Until(() => game.Shows("RoleEquipPage/Equip0"));
