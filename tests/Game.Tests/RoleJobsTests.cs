@@ -334,7 +334,7 @@ public class RoleJobsTests
     [Fact]
     public void TheCharacterPanelShowsTheRoleWithItsBagAndTurnsToItsAttributesAsTheServerSendsThem()
     {
-        using (HostRun run = new HostRun("--new-role-items", BagJobsTests.Potion + ":3"))
+        using (HostRun run = new HostRun("--new-role-quests", "1", "--new-role-items", BagJobsTests.Potion + ":3," + BagJobsTests.SteelSword + ":1"))
         {
             HostGame game = run.InCity();
             game.Click("PersonBtn");
@@ -345,6 +345,13 @@ public class RoleJobsTests
             Assert.Equal(HostRun.Text(8275), game.Label("RightBtn/Label"));
             game.Click("RoleUI/MainBag/Bag/Table/BaseRowCell/Cell0#0");
             game.Until(() => game.ShowsText("Healing Potion"));
+            // a piece's Break up turns the left page to the resolve page, whose cancel turns it back
+            game.Click("RoleUI/MainBag/Bag/Table/BaseRowCell/Cell1#0");
+            game.Until(() => game.Label("TooltipsButton1/Label") == "Break up");
+            game.Click("TooltipsButton1");
+            game.Until(() => game.Label("RoleUI/EquipResolveFunctionUI/MoneyCostLabel") == "130" && !game.Shows("RoleUI/RoleEquipPage"));
+            game.Click("CancleBtn");
+            game.Until(() => game.Shows("RoleUI/RoleEquipPage/Equip0") && !game.Shows("RoleUI/EquipResolveFunctionUI"));
 
             game.Click("RightBtn");
             game.Until(() => game.Shows("RoleUI/RoleDetailUI/Life"));
