@@ -221,23 +221,27 @@ public class BattleJobsTests
             OpenHeroStage(game);
             Assert.Equal("Lv.1", game.Label("Flags/Flag3/Lbl_Level"));
             Assert.Equal(HostRun.Text(30179) + "  150", game.Label("SceneUI/m_Type"));
-            Enter(game);
-            game.Until(() => game.Shows("SummaryUI/Win/Panel"), 30f);
-            game.Click("SummaryUI/Win/Panel");
-            game.Until(() => game.Shows("SummaryUI/Win/Panel/ConfirmButton"));
-            game.Do("wait 1");
-            game.Click("SummaryUI/Win/Panel/ConfirmButton");
-            game.Until(() => game.Level == "GameHall" && game.Shows("role_name_lbl"), 40f);
-
-            OpenHeroStage(game);
-            Assert.Equal("(0/1)", game.Label("SceneUI/m_Count"));
+            // GameScene Number: three a day, the count the panel shows before the first
+            for (int left = 3; left > 0; left--)
+            {
+                Assert.Equal("(" + left + "/3)", game.Label("SceneUI/m_Count"));
+                Enter(game);
+                game.Until(() => game.Shows("SummaryUI/Win/Panel"), 30f);
+                game.Click("SummaryUI/Win/Panel");
+                game.Until(() => game.Shows("SummaryUI/Win/Panel/ConfirmButton"));
+                game.Do("wait 1");
+                game.Click("SummaryUI/Win/Panel/ConfirmButton");
+                game.Until(() => game.Level == "GameHall" && game.Shows("role_name_lbl"), 40f);
+                OpenHeroStage(game);
+            }
+            Assert.Equal("(0/3)", game.Label("SceneUI/m_Count"));
             game.Click("SceneUI/m_EnterButton");
             game.Until(() => game.ShowsText(HostRun.Text(-103004)));
             Assert.Equal("GameHall", game.Level);
             // VIP 1 buys one a day, for GameConfig 74's 20 diamonds
             game.Click("SceneUI/m_BuyScene");
             game.Click("MessageBox/m_OkBtn");
-            game.Until(() => game.Label("SceneUI/m_Count") == "(1/2)" && ActivityJobsTests.Me(run).Diamond == 0);
+            game.Until(() => game.Label("SceneUI/m_Count") == "(1/4)" && ActivityJobsTests.Me(run).Diamond == 0);
         }
     }
 
@@ -276,6 +280,13 @@ public class BattleJobsTests
             game.Until(() => game.Shows("SummaryUI/Win/Panel"), 40f);
             game.Click("SummaryUI/Win/Panel");
             game.Until(() => game.Label("SummaryUI/Win/Panel/RoleExpNumLabel") == "Gold +100");
+            game.Do("wait 1");
+            // x5 for 40 diamonds, too many: the code's message, and the prize page stays
+            game.Click("MultiAwardGet/FiveBtn");
+            game.Click("SummaryUI/Win/Panel/ConfirmButton");
+            game.Until(() => game.ShowsText(HostRun.Text(-1445)));
+            game.Do("wait 1");
+            Assert.Equal("Gold +100", game.Label("SummaryUI/Win/Panel/RoleExpNumLabel"));
             // x2 for 10 diamonds: the money award once more
             game.Click("MultiAwardGet/DoubleBtn");
             game.Until(() => game.Label("SummaryUI/Win/Panel/RoleExpNumLabel") == "Gold +200");
