@@ -29,6 +29,8 @@ namespace GameServer
         public const int WorldBossActivity = 206;
         //--- the GameConfig row of the wait before a killed role relives
         public const int ReliveWaitConfig = 400;
+        //--- the GameConfig row of the world boss fights a day
+        public const int WorldBossFightsConfig = 115;
 
         public override void Register(Dictionary<int, Action<GameSession, MemoryStream>> routes)
         {
@@ -46,6 +48,16 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_GROUP_GAME_LOADED] = (s, b) => FieldBossLoaded(s);
             routes[NetOpcodes_C2SEnum.C2S_SCENE_PLAYER_DEAD] = (s, b) => Dead(s, Serializer.Deserialize<PBInt>(b).int_value);
             routes[NetOpcodes_C2SEnum.C2S_FIELD_BOSS_DAMAGE] = (s, b) => FieldBossDamage(s, (UsFieldBossDamage)UsStructTo.BytesToStuct(b.ToArray(), typeof(UsFieldBossDamage)));
+        }
+
+        public override void FillEnter(Role role, S2CEnterData data)
+        {
+            AddDayCount(data, DayCountEnum.WORLD_BOSS_BATTLE_TIMES, WorldBossFightsLeft(role));
+        }
+
+        static int WorldBossFightsLeft(Role role)
+        {
+            return Math.Max(0, Tables.GameConfig.Int(WorldBossFightsConfig, "Param") - role.WorldBossFights);
         }
 
         /// <summary>
@@ -69,6 +81,8 @@ namespace GameServer
                 }
                 session.Role.BossFight = FightWorld;
                 session.Role.WorldBossFought = State.WorldBoss;
+                session.Role.WorldBossFights++;
+                DayCount(session, DayCountEnum.WORLD_BOSS_BATTLE_TIMES, WorldBossFightsLeft(session.Role));
                 S2CBossEnter enter = new S2CBossEnter() { scene_id = Tables.Get("worldboss").Int(State.WorldBoss, "SceneId") };
                 session.Role.InScene = enter.scene_id;
                 enter.current_unique_skill_times = SceneArea.UniqueSkillUsed(session.Role, enter.scene_id);
@@ -445,6 +459,8 @@ namespace GameServer
         //--- the boss fight the role is in (0: none); the world boss it fought, its awards not yet taken (0: none)
         public int BossFight;
         public int WorldBossFought;
+        //--- the world boss fights entered today
+        public int WorldBossFights;
         //--- the damage the role did to its boss fight's boss (the boss's Monsters id) since the boss's call (unix seconds)
         public int BossDamage;
         public int BossHit;

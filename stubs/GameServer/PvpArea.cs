@@ -116,7 +116,7 @@ namespace GameServer
             attr.occupation = role.Occupation;
             attr.pvp_win = role.PvpInfo.win_count;
             attr.pvp_lose = role.PvpInfo.lose_count;
-            attr.battleAttr = new PlayerBattleAttr();
+            attr.battleAttr = new PlayerBattleAttr() { level = role.Level };
             return attr;
         }
 

@@ -314,6 +314,7 @@ public class ActivityJobsTests
             game.Until(() => game.Shows("ActivityUI/BtnList/Activity_Item_Cell_0"));
             game.Click("ActivityUI/m_EnterBtn");
             game.Until(() => game.Label("WorldBossUI/boss0/m_lblSceneName") == "Frost Giant(0/3)");
+            Assert.Equal("Fights left 3/3", game.Label("WorldBossUI/m_UseableFightCount"));
             game.Do("wait 1");
             game.Click("WorldBossUI/m_BtnFight");
             // the rank panel lists the fighters and counts down the fight's time; the boss has the life the server says is left

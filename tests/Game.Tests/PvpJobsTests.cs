@@ -32,7 +32,7 @@ public class PvpJobsTests
             Assert.Equal("Fights left today: " + PvpArea.ArenaFights, game.Label("PvpAsync/m_PKCountLabel"));
 
             game.Click("PvpAsync/Role0");
-            game.Until(() => game.Level == "PvPScene", 30f);
+            game.Until(() => game.Level == "PvPScene" && game.ShowsText("Lv." + run.Server.State.ArenaRanking[3].Level + " " + run.Server.State.ArenaRanking[3].Name), 30f);
         }
     }
 
@@ -172,7 +172,7 @@ public class PvpJobsTests
             run.Server.State.RoomFightSeconds = 3;
             game.Click("PvpRoom/ReadyBtn");
             game.Until(() => game.Level == "PvPScene" && run.Server.State.Rooms[0].Loading == null, 30f);
-            game.Until(() => game.ShowsText(other.Name));
+            game.Until(() => game.ShowsText("Lv" + other.Level + " " + other.Name) && game.ShowsText("Bronze, level 1 " + other.Name));
             // the time is up: the client's summary of the life left ends the fight
             // (as much as the other's: neither side wins, each loses one)
             game.Until(() => game.Shows("PVPSummarys(Clone)/LoseWindow"), 30f);
@@ -264,13 +264,13 @@ public class PvpJobsTests
             HostGame game = EnterActivity(run, "Activity_Item_Cell_5");
             game.Until(() => game.Shows("PvpLadder/LadderBtn"));
             game.Click("PvpLadder/LadderBtn");
-            // the Ladders table's tiers are all of type 0, the role's (0 points): it opens on the last
-            game.Until(() => game.Label("Pages/Cell0/Tip/Title") == "Privileges of Gold" && game.Label("LadderMainUI/Name") == "Bronze, level 1"
-                && game.Label("LadderMainUI/Point") == "Points: 0/999" && !game.Shows("LadderMainUI/NextBtn"));
+            // it opens on the role's tier (0 points: Bronze), the first
+            game.Until(() => game.Label("Pages/Cell0/Tip/Title") == "Privileges of Bronze" && game.Label("LadderMainUI/Name") == "Bronze, level 1"
+                && game.Label("LadderMainUI/Point") == "Points: 0/999" && !game.Shows("LadderMainUI/PreBtn"));
+            game.Click("LadderMainUI/NextBtn");
+            game.Until(() => game.ShowsText("Privileges of Silver") && game.Shows("LadderMainUI/PreBtn"));
             game.Click("LadderMainUI/PreBtn");
-            game.Until(() => game.Shows("LadderMainUI/NextBtn"));
-            game.Click("LadderMainUI/PreBtn");
-            game.Until(() => game.ShowsText("Privileges of Bronze") && !game.Shows("LadderMainUI/PreBtn") && game.Shows("LadderMainUI/NextBtn"));
+            game.Until(() => !game.Shows("LadderMainUI/PreBtn") && game.Shows("LadderMainUI/NextBtn"));
             game.Click("Privilege/hook/commonIconPrefab");
             game.Until(() => game.Label("TextTips/Lines/Text") == "Attack +1% in the ladder");
             game.Click("LadderMainUI/CloseBtn");
@@ -308,7 +308,7 @@ public class PvpJobsTests
         using (HostRun run = new HostRun("--new-role-level", "40", "--new-role-vip", "1", "--new-role-diamonds", "100", "--new-role-items", "30005:1"))
         {
             HostGame game = EnterActivity(run, "Activity_Item_Cell_7");
-            game.Until(() => game.Label("FightControl/Label_FreeNum") == "Free entries: " + PvpArea.SevenFreeEntries + "/0");
+            game.Until(() => game.Label("FightControl/Label_FreeNum") == "Free entries: " + PvpArea.SevenFreeEntries + "/" + PvpArea.SevenFreeEntries);
             game.Click("FightControl/EnterOrCancelBtn");
             game.Until(() => game.Label("FightControl/Label_EnterOrCancel").StartsWith("00:00:"));
             Role me = run.Server.State.Roles()[0];
@@ -322,7 +322,7 @@ public class PvpJobsTests
             Assert.Equal(HostRun.Text(47455), game.Label("FightControl/QuickBattleBtn/Label"));
             game.Click("FightControl/QuickBattleBtn");
             game.Until(() => game.Label("FightControl/QuickBattleBtn/Label") == HostRun.Text(7074), 30f);
-            Assert.Equal("Free entries: 0/0", game.Label("FightControl/Label_FreeNum"));
+            Assert.Equal("Free entries: 0/3", game.Label("FightControl/Label_FreeNum"));
             game.Click("FightControl/QuickBattleBtn");
             game.Until(() => game.Label("FightControl/QuickBattleBtn/Label") == HostRun.Text(47455));
             Assert.Equal(100, me.Honor);
@@ -331,7 +331,7 @@ public class PvpJobsTests
             game.Click("FightControl/QuickBattleBtn");
             game.Until(() => game.Shows("MessageBox/m_OkBtn"));
             game.Click("MessageBox/m_OkBtn");
-            game.Until(() => game.Label("FightControl/Label_FreeNum") == "Free entries: 1/0");
+            game.Until(() => game.Label("FightControl/Label_FreeNum") == "Free entries: 1/3");
             Assert.Equal(50, me.Diamond);
 
             // the strengthen button: the equipment screen on its refactor page (the bag holds a piece for it)
@@ -450,7 +450,7 @@ public class PvpJobsTests
                 if (game.Shows("Attackstick")) game.Click("Attackstick");
                 game.Do("wait 0.6");
             }
-            game.Until(() => game.Label("GangBossSummaryUI/Title") == "The boss is slain!" && BossArea.WorldBossLeft(run.Server.State) == 0);
+            game.Until(() => game.Label("GangBossSummaryUI/Title") == "Victory" && BossArea.WorldBossLeft(run.Server.State) == 0);
             Assert.True(me.BossDamage >= 1500);
         }
     }
