@@ -318,7 +318,7 @@ public class ShopJobsTests
             Assert.True(Shows(game, "mDicountLbl \"6\""));
 
             // five souls and one more for 8 diamonds, 6 at the discount
-            game.Click("Cells/Cell(Clone)#1");
+            game.Click("QuickBuyUI/Cells/Cell(Clone)#1");
             game.Until(() => game.Shows("MessageBox/m_OkBtn"));
             game.Click("MessageBox/m_OkBtn");
             game.Until(() => !game.Shows("QuickBuyUI(Clone)") && game.Label("m_SoulHave") == "6");
