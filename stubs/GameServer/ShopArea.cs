@@ -62,7 +62,7 @@ namespace GameServer
     /// Expend each: CostType 1 in diamonds, any other in gold. On the player exchange a bag stack
     /// is put on sale for diamonds (the seller paying a gold fee), found by name and quality, a
     /// page of GameConfig 89 at a time; the buyer pays, draws the goods later, and the seller gets
-    /// the price less GameConfig 85 parts in 10000. A quick buy (an ItemBuy row) is open when the table has it, and its tier n
+    /// the price less GameConfig 85 parts in 10000. A quick buy (an ItemBuy row) is open when the table has it with a price, and its tier n
     /// gives Num{n} and the bonus Num{n}_1 of ItemId for SalePrice{n} diamonds. A battle's buff (a
     /// BuffWares row) is bought once for that battle scene, for its Contribution in gold (Money 1) or
     /// diamonds.
@@ -344,7 +344,7 @@ namespace GameServer
         {
             S2CItemBuy resp = new S2CItemBuy();
             resp.id = id;
-            resp.is_open = Tables.Get("ItemBuy").Has(id);
+            resp.is_open = Tables.Get("ItemBuy").Has(id) && Tables.Get("ItemBuy").Int(id, "SalePrice0") > 0;
             session.Send(NetOpcodes_S2CEnum.S2C_CHECK_QUICK_BUY_OPEN, resp);
         }
 

@@ -253,6 +253,12 @@ public class PvpJobsTests
             game.Click("MessageBox/m_OkBtn");
             game.Until(() => game.Label("HonorShopUI/Item0/costLbl") == "20");
             Assert.Equal("Proofs held: 0", game.Label("HonorShopUI/m_ProofLbl"));
+
+            // short of honor, honor has no quick buy: the tip says where it is won
+            game.Click("HonorShopUI/Item0");
+            game.Until(() => game.Shows("MessageBox/m_OkBtn"));
+            game.Click("MessageBox/m_OkBtn");
+            game.Until(() => game.ShowsText("Honor is won in the arena and the PvP fights."));
         }
     }
 
