@@ -71,6 +71,7 @@ public class ActivityJobsTests
             game.Click("AwardUI/leftBtnList/Award_Item_4");
             game.Until(() => game.Label("ServerAwardUI/List/ServerAwardCell/m_Content1") == "A gift for every new hero.");
             Assert.Single(game.Do("dump").Split('\n'), l => l.Contains("ServerAwardCell"));
+            Assert.False(game.Shows("GroupUpAwardUI"));
             game.Click("ServerAwardUI/List/ServerAwardCell/m_ObtainBtn");
             game.Until(() => !game.Shows("ServerAwardUI/List/ServerAwardCell"));
             Assert.Equal(1000, Me(run).Money);
