@@ -98,6 +98,8 @@ namespace GameServer
                         role.QuestStates[questId] = StateFinishable;
                     }
                 }
+                AddDayCount(data, DayCountEnum.DC_DAILY_QUEST, Dailies(role, true));
+                AddDayCount(data, DayCountEnum.DC_DAILY_QUEST_COUNT, Dailies(role, false));
                 foreach (KeyValuePair<int, int> quest in role.QuestStates)
                 {
                     data.quests.quests.Add(QuestState(quest.Key, quest.Value));
@@ -216,6 +218,23 @@ namespace GameServer
                 }
                 session.Send(NetOpcodes_S2CEnum.S2C_GET_DAILY_QUEST, resp);
             }
+        }
+
+        /// <summary>
+        /// The daily quests (the Quest table's type 3 rows) a day holds, or those of them finished.
+        /// </summary>
+        private static int Dailies(Role role, bool finished)
+        {
+            int count = 0;
+            Tables table = Tables.Get("Quest");
+            foreach (int questId in table.Ids)
+            {
+                if (table.Int(questId, "Type") == TypeEveryday && (!finished || StateOf(role, questId) == StateFinished))
+                {
+                    count++;
+                }
+            }
+            return count;
         }
 
         private static PBQuestState DailyState(Role role, int questId)
@@ -349,6 +368,7 @@ namespace GameServer
                     return;
                 }
                 role.QuestStates[req.quest_id] = StateFinished;
+                DayCount(session, DayCountEnum.DC_DAILY_QUEST, Dailies(role, true));
                 PBInt resp = new PBInt();
                 resp.int_value = req.quest_id;
                 session.Send(NetOpcodes_S2CEnum.S2C_DAILY_QUEST_FINISHED, resp);

@@ -168,6 +168,7 @@ namespace GameServer
                 Role role = CreateRole(CreateDeviceAccount(0), ReserveRandomName(), i % 4, 0, cityId, passedScenes);
                 role.Level = 30 - i * 7 % 29;
                 role.StartItemsGiven = true;
+                role.TakesFriends = true;
                 EnterCity(role, cityId, null);
                 // each has a stack of great star runes on the player exchange
                 ExchangeList(role, 10004, 1 + i % 3, string.Empty, 20 + 5 * i);

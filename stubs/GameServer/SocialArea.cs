@@ -112,6 +112,10 @@ namespace GameServer
             PBLong resp = new PBLong();
             resp.long_value = roleId;
             session.Send(NetOpcodes_S2CEnum.S2C_FRIEND_APPLY_SEND_RESULT, resp);
+            if (role.FriendIds.Contains(roleId))
+            {
+                session.Send(NetOpcodes_S2CEnum.S2C_FRIEND_LIST, State.FriendList(role, role.FriendIds));
+            }
         }
 
         private void ApplyList(GameSession session)
@@ -528,6 +532,8 @@ namespace GameServer
         public List<long> FriendIds = new List<long>();
         //--- the roles that applied to this one and wait for its answer
         public List<long> ApplicantIds = new List<long>();
+        //--- a role of the server's own (--other-roles), which takes a friend application at once
+        public bool TakesFriends;
         //--- the friends this role has sent stamina
         public List<long> StaminaSentTo = new List<long>();
         //--- when the role last came online (its gang's members list shows the time since)
@@ -753,6 +759,11 @@ namespace GameServer
                     return SocialArea.ErrorAlreadyApplied;
                 }
                 target.ApplicantIds.Add(applicant.RoleId);
+                if (target.TakesFriends)
+                {
+                    Role passed;
+                    PassApplication(target, applicant.RoleId, out passed);
+                }
                 return 0;
             }
         }

@@ -22,7 +22,7 @@ public class SocialJobsTests
     [Fact]
     public void APlayerFindsAnotherByNameAppliesTakesARequestAndRemovesTheFriend()
     {
-        using (HostRun run = new HostRun())
+        using (HostRun run = new HostRun("--other-roles", "1"))
         {
             Role bob = OtherRole(run, "Bob");
             Role cara = OtherRole(run, "Cara");
@@ -53,6 +53,15 @@ public class SocialJobsTests
             game.Until(() => game.Shows("MessageBox/m_OkBtn"));
             game.Click("MessageBox/m_OkBtn");
             game.Until(() => cara.FriendIds.Count == 0 && !game.Shows("DeleteCell"));
+
+            // a role of the server's own (--other-roles) takes an application at once
+            Role other = run.Server.State.ArenaRanking[0];
+            game.Click("MyFriendsTab");
+            game.Type("MyFriends/Search", other.Name);
+            game.Click("MyFriends/SearchBtn");
+            game.Until(() => game.Label("SearchFriendCell/RoleName") == other.Name);
+            game.Click("SearchFriendCell/InviteBtn");
+            game.Until(() => game.Label("FriendMainCell/RoleName") == other.Name);
         }
     }
 
