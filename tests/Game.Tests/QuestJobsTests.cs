@@ -62,7 +62,7 @@ public class QuestJobsTests
             game.Until(() => game.Shows("DailyQuestBuy/FinishBtn"));
             game.Click("DailyQuestBuy/Tier2");
             game.Click("DailyQuestBuy/FinishBtn");
-            game.Until(() => me.QuestStates[101] == QuestArea.StateFinished && !game.Shows("DailyItem/m_DiamondBtn"));
+            game.Until(() => me.QuestStates[101] == QuestArea.StateFinished && !game.Shows("DailyItem/m_DiamondBtn") && game.Do("dump").Contains(string.Format(HostRun.Text(40327), 1, 1)));
             Assert.Equal(5, me.Diamond);
         }
     }
