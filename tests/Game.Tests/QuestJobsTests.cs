@@ -44,9 +44,9 @@ public class QuestJobsTests
     }
 
     [Fact]
-    public void TheDailyTabsQuestGainsAStarAndIsFinishedForTheDearerTiersDiamonds()
+    public void TheDailyTabsQuestGainsAStarTillTheDiamondsRunShortAndIsFinished()
     {
-        using (HostRun run = new HostRun("--new-role-level", "20", "--new-role-diamonds", "25"))
+        using (HostRun run = new HostRun("--new-role-level", "20", "--new-role-diamonds", "15"))
         {
             HostGame game = run.InCity();
             Role me = Me(run, game);
@@ -56,14 +56,20 @@ public class QuestJobsTests
             game.Click("DailyItem/m_AwardsParent/RefreshBtn");
             game.Until(() => game.Shows("MessageBox/m_OkBtn"));
             game.Click("MessageBox/m_OkBtn");
-            game.Until(() => me.QuestStars[101] == 2 && me.Diamond == 15);
+            game.Until(() => me.QuestStars[101] == 2 && me.Diamond == 5);
+            // short of the refresh item and of diamonds, the code says so
+            game.Click("DailyItem/m_AwardsParent/RefreshBtn");
+            game.Until(() => game.Shows("MessageBox/m_OkBtn"));
+            game.Click("MessageBox/m_OkBtn");
+            game.Until(() => game.ShowsText(HostRun.Text(5205)));
 
             game.Click("DailyItem/m_DiamondBtn");
             game.Until(() => game.Shows("DailyQuestBuy/FinishBtn"));
-            game.Click("DailyQuestBuy/Tier2");
+            game.Click("DailyQuestBuy/Tier1");
             game.Click("DailyQuestBuy/FinishBtn");
             game.Until(() => me.QuestStates[101] == QuestArea.StateFinished && !game.Shows("DailyItem/m_DiamondBtn") && game.Do("dump").Contains(string.Format(HostRun.Text(40327), 1, 1)));
             Assert.Equal(5, me.Diamond);
+            Assert.Equal(2, me.QuestStars[101]);
         }
     }
 
