@@ -84,6 +84,7 @@ namespace Host
                     GameObject go = Find(arg);
                     if (go == null) return "no active object " + arg + "\n";
                     UICamera.SimulateClick(go);
+                    EngineHost.EndOfFrame();
                     return "";
                 }
                 case "type":
@@ -93,6 +94,7 @@ namespace Host
                     UIInput[] inputs = go != null ? go.GetComponentsInChildren<UIInput>() : new UIInput[0];
                     if (inputs.Length == 0) return "no active input " + parts[0] + "\n";
                     inputs[0].SimulateSubmit(parts.Length > 1 ? parts[1] : "");
+                    EngineHost.EndOfFrame();
                     return "";
                 }
                 default:

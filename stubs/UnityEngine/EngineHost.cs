@@ -28,6 +28,9 @@ namespace UnityEngine
 
         public static void Step(float deltaSeconds) { Engine.Step(deltaSeconds); }
 
+        // A tap comes in the frame's Update loop; what it destroys is gone when that frame ends.
+        public static void EndOfFrame() { Engine.RunDestroys(); }
+
         public static void RunFor(float seconds, float dt = 1f / 30f)
         {
             for (float t = 0f; t < seconds && !QuitRequested; t += dt) Engine.Step(dt);
