@@ -233,6 +233,8 @@ public class GrowthLastJobsTests
             game.Until(() => game.Level == "Angel" && game.Shows("Mercenary/Tabs/Tab2"));
             game.Click("Mercenary/Tabs/Tab2");
             game.Until(() => game.Shows("Skills/TrialBtn"));
+            // the page's Start has read the quality trials open from (GameConfig's ninth row, by position)
+            game.Do("wait 1");
             game.Click("Skills/TrialBtn");
             game.Until(() => game.Shows("MercenaryTrialUI(Clone)/MatchBtn"));
             Role role = run.Server.State.Roles()[0];
