@@ -590,6 +590,9 @@ public class GrowthJobsTests
             game.Do("wait 1");
             game.Click("WingSelectBtn");
             game.Until(() => game.Shows("WingSelect/List/Cell/ShowFalg"));
+            // the town shows the wing shown
+            game.Click("Camera/CloseBtn");
+            game.Until(() => game.Level == "GameHall" && game.Shows("CityPlayerWing"));
         }
     }
 
