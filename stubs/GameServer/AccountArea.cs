@@ -176,6 +176,27 @@ namespace GameServer
             return account;
         }
 
+        /// <summary>
+        /// The account of the channel's user id, made on its first login.
+        /// </summary>
+        public Account ChannelAccount(string channelUserId, int userType)
+        {
+            lock (m_Lock)
+            {
+                Account account = m_Accounts.Find(a => a.UserName == channelUserId);
+                if (account == null)
+                {
+                    account = new Account();
+                    account.UserId = m_NextUserId++;
+                    account.UserName = channelUserId;
+                    account.Password = string.Empty;
+                    account.UserType = userType;
+                    m_Accounts.Add(account);
+                }
+                return account;
+            }
+        }
+
         public bool BindAccount(Account account, string userName, string password)
         {
             lock (m_Lock)

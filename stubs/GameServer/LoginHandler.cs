@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
+using System.Xml.Linq;
 using net_protocol;
 using ProtoBuf;
 
@@ -164,9 +165,14 @@ namespace GameServer
             session.Send(NetOpcodes_S2CEnum.S2C_PASSPORT, Passport(account));
         }
 
+        /// <summary>
+        /// A build whose platformConfig.xml turns off the game's own accounts (IsDefaultAuth false)
+        /// logs in through its channel's SDK: the name is the channel's user id, the password its
+        /// token, which only the channel could check; the account is made on the first login.
+        /// </summary>
         private void Auth(GameSession session, C2SAuth req)
         {
-            Account account = m_State.Auth(req.user_name, req.password);
+            Account account = ChannelAccounts() ? m_State.ChannelAccount(req.user_name, req.user_type) : m_State.Auth(req.user_name, req.password);
             if (account == null)
             {
                 RequestArea.Error(session, ErrorAuthFailed);
@@ -176,6 +182,13 @@ namespace GameServer
             session.Role = null;
             LogOutElsewhere(session);
             session.Send(NetOpcodes_S2CEnum.S2C_AUTH_SUCCESS, Passport(account));
+        }
+
+        private bool ChannelAccounts()
+        {
+            string config = Path.Combine(m_Settings.AssetsRoot, "StreamingAssets", "platformConfig.xml");
+            XElement isDefaultAuth = File.Exists(config) ? XDocument.Load(config).Root.Element("IsDefaultAuth") : null;
+            return isDefaultAuth != null && (isDefaultAuth.Value.Trim().ToLowerInvariant() == "false" || isDefaultAuth.Value.Trim() == "0");
         }
 
         /// <summary>
