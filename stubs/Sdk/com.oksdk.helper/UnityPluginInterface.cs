@@ -37,7 +37,13 @@ namespace com.oksdk.helper
             AnswerPay(productId);
         }
 
-        public void OKSDKUserCenter(string useless) { }
+        // The user center's one choice here: switch account, which the game takes as a logout.
+        public void OKSDKUserCenter(string useless)
+        {
+            mLoggedIn = false;
+            Answer("onSwitchAccountFinish", "{\"code\":\"1\"}");
+        }
+
         public void OKSDKCreateRole(string json) { }
         public void OKSDKEnterGame(string extInfo) { }
         public void OKSDKEnterBBS(string useless) { }
