@@ -46,6 +46,34 @@ public class AccountTests
     }
 
     /// <summary>
+    /// A02: under a channel's build setting its SDK signs in at the start (its user id and token are
+    /// the auth); the options' community button opens its user center, whose account switch goes
+    /// back to the login screen, where the SDK signs in again.
+    /// </summary>
+    [Fact]
+    public void AChannelsSdkSignsInAndItsUserCenterSwitchesAccount()
+    {
+        using (HostRun run = new HostRun())
+        {
+            string config = Path.Combine(run.Checkout, "assets", "StreamingAssets", "platformConfig.xml");
+            // one element a line, as PlatformAnalyse reads them
+            File.WriteAllText(config, File.ReadAllText(config).Replace("<IsDefaultAuth>true</IsDefaultAuth>", string.Join("\n",
+                "<IsDefaultAuth>false</IsDefaultAuth>", "<LoginFunciton>CallU3dLogin</LoginFunciton>", "<lkIosConfig>{\"gameId\":\"1\"}</lkIosConfig>",
+                "<IsShowCommunityBtnInOption>true</IsShowCommunityBtnInOption>", "<CommunityBtnAction>U3dUserCenter</CommunityBtnAction>")));
+            HostGame game = run.InCity();
+            string sdkUser = (string)game.Call("UnityEngine.SystemInfo", "get_deviceUniqueIdentifier");
+            Assert.Equal(sdkUser, game.Pref("arther_user"));
+            Assert.Single(run.Server.State.RolesOf(run.Server.State.Auth(sdkUser, "")));
+            game.Click("OptionsBtn");
+            game.Click("Main/Btn91");
+            game.Until(() => game.Level == "LoginUI" && game.Shows("enterBtn"));
+            game.Do("wait 2");
+            game.Click("enterBtn");
+            game.Until(() => game.Shows("ChooseRoleUI/StartBtn"));
+        }
+    }
+
+    /// <summary>
     /// The account page's bind button opens the form: registering makes an account, the quick
     /// login gives the device its guest passport, binding names it; then its password is changed.
     /// </summary>
