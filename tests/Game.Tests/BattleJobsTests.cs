@@ -180,12 +180,7 @@ public class BattleJobsTests
             // stage 3 is won by living through its two seconds; its result's confirm leads back
             OpenStage(game, 3);
             Enter(game);
-            game.Until(() => game.Shows("SummaryUI/Win/Panel"), 30f);
-            game.Click("SummaryUI/Win/Panel");
-            game.Until(() => game.Shows("SummaryUI/Win/Panel/ConfirmButton"));
-            game.Do("wait 1");
-            game.Click("SummaryUI/Win/Panel/ConfirmButton");
-            game.Until(() => game.Level == "GameHall" && game.Shows("role_name_lbl"), 40f);
+            LeaveWon(game);
             // the hero stage it opened is told in a box, which OK closes
             game.Until(() => game.Shows("EnterHeroSceneBox/OkBtn"));
             game.Click("EnterHeroSceneBox/OkBtn");
@@ -197,6 +192,19 @@ public class BattleJobsTests
             game.Until(() => game.ShowsText("Run 5"));
             Assert.False(game.ShowsText("Run 6"));
         }
+    }
+
+    /// <summary>
+    /// A won stage's result: its panel's tap shows the confirm, which leads back to the city.
+    /// </summary>
+    static void LeaveWon(HostGame game)
+    {
+        game.Until(() => game.Shows("SummaryUI/Win/Panel"), 30f);
+        game.Click("SummaryUI/Win/Panel");
+        game.Until(() => game.Shows("SummaryUI/Win/Panel/ConfirmButton"));
+        game.Do("wait 1");
+        game.Click("SummaryUI/Win/Panel/ConfirmButton");
+        game.Until(() => game.Level == "GameHall" && game.Shows("role_name_lbl"), 40f);
     }
 
     /// <summary>
@@ -226,12 +234,7 @@ public class BattleJobsTests
             {
                 Assert.Equal("(" + left + "/3)", game.Label("SceneUI/m_Count"));
                 Enter(game);
-                game.Until(() => game.Shows("SummaryUI/Win/Panel"), 30f);
-                game.Click("SummaryUI/Win/Panel");
-                game.Until(() => game.Shows("SummaryUI/Win/Panel/ConfirmButton"));
-                game.Do("wait 1");
-                game.Click("SummaryUI/Win/Panel/ConfirmButton");
-                game.Until(() => game.Level == "GameHall" && game.Shows("role_name_lbl"), 40f);
+                LeaveWon(game);
                 OpenHeroStage(game);
             }
             Assert.Equal("(0/3)", game.Label("SceneUI/m_Count"));
