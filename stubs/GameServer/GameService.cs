@@ -17,6 +17,7 @@ namespace GameServer
         private TcpListener m_Listener;
         private List<GameSession> m_Sessions = new List<GameSession>();
         private LoginHandler m_Handler;
+        private bool m_Stopped;
 
         public GameService(ServerSettings settings, ServerState state)
         {
@@ -43,6 +44,7 @@ namespace GameServer
             m_Listener.Stop();
             lock (m_Sessions)
             {
+                m_Stopped = true;
                 foreach (GameSession session in m_Sessions)
                 {
                     session.Close();
@@ -67,6 +69,12 @@ namespace GameServer
                 GameSession session = new GameSession(socket, m_State.NewSessionId(), m_Handler);
                 lock (m_Sessions)
                 {
+                    // a connection taken just as the server stopped is closed with the rest
+                    if (m_Stopped)
+                    {
+                        session.Close();
+                        return;
+                    }
                     m_Sessions.Add(session);
                 }
                 Thread thread = new Thread(() =>
