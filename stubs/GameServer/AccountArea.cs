@@ -183,17 +183,7 @@ namespace GameServer
         {
             lock (m_Lock)
             {
-                Account account = m_Accounts.Find(a => a.UserName == channelUserId);
-                if (account == null)
-                {
-                    account = new Account();
-                    account.UserId = m_NextUserId++;
-                    account.UserName = channelUserId;
-                    account.Password = string.Empty;
-                    account.UserType = userType;
-                    m_Accounts.Add(account);
-                }
-                return account;
+                return m_Accounts.Find(a => a.UserName == channelUserId) ?? CreateUser(channelUserId, string.Empty, userType);
             }
         }
 

@@ -344,7 +344,8 @@ namespace GameServer
         {
             S2CItemBuy resp = new S2CItemBuy();
             resp.id = id;
-            resp.is_open = Tables.Get("ItemBuy").Has(id) && Tables.Get("ItemBuy").Int(id, "SalePrice0") > 0;
+            Tables offers = Tables.Get("ItemBuy");
+            resp.is_open = offers.Has(id) && offers.Int(id, "SalePrice0") > 0;
             session.Send(NetOpcodes_S2CEnum.S2C_CHECK_QUICK_BUY_OPEN, resp);
         }
 

@@ -39,7 +39,10 @@ namespace GameServer
                 int stack = BagArea.FixStack(Tables.Item.Int(item[0], "StackSum"));
                 for (int left = item[1]; left > 0; left -= stack)
                 {
-                    State.NewRoleItems.Add(item.Length > 3 ? new int[] { item[0], left < stack ? left : stack, item[2], item[3] } : item.Length > 2 ? new int[] { item[0], left < stack ? left : stack, item[2] } : new int[] { item[0], left < stack ? left : stack });
+                    // a stack of the count, its slot and strengthen level as given
+                    int[] part = (int[])item.Clone();
+                    part[1] = System.Math.Min(left, stack);
+                    State.NewRoleItems.Add(part);
                 }
             }
             State.MakeOtherRoles(settings.OtherRoles, settings.CityId, settings.NewRolePassedScenes);
