@@ -194,6 +194,7 @@ namespace GameServer
             attr.level = role.Level;
             attr.life = players.Int(ProfessionPlayers[role.Occupation], "Life");
             attr.physics_attack = players.Int(ProfessionPlayers[role.Occupation], "PhysicsAttack");
+            attr.magic_attack = players.Int(ProfessionPlayers[role.Occupation], "MagicAttack");
             attr.gem_resonance.AddRange(GemArea.Resonances(role).gem_resonance);
             return attr;
         }

@@ -95,14 +95,15 @@ public class RoleJobsTests
     }
 
     /// <summary>
-    /// Whether a monster of the battle (its enemy group, 1) has lost life.
+    /// Whether a monster of the battle (its enemy group, 1) has lost a skill's blow: the Mage's 50 magic attack
+    /// (Players' MagicAttack) less the luck's tenth, not the 1 a zero damage is raised to.
     /// </summary>
     static bool WolvesHit(HostGame game)
     {
         dynamic scene = game.GameType("SceneControl").GetField("mSelf").GetValue(null);
         foreach (dynamic model in scene.mAllModelGoDic.Values)
         {
-            if (model.GroupType == 1 && model.CUnderAttack.Life < 300) return true;
+            if (model.GroupType == 1 && model.CUnderAttack.Life <= 255) return true;
         }
         return false;
     }
