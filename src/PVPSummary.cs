@@ -2,7 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// The result window of a fight against players: the win or the lose window, with what the
-/// server gave for it, and the ladder multiplier where the ladder counts.
+/// server gave for it, and the ladder multiplier where the ladder counts; its exit button leaves
+/// the fight as the scene's exit does.
 /// </summary>
 public class PVPSummary : MonoBehaviour
 {
@@ -60,6 +61,11 @@ public class PVPSummary : MonoBehaviour
     public void ChallengeBossEnd(bool win)
     {
         Open(win);
+    }
+
+    void OnExit()
+    {
+        SceneControl.mSelf.OnExitScene();
     }
 
     private void Open(bool win)

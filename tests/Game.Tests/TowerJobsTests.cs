@@ -91,11 +91,7 @@ public class TowerJobsTests
     {
         using (HostRun run = new HostRun())
         {
-            string device = HostRun.NewDevice();
-            HostGame game = run.Game(device);
-            game.LogIn();
-            game.CreateRole(2);
-            game.Until(() => game.Level == "GameHall" && game.Shows("role_name_lbl"), 40f);
+            HostGame game = run.InCity();
             EnterRow(game, 17);
             game.Until(() => game.Level == "ChallengeBoss" && game.Label("Camera/Power") == "0", 30f);
             // no fight yet: no box
@@ -108,14 +104,9 @@ public class TowerJobsTests
             game.Until(() => game.Shows("WinWindow") && run.Server.State.Roles().Single().ChallengeScore > 0, 30f);
             Assert.Equal(1, ((dynamic)game.GameType("Client").GetProperty("ChallengeBossMgr").GetValue(null)).BossListIndex);
 
-            // started again: the box holds rank 1's reward, the day's fight is used
-            game = run.Game(device);
-            game.LogIn();
-            game.Until(() => game.Shows("ChooseRoleUI/StartBtn"), 30f);
-            game.Click("ChooseRoleUI/StartBtn");
-            game.Until(() => game.Level == "GameHall" && game.Shows("role_name_lbl"), 40f);
-            EnterRow(game, 17);
-            game.Until(() => game.Level == "ChallengeBoss", 30f);
+            // the result's exit leads back to the challenge: the box holds rank 1's reward, the day's fight is used
+            game.Click("WinWindow/ExitBtn");
+            game.Until(() => game.Level == "ChallengeBoss" && game.Shows("RankBtn"), 30f);
             game.Click("RankBtn");
             game.Until(() => game.Label("Rewards/Rank") == "Rank 1");
             game.Click("BoxBtn");
