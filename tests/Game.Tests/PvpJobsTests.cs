@@ -291,18 +291,19 @@ public class PvpJobsTests
     [Fact]
     public void TheFightsDamageStatisticsShowBothSidesRowsByKind()
     {
-        using (HostRun run = new HostRun("--new-role-level", "30", "--other-roles", "1"))
+        using (HostRun run = new HostRun())
         {
-            HostGame game = EnterActivity(run, "Activity_Item_Cell_11");
-            game.Until(() => game.Level == "GuardianShip" && game.Label("Way/Caravan/Name") == run.Server.State.ArenaRanking[0].Name, 30f);
-            game.Click("Way/Caravan#0");
-            game.Until(() => game.Shows("MessageBox/m_OkBtn"));
-            game.Click("MessageBox/m_OkBtn");
+            // the boss challenge's fight (D11), where the role's blows land and the boss bites back
+            HostGame game = EnterActivity(run, "Activity_Item_Cell_17");
+            game.Until(() => game.Level == "ChallengeBoss" && game.Shows("BeginBtn"), 30f);
+            game.Click("BeginBtn");
             game.Until(() => game.Level == "PvPScene" && game.Shows("Attackstick"), 30f);
-            // the bars fill once the other side's record is in (S2C_DAMAGE_RECORD, sent by its client)
+            game.Attack(() => false, 6);
+            // the role's record by kind, and the boss's, which the code takes in this fight (PveOne_Type 18)
             game.Click("DetailBtn");
             game.Until(() => game.Label("BattleDetail/SelfBase") == HostRun.Text(47258) && game.Label("BattleDetail/EnemyBase") == HostRun.Text(47258)
-                && game.Label("BattleDetail/My0/Value") == "0" && game.Label("BattleDetail/Enemy7/Value") == "0");
+                && int.Parse(game.Label("BattleDetail/My0/Value")) > 0 && int.Parse(game.Label("BattleDetail/Enemy0/Value")) > 0
+                && game.Label("BattleDetail/Enemy7/Value") == "0");
             game.Click("BattleDetail/CloseBtn");
             game.Until(() => !game.Shows("BattleDetail"));
         }
