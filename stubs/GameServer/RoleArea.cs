@@ -348,7 +348,8 @@ namespace GameServer
         /// <summary>
         /// Takes one reset item (GameConfig 105) and resets the skills of the role's class as the
         /// client's SkillList.SkillReset does: a skill learned with points (StudySpCost) is lost,
-        /// the others are back at level 1, off the battle bar.
+        /// the others are back at level 1, off the battle bar. The skills then come whole (S2C_SKILLS),
+        /// so the open skill screens show their new levels.
         /// </summary>
         void SkillReset(GameSession session)
         {
@@ -376,6 +377,9 @@ namespace GameServer
                 }
             }
             session.SendEmpty(NetOpcodes_S2CEnum.S2C_SKILL_POINTS_RESET);
+            S2CSkills now = new S2CSkills();
+            now.skills.AddRange(role.Skills);
+            session.Send(NetOpcodes_S2CEnum.S2C_SKILLS, now);
         }
 
         void Rename(GameSession session, C2SRenameRole req)

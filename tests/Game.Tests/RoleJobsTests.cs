@@ -133,7 +133,8 @@ public class RoleJobsTests
             // the server's thread clears and refills the list
             game.Until(() => role.Skills.Find(k => k != null && k.skill_id == Fireball)?.level == 1);
             Assert.Equal(0, BagArea.CountItems(role, SkillResetScroll));
-            game.Do("wait 1");
+            // the open skill page shows the new level the reset's answer brings
+            game.Until(() => game.Label("Skills/Skill0/Level") == "1");
             game.Click("Skills/Skill0");
             game.Until(() => game.Label("SkillUpResult/Level") == HostRun.Text(1005).Replace("{0}", "1"));
         }
