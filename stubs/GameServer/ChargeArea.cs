@@ -1,4 +1,4 @@
-// A plain stand-in for the game's servers: charge orders, the billing service's notice of a paid one, month cards, VIP levels and gifts, the charge activities (cumulative charge, big gift packs) and the download and WeChat gifts' phone numbers, by the shipped Pay, Vip, VipAward, MonthCard and AccumulateExpense tables.
+// A plain stand-in for the game's servers: charge orders, the billing service's notice of a paid one, month cards, VIP levels and gifts, the charge activities (cumulative charge, big gift packs) and the download and WeChat gifts' phone numbers, by the shipped Pay, Vip, VipAward, MonthCard, FirstPay and AccumulateExpense tables.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -52,6 +52,7 @@ namespace GameServer
                     }
                 }
                 role.TotalCharge += diamonds;
+                ChargeArea.GiveChargeAwards(role);
                 BagArea.SendBalance(session);
                 Tables vip = Tables.Get("Vip");
                 int level = role.VipLevel;
@@ -108,6 +109,8 @@ namespace GameServer
         //--- the phone number left for the download gift, and the one for the charge's WeChat gift
         public string DownPkgPhone;
         public string WxGiftPhone;
+        //--- the charge awards given (their ids), each once
+        public HashSet<long> ChargeAwardsGiven = new HashSet<long>();
     }
 
     /// <summary>
@@ -130,6 +133,9 @@ namespace GameServer
         public const int MarketBigGift = 5;
         //--- MarketTypes.VIPNOTIFY, the VIP channel's hall icon
         public const int MarketVipNotify = 14;
+        //--- the charge awards' ids: 1202 (the compensate table's notice 2, which the charge page names), then the row
+        public const long FirstPayAward = 12020000;
+        public const long AccumulateAward = 12020100;
 
         public override void Register(Dictionary<int, Action<GameSession, MemoryStream>> routes)
         {
@@ -157,6 +163,41 @@ namespace GameServer
                 role.MonthCardEnd = State.NewRoleMonthCard > 0 ? DateTime.Today.AddDays(State.NewRoleMonthCard - 1) : role.MonthCardEnd;
             }
             data.monthcard = role.MonthCardEnd >= DateTime.Today ? 1 : 0;
+        }
+
+        /// <summary>
+        /// The charge awards the role's charges reach, each once, to claim on the award centre's
+        /// charge page: the FirstPay row the client shows (row 1, the stand-in sending no game id;
+        /// BType_1, B_1_1) once it has charged, an AccumulateExpense row (Type_1, Param_1_1) once its
+        /// charges reach ExpenseNum; a row's item awards ("id,count;...") a gift each.
+        /// </summary>
+        public static void GiveChargeAwards(Role role)
+        {
+            Tables first = Tables.Get("FirstPay"), tiers = Tables.Get("AccumulateExpense");
+            if (role.TotalCharge > 0)
+            {
+                GiveChargeAward(role, FirstPayAward + 1, first.Int(1, "BType_1"), first.Str(1, "B_1_1"));
+            }
+            foreach (int id in tiers.Ids)
+            {
+                if (role.TotalCharge >= tiers.Int(id, "ExpenseNum"))
+                {
+                    GiveChargeAward(role, AccumulateAward + id, tiers.Int(id, "Type_1"), tiers.Str(id, "Param_1_1"));
+                }
+            }
+        }
+
+        private static void GiveChargeAward(Role role, long id, int type, string items)
+        {
+            if (type != AwardItem || !role.ChargeAwardsGiven.Add(id))
+            {
+                return;
+            }
+            foreach (string pair in items.Split(';'))
+            {
+                string[] item = pair.Split(',');
+                role.ChargeAwards.Add(new S2CActivityItemQueryResult() { activity_id = id, item_code = "i-" + AwardItem + "-" + item[0], item_num = int.Parse(item[1]) });
+            }
         }
 
         private void Order(GameSession session)
@@ -373,7 +414,8 @@ namespace GameServer
                 PBActivityChargeCondition condition = new PBActivityChargeCondition();
                 condition.condition_value = tiers.Int(id, "ExpenseNum");
                 condition.description = tiers.Str(id, "Desc");
-                condition.isAward = role.TotalCharge >= condition.condition_value;
+                // reached and not yet drawn: its award still held on the charge page
+                condition.isAward = role.ChargeAwards.Exists(a => a.activity_id == AccumulateAward + id);
                 foreach (string pair in tiers.Int(id, "Type_1") == AwardItem ? tiers.Str(id, "Param_1_1").Split(';') : new string[0])
                 {
                     PBAward award = new PBAward();

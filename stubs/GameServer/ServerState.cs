@@ -134,13 +134,14 @@ namespace GameServer
 
         /// <summary>
         /// A role made by a player gets the new role's level, VIP level (its charges that level's
-        /// Cost), finished and taken quests; its bag and money come with its first enter.
+        /// Cost, with the charge awards they reach), finished and taken quests; its bag and money come with its first enter.
         /// </summary>
         public void StartNewRole(Role role)
         {
             role.Level = Math.Max(role.Level, NewRoleLevel);
             role.VipLevel = NewRoleVip;
             role.TotalCharge = Tables.Get("Vip").Int(NewRoleVip, "Cost");
+            ChargeArea.GiveChargeAwards(role);
             // scene 2 (the client's CPlayerConfig.DefaultScene) asks the name: a role past it has bound it
             role.NameBound = role.PassedScenes.Contains(2);
             lock (role.QuestStates)

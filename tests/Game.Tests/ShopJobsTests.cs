@@ -329,13 +329,17 @@ public class ShopJobsTests
     [Fact]
     public void M08AChargedRolesFirstChargeButtonOpensTheAwardCentresChargeAwards()
     {
-        using (HostRun run = new HostRun("--new-role-vip", "1"))
+        using (HostRun run = new HostRun("--new-role-vip", "3"))
         {
             HostGame game = run.InCity();
             game.Click("FirstPayBtn");
             game.Until(() => game.Label("FirstPayUI/AwardBtn/Label") == HostRun.Text(41714));
             game.Click("FirstPayUI/AwardBtn");
             game.Until(() => game.Label("LoginAward/AwardUI/leftBtnList/Award_Item_0/TextLabel") == "Charge Awards" && game.Shows("CrashAwardUI"));
+            // the charges (VIP 3's 600) reach the first charge's row and the cumulative 600's: their items to claim
+            game.Until(() => game.ShowsText("Healing Potion +5") && game.ShowsText("Steel Sword +1") && game.ShowsText("Star Dust +3"));
+            game.Click("CrashAwardUI/List/GiftCell(Clone)/m_ObtainBtn");
+            game.Until(() => ActivityJobsTests.Me(run).ChargeAwards.Count == 3);
         }
     }
 
