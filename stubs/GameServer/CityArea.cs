@@ -194,8 +194,7 @@ namespace GameServer
             resp.role_id = other.RoleId;
             resp.role_name = other.Name;
             resp.occupation = other.Occupation;
-            resp.battleAttr = new PlayerBattleAttr();
-            resp.battleAttr.level = other.Level;
+            resp.battleAttr = SceneArea.Attr(other);
             resp.items.AddRange(other.Items.FindAll(i => BagArea.BagOf(i.item_slot) == BagArea.EquipBag));
             session.Send(NetOpcodes_S2CEnum.S2C_PLAYER_INFO, resp);
         }

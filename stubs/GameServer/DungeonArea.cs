@@ -425,7 +425,7 @@ namespace GameServer
         {
             if (session.Role != null)
             {
-                session.Send(NetOpcodes_S2CEnum.S2C_CHALLENGE_INFO, new S2CChallenge());
+                session.Send(NetOpcodes_S2CEnum.S2C_CHALLENGE_INFO, new S2CChallenge() { combat_power = SceneArea.Attr(session.Role).combat_power });
             }
         }
 

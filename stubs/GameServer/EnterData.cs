@@ -10,6 +10,31 @@ namespace GameServer
     /// </summary>
     public static class EnterData
     {
+        //--- the client's EEffectType of the attributes the stand-in gives a role
+        public const int EffectPhysicsAttack = 50;
+        public const int EffectLife = 100;
+
+        /// <summary>
+        /// A role's combat power, its attributes rated as the client rates effects
+        /// (EffectAndNum.GetEffectsCombat): each attribute as its effect (EEffectType) at the GameAbi
+        /// row's Treasure rate, the physical attack not for occupation 2 (CEquipItem.IsAddRate), the
+        /// sum rounded up.
+        /// </summary>
+        public static int CombatPower(int occupation, PlayerBattleAttr attr)
+        {
+            float power = Rate(EffectLife) * attr.life;
+            if (occupation != 2)
+            {
+                power += Rate(EffectPhysicsAttack) * attr.physics_attack;
+            }
+            return (int)System.Math.Ceiling(power);
+        }
+
+        static float Rate(int effect)
+        {
+            return float.Parse(Tables.Get("GameAbi").Str(effect, "Treasure"), System.Globalization.CultureInfo.InvariantCulture);
+        }
+
         public static S2CEnterData Make(Role role)
         {
             S2CEnterData data = new S2CEnterData();

@@ -195,6 +195,7 @@ namespace GameServer
             attr.life = players.Int(ProfessionPlayers[role.Occupation], "Life");
             attr.physics_attack = players.Int(ProfessionPlayers[role.Occupation], "PhysicsAttack");
             attr.gem_resonance.AddRange(GemArea.Resonances(role).gem_resonance);
+            attr.combat_power = EnterData.CombatPower(role.Occupation, attr);
             return attr;
         }
 

@@ -354,6 +354,7 @@ namespace GameServer
         S2CChallenge Challenge(Role role)
         {
             S2CChallenge data = new S2CChallenge();
+            data.combat_power = SceneArea.Attr(role).combat_power;
             data.player = new PBChallengePlayer();
             data.player.role_id = role.RoleId;
             data.player.role_name = role.Name;

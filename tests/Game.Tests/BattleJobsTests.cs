@@ -375,6 +375,7 @@ public class BattleJobsTests
             game.Until(() => game.Label("GuideHintBox/Title") == "Become stronger");
             // D04: the exp bar's check opens the become-stronger hint (the role's power, the level's recommended one, a Tips row a cell)
             game.Until(() => game.Label("CombatImproveHint/CombatRecommend") == HostRun.Text(44302) + "  300");
+            Assert.Equal(HostRun.Text(44301) + "  150", game.Label("CombatImproveHint/CombatNow"));
             game.Click("HintCell/GoBtn#2");
             game.Until(() => game.Shows("SkillupUI/SkillUI/Skills"));
         }

@@ -53,6 +53,8 @@ public class CityJobsTests
             Assert.Equal("300", game.Label("m_RedDymondWidget/Lbl_Gold"));
             Assert.Equal("100/200", game.Label("m_LabelStamina"));
             Assert.Equal("0 / 14400", game.Label("BottomExp/ExpLbl"));
+            // the role's combat power: life 1000 at 0.1 and attack 50 at 1 (GameAbi)
+            Assert.Equal("150", game.Label("power_lbl"));
         }
     }
 
@@ -179,6 +181,7 @@ public class CityJobsTests
             game.Click("MemberMenu/DetailBtn");
             game.Until(() => game.Label("PlayerEquipUI/Name") == leader.Name && game.Label("PlayerEquipUI/Level") == string.Format(HostRun.Text(1005), leader.Level)
                 && !game.Shows("MemberMenu/DetailBtn"));
+            Assert.Equal(GameServer.SceneArea.Attr(leader).combat_power.ToString(), game.Label("PlayerEquipUI/Power"));
             game.Click("PlayerEquipUI/Equip0");
             game.Until(() => game.ShowsText("Steel Sword"));
             // the menu's chat: the leader is not online

@@ -352,6 +352,8 @@ public class EquipJobsTests
             Assert.True(game.ShowsText("Upgrade[6fff21] +0/10[-]"));
             Assert.True(game.ShowsText("Level needed [ffffff]1[-]"));
             Assert.True(game.ShowsText("Class:[ffffff] All[-]"));
+            // its power: its Attack 20 at GameAbi's rate 1
+            Assert.True(game.ShowsText("Combat power [6fff21]20[-]"));
         }
     }
 

@@ -237,6 +237,7 @@ public class EquipMoreJobsTests
             game.Until(() => game.Shows("RoleEquipPage/GroupBtn"));
             game.Click("RoleEquipPage/GroupBtn");
             game.Until(() => game.Label("EquipGroupUI/Pages/Cell0/Desc") == "[6fff21]Iron set(1/1)[-]" && game.Shows("Pages/Cell0/CheckBox"));
+            game.Until(() => game.Label("Pages/Cell0/Combat") == "Power from sets: 10");
             game.Click("Pages/Cell0/CheckBox");
             object role = game.Call("Client", "get_ClientRole");
             game.Until(() => (int)role.GetType().GetProperty("equipGroupId").GetValue(role) == 1);

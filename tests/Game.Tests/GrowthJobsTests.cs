@@ -195,6 +195,7 @@ public class GrowthJobsTests
             game.Click("DragonBtn");
             game.Until(() => game.Label("DragonUI/DragonStoneNum") == "35");
             Assert.Equal("Red Dragon", game.Label("DragonUI/DragonName"));
+            Assert.Equal("150", game.Label("DragonUI/RolePowerLbl"));
             game.Click("ActiveBtn");
             game.Until(() => game.Label("DragonUI/DragonStoneNum") == "25" && game.Label("DragonUI/DragonStoneCostLbl").Contains("20"));
             // the left list: the opened orb's Attack (the server's effect change)

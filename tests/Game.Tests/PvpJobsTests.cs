@@ -315,6 +315,7 @@ public class PvpJobsTests
         {
             HostGame game = EnterActivity(run, "Activity_Item_Cell_7");
             game.Until(() => game.Label("FightControl/Label_FreeNum") == "Free entries: " + PvpArea.SevenFreeEntries + "/" + PvpArea.SevenFreeEntries);
+            Assert.EndsWith(" : 150", game.Label("FightControl/Label_FightValue"));
             game.Click("FightControl/EnterOrCancelBtn");
             game.Until(() => game.Label("FightControl/Label_EnterOrCancel").StartsWith("00:00:"));
             Role me = run.Server.State.Roles()[0];

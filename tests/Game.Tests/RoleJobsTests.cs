@@ -323,6 +323,7 @@ public class RoleJobsTests
             game.Until(() => game.Shows("TooltipsButton203"));
             game.Click("TooltipsButton203");
             game.Until(() => game.Shows("EquipImproveHint/EquipBtn"));
+            Assert.Equal("[ffff00]Combat power +20[-]", game.Label("EquipImproveHint/Power"));
             // the guide's hint box of better gear (O01)
             game.Until(() => game.Label("GuideHintBox/Title") == "Better gear");
             game.Click("EquipImproveHint/EquipBtn");

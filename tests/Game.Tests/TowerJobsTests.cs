@@ -97,7 +97,7 @@ public class TowerJobsTests
             game.CreateRole(2);
             game.Until(() => game.Level == "GameHall" && game.Shows("role_name_lbl"), 40f);
             EnterRow(game, 17);
-            game.Until(() => game.Level == "ChallengeBoss" && game.Label("Camera/Power") == "0", 30f);
+            game.Until(() => game.Level == "ChallengeBoss" && game.Label("Camera/Power") == "150", 30f);
             // no fight yet: no box
             game.Click("BoxBtn");
             game.Until(() => game.ShowsText(HostRun.Text(-105033)));
