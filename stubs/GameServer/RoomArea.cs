@@ -29,6 +29,8 @@ namespace GameServer
         public const int RoomTypeTower = 3;
         //--- a castle defence room (PveMoreType 4), made for its castle scene
         public const int RoomTypeCastle = 4;
+        //--- the castle hall's battle (PVEMore), whose group scenes its rooms are made for
+        public const int CastleBattle = 500;
         //--- seat states as the room screens read them
         public const int SeatUnready = 0;
         public const int SeatReady = 1;
@@ -561,6 +563,36 @@ namespace GameServer
     {
         public List<Rooom> Roooms = new List<Rooom>();
         public List<Rooom> PveRooms = new List<Rooom>();
+
+        /// <summary>
+        /// The first count of the other roles hold an open room each, its master alone, in turn a
+        /// team room of the first tower (the tower table's first row) and a castle room of the
+        /// first scene of the castle hall's battle (GameScene BattleType 500, PVEMoreControl's).
+        /// </summary>
+        public void MakeOtherRooms(int count)
+        {
+            Tables towers = Tables.Get("tower"), scenes = Tables.Get("GameScene");
+            for (int i = 0; i < ArenaRanking.Count && i < count; i++)
+            {
+                Rooom room = new Rooom();
+                room.Id = ++LastRoomId;
+                room.Name = ArenaRanking[i].Name;
+                room.Players.Add(new PvpRoomSeat(ArenaRanking[i], 0));
+                if (i % 2 == 0)
+                {
+                    room.RoomType = RoomArea.RoomTypeTower;
+                    room.SceneId = towers.Ids[0];
+                    room.Battle = towers.Ids[0];
+                    Roooms.Add(room);
+                }
+                else
+                {
+                    room.SceneId = scenes.Ids.Find(id => scenes.Int(id, "BattleType") == RoomArea.CastleBattle);
+                    room.Battle = RoomArea.CastleBattle;
+                    PveRooms.Add(room);
+                }
+            }
+        }
 
         public Rooom PveRoomOf(Role role)
         {

@@ -19,7 +19,8 @@ namespace GameServer
     /// --new-role-poker-relics ID:COUNT,ID:COUNT, --new-role-god-weapons ID,ID (open), --new-role-soul-fragments N,
     /// --new-role-titles ID,ID (earned). --other-roles N
     /// makes N roles of other players, standing in the city, on the first server; with --other-gangs N the
-    /// first N of them lead a gang each (--territory-battle-in N: they bid for the cities, whose battle
+    /// first N of them lead a gang each, with --other-rooms N the first N hold an open room each, in turn a team
+    /// tower's and a castle's (--territory-battle-in N: they bid for the cities, whose battle
     /// opens N seconds after the start; --territory-ready-in N: the bidding closes, ready for battle, N seconds
     /// after the start). --shutdown-in N: a role entering the game is told each second that
     /// the server shuts down in N, N-1, ... seconds, then the server puts it off (a forced disconnect).
@@ -72,6 +73,7 @@ namespace GameServer
         //--- { code, item index, quantity }
         public List<string[]> GiftCodes = new List<string[]>();
         public int OtherGangs;
+        public int OtherRooms;
         public int TerritoryBattleIn;
         public int TerritoryReadyIn;
         //--- the servers listed, and which of them this one is (from 1)
@@ -143,6 +145,7 @@ namespace GameServer
                 settings.GiftCodes.Add(code.Split(':'));
             }
             settings.OtherGangs = IntOption(args, "--other-gangs", 0);
+            settings.OtherRooms = IntOption(args, "--other-rooms", 0);
             settings.TerritoryBattleIn = IntOption(args, "--territory-battle-in", 0);
             settings.TerritoryReadyIn = IntOption(args, "--territory-ready-in", 0);
             settings.Servers = Math.Max(1, IntOption(args, "--servers", 1));

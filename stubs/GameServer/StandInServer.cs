@@ -47,6 +47,7 @@ namespace GameServer
             }
             State.MakeOtherRoles(settings.OtherRoles, settings.CityId, settings.NewRolePassedScenes);
             State.MakeOtherGangs(settings.OtherGangs);
+            State.MakeOtherRooms(settings.OtherRooms);
             State.TerritoryBattleIn(settings.TerritoryBattleIn);
             State.TerritoryReadyIn(settings.TerritoryReadyIn);
             for (int id = 1; id <= settings.Servers; id++)

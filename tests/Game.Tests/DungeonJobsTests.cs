@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using GameServer;
 using net_protocol;
 using UnityEngine;
@@ -116,24 +117,19 @@ public class DungeonJobsTests
     [Fact]
     public void D08_ATeamTowerRoomIsFastEnteredBesideItsMasterAndTheRoleOwnRoomPlaysTheTowerToItsAward()
     {
-        using (HostRun run = new HostRun())
+        using (HostRun run = new HostRun("--other-roles", "1", "--other-rooms", "1"))
         {
-            Rooom brom = new Rooom();
-            brom.Id = ++run.Server.State.LastRoomId;
-            brom.RoomType = RoomArea.RoomTypeTower;
-            brom.SceneId = WolfTower;
-            brom.Battle = WolfTower;
-            brom.Players.Add(new PvpRoomSeat(run.Server.State.CreateOtherRole("Brom", 10), 0));
-            run.Server.State.Roooms.Add(brom);
+            // the other role's open room of the Wolf Tower
+            Rooom brom = run.Server.State.Roooms.Single(r => r.Battle == WolfTower);
             HostGame game = run.InCity();
-            Role me = ActivityJobsTests.Me(run);
+            Role me = run.Server.State.Roles().Find(r => !run.Server.State.ArenaRanking.Contains(r));
             OpenTowerRooms(game);
             game.Click("Room/Hall/FastEnterBtn");
             game.Until(() => game.Label("Seats/Seat1/UIName") == me.Name);
-            Assert.Equal("Brom", game.Label("Seats/Seat0/UIName"));
+            Assert.Equal(brom.Name, game.Label("Seats/Seat0/UIName"));
             Assert.Equal(2, brom.Players.Count);
 
-            // out of Brom's room into one of its own, whose master it is: its start plays the tower's floor
+            // out of the other's room into one of its own, whose master it is: its start plays the tower's floor
             game.Click("Room/CloseBtn");
             game.Until(() => game.Shows("Room/Hall/CreateBtn") && brom.Players.Count == 1);
             game.Click("Room/Hall/CreateBtn");
@@ -178,31 +174,26 @@ public class DungeonJobsTests
     [Fact]
     public void D09_ACastleRoomIsEnteredBesideItsMasterAndTheRoleOwnRoomPlaysItsSceneToTheResult()
     {
-        using (HostRun run = new HostRun())
+        using (HostRun run = new HostRun("--other-roles", "2", "--other-rooms", "2"))
         {
-            Rooom brom = new Rooom();
-            brom.Id = ++run.Server.State.LastRoomId;
-            brom.SceneId = 5001;
-            brom.Battle = 500;
-            brom.Name = "Brom";
-            brom.Players.Add(new PvpRoomSeat(run.Server.State.CreateOtherRole("Brom", 10), 0));
-            run.Server.State.PveRooms.Add(brom);
+            // the second other role's open room of the Castle Gate
+            Rooom brom = run.Server.State.PveRooms.Single(r => r.SceneId == 5001);
             HostGame game = run.InCity();
-            Role me = ActivityJobsTests.Me(run);
+            Role me = run.Server.State.Roles().Find(r => !run.Server.State.ArenaRanking.Contains(r));
             OpenCastleRooms(game);
             game.Type("Hall/Input", brom.Id.ToString());
             game.Click("Hall/EnterBtn");
             game.Until(() => game.Label("Room/Seat1/UIName") == me.Name);
-            Assert.Equal("Brom", game.Label("Room/Seat0/UIName"));
+            Assert.Equal(brom.Name, game.Label("Room/Seat0/UIName"));
             Assert.Equal(2, brom.Players.Count);
             // out, and in again by a tap on the hall's list of rooms
             game.Click("Camera/CloseBtn");
-            game.Until(() => game.Label("Hall/Rooms/RoomItem/UIName") == "Brom" && brom.Players.Count == 1);
+            game.Until(() => game.Label("Hall/Rooms/RoomItem/UIName") == brom.Name && brom.Players.Count == 1);
             Assert.Equal("Castle Gate", game.Label("Hall/Rooms/RoomItem/UIFubenName"));
             game.Click("Hall/Rooms/RoomItem(Clone)");
             game.Until(() => game.Label("Room/Seat1/UIName") == me.Name && brom.Players.Count == 2);
 
-            // out of Brom's room into one of its own for the Castle Gate, whose master it is: its start plays the scene
+            // out of the other's room into one of its own for the Castle Gate, whose master it is: its start plays the scene
             game.Click("Camera/CloseBtn");
             game.Until(() => game.Shows("Hall/CreateBtn") && brom.Players.Count == 1);
             game.Click("Hall/CreateBtn");
