@@ -196,6 +196,7 @@ namespace GameServer
             attr.physics_attack = players.Int(ProfessionPlayers[role.Occupation], "PhysicsAttack");
             attr.magic_attack = players.Int(ProfessionPlayers[role.Occupation], "MagicAttack");
             attr.gem_resonance.AddRange(GemArea.Resonances(role).gem_resonance);
+            attr.combat_power = EnterData.CombatPower(role.Occupation, attr);
             return attr;
         }
 

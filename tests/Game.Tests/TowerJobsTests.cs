@@ -93,7 +93,7 @@ public class TowerJobsTests
         {
             HostGame game = run.InCity();
             EnterRow(game, 17);
-            game.Until(() => game.Level == "ChallengeBoss" && game.Label("Camera/Power") == "0", 30f);
+            game.Until(() => game.Level == "ChallengeBoss" && game.Label("Camera/Power") == "150", 30f);
             // no fight yet: no box
             game.Click("BoxBtn");
             game.Until(() => game.ShowsText(HostRun.Text(-105033)));
