@@ -96,6 +96,12 @@ public class CityJobsTests
             // another tab: the prestige board, which the stand-in keeps empty
             game.Click("PveRankUI/CreditBtn");
             game.Until(() => game.Label("PveRankUI/RankTopNUmLabel") == HostRun.Text(6005) && Rows(game, "NameLable").Length == 0);
+            // the attribute and mercenary boards name what they rank by
+            foreach (string[] tab in new[] { new[] { "AttackBtn", "attack" }, new[] { "RecoveryBtn", "recovery" }, new[] { "LifeBtn", "life" }, new[] { "MercenaryBtn", "mercenary power" } })
+            {
+                game.Click("PveRankUI/" + tab[0]);
+                game.Until(() => game.Label("PveRankUI/RankBottomTimeLabel") == "Ranked by " + tab[1] + " (updated daily)");
+            }
             // the flower board: the roles given flowers
             run.Server.State.GrantFlower(run.Server.State.Roles()[2], run.Server.State.Roles()[0], 3);
             game.Click("PveRankUI/FlowerBtn");

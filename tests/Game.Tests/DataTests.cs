@@ -37,7 +37,12 @@ public class DataTests
         LoadShippedTable("Texts");
         Singleton<CDataMgr>.Instance.InitText();
 
-        Assert.Equal("Boxer", CDataMgr.GetText(2 + 1030));
+        Assert.Equal("Boxer", CDataMgr.GetText(0 + 1030));
+        // each profession's attributes as OnChooseProfession splits them: a title and three "name,value"
+        for (int profession = 0; profession < 4; profession++)
+        {
+            Assert.Equal(4, CDataMgr.GetText(profession + 1016).Split(';').Length);
+        }
     }
 
     [Fact]

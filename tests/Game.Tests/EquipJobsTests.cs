@@ -20,6 +20,8 @@ public class EquipJobsTests
     public const int SteelSwordPlan = 50002;
     public const int DragonSoul = 170000;
     static readonly int Weapon = InventoryFormula.MakeSlot((int)EInventoryIndicies.EII_Equip, EquipSlot.WEAPON);
+    // the pages' tip for their button with no piece in (text -202011)
+    const string NoPieceChosen = "Choose a piece of equipment first.";
 
     [Fact]
     public void StrengtheningTheWornPieceRaisesItsStepUntilTheCooldownForbidsAndDiamondsClearIt()
@@ -103,6 +105,8 @@ public class EquipJobsTests
             // its cell's take-off empties the page; the piece goes in again
             TakeOff(game, "EquipResolveFunctionUI/ResolveCells");
             game.Until(() => game.Label("MoneyCostLabel") == "1000");
+            game.Click("ResolveBtn");
+            game.Until(() => game.ShowsText(NoPieceChosen));
             game.Click("ResolvePage/CommonBag/BaseRowCell/Cell0#0");
             game.Until(() => game.Label("MoneyCostLabel") == "130");
             game.Click("ResolveBtn");
@@ -205,6 +209,8 @@ public class EquipJobsTests
             Assert.Equal("+2", game.Label("EquipUpStarFunctionUI/EquipCell/m_EquipCellInfo/m_LevelLbl"));
             TakeOff(game, "EquipUpStarFunctionUI/EquipCell");
             game.Until(() => game.Label("EquipUpStarFunctionUI/EquipCell/m_EquipCellInfo/m_LevelLbl") != "+2");
+            game.Click("UpStarBtn");
+            game.Until(() => game.ShowsText(NoPieceChosen));
         }
     }
 
@@ -247,6 +253,8 @@ public class EquipJobsTests
             // its cell's take-off takes the piece out of the panel
             TakeOff(game, "EquipWashFunctionUI/EquipCell");
             game.Until(() => game.Label("EquipWashFunctionUI/GoldBox/Gold") == "0");
+            game.Click("WashBtn");
+            game.Until(() => game.ShowsText(NoPieceChosen));
         }
     }
 
