@@ -47,7 +47,7 @@ public class PvpJobsTests
             Assert.Equal(game.Label("PvpAsync/m_NameLabel"), me.Name);
             me.ArenaFought = PvpArea.ArenaFights;
             game.Click("PvpAsync/Role0");
-            game.Do("wait 2");
+            game.Until(() => game.ShowsText("No arena fights are left today."));
             Assert.Equal("PVPUI", game.Level);
             Assert.Null(me.ArenaOpponent);
         }
