@@ -115,7 +115,7 @@ public class GrowthJobsTests
     [Fact]
     public void TheComposeTabMergesThreeRubiesIntoAFineRuby()
     {
-        using (HostRun run = new HostRun("--new-role-items", Ruby + ":4"))
+        using (HostRun run = new HostRun("--new-role-items", Ruby + ":4", "--new-role-diamonds", "100"))
         {
             HostGame game = run.InCity();
             game.Click("GemBtn");
@@ -124,9 +124,10 @@ public class GrowthJobsTests
             game.Until(() => (game.Label("Compose/EquipCombineRightPage/Pages/Page/mPreNumLbl") ?? "").Contains("4/3"));
             game.Click("EquipCombineRightPage/CombineBtn");
             game.Until(() => game.Label("Compose/EquipCombineRightPage/Pages/Page/mPreNumLbl").Contains("1/3"));
-            // one ruby short: the code offers to buy the rest (the stand-in's shop names no price), the server refuses
+            // two rubies short: the code offers to buy them at the Shop row's 10 diamonds each, the server refuses
             game.Click("EquipCombineRightPage/CombineBtn");
             game.Until(() => game.Shows("MessageBox/m_OkBtn"));
+            Assert.StartsWith("You need 20 more diamonds to buy ", game.Label("MessageBox/m_LabelMessage"));
             game.Click("MessageBox/m_OkBtn");
             game.Until(() => game.ShowsText(HostRun.Text(GemArea.ErrorMergeShort)));
             // the compose page's shop button: the diamond shop
