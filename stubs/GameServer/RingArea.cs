@@ -18,11 +18,12 @@ namespace GameServer
     /// all at level 1. An upgrade pays the element's row's Use of the essence (Ring_config row 1's
     /// ItemID), or its Xcost diamonds, and adds Use exp; at the row's Exp the element goes up a
     /// level while a row of that level exists. Breaking a gem takes the whole stack for Anima
-    /// (its Ring_Gem row) essence each.
+    /// (its Ring_Gem row) essence each; a gem the role lacks or without a row is refused.
     /// </summary>
     public class RingArea : RequestArea
     {
         public const int ErrorUpgradeShort = -107901;
+        public const int ErrorNotBreakable = -107902;
 
         public override void Register(Dictionary<int, Action<GameSession, MemoryStream>> routes)
         {
@@ -115,10 +116,15 @@ namespace GameServer
 
         private void BreakGem(GameSession session, PBLong req)
         {
-            S2CInventoryAddItem gem = session.Role == null ? null : BagArea.FindItem(session.Role, req.long_value);
+            if (session.Role == null)
+            {
+                return;
+            }
+            S2CInventoryAddItem gem = BagArea.FindItem(session.Role, req.long_value);
             Tables gems = Tables.Get("Ring_Gem");
             if (gem == null || !gems.Has(gem.item_data.item_index))
             {
+                Error(session, ErrorNotBreakable);
                 return;
             }
             int essence = gems.Int(gem.item_data.item_index, "Anima") * gem.item_data.quantity;

@@ -352,7 +352,7 @@ public class GrowthLastJobsTests
     [Fact]
     public void ARubyStackIsBrokenIntoRingEssenceOnTheGemBreakPage()
     {
-        using (HostRun run = new HostRun("--new-role-items", "60001:4"))
+        using (HostRun run = new HostRun("--new-role-items", "60001:4,60002:1"))
         {
             HostGame game = run.InCity();
             game.Click("DiamondBreakBtn");
@@ -367,6 +367,13 @@ public class GrowthLastJobsTests
             game.Click("DiamondBreakUI/ChangeBtn");
             game.Until(() => game.ShowsText(string.Format(HostRun.Text(47564), 8)) && BagArea.CountItems(run.Server.State.Roles()[0], 60401) == 8);
             Assert.Equal(0, BagArea.CountItems(run.Server.State.Roles()[0], 60001));
+            // a Fine Ruby, Anima 6
+            game.Click("DiamondBreakUI/BaseBag/Table/BaseRowCell/Cell0#0");
+            game.Until(() => game.Shows("TooltipsButton0"));
+            game.Click("TooltipsButton0");
+            game.Until(() => game.Label("DiamondBreakUI/Elite") == string.Format(HostRun.Text(47566), 6));
+            game.Click("DiamondBreakUI/ChangeBtn");
+            game.Until(() => BagArea.CountItems(run.Server.State.Roles()[0], 60401) == 14);
         }
     }
 
