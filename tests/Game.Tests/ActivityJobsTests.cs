@@ -258,8 +258,8 @@ public class ActivityJobsTests
             game.Until(() => game.Label("GoddessUI/m_parent/m_goddessPrefab/m_nameLabel") == "Aurora");
             Assert.StartsWith("The prayer ends in ", game.Label("GoddessUI/m_Time"));
 
-            // the last goddess, Selene, asks 30 diamonds
-            game.Click("GoddessUI/m_parent/m_goddessPrefab");
+            // the second goddess, Selene, asks 30 diamonds
+            game.Click("GoddessUI/m_parent/m_goddessPrefab#1");
             game.Until(() => game.Label("MessageBox/m_LabelMessage") == string.Format(HostRun.Text(3229), "30"));
             game.Click("MessageBox/m_OkBtn");
             game.Until(() => Me(run).GoddessPrayed == 2);
@@ -271,6 +271,7 @@ public class ActivityJobsTests
             game.Until(() => game.Shows("AwardUI/GoddessAwardBtn"));
             game.Click("AwardUI/GoddessAwardBtn");
             game.Until(() => game.Label("GoddessAwardUI/Days/GoddessAwardDay/m_dayLabel") == "Day 1");
+            Assert.Equal("Iris's gifts", game.Label("GoddessAwardUI/m_goddessName03"));
             game.Click("GoddessAwardUI/Days/GoddessAwardDay/m_obtainBtn#0");
             game.Until(() => BagArea.CountItems(Me(run), BagJobsTests.Potion) == 1);
             game.Click("GoddessAwardUI/Days/GoddessAwardDay/m_obtainBtn#1");
