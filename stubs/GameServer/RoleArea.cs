@@ -347,8 +347,8 @@ namespace GameServer
 
         /// <summary>
         /// Takes one reset item (GameConfig 105) and resets the skills of the role's class as the
-        /// client's SkillList.SkillReset does: a skill learned with points (StudySpCost) is lost,
-        /// the others are back at level 1, off the battle bar.
+        /// client's SkillList.SkillReset does: a skill learned with points (StudySpCost) is lost and
+        /// its points come back, the others are back at level 1, off the battle bar.
         /// </summary>
         void SkillReset(GameSession session)
         {
@@ -375,7 +375,9 @@ namespace GameServer
                     role.Skills.Add(skill);
                 }
             }
+            role.SkillPointsSpent = 0;
             session.SendEmpty(NetOpcodes_S2CEnum.S2C_SKILL_POINTS_RESET);
+            SendSkillPoints(session);
         }
 
         void Rename(GameSession session, C2SRenameRole req)

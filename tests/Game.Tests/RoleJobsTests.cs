@@ -54,25 +54,34 @@ public class RoleJobsTests
             game.Click("RoleSkillUI/UpdateBtn");
             Role role = run.Server.State.Roles()[0];
             game.Until(() => game.ShowsText("Level up!") && role.Skills.Find(k => k.skill_id == Fireball)?.level == 1);
-            game.Until(() => game.Label("SkillCell/Level") == "[ff6000]Lv 1/5[-]");
+            game.Until(() => game.Label("SkillCell/Level") == "[ff6000]Lv 1/5[-]" && game.Label("RoleSkillUI/m_SpNum") == "14");
+            // each level takes its StudySpCost, 5 points: two more, then the 4 left are too few
+            game.Click("RoleSkillUI/UpdateBtn");
+            game.Until(() => game.Label("RoleSkillUI/m_SpNum") == "9");
+            game.Click("RoleSkillUI/UpdateBtn");
+            game.Until(() => game.Label("RoleSkillUI/m_SpNum") == "4");
+            game.Click("RoleSkillUI/UpdateBtn");
+            game.Until(() => game.ShowsText(HostRun.Text(RoleArea.ErrorSkillPoints)));
             game.Click("Bar/Slot1");
             game.Until(() => game.Label("SkillClass0/Key") == "2");
             Assert.Equal(1, role.Skills.Find(k => k.skill_id == Fireball).pos);
 
-            // the reset button offers the scroll the bag holds; the server takes it and the skill comes off the bar
+            // the reset button offers the scroll the bag holds; the server takes it, the skill learned with points
+            // comes off the bar and its points come back
             game.Click("RoleSkillUI/ResetBtn");
             game.Until(() => game.Shows("MessageBox/m_OkBtn"));
             game.Click("MessageBox/m_OkBtn");
             game.Until(() => BagArea.CountItems(role, SkillResetScroll) == 0);
-            game.Until(() => role.Skills.Find(k => k != null && k.skill_id == Fireball)?.pos == -1);
-            game.Until(() => game.Label("SkillClass0/Key") == "");
+            game.Until(() => role.Skills.Find(k => k != null && k.skill_id == Fireball) == null);
+            game.Until(() => game.Label("SkillClass0/Key") == "" && game.Label("RoleSkillUI/m_SpNum") == "19");
         }
     }
 
     [Fact]
     public void ASkillPutOnTheBarIsCastInAStageFromItsButtonAndHitsTheWolves()
     {
-        using (HostRun run = new HostRun())
+        // level 11: the 5 points the skill's learning takes
+        using (HostRun run = new HostRun("--new-role-level", "11"))
         {
             HostGame game = run.InCity();
             game.Click("RoleSkillBtn");
@@ -110,7 +119,7 @@ public class RoleJobsTests
     public const int SkillResetScroll = 10120;
 
     [Fact]
-    public void AResetScrollFromTheBagTakesTheSkillsBackToTheirFirstLevel()
+    public void AResetScrollFromTheBagTakesBackTheSkillsLearned()
     {
         using (HostRun run = new HostRun("--new-role-level", "2", "--new-role-gold", "100", "--new-role-items", SkillResetScroll + ":1"))
         {
@@ -130,12 +139,12 @@ public class RoleJobsTests
             game.Until(() => game.Shows("m_OkBtn"));
             game.Click("m_OkBtn");
             Role role = run.Server.State.Roles()[0];
-            // the server's thread clears and refills the list
-            game.Until(() => role.Skills.Find(k => k != null && k.skill_id == Fireball)?.level == 1);
+            // the server's thread clears and refills the list: a skill of a StudySpCost is taken back
+            game.Until(() => role.Skills.Find(k => k != null && k.skill_id == Fireball) == null);
             Assert.Equal(0, BagArea.CountItems(role, SkillResetScroll));
             game.Do("wait 1");
             game.Click("Skills/Skill0");
-            game.Until(() => game.Label("SkillUpResult/Level") == HostRun.Text(1005).Replace("{0}", "1"));
+            game.Until(() => game.Label("SkillUpResult/Level") == HostRun.Text(1005).Replace("{0}", "0"));
         }
     }
 
