@@ -347,9 +347,9 @@ namespace GameServer
 
         /// <summary>
         /// Takes one reset item (GameConfig 105) and resets the skills of the role's class as the
-        /// client's SkillList.SkillReset does: a skill learned with points (StudySpCost) is lost,
-        /// the others are back at level 1, off the battle bar. The skills then come whole (S2C_SKILLS),
-        /// so the open skill screens show their new levels.
+        /// client's SkillList.SkillReset does: a skill learned with points (StudySpCost) is lost and
+        /// its points come back, the others are back at level 1, off the battle bar. The skills then
+        /// come whole (S2C_SKILLS), so the open skill screens show their new levels.
         /// </summary>
         void SkillReset(GameSession session)
         {
@@ -376,7 +376,9 @@ namespace GameServer
                     role.Skills.Add(skill);
                 }
             }
+            role.SkillPointsSpent = 0;
             session.SendEmpty(NetOpcodes_S2CEnum.S2C_SKILL_POINTS_RESET);
+            SendSkillPoints(session);
             S2CSkills now = new S2CSkills();
             now.skills.AddRange(role.Skills);
             session.Send(NetOpcodes_S2CEnum.S2C_SKILLS, now);
