@@ -307,7 +307,9 @@ public class AccountTests
         {
             HostGame game = run.InCity();
             run.Server.Stop();
-            game.Until(() => game.Shows("MainUIPanel/disconnect/disconnect"));
+            game.Until(() => game.Label("MainUIPanel/disconnect/disconnect/Tip") == HostRun.Line("StreamingAssets/InnerText.txt", "ConnectError1", '='));
+            game.Click("disconnect/OkBtn");
+            game.Until(() => game.Level == "LoginUI");
         }
     }
 
