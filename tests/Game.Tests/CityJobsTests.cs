@@ -85,6 +85,7 @@ public class CityJobsTests
             game.Until(() => Rows(game, "NameLable").Length == 3);
             Assert.Equal(new[] { "30", "23", "5" }, Rows(game, "ValueLabe1"));
             Assert.Contains(HostRun.Text(7029) + ": [fff8e7]3[-]", game.Do("dump"));
+            Assert.False(game.Shows("PveRankUI/BottomBtn"));
 
             game.Click("PveRankUI/CheckOff");
             game.Until(() => game.Shows("PveRankUI/CheckOn"));
@@ -92,6 +93,8 @@ public class CityJobsTests
             game.Click("RankBtn");
             game.Until(() => game.ShowsText(HostRun.Text(7029) + ": [fff8e7]" + HostRun.Text(7030) + "[-]"));
             Assert.Equal(2, Rows(game, "NameLable").Length);
+            // off the top ten the boxes give way to the button to the rows around the player
+            Assert.Equal(HostRun.Text(7027), game.Label("PveRankUI/BottomBtn/Label"));
 
             // another tab: the prestige board, which the stand-in keeps empty
             game.Click("PveRankUI/CreditBtn");
