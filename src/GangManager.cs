@@ -648,11 +648,13 @@ public class GangManager {
 
     /// <summary>
     /// Empties the lists in place while keeping the objects, so the log init flags stay set and the
-    /// next Set call replaces the data.
+    /// next Set call replaces the data; the gang list is dropped, as the list asked for again after
+    /// leaving a gang is appended.
     /// </summary>
     public void Clear()
     {
         mCurGang.Clear();
+        ClearGangList();
         m_Master = null;
         mySelf = null;
         

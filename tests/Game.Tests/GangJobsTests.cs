@@ -164,7 +164,9 @@ public class GangJobsTests
             game.Click("GangMain/QuitBtn");
             game.Until(() => game.ShowsText(HostRun.Text(9003)));
             game.Click("MessageBox/m_OkBtn");
-            game.Until(() => game.Shows("GangEnter/BtnCreate"));
+            game.Until(() => game.Shows("GangEnter/BtnCreate") && game.ShowsText("Lions"));
+            // the list asked for again holds each gang once
+            Assert.Single(game.Do("dump").Split('\n'), l => l.Trim() == "labelGangName \"" + band.Name + "\"");
             game.Type("m_AddGangNode/SearchInput", band.Name);
             game.Click("m_AddGangNode/SearchBtn");
             game.Until(() => game.Shows("Table/GangItem") && !game.ShowsText("Lions"));
@@ -172,6 +174,9 @@ public class GangJobsTests
             game.Click("GangEnter/BtnJoin");
             game.Until(() => game.Label("GangMain/lblName") == band.Name, 30f);
             Assert.Equal(2, band.Members.Count);
+            // the home's close button goes back to the city
+            game.Click("GangMain/CloseBtn");
+            game.Until(() => game.Level == "GameHall");
         }
     }
 
