@@ -181,6 +181,8 @@ public class ActivityJobsTests
             Assert.True(game.Shows("Stars/Star#1"));
             game.Click("ConvoyOperatePanel/StartBtn");
             game.Until(() => !game.Shows("ConvoyOperatePanel"));
+            // no ambush window (a caravan's details) is open
+            Assert.False(game.Shows("Label_Name"));
             // the caravan arrives: the star's experience and score
             game.Until(() => game.Label("RewardsUI/Label_RoleExp") == "Role exp +150");
             Assert.Equal(18, Me(run).ConvoyScore);
