@@ -26,6 +26,8 @@ public class ActivityMoreJobsTests
             // the day's summary: the gold the board gave today
             game.Click("SumLogBtn");
             game.Until(() => game.ShowsText("Gold  [ffffff]" + me.Money + "[-]"));
+            // no award of the fights' kind (99): its hint stays hidden
+            Assert.False(game.Shows("Lbl_Count"));
             // the log: a row each roll's gold
             game.Click("m_LogUI/CloseBtn");
             game.Click("Camera/LogBtn");
