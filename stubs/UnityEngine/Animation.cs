@@ -11,8 +11,6 @@ namespace UnityEngine
         public void Stop() { }
     }
 
-    public class Animator : Behaviour { }
-
     [Serializable]
     public struct Keyframe
     {

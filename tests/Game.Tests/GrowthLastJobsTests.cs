@@ -528,7 +528,9 @@ public class GrowthLastJobsTests
             game.Click("PokerMainUI/UpGradeBtn");
             game.Until(() => game.Label("PokerUpGradeUI/CountHave") == "2");
             game.Click("PokerUpGradeUI/UpGradeBtn");
-            game.Until(() => game.Label("PokerUpGradeUI/CountHave") == "0");
+            // the upgrade's animation ends: the success notice and the redraw (the next card's count)
+            game.Until(() => game.ShowsText("升级成功") && game.Label("PokerUpGradeUI/LevelNext") == "1");
+            Assert.Equal("0", game.Label("PokerUpGradeUI/CountHave"));
             Assert.Equal(1, run.Server.State.Roles()[0].Pokers[90002]);
         }
     }
