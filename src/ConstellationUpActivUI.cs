@@ -104,6 +104,8 @@ public class ConstellationUpActivUI : MonoBehaviour
         {
             return;
         }
+        // Stores the server data first so the active count and GetSidPBdata read the new level.
+        Client.RuneMgr.GetNewData(data);
         RefreshMainInfo();
 
         ConstellationUpCell cell = cellList.Find(obj => {
@@ -119,8 +121,6 @@ public class ConstellationUpActivUI : MonoBehaviour
             Debug.Log("cell == null");
             return;
         }
-        // Stores the server data first so GetSidPBdata returns the new level to InitInfo.
-        Client.RuneMgr.GetNewData(data);
         cell.InitInfo(Client.RuneMgr.GetSidPBdata(data.id));
     }
 

@@ -25,6 +25,7 @@ public class GrowthLastJobsTests
             game.Click("GoBtn");
             game.Click("ConstellationTipsCell(Clone)/OkBtn");
             game.Until(() => game.Label("ConstellationUpCell/Label_Button") == HostRun.Text(6081));
+            Assert.Equal(string.Format(HostRun.Text(47658), 1, 1), game.Label("ConstellationUpUI/Label_ActiveCons"));
             Assert.Equal(string.Format(HostRun.Text(47669), 30), game.Label("ConstellationUpCell/Label_Cost"));
             game.Click("ConstellationTipsCell(Clone)/CancelBtn");
             game.Click("GoBtn");
