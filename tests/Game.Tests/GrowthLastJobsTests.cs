@@ -25,6 +25,7 @@ public class GrowthLastJobsTests
             game.Click("GoBtn");
             game.Click("ConstellationTipsCell(Clone)/OkBtn");
             game.Until(() => game.Label("ConstellationUpCell/Label_Button") == HostRun.Text(6081));
+            Assert.Equal(string.Format(HostRun.Text(47658), 1, 1), game.Label("ConstellationUpUI/Label_ActiveCons"));
             Assert.Equal(string.Format(HostRun.Text(47669), 30), game.Label("ConstellationUpCell/Label_Cost"));
             game.Click("ConstellationTipsCell(Clone)/CancelBtn");
             game.Click("GoBtn");
@@ -535,7 +536,9 @@ public class GrowthLastJobsTests
             game.Click("PokerMainUI/UpGradeBtn");
             game.Until(() => game.Label("PokerUpGradeUI/CountHave") == "2");
             game.Click("PokerUpGradeUI/UpGradeBtn");
-            game.Until(() => game.Label("PokerUpGradeUI/CountHave") == "0");
+            // the upgrade's animation ends: the success notice and the redraw (the next card's count)
+            game.Until(() => game.ShowsText("升级成功") && game.Label("PokerUpGradeUI/LevelNext") == "1");
+            Assert.Equal("0", game.Label("PokerUpGradeUI/CountHave"));
             Assert.Equal(1, run.Server.State.Roles()[0].Pokers[90002]);
         }
     }
