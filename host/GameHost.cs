@@ -13,6 +13,8 @@ namespace Host
     public static class GameHost
     {
         public const float FrameTime = 1f / 30f;
+        // A drag's finger goes from the first object to the second in this many frames.
+        public const int DragFrames = 10;
         static readonly Stopwatch s_Clock = Stopwatch.StartNew();
         static double s_NextFrame;
         static bool s_Registered;
@@ -60,8 +62,8 @@ namespace Host
         }
 
         /// <summary>
-        /// Runs one typed command and returns what it prints: click PATH, type PATH TEXT, dump,
-        /// wait SECONDS, quit.
+        /// Runs one typed command and returns what it prints: click PATH, press PATH SECONDS,
+        /// drag PATH PATH, type PATH TEXT, dump, wait SECONDS, quit.
         /// </summary>
         public static string Execute(string line)
         {
@@ -87,6 +89,36 @@ namespace Host
                     EngineHost.EndOfFrame();
                     return "";
                 }
+                case "press":
+                {
+                    int space = arg.LastIndexOf(' ');
+                    GameObject go = space < 0 ? null : Find(arg.Substring(0, space));
+                    if (go == null || !UICamera.SimulatePress(go)) return "no active object " + (space < 0 ? arg : arg.Substring(0, space)) + "\n";
+                    EngineHost.EndOfFrame();
+                    Wait(float.Parse(arg.Substring(space + 1), CultureInfo.InvariantCulture));
+                    UICamera.SimulateRelease(go);
+                    EngineHost.EndOfFrame();
+                    return "";
+                }
+                case "drag":
+                {
+                    string[] paths = arg.Split(new[] { ' ' }, 2, StringSplitOptions.RemoveEmptyEntries);
+                    if (paths.Length < 2) return "drag PATH PATH: from one object to another\n";
+                    GameObject from = Find(paths[0]), to = Find(paths[1].Trim());
+                    if (to == null) return "no active object " + paths[1].Trim() + "\n";
+                    if (from == null || !UICamera.SimulatePress(from)) return "no active object " + paths[0] + "\n";
+                    EngineHost.EndOfFrame();
+                    Vector3 start = from.transform.position, end = to.transform.position;
+                    for (int i = 1; i <= DragFrames; i++)
+                    {
+                        Frame();
+                        UICamera.SimulateDrag(Vector3.Lerp(start, end, (float)i / DragFrames));
+                        EngineHost.EndOfFrame();
+                    }
+                    UICamera.SimulateRelease(to);
+                    EngineHost.EndOfFrame();
+                    return "";
+                }
                 case "type":
                 {
                     string[] parts = arg.Split(new[] { ' ' }, 2);
@@ -98,7 +130,7 @@ namespace Host
                     return "";
                 }
                 default:
-                    return "commands: click PATH, type PATH TEXT, dump, wait SECONDS, quit\n";
+                    return "commands: click PATH, press PATH SECONDS, drag PATH PATH, type PATH TEXT, dump, wait SECONDS, quit\n";
             }
         }
 

@@ -46,7 +46,7 @@ namespace Host
             });
             reader.IsBackground = true;
             reader.Start();
-            Console.WriteLine("commands: click PATH, type PATH TEXT, dump, wait SECONDS, quit");
+            Console.WriteLine("commands: click PATH, press PATH SECONDS, drag PATH PATH, type PATH TEXT, dump, wait SECONDS, quit");
             while (!EngineHost.QuitRequested && !typed.IsCompleted)
             {
                 string line;

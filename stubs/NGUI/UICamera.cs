@@ -6,7 +6,10 @@ using UnityEngine;
 
 /// <summary>
 /// Sends touches to the UI objects under a UI camera: OnPress(true), OnPress(false), then
-/// OnClick. The touch screen here is the host, which taps an object through SimulateClick.
+/// OnClick; a finger that moves sends OnDrag(delta) to the object it pressed and, lifted over
+/// another, OnPress(false) then OnDrop(the dragged object) to that one. The touch screen here is
+/// the host, which taps an object through SimulateClick and holds or drags one through
+/// SimulatePress, SimulateDrag and SimulateRelease.
 /// </summary>
 public class UICamera : MonoBehaviour
 {
@@ -32,6 +35,9 @@ public class UICamera : MonoBehaviour
 	/// The UI object being pressed, or null while no touch is on the UI.
 	/// </summary>
 	static public GameObject TouchPressObject;
+
+	static GameObject mDragged;
+	static bool mMoved;
 
 	Camera mCam;
 
@@ -76,18 +82,9 @@ public class UICamera : MonoBehaviour
 	/// </summary>
 	static public void SimulateClick (GameObject target)
 	{
-		if (target == null || !target.activeInHierarchy) return;
-		Collider col = target.GetComponent<Collider>();
-		if (col != null && !col.enabled) return;
-
-		current = FindCameraFor(target.layer);
-		lastCamera = current != null ? current.cachedCamera : null;
-
+		if (!IsTouchable(target)) return;
 		Vector3 pos = target.transform.position;
-		RaycastHit hit = new RaycastHit();
-		hit.point = pos;
-		lastHit = hit;
-		lastTouchPosition = lastCamera != null ? (Vector2)lastCamera.WorldToScreenPoint(pos) : Vector2.zero;
+		TouchAt(pos, target.layer);
 
 		// An object that takes no NGUI event (the battle's sticks, drawn by GL at their position as
 		// a fraction of the screen) gets the tap as a device touch there; one out of the UI (the
@@ -113,6 +110,82 @@ public class UICamera : MonoBehaviour
 		target.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
 		target.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
 		TouchPressObject = null;
+		current = null;
+	}
+
+	static bool IsTouchable (GameObject target)
+	{
+		if (target == null || !target.activeInHierarchy) return false;
+		Collider col = target.GetComponent<Collider>();
+		return col == null || col.enabled;
+	}
+
+	/// <summary>
+	/// The finger at pos, a point of the world seen by the UI camera of that layer: the hit and
+	/// its screen point.
+	/// </summary>
+	static void TouchAt (Vector3 pos, int layer)
+	{
+		current = FindCameraFor(layer);
+		lastCamera = current != null ? current.cachedCamera : null;
+		RaycastHit hit = new RaycastHit();
+		hit.point = pos;
+		lastHit = hit;
+		lastTouchPosition = lastCamera != null ? (Vector2)lastCamera.WorldToScreenPoint(pos) : Vector2.zero;
+	}
+
+	/// <summary>
+	/// A finger put down on target and held there: OnPress(true). False when no touch lands on it
+	/// (inactive, or its collider off).
+	/// </summary>
+	static public bool SimulatePress (GameObject target)
+	{
+		if (!IsTouchable(target)) return false;
+		TouchAt(target.transform.position, target.layer);
+		TouchPressObject = target;
+		mDragged = target;
+		mMoved = false;
+		target.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
+		current = null;
+		return true;
+	}
+
+	/// <summary>
+	/// The held finger moved to pos: OnDrag with the move in screen pixels, to the object it
+	/// pressed.
+	/// </summary>
+	static public void SimulateDrag (Vector3 pos)
+	{
+		if (mDragged == null) return;
+		Vector2 from = lastTouchPosition;
+		TouchAt(pos, mDragged.layer);
+		Vector2 delta = lastTouchPosition - from;
+		mMoved |= delta != Vector2.zero;
+		mDragged.SendMessage("OnDrag", delta, SendMessageOptions.DontRequireReceiver);
+		current = null;
+	}
+
+	/// <summary>
+	/// The finger lifted over target: OnPress(false) to the object it pressed, then OnClick when it
+	/// is lifted where it was put down without moving, or OnDrop on target with the dragged object
+	/// when it is lifted over another.
+	/// </summary>
+	static public void SimulateRelease (GameObject target)
+	{
+		GameObject pressed = mDragged;
+		mDragged = null;
+		TouchPressObject = null;
+		if (pressed == null) return;
+		current = FindCameraFor(pressed.layer);
+		pressed.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
+		if (target == pressed)
+		{
+			if (!mMoved) pressed.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+		}
+		else if (target != null)
+		{
+			target.SendMessage("OnDrop", pressed, SendMessageOptions.DontRequireReceiver);
+		}
 		current = null;
 	}
 }
