@@ -75,6 +75,7 @@ namespace GameServer
             routes[NetOpcodes_C2SEnum.C2S_POWER_LOCK] = (s, b) => Lock(s, Serializer.Deserialize<PBInt>(b).int_value, 1);
             routes[NetOpcodes_C2SEnum.C2S_POWER_UNLOCK] = (s, b) => Lock(s, Serializer.Deserialize<PBInt>(b).int_value, 0);
             routes[NetOpcodes_C2SEnum.C2S_POWER_MERGE] = (s, b) => MergeAll(s, Serializer.Deserialize<C2SMerge>(b));
+            routes[NetOpcodes_C2SEnum.C2S_POWER_MOVE] = (s, b) => Move(s, Serializer.Deserialize<PBGodPowerMove>(b));
         }
 
         private static S2CPowers PowersOf(Role role)
@@ -416,26 +417,55 @@ namespace GameServer
                 {
                     return;
                 }
-                Tables levels = Tables.Get("God_LvExp");
-                int quality = Tables.Item.Int(target.item_data.item_index, "Quality");
-                int level = GhostArea.DataOf(target, "lvl", 0);
-                int exp = GhostArea.DataOf(target, "exp", 0);
-                foreach (S2CInventoryAddItem power in bag.FindAll(i => i != target))
-                {
-                    exp += Tables.Get("GodPower").Int(power.item_data.item_index, "Exp") + GhostArea.DataOf(power, "exp", 0);
-                    BagArea.TakeItem(session, power, 1, true);
-                }
-                for (int up = UpExp(levels, quality, level); up > 0 && exp >= up; up = UpExp(levels, quality, level))
-                {
-                    level++;
-                }
-                List<string> data = new List<string>(target.item_data.data.Split(new char[] { '#' }, StringSplitOptions.RemoveEmptyEntries));
-                data.RemoveAll(d => d.StartsWith("lvl=") || d.StartsWith("exp="));
-                data.Add("lvl=" + level);
-                data.Add("exp=" + exp);
-                BagArea.SetItemData(session, target, string.Join("#", data) + "#");
-                session.SendEmpty(NetOpcodes_S2CEnum.S2C_POWER_GOD_POWER_MERGE);
+                Feed(session, target, bag.FindAll(i => i != target));
             }
+        }
+
+        /// <summary>
+        /// A power of the angel bag dragged onto another of it (from and to 0, the bag) is fed to
+        /// that one as by the merge of all; a locked one is not.
+        /// </summary>
+        private void Move(GameSession session, PBGodPowerMove req)
+        {
+            Role role = session.Role;
+            if (role == null || req.from != 0 || req.to != 0)
+            {
+                return;
+            }
+            lock (role)
+            {
+                S2CInventoryAddItem power = BagArea.ItemAt(role, req.src_id);
+                S2CInventoryAddItem target = BagArea.ItemAt(role, req.dest_id);
+                if (power == null || target == null || power == target || BagArea.BagOf(power.item_slot) != AngelBag
+                    || BagArea.BagOf(target.item_slot) != AngelBag || GhostArea.DataOf(power, "lck", 0) != 0)
+                {
+                    return;
+                }
+                Feed(session, target, new List<S2CInventoryAddItem>() { power });
+            }
+        }
+
+        private void Feed(GameSession session, S2CInventoryAddItem target, List<S2CInventoryAddItem> powers)
+        {
+            Tables levels = Tables.Get("God_LvExp");
+            int quality = Tables.Item.Int(target.item_data.item_index, "Quality");
+            int level = GhostArea.DataOf(target, "lvl", 0);
+            int exp = GhostArea.DataOf(target, "exp", 0);
+            foreach (S2CInventoryAddItem power in powers)
+            {
+                exp += Tables.Get("GodPower").Int(power.item_data.item_index, "Exp") + GhostArea.DataOf(power, "exp", 0);
+                BagArea.TakeItem(session, power, 1, true);
+            }
+            for (int up = UpExp(levels, quality, level); up > 0 && exp >= up; up = UpExp(levels, quality, level))
+            {
+                level++;
+            }
+            List<string> data = new List<string>(target.item_data.data.Split(new char[] { '#' }, StringSplitOptions.RemoveEmptyEntries));
+            data.RemoveAll(d => d.StartsWith("lvl=") || d.StartsWith("exp="));
+            data.Add("lvl=" + level);
+            data.Add("exp=" + exp);
+            BagArea.SetItemData(session, target, string.Join("#", data) + "#");
+            session.SendEmpty(NetOpcodes_S2CEnum.S2C_POWER_GOD_POWER_MERGE);
         }
 
         private static int UpExp(Tables levels, int quality, int level)

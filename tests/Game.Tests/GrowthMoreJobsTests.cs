@@ -340,31 +340,34 @@ public class GrowthMoreJobsTests
     }
 
     [Fact]
-    public void TheBlessScreensMergeOfAllFeedsTheGodBagsPowersIntoOne()
+    public void APowerDraggedOntoAnotherAndTheMergeOfAllFeedTheGodBagsPowers()
     {
         using (HostRun run = new HostRun("--new-role-gold", "1000"))
         {
             HostGame game = run.InCity();
             Role role = run.Server.State.Roles()[0];
-            role.Powers.power.Add(SparkOfValour);
-            role.Powers.power.Add(SparkOfValour);
+            role.Powers.power.AddRange(new[] { SparkOfValour, SparkOfValour, SparkOfValour });
             game.Click("AngelBtn");
             game.Until(() => game.Level == "Angel" && game.Shows("AngelMainUI/Angel0"));
             game.Click("AngelMainUI/Angel0");
-            game.Until(() => game.Shows("AngelMainUI/Power2"));
-            game.Click("AngelMainUI/Power0");
-            game.Until(() => !game.Shows("AngelMainUI/Power2"));
-            game.Click("AngelMainUI/Power0");
-            game.Until(() => !game.Shows("AngelMainUI/Power1"));
+            game.Until(() => game.Shows("AngelMainUI/Power3"));
+            for (int collected = 1; collected <= 3; collected++)
+            {
+                game.Click("AngelMainUI/Power0");
+                game.Until(() => !game.Shows("AngelMainUI/Power" + (4 - collected)));
+            }
             game.Click("AngelMainUI/BlessBtn");
-            game.Until(() => game.Shows("GodBag/Cell1/mLblName"));
+            game.Until(() => game.Shows("GodBag/Cell2/mLblName"));
+            // the third dragged onto the second feeds it its GodPower Exp (10): level 1 (God_LvExp)
+            Assert.Equal("", game.Do("drag GodBag/Cell2 GodBag/Cell1"));
+            game.Until(() => !game.Shows("GodBag/Cell2/mLblName") && role.Items.FindAll(i => BagArea.BagOf(i.item_slot) == AngelArea.AngelBag).Count == 2);
             game.Click("BlessUI/FusionAllBtn");
-            // the second Spark's GodPower Exp (10) raises the first to level 1 (God_LvExp)
+            // the second's exp (10) and its GodPower Exp (10) go to the first
             game.Until(() => !game.Shows("GodBag/Cell1/mLblName") && role.Items.FindAll(i => BagArea.BagOf(i.item_slot) == AngelArea.AngelBag).Count == 1);
             game.Do("wait 1");
             game.Click("GodBag/Cell0");
             game.Until(() => game.ShowsText("[fff8e7]Level 1[-]"));
-            Assert.True(game.ShowsText("[fff8e7]Exp 10/100[-]"));
+            Assert.True(game.ShowsText("[fff8e7]Exp 20/100[-]"));
             Assert.Single(role.Items, i => BagArea.BagOf(i.item_slot) == AngelArea.AngelBag);
         }
     }
