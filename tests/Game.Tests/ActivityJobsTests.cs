@@ -347,7 +347,7 @@ public class ActivityJobsTests
     }
 
     [Fact]
-    public void TheDiamondLotteryCountsDownFromTheSignUpToTheDraw()
+    public void TheDiamondLotteryCountsDownFromTheSignUpToTheHeldPressBarsDraw()
     {
         using (HostRun run = new HostRun())
         {
@@ -359,6 +359,12 @@ public class ActivityJobsTests
             game.Click("DiamondLotteryUI/ApplyBtn");
             game.Until(() => game.Label("DiamondLotteryUI/CountDownParent/Time") == "00:00:02");
             game.Until(() => game.Label("DiamondLotteryUI/CountDownParent/Time") == "Hold to draw!");
+            // the press bar fills in a second's hold and draws; a shorter hold starts it over
+            Assert.Equal("", game.Do("press DiamondLotteryUI/PressBar 0.5"));
+            game.Do("wait 1");
+            Assert.Equal(0, Me(run).Diamond);
+            game.Do("press DiamondLotteryUI/PressBar 1.2");
+            game.Until(() => Me(run).Diamond > 0 && game.ShowsText("Diamonds +" + Me(run).Diamond) && game.Shows("DiamondLotteryUI/ApplyBtn"));
         }
     }
 
