@@ -135,13 +135,14 @@ public class UICamera : MonoBehaviour
 	}
 
 	/// <summary>
-	/// A finger put down on target and held there: OnPress(true). False when no touch lands on it
-	/// (inactive, or its collider off).
+	/// A finger put down on target and held there: OnPress(true), and the device's touch (Input)
+	/// until it is lifted. False when no touch lands on it (inactive, or its collider off).
 	/// </summary>
 	static public bool SimulatePress (GameObject target)
 	{
 		if (!IsTouchable(target)) return false;
 		TouchAt(target.transform.position, target.layer);
+		Input.Hold(lastTouchPosition, true);
 		TouchPressObject = target;
 		mDragged = target;
 		mMoved = false;
@@ -159,6 +160,7 @@ public class UICamera : MonoBehaviour
 		if (mDragged == null) return;
 		Vector2 from = lastTouchPosition;
 		TouchAt(pos, mDragged.layer);
+		Input.Hold(lastTouchPosition, true);
 		Vector2 delta = lastTouchPosition - from;
 		mMoved |= delta != Vector2.zero;
 		mDragged.SendMessage("OnDrag", delta, SendMessageOptions.DontRequireReceiver);
@@ -175,6 +177,7 @@ public class UICamera : MonoBehaviour
 		GameObject pressed = mDragged;
 		mDragged = null;
 		TouchPressObject = null;
+		Input.Hold(lastTouchPosition, false);
 		if (pressed == null) return;
 		current = FindCameraFor(pressed.layer);
 		pressed.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);

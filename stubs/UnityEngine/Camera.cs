@@ -7,8 +7,11 @@ namespace UnityEngine
     public sealed class Camera : Behaviour
     {
         public float fieldOfView { get; set; } = 60f;
-        public bool orthographic { get; set; }
-        public float orthographicSize { get; set; } = 5f;
+        // Kept as fields, as a scene file keeps them (Scenes.txt: "Camera m_Orthographic=True m_OrthographicSize=N").
+        bool m_Orthographic;
+        float m_OrthographicSize = 5f;
+        public bool orthographic { get { return m_Orthographic; } set { m_Orthographic = value; } }
+        public float orthographicSize { get { return m_OrthographicSize; } set { m_OrthographicSize = value; } }
         public float nearClipPlane { get; set; } = 0.3f;
         public float farClipPlane { get; set; } = 1000f;
         public float depth { get; set; }

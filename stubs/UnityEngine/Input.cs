@@ -1,4 +1,4 @@
-// Stands in for the Unity engine: Input of a device touched only by the host's taps that the UI does not take.
+// Stands in for the Unity engine: Input of a device touched only by the host's taps that the UI does not take, and by its held or dragged finger.
 namespace UnityEngine
 {
     public enum KeyCode
@@ -18,14 +18,21 @@ namespace UnityEngine
     {
         static Vector2 s_Tap;
         static int s_TapFrame = -2;
+        static bool s_Held;
 
-        // A tap is one touch, down through the frame after it lands.
-        public static int touchCount { get { return Time.frameCount - s_TapFrame == 1 ? 1 : 0; } }
+        // A tap is one touch, down through the frame after it lands; a held finger is one until it is lifted.
+        public static int touchCount { get { return s_Held || Time.frameCount - s_TapFrame == 1 ? 1 : 0; } }
 
         public static void Tap(Vector2 position)
         {
             s_Tap = position;
             s_TapFrame = Time.frameCount;
+        }
+
+        public static void Hold(Vector2 position, bool held)
+        {
+            s_Tap = position;
+            s_Held = held;
         }
         // As on a phone (Input.simulateMouseWithTouches), the first touch is mouse button 0 too:
         // down and held while it lasts, up in the frame after, and the mouse stays where it was.
