@@ -2932,6 +2932,14 @@ public partial class Client : Singleton<Client>
         }
     }
 
+    public static void DoStopDragSkillClass()
+    {
+        if (Client.Instance.StopDragSkillClass != null)
+        {
+            Client.Instance.StopDragSkillClass();
+        }
+    }
+
     public static void DoTitleAdd(PBTitle title)
     {
         if (Client.Instance.TitleAdd != null)

@@ -169,6 +169,21 @@ public class RoleSkillClassCell : MonoBehaviour
 		}
 	}
 	
+	void OnPress(bool isPressed)
+	{
+		isStillPress = isPressed;
+		if(isPressed)
+		{
+			StartCoroutine(WaitToProcessPress());
+		}
+		else if(mIsPress)
+		{
+			mIsPress = false;
+			PutChildrenWidgetUpOrDown(false);
+			Client.DoStopDragSkillClass();
+		}
+	}
+	
 	/// <summary>
 	/// A press becomes a drag only if it is still held after 0.1 seconds.
 	/// </summary>
@@ -179,6 +194,7 @@ public class RoleSkillClassCell : MonoBehaviour
 		if(isStillPress)
 		{
 			mIsPress = true;
+			PutChildrenWidgetUpOrDown(true);
 		}
 	}
 	/// <summary>

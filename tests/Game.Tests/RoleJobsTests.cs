@@ -12,6 +12,7 @@ using Xunit;
 public class RoleJobsTests
 {
     public const int Fireball = 301;
+    const int FrostBolt = 302;
 
     [Fact]
     public void ASkillGoesUpALevelForItsGoldAndWaitsForTheRolesLevel()
@@ -55,9 +56,18 @@ public class RoleJobsTests
             Role role = run.Server.State.Roles()[0];
             game.Until(() => game.ShowsText("Level up!") && role.Skills.Find(k => k.skill_id == Fireball)?.level == 1);
             game.Until(() => game.Label("SkillCell/Level") == "[ff6000]Lv 1/5[-]");
+            game.Click("Bar/Slot0");
+            game.Until(() => game.Label("SkillClass0/Key") == "1");
+            // the second class's Frost Bolt on key 2; the first class's cell dragged onto its place swaps their places and keys
+            game.Click("SkillClass1");
+            game.Click("RoleSkillUI/UpdateBtn");
+            game.Until(() => game.Label("SkillCell/Name") == "[fff8e7]Frost Bolt[-]" && game.Label("SkillCell/Level") == "[ff6000]Lv 1/5[-]");
             game.Click("Bar/Slot1");
-            game.Until(() => game.Label("SkillClass0/Key") == "2");
+            game.Until(() => game.Label("SkillClass1/Key") == "2");
+            Assert.Equal("", game.Do("drag SkillClass0 SkillClass1"));
+            game.Until(() => game.Label("SkillClass0/Key") == "2" && game.Label("SkillClass1/Key") == "1");
             Assert.Equal(1, role.Skills.Find(k => k.skill_id == Fireball).pos);
+            Assert.Equal(0, role.Skills.Find(k => k.skill_id == FrostBolt).pos);
 
             // the reset button offers the scroll the bag holds; the server takes it and the skill comes off the bar
             game.Click("RoleSkillUI/ResetBtn");
