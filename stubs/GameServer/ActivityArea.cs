@@ -28,6 +28,8 @@ namespace GameServer
         public const int ConfigStarUpDiamond = 316;
         public const int ConvoyMaxStar = 7;
         public const int PayGold = 1;
+        //--- a rob is fought in the client's arena scene, 1001 while no GameScene row is one (Client.GetPVPAsyncScene)
+        public const int WrestScene = 1001;
 
         //--- the roulette: free and paid spins a day, the diamonds a paid spin costs, the score a spin gives
         public const int RouletteFree = 1;
@@ -231,7 +233,8 @@ namespace GameServer
                 return;
             }
             role.WrestTarget = target;
-            session.Send(NetOpcodes_S2CEnum.S2C_CONVOY_WREST, new S2CConvoyWrest() { player_attr = PvpArea.Attr(target), convoy_obj = 1 });
+            role.InScene = WrestScene;
+            session.Send(NetOpcodes_S2CEnum.S2C_CONVOY_WREST, new S2CConvoyWrest() { player_attr = BossArea.Fighter(target), convoy_obj = 1 });
         }
 
         /// <summary>
@@ -247,6 +250,7 @@ namespace GameServer
                 return;
             }
             role.WrestTarget = null;
+            role.InScene = 0;
             role.Wrests++;
             bool won = result == 1;
             role.ConvoyLogs.Insert(0, new PBConvoyLog() { type = won ? 2 : 3, obj_name = target.Name });

@@ -93,7 +93,7 @@ namespace GameServer
         }
 
         /// <summary>
-        /// A role in a boss fight, as the fight's scene makes it: its battle attributes by its profession.
+        /// A role in a boss fight (or the copy a rob fights), as the fight's scene makes it: its battle attributes by its profession.
         /// </summary>
         public static PlayerAttr Fighter(Role role)
         {
