@@ -45,6 +45,8 @@ namespace GameServer
                 Error(session, LoginHandler.ErrorAccountNameTaken);
                 return;
             }
+            // a name of the player's choice, not a guest passport: bound
+            account.Bind = 1;
             S2CCreateUser created = new S2CCreateUser();
             created.user_name = account.UserName;
             session.Send(NetOpcodes_S2CEnum.S2C_CREATE_USER, created);

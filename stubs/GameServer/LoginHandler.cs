@@ -179,7 +179,6 @@ namespace GameServer
                 return;
             }
             session.Account = account;
-            session.Role = null;
             LogOutElsewhere(session);
             session.Send(NetOpcodes_S2CEnum.S2C_AUTH_SUCCESS, Passport(account));
         }

@@ -96,6 +96,9 @@ public class AccountTests
             game.Click("Form/RegisterBtn");
             UntilServer(game, () => run.Server.State.Auth("player01", HashSecurity.Encrypt("player01 secret1")) != null);
             game.Until(() => game.Pref("arther_user") == "player01");
+            // the page's bind button, for an account of a name chosen, reads the account's name again
+            game.Click("Acount/m_BindBtn");
+            game.Until(() => game.Label("Acount/lblBendName") == "player01");
 
             game.Click("Form/QuickLoginBtn");
             game.Until(() => game.Pref("arther_user") != "player01");
@@ -112,6 +115,8 @@ public class AccountTests
             game.Until(() => game.ShowsText(HostRun.Text(3056)) && !game.Shows("PasswordUI"));
             Assert.NotNull(run.Server.State.Auth("player03", HashSecurity.Encrypt("player03 secret4")));
             Assert.Null(run.Server.State.Auth("player03", HashSecurity.Encrypt("player03 secret3")));
+            // the role played on through the new logins
+            Assert.NotNull(run.Server.State.SessionOf(run.Server.State.Roles()[0]));
         }
     }
 
