@@ -31,6 +31,8 @@ namespace GameServer
         public const int MaxQuestStar = 5;
         public const int RefreshDailyDiamonds = 10;
         public const int FinishDailyDiamonds = 20;
+        //--- the client's Client.TENTHOUSAND: a reward tier's rates are in ten-thousandths
+        public const int TenThousand = 10000;
 
         public const int StateCannotAccept = 1;
         public const int StateAcceptable = 2;
@@ -344,7 +346,8 @@ namespace GameServer
 
         /// <summary>
         /// A finishable quest is handed in for its reward tier's diamonds (Quest_EveryDayBuy Cost); one
-        /// still accepted only directly, for FinishDailyDiamonds more.
+        /// still accepted only directly, for FinishDailyDiamonds more. It gives the daily award at the
+        /// tier's rates.
         /// </summary>
         private void FinishDaily(GameSession session, C2SDailyQuest req, bool direct)
         {
@@ -368,10 +371,46 @@ namespace GameServer
                     return;
                 }
                 role.QuestStates[req.quest_id] = StateFinished;
+                GiveAwards(session, DailyAwards(role, buy.Int(req.buy_id, "Num"), buy.Int(req.buy_id, "Flower_Num")));
                 DayCount(session, DayCountEnum.DC_DAILY_QUEST, Dailies(role, true));
                 PBInt resp = new PBInt();
                 resp.int_value = req.quest_id;
                 session.Send(NetOpcodes_S2CEnum.S2C_DAILY_QUEST_FINISHED, resp);
+            }
+        }
+
+        /// <summary>
+        /// The award the client shows for a daily quest (QuestData.DailyAwardText and the cell's
+        /// flowers), the Daily table's row of the role's level: Daily_Exp below GameConfig 96's level,
+        /// Daily_Money from it, and Daily_Flower flowers (the FlowerNumber row's FlowerID item), each
+        /// times its rate in ten-thousandths (a reward tier's Num and Flower_Num).
+        /// </summary>
+        private static List<PBAward> DailyAwards(Role role, int rate, int flowerRate)
+        {
+            Tables daily = Tables.Get("Daily");
+            bool exp = role.Level < Tables.GameConfig.Int(96, "Param");
+            List<PBAward> awards = new List<PBAward>();
+            awards.Add(new PBAward() { type = exp ? SceneArea.AwardExp : SceneArea.AwardMoney, param1 = (long)daily.Int(role.Level, exp ? "Daily_Exp" : "Daily_Money") * rate / TenThousand });
+            awards.Add(new PBAward() { type = AwardArea.AwardItem, param1 = Tables.Get("FlowerNumber").Int(1, "FlowerID"), param2 = daily.Int(role.Level, "Daily_Flower") * flowerRate / TenThousand });
+            return awards;
+        }
+
+        private static void GiveAwards(GameSession session, List<PBAward> awards)
+        {
+            foreach (PBAward award in awards)
+            {
+                if (award.type == SceneArea.AwardExp)
+                {
+                    SceneArea.GiveExp(session, award.param1);
+                }
+                else if (award.type == SceneArea.AwardMoney)
+                {
+                    BagArea.SetMoney(session, session.Role.Money + award.param1);
+                }
+                else if (award.param2 > 0)
+                {
+                    BagArea.GiveItem(session, (int)award.param1, award.param2);
+                }
             }
         }
 

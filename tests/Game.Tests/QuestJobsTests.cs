@@ -70,6 +70,8 @@ public class QuestJobsTests
             game.Until(() => me.QuestStates[101] == QuestArea.StateFinished && !game.Shows("DailyItem/m_DiamondBtn") && game.Do("dump").Contains(string.Format(HostRun.Text(40327), 1, 1)));
             Assert.Equal(5, me.Diamond);
             Assert.Equal(2, me.QuestStars[101]);
+            // the first tier's award at level 20: the Daily row's exp (below GameConfig 96's level 30) and a rose
+            game.Until(() => game.Label("ExpLbl") == "6000 / 40000" && BagArea.CountItems(me, 20001) == 1);
         }
     }
 
