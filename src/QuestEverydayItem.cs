@@ -4,7 +4,7 @@ using net_protocol;
 /// <summary>
 /// Everyday task list cell: the daily quest cell showing a task (its text and progress) instead of
 /// a quest; with a null task it shows the header. A done task's award is taken with the accept
-/// button.
+/// button. Its awards show as the daily cell shows a daily quest's.
 /// </summary>
 public class QuestEverydayItem : QuestDailyItem
 {
@@ -22,6 +22,19 @@ public class QuestEverydayItem : QuestDailyItem
         m_QuestName.text = task.description;
         m_QuestDesc.text = task.current_value + "/" + task.xml_value;
         m_AcceptBtn.SetActive(!task.is_award && task.current_value >= task.xml_value);
+        m_Award.text = CDataMgr.GetText(8276);
+        m_Award2.text = string.Empty;
+        foreach (PBAward award in task.awards)
+        {
+            if (award.type == (int)PBAwardType.PBAwardType_ITEM)
+            {
+                m_Award2.text = "x" + award.param2;
+            }
+            else
+            {
+                m_Award.text += CDataMgr.GetText(award.type == (int)PBAwardType.PBAwardType_EXP ? EClientText.E_CT_3003 : EClientText.E_CT_3004) + "[6fff20]" + award.param1 + "[-]";
+            }
+        }
     }
 
     void OnAcceptBtnClick()

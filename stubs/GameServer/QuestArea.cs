@@ -414,7 +414,8 @@ namespace GameServer
             }
         }
 
-        //--- H04: the everyday tasks, one a daily quest: done once it is finished, its award taken once
+        //--- H04: the everyday tasks, one a daily quest: done once it is finished, its award (the
+        //--- quest's, as its daily cell shows it) taken once
 
         private static PBTaskInfo Task(Role role, int questId)
         {
@@ -425,6 +426,7 @@ namespace GameServer
             task.xml_value = 1;
             task.current_value = StateOf(role, questId) == StateFinished ? 1 : 0;
             task.is_award = role.TaskAwards.Contains(questId);
+            task.awards.AddRange(DailyAwards(role, TenThousand, TenThousand));
             return task;
         }
 
@@ -470,6 +472,7 @@ namespace GameServer
                 }
                 role.TaskAwards.Add(req.task_id);
                 task.is_award = true;
+                GiveAwards(session, task.awards);
                 session.Send(NetOpcodes_S2CEnum.S2C_EVERYDAY_AWARD, task);
             }
             Tasks(session);

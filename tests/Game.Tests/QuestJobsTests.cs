@@ -88,10 +88,14 @@ public class QuestJobsTests
             game.Until(() => game.Label("EverydayCount/Label") == "1");
             game.Click("Tabs/EverydayTab");
             game.Until(() => game.Label("EverydayCellUI/m_QuestName") == "Wolf Hunt" && game.Label("EverydayCellUI/m_QuestDesc") == "1/1");
+            // the daily quest's award, as its daily cell shows it: the Daily row of level 1
+            Assert.Equal("x1", game.Label("EverydayCellUI/m_Award2"));
             game.Click("EverydayCellUI/m_AcceptBtn");
             // the client keeps the task list the server sends after the award
             dynamic quests = game.GameType("Client").GetProperty("QuestMgr").GetValue(null);
             game.Until(() => me.TaskAwards.Contains(101) && quests.EverydayInfo[0].is_award);
+            Assert.Equal(1, BagArea.CountItems(me, 20001));
+            Assert.Equal(2, me.Level);
             // the cell shown again (a put-aside one, reset as it comes back) has no button for a taken award
             game.Click("Tabs/AcceptedTab");
             game.Click("Tabs/EverydayTab");
