@@ -11,7 +11,7 @@ namespace GameServer
     /// Friends are kept on both roles; an application waits on the role applied to until it
     /// passes or refuses it. A role is online while the session it last used is open; chat goes
     /// to the online roles. Stamina is sent once a friend and waits on the friend as a present
-    /// until collected.
+    /// until collected, which gives him PresentStaminaValue.
     /// </summary>
     public class SocialArea : RequestArea
     {
@@ -31,6 +31,9 @@ namespace GameServer
         public const int PresentWaiting = 1;
         public const int PresentCollected = 2;
         public const int PresentShop = 14;
+        //--- the stamina a friend's gift gives, up to GameConfig 124 (MaxStamina)
+        public const int PresentStaminaValue = 5;
+        public const int ConfigMaxStamina = 124;
 
         public override void Register(Dictionary<int, Action<GameSession, MemoryStream>> routes)
         {
@@ -271,6 +274,15 @@ namespace GameServer
             PBLong resp = new PBLong();
             resp.long_value = req.present_Id;
             session.Send(NetOpcodes_S2CEnum.S2C_GET_GIFT, resp);
+            GiveStamina(session, role);
+        }
+
+        private static void GiveStamina(GameSession session, Role role)
+        {
+            role.Stamina = Math.Min(Tables.GameConfig.Int(ConfigMaxStamina, "Param"), role.Stamina + PresentStaminaValue);
+            PBLong stamina = new PBLong();
+            stamina.long_value = role.Stamina;
+            session.Send(NetOpcodes_S2CEnum.S2C_STAMINA, stamina);
         }
 
         /// <summary>
@@ -290,6 +302,7 @@ namespace GameServer
                     PBLong collected = new PBLong();
                     collected.long_value = present.presentId;
                     session.Send(NetOpcodes_S2CEnum.S2C_GET_GIFT, collected);
+                    GiveStamina(session, role);
                 }
             }
             session.Send(NetOpcodes_S2CEnum.S2C_GET_GIFT_QUICKLY, new PBInt());
@@ -532,7 +545,8 @@ namespace GameServer
         public List<long> FriendIds = new List<long>();
         //--- the roles that applied to this one and wait for its answer
         public List<long> ApplicantIds = new List<long>();
-        //--- a role of the server's own (--other-roles), which takes a friend application at once
+        //--- a role of the server's own (--other-roles), which takes a friend application at once and
+        //--- sends its new friend stamina
         public bool TakesFriends;
         //--- the friends this role has sent stamina
         public List<long> StaminaSentTo = new List<long>();
@@ -763,6 +777,7 @@ namespace GameServer
                 {
                     Role passed;
                     PassApplication(target, applicant.RoleId, out passed);
+                    SendStamina(target, applicant.RoleId);
                 }
                 return 0;
             }

@@ -54,7 +54,7 @@ public class SocialJobsTests
             game.Click("MessageBox/m_OkBtn");
             game.Until(() => cara.FriendIds.Count == 0 && !game.Shows("DeleteCell"));
 
-            // a role of the server's own (--other-roles) takes an application at once
+            // a role of the server's own (--other-roles) takes an application at once and sends the new friend stamina
             Role other = run.Server.State.ArenaRanking[0];
             game.Click("MyFriendsTab");
             game.Type("MyFriends/Search", other.Name);
@@ -62,6 +62,7 @@ public class SocialJobsTests
             game.Until(() => game.Label("SearchFriendCell/RoleName") == other.Name);
             game.Click("SearchFriendCell/InviteBtn");
             game.Until(() => game.Label("FriendMainCell/RoleName") == other.Name);
+            Assert.Equal(other.RoleId, Assert.Single(Me(run, game).FriendPresents).fromRoleId);
         }
     }
 
@@ -119,7 +120,7 @@ public class SocialJobsTests
             game.Until(() => game.Label("GiftCell/RoleName") == "Bob" && game.Label("GetGiftBtn/Label") == "Collect" && game.Label("SendGiftBtn/Label") == "Send");
 
             game.Click("GiftCell/GetGiftBtn");
-            game.Until(() => game.Label("GetGiftBtn/Label") == "Collected");
+            game.Until(() => game.Label("GetGiftBtn/Label") == "Collected" && game.Label("m_LabelStamina") == 100 + SocialArea.PresentStaminaValue + "/200");
             game.Click("GiftCell/SendGiftBtn");
             game.Until(() => game.Label("SendGiftBtn/Label") == "Sent");
             Assert.Equal(SocialArea.PresentWaiting, bob.FriendPresents[0].status);
@@ -149,7 +150,7 @@ public class SocialJobsTests
             game.Click("Tabs/GiftTab");
             game.Until(() => game.Label("GetGiftBtn/Label") == "Collect");
             game.Click("FriendGift/OneKeyBtns/GetAllBtn");
-            game.Until(() => game.ShowsText(HostRun.Text(41508)) && game.Label("GetGiftBtn/Label") == "Collected");
+            game.Until(() => game.ShowsText(HostRun.Text(41508)) && game.Label("GetGiftBtn/Label") == "Collected" && game.Label("m_LabelStamina") == 100 + SocialArea.PresentStaminaValue + "/200");
             game.Click("FriendGift/OneKeyBtns/GiveAllBtn");
             game.Until(() => game.ShowsText(HostRun.Text(41507)) && game.Label("SendGiftBtn/Label") == "Sent");
             Assert.Equal(new long[] { bob.RoleId }, me.StaminaSentTo.ToArray());
