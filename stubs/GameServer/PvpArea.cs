@@ -254,6 +254,8 @@ namespace GameServer
             left.int_value = ArenaFights - role.ArenaFought;
             session.Send(NetOpcodes_S2CEnum.S2C_ARENA_COUNT, left);
             DayCount(session, DayCountEnum.DC_ARENA, left.int_value);
+            // the fights fought, the daily award's condition
+            session.Send(NetOpcodes_S2CEnum.S2C_DATA_COUNT, new PBCount() { id = AwardArea.CountArenaFights, count = role.ArenaFought });
         }
 
         /// <summary>

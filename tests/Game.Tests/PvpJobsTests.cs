@@ -1,3 +1,5 @@
+using System;
+using System.Reflection;
 using GameServer;
 using Xunit;
 
@@ -68,6 +70,9 @@ public class PvpJobsTests
             game.Until(() => game.Shows("PvpAsync/Info0/Label"), 30f);
             Assert.Equal("You lost to " + run.Server.State.ArenaRanking[1].Name + ".", game.Label("PvpAsync/Info0/Label"));
             Assert.Equal("Fights left today: 0", game.Label("PvpAsync/m_PKCountLabel"));
+            // the fights fought, the arena's daily award's condition
+            object client = game.GameType("Client").GetProperty("Instance", BindingFlags.Static | BindingFlags.Public | BindingFlags.FlattenHierarchy).GetValue(null);
+            Assert.Equal(PvpArea.ArenaFights, client.GetType().GetMethod("QueryDataCountByEnum").Invoke(client, new[] { Enum.ToObject(game.GameType("DataCountEnum"), AwardArea.CountArenaFights) }));
 
             game.Click("PvpAsync/VipAddNumBtn");
             game.Until(() => game.Shows("MessageBox/m_OkBtn"));
