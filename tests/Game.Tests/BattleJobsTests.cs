@@ -483,14 +483,16 @@ public class BattleJobsTests
     }
 
     [Fact]
-    public void D13_ANewRoleWithNoStagePassedFightsTheNewbieBattleToItsEndDialogAndScene2()
+    public void D13_ANewRoleWithNoStagePassedFightsTheNewbieBattleToItsEndDialogAndNamesItselfInScene2()
     {
-        using (HostRun run = new HostRun("--new-role-scenes", ""))
+        using (HostRun run = new HostRun("--new-role-scenes", "", "--other-roles", "1"))
         {
+            string taken = run.Server.State.Roles().Single().Name;
             HostGame game = run.Game(HostRun.NewDevice());
             game.LogIn();
             game.CreateRole(2);
             game.Until(() => game.Level == "PvPScene" && Lives(game).Count == 2, 40f);
+            var me = run.Server.State.Roles().Single(r => r.Name != taken);
             game.Attack(() => game.Shows("NewbieSceneEndDialog"));
             // a wolf half dead: the end dialog, its text after the fade; a tap shows it all, the next passes scene 1
             // and enters scene 2
@@ -499,8 +501,17 @@ public class BattleJobsTests
             game.Until(() => game.Shows("NewbieSceneEndDialog/Hint"));
             game.Do("wait 0.5");
             game.Click("Center/NewbieSceneEndDialog");
-            game.Until(() => ActivityJobsTests.Me(run).PassedScenes.Contains(1) && ActivityJobsTests.Me(run).InScene == 2);
-            game.Until(() => game.Level == "GameHall" && ActivityJobsTests.Me(run).PassedScenes.Contains(2), 40f);
+            game.Until(() => me.PassedScenes.Contains(1) && me.InScene == 2);
+            // scene 2's dialog ends in the naming window (the server's name offered): another role's name is refused,
+            // the one typed is bound and the dialog closes
+            game.Until(() => game.Shows("Center/Dialog") && game.Shows("UICreteRoleNameGo/RandomBtn"), 30f);
+            game.Type("UICreteRoleNameGo/NameInput", taken);
+            game.Click("UICreteRoleNameGo/ConfirmBtn");
+            game.Until(() => game.ShowsText(HostRun.Text(-100105)));
+            game.Type("UICreteRoleNameGo/NameInput", "Aldric");
+            game.Click("UICreteRoleNameGo/ConfirmBtn");
+            game.Until(() => !game.Shows("Center/Dialog") && !game.Shows("UICreteRoleNameGo"));
+            game.Until(() => game.Level == "GameHall" && me.PassedScenes.Contains(2) && (game.Label("role_name_lbl") ?? "").Contains("Aldric"), 40f);
         }
     }
 }
