@@ -211,9 +211,8 @@ public class GrowthMoreJobsTests
             game.Click("ThroneSceneUI(Clone)/EnterBtn");
             game.Until(() => game.Level == "PvPScene", 30f);
             Assert.Equal(2, role.GodWeaponEntries);
-            // its wolves killed, the win's confirm leads back to the dungeon's map with the stage passed
-            game.Do("wait 2");
-            game.Attack(() => !game.Shows("Attackstick"));
+            // Forest Road, a survival stage with no wolves: won once its 2 s are up, the win's confirm leads back to
+            // the dungeon's map with the stage passed
             game.Until(() => game.Shows("SummaryUI/Win/Panel"), 30f);
             game.Click("SummaryUI/Win/Panel");
             game.Until(() => game.Shows("SummaryUI/Win/Panel/ConfirmButton"));

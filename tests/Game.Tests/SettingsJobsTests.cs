@@ -103,8 +103,9 @@ public class SettingsJobsTests
             Assert.True(game.ShowsText(HostRun.Text(10423)) && game.Shows("LabelAndStar/Star1#1") && !game.Shows("LabelAndStar/Star2#1"));
             game.Click("MainPage/NewCell/JoinBtn");
             game.Until(() => game.ShowsText(HostRun.Text(1100)));
-            game.Click("Tabs/LeftBtnCell");
-            game.Until(() => !game.ShowsText("The arena"));
+            // the second tab's row (the Help rows fill the first three tabs)
+            game.Click("Tabs/LeftBtnCell#1");
+            game.Until(() => game.ShowsText("Gangs") && !game.ShowsText("The arena"));
         }
     }
 
