@@ -493,7 +493,7 @@ public class GangJobsTests
             run.Server.State.TerritoryOwners[1] = run.Server.State.Gangs[0];
             game.Click("GangActivity/ActivityUI/BtnList/Activity_Item_Cell_3");
             game.Click("GangActivity/ActivityUI/m_EnterBtn");
-            game.Until(() => game.Shows("GangCityUI/Grid/Cell0"));
+            game.Until(() => !string.IsNullOrEmpty(game.Label("GangCityUI/m_CityName")));
             game.Click("GangCityUI/Grid/Cell0");
             game.Until(() => game.Label("GangCityUI/m_OccupyGangName") == "Holder: [fff8e7]Lions[-]");
             long before = me.Money;
@@ -512,12 +512,12 @@ public class GangJobsTests
     }
 
     /// <summary>
-    /// The calendar's territory entry, the first city and the map's bid button: the city's auction.
+    /// The calendar's territory entry (its city of the day chosen), the first city and the map's bid button: the city's auction.
     /// </summary>
     static void OpenCity(HostGame game)
     {
         game.Click("GangActivity/ActivityUI/m_EnterBtn");
-        game.Until(() => game.Shows("GangCityUI/Grid/Cell0"));
+        game.Until(() => !string.IsNullOrEmpty(game.Label("GangCityUI/m_CityName")));
         game.Click("GangCityUI/Grid/Cell0");
         game.Click("GangCityUI/BidBtn");
         game.Until(() => game.Label("GangCityUI/Auction/cityName") == "Stone Ford");
