@@ -284,11 +284,11 @@ public class GrowthJobsTests
             game.Until(() => game.Shows("Camera/info/GhostDetailUI/EquipBtn"));
             game.Click("GhostDetailUI/EquipBtn");
             game.Until(() => game.Label("GhostUI/OnFightNumLbl") == "1/1");
-            // the soul on show is tamed for its quality's two stones (Soul_Star) into its next star's soul
+            // the soul on show is tamed for its quality's two stones (Soul_Star) into its next star's soul (the info panel's two stars)
             game.Click("Camera/TameBtn");
             game.Until(() => game.Label("GhostTameUI/TameCellCount") == "[6fff21]2/2[-]");
             game.Click("GhostTameUI/TameBtn");
-            game.Until(() => game.Label("GhostTameUI/TameCellCount") == "[ff0000]?/?[-]");
+            game.Until(() => game.Label("GhostTameUI/TameCellCount") == "[ff0000]?/?[-]" && game.Shows("Camera/info/Stars/Stars1"));
             Assert.Equal("[1eff00]Wisp Blade+[-]", game.Label("GhostTameUI/Final_SkillName"));
             Role role = run.Server.State.Roles()[0];
             Assert.Equal(0, BagArea.CountItems(role, TamingStone));
