@@ -70,6 +70,8 @@ namespace Host
             string[] words = line.Trim().Split(new[] { ' ' }, 2, StringSplitOptions.RemoveEmptyEntries);
             if (words.Length == 0 || words[0].StartsWith("#")) return "";
             string arg = words.Length > 1 ? words[1].Trim() : "";
+            // a finger lands in a frame of its own, after what the last command showed has started
+            if (words[0] == "click" || words[0] == "press" || words[0] == "drag" || words[0] == "type") Frame();
             switch (words[0])
             {
                 case "dump":
