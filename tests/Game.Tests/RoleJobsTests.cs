@@ -64,7 +64,7 @@ public class RoleJobsTests
             game.Click("RoleSkillUI/UpdateBtn");
             game.Until(() => game.ShowsText(HostRun.Text(RoleArea.ErrorSkillPoints)));
             game.Click("Bar/Slot0");
-            game.Until(() => game.Label("SkillClass0/Key") == "1");
+            game.Until(() => game.Label("SkillClass0/Key") == "1" && game.Label("SkillClass0/Name") == "Fire");
             // the second class's Frost Bolt on key 2; the first class's cell dragged onto its place swaps their places and keys
             game.Click("SkillClass1");
             game.Click("RoleSkillUI/UpdateBtn");
