@@ -31,7 +31,8 @@ public class SettingsJobsTests
             dynamic config = ((dynamic)game.GameType("Singleton`1").MakeGenericType(game.GameType("Client")).GetProperty("Instance").GetValue(null)).systemConfig;
             Assert.Equal(0f, (float)config.Volume);
             Assert.Equal(0f, (float)config.Backmusic);
-            Assert.True((bool)config.UseEightWayJoystick);
+            // the 8-way stick is the first run's choice: the tap turns it to the whole circle
+            Assert.False((bool)config.UseEightWayJoystick);
             game.Click("OptionsUI/CloseBtn");
             game.Click("OptionsUI/CloseBtn");
             game.Until(() => !game.Shows("MainUIPanel/OptionsUI"));
