@@ -100,9 +100,7 @@ namespace GameServer
             role.Stamina = Math.Min(200, role.Stamina + StaminaBought);
             BagArea.SendBalance(session);
             DayCount(session, DayCountEnum.DC_STAMINA_BUY, n);
-            PBLong stamina = new PBLong();
-            stamina.long_value = role.Stamina;
-            session.Send(NetOpcodes_S2CEnum.S2C_STAMINA, stamina);
+            SceneArea.SendStamina(session);
             session.SendEmpty(NetOpcodes_S2CEnum.S2C_STAMINA_BUY_SUCCESS);
         }
 

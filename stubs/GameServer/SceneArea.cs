@@ -269,9 +269,7 @@ namespace GameServer
                 return;
             }
             role.Stamina -= scenes.Int(sceneId, "CostTili");
-            PBLong stamina = new PBLong();
-            stamina.long_value = role.Stamina;
-            session.Send(NetOpcodes_S2CEnum.S2C_STAMINA, stamina);
+            SendStamina(session);
             if (hero)
             {
                 role.SceneDayCounts[sceneId] = used + 1;
@@ -442,6 +440,16 @@ namespace GameServer
             BagArea.SetMoney(session, role.Money + award.param1 * (req.buy_reward_times - 1));
         }
 
+        /// <summary>
+        /// The role's stamina, as the client shows it.
+        /// </summary>
+        public static void SendStamina(GameSession session)
+        {
+            PBLong stamina = new PBLong();
+            stamina.long_value = session.Role.Stamina;
+            session.Send(NetOpcodes_S2CEnum.S2C_STAMINA, stamina);
+        }
+
         public static void GiveExp(GameSession session, long exp)
         {
             Role role = session.Role;
@@ -513,9 +521,7 @@ namespace GameServer
                 resp.awards.Add(run);
             }
             role.Stamina -= cost * count;
-            PBLong stamina = new PBLong();
-            stamina.long_value = role.Stamina;
-            session.Send(NetOpcodes_S2CEnum.S2C_STAMINA, stamina);
+            SendStamina(session);
             BagArea.SetMoney(session, money);
             session.Send(NetOpcodes_S2CEnum.S2C_HANG_ACTION, resp);
         }

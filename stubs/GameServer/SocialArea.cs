@@ -280,9 +280,7 @@ namespace GameServer
         private static void GiveStamina(GameSession session, Role role)
         {
             role.Stamina = Math.Min(Tables.GameConfig.Int(ConfigMaxStamina, "Param"), role.Stamina + PresentStaminaValue);
-            PBLong stamina = new PBLong();
-            stamina.long_value = role.Stamina;
-            session.Send(NetOpcodes_S2CEnum.S2C_STAMINA, stamina);
+            SceneArea.SendStamina(session);
         }
 
         /// <summary>
