@@ -18,11 +18,13 @@ public class FamousUI : MonoBehaviour {
 
     void Awake()
     {
+        Singleton<Client>.Instance.CityStatueUpdate += RefreshUI;
         CClientSendMessage.SendGetCityStatue();
     }
 
     void OnDestroy()
     {
+        Singleton<Client>.Instance.CityStatueUpdate -= RefreshUI;
     }
 
     void RefreshUI()

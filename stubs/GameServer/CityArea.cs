@@ -56,11 +56,26 @@ namespace GameServer
 
         /// <summary>
         /// The statues of the cross-server seasons' champions (a PBStatue each): the stand-in plays
-        /// no cross-server season, so it has none to list.
+        /// no season, so only the champions the start made (--statues N) stand, as the first
+        /// season's of the areas (PV_Part rows) in turn.
         /// </summary>
         void Statues(GameSession session)
         {
-            session.Send(NetOpcodes_S2CEnum.S2C_CITY_STATUE, new S2CStatueList());
+            S2CStatueList list = new S2CStatueList();
+            List<int> areas = Tables.Get("PV_Part").Ids;
+            for (int i = 0; i < State.Champions.Count && i < areas.Count; i++)
+            {
+                Role champion = State.Champions[i];
+                PBStatue statue = new PBStatue();
+                statue.season = 1;
+                statue.date = State.ChampionsDate;
+                statue.area = areas[i];
+                statue.gateway_name = Settings.ForServer(champion.ServerId).ListedName;
+                statue.role_name = champion.Name;
+                statue.occupation = champion.Occupation;
+                list.statue_list.Add(statue);
+            }
+            session.Send(NetOpcodes_S2CEnum.S2C_CITY_STATUE, list);
         }
 
         /// <summary>
@@ -246,6 +261,20 @@ namespace GameServer
 
     public partial class ServerState
     {
+        //--- the first season's champions (--statues N), and the day it ended
+        public List<Role> Champions = new List<Role>();
+        public string ChampionsDate;
+
+        /// <summary>
+        /// The first count of the other roles stand as the champions of the first season, which
+        /// ended the day the server started.
+        /// </summary>
+        public void MakeChampions(int count)
+        {
+            Champions.AddRange(ArenaRanking.GetRange(0, Math.Min(count, ArenaRanking.Count)));
+            ChampionsDate = DateTime.Today.ToString("yyyy-MM-dd");
+        }
+
         /// <summary>
         /// The role (played on the session, or none) is shown in the city: the others there are told.
         /// </summary>

@@ -22,7 +22,8 @@ namespace GameServer
     /// first N of them lead a gang each, with --other-rooms N the first N hold an open room each, in turn a team
     /// tower's and a castle's (--territory-battle-in N: they bid for the cities, whose battle
     /// opens N seconds after the start; --territory-ready-in N: the bidding closes, ready for battle, N seconds
-    /// after the start). --shutdown-in N: a role entering the game is told each second that
+    /// after the start), with --statues N the first N stand as the first season's champions (the city's
+    /// statues). --shutdown-in N: a role entering the game is told each second that
     /// the server shuts down in N, N-1, ... seconds, then the server puts it off (a forced disconnect).
     /// --gm-pop-ui TYPE:TEXT: the GM's push (S2C_POP_GM_UI) to a role once it is in the hall (its first
     /// C2S_TIME_DIAMOND_SHOW): type 36 a GM mail of TEXT, another type the call to customer service.
@@ -74,6 +75,7 @@ namespace GameServer
         public List<string[]> GiftCodes = new List<string[]>();
         public int OtherGangs;
         public int OtherRooms;
+        public int Statues;
         public int TerritoryBattleIn;
         public int TerritoryReadyIn;
         //--- the servers listed, and which of them this one is (from 1)
@@ -146,6 +148,7 @@ namespace GameServer
             }
             settings.OtherGangs = IntOption(args, "--other-gangs", 0);
             settings.OtherRooms = IntOption(args, "--other-rooms", 0);
+            settings.Statues = IntOption(args, "--statues", 0);
             settings.TerritoryBattleIn = IntOption(args, "--territory-battle-in", 0);
             settings.TerritoryReadyIn = IntOption(args, "--territory-ready-in", 0);
             settings.Servers = Math.Max(1, IntOption(args, "--servers", 1));

@@ -48,6 +48,7 @@ namespace GameServer
             State.MakeOtherRoles(settings.OtherRoles, settings.CityId, settings.NewRolePassedScenes);
             State.MakeOtherGangs(settings.OtherGangs);
             State.MakeOtherRooms(settings.OtherRooms);
+            State.MakeChampions(settings.Statues);
             State.TerritoryBattleIn(settings.TerritoryBattleIn);
             State.TerritoryReadyIn(settings.TerritoryReadyIn);
             for (int id = 1; id <= settings.Servers; id++)

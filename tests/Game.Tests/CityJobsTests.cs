@@ -202,18 +202,23 @@ public class CityJobsTests
     }
 
     /// <summary>
-    /// B07: the hall of fame asks for the champions' statues as it opens; the stand-in plays no
-    /// cross-server season, so the list that comes back is empty.
+    /// B07: the hall of fame asks for the champions' statues as it opens and shows the first season's
+    /// (--statues 2) on its page; the city on map 1 raises their statues with the same names.
     /// </summary>
     [Fact]
-    public void TheHallOfFameAsksForTheChampionsStatues()
+    public void TheHallOfFameShowsTheChampionsAndTheCityTheirStatues()
     {
-        using (HostRun run = new HostRun())
+        using (HostRun run = new HostRun("--other-roles", "2", "--statues", "2"))
         {
             HostGame game = run.InCity();
-            object before = game.Call("Client", "get_CityStatus");
             game.Click("FamousBtn");
-            game.Until(() => game.Shows("FamousUI/FamousUI/NextBtn") && !ReferenceEquals(before, game.Call("Client", "get_CityStatus")));
+            game.Until(() => game.Shows("Page0/FamousAreaCell(Clone)#1") && game.Shows("PvstrideShowHero(Clone)#1"));
+            Assert.StartsWith(string.Format(HostRun.Text(3240), 1, ""), game.Label("Page0/SeasonInfo"));
+            Assert.Equal(string.Format(HostRun.Text(3241), "East"), game.Label("FamousAreaCell/Area"));
+            Assert.Equal("Stand-in One", game.Label("FamousAreaCell/Server"));
+            string name = game.Label("FamousAreaCell/Name");
+            Assert.NotEmpty(name);
+            Assert.Equal(name, game.Label("PvstrideShowHero/Head/Name"));
             game.Click("FamousBtn");
             game.Until(() => !game.Shows("MainUIPanel/FamousUI"));
         }
