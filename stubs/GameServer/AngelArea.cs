@@ -460,11 +460,7 @@ namespace GameServer
             {
                 level++;
             }
-            List<string> data = new List<string>(target.item_data.data.Split(new char[] { '#' }, StringSplitOptions.RemoveEmptyEntries));
-            data.RemoveAll(d => d.StartsWith("lvl=") || d.StartsWith("exp="));
-            data.Add("lvl=" + level);
-            data.Add("exp=" + exp);
-            BagArea.SetItemData(session, target, string.Join("#", data) + "#");
+            BagArea.SetItemData(session, target, GhostArea.WithData(GhostArea.WithData(target.item_data.data, "lvl", level), "exp", exp));
             session.SendEmpty(NetOpcodes_S2CEnum.S2C_POWER_GOD_POWER_MERGE);
         }
 
@@ -484,10 +480,7 @@ namespace GameServer
             }
             lock (role)
             {
-                List<string> data = new List<string>(item.item_data.data.Split(new char[] { '#' }, StringSplitOptions.RemoveEmptyEntries));
-                data.RemoveAll(d => d.StartsWith("lck="));
-                data.Add("lck=" + locked);
-                BagArea.SetItemData(session, item, string.Join("#", data) + "#");
+                BagArea.SetItemData(session, item, GhostArea.WithData(item.item_data.data, "lck", locked));
             }
         }
     }

@@ -275,6 +275,17 @@ namespace GameServer
             return value;
         }
 
+        /// <summary>
+        /// The data with the key's field (key=value) set to the value, put last.
+        /// </summary>
+        internal static string WithData(string data, string key, object value)
+        {
+            List<string> fields = new List<string>(data.Split(new char[] { '#' }, StringSplitOptions.RemoveEmptyEntries));
+            fields.RemoveAll(d => d.StartsWith(key + "="));
+            fields.Add(key + "=" + value);
+            return string.Join("#", fields) + "#";
+        }
+
         private void Merge(GameSession session, C2SSoulMerge req)
         {
             Role role = session.Role;
@@ -312,11 +323,7 @@ namespace GameServer
                     exp -= up;
                     level++;
                 }
-                List<string> data = new List<string>(target.item_data.data.Split(new char[] { '#' }, StringSplitOptions.RemoveEmptyEntries));
-                data.RemoveAll(d => d.StartsWith("lvl=") || d.StartsWith("exp="));
-                data.Add("lvl=" + level);
-                data.Add("exp=" + exp);
-                BagArea.SetItemData(session, target, string.Join("#", data) + "#");
+                BagArea.SetItemData(session, target, WithData(WithData(target.item_data.data, "lvl", level), "exp", exp));
                 session.SendEmpty(NetOpcodes_S2CEnum.S2C_SOUL_MERGE);
             }
         }
@@ -397,10 +404,7 @@ namespace GameServer
                     BagArea.TakeItems(session, breaks.Int(row, "NeedItem"), breaks.Int(row, "NeedItemNum"));
                     BagArea.TakeItems(session, breaks.Int(row, "NeedItem_1"), breaks.Int(row, "NeedItemNum_1"));
                 }
-                List<string> data = new List<string>(item.item_data.data.Split(new char[] { '#' }, StringSplitOptions.RemoveEmptyEntries));
-                data.RemoveAll(d => d.StartsWith("b="));
-                data.Add("b=" + level);
-                BagArea.SetItemData(session, item, string.Join("#", data) + "#");
+                BagArea.SetItemData(session, item, WithData(item.item_data.data, "b", level));
                 session.SendEmpty(NetOpcodes_S2CEnum.S2C_GHOST_BREAK);
             }
         }
