@@ -100,7 +100,7 @@ namespace GameServer
             }
             int n = role.StaminaBuys + 1;
             int cost = n <= 4 ? 20 : n <= 8 ? 40 : n <= 20 ? 80 : 200;
-            if (n > Tables.Get("Vip").Int(role.VipLevel, "Sinew") || role.Stamina >= 200)
+            if (n > Tables.Get("Vip").Int(role.VipLevel, "Sinew") || role.Stamina >= SceneArea.MaxStamina)
             {
                 Error(session, ErrorStaminaNotForSale);
                 return;
@@ -112,7 +112,7 @@ namespace GameServer
             }
             role.Diamond -= cost;
             role.StaminaBuys = n;
-            role.Stamina = Math.Min(200, role.Stamina + StaminaBought);
+            role.Stamina = Math.Min(SceneArea.MaxStamina, role.Stamina + StaminaBought);
             BagArea.SendBalance(session);
             DayCount(session, DayCountEnum.DC_STAMINA_BUY, n);
             SceneArea.SendStamina(session);

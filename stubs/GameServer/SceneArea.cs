@@ -441,6 +441,14 @@ namespace GameServer
         }
 
         /// <summary>
+        /// The stamina a buy or a gift fills up to: GameConfig 124 (MaxStamina), the client's cap.
+        /// </summary>
+        public static int MaxStamina
+        {
+            get { return Tables.GameConfig.Int(124, "Param"); }
+        }
+
+        /// <summary>
         /// The role's stamina, as the client shows it.
         /// </summary>
         public static void SendStamina(GameSession session)

@@ -31,9 +31,8 @@ namespace GameServer
         public const int PresentWaiting = 1;
         public const int PresentCollected = 2;
         public const int PresentShop = 14;
-        //--- the stamina a friend's gift gives, up to GameConfig 124 (MaxStamina)
+        //--- the stamina a friend's gift gives, up to SceneArea.MaxStamina
         public const int PresentStaminaValue = 5;
-        public const int ConfigMaxStamina = 124;
 
         public override void Register(Dictionary<int, Action<GameSession, MemoryStream>> routes)
         {
@@ -279,7 +278,7 @@ namespace GameServer
 
         private static void GiveStamina(GameSession session, Role role)
         {
-            role.Stamina = Math.Min(Tables.GameConfig.Int(ConfigMaxStamina, "Param"), role.Stamina + PresentStaminaValue);
+            role.Stamina = Math.Min(SceneArea.MaxStamina, role.Stamina + PresentStaminaValue);
             SceneArea.SendStamina(session);
         }
 
