@@ -132,7 +132,7 @@ public class AIEventControl : MonoBehaviour
     bool JudgeAttackCount(int count)
     {
         int value = 0;
-        if (m_underAttack.GroupType == (int)GroupType.Monster)
+        if (m_underAttack != null && m_underAttack.GroupType == (int)GroupType.Monster)
         {
             var enume = SceneControl.mSelf.ModelGoDicEnumerator;
             while (enume.MoveNext())
