@@ -88,7 +88,7 @@ public class AchiType1Controller : MonoBehaviour {
 				}else{
 					this.next_dis_type2 = -1;
 				}
-				this.SetActive(true);
+				this.SetActive(opened);
 			}
 		}
 		type2_opened = opened;
