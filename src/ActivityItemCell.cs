@@ -204,7 +204,7 @@ public class ActivityItemCell : MonoBehaviour
                         mDescLbl.text = CDataMgr.GetText(40314);
                         // The badge stays hidden, but isActivitying still takes the isOpening
                         // value passed here.
-                        this.AddCornerFlag(true, false);
+                        this.AddCornerFlag(false, false);
                     }
                 }
                 else
