@@ -194,6 +194,7 @@ public class ActivityUI : MonoBehaviour {
 		// para must be a boxed int activity id.
 		int activityId = (int)para;
 		mCacheOpenActivity = activityId;
+		mFindTargetCell = false;
 		StartCoroutine(WaitToSelectActivity(activityId));
 	}//end SetUIOpenData()
 
@@ -213,7 +214,7 @@ public class ActivityUI : MonoBehaviour {
 
     /// <summary>
     /// Polled by InvokeRepeating until the target cell is found. After that, mFindTargetCell blocks
-    /// further selection for the life of this instance.
+    /// further selection until SetUIOpenData requests another activity.
     /// </summary>
     private void SelectActivityCell() {
         if (mFindTargetCell)
@@ -278,10 +279,12 @@ public class ActivityUI : MonoBehaviour {
 	
 	private void SetItem(Activity ac, S2CActivityLeftSecond timeList, ref int j, ref bool isFirst) {
 		GameObject item;
+		UIDragObject o = null;
 		if (j >= m_CacheList.Count) {
 			item = NGUITools.AddChild(BtnList, Resources.Load(UIPrefabDummy.GetUIPrefabPath(normalBtnPrefabName)) as GameObject);
 			item.name = "Activity_Item_Cell_" + j;
 			m_CacheList.Add(item);
+			o = item.AddComponent<UIDragObject>();
 		} else {
 			item = m_CacheList[j];
 			item.SetActive(true);
@@ -296,8 +299,6 @@ public class ActivityUI : MonoBehaviour {
         cell.user_data = ac;
 
         cell.mAc = ac;
-
-        UIDragObject o = item.AddComponent<UIDragObject>();
 
         if (o != null) {
             o.target = rolllineBtn.transform;
@@ -336,6 +337,8 @@ public class ActivityUI : MonoBehaviour {
             currAc = data;
 			// InterfaceType selects the detail panel. Style 1 has no title. Other values show
 			// neither panel, but the award text is still set.
+			style0.gameObject.SetActive(false);
+			style1.gameObject.SetActive(false);
 			if (data.InterfaceType == 0) {
 				style0.gameObject.SetActive(true);
                 style0.lbl_time.text = data.time;
@@ -530,6 +533,7 @@ public class ActivityUI : MonoBehaviour {
 		// Rebuilds the current tab. If a preselect is pending, the target cell is searched for 0.2
 		// s later and then every 0.1 s.
 		LoadSelectData(chooseType, req);
+		CancelInvoke("SelectActivityCell");
 		if (mCacheOpenActivity != InvalidID)
 			InvokeRepeating("SelectActivityCell", 0.2f, 0.1f);
 	}//end
