@@ -204,7 +204,7 @@ public class AngelBlessBagControl : MonoBehaviour {
             AngelBlessItemCell cell = cells[slot % perPageSize];
             // The source is cleared only while it still shows the moved item's ID, so a cell
             // already refilled by another event is kept.
-            if (cell.GetItem().m_lItemID == item.m_lItemID)
+            if (cell.GetItem() != null && cell.GetItem().m_lItemID == item.m_lItemID)
             {
                 cell.SetItem(null);
             } // if.            
@@ -389,19 +389,19 @@ public class AngelBlessBagControl : MonoBehaviour {
             {
                 if (Client.AngelMgr != null)
                 {
-                    if (Client.AngelMgr.FusionBehindServerID == itemLists[i].m_lItemID)
+                    if (Client.AngelMgr.FusionBehindServerID == itemLists[start + i].m_lItemID)
                     {
                         datas[i % perPageSize].SetItem(null);
                         continue;
                     }
 
-                    if (Client.AngelMgr.FusionFrontServerID == itemLists[i].m_lItemID)
+                    if (Client.AngelMgr.FusionFrontServerID == itemLists[start + i].m_lItemID)
                     {
                         datas[i % perPageSize].SetItem(null);
                         continue;
                     }
 
-                    datas[i % perPageSize].SetItem(itemLists[i]);
+                    datas[i % perPageSize].SetItem(itemLists[start + i]);
                 }
             }
         }
