@@ -50,19 +50,19 @@ public class AngelBlessItemCell : MonoBehaviour
 	
     private void Init()
     {
-        if (m_SpriteAnim == null &&
+        if (m_bLock && m_SpriteAnim != null &&
             Client.AngelMgr != null &&
             Client.AngelMgr.AngelType != AngelType.FusionEnum)
         {
             m_SpriteAnim.Lock();
         }
 
-        if (mSpriteLock == null)
+        if (m_bLock && mSpriteLock != null)
         {
             mSpriteLock.gameObject.SetActive(false);
         }
 
-        if (mLblName == null)
+        if (m_bLock && mLblName != null)
         {
             mLblName.gameObject.SetActive(false);
         }
@@ -391,7 +391,7 @@ public class AngelBlessItemCell : MonoBehaviour
                         Client.DoFusionMoveRefreshBag(Index, cell.Index, citem, cell.Left);
                         cell.Clear();
                         cell.Index = -2;
-                        ItemServerID = 0;
+                        cell.ItemServerID = 0;
                         // The server IDs are recorded so the bag list hides items held in the
                         // fusion cells.
                         Client.AngelMgr.FusionFrontServerID = BlessUI.FusionFrontItemCell.ItemServerID;
