@@ -270,6 +270,9 @@ public class AnimationStatusIns
                 // Effects started by the next state's Start are added after this clear, to that
                 // state's own list.
                 m_EffectNodes.Clear();
+                // Ends any tint started by an effect in this state's Start, before the next state
+                // starts. This runs even when the connection has no target node.
+                mAnimTreeIns.KeepColorRealTimeComp.End();
                 string strOutput = mNode.m_strOutput;
                 // 切换状态
                 if (null != tempConnect.m_ConnectNode)
@@ -332,9 +335,6 @@ public class AnimationStatusIns
                         }
                     }
                 }
-                // Ends any tint started by an effect in Start. This runs even when the connection
-                // has no target node.
-                mAnimTreeIns.KeepColorRealTimeComp.End();
             }
             else
             {
@@ -506,7 +506,7 @@ public class AnimationStatusIns
                         mWaitStatus = AnimationWaitStatus.WaitAfter;
 
                         // 延时为0
-                        if (0 == mfEndWaitTime)
+                        if (0 == mfEndWaitTime && null == m_LateMessage)
                         {
                             // With no end wait, the WaitAfter check runs in the same frame instead
                             // of one frame later. Its threshold equals the one just passed.
