@@ -141,6 +141,8 @@ public class AnimationNode
         m_strOutput = reader.GetAttribute("output");
         // A repeated Connect name throws on Add.
         m_Connects.Clear();
+        if (reader.IsEmptyElement)
+            return;
         while (reader.Read())
         {
             if (reader.NodeType == XmlNodeType.Element && reader.Name == "Connect")
