@@ -47,6 +47,8 @@ public class AnimationTreeIns
 
     private List<EffectNode> m_Effects = new List<EffectNode>();
 
+    private Dictionary<EffectNode, float> m_EffectZooms = new Dictionary<EffectNode, float>();
+
     public Equip Equip
     {
         get
@@ -76,7 +78,10 @@ public class AnimationTreeIns
                 {
                     if (node.CEffect != null)
                     {
-                        node.renderer.scaleFactor = m_fScaleZoom;
+                        float zoom;
+                        if (!m_EffectZooms.TryGetValue(node, out zoom))
+                            zoom = 1.0f;
+                        node.renderer.scaleFactor = m_fScaleZoom * zoom;
                     }
                 }
             }
@@ -189,6 +194,7 @@ public class AnimationTreeIns
         // The clip zoom multiplies the tree zoom. For example, a zoom of 2 with a clip Zoom of 0.5
         // gives a scale factor of 1.
         node.renderer.scaleFactor = m_fScaleZoom * clip.Zoom;
+        m_EffectZooms[node] = clip.Zoom;
         switch (clip.m_RenderMode)
         {
             case EasyMotion2D.SpriteRenderMode.AlphaBlend:
@@ -569,6 +575,7 @@ public class AnimationTreeIns
         }
 
         m_Effects.Clear();
+        m_EffectZooms.Clear();
     }
 
     /// <summary>
