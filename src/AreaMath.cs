@@ -215,14 +215,14 @@ public class AreaMath
         if (radius >= 0 && targetWidth >= 0 && targetHeight >= 0 && angle >= 0)
         {
             // Picks the target edge on the facing side. For facing right, the target's right edge
-            // must lie left of the sector centre to go on.
+            // must lie right of the sector centre to go on.
             float targetEdgeX = targetCenter.x + targetWidth / 2;
             if (sectorDir < 0)
             {
                     targetEdgeX = targetCenter.x - targetWidth/2;
             }
-            if ((sectorDir >= 0 && sectorCenter.x > targetEdgeX)
-                || (sectorDir < 0 && sectorCenter.x < targetEdgeX))
+            if ((sectorDir >= 0 && sectorCenter.x < targetEdgeX)
+                || (sectorDir < 0 && sectorCenter.x > targetEdgeX))
             {
                 // The spread at the edge's distance. At distance 10 with Angle 90, tan 45° = 1, so
                 // halfHeight is 10.
