@@ -29,12 +29,14 @@ public class AutoClose : MonoBehaviour
         if (mClosing)
         {
             StopCoroutine("Closing");
+            mClosing = false;
         }
     }
 
     IEnumerator Closing(float time)
     {
         yield return new WaitForSeconds(time);
+        mClosing = false;
         // Destroy removes the object; otherwise it is only deactivated and can be shown again.
         if (mDestroy)
         {
