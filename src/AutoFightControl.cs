@@ -73,7 +73,7 @@ public class AutoFightControl : MonoBehaviour
 
     void OnCheckAutoResolve(bool check)
     {
-        Singleton<Client>.Instance.AutoResolve = !Singleton<Client>.Instance.AutoResolve;
+        Singleton<Client>.Instance.AutoResolve = check;
     }
 
 	void RefreshUIBtn(int type)
