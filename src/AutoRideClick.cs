@@ -85,6 +85,7 @@ public class AutoRideClick : MonoBehaviour
         }
         m_AutoRideBtn.enable = isOpen;
         m_AutoRideTenBtn.enable = isOpen;
+		isClick = false;
 		UILabel label = m_AutoRideBtn.GetComponentInChildren<UILabel>();
 		label.text = CDataMgr.GetText(EClientText.E_CT_3070);
     }

@@ -106,6 +106,31 @@ public class ActivityMoreJobsTests
     }
 
     [Fact]
+    public void AVipsEndlessAutoRunEndedForWantOfLivesStartsAgainAtTheNextClick()
+    {
+        // no diamonds: the run ends by itself once the boat has no life left
+        using (HostRun run = new HostRun("--new-role-level", "20", "--new-role-vip", "1"))
+        {
+            HostGame game = PvpJobsTests.EnterActivity(run, "Activity_Item_Cell_9");
+            game.Until(() => game.Level == "StoreHouse" && game.Shows("m_HpSprite0") && game.Shows("Camera/AutoRideBtn"));
+            game.Do("wait 1");
+            game.Click("Camera/AutoRideBtn");
+            Role me = ActivityJobsTests.Me(run);
+            game.Until(() => me.BatchGold == -1 && me.Boats.ContainsKey(0) && me.Boats[0].Life == 0
+                && game.Label("Camera/AutoRideBtn/Label") == HostRun.Text(3070), 120f);
+            while (game.Shows("MessageBox/m_OkBtn"))
+            {
+                game.Click("MessageBox/m_OkBtn");
+                game.Do("wait 1");
+            }
+
+            // the button starts a new run, which asks again for a life
+            game.Click("Camera/AutoRideBtn");
+            game.Until(() => game.Label("MessageBox/m_LabelMessage") == HostRun.Text(3093));
+        }
+    }
+
+    [Fact]
     public void TheSlotMachineShowsItsReelsAndTheCostOfASpinWithoutFreeSpins()
     {
         using (HostRun run = new HostRun())
