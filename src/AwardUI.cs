@@ -102,6 +102,13 @@ public class AwardUI : MonoBehaviour
     /// </summary>
     void OnEnable()
     {
+        foreach (UIRadioButton oldTap in tapsList)
+        {
+            if (oldTap != null)
+            {
+                Destroy(oldTap.gameObject);
+            }
+        }
         tapsList.Clear();
         
         int count = CDataMgr.DB_AwardType.GetRecordCount();         //显示类型
@@ -320,6 +327,7 @@ public class AwardUI : MonoBehaviour
                  {
                      loginNode.SetActive(false);
                  }
+                 CurrMinType = AwardMinType.Award_Type_None;
                  RightContainer.transform.localPosition = new Vector3(5, 84, -1);
              }
         }
@@ -738,12 +746,22 @@ public class AwardUI : MonoBehaviour
 
     void Update()
     {
-        // Runs one pending guide request. The tab index (int)m_tapsType - 1 assumes enum values
-        // start at 1 and each type's tab sits at that index, so no lower type may be hidden.
+        // Runs one pending guide request. The tab is found by the type held in its user_data.
         if (initFinish && m_tapsType != AwardMaxType.Award_Type_None && m_minType != AwardMinType.Award_Type_None)
         {
-            UIRadioButton tap = tapsList[(int)m_tapsType - 1] as UIRadioButton;
-            tap.check = true;
+            UIRadioButton tap = null;
+            for (int t = 0; t < tapsList.Count; t++)
+            {
+                if (object.Equals(tapsList[t].user_data, (int)m_tapsType))
+                {
+                    tap = tapsList[t];
+                    break;
+                }
+            }
+            if (tap != null)
+            {
+                tap.check = true;
+            }
 
             for (int i = 0; i < awardList.Count; i++)
             {
