@@ -140,7 +140,7 @@ public class BagPageController : MonoBehaviour {
             ItemCell cell = sells[getBagSlotPos(valid_src_slot) % perPageSize];
             // The source cell is cleared only if it still shows the moved item, so a move onto
             // this slot that already filled it is not undone.
-            if(cell.GetItem().m_lItemID == item.m_lItemID)
+            if(cell.GetItem() != null && cell.GetItem().m_lItemID == item.m_lItemID)
             {
                 cell.SetItem(null);
             }
