@@ -171,6 +171,8 @@ public class BattleDetail : MonoBehaviour
             }
 
             // With several mercenaries on one side, the last one in the dictionary wins.
+            if (de.Value.ModelPlayer == null)
+                continue;
             if (de.Value.ModelPlayer.MercenaryType == PlayersType.MyMercenary)
             {                                   
                 mSeftRecord.MercenaryDamage = de.Value.CDamageRecord.MercenaryDamage;
@@ -262,6 +264,9 @@ public class BattleDetail : MonoBehaviour
 
                 continue;
             }
+
+            if (de.Value.ModelPlayer == null || de.Value.ModelPlayer.Prefab == null)
+                continue;
 
             if (de.Key != Client.ClientRole.role_id && de.Value.ModelPlayer.Prefab.Contains("Mercenary"))
             {
