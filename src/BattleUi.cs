@@ -619,7 +619,10 @@ public class BattleUI : BasePageViewCell
     private void OnBattleStarAward(int battleId, List<net_protocol.PBAward> awardList, string battle)
     {
         Client.ClientRole.battle_award = battle;
-        bAddAward = true;
+        if (battleId == m_BattleID)
+        {
+            bAddAward = true;
+        }
         m_BattleAwardCtr.RefreshData(false);
     }
 
