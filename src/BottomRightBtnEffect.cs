@@ -153,7 +153,7 @@ public class BottomRightBtnEffect : MonoBehaviour {
     }
 
     void SoulItemSet() {
-        DoChangeLogic(Client.GhostMar.ShowHandleBookTips);
+        DoChangeLogic(m_CurrBtnType == BtnEffectType.ENUM_BUTTON_SOUL && Client.GhostMar.ShowHandleBookTips);
     }
 
     void PersonItemSet(CItem item, int src_slot) {
@@ -284,8 +284,8 @@ public class BottomRightBtnEffect : MonoBehaviour {
     }
 
     /// <summary>
-    /// Passing true skips the per-type checks. In the hidden case, the quest checks can turn the
-    /// marker back on; MayAward runs last, so the glow wins when both are true.
+    /// Passing true skips the per-type checks. In the hidden case on the daily quest button, the
+    /// quest checks can turn the marker back on; MayAward runs last, so the glow wins when both are true.
     /// </summary>
     void DoChangeLogic(bool show) {
         if (show || ShowCurrTypeResult(m_CurrBtnType)) {
@@ -298,12 +298,12 @@ public class BottomRightBtnEffect : MonoBehaviour {
         } else {
             if (m_CornerObj != null) {
                 m_CornerObj.SetActive(false);
-                if (Client.QuestMgr != null && Client.QuestMgr.MayTask() == true)
+                if (m_CurrBtnType == BtnEffectType.ENUM_BUTTON_DAILY_QUEST && Client.QuestMgr != null && Client.QuestMgr.MayTask() == true)
                 {
                     m_CornerObj.SetActive(true);
                     SetBackParticle (false);
                 }
-                if (Client.QuestMgr != null && Client.QuestMgr.MayAward() == true)
+                if (m_CurrBtnType == BtnEffectType.ENUM_BUTTON_DAILY_QUEST && Client.QuestMgr != null && Client.QuestMgr.MayAward() == true)
                 {
                     m_CornerObj.SetActive(false);
                     SetBackParticle(true);
