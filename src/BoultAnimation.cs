@@ -146,7 +146,7 @@ public class BoultAnimation : MonoBehaviour
         Stop();
 
         // Out-of-range frame numbers leave the current image and position as they are.
-        if (frameNum > 0 && frameNum < mSpriteNames.Count)
+        if (frameNum >= 0 && frameNum < mSpriteNames.Count)
         {
             SetImage(mSpriteNames[frameNum]);
             transform.localPosition = originPos;
@@ -199,6 +199,7 @@ public class BoultAnimation : MonoBehaviour
         }
 
         mSpriteNames.Clear();
+        mSpriteOffsets.Clear();
 
         if (mSprite != null && mSprite.atlas != null)
         {
