@@ -21,6 +21,11 @@ public class BufferControl : ControlActionBase
 
     private List<int> mBufferEffectIconIdList = new List<int>();
 
+    // Per-fighter state of Buffer27000: whether the attacks are reduced, and the snapshots taken.
+    private int mBuffer27000BeginIndex;
+    private int mBuffer27000PhyValue;
+    private int mBuffer27000MagValue;
+
     private MoveControl mMoveControl;
     private SkillControl mSkillControl;
     private UnderAttackControl mUnderAttackControl;
@@ -68,11 +73,10 @@ public class BufferControl : ControlActionBase
     }
 
     /// <summary>
-    /// Returns true when at most one entry for bufferId is not pending removal, and false when the
-    /// id was never added. With 3 entries and 1 pending, the count is 2 and the result is false. A
-    /// lone entry counts as one even when it is pending, because the subtraction only runs when
-    /// there is more than one. The DoWhenEnd callers have already marked themselves pending before
-    /// asking.
+    /// Returns true when no entry for bufferId is left that is not pending removal, and false when
+    /// the id was never added. With 3 entries and 1 pending, the count is 2 and the result is false.
+    /// A lone entry that is pending counts as zero, because pending entries are always subtracted.
+    /// The DoWhenEnd callers have already marked themselves pending before asking.
     /// </summary>
     public bool HasBufferOnlyOne(int bufferId)
     {
@@ -81,7 +85,7 @@ public class BufferControl : ControlActionBase
         if (mBuffersListDic.TryGetValue(bufferId, out bufferList))
         {
             int count = bufferList.Count;
-            if (count > 1)
+            if (count > 0)
             {
                 for (int i = 0; i < bufferList.Count; i++)
                 {
@@ -90,7 +94,7 @@ public class BufferControl : ControlActionBase
                 }
             }
 
-            if (count <= 1)
+            if (count <= 0)
                 isOnlyOne = true;
         }
 
@@ -177,7 +181,7 @@ public class BufferControl : ControlActionBase
 
     /// <summary>
     /// With needForceCancel false, earlier entries of the same id are only marked for removal, so
-    /// their DoWhenEnd does not run. With true, each earlier entry runs DoWhenEnd at once
+    /// their DoWhenEnd does not run. With true, each earlier entry not yet pending runs DoWhenEnd at once
     /// (restoring what it changed) and marks itself. Callers must call this before AddBuffer(this),
     /// or the new buffer would mark itself too.
     /// </summary>
@@ -190,7 +194,8 @@ public class BufferControl : ControlActionBase
             {
                 if (needForceCancel)
                 {
-                    bufferList[i].UpdateProcessing(needForceCancel);
+                    if (!mWaitRemoveBufferSet.Contains(bufferList[i]))
+                        bufferList[i].UpdateProcessing(needForceCancel);
                 }
                 else
                 {
@@ -1387,14 +1392,14 @@ public class BufferControl : ControlActionBase
             // Param_2 2000 give 200.
             mDeltaValue = (int)(mModelBuffer.Param_4 * (mModelBuffer.Param_2 / 10000f));
 
-            // BeginIndex lives on the client-wide Singleton, not on this controller. Only the
+            // BeginIndex lives on this controller, so each fighter keeps its own. Only the
             // first application, while BeginIndex is 0, snapshots the attacks and subtracts. A
-            // second stacked 27000, on this or any other fighter, skips the subtraction until an
+            // second stacked 27000 on this fighter skips the subtraction until an
             // end resets BeginIndex to 0.
-            if (Singleton<Client>.Instance.BeginIndex == 0)
+            if (mBufferControl.mBuffer27000BeginIndex == 0)
             {
                 // 物理减免
-                Singleton<Client>.Instance.PhyValue = (int)mBufferControl.mUnderAttackControl.Data.PhysicsAttack;
+                mBufferControl.mBuffer27000PhyValue = (int)mBufferControl.mUnderAttackControl.Data.PhysicsAttack;
                 mBufferControl.mUnderAttackControl.Data.PhysicsAttack -= mDeltaValue;
                 // Attacks are clamped at 0. With PhysicsAttack 150 and a delta of 200, the result
                 // is 0. The end step then restores 150 from the snapshot; adding the delta back
@@ -1403,12 +1408,12 @@ public class BufferControl : ControlActionBase
 
 
                 // 魔法减免
-                Singleton<Client>.Instance.MagValue = (int)mBufferControl.mUnderAttackControl.Data.MagicAttack;
+                mBufferControl.mBuffer27000MagValue = (int)mBufferControl.mUnderAttackControl.Data.MagicAttack;
                 mBufferControl.mUnderAttackControl.Data.MagicAttack -= mDeltaValue;
                 mBufferControl.mUnderAttackControl.Data.MagicAttack = (SafeInteger)Mathf.Max(0, (int)mBufferControl.mUnderAttackControl.Data.MagicAttack);
 
 
-                Singleton<Client>.Instance.BeginIndex++;
+                mBufferControl.mBuffer27000BeginIndex++;
 
             }
 
@@ -1424,9 +1429,9 @@ public class BufferControl : ControlActionBase
 
 
             // 物理恢复
-            if (Singleton<Client>.Instance.PhyValue > 0)
+            if (mBufferControl.mBuffer27000PhyValue > 0)
             {
-                mBufferControl.mUnderAttackControl.Data.PhysicsAttack = (SafeInteger)Singleton<Client>.Instance.PhyValue;
+                mBufferControl.mUnderAttackControl.Data.PhysicsAttack = (SafeInteger)mBufferControl.mBuffer27000PhyValue;
             }
             else
             {
@@ -1434,9 +1439,9 @@ public class BufferControl : ControlActionBase
             }
 
             // 魔法恢复
-            if (Singleton<Client>.Instance.MagValue > 0)
+            if (mBufferControl.mBuffer27000MagValue > 0)
             {
-                mBufferControl.mUnderAttackControl.Data.MagicAttack = (SafeInteger)Singleton<Client>.Instance.MagValue;
+                mBufferControl.mUnderAttackControl.Data.MagicAttack = (SafeInteger)mBufferControl.mBuffer27000MagValue;
             }
             else
             {
@@ -1452,7 +1457,7 @@ public class BufferControl : ControlActionBase
 
             // Resetting BeginIndex lets the next 27000 take a fresh snapshot. The stored PhyValue
             // and MagValue are left as they are.
-            Singleton<Client>.Instance.BeginIndex = 0;
+            mBufferControl.mBuffer27000BeginIndex = 0;
 
         }
     }
