@@ -33,6 +33,7 @@ public class BulletControl : ControlActionBase
     private int m_iAttackType = 0;
 
     private Vector3 mMoveSpeed = Vector3.zero;
+    private Vector3 mMoveDir = Vector3.zero;
     private bool mCanMove = true;
     
     private bool m_bIsCheck = false;
@@ -962,6 +963,7 @@ public class BulletControl : ControlActionBase
         m_iEndEffectId = bullet.End_Effect_Id;
         m_iNext = bullet.Next;
 
+        m_fStartTime = Time.time;
         // Plays when this client checks hits, or when it doesn't but Effect_Show is 1. This call
         // also sets m_fStartTime, which all timing in Update is measured from.
         if ((m_bIsCheck == false && bullet.Effect_Show == 1) || m_bIsCheck == true)
@@ -1002,6 +1004,7 @@ public class BulletControl : ControlActionBase
 	private void  SetBeginMoveSpeed(float angle, int dir)
     {
 		mMoveSpeed = UnityEngine.Vector3.zero;
+		mMoveDir = new Vector3(dir * Mathf.Cos((float) (Mathf.PI / 180.0f) * angle), Mathf.Sin((float) (Mathf.PI / 180.0f) * angle), 0);
 		if(!Mathf.Approximately(mModelBulletCreate.Speed, 0) || mModelBulletCreate.Add_Speed != 0)
 		{	
             // Angle is in degrees. x is mirrored by dir. Example: 30 degrees, speed 100, dir -1
@@ -1447,7 +1450,8 @@ public class BulletControl : ControlActionBase
         {
             // Add_Speed accelerates along the current direction: magnitude grows by Add_Speed per
             // second.
-            mMoveSpeed += mMoveSpeed.normalized * Time.deltaTime * mModelBulletCreate.Add_Speed;
+            Vector3 accelDir = mMoveSpeed == Vector3.zero ? mMoveDir : mMoveSpeed.normalized;
+            mMoveSpeed += accelDir * Time.deltaTime * mModelBulletCreate.Add_Speed;
             Vector3 delta = mMoveSpeed * Time.deltaTime;
             MoveBulletDeltaPos(delta);
         }
