@@ -41,6 +41,8 @@ public class BundleDependencyManager : Singleton<BundleDependencyManager>
         BundleDepend bd = null;
         // Leaf, Reference and ReferenceNode elements attach to the most recent Node element, so
         // each must come after a Node in document order.
+        try
+        {
         while (reader.Read())
         {
             if (reader.NodeType == XmlNodeType.Element && reader.Name == "FileName")
@@ -108,6 +110,11 @@ public class BundleDependencyManager : Singleton<BundleDependencyManager>
                 }
             }
         }
+        }
+        finally
+        {
+            reader.Close();
+        }
     }
 
     public void End()
@@ -125,13 +132,20 @@ public class BundleDependencyManager : Singleton<BundleDependencyManager>
         foreach (var value in bdList)
         {
             BundleDepend t = value.Value;
-            writer.WriteStartElement("File");
+            writer.WriteStartElement("FileName");
             writer.WriteAttributeString("Name", value.Key);
             writer.WriteAttributeString("Type", t.AssetBundleDependDataTypeStr);
+            writer.WriteAttributeString("AssetType", ((int)t.AssetType).ToString());
+            string refClipStr = string.Empty;
+            foreach (RefClip refClip in t.refClipList)
+            {
+                refClipStr += (refClipStr.Length > 0 ? ";" : "") + refClip.Name + "," + refClip.Pos;
+            }
+            writer.WriteAttributeString("RefClip", refClipStr);
             foreach (var item in t.bdList)
             {
                 BundleDepend child = item.Value;
-                writer.WriteStartElement("File");
+                writer.WriteStartElement("FileName");
                 writer.WriteAttributeString("Name", item.Key);
                 writer.WriteAttributeString("Type", child.AssetBundleDependDataTypeStr);
                 writer.WriteEndElement();
@@ -401,6 +415,10 @@ public class BundleDependencyManager : Singleton<BundleDependencyManager>
                 return equip;
             case E_DependAssetType.E_Particle:
                 GameObject particleObj = asset as GameObject;
+                if (particleObj == null)
+                {
+                    return asset;
+                }
                 ParticleContainer container = particleObj.GetComponent<ParticleContainer>();
                 List<EasyMotion2D.Sprite> particleSprites = GetParticleContainerSprites(container);
                 for (int i = 0; i < particleSprites.Count; i++)
