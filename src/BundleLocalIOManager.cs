@@ -186,8 +186,10 @@ public static class BundleLocalIOManager
             //android的正式服不需要分析校验码
             if (ClientInitController.IsAndroidFormalVersion() && fileFrom == FileFrom.cache)
             {
-                // In this branch the whole unsplit line becomes the key, with an empty MD5.
-                tempResult.Add(fileMap, new BundleFileInfo(string.Empty, fileFrom));
+                // In this branch only the name becomes the key, with an empty MD5.
+                string[] n = fileMap.Split(split);
+                if (n.Length >= 3)
+                    tempResult.Add(n[0], new BundleFileInfo(string.Empty, fileFrom));
             }
             else
             {
