@@ -117,6 +117,11 @@ public class BundleManager : MonoBehaviour
 
         AtlasInfo info = userData as AtlasInfo;
         UIAtlas atlas = info.Atlas;
+        if (atlas == null)
+        {
+            LoadUITextureCallback(userData);
+            return;
+        }
 
         UnityEngine.Material mat = null;
         if (atlas != null && atlas.IsNoLoaded())
@@ -501,30 +506,27 @@ public class BundleManager : MonoBehaviour
     /// </summary>
     private void AndroidCopySingleFile(string bundle)
     {
-        ThreadPool.QueueUserWorkItem(x =>
+        string www = GetWWWLoadPath(bundle);
+        StartCoroutine(EasyDownload(www, (WWW connect) =>
         {
-            string www = GetWWWLoadPath(bundle);
-            StartCoroutine(EasyDownload(www, (WWW connect) =>
+            if (connect.error == null)
             {
-                if (connect.error == null)
+                
+                BundleLocalIOManager.WriteThread(connect.bytes, bundle, delegate(string file)
                 {
-                    
-                    BundleLocalIOManager.WriteThread(connect.bytes, bundle, delegate(string file)
-                    {
-                        UpdateLocalCache(file);
-                        mIsCopyingFile = false;
-                    }, true);
-                }
-                else
-                {
-                    UpdateLocalCache(bundle);
+                    UpdateLocalCache(file);
                     mIsCopyingFile = false;
-                    Debug.Log("This Should Be Merger Befor : " + bundle);
-                }
+                }, true);
+            }
+            else
+            {
+                UpdateLocalCache(bundle);
+                mIsCopyingFile = false;
+                Debug.Log("This Should Be Merger Befor : " + bundle);
+            }
 
-                connect.Dispose();
-            }));
-        });
+            connect.Dispose();
+        }));
     }
 
     private void WindowsCopySingleFile(string bundle)
@@ -768,6 +770,10 @@ public class BundleManager : MonoBehaviour
                             {
                                 DownLoadMissionCount++;
                                 beginIndex++;
+                                for (int r = 0; r < lstUrl.Count; r++)
+                                {
+                                    mMissionUrlList.Remove(lstUrl[r]);
+                                }
 
                                 // The mission settles only after every url has reported, skipped
                                 // ones included. Example: 3 urls with 1 already cached start the
@@ -1749,7 +1755,7 @@ public class BundleManager : MonoBehaviour
 
                         // The root, and every clip it references, may start only once their
                         // particle nodes are cached. The clips themselves must also be cached.
-                        if (CheckIfParticleLoaded(MissionList[i].CurdependcyList[0]))
+                        if (MissionList[i].CurdependcyList.Count > 0 && CheckIfParticleLoaded(MissionList[i].CurdependcyList[0]))
                         {
                             List<string> refClipList = Singleton<BundleDependencyManager>.Instance.GetRefClip(
                                 MissionList[i].CurdependcyList[0]);
@@ -1773,7 +1779,7 @@ public class BundleManager : MonoBehaviour
                                 }
                             }
                         }
-                        else
+                        else if (MissionList[i].CurdependcyList.Count > 0)
                         {
                             can = false;
                         }
@@ -2186,6 +2192,11 @@ public class BundleManager : MonoBehaviour
                 }
                 if (runningMission.Urls.Count == 0)
                 {
+                    if (RunningTread > 0)
+                    {
+                        yield return new WaitForSeconds(0.5f);
+                        continue;
+                    }
                     break;
                 }
                 if (runningMission.Failed())
