@@ -165,8 +165,8 @@ public partial class CClientSendMessage
         msg.extended = extended;
         msg.mac = Singleton<PluginTool>.Instance.GetMacAddress();
         msg.device = "android";
-        msg.udid = "im windows";
-        msg.aid = "123456";
+        msg.udid = SystemInfo.deviceUniqueIdentifier;
+        msg.aid = GameDefine.m_AdvCode;
         Debug.Log("msg.user_name = " + msg.user_name + " msg.user_type = " + msg.user_type);
         return Client.NetWork.SendNetMessage<C2SAuth>(NetOpcodes_C2SEnum.C2S_AUTH, msg);
     }
