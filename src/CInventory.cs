@@ -345,9 +345,8 @@ public class CInventory
 
             if (bagSlot >= container.GetCapability())
             {
-                // Adds exactly one slot, which covers bagSlot only when it equals the current
-                // capacity.
-                container.IncreaseCapability(container.GetCapability() + 1);
+                // Grows the bag just enough to cover bagSlot.
+                container.IncreaseCapability(bagSlot + 1);
             }
 
             CItem itemPrev = container.LookItem(bagSlot);
