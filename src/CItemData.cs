@@ -145,6 +145,11 @@ public class CItemData : CItemProto
         m_GodPower = null;
         m_MutableGodGold = null;
 
+        m_GemConst = null;
+        m_GemMutable = null;
+        m_ConstRune = null;
+        m_MutableRune = null;
+
         m_ConstGhost = null;
         m_MutableGhost = null;
         m_ConstGodGhost = null;
