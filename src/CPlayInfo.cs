@@ -53,6 +53,11 @@ public class CPlayInfo
     {
         bool rel = false;
 
+        if (Player == null || Player.player == null)
+        {
+            return rel;
+        }
+
         // The local player may act from the NOENEMY or SOUL state once its countdown runs out.
         // Other players count only in the normal state.
         if (Client.ClientRole.role_id == SessionID)
