@@ -179,6 +179,7 @@ public class WDB_Enchant_Power
 
             for (int i = 0; i < MAX_EFFECT; ++i)
             {
+                dataTbl.GetFieldByName(String.Format("Eff_{0:d}", i + 1), out Effect[i]);
                 for (int j = 0; j < MAX_EFFECT_PARAM_COUNT; ++j)
                 {
                     // Column names are one-based while the array is zero-based, so EffectParam[i,
