@@ -143,6 +143,7 @@ public class ChatSimpleUIController : MonoBehaviour
 			if (!mfbm.Inside)
 			{
 				gameObject.SetActive(false);
+				return;
 			}
 		}
 		// Stops any pulse tweens left over from before the disable.
