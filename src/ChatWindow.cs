@@ -17,6 +17,11 @@ public class ChatWindow : MonoBehaviour
 		Singleton<Client>.Instance.Chat += AddChat;
 	}
 
+	void OnDestroy()
+	{
+		Singleton<Client>.Instance.Chat -= AddChat;
+	}
+
 	// Update is called once per frame
 	void Update()
 	{
