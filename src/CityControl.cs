@@ -876,7 +876,7 @@ public class CityControl : MonoBehaviour
 				float height = line.GetData<float>(WDB_ActivityNpcField.Height);
 				int sceneid = line.GetData<int>(WDB_ActivityNpcField.SceneId);
 				int walk_x = line.GetData<int>(WDB_ActivityNpcField.Walk_X);
-				int walk_y = line.GetData<int>(WDB_ActivityNpcField.Walk_X);
+				int walk_y = line.GetData<int>(WDB_ActivityNpcField.Walk_Y);
 				string strClip1 = line.GetData<string>(WDB_ActivityNpcField.Aim_1);
 				string strClip2 = line.GetData<string>(WDB_ActivityNpcField.Aim_2);
 				string strClip3 = line.GetData<string>(WDB_ActivityNpcField.Aim_3);
