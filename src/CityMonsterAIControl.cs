@@ -18,6 +18,7 @@ public class CityMonsterAIControl : MonoBehaviour
 	{
 		mMonster = this.gameObject.GetComponent<CityMonster>();
 		MonsterInfo = mMonster.mMonsterInfo;
+		Enterdle();
 	}
 	
 	public static Point GetRandomPos(float x, float y, float fRadiusX, float fRadiusY)
