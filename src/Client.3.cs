@@ -1254,11 +1254,14 @@ public partial class Client : Singleton<Client>
         CEquipItem equip = item as CEquipItem;
         CItem src = Inventory.GetEquipBag().LookItem(equip.GetPartId());
         // An item that is not strictly stronger than what is worn in the same part gives no hint.
-        // Equal combat power counts as no improvement. The call below then moves straight on to
-        // the next queued item.
+        // Equal combat power counts as no improvement. When no hint is open, the call below then
+        // moves straight on to the next queued item.
         if(src != null && (src as CEquipItem).CombatPower >= equip.CombatPower)
         {   
-            DoEquipHintClose();
+            if (bCanAddEquipHit)
+            {
+                DoEquipHintClose();
+            }
             return;
         }
 
