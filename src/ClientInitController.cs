@@ -474,7 +474,7 @@ public class ClientInitController : MonoBehaviour
                     Encoding.UTF8.GetBytes(gamiInfo)
                     );
                     MainController.mSelf.UpdateProgress(0, 2, -1);
-                    if (mState == copyState.donot)
+                    if (mState != copyState.start)
                     {
                         if (callback != null) callback();
                     }
@@ -798,6 +798,10 @@ public class ClientInitController : MonoBehaviour
                 else
                 {
                     Debug.Log("Error Happend Whild Copy : " + url);
+                    if (finishCb != null)
+                    {
+                        finishCb(string.Empty);
+                    }
                 }
                 connect.Dispose();
             }
@@ -878,6 +882,9 @@ public class ClientInitController : MonoBehaviour
                     }
                 }, isDownloadNotice: false));
             }
+        }, delegate (WWW failed)
+        {
+            ShowUpdateErrorMessageBox();
         }, isDownloadNotice: false));
     }
 
@@ -930,27 +937,30 @@ public class ClientInitController : MonoBehaviour
         Debug.Log("versionFileWWW = " + versionFileWWW);
         StartCoroutine(EasyDownload(versionFileWWW, delegate (WWW vWWW)
         {
-            if (vWWW.error != null || vWWW.bytes.Length < 0)
+            if (vWWW.error != null || vWWW.bytes.Length == 0)
             {
                 Debug.LogWarning("Copy Version File Error :" + versionFileWWW + vWWW.error);
+                ShowUpdateErrorMessageBox();
             }
             else
             {
                 BundleLocalIOManager.Write(vWWW.bytes, "version.txt.as", null, true);
                 StartCoroutine(EasyDownload(bundleDependWWW, delegate (WWW bWWW)
                 {
-                    if (bWWW.error != null || bWWW.bytes.Length < 0)
+                    if (bWWW.error != null || bWWW.bytes.Length == 0)
                     {
                         Debug.LogWarning("Copy BundleDepend File Error :" + bundleDependWWW);
+                        ShowUpdateErrorMessageBox();
                     }
                     else
                     {
                         BundleLocalIOManager.Write(bWWW.bytes, "bundleDepend.xml.as", null, true);
                         StartCoroutine(EasyDownload(dataWWW, delegate (WWW dWWW)
                         {
-                            if (dWWW.error != null || dWWW.bytes.Length < 0)
+                            if (dWWW.error != null || dWWW.bytes.Length == 0)
                             {
                                 Debug.LogWarning("Copy Data File Error :" + dataWWW);
+                                ShowUpdateErrorMessageBox();
                             }
                             else
                             {
