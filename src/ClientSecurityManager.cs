@@ -24,6 +24,7 @@ public class ClientSecurityManager
     public ClientCheatType cheatType ;
     private Dictionary<string, Dictionary<string, List<string>>> mSecurityConfigration;
     private Timer tm;
+    private System.Threading.SynchronizationContext mMainContext;
     //模拟器控制
     private bool isOpenEmulator = false;
     private List<EmulatorData> m_DataList = new List<EmulatorData>();
@@ -306,6 +307,7 @@ public class ClientSecurityManager
     /// </summary>
     public void RegisterLogic()
     {
+        mMainContext = System.Threading.SynchronizationContext.Current;
         tm = new Timer(PROID);
         tm.Elapsed += new ElapsedEventHandler(ExcuteSecurityLogic);
         tm.AutoReset = true;
@@ -341,7 +343,10 @@ public class ClientSecurityManager
             return;
         if (!string.IsNullOrEmpty(Singleton<Client>.Instance.ServerlistResult.securityUrl))
         {
-            CheckNormalSecurity();
+            if (null != mMainContext)
+                mMainContext.Post(delegate { CheckNormalSecurity(); }, null);
+            else
+                CheckNormalSecurity();
         }
     }
 }
