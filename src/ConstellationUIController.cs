@@ -21,6 +21,7 @@ public class ConstellationUIController : MonoBehaviour
     string QuestionPrefabName = "QuestionTips";
     public GameObject m_BagPrefab;
     public GameObject m_BagParent;
+    GameObject m_RuneBagObj;
 
     void OnEnable()
     {
@@ -48,7 +49,10 @@ public class ConstellationUIController : MonoBehaviour
 
     void AddRuneBag()
     {
+        if (m_RuneBagObj != null)
+            Destroy(m_RuneBagObj);
         var obj = NGUITools.AddChild(m_BagParent,m_BagPrefab);
+        m_RuneBagObj = obj;
         var bag = obj.AddComponent<RuneBag>();
         bag.RowCount = RuneBagRowCount;
     }
