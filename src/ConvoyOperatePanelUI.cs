@@ -52,12 +52,6 @@ public class ConvoyOperatePanelUI : MonoBehaviour {
 	
     void Awake()
     {
-		Client.Instance.RefreshConvoyStar +=new Client.OnRefreshConvoyStar(RefreshConvoyStar);
-		Client.Instance.DayCountUpdate +=new Client.OnDayCountUpdate(UpdateScoreAndBoxState);
-		Client.Instance.ConvoyMainInfo +=new Client.OnConvoyMainInfo(RefreshInfo);
-		Client.Instance.RefreshConvoyStart +=new Client.OnRefreshConvoyStart(RefreshConvoyStart);
-		Client.Instance.DataCountUpdate+=new Client.OnDataCountUpdate(UpdateGoldRefreshTime);
-
 		maxScore=0;
 		// Slider length and maxOpenNeedScore must be read before CreateScoreBox, because every
 		// chest's X position is scaled by both.
@@ -75,6 +69,12 @@ public class ConvoyOperatePanelUI : MonoBehaviour {
     }
 
 	void OnEnable(){
+		Client.Instance.RefreshConvoyStar +=new Client.OnRefreshConvoyStar(RefreshConvoyStar);
+		Client.Instance.DayCountUpdate +=new Client.OnDayCountUpdate(UpdateScoreAndBoxState);
+		Client.Instance.ConvoyMainInfo +=new Client.OnConvoyMainInfo(RefreshInfo);
+		Client.Instance.RefreshConvoyStart +=new Client.OnRefreshConvoyStart(RefreshConvoyStart);
+		Client.Instance.DataCountUpdate+=new Client.OnDataCountUpdate(UpdateGoldRefreshTime);
+
 		// Each enable asks the server for escort info. The reply arrives through ConvoyMainInfo
 		// and lands in RefreshInfo.
 		CClientSendMessage.SendConvoyInfo();
@@ -137,6 +137,9 @@ public class ConvoyOperatePanelUI : MonoBehaviour {
 	}
 	
 	void UpdateGoldRefreshTime(DataCountEnum req){
+		if(req!=DataCountEnum.CONVOY_GOLD_REFRESH_TIME){
+			return;
+		}
         int hasFreeTimes = Client.Instance.QueryDataCountByEnum(req);
 		int totalFreeTimes = CDataMgr.GameConfig.GetData<int>(310,WDB_GameConfig.Param);
         // Shows config 310 minus the queried count. For example, 5 and 2 shows 3.
@@ -181,6 +184,7 @@ public class ConvoyOperatePanelUI : MonoBehaviour {
 				ctrl.SetBoxState(BoxState.CanotOpen);
 			}
 		}
+		RefreshBoxState(Client.QueryDayCountByType(DayCountEnum.CONVOY_BOXSTATE));
 		
 		mCurHasScoreLbl.text=curScore.ToString();
 		mCurHasScoreLbl.color=Color.green;
