@@ -58,8 +58,9 @@ public class CreateControl : MonoBehaviour
     private SceneItemControl m_cSceneItem;
     public void OnCreate() // 创建按钮事件
     {
-        // m_cSceneItem is dereferenced here before the null test below, so a scene must already be
-        // selected or set by CreateRoom.
+        // Nothing happens unless a scene has been selected by the player or set by CreateRoom.
+        if (m_cSceneItem == null)
+            return;
         ModelGameScene mScene = cPveMore.GetMGameScene(m_cSceneItem.SceneId);
         if (m_cSceneItem != null && Client.ClientRole.level < mScene.UnLockLevel)
         {
