@@ -69,7 +69,7 @@
         /// <param name="field">数据字段索引</param>
         public T GetData<T>(int field)
         {
-            object ret = lineData.GetData(field);
+            object ret = GetData(field);
             if(null == ret)
             {
                 UnityEngine.Debug.LogWarning("lineData.GetData:" + field + " error!");
