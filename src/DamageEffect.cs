@@ -123,6 +123,7 @@ public class DamageEffect : MonoBehaviour
 			// ones are always added at the end.
 			d = m_Damages[0];
 		    m_Damages.RemoveAt(0);
+		    mWaitingCacheList.Remove(d);
 		}
 
 		d.EffectType = type;
