@@ -15,9 +15,9 @@ public class DiamondBreakFunctionUIController : MonoBehaviour
 
     public readonly int MaxChangeNum = 3;
 
-    void Awake()
+    void OnEnable()
     {
-        // Events are subscribed in Awake and unsubscribed in OnDisable.
+        // Events are subscribed in OnEnable and unsubscribed in OnDisable.
         Singleton<Client>.Instance.PutDistillGem += this.PutGemDistill;
         Singleton<Client>.Instance.ItemQuantityChanged += OnItemQuantityChanged;
         Singleton<Client>.Instance.ItemDeleted += ItemDeleted;

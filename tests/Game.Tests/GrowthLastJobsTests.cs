@@ -358,6 +358,11 @@ public class GrowthLastJobsTests
             HostGame game = run.InCity();
             game.Click("DiamondBreakBtn");
             game.Until(() => game.Label("DiamondBreakUI/BaseBag/Table/BaseRowCell/Cell0/m_ItemCountLable") == "4");
+            // closed and opened again, the page still takes its gems
+            game.Click("DiamondBreakBtn");
+            game.Until(() => !game.Shows("DiamondBreakUI"));
+            game.Click("DiamondBreakBtn");
+            game.Until(() => game.Shows("DiamondBreakUI/ChangeBtn"));
             game.Click("DiamondBreakUI/ChangeBtn");
             game.Until(() => game.ShowsText(HostRun.Text(47583)));
             game.Click("DiamondBreakUI/BaseBag/Table/BaseRowCell/Cell0#0");
