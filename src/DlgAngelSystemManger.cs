@@ -277,7 +277,7 @@ public class AngelSystemManger
                         page--;
                     }
                 }
-                if (!IsFairyOpen() && Client.MercenaryMgr != null && Client.MercenaryMgr.MercenaryList.Count == 2)
+                if (!IsFairyOpen() && Client.MercenaryMgr != null && Client.MercenaryMgr.MercenaryList != null && Client.MercenaryMgr.MercenaryList.Count == 2)
                 {
                     // With fairy not open and exactly two mercenaries, the page moves up one, or
                     // to 3 when it would land on the last tab.
