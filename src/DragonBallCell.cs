@@ -104,11 +104,10 @@ public class DragonBallCell : MonoBehaviour {
     {
         for(int i = 0; i < ColorTweens.Length; ++i)
         {
-            ColorTweens[i].enabled = IsEnabled;
-            // TweenColor.Begin returns the tween for this gameObject and the result replaces the
-            // slot, so the enabled flag set above may not be what the tween ends up with.
-            ColorTweens[i] = TweenColor.Begin(gameObject, 3, ColorTweens[i].to);
+            // Each slot keeps its own tween; duration and style are set before the enabled flag.
+            ColorTweens[i].duration = 3f;
             ColorTweens[i].style = UITweener.Style.PingPongLoop;
+            ColorTweens[i].enabled = IsEnabled;
         }
     }
     void SetColorTweensToColor()
