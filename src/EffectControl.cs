@@ -230,6 +230,7 @@ public class EffectControl : ControlActionBase
             if (m_sAnimation != null)
             {
                 m_sAnimation.Clear();
+                m_sClipNames.Clear();
                 mIsAutoUnloadRes = false;
             }
         }
