@@ -29,8 +29,9 @@ class EmotionSelectorController : MonoBehaviour
 		else
 		{
 			// When the object is enabled again, the existing rows are removed. Start runs only
-			// once, so the grid is not rebuilt.
+			// once, so the grid is rebuilt here.
 			NGUITools.RemoveChild(mRootLayout.transform);
+			Start();
 		}
 	}
 
