@@ -244,6 +244,7 @@ public class EquipCraftUIController : MonoBehaviour
         }
         else
         {
+            MakeBtn.gameObject.SetActive(true);
             craftBtnPos.x= -100;
         }
 
