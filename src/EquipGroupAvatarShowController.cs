@@ -61,15 +61,19 @@ public class EquipGroupAvatarShowController : MonoBehaviour
         m_Animation.StopAll();
         m_Animation.Clear();
         mInitCallBack = initCallBack;
-        CreateRenderTexture();
-        DownLoadBaseAssets();
-
-        // Equipment is only swapped when asked; otherwise the default gear loaded for the
-        // occupation is shown.
+        // Equipment is only swapped when asked, once the base assets have loaded; otherwise the
+        // default gear loaded for the occupation is shown.
         if (needPleace == true)
         {
-            SwitchEquip(swepon, sbody);
+            mInitCallBack = delegate()
+            {
+                SwitchEquip(swepon, sbody);
+                if (initCallBack != null)
+                    initCallBack();
+            };
         }
+        CreateRenderTexture();
+        DownLoadBaseAssets();
     }
 
     void CreateRenderTexture()
