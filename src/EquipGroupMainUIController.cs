@@ -240,8 +240,8 @@ public class EquipGroupMainUIController : MonoBehaviour
 
     void TurnToPage(int page)
     {
-        GameObjectOperator.SetGameObjectUnActive(m_NextLevelBtn);
-        GameObjectOperator.SetGameObjectUnActive(m_PreLevelBtn);
+        m_NextLevelBtn.SetActive(GetNextPageIndex() != -1);
+        m_PreLevelBtn.SetActive(GetPrePageIndex() != -1);
     }
 
     void InitTopTabs()
