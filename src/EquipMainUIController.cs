@@ -21,10 +21,11 @@ public class EquipMainUIController : MonoBehaviour {
         for(int i = 0; i < UIChangeTaps.Length; i++)
         {
             UIChangeTaps[i].user_data = i;
+            UIChangeTaps[i].gameObject.SetActive(true);
         }
 
-        // Tabs that fail their unlock check are only ever hidden here, never re-shown, so a tab
-        // stays hidden for the rest of this object's life even once it unlocks.
+        // Every tab is shown above, then tabs that fail their unlock check are hidden here, so a
+        // tab reappears on the next enable once it unlocks.
         int level = Client.ClientRole.level;
         if( !CheckQuestId(CDataMgr.GetGameConfigByIndex((int)WDB_GameConfig.Key.EquipFurbishQuestId)))
         {
@@ -102,7 +103,7 @@ public class EquipMainUIController : MonoBehaviour {
                 SimulateClickTap(3);
                 break;
             case EquipOperatorType.Refactor:
-                GameObjectOperator.SetGameObjectActive(UIChangeTaps[4]);
+                GameObjectOperator.SetGameObjectActive(UIChangeTaps[5]);
                 SimulateClickTap(5);
                 break;
         }
