@@ -70,6 +70,7 @@ public class EquipPartStarLeftController : MonoBehaviour
         OnCellClick();
         CClientSendMessage.SendMerEquipList();
         AddLeftMerEquipCell();
+        Singleton<Client>.Instance.EquipPartStarMgr.equipStarType = GemEquipType.Role;
     }
 
     /// <summary>
