@@ -90,6 +90,8 @@ public class EquipRefactorFunctionUIController : MonoBehaviour {
 
 	void OnDisable () {
     EquipRefactorFunctionUIController._Instance = null;
+    WashBtn.collider.enabled = true;
+    IsWashing = false;
     Singleton<Client>.Instance.EquipRefactorEve      -= PutRefactorItem;
     Singleton<Client>.Instance.EquipRefactorResultEve-= EquipRefactorResult;
     Singleton<Client>.Instance.EquipRefactorSaveEve  -= EquipWashOperationResult;
@@ -116,9 +118,10 @@ public class EquipRefactorFunctionUIController : MonoBehaviour {
 
   /// <summary>
   /// Builds MaxRandomAttrCount label rows under each parent and sets both layouts to vertical;
-  /// called on every enable, so the label lists keep growing across enables.
+  /// called on every enable, but builds the rows only once.
   /// </summary>
   void InitLabels() {
+    if (OriginalAttrLabels.Count > 0) { return; }
     GameObject stateLabelObj = (GameObject)Resources.Load(UIPrefabDummy.GetUIPrefabPath(AttrLabelCellPath), typeof (GameObject));
     UILineFlowLayout layout = GetFlowLayout(OriginalAttrParent);
 
@@ -214,12 +217,11 @@ public class EquipRefactorFunctionUIController : MonoBehaviour {
     for (int i= 0; i< 10; ++i) {
       int levelNow = CDataMgr.EquipExtraEffectsPro.GetData<int>((m_Equip as CEquipItem).mExtraEffectId, WDB_EquipExtraEffectsPro.PrefixLevel);
       int randomExtraId = (m_Equip as CEquipItem).mExtraEffectId;
-      // Keeps drawing until the level matches; if no other row shares that level this loop does
-      // not end.
+      // Keeps drawing until the level matches the current extra's level.
       while (true) {
-        // Random.Range with int bounds excludes the upper bound, so only rows 1 to count-2 are
-        // drawn.
-        int line = UnityEngine.Random.Range(1, extraRecordCount - 1);
+        // Random.Range with int bounds excludes the upper bound, so rows 0 to count-1 are
+        // drawn, the current extra's own row among them.
+        int line = UnityEngine.Random.Range(0, extraRecordCount);
         randomExtraId = CDataMgr.EquipExtraEffectsPro.GetDataByNumber<int>(line, WDB_EquipExtraEffectsPro.ID);
         int level = CDataMgr.EquipExtraEffectsPro.GetData<int>(randomExtraId, WDB_EquipExtraEffectsPro.PrefixLevel);
         if (level == levelNow) {
