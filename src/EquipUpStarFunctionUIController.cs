@@ -316,7 +316,7 @@ public class EquipUpStarFunctionUIController : MonoBehaviour
             {
                 // The run stops after 10 requests, or as soon as the equip can no longer be
                 // upgraded. Resetting mSendCount lets PutUpStarEquip accept equips again.
-                if (mSendCount < AutoOperationTimes && m_UpStarManager.CheckEquipCanUpStar())
+                if (mSendCount < AutoOperationTimes && m_UpStarManager != null && m_UpStarManager.CheckEquipCanUpStar())
                 {
                     OnUpStarBtn();
                     // Set here as well, so the loop cannot issue a second request before a result
