@@ -68,6 +68,7 @@ public class EquipUpStarManager {
         // Integer division truncates the per-failure bonus.
         int failUpgradePro = (m_Equip as CEquipItem).UpgradeFailCount * CDataMgr.GetGameConfigByIndex(67) / 100;
         int upStarProbability = m_RightLine != null ? m_RightLine.GetData<int>(CEquipUpStarTableField.UpStarPro) : 0;
+        upStarProbability += GetLuckyRunProbabilityPromote(luckyRune);
         // Converts ten-thousandths to a whole percent capped at 100: 7550 shows 75%.
         int probabiliy = upStarProbability / 100;
         probabiliy = probabiliy > 100 ? 100 : probabiliy;
