@@ -122,6 +122,9 @@ public class EquipWashFunctionUIController : MonoBehaviour
         Singleton<Client>.Instance.CancleWashEquip += new Client.OnCancleWashEquip(CancleWashEquip);
         Singleton<Client>.Instance.InventoryChange += new Client.OnInventoryChange(RefreshUI);
        
+        // A reroll animation stopped by closing the panel never re-enables the button or ends the reroll.
+        WashBtn.collider.enabled = true;
+        IsWashing = false;
         this.InitLabels();
         ClearUI();
         SetBotttomLabel();
@@ -169,6 +172,11 @@ public class EquipWashFunctionUIController : MonoBehaviour
     /// </summary>
     private void InitLabels()
     {
+        // Rows are created once; later enables reuse them.
+        if (OriginalAttrLabels.Count > 0)
+        {
+            return;
+        }
         GameObject goOriCellRes = (GameObject)Resources.Load(UIPrefabDummy.GetUIPrefabPath(AttrLabelCellPath), typeof(GameObject));
 
         //添加原始属性labels
