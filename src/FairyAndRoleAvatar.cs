@@ -43,16 +43,13 @@ public class FairyAndRoleAvatar : RoleAvatar
     {
         string path = isDefultLayer ? FairyLayerDefualtPath : FairyPath;
 
-        if (gPrefab == null)
-        {
-            gPrefab = Resources.Load("Prefab/" + path, typeof(GameObject)) as GameObject;
-        }
+        GameObject prefab = Resources.Load("Prefab/" + path, typeof(GameObject)) as GameObject;
 
-        if (gPrefab != null)
+        if (prefab != null)
         {
             if (fairy == null)
             {
-                fairy = GameObject.Instantiate(gPrefab, Vector3.zero, Quaternion.Euler(Vector3.zero)) as GameObject;
+                fairy = GameObject.Instantiate(prefab, Vector3.zero, Quaternion.Euler(Vector3.zero)) as GameObject;
             }
             AddAnimationToFairy(fairyID, fairy);
             return fairy;
