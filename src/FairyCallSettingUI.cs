@@ -31,7 +31,7 @@ public class FairyCallSettingUI : MonoBehaviour {
         ++m_FairyCellParent.mRefreshCount;
 
         // Clicks the first cell so a fairy starts out selected.
-        if (fairyList.Count > 0)
+        if (m_FairyCellParent.childrens.Count > 0)
         {
             m_FairyCellParent.childrens[0].tran.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
         }
