@@ -287,8 +287,8 @@ public class FairyControl : MonoBehaviour
     /// <param name="fy"></param>
     public Vector3 WalkStep(float fx, float fy)
     {
-        // The z argument of 1 moves the object one unit along z on every step.
-        transform.Translate(fx, fy, 1);
+        // The z argument of 0 keeps the object in its plane on every step.
+        transform.Translate(fx, fy, 0);
         UpdateDepth();
         return transform.position;
     }
@@ -355,10 +355,8 @@ public class FairyControl : MonoBehaviour
                 }
             }
 
-            vp.y = vp.y + m_fDis_Y;
-            // The y offset is added before scaling, so y is multiplied by the target's y scale
-            // together with the offset.
-            vp.y *= m_CTargetAction.gameObject.transform.localScale.y ;
+            // Only the y offset is multiplied by the target's y scale, not the target's position.
+            vp.y = vp.y + m_fDis_Y * m_CTargetAction.gameObject.transform.localScale.y;
         }
         return vp;
     }
