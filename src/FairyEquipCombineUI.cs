@@ -75,9 +75,19 @@ public class FairyEquipCombineUI : MonoBehaviour
         CFairyEquip equip = new CFairyEquip(equiId);
         List<ItemIdAndCount> needs = equip.GetCombineNeedEquip();
         // Assumes the bottom cell arrays hold at least as many entries as the recipe's part count,
-        // and cells past that count are left untouched.
+        // and cells past that count are hidden.
+        for (int i = needs.Count; i < m_MiddleBottomMessageCells.Length; i++)
+        {
+            m_MiddleBottomMessageCells[i].gameObject.SetActive(false);
+        }
+        for (int i = needs.Count; i < m_MiddleBottomImageCells.Length; i++)
+        {
+            m_MiddleBottomImageCells[i].gameObject.SetActive(false);
+        }
         for (int i = 0; i < needs.Count; i++)
         {
+            m_MiddleBottomMessageCells[i].gameObject.SetActive(true);
+            m_MiddleBottomImageCells[i].gameObject.SetActive(true);
             int countHave = Client.Inventory.GetFairyBag().GetItemCountByItemId(needs[i].ItemId);
             m_MiddleBottomMessageCells[i].user_data = needs[i].ItemId;
             m_MiddleBottomMessageCells[i].functionName = "OnSelectItem";
