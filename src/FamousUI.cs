@@ -62,7 +62,7 @@ public class FamousUI : MonoBehaviour {
             {
                 // Counted before adding the new cell, so cells sit at x = -280, 0, 280, ... left
                 // to right.
-                AreaCellUI[] cells = page.GetComponentsInChildren<AreaCellUI>();
+                AreaCellUI[] cells = page.GetComponentsInChildren<AreaCellUI>(true);
                 GameObject cell = NGUITools.AddChild(page, m_areaCellPrefab);
                 cell.transform.localPosition = new Vector3(-280 + cells.Length * 280, 0, 0);
 
@@ -83,11 +83,11 @@ public class FamousUI : MonoBehaviour {
 
     void OnTurnPage(int page)
     {
-        // On a single page, the first branch wins and the next button still shows.
+        // On a single page, the first branch wins and the next button shows only if a later page exists.
         if (m_pageController.CurPage == 0)
         {
             m_PreButton.SetActive(false);
-            m_NextButton.SetActive(true);
+            m_NextButton.SetActive(m_pageController.pages.Length > 1);
         }
         else if (m_pageController.pages.Length - 1 == page)
         {

@@ -219,6 +219,8 @@ public class CityJobsTests
             string name = game.Label("FamousAreaCell/Name");
             Assert.NotEmpty(name);
             Assert.Equal(name, game.Label("PvstrideShowHero/Head/Name"));
+            // one season, one page: no page to turn to
+            Assert.False(game.Shows("FamousUI/NextBtn"));
             game.Click("FamousBtn");
             game.Until(() => !game.Shows("MainUIPanel/FamousUI"));
         }
