@@ -38,6 +38,7 @@ using UnityEngine;
             }
             // Opens the first page by default; assumes at least one tab exists.
             OnRadioBtnClick(0);
+            CurSelectType = currentOpenPage;
         }
 
         void OnDisable()
