@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections.Generic;
 using net_protocol;
 /// <summary>
 /// Gift sending panel: builds one card per cost table row and sends a gift to the stored target on
@@ -11,6 +12,8 @@ public class FlowerPresentController : MonoBehaviour {
     public UILabel Lbl_Totle;
 
     public GameObject FlowerParent;
+
+    private List<GameObject> mCells = new List<GameObject>();
 
     void OnEnable()
     {
@@ -133,7 +136,13 @@ public class FlowerPresentController : MonoBehaviour {
     {
         if (CDataMgr.FlowerExpend != null)
         {
-            // Cards are created each time InitUI runs, so re-enabling the panel adds another set.
+            // Cards are created each time InitUI runs; the previous set is removed first.
+            for (int c = 0; c < mCells.Count; c++)
+            {
+                if (mCells[c] != null)
+                    Destroy(mCells[c]);
+            }
+            mCells.Clear();
             for (int i = 0; i < CDataMgr.FlowerExpend.GetRecordCount(); i++)
             {
                 WDBSheetLine line = CDataMgr.FlowerExpend.GetDataByNumber(i);
@@ -150,6 +159,7 @@ public class FlowerPresentController : MonoBehaviour {
                     if (prefab != null)
                     {
                         GameObject cell = NGUITools.AddChild(FlowerParent, prefab);
+                        mCells.Add(cell);
                         cell.transform.localScale = Vector3.one;
                         // Cards are spaced 305 units apart from x -306: -306, -1, 304.
                         cell.transform.localPosition = new Vector3(-306 + 305 * i, 0, 0);

@@ -178,6 +178,11 @@ public class SocialJobsTests
             Assert.Equal(1, bob.FlowerRecords[0].flower_count);
             // the giver gains the box's exp (FlowerExp Escort_1_1 of level 1)
             Assert.Equal(10, me.Exp);
+            // opened again, the panel holds a cell a FlowerExpend row, as before
+            game.Click("FriendMainCell/FlowerBtn");
+            game.Until(() => game.Shows("FlowerUI/Cells/FlowerCell#1"));
+            game.Do("wait 1");
+            Assert.False(game.Shows("FlowerUI/Cells/FlowerCell#2"));
         }
     }
 
