@@ -11,11 +11,15 @@ public class FriendNearRoleController : MonoBehaviour
     void Start()
     {
 
-        // Subscribed in Start but removed in OnDisable, so the list no longer refreshes once the
+        // Subscribed in OnEnable and removed in OnDisable, so the list keeps refreshing once the
         // object is disabled and enabled again.
-        Singleton<Client>.Instance.NearPlayerRefresh += new Client.OnNearPlayerRefresh(NearPlayerRefresh);
         mTableViewCtrl.Init();
         NearPlayerRefresh();
+    }
+
+    void OnEnable()
+    {
+        Singleton<Client>.Instance.NearPlayerRefresh += new Client.OnNearPlayerRefresh(NearPlayerRefresh);
     }
 
     void OnDisable()
