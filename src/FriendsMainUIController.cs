@@ -18,10 +18,10 @@ public class FriendsMainUIController : MonoBehaviour
     public UIRadioButton KakaoFriendsBtn;
     private int currentOpenPage = -1;
 
-    void Awake()
+    void SendFriendQueries()
     {
-        // Awake runs once per object, so these requests are not repeated when the screen is
-        // re-enabled.
+        // Called from OnEnable, so these requests are repeated each time the screen is
+        // enabled.
         CClientSendMessage.SendGetFriendList();
         CClientSendMessage.SendGetFriendApplyList();
         Client.NetWork.SendNetEmptyMessage(NetOpcodes_C2SEnum.C2S_FRIEND_QUERY_PRESENT);
@@ -59,6 +59,7 @@ public class FriendsMainUIController : MonoBehaviour
         Singleton<Client>.Instance.QueryFriendGift += QueryFriendGift;         
         Singleton<Client>.Instance.RefreshFriendData += RefreshFriendListAndCount;
         Singleton<Client>.Instance.FlowerGet += OnFlowerGet;
+        SendFriendQueries();
 
         // Each tab carries its index and reports it to this object through OnRadioBtnClick.
         for (int i = 0; i < UIChangeTaps.Length; ++i)
