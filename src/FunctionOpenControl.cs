@@ -36,7 +36,10 @@ public class FunctionOpenControl : MonoBehaviour
                 llt.SendMessage("Start", SendMessageOptions.DontRequireReceiver);
             }
         }
-        m_Icon.GetComponentInChildren<UILabel>().text = noc.mTargetName.text;
+        if (noc.mTargetName != null)
+        {
+            m_Icon.GetComponentInChildren<UILabel>().text = noc.mTargetName.text;
+        }
         m_Icon.GetComponentInChildren<UISprite>().spriteName = noc.mTarget.spriteName;
         mStaticModel.SetActive(true);
         TweenScale ts = TweenScale.Begin(m_Icon, 0.5f, new Vector3(1.5f, 1.5f, 1));
