@@ -236,7 +236,7 @@ public class GameDefine
             string[] toSplit = new string[] { "##" };
             string[] times = urls[2].Split(toSplit, StringSplitOptions.RemoveEmptyEntries);
             ActivityBeginTime = getTimeFromString(times[0]);
-            ActivityEndTime = getTimeFromString(times[1]);
+            ActivityEndTime = getTimeFromString(times[1]).AddDays(1).AddTicks(-1);
         }
         switch (urls[0])
         {
@@ -276,8 +276,8 @@ public class GameDefine
         char[] toSplit = new char[] { '-' };
         string[] allTime = timeStr.Split(toSplit, StringSplitOptions.RemoveEmptyEntries);
 
-        // Each date becomes midnight of that day. An end date therefore covers only the instant
-        // 00:00 of its own day in AtTime.
+        // Each date becomes midnight of that day. The caller moves an end date to the last tick
+        // of its own day.
         DateTime _dtime = new DateTime(Convert.ToInt32(allTime[0]), Convert.ToInt32(allTime[1]), Convert.ToInt32(allTime[2]), 0, 0, 0);
         return _dtime;
     }
