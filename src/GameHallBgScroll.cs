@@ -151,6 +151,9 @@ public class GameHallBgScroll : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
+		if( null == m_Ctrl ) {
+			return;
+		}
 		float xT, yT;
 		m_Ctrl.GetDevicePostionT( out xT, out yT );
 		if( xT != 0 || yT != 0 ) {
