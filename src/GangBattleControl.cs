@@ -202,6 +202,7 @@ public class GangBattleControl : CityControl
 	void SetLeftTime()
 	{
 		RemindLbl.transform.parent.gameObject.SetActive (false);
+		RemindLblTitle.gameObject.SetActive (true);
 		if (Client.GangMgr.GetLeftTime () >= 0.0) 
 		{
 			RemindLbl.transform.parent.gameObject.SetActive (true);
