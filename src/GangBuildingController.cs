@@ -167,14 +167,13 @@ public class GangBuildingController : MonoBehaviour
         {
             enable = false;
         }
-        // Both branches leave the button enabled and wired to send the upgrade, so enable does not
-        // change what the button does.
+        // When enable is false the button is disabled and its click does nothing; otherwise it
+        // is enabled and wired to send the upgrade.
         if (!enable)
         {
             UIImageButton component = this.result.ok_btn.gameObject.GetComponent<UIImageButton>();
-            component.enable = true;
+            component.enable = false;
             Button.SetDelegateToButton(this.result.ok_btn.gameObject, delegate {
-                this.SendUpgradeBuinding();
             });
         }
         else
