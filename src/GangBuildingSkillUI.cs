@@ -51,7 +51,7 @@ public class GangBuildingSkillUI : MonoBehaviour
 		int num = 0;
 		int ColNum = 0;
 		// Probes columns Skill0, Skill1, ... until one is not found; a column index of 0 counts as
-		// not found. If Skill0 to Skill2 exist and Skill3 does not, this returns 4.
+		// not found. If Skill0 to Skill2 exist and Skill3 does not, this returns 3.
 		CDataMgr.BuildDescSkill.GetFieldByName($"Skill{num:d}", out ColNum);
 		while (ColNum > 0)
 		{
@@ -59,7 +59,7 @@ public class GangBuildingSkillUI : MonoBehaviour
 			ColNum = 0;
 			CDataMgr.BuildDescSkill.GetFieldByName($"Skill{num:d}", out ColNum);
 		}
-		return num + 1;
+		return num;
 	}
 
 	public void InitUI()
