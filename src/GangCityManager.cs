@@ -346,7 +346,7 @@ public class GangCityManager
                             {
                                 if (mTerritoryList.territory[i].gangSupportList.gangSupport[j].supporter_role_id[z] == Client.ClientRole.role_id)
                                 {
-                                    territory_id = i + 1;
+                                    territory_id = mTerritoryList.territory[i].territory_id;
                                 }
                             }
                         }
@@ -434,9 +434,9 @@ public class GangCityManager
 
             for (int i = 0; i < mTerritoryList.territory.Count; i++)
             {
-                gcs = (GangCityState)mTerritoryList.territory[i].territory_state;
                 if (mTerritoryList.territory[i].territory_id == cityId)
                 {
+                    gcs = (GangCityState)mTerritoryList.territory[i].territory_state;
                     break;
                 }
             }
