@@ -313,6 +313,7 @@ public class GangCityUI : MonoBehaviour
                 CItem item = new CItem(id, 0);
                 if (item != null)
                 {
+                    m_Awards[index].gameObject.SetActive(true);
                     // Items with function 20 are shown as equipment.
                     if (item.GetFunction() == 20)
                     {
@@ -337,6 +338,10 @@ public class GangCityUI : MonoBehaviour
                     }
                 }
             }
+        }
+        for (int j = index; j < 2 && j < m_Awards.Length; j++)
+        {
+            m_Awards[j].gameObject.SetActive(false);
         }
     }
 
