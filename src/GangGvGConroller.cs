@@ -343,6 +343,7 @@ public class GangGvGConroller : MonoBehaviour
     {
         mRemainTimeType = CDataMgr.GetText(47315);
         timeLast = leftTime;
+        CancelInvoke("RunRemainTime");
         if (on)
         {
             if (roomClose)
