@@ -122,7 +122,7 @@ public class GangManager {
         get
         {            
             // Cached without null checks: needs MemberList and myGang set, and keeps the old
-            // leader until Clear even if the leader changes.
+            // leader until Clear or a new member list even if the leader changes.
             if (m_Master == null)
             {
                 foreach (var item in mCurGang.MemberList.member)
@@ -206,7 +206,11 @@ public class GangManager {
     public void SetCurrMemberList(S2CGangMemberList  members)
     {
         if (mCurGang != null)
+        {
             mCurGang.MemberList = members;
+            mySelf = null;
+            m_Master = null;
+        }
     }
     public void RemoveGangMember(long mID)
     {
