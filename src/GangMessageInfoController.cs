@@ -31,6 +31,8 @@ public class GangMessageInfoController : BaseTableViewCell
             return;
         net_protocol.PBGangMember Info = (net_protocol.PBGangMember)cellData;
         mID = Info.member_role_id;
+        Helper.SetGameObjVisible(BtnOk, true);
+        Helper.SetGameObjVisible(BtnReject, true);
         lblname.text = Info.member_role_name;
         lblLevel.text = "Lv" + Info.member_level.ToString();
     }
