@@ -427,7 +427,9 @@ public class GangSenceController : MonoBehaviour
         PBGangMember memder = GangMgr.FindMemberById(req.member_role_id);
         if (memder != null)
         {
-            memder = req;
+            GangMgr.GangMemberList.member[GangMgr.GangMemberList.member.IndexOf(memder)] = req;
+            // Set again so that Me and Master are looked up afresh in the changed list.
+            GangMgr.SetCurrMemberList(GangMgr.GangMemberList);
             Client.DoGangRefreshMemberList();
         }
     }
