@@ -26,7 +26,10 @@ public class GangSkillController : MonoBehaviour {
         //加载建筑列表数据
 
         CClientSendMessage.SendGangBuildingList(GangSenceController.mSelf.GangMgr);
-        InitBuilding();
+        if (this.m_Buildings.Count == 0)
+        {
+            InitBuilding();
+        }
         // A null argument redraws from the list already cached in the guild manager without
         // replacing it, so cells show old data until the server reply arrives.
         RefreshBuildingList(null);

@@ -243,6 +243,12 @@ public class GangJobsTests
             game.Click("MessageBox/m_OkBtn");
             game.Until(() => game.Do("dump").Contains(HostRun.Text(GangArea.ErrorBuildingLevel)));
             Assert.Equal(2, run.Server.State.Gangs[0].Buildings[2]);
+            // the page opened again holds each building once
+            game.Click("GangBuilding/CloseBtn");
+            game.Until(() => !game.Shows("GangBuilding/CloseBtn"));
+            game.Click("GangMain/BuildingBtn");
+            game.Until(() => game.ShowsText("ForgeLv2"));
+            Assert.Equal(2, Cells(game, "BuildingCell"));
         }
     }
 
