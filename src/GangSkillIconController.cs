@@ -232,9 +232,8 @@ public class GangSkillIconController : MonoBehaviour {
         if( !canLevelup  )
         {
             UIImageButton button = result.ok_btn.gameObject.GetComponent<UIImageButton>();
-            button.enable = true;
+            button.enable = false;
             Button.SetDelegateToButton(result.ok_btn.gameObject, delegate(){
-                SendUpgradeSkill();
                 });
         }
         else
