@@ -242,14 +242,15 @@ public class GangSkillPageController : MonoBehaviour
         if (!CDataMgr.Skills.GetFieldByName("Id", out fieldIdIdx))
             return false;
 
+        skill_ids.Clear();
         for (int i = 0, iCount = CDataMgr.Skills.GetRecordCount(); i < iCount; ++i)
         {
             int skill_type = CDataMgr.Skills.GetDataByNumber<int>(i, fieldTypeIdx);
             if (skill_type == this.skill_type)
             {
                 int skill_id = CDataMgr.Skills.GetDataByNumber<int>(i, fieldIdIdx);
-                // Failed loads that return later leave skill_ids filled, so the next attempt
-                // appends the same ids again.
+                // skill_ids is cleared before the scan, so a retry after a failed load starts
+                // from an empty list.
                 skill_ids.Add(skill_id);
             }
         }
@@ -259,7 +260,8 @@ public class GangSkillPageController : MonoBehaviour
 
         for (int i = 0; i < skill_ids.Count; i++)
         {
-            // Unlike the refresh loops, this loop has no bounds check against skills.Length.
+            // Like the refresh loops, ids past the end of the skills array are dropped.
+            if (i >= skills.Length) break;
             skills[i].SetSkill(skill_ids[i]);
         }
 
