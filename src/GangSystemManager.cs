@@ -533,6 +533,11 @@ public class GangSystemManager
         {
             rangestr = CDataMgr.GangTower.GetData<string>(Client.GangMgr.GangID, WDB_GangTower.B_Range);
         }
+        else
+        {
+            // A role in neither camp keeps the wider range as its new range too.
+            rangestr = CDataMgr.GangTower.GetData<string>(Client.GangMgr.GangID, WDB_GangTower.Real_Range);
+        }
 
         string[] temp = rangestr.Split('T');
         int r = Convert.ToInt32(temp[0]);
