@@ -3,8 +3,8 @@ using UnityEngine;
 public class GemBagController : MonoBehaviour
 {
     /// <summary>
-    /// Adds components every time the object is enabled, so repeated enables stack more GemItemCell
-    /// and GemBagPageController components.
+    /// Adds components when the object is enabled, skipping cells and pages that already have them,
+    /// so repeated enables do not stack GemItemCell and GemBagPageController components.
     /// </summary>
     void OnEnable()
     {
@@ -12,12 +12,15 @@ public class GemBagController : MonoBehaviour
         int totalCount = collector.GetMaxBagNumber();
         for (int i = 0; i < totalCount; i++)
         {
-            collector.GetCellByIndex(i).AddComponent<GemItemCell>();
+            if (collector.GetCellByIndex(i).GetComponent<GemItemCell>() == null)
+                collector.GetCellByIndex(i).AddComponent<GemItemCell>();
         }
 
         int pages = collector.Pages;
         for (int i = 0; i < pages; i++)
         {
+            if (collector.GetPageByIndex(i).GetComponent<GemBagPageController>() != null)
+                continue;
             GemBagPageController gemPageController = collector.GetPageByIndex(i).AddComponent<GemBagPageController>();
             gemPageController.page = i;
             // Each page controller is given its page index and the owning bag collector.
