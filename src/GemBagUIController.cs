@@ -3,6 +3,7 @@ using UnityEngine;
 public class GemBagUIController : MonoBehaviour
 {
     private string prefabName = "NewBaseBags/BaseBag";
+    private GameObject bagPrefabInstance;
     public static readonly int UIBagEnum = 2;
 
      /// <summary>
@@ -12,7 +13,10 @@ public class GemBagUIController : MonoBehaviour
      /// </summary>
      void OnEnable()
     {
-        AddBagPrefab();
+        if (bagPrefabInstance == null)
+        {
+            AddBagPrefab();
+        }
         OnItemLoaded();
         Singleton<Client>.Instance.ItemSet += OnItemSet;
         Singleton<Client>.Instance.ItemCreated += OnItemCreated;
@@ -77,6 +81,7 @@ public class GemBagUIController : MonoBehaviour
             GameObject iconPrefab = NGUITools.AddChild(gameObject, Resources.Load(UIPrefabDummy.GetNewUIPrefabPath(prefabName)) as GameObject);
             iconPrefab.transform.localPosition = new Vector3(-236.12f, 68.1f, -4.0f);
             iconPrefab.AddComponent<GemBag>();
+            bagPrefabInstance = iconPrefab;
         }   
     }
     void OnGemBagSizeChanged()
