@@ -19,7 +19,10 @@ public class GemListController : MonoBehaviour
     {
         for (int i = 0; i < 5; i++)
         {
-            m_isOpen[i] = false;
+            if (m_isOpen[i])
+            {
+                RefreshList(i);
+            }
         }
     }
 
@@ -122,7 +125,6 @@ public class GemListController : MonoBehaviour
                         CellArray[j].gameObject.transform.localPosition -= new Vector3(0, 40f, 0);
 
                         CellArray[j].gameObject.SetActive(true);
-                        cellAllHeight += 40f;
                     }
 
                     break;
