@@ -160,6 +160,7 @@ public class GhostAccretaUIController : MonoBehaviour
 
     void InitTotleLbl()
     {
+        mCurTotleTimes = 0;
         foreach (PBDayCount getpbDayCount in (Singleton<Client>.Instance.m_DayCountList))
         {
             if (((int)getpbDayCount.type) == ((int)EDayPlayType.E_DAYPLAY_SOUL_POSSESS))
