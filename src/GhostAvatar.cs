@@ -183,6 +183,15 @@ public class GhostAvatar : MonoBehaviour
     void CreateTexture()
     {
         // The texture takes the camera's screen size, set just before by ReSizeCameraScreen.
+        if (rt != null)
+        {
+            if (cam != null)
+                cam.targetTexture = null;
+            rt.Release();
+            Destroy(rt);
+        }
+        if (mt != null)
+            Destroy(mt);
         rt = new RenderTexture((int)camera2D.screenWidth, (int)camera2D.screenHeight, 
             0, RenderTextureFormat.ARGB32, RenderTextureReadWrite.Default);
         rt.name = "ghostRenderTexture";
@@ -272,7 +281,7 @@ public class GhostAvatar : MonoBehaviour
 
     public SpriteAnimationClip Change(SpriteAnimationClip clip, EquipAsset before, EquipAsset after)
     {
-        if (before == null && after == null)
+        if (before == null || after == null)
         {
             return clip;
         }
