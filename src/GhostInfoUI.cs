@@ -84,6 +84,7 @@ public class GhostInfoUI : MonoBehaviour
         m_GhostQuality.text = string.Format(CDataMgr.GetText(46518), nStar);
         m_AddQuality.text = string.Empty;
 
+        Stars.gameObject.SetActive(true);
         Stars.SetStar(nStar);
     }
 
