@@ -139,6 +139,14 @@ public class GhostTameUIController : MonoBehaviour {
         }
         else
         {
+            isShowAniPlay = true;
+            NowSkillFade.gameObject.SetActive(true);
+            NextSkillFade.gameObject.SetActive(true);
+            Final_SkillName.gameObject.SetActive(false);
+            for (int i = 0; i < Final_SkillEffect.Length; i++)
+            {
+                Final_SkillEffect[i].gameObject.SetActive(false);
+            }
             SetSkillLbl(srcGhost, Lbl_SkillName, Lbl_SkillEffect);
             // 炼化后技能组
             SetSkillLbl(new CItem(srcGhost.ConstGhost.GetNextStarSoulId(), 0), Next_SkillName, Next_SkillEffect, true);
@@ -187,11 +195,11 @@ public class GhostTameUIController : MonoBehaviour {
             if(i < skillEffectList.Count)
             {
                 skillEffectLbls[i].text = string.Format("[{0}]{1}[-]", starColor, skillEffectList[i]);
+                skillEffectLbls[i].gameObject.SetActive(true);
             }
             else
             {
-                // Hidden effect labels are switched back on only in the max-star branch of
-                // RefreshUI.
+                // Hidden effect labels are switched back on when an effect is set for them again.
                 skillEffectLbls[i].gameObject.SetActive(false);
             }
         }
