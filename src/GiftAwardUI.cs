@@ -254,6 +254,7 @@ public class GiftAwardUI : MonoBehaviour
             }
             if (results != null)
             {
+                if (results != AwardUI.mSelf.m_CrashResult)
                 {
                     List<GiftCellData> temp = ActivityToGiftItem(lists);
                     for (int i = 0; i < temp.Count; i++)
@@ -290,6 +291,7 @@ public class GiftAwardUI : MonoBehaviour
         }
         if (results != null)
         {
+            if (results != AwardUI.mSelf.m_CrashResult)
             {
                 List<GiftCellData> temp = ChargeToGiftItem(lists);
                 for (int i = 0; i < temp.Count; i++)
