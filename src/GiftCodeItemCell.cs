@@ -80,49 +80,49 @@ public class GiftCodeItemCell : MonoBehaviour {
 		else
 		{
 			string resultText = www.text.Trim();
-			if (www.text.Equals("1"))
+			if (resultText.Equals("1"))
 			{
 				// On success the reward is not read from this reply. The compensation query makes
 				// the server raise SerialCodeGain, which reaches GiftTips.
 				CClientSendMessage.SendCompensationQuery();
 			}
-			else if (www.text.Equals("-105"))
+			else if (resultText.Equals("-105"))
 			{
 				Client.DoTishiCentre(0, CDataMgr.GetText(EClientText.E_CT_3079), 0);
 			}
-			else if (www.text.Equals("-106"))
+			else if (resultText.Equals("-106"))
 			{
 				Client.DoTishiCentre(0, CDataMgr.GetText(EClientText.E_CT_3080), 0);
 			}
-			else if (www.text.Equals("-107"))
+			else if (resultText.Equals("-107"))
 			{
 				Client.DoTishiCentre(0, CDataMgr.GetText(EClientText.E_CT_3081), 0);
 			}
-			else if (www.text.Equals("-108"))
+			else if (resultText.Equals("-108"))
 			{
 				Client.DoTishiCentre(0, CDataMgr.GetText(EClientText.E_CT_3082), 0);
 			}
-			else if (www.text.Equals("-109"))
+			else if (resultText.Equals("-109"))
 			{
 				Client.DoTishiCentre(0, CDataMgr.GetText(EClientText.E_CT_3083), 0);
 			}
-			else if (www.text.Equals("-110"))
+			else if (resultText.Equals("-110"))
 			{
 				Client.DoTishiCentre(0, CDataMgr.GetText(EClientText.E_CT_3084), 0);
 			}
-			else if (www.text.Equals("-111"))
+			else if (resultText.Equals("-111"))
 			{
 				Client.DoTishiCentre(0, CDataMgr.GetText(EClientText.E_CT_3085), 0);
 			}
-			else if (www.text.Equals("-112"))
+			else if (resultText.Equals("-112"))
 			{
 				Client.DoTishiCentre(0, CDataMgr.GetText(EClientText.E_CT_3086), 0);
 			}
-			else if (www.text.Equals("-113"))
+			else if (resultText.Equals("-113"))
 			{
 				Client.DoTishiCentre(0, CDataMgr.GetText(EClientText.E_CT_3087), 0);
 			}
-			else if (www.text.Equals("-114"))
+			else if (resultText.Equals("-114"))
 			{
 				Client.DoTishiCentre(0, CDataMgr.GetText(EClientText.E_CT_3088), 0);
 			}
