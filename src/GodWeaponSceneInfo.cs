@@ -122,6 +122,7 @@ public class GodWeaponSceneInfo : MonoBehaviour {
         }
         else
         {
+            maddy = 0;
             offsety += (-100);
         }
         item.transform.localPosition = new Vector3(item.transform.localPosition.x, offsety, -1);
