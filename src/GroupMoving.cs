@@ -99,8 +99,8 @@ public class GroupMoving : MonoBehaviour {
             mTigerWDB.GetFieldByName("Count", out colIndex);
         }
 
-        // The lookup is read even when TigerMachine is null, in which case colIndex stays 0.
-        return CDataMgr.TigerMachine.GetDataByNumber<int>(idx, colIndex);
+        // When TigerMachine is null the count falls back to 0.
+        return mTigerWDB != null ? mTigerWDB.GetDataByNumber<int>(idx, colIndex) : 0;
     }
 
     public void InitGroupPosition()
