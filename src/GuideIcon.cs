@@ -57,6 +57,12 @@ public class GuideIcon : MonoBehaviour
         {
             m_RightObj.SetActive(true);
             m_RightLabel.text = pop.Text;
+            m_RightLabel.transform.localScale = new Vector3(Mathf.Abs(m_RightLabel.transform.localScale.x),
+                                                            m_RightLabel.transform.localScale.y,
+                                                            m_RightLabel.transform.localScale.z);
+            m_RightObj.transform.localScale = new Vector3(Mathf.Abs(m_RightObj.transform.localScale.x),
+                                                            m_RightObj.transform.localScale.y,
+                                                            m_RightObj.transform.localScale.z);
         }
         else if (pop.Param == 2)
         {
@@ -68,12 +74,11 @@ public class GuideIcon : MonoBehaviour
             m_RightObj.SetActive(true);
             m_RightLabel.text = pop.Text;
             // Flipping the label too keeps its text readable after the arrow object is mirrored.
-            m_RightLabel.transform.localScale = new Vector3(-m_RightLabel.transform.localScale.x,
+            m_RightLabel.transform.localScale = new Vector3(-Mathf.Abs(m_RightLabel.transform.localScale.x),
                                                             m_RightLabel.transform.localScale.y,
                                                             m_RightLabel.transform.localScale.z);
-            // Each call with Param 3 negates the current scale again, so a second open restores
-            // the unmirrored arrow.
-            m_RightObj.transform.localScale = new Vector3(-m_RightObj.transform.localScale.x,
+            // Each call with Param 3 sets a negative scale, so repeated opens keep the arrow mirrored.
+            m_RightObj.transform.localScale = new Vector3(-Mathf.Abs(m_RightObj.transform.localScale.x),
                                                             m_RightObj.transform.localScale.y,
                                                             m_RightObj.transform.localScale.z);
         }
