@@ -250,7 +250,8 @@ public class GuideManager
                         if ( itemarr.Count > 0 )
                         {
                             CItem item = (CItem)itemarr[0];
-                            BagGuide( item.m_lItemID );
+                            if ( BagGuide != null )
+                                BagGuide( item.m_lItemID );
                             // Only the first listed item that suits this profession and is in the
                             // inventory raises BagGuide.
                             break;
