@@ -154,7 +154,7 @@ public class HardeningUIControl : MonoBehaviour
             {
                 Singleton<Client>.Instance.countTime++;
                 CClientSendMessage.SendHardening10();
-                if (Singleton<Client>.Instance.countTime == 9)
+                if (Singleton<Client>.Instance.countTime == 10)
                 {
                     OnEnchantRefineBatchEnd();
                 }

@@ -143,6 +143,20 @@ public class EquipMoreJobsTests
             Assert.False(game.Shows("Hardening/Step4"));
             Assert.Equal(10, run.Server.State.Roles()[0].Money);
         }
+        using (HostRun run = new HostRun())
+        {
+            HostGame game = EquipJobsTests.InCity(run, 1000);
+            game.Click("CrystalBtn");
+            game.Until(() => game.Level == "Crystal" && game.Shows("HardeningTap"));
+            game.Click("HardeningTap");
+            game.Until(() => game.Label("Hardening/goldCost") == "20");
+            game.Do("wait 1");
+            game.Click("Hardening/Hardening10Btn");
+            // ten steps with gold enough: 20 to 80, then 30 to 60 again (460 gold), and no eleventh
+            game.Until(() => run.Server.State.Roles()[0].Money == 540, 40);
+            game.Do("wait 4");
+            Assert.Equal(540, run.Server.State.Roles()[0].Money);
+        }
     }
 
     [Fact]
