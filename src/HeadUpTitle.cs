@@ -96,6 +96,7 @@ public class HeadUpTitle : MonoBehaviour
                 }
                 else
                 {
+                    TitleBackground[i].gameObject.SetActive(true);
                     TitleBackground[i].spriteName = pictrue[i];
 
                     TitleBackground[i].transform.localScale = picSize[i];
