@@ -1,6 +1,7 @@
 using UnityEngine;
 using System;
 using System.Text;
+using System.Collections.Generic;
 
 public class HelpInfoCellNew : MonoBehaviour
 {
@@ -13,6 +14,8 @@ public class HelpInfoCellNew : MonoBehaviour
     public UILabel LvLabel;
 
     private HelpInfo mHelpInfo;
+
+    private readonly List<GameObject> mAwardRows = new List<GameObject>();
 
     public GameObject HelpInfoUI;
 
@@ -237,6 +240,15 @@ public class HelpInfoCellNew : MonoBehaviour
         }
         GameObject sourceObj = Resources.Load("Prefab/UI/NewHelp/LabelAndStar", typeof(GameObject)) as GameObject;
 
+        for (int r = 0; r < mAwardRows.Count; ++r)
+        {
+            if (mAwardRows[r] != null)
+            {
+                Destroy(mAwardRows[r]);
+            }
+        }
+        mAwardRows.Clear();
+
         for (int i = 0; i < mHelpInfo.AwardTypes.Length; ++i)
         {
             // Award text ids are consecutive from AwardTextBegin, with AwardType value 1 mapping
@@ -245,9 +257,10 @@ public class HelpInfoCellNew : MonoBehaviour
             // StarNums is indexed in step with AwardTypes, so it must be at least as long as
             // AwardTypes.
             int starNum = mHelpInfo.StarNums[i];
-            // Every call adds new rows without removing earlier ones, and both Init and OnEnable
+            // Every call replaces the rows added by earlier calls, and both Init and OnEnable
             // call this.
             GameObject obj = NGUITools.AddChild(gameObject, sourceObj);
+            mAwardRows.Add(obj);
 
             // Rows stack downward by StarBetweenY each: the third row sits at y = -60.
             obj.transform.localPosition = new Vector3(0, -StarBetweenY * i, 0f);
