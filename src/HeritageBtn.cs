@@ -47,6 +47,10 @@ public class HeritageBtn : MonoBehaviour {
 				}
 
 			}
+			if(LeftItemInfo == null)
+			{
+				return;
+			}
 			//左星文信息
 			CItem leftItemInfo = new CItem();
 			leftItemInfo.Init(RightSlotINfo.rune_id , 0,0,string.Empty);
