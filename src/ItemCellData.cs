@@ -430,7 +430,7 @@ public class ItemCellData : ItemCellProto
                         MakeGoodEquipParticle(item);
                     }
 
-                    if (m_EquipBord == null)
+                    if (m_EquipBord == null && m_ItemQualityBorderPrefab != null)
                     {
                         // The border is cloned from the shared template, but the scale comes from
                         // this cell's own background.
@@ -439,7 +439,7 @@ public class ItemCellData : ItemCellProto
                         m_EquipBord = borderGo.GetComponent<UISlicedSprite>();
                     }
 
-                    m_EquipBord.color = CItemData.QualityColors[quality];
+                    if (m_EquipBord != null) m_EquipBord.color = CItemData.QualityColors[quality];
 
 
                     GameObjectOperator.SetGameObjectActive(m_EquipBord);
@@ -588,7 +588,7 @@ public class ItemCellData : ItemCellProto
         m_BackGround.color = col;
 
         //新增  装备情况
-        MakeEquipInfoGameObject();
+        if (CheckIfSetEquipInfo()) MakeEquipInfoGameObject();
     }
 
 }
