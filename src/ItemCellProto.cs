@@ -329,7 +329,7 @@ public class ItemCellProto : MonoBehaviour
 	private List<ToolTipButton> DoAddTransferToolTips()
 	{
 		List<ToolTipButton> list = new List<ToolTipButton>();
-		if (!(this.wk as CItem).IsShowTipsButton)
+		if (!(this.wk is CItem) || !(this.wk as CItem).IsShowTipsButton)
 		{
 			return list;
 		}
@@ -360,6 +360,7 @@ public class ItemCellProto : MonoBehaviour
 		if ((item as CItem).m_bBind)
 		{
 			this.DoEquipItem(item);
+			return;
 		}
 		ClientOperator.CheckIfItemIsBind(item as CItem, new ToolTipButtonCallback(this.DoEquipItem), 15032, null);
 	}
