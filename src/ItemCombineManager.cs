@@ -71,14 +71,14 @@ public class ItemCombineManager
                 }
             }
         }
-        // The first entry is dropped when a stocked row follows it. For example, a gem row with
+        // A zero-count gem placeholder in the first entry is dropped when a stocked row follows it. For example, a gem row with
         // count 0, then a row with count 3, leaves only the second row. A list holding only a
         // zero-count gem row is returned as it is.
         if(hasItemData)
         {
             ItemCombineData testData = datas[0];
             int itemCount = testData.GetItemCount();
-            if(itemCount == 0 && datas.Count > 1)
+            if(testData.IsGem && itemCount == 0 && datas.Count > 1)
             {
                 datas.RemoveAt(0);
             }
