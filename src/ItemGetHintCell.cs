@@ -141,13 +141,13 @@ public class ItemGetHintCell : MonoBehaviour
                                     int sceneId = line.GetData<int>(WDB_EquipRecommend.SceneID);
                                     int preSceneId = CDataMgr.GameScene.GetData<int>(sceneId, WDB_GameSceneField.Connect);
                                     // Only a scene with no prerequisite (Connect <= 0) is taken
-                                    // here, and the passed-scene check that follows can still
-                                    // clear it.
+                                    // here; the passed-scene check applies only when a
+                                    // prerequisite exists.
                                     if (preSceneId <= 0)//id的场景没有前置场景,武器属于这种情况
                                     {
                                         equipRecommendSceneId = sceneId;
                                     }
-                                    if (!Client.BattleMgr.ContainsPassedScene(preSceneId))
+                                    else if (!Client.BattleMgr.ContainsPassedScene(preSceneId))
                                     {
                                         equipRecommendSceneId = -1;
                                     }
