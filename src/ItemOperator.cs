@@ -672,8 +672,9 @@ public class ItemOperator
                             }
                         }
                     }
+                    return true;
                 }
-                return true;
+                return false;
             }
 
             private bool Refresh(DBProtoBase db, int bag)
