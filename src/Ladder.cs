@@ -132,7 +132,7 @@ public class LadderLineData
     /// <summary>
     /// 包含的特权ID
     /// </summary>
-    public int PrivilegeID { get { return m_RightLine.GetData<int>(WDB_Ladders.PrivilegeID); } }
+    public int PrivilegeID { get { var split = m_RightLine.GetData<string>(WDB_Ladders.PrivilegeID).Split(new char[] { ',' }, System.StringSplitOptions.RemoveEmptyEntries); return split.Length > 0 ? Convert.ToInt32(split[0]) : -1; } }
 
     /// <summary>
     /// 图标
