@@ -138,10 +138,11 @@ public class LadderManager
 					{
 						this.mIsNewLadder = true;
 						this.mLastLadder = this.CurLadder;
+						this.mLastLevel = 0;
 					}
 					this.CurLevel = this.CurLadderLine.LadderLevel;
 					// Reaching level 1 never sets the level flag. The last-seen tier and level
-					// only rise, so falling back and climbing again raises no second flag.
+					// only rise within a tier, so falling back and climbing again raises no second flag.
 					if (this.CurLevel > this.mLastLevel && this.CurLevel > 1)
 					{
 						this.mIsNewLevel = true;
