@@ -54,14 +54,14 @@ public class LifeBallControl : MonoBehaviour
     //增加生命球；
     public void AddLife(int addlife)
     {
-        // The total is raised before placement, so new balls start after the enlarged count and
-        // use 40-unit spacing instead of 30.
+        // The total is raised before placement, so new balls are placed after the previous count
+        // using the same 30-unit spacing.
         mTotalLife = mTotalLife + addlife;
 
         for (int i = 0; i < addlife; i++)
         {
             GameObject obj = CreateLifeBall();
-            obj.transform.localPosition = new Vector3((mTotalLife + i) * 40, 0, 0);
+            obj.transform.localPosition = new Vector3((mTotalLife - addlife + i) * 30, 0, 0);
             mList.Add(obj);
 
             LifeBall ball = obj.GetComponent<LifeBall>();
@@ -75,7 +75,7 @@ public class LifeBallControl : MonoBehaviour
     //刷新生命球的显示；
     public void RefreshLifeBall(int curlife)
     {
-        // Here balls below curlife get flag 0, the reverse of the mapping used in InitLifeBall.
+        // Here balls below curlife get flag 1, the same mapping used in InitLifeBall.
         for (int i = 0; i < mTotalLife; i++)
         {
             GameObject obj = mList[i] as GameObject;
@@ -84,11 +84,11 @@ public class LifeBallControl : MonoBehaviour
             {
                 if (i < curlife)
                 {
-                    ball.SetFlag(0);
+                    ball.SetFlag(1);
                 }
                 else
                 {
-                    ball.SetFlag(1);
+                    ball.SetFlag(0);
                 }
             }
         }
