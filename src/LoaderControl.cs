@@ -290,7 +290,7 @@ public class LoaderControl : MonoBehaviour
                     return;
                 }
                 StartCoroutine(Loading());
-                m_isLoadingScene = false;
+                m_isLoadingScene = true;
                 mallisok = true;
             }, LoadGameHallCallback, null, delegate (WWW bconnect)
             {
