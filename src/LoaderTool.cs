@@ -1698,9 +1698,8 @@ public class LoaderTool
             }
         }
 
-        // A non-null PlayerList must hold at least one entry here, because index 0 is read
-        // directly.
-        if (Client.PlayerList != null && Client.PlayerList[0].mercenary_attr_items != null)
+        // Index 0 is read only when PlayerList holds at least one entry.
+        if (Client.PlayerList != null && Client.PlayerList.Count > 0 && Client.PlayerList[0].mercenary_attr_items != null)
         {
             foreach (PBMercenaryAttr mer in Client.PlayerList[0].mercenary_attr_items)
             {
@@ -1737,7 +1736,7 @@ public class LoaderTool
             }
         }
 
-        if (Client.PlayerList != null && Client.PlayerList[0].mercenary_attr_items != null)
+        if (Client.PlayerList != null && Client.PlayerList.Count > 0 && Client.PlayerList[0].mercenary_attr_items != null)
         {
             foreach (PBMercenaryAttr mer in Client.PlayerList[0].mercenary_attr_items)
             {
