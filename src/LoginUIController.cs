@@ -498,6 +498,7 @@ public class LoginUIController : MonoBehaviour {
 		{
 			Debug.Log("serverlist time out now ");
             isClearServerlist = true;
+            mList = null;
 			Client.DoRequestServerlistAgain();
 		}
     }
