@@ -4,6 +4,7 @@ public class MainBagController : MonoBehaviour
 {
 	public GameObject m_BagPrefab;
 	public UILabel m_CountRemainLbl;
+	private GameObject m_BagObj;
 
 	/// <summary>
 	/// Closing the bag asks the server to tidy it, but only when the inventory reports a rearrange
@@ -24,13 +25,18 @@ public class MainBagController : MonoBehaviour
 
 	void OnEnable()
 	{
-		// A new bag instance is added every time this is enabled; nothing here removes the
-		// previous one.
-		GameObject tmpObj = NGUITools.AddChild(gameObject, m_BagPrefab);
-		tmpObj.AddComponent<MainBag>();
-		tmpObj.transform.localPosition = new Vector3(0, 5, -1);
+		// The bag instance is added the first time this is enabled and reused on later
+		// enables.
+		if (m_BagObj == null)
+		{
+			GameObject tmpObj = NGUITools.AddChild(gameObject, m_BagPrefab);
+			tmpObj.AddComponent<MainBag>();
+			tmpObj.transform.localPosition = new Vector3(0, 5, -1);
+			m_BagObj = tmpObj;
+		}
 
 		Singleton<Client>.Instance.InventoryChange += SetCountLbl;
+		SetCountLbl();
 	}
 
 	void OnDisable()

@@ -364,6 +364,7 @@ public class RoleJobsTests
             Assert.EndsWith(" " + game.Label("role_name_lbl").Replace("[fff8e7]", "").Replace(" [-]", ""), game.Label("RoleEquipPage/Name"));
             Assert.Equal("Lv1", game.Label("RoleEquipPage/Level"));
             Assert.Equal("3", game.Label("RoleUI/MainBag/Bag/Table/BaseRowCell/Cell0/Count"));
+            Assert.Equal("2/40", game.Label("RoleUI/MainBag/Count"));
             Assert.Equal(HostRun.Text(8275), game.Label("RightBtn/Label"));
             game.Click("RoleUI/MainBag/Bag/Table/BaseRowCell/Cell0#0");
             game.Until(() => game.ShowsText("Healing Potion"));
