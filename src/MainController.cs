@@ -82,7 +82,7 @@ public class MainController : MonoBehaviour
 	private void Awake()
     {
 		Debug.Log("MainController ----Awake");
-		// Only the first instance becomes mSelf. OnDisable clears it again.
+		// Only the first instance becomes mSelf. OnDisable clears it again and OnEnable restores it.
 		if( mSelf == null )
 		{
 			mSelf = this;
@@ -179,12 +179,14 @@ public class MainController : MonoBehaviour
 
     private void ShowChooseAndCreateBg()
     {
-        // The two materials are loaded only on the first call. Later calls only reactivate the
-        // objects, because hiding them keeps their materials.
+        // The two materials are loaded only on the first call after the controller is enabled.
+        // Later calls only reactivate the objects, because hiding them keeps their materials.
         if (!isLoadChooseBg)
         {
             m_CommonBg.material = Singleton<Client>.Instance.BundleManager.SyncLoadTex(bgName, false);
             m_ChuanTex.material = Singleton<Client>.Instance.BundleManager.SyncLoadTex(chuan, false);
+            m_CommonBg.gameObject.SetActive(true);
+            m_ChuanTex.gameObject.SetActive(true);
 
             isLoadChooseBg = true;
         }
@@ -217,16 +219,24 @@ public class MainController : MonoBehaviour
         // This is paired with the unsubscribe in OnDisable, so the handler is registered only
         // while the object is enabled.
         Singleton<Client>.Instance.ReleaseServerBtn += OnDisconnect;
+        if (mSelf == null)
+        {
+            mSelf = this;
+        }
     }
 
     void OnDisable()
     {
-        mSelf = null;
+        if (mSelf == this)
+        {
+            mSelf = null;
+        }
         mLoginState = false;
         Singleton<Client>.Instance.ReleaseServerBtn -= OnDisconnect;
         // These release the materials loaded in ShowChooseAndCreateBg.
         m_CommonBg.ReleaseSyncLoadMaterial();
         m_ChuanTex.ReleaseSyncLoadMaterial();
+        isLoadChooseBg = false;
     }
 
 	public void GoCreateRole()
