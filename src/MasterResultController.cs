@@ -282,10 +282,12 @@ public class MasterResultController : MonoBehaviour
 
     private void EquipMasterLevelUpResult(int pos, int level)
     {
-        // The server's reply overwrites the shown item, so the panel reflects the confirmed level,
-        // not a local guess.
-        CurrItem.Pos = pos;
-        CurrItem.Level = level;
+        // The server's reply sets the level of the item it names; another part's cell takes its
+        // own reply (EquipMasterController), so the shown item is changed only when it is that one.
+        if (CurrItem.Pos == pos)
+        {
+            CurrItem.Level = level;
+        }
 
         FreshUI();
         ShowTextTip();
