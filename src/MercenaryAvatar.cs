@@ -212,7 +212,7 @@ public class MercenaryAvatar : MonoBehaviour
     /// </summary>
     public SpriteAnimationClip Change(SpriteAnimationClip clip, EquipAsset before, EquipAsset after)
     {
-        if (before == null && after == null)
+        if (before == null || after == null)
         {
             return clip;
         }
