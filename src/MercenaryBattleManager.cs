@@ -239,7 +239,7 @@ public class MercenaryBattleManager
                                 }
                             }
                         }
-                        else
+                        else if (pInfo != null)
                         {
                             if (perCent > 0f)
                             {
@@ -281,7 +281,7 @@ public class MercenaryBattleManager
                                     }
                                 }
                             }
-                            else
+                            else if (pInfo != null)
                             {
                                 if (perCent > 0f)
                                 {
