@@ -291,9 +291,9 @@ public class MercenaryBaseUI : MonoBehaviour, IEquipPartOwner
                 Client.MercenaryMgr.ActiveMerState = Singleton<Client>.Instance.QueryDataCountByEnum(data);
             }
         }
-        // This runs for any counter update, not only ACTIVE_MER. While the state is 1, each call
-        // repeats the tip and the button refresh.
-        if (Client.MercenaryMgr.ActiveMerState == 1)
+        // This runs only for ACTIVE_MER updates. When the state is 1, it shows the tip and
+        // refreshes the button.
+        if (data == DataCountEnum.ACTIVE_MER && Client.MercenaryMgr != null && Client.MercenaryMgr.ActiveMerState == 1)
         {
             Client.DoTishiCentreSimple(30019, 1);
             SetActiveBtn();
