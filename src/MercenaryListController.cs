@@ -24,7 +24,7 @@ public class MercenaryListController : MonoBehaviour {
 
     void OnEnable()
     {
-        OnMercenaryLoaded();
+        RefreshMercenaryList();
     }
 
     /// <summary>

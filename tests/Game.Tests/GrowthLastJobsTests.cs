@@ -180,6 +180,11 @@ public class GrowthLastJobsTests
             game.Until(() => game.Shows("Study/LearnBtn"));
             game.Click("Study/LearnBtn");
             game.Until(() => game.Label("MercenaryStudySkillUI/m_ItemName") == "Tome of Moonbeam");
+            // the bless screen closed and opened again lists her in one cell
+            game.Click("BlessUI/CloseBtn");
+            game.Click("AngelMainUI/BlessBtn");
+            game.Until(() => game.Label("MercenaryStudySkillUI/m_ItemName") == "Tome of Moonbeam");
+            Assert.True(game.Shows("List/Grid/Cell(Clone)#0") && !game.Shows("List/Grid/Cell(Clone)#1"));
             // the book's skill (its Para1) goes into his first free place
             game.Click("MercenaryStudySkillUI/UseBtn");
             game.Until(() => game.ShowsText("Lina learns Moonbeam.") && game.Label("Study/Cell0/m_SkillName") == "[6fff21]Moonbeam[-]");
