@@ -70,6 +70,7 @@ public class MercenaryPassiveSkillUI : MonoBehaviour
 			}
 			else
 			{
+				m_Skill = null;
 				int arrayLength = PassiveSkillArray.Length;
 				for (int i = mercenaryCnt; i < arrayLength; i++)
 				{
