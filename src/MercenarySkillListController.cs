@@ -13,13 +13,18 @@ public class MercenarySkillListController : MonoBehaviour {
 
 	void OnEnable()
 	{
+		foreach (MercenaryLearnSkillCell cell in m_MercenaryList.GetComponentsInChildren<MercenaryLearnSkillCell>(true))
+		{
+			if (cell.gameObject != m_ItemCell)
+				GameObject.DestroyImmediate(cell.gameObject);
+		}
 		OnMercenaryLoaded();
 	}
 	
 	void OnMercenaryLoaded()
 	{
-		// Only the data list is cleared; cells already under m_MercenaryList are not removed here,
-		// so running this again adds a second set of cells.
+		// Only the data list is cleared; cells already under m_MercenaryList are removed by
+		// OnEnable before this runs.
 		items.Clear();
 		
 		List<CItem> tempItems = new List<CItem>();
