@@ -66,6 +66,7 @@ public class MercenaryStudySkillUI : MonoBehaviour
 
 	private void Init()
 	{
+		this.itemList.Clear();
 		CContainer mainBag = Client.Inventory.GetMainBag();
 		for (int i = 0; i < mainBag.GetCapability(); i++)
 		{
@@ -105,6 +106,14 @@ public class MercenaryStudySkillUI : MonoBehaviour
 		this.itemList.Insert(0, item);
 		this.itemList.Add(item);
 		count = this.itemList.Count;
+		if (this.pageController != null)
+		{
+			foreach (GameObject cell in this.pageController.ItemCells)
+			{
+				UnityEngine.Object.Destroy(cell);
+			}
+			UnityEngine.Object.Destroy(this.pageController);
+		}
 		this.pageController = this.m_TurnPage.AddComponent<MercenaryPageController>();
 		this.pageController.AllCount = count;
 		this.pageController.ItemCells = new GameObject[count];
