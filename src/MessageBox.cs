@@ -17,7 +17,7 @@ public class MessageBox
     public static void ShowWithCheckBox(string showMsg, GameObject parrentGo, MessageBox.OnOK ok, MessageBox.OnCancel cancle, MessageBox.OnCheckBox checkBox)
     {
         MessageBox mb = new MessageBox();
-        mb.Show(showMsg, parrentGo, ok, null, checkBox);
+        mb.Show(showMsg, parrentGo, ok, cancle, checkBox);
     }
  
     public static void JustShow(string msg, MessageBox.OnOK ok, MessageBox.OnCancel cancel = null)
