@@ -646,10 +646,10 @@ public class ModelPlayer : ModelBase
     private bool CheckTitleFlag(int i, long status)
     {
         // Same bit test as CheckFlag, against a 64-bit title mask. The shifted mask is computed as
-        // an int before the AND with the long.
-        var t = 1 << (i - 1);
+        // a long before the AND with the long.
+        var t = 1L << (i - 1);
         var flag = t & status;
-        return flag > 0;
+        return flag != 0;
     }
 
     #endregion
