@@ -395,6 +395,7 @@ public class MonsterAIControl : ControlActionBase
 
                     m_CMove.Interim(this.m_aActionControl.CurrDir(), 0f, 0f, null, InterimHandler);
                     m_iCurrState = (int)MonsterMoveState.MOVE_STATE_SKIP_PLANES;
+                    return;
                 }
             }
         }
