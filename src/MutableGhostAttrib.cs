@@ -75,10 +75,10 @@ public class MutableGhostAttrib
                     string strTmp = current.Substring(4);
                     if (strTmp.Length > 0)
                     {
-                        // Exp is a long, but the text is parsed as Int32. A value above
-                        // int.MaxValue throws OverflowException, and non-numeric text throws
+                        // Exp is a long, and the text is parsed as Int64. A value above
+                        // long.MaxValue throws OverflowException, and non-numeric text throws
                         // FormatException. Either one aborts the rest of the parse.
-                        m_nExp = Convert.ToInt32(strTmp);
+                        m_nExp = Convert.ToInt64(strTmp);
                     }
                 }
 
