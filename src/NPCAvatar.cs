@@ -65,8 +65,8 @@ public class NPCAvatar : MonoBehaviour
         }
 
         List<string> list = user_data as List<string>;
-        // Index 0 throws if clip1 gave no download path.
-        string strClip = list[0];
+        // An empty list means clip1 gave no download path, so there is no clip to load.
+        string strClip = list.Count > 0 ? list[0] : null;
         if (!string.IsNullOrEmpty(strClip))
         {
             clip = Singleton<Client>.Instance.BundleManager.LoadBundleResource(strClip, string.Empty, true, typeof(UnityEngine.Object)) as SpriteAnimationClip;
