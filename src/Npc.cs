@@ -126,12 +126,14 @@ public class Npc : CityObject
     /// </summary>
     void Refresh()
     {
-        // An inactive object only hides its marker and skips the quest checks.
+        // An inactive object hides its marker and only re-checks quest visibility; if that
+        // activates it, OnEnable runs the full refresh.
         if (!gameObject.activeSelf)
         {
             //DeActive the sprite if the object is not enable;
             spriteRenderer.gameObject.SetActive(false);
             spriteRenderer.visible = false;
+            CheckNPCVisable();
             return;
         }
 

@@ -25,6 +25,8 @@ public class QuestJobsTests
             game.Until(() => game.Shows("NpcDialog/m_OKBtn"));
             game.Click("NpcDialog/m_OKBtn");
             game.Until(() => me.QuestStates[1] == QuestArea.StateFinished && me.Money == 50);
+            // the smith (NPC 11, its LockCtrl) comes out once quest 1 is done
+            game.Until(() => game.Shows("NPC/NPC#1"));
             game.Do("wait 1");
             game.Until(() => game.Label("NpcDialog/Name") == "Elder" && game.Shows("NpcDialog/m_AcceptBtn") && game.Label("NpcDialog/Award") == Award);
             Assert.StartsWith("Welcome, ", game.Label("NpcDialog/Dialog"));
