@@ -76,8 +76,7 @@ public class NpcDialog: MonoBehaviour
 
     void Update()
     {
-        // Looping is done by replaying the clip already set on the source; PlayOneShot in Play
-        // does not set that clip, so this replays only a clip assigned elsewhere.
+        // Looping is done by replaying the clip that Play sets on the source.
         if (!mSource.isPlaying && isLoop)
         {
             mSource.Play();
@@ -91,7 +90,7 @@ public class NpcDialog: MonoBehaviour
         Singleton<Client>.Instance.QuestFinished -= OnDialogEnd;
         Singleton<Client>.Instance.QuestComplete -= QuestChange;
         Singleton<Client>.Instance.CloseNPCDialog -= OnCloseDialog;
-        // Unloads only the clip held by the source, not the clips passed to PlayOneShot.
+        // Unloads only the clip currently held by the source.
         Resources.UnloadAsset(mSource.clip);
         GameObject.Destroy(mSource);
         mSource = null;
@@ -135,11 +134,15 @@ public class NpcDialog: MonoBehaviour
         npcNameLabel.text = CDataMgr.NPC.GetData<string>(npcId, WDB_NpcField.Name);
         string path = CDataMgr.NPC.GetData<string>(npcId, WDB_NpcField.Image_2);
         // Materials are cached per image path so reopening the same character does not reload its
-        // portrait; a cached path keeps whatever material the texture already has.
+        // portrait; a cached path reapplies its stored material.
         if (!mBackgroundMap.ContainsKey(path))
         {
             NpcTex.material = Singleton<TextureMgr>.Instance.GetMaterialPath(path, NpcTex, TextureMgr.TextureResizeType.ResizeBasedOnOrigin, false, ".png", null);
             mBackgroundMap.Add(path, NpcTex.material);
+        }
+        else
+        {
+            NpcTex.material = mBackgroundMap[path];
         }
         PlaySounds(npcId);
 
@@ -150,6 +153,7 @@ public class NpcDialog: MonoBehaviour
         {
             NoQuest(npcId);
             InitOKBtnText();
+            m_OKBtn.SetActive(true);
             m_BottomLine.SetActive(false);
         }
         else
@@ -169,8 +173,9 @@ public class NpcDialog: MonoBehaviour
             }
             else
             {
-                // m_CurrQuest is not cleared first, so when showQuestDialog finds nothing the
-                // previous character's quest is kept.
+                // m_CurrQuest is cleared first, so when showQuestDialog finds nothing no quest is
+                // shown.
+                m_CurrQuest = null;
                 showQuestDialog();
                 if (m_CurrQuest != null)
                 {
@@ -188,6 +193,7 @@ public class NpcDialog: MonoBehaviour
                         cacheDialogStr = content;
                         npcDialogLabel.text = content;
                     }
+                    m_AwardLbl.gameObject.SetActive(true);
                     m_AwardLbl.text = string.Format("{0} ", CDataMgr.GetText(3016)) + m_CurrQuest.AwardText;
                 }
                 else
@@ -213,6 +219,11 @@ public class NpcDialog: MonoBehaviour
 
     void ShowDefaultDialog()
     {
+        if (m_NpcType > 0)
+        {
+            NoQuest(m_CurrentNpcId);
+            return;
+        }
         string content = GetDialogContent();
         if (cacheDialogStr.CompareTo(content) != 0)
         {
@@ -476,7 +487,8 @@ public class NpcDialog: MonoBehaviour
                 {
                     isLoop = loop;
                     mSource.volume = Singleton<Client>.Instance.systemConfig.Backmusic;
-                    mSource.PlayOneShot(sAudio);
+                    mSource.clip = sAudio;
+                    mSource.Play();
                 }
             }, music, null);
         }

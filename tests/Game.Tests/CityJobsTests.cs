@@ -159,6 +159,10 @@ public class CityJobsTests
             game.Until(() => game.Shows("NpcDialog/m_AcceptBtn") && game.Label("NpcDialog/Name") == "Elder");
             Assert.Equal(elder, (float)Hero(game).x);
             game.Click("NpcDialog/m_AcceptBtn");
+            // the smith's dialog offers his shop, though the elder's hid that button
+            game.Click("NPC/NPC#1");
+            game.Until(() => game.Label("NpcDialog/Name") == "Smith");
+            Assert.True(game.Shows("NpcDialog/m_OKBtn"));
             game.Click("Near/Ground");
             game.Until(() => Hero(game).x == 600f);
             game.Click("QuestBtn");
