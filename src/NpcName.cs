@@ -160,6 +160,8 @@ public class NpcName : MonoBehaviour
         {
             // Working also stops Update from moving a hidden label.
             Working = value;
+            if (!value && DeleFlag != null)
+                DeleFlag.SetActive(false);
             gameObject.SetActive(value);
         }
         get
