@@ -20,7 +20,8 @@ public class OrangeEatCell : EquipBaseItemCell
             sheet = CDataMgr.EquipCombineLuckEat.GetDataByNumber(i);
             int equipLvl = (int)sheet.GetData(EquipCombineLuckEatTableField.EquiLv);
             int prefixLvl = (int)sheet.GetData(EquipCombineLuckEatTableField.PrefixLevel);
-            if (equipLvl == equip.GetUseLevel() && equip.GetPrefixLevel() == prefixLvl)
+            int combineType = (int)sheet.GetData(EquipCombineLuckEatTableField.Type);
+            if (combineType == mType && equipLvl == equip.GetUseLevel() && equip.GetPrefixLevel() == prefixLvl)
             {
                 luck = (int)sheet.GetData(EquipCombineLuckEatTableField.AddLuckNum);
             }
