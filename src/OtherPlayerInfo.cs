@@ -52,7 +52,7 @@ public class OtherPlayerInfo
     public OtherPlayerInfo(S2CPlayerInfo info, int dir = 1, bool showAddFriendBtn = true)
     {
         PlayerId = info.role_id;
-        Dir = 1;
+        Dir = dir;
         ItemList = new List<CEquipItem>();
         foreach (S2CInventoryAddItem item in info.items)
         {
