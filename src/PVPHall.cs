@@ -95,8 +95,9 @@ public class PVPHall : MonoBehaviour
         }
         else
         {
-            m_RolePKCount.gameObject.SetActive(false);
-            VipAddNumBtn.SetActive(false);
+            m_RolePKCount.gameObject.SetActive(true);
+            VipAddNumBtn.SetActive(true);
+            PvpPracticeBtn.SetActive(true);
         }
         CClientSendMessage.SendPvpRoomList(0, Client.Pvp.RoomTP);
     }
