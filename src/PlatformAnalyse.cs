@@ -30,8 +30,10 @@ public  class  PlatformAnalyse
         {
             using (XmlReader xmlReader = XmlReader.Create(sr))
             {
-                while (xmlReader.Read())
+                bool atNextNode = false;
+                while (atNextNode || xmlReader.Read())
                 {
+                    atNextNode = false;
                     if (xmlReader.NodeType == XmlNodeType.Element)
                     {
                         string nodeName = xmlReader.Name;
@@ -46,6 +48,7 @@ public  class  PlatformAnalyse
                         // This advances the reader past the element's end tag, and it throws if
                         // the element holds child elements.
                         string value = xmlReader.ReadElementContentAsString();
+                        atNextNode = true;
 
                         // Every element is stored raw under its own name before the typed fields
                         // below read it back.
