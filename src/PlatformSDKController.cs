@@ -167,7 +167,7 @@ public class PlatformSDKController : MonoBehaviour
                 int music = int.Parse(jsonData["isMusic"].ToString());
                 //0:开音乐  1:关音乐
                 bool isOpenMusic;
-                // An isMusic of 0 yields true and any other integer yields false. That same bool
+                // An isMusic of 0 yields true and any other integer yields false. Its negation
                 // goes to systemConfig.Mute, to the "Mute" pref as 1 or 0, and to the listener.
                 // int.Parse throws on a value that is not an integer.
                 if (music == 0)
@@ -178,10 +178,10 @@ public class PlatformSDKController : MonoBehaviour
                 {
                     isOpenMusic = false;
                 }
-                Singleton<Client>.Instance.systemConfig.Mute = isOpenMusic;
-                PlayerPrefs.SetInt("Mute", isOpenMusic ? 1 : 0);
+                Singleton<Client>.Instance.systemConfig.Mute = !isOpenMusic;
+                PlayerPrefs.SetInt("Mute", !isOpenMusic ? 1 : 0);
                 PlayerPrefs.Save();
-                BackMusic.Instance.SetLisetnerMute(isOpenMusic);
+                BackMusic.Instance.SetLisetnerMute(!isOpenMusic);
                 UnityEngine.Debug.Log("save mute" + Singleton<Client>.Instance.systemConfig.Mute.ToString());
             }
         }
@@ -678,7 +678,8 @@ public class PlatformSDKController : MonoBehaviour
     #endregion
     void OnDestroy()
     {
-        Singleton<PlatformCall>.Instance.Call("U3dDeinit");
+        if (mSelf == this)
+            Singleton<PlatformCall>.Instance.Call("U3dDeinit");
         UnityEngine.Debug.Log("PlatformSDKController OnDestroy");
     }
 
