@@ -136,7 +136,7 @@ public class PlayerAIControl : ControlActionBase
 								m_CMove.BeginMove(0, p, Vector3.zero, null);
 							}
 						}
-						else if(m_CSkill.GetValidSkillForAI(mAttackObject.GObject.transform.position) == null &&
+						else if((m_CSkill == null || m_CSkill.GetValidSkillForAI(mAttackObject.GObject.transform.position) == null) &&
 							m_aActionControl.CurrStatus == ActionControl.STATE_ATTACK &&
 							m_CComAttack.IsNextAttackValid())
 						{
