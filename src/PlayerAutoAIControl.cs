@@ -278,17 +278,17 @@ public class PlayerAutoAIControl : ControlActionBase
 		if (m_aActionControl.m_fDirX > 0f)
 		{
 			vector.x -= (int)m_mAttackObject.CUnderAttack.Data.Collider_Width / 2;
-			if (vector.x < base.transform.position.x - commonRangeMin)
+			if (vector.x < base.transform.position.x + commonRangeMin)
 			{
-				vector.x = base.transform.position.x - commonRangeMin;
+				vector.x = base.transform.position.x + commonRangeMin;
 			}
 		}
 		else
 		{
 			vector.x += (int)m_mAttackObject.CUnderAttack.Data.Collider_Width / 2;
-			if (vector.x > base.transform.position.x + commonRangeMin)
+			if (vector.x > base.transform.position.x - commonRangeMin)
 			{
-				vector.x = base.transform.position.x + commonRangeMin;
+				vector.x = base.transform.position.x - commonRangeMin;
 			}
 		}
 		ModelAttack validModel = m_CComAttack.GetValidModel(vector);
