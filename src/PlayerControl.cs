@@ -380,7 +380,7 @@ public class PlayerControl : MonoBehaviour
                             m_FairySkillStict.Enable = false;
                         }
                     }
-                    // After a fairy cast, the button moves on to the next non-null fairy entry.
+                    // After a fairy cast, the button moves on to the next valid fairy entry.
                     // With none left, the index becomes -1, the cooldown display stops, and the
                     // button no longer casts.
                     if (m_FairySkillStict.CoolDown > 0f)
@@ -590,7 +590,7 @@ public class PlayerControl : MonoBehaviour
 
     /// <summary>
     /// Returns the first non-null entry after index, or -1 when none follows or index is not below
-    /// MaxFairySkillCount. Validity is not checked here.
+    /// MaxFairySkillCount. Only valid entries are returned.
     /// </summary>
     private int GetNextValidFairySkillIndex(int index)
     {
@@ -598,7 +598,7 @@ public class PlayerControl : MonoBehaviour
         {
             for (int i = index + 1; i < this.mSkillControl.FairySkillList.Length; i++)
             {
-                if (this.mSkillControl.FairySkillList[i] != null)
+                if (this.mSkillControl.FairySkillList[i] != null && this.mSkillControl.FairySkillList[i].Valid)
                 {
                     return i;
                 }
