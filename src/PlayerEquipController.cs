@@ -83,10 +83,13 @@ public class PlayerEquipController : MonoBehaviour
     {
         // Clears the shared snapshot, so PreSetPlayerInfo must supply a fresh one before the
         // screen opens again.
-        info.ItemList.Clear();
-        info.ItemList = null;
-        info.PlayerAttr = null;
-        info.RoleName = string.Empty;
+        if (info != null)
+        {
+            if (info.ItemList != null) info.ItemList.Clear();
+            info.ItemList = null;
+            info.PlayerAttr = null;
+            info.RoleName = string.Empty;
+        }
         GameObjectOperator.SetGameObjectUnActive(role_avatar);
     }
 
