@@ -145,7 +145,7 @@ public class PluginTool : Singleton<PluginTool>
 
     private string GetAndroidDLLMd5()
     {
-        string dllPath = UnityEngine.Application.dataPath + "assets/bin/Data/Managed/Assembly-CSharp.dll";
+        string dllPath = UnityEngine.Application.dataPath + "/assets/bin/Data/Managed/Assembly-CSharp.dll";
         if (!System.IO.File.Exists(dllPath))
         {
             Debug.LogWarning("DLL Not Exist :" + dllPath);
