@@ -330,12 +330,19 @@ public class PokerCell : MonoBehaviour
 
     private void SetSprite(UISprite sprite, string spriteName)
     {
-        // An empty name hides the sprite only if it is currently visible. A hidden sprite is never
-        // re-shown here, even when a name arrives later.
-        if (string.IsNullOrEmpty(spriteName) && sprite.gameObject.activeSelf && sprite.gameObject.activeInHierarchy)
+        // An empty name hides the sprite only if it is currently visible. A hidden sprite is
+        // re-shown here when a name arrives later.
+        if (string.IsNullOrEmpty(spriteName))
         {
-            sprite.gameObject.SetActive(false);
+            if (sprite.gameObject.activeSelf && sprite.gameObject.activeInHierarchy)
+            {
+                sprite.gameObject.SetActive(false);
+            }
             return;
+        }
+        if (!sprite.gameObject.activeSelf)
+        {
+            sprite.gameObject.SetActive(true);
         }
         // The name is only assigned when it changes, so an unchanged sprite is not touched.
         if (!string.Equals(sprite.spriteName, spriteName))
