@@ -268,17 +268,17 @@ public class PokerCell : MonoBehaviour
         if (isImmediate)
         {
             Color c = mMaskSprite.color;
-            c.a = 255;
+            c.a = 1;
             mMaskSprite.color = c;
             GameObjectOperator.SetGameObjectActive(mMaskSprite);
         }
         else
         {
-            // The fade-in starts from alpha 0 and tweens to 255 over 0.3 seconds.
+            // The fade-in starts from alpha 0 and tweens to 1 over 0.3 seconds.
             Color c = mMaskSprite.color;
             c.a = 0;
             mMaskSprite.color = c;
-            c.a = 255;
+            c.a = 1;
             GameObjectOperator.SetGameObjectActive(mMaskSprite);
             TweenColor.Begin(mMaskSprite.gameObject, 0.3f, c);
         }

@@ -77,7 +77,7 @@ public class PokerCellScale :IgnoreTimeScale
         if (isImmediate)
         {
             Color c = mMaskSprite.color;
-            c.a = 255;
+            c.a = 1;
             mMaskSprite.color = c;
             GameObjectOperator.SetGameObjectActive(mMaskSprite);
         }
@@ -86,7 +86,7 @@ public class PokerCellScale :IgnoreTimeScale
             Color c = mMaskSprite.color;
             c.a = 0;
             mMaskSprite.color = c;
-            c.a = 255;
+            c.a = 1;
             GameObjectOperator.SetGameObjectActive(mMaskSprite);
             TweenColor.Begin(mMaskSprite.gameObject, 0.3f, c);
         }
@@ -142,7 +142,7 @@ public class PokerCellScale :IgnoreTimeScale
         float bottom = PokerMainUIController.RightFirstPosY - PokerMainUIController.MiddlePosX;
         float t = System.Math.Abs(x - PokerMainUIController.MiddlePosX) / bottom;
         float s = m_Curve.Evaluate(t);
-        float maskAlpha = 255f - 255f * s;
+        float maskAlpha = 1f - s;
         Color col = mMaskSprite.color;
         col.a = maskAlpha;
         mMaskSprite.color = col;
@@ -193,7 +193,7 @@ public class PokerCellScale :IgnoreTimeScale
                 {
                     // A mask that is already fully shown is left as is, so the fade-in does not
                     // restart.
-                    if (mPokerCell.MaskSprite.color.a == 255)
+                    if (mPokerCell.MaskSprite.color.a == 1)
                     {
                         return;
                     }
