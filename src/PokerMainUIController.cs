@@ -183,8 +183,9 @@ public class PokerMainUIController : MonoBehaviour
 
     /// <summary>
     /// Builds the list so each upgrade chain shows once, at its highest tier. Relic poker ids go in
-    /// first. An owned card is then skipped if it or its next tier is already listed, and it
-    /// replaces its previous tier (PokerLastOne) if that is listed. Contains keeps duplicates out.
+    /// first. An owned card is then skipped if its next tier is owned or it or its next tier is
+    /// already listed, and it replaces its previous tier (PokerLastOne) if that is listed. Contains
+    /// keeps duplicates out.
     /// </summary>
     private void RefreshShowPokerList()
     {
@@ -206,7 +207,7 @@ public class PokerMainUIController : MonoBehaviour
             PokerModel poker = new PokerModel();
             poker.SetPokerId(pokerID);
 
-            if (pokerIds.Contains(poker.PokerUpId) || pokerIds.Contains(pokerID))
+            if (m_PokerMgr.AllPokers.ContainsKey(poker.PokerUpId) || pokerIds.Contains(poker.PokerUpId) || pokerIds.Contains(pokerID))
             {
                 continue;
             }
@@ -230,7 +231,7 @@ public class PokerMainUIController : MonoBehaviour
     private void RefreshPokers()
     { 
         // Slots are built once and reused by later refreshes.
-        if (mPokerCellList.Count == 0)
+        if (mPokerCellList.Count < (m_PokerShow.Count > MinPokerShow ? m_PokerShow.Count : MinPokerShow))
         {
             InitPokerCellGameObject();
         }
@@ -300,6 +301,10 @@ public class PokerMainUIController : MonoBehaviour
         }
         else
         {
+            for (int i = 0; i < mPokerCellList.Count; i++)
+            {
+                Destroy(mPokerCellList[i].gameObject);
+            }
             mPokerCellList.Clear();
         }
         int minPokerShow = m_PokerShow.Count > MinPokerShow ? m_PokerShow.Count : MinPokerShow;
