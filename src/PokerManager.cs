@@ -311,7 +311,7 @@ public class PokerManager
             pokerTemp.SetPokerId(pokerId);
 
             //判断是不是跟已经有的在一组中，如果是跳过
-            if (lastOnePokerId.Contains(pokerTemp.PokerUpId))
+            if (mAllPokers.ContainsKey(pokerTemp.PokerUpId))
             {
                 continue;
             }
