@@ -35,6 +35,9 @@ public class PvSRankAward : MonoBehaviour {
 
     public GameObject m_soulInfo;
 
+    private List<GameObject> m_RankCells = new List<GameObject>();
+    private List<GameObject> m_MyAwardItems = new List<GameObject>();
+
 
 	/// <summary>
 	/// Subscribed in Awake and removed in OnDestroy, so the handlers stay attached while the object
@@ -137,13 +140,27 @@ public class PvSRankAward : MonoBehaviour {
 
     }
 
+    private void DestroyAll(List<GameObject> objs)
+    {
+        foreach (var o in objs)
+        {
+            if (o != null)
+            {
+                Destroy(o);
+            }
+        }
+        objs.Clear();
+    }
+
     void RefreshRankList(List<net_protocol.PBWorldRankAward> awards, List<net_protocol.PBWorldRankPointParam> points)
     {
+        DestroyAll(m_RankCells);
         int index = 0;
         Vector3 position = Vector3.zero;
         foreach (var award in awards)
         {
             GameObject cell = NGUITools.AddChild(m_CellParent, m_CellPrefab);
+            m_RankCells.Add(cell);
             PvPstrideAwardCell pvp = cell.GetComponent<PvPstrideAwardCell>();
             pvp.SetData(award.ceil, award.floor, award.awards, points);
             UIDragObject uiDragObj = cell.GetComponent<UIDragObject>();
@@ -163,6 +180,7 @@ public class PvSRankAward : MonoBehaviour {
     /// </summary>
     void RefreshMyAwardList(int rank, List<net_protocol.PBWorldRankAward> awards)
     {
+        DestroyAll(m_MyAwardItems);
         if (rank > 0)
         {
             foreach (var award in awards)
@@ -224,6 +242,7 @@ public class PvSRankAward : MonoBehaviour {
                 if (itemid > 0)
                 {
                     GameObject obj = NGUITools.AddChild(m_MyAwardParent, m_ItemPrefab);
+                    m_MyAwardItems.Add(obj);
                     pos.x = -80 + index * 82;
                     obj.transform.localPosition = pos;
                     ItemCellProto cell = obj.GetComponent<ItemCellProto>();
