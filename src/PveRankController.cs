@@ -283,7 +283,7 @@ public class PveRankController : MonoBehaviour
                     RankBottomTimeLabel.text = string.Empty;
                     RankTopNUmLabel.text = CDataMgr.GetText(45216);
                     RankBottomRoleValueLabel.text = CDataMgr.GetText(45216) + ": " +
-                        string.Format("[fff8e7]{0:d}[-]", RankDataDic[RankID.Ladder].role_rank_value);
+                        string.Format("[fff8e7]{0:d}[-]", RankDataDic[idx].role_rank_value);
                 }
                 break;
             case RankID.Flower:
