@@ -161,7 +161,7 @@ public class PvsFinalBattleUIController : MonoBehaviour
                         isOrder = true;
                     }
 
-                    if (Client.PvStrideMgr.Pvs_RankBattleData.worldwar_attr[j].playerAttr.role_id == Client.PvStrideMgr.Pvs_RankBattleData.oppo_attr.role_id)
+                    if (Client.PvStrideMgr.Pvs_RankBattleData.oppo_attr != null && Client.PvStrideMgr.Pvs_RankBattleData.worldwar_attr[j].playerAttr.role_id == Client.PvStrideMgr.Pvs_RankBattleData.oppo_attr.role_id)
                     {
                         isCur = true;
                     }
