@@ -5,6 +5,8 @@ public class PvsRoleName : MonoBehaviour
     public UILabel Lbl_Name;
     public UILabel Lbl_Server;
     public HeadUpTitle HeadUpTitleComp;
+    private bool m_HasBaseY;
+    private float m_BaseY;
 
     public void SetData(int title, string server, string name)
     {
@@ -18,9 +20,10 @@ public class PvsRoleName : MonoBehaviour
         }
         else {
             
-            // Raises this object by 60 units from where it is now. Each call adds to the previous
-            // offset.
-            transform.localPosition = new Vector3(transform.localPosition.x,transform.localPosition.y + 60f,transform.localPosition.z);
+            // Raises this object by 60 units above its original height. Repeated calls keep the
+            // same offset.
+            if (!m_HasBaseY) { m_BaseY = transform.localPosition.y; m_HasBaseY = true; }
+            transform.localPosition = new Vector3(transform.localPosition.x,m_BaseY + 60f,transform.localPosition.z);
             HeadUpTitleComp.SetTitle(title, true);
             Lbl_Server.text = server;
             Lbl_Name.text = name;
