@@ -184,8 +184,11 @@ public class Quest : QuestData
                 case QuestConditionType.QCT_Talk:
                     break;
                 case QuestConditionType.QCT_KillMonster:
-                    // conditionByIdAndType is used without a null check, so this needs server
-                    // progress for the quest already in the map.
+                    // With no server progress for the quest yet, the raw target text is kept.
+                    if (conditionByIdAndType == null)
+                    {
+                        break;
+                    }
                     propName = string.Format("({0}/{1})", Mathf.Min(conditionByIdAndType.param2, questCondition.m_Param2), questCondition.m_Param2);
                     result = result.Replace(param, propName);
                     // Cached so the kill count can be shown apart from the full target text.
