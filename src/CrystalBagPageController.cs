@@ -110,7 +110,7 @@ public class CrystalBagPageController : MonoBehaviour {
         {
             CrystalItemCell cell = sells[valid_src_slot % perPageSize];
             // Cleared only if it still shows the moved item, as in the main bag page.
-            if (cell.GetItem().m_lItemID == item.m_lItemID)
+            if (cell.GetItem() != null && cell.GetItem().m_lItemID == item.m_lItemID)
             {
                 cell.SetItem(null);
             }
