@@ -106,7 +106,7 @@ public class GemBagPageController : MonoBehaviour {
         {
             GemItemCell cell = sells[getBagSlotPos(valid_src_slot) % perPageSize];
             // Cleared only if the cell still shows the moved item.
-            if(cell.GetItem().m_lItemID == item.m_lItemID)
+            if(cell.GetItem() != null && cell.GetItem().m_lItemID == item.m_lItemID)
             {
                 cell.SetItem(null);
             }
