@@ -119,7 +119,7 @@ public class RuneBagPageController : MonoBehaviour
 			var cell = items[bagslot%perPageSize];
 			// The source cell is cleared only if it still shows the moved item, so a cell already
 			// refilled is left alone.
-			if(cell.GetItem().m_lItemID == item.m_lItemID)
+			if(cell.GetItem() != null && cell.GetItem().m_lItemID == item.m_lItemID)
 				cell.SetItem(null);
 		}
 		var dstbagslot = GetValidBagSlot (item.m_nSlot);
