@@ -505,7 +505,7 @@ public class PlayerSoulControl : MonoBehaviour
     /// <param name="fy">y坐标</param>
     public Vector3 WalkStep(float fx, float fy)
     {
-        this.transform.Translate(fx, fy, 1);
+        this.transform.Translate(fx, fy, 0);
         UpdateDepth();
         return this.transform.position;
     }
