@@ -1849,7 +1849,7 @@ public class ActionControl : MonoBehaviour
         }
 
         //开始移动
-        transform.Translate(fx, fy, 1);
+        transform.Translate(fx, fy, 0);
 
         // Only vertical steps refresh draw depth.
         if( fy != 0 )
