@@ -328,9 +328,8 @@ public class CityObject : MonoBehaviour
 				fy = m_pStopPoint.y - transform.position.y;
 			}
 
-           	// Translate adds 1 to z every frame; UpdateDepth then sets the sorting depth from the
-           	// new position.
-           	transform.Translate(fx, fy, 1f);
+           	// Translate keeps z; UpdateDepth then sets the sorting depth from the new position.
+           	transform.Translate(fx, fy, 0f);
 
             UpdateDepth();
 
