@@ -21,12 +21,12 @@ public class FriendsAddUIController : MonoBehaviour
 
     void Start()
     {
-        Singleton<Client>.Instance.NearPlayerRefresh += NearPlayerRefresh;
         mTableViewCtrl.Init();
         NearPlayerRefresh();
     }
     void OnEnable()
     {
+        Singleton<Client>.Instance.NearPlayerRefresh += NearPlayerRefresh;
         Singleton<Client>.Instance.FriendSearchResult += AddFriendSearchCell;
         Singleton<Client>.Instance.CancleAddFriend += DoCancleAddFriend;
 
