@@ -5,15 +5,13 @@ public class FriendsListUIController : MonoBehaviour {
     public TableViewController mTableViewCtrl;
 
 	void Start () {
-	    // Subscribed only in Start but unsubscribed in every OnDisable, so after the first disable
-	    // the list no longer follows RefreshFriendData.
-	    Client.Instance.RefreshFriendData += RefreshFriendList;
         mTableViewCtrl.Init();
         RefreshFriendList();
 	}
 
     void OnEnable()
     {
+        Client.Instance.RefreshFriendData += RefreshFriendList;
         mTableViewCtrl.Init();
         RefreshFriendList();
     }
