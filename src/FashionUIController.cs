@@ -42,13 +42,17 @@ public class FashionUIController : MonoBehaviour
     #endregion
 
     /// <summary>
-    /// Events are subscribed before the container check, so they are in place even when setup stops
-    /// early. OnDisable removes them.
+    /// Events are subscribed in OnEnable, so they are in place even when setup stops early.
+    /// OnDisable removes them.
     /// </summary>
-    private void Start()
+    private void OnEnable()
     {
         Singleton<Client>.Instance.FashionUpdateEve += FashionUpdateEve;
         Singleton<Client>.Instance.BattleFashionUpdate += BattleFashionUpdate;
+    }
+
+    private void Start()
+    {
         // The container sits four levels up. Without it, mRoleAvatar stays null and no cells are
         // built.
         UIParentMessageContainer messageContainer = transform.parent.parent.parent.parent.GetComponent<UIParentMessageContainer>();
