@@ -111,10 +111,19 @@ public class WeaponAvatar : MonoBehaviour {
     }
 
     /// <summary>
-    /// Each call makes a new render texture and material without freeing the previous ones.
+    /// Each call makes a new render texture and material, freeing the previous ones first.
     /// </summary>
     void CreateTexture()
     {
+        if (rt != null)
+        {
+            if (cam != null)
+                cam.targetTexture = null;
+            rt.Release();
+            Object.Destroy(rt);
+        }
+        if (mt != null)
+            Object.Destroy(mt);
         rt = new RenderTexture((int)camera2D.screenWidth, (int)camera2D.screenHeight, 0);
         rt.name = "GWRenderTexture";
         rt.hideFlags = HideFlags.DontSaveInEditor;
