@@ -6,13 +6,17 @@ using UnityEngine;
 public class BagUIController : MonoBehaviour {
 
     private string prefabName = "HeroCommon/MainBag";
+    private GameObject bagPrefabInstance;
     public static readonly int UIBagEnum = 0;
 	/// <summary>
 	/// The prefab is added before the count is set, because SetCount looks up BagCountInfo among
 	/// the children.
 	/// </summary>
 	void OnEnable(){
-        AddBagPrefab();
+        if (bagPrefabInstance == null)
+        {
+            AddBagPrefab();
+        }
         OnItemLoaded();
         Singleton<Client>.Instance.ItemSet += new Client.OnItemSet(this.OnItemSet);
 		Singleton<Client>.Instance.ItemCreated += new Client.OnItemCreated( this.OnItemCreated );
@@ -63,6 +67,7 @@ public class BagUIController : MonoBehaviour {
         {
             GameObject BagUI = NGUITools.AddChild(gameObject, Resources.Load(UIPrefabDummy.GetUIPrefabPath(prefabName)) as GameObject);
             BagUI.transform.localPosition = new Vector3(-150, 176, -4);
+            bagPrefabInstance = BagUI;
         }
     }
 

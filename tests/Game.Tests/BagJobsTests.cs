@@ -85,6 +85,13 @@ public class BagJobsTests
             game.Click("TooltipsButton200");
             game.Until(() => game.Label("BagUI/Count") == "[FFF8E3]1/40[-]");
             Assert.Equal(OldKey, run.Server.State.Roles()[0].Items[0].item_data.item_index);
+
+            // the hall's bag button hides the bag and shows it again: the one bag it had
+            game.Click("BagBtn");
+            game.Until(() => !game.Shows("BagUI"));
+            game.Click("BagBtn");
+            game.Until(() => game.Shows("BagUI/MainBag"));
+            Assert.False(game.Shows("BagUI/MainBag#1"));
         }
     }
 
