@@ -191,7 +191,7 @@ public class PvsRankBattleUIController : MonoBehaviour {
                                         {
                                             isSelf = true;
                                         }
-                                        if (Client.PvStrideMgr.Pvs_RankBattleData.worldwar_attr[k].playerAttr.role_id == Client.PvStrideMgr.Pvs_RankBattleData.oppo_attr.role_id)
+                                        if (Client.PvStrideMgr.Pvs_RankBattleData.oppo_attr != null && Client.PvStrideMgr.Pvs_RankBattleData.worldwar_attr[k].playerAttr.role_id == Client.PvStrideMgr.Pvs_RankBattleData.oppo_attr.role_id)
                                         {
                                             isOppo = true;
                                         }
