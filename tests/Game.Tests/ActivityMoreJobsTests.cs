@@ -87,15 +87,21 @@ public class ActivityMoreJobsTests
         }
     }
 
+    static HostGame StartEndlessRun(HostRun run)
+    {
+        HostGame game = PvpJobsTests.EnterActivity(run, "Activity_Item_Cell_9");
+        game.Until(() => game.Level == "StoreHouse" && game.Shows("m_HpSprite0") && game.Shows("Camera/AutoRideBtn"));
+        game.Do("wait 1");
+        game.Click("Camera/AutoRideBtn");
+        return game;
+    }
+
     [Fact]
     public void AVipsEndlessAutoRunRollsUntilStoppedAndEndsWithItsGold()
     {
         using (HostRun run = new HostRun("--new-role-level", "20", "--new-role-vip", "1"))
         {
-            HostGame game = PvpJobsTests.EnterActivity(run, "Activity_Item_Cell_9");
-            game.Until(() => game.Level == "StoreHouse" && game.Shows("m_HpSprite0") && game.Shows("Camera/AutoRideBtn"));
-            game.Do("wait 1");
-            game.Click("Camera/AutoRideBtn");
+            HostGame game = StartEndlessRun(run);
             Role me = ActivityJobsTests.Me(run);
             game.Until(() => me.Boats[0].DayGold > 0, 60f);
             game.Click("Camera/AutoRideBtn");
@@ -111,10 +117,7 @@ public class ActivityMoreJobsTests
         // no diamonds: the run ends by itself once the boat has no life left
         using (HostRun run = new HostRun("--new-role-level", "20", "--new-role-vip", "1"))
         {
-            HostGame game = PvpJobsTests.EnterActivity(run, "Activity_Item_Cell_9");
-            game.Until(() => game.Level == "StoreHouse" && game.Shows("m_HpSprite0") && game.Shows("Camera/AutoRideBtn"));
-            game.Do("wait 1");
-            game.Click("Camera/AutoRideBtn");
+            HostGame game = StartEndlessRun(run);
             Role me = ActivityJobsTests.Me(run);
             game.Until(() => me.BatchGold == -1 && me.Boats.ContainsKey(0) && me.Boats[0].Life == 0
                 && game.Label("Camera/AutoRideBtn/Label") == HostRun.Text(3070), 120f);
