@@ -121,17 +121,17 @@ public class GhostTameUIController : MonoBehaviour {
         int maxStarID = srcGhost.ConstGhost.GetMaxStarNum();
         // At or past max star, ShowSkillLbl stops switching groups and only the final labels are
         // shown.
-        if (mTameStar >= maxStarID)
+        bool atMaxStar = mTameStar >= maxStarID;
+        isShowAniPlay = !atMaxStar;
+        NowSkillFade.gameObject.SetActive(!atMaxStar);
+        NextSkillFade.gameObject.SetActive(!atMaxStar);
+        Final_SkillName.gameObject.SetActive(atMaxStar);
+        for (int i = 0; i < Final_SkillEffect.Length; i++)
         {
-            isShowAniPlay = false;
-            NowSkillFade.gameObject.SetActive(false);
-            NextSkillFade.gameObject.SetActive(false);
-            Final_SkillName.gameObject.SetActive(true);
-            for (int i = 0; i < Final_SkillEffect.Length; i++)
-            {
-                Final_SkillEffect[i].gameObject.SetActive(true);
-            }
-
+            Final_SkillEffect[i].gameObject.SetActive(atMaxStar);
+        }
+        if (atMaxStar)
+        {
             SetSkillLbl(srcGhost, Final_SkillName, Final_SkillEffect,false, true);
 
             // 设置炼魂石Cell数据
@@ -139,14 +139,6 @@ public class GhostTameUIController : MonoBehaviour {
         }
         else
         {
-            isShowAniPlay = true;
-            NowSkillFade.gameObject.SetActive(true);
-            NextSkillFade.gameObject.SetActive(true);
-            Final_SkillName.gameObject.SetActive(false);
-            for (int i = 0; i < Final_SkillEffect.Length; i++)
-            {
-                Final_SkillEffect[i].gameObject.SetActive(false);
-            }
             SetSkillLbl(srcGhost, Lbl_SkillName, Lbl_SkillEffect);
             // 炼化后技能组
             SetSkillLbl(new CItem(srcGhost.ConstGhost.GetNextStarSoulId(), 0), Next_SkillName, Next_SkillEffect, true);
