@@ -98,17 +98,23 @@ public class EquipMoreJobsTests
         }
     }
 
+    static HostGame RefiningPage(HostRun run, int gold)
+    {
+        HostGame game = EquipJobsTests.InCity(run, gold);
+        game.Click("CrystalBtn");
+        game.Until(() => game.Level == "Crystal" && game.Shows("HardeningTap"));
+        game.Click("HardeningTap");
+        game.Until(() => game.Label("Hardening/goldCost") == "20");
+        game.Do("wait 1");
+        return game;
+    }
+
     [Fact]
     public void RefiningInTheCrystalSceneStepsTheProgressOnForGoldUntilTheGoldRunsShort()
     {
         using (HostRun run = new HostRun())
         {
-            HostGame game = EquipJobsTests.InCity(run, 50);
-            game.Click("CrystalBtn");
-            game.Until(() => game.Level == "Crystal" && game.Shows("HardeningTap"));
-            game.Click("HardeningTap");
-            game.Until(() => game.Label("Hardening/goldCost") == "20");
-            game.Do("wait 1");
+            HostGame game = RefiningPage(run, 50);
             game.Click("HardeningBtn");
             game.Until(() => game.Shows("Hardening/Step1") && game.Label("Hardening/goldCost") == "30");
             Assert.True(game.ShowsText("Enchant power +5"));
@@ -125,24 +131,13 @@ public class EquipMoreJobsTests
         }
     }
 
-    static HostGame TenTimesRefining(HostRun run, int gold)
-    {
-        HostGame game = EquipJobsTests.InCity(run, gold);
-        game.Click("CrystalBtn");
-        game.Until(() => game.Level == "Crystal" && game.Shows("HardeningTap"));
-        game.Click("HardeningTap");
-        game.Until(() => game.Label("Hardening/goldCost") == "20");
-        game.Do("wait 1");
-        game.Click("Hardening/Hardening10Btn");
-        return game;
-    }
-
     [Fact]
     public void TheTenTimesRefiningRefinesEveryTwoSecondsUntilTheGoldRunsShort()
     {
         using (HostRun run = new HostRun())
         {
-            HostGame game = TenTimesRefining(run, 100);
+            HostGame game = RefiningPage(run, 100);
+            game.Click("Hardening/Hardening10Btn");
             // 20, 30 and 40 gold: three steps, then the fourth's 50 is short and the server ends the batch
             game.Until(() => game.Shows("Hardening/Step3") && game.Label("Hardening/goldCost") == "50");
             game.Do("wait 6");
@@ -151,7 +146,8 @@ public class EquipMoreJobsTests
         }
         using (HostRun run = new HostRun())
         {
-            HostGame game = TenTimesRefining(run, 1000);
+            HostGame game = RefiningPage(run, 1000);
+            game.Click("Hardening/Hardening10Btn");
             // ten steps with gold enough: 20 to 80, then 30 to 60 again (460 gold), and no eleventh
             game.Until(() => run.Server.State.Roles()[0].Money == 540, 40);
             game.Do("wait 4");
