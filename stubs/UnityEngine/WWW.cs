@@ -10,7 +10,8 @@ namespace UnityEngine
 {
     public sealed class WWW : IDisposable
     {
-        static readonly HttpClient s_Http = new HttpClient { Timeout = TimeSpan.FromSeconds(30) };
+        // No time limit, as the engine's WWW has none: a slow answer on a busy machine is waited for.
+        static readonly HttpClient s_Http = new HttpClient { Timeout = System.Threading.Timeout.InfiniteTimeSpan };
         internal static readonly List<WWW> s_Pending = new List<WWW>();
         readonly Task<byte[]> m_Task;
         bool m_Done;
