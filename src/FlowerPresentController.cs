@@ -137,12 +137,7 @@ public class FlowerPresentController : MonoBehaviour {
         if (CDataMgr.FlowerExpend != null)
         {
             // Cards are created each time InitUI runs; the previous set is removed first.
-            for (int c = 0; c < mCells.Count; c++)
-            {
-                if (mCells[c] != null)
-                    Destroy(mCells[c]);
-            }
-            mCells.Clear();
+            GameObjectOperator.DestroyAll(mCells);
             for (int i = 0; i < CDataMgr.FlowerExpend.GetRecordCount(); i++)
             {
                 WDBSheetLine line = CDataMgr.FlowerExpend.GetDataByNumber(i);

@@ -1,9 +1,10 @@
 using UnityEngine;
 using System;
+using System.Collections.Generic;
 
 /// <summary>
-/// Helpers on game objects: showing and hiding them, finding or adding components, children from
-/// prefabs and drag links. A null object is ignored by the show and hide helpers.
+/// Helpers on game objects: showing, hiding and destroying them, finding or adding components,
+/// children from prefabs and drag links. A null object is ignored by the show and hide helpers.
 /// </summary>
 public static class GameObjectOperator
 {
@@ -122,6 +123,21 @@ public static class GameObjectOperator
         GameObject effect = NGUITools.AddParticleByName("GemCombine", go);
         effect.transform.localScale = new Vector3(scale.x, scale.y, 1f);
         GameObject.Destroy(effect, 2f);
+    }
+
+    /// <summary>
+    /// Destroys each object of the list that still stands, then empties the list.
+    /// </summary>
+    public static void DestroyAll(List<GameObject> objs)
+    {
+        foreach (GameObject o in objs)
+        {
+            if (o != null)
+            {
+                UnityEngine.Object.Destroy(o);
+            }
+        }
+        objs.Clear();
     }
 
     /// <summary>

@@ -240,14 +240,7 @@ public class HelpInfoCellNew : MonoBehaviour
         }
         GameObject sourceObj = Resources.Load("Prefab/UI/NewHelp/LabelAndStar", typeof(GameObject)) as GameObject;
 
-        for (int r = 0; r < mAwardRows.Count; ++r)
-        {
-            if (mAwardRows[r] != null)
-            {
-                Destroy(mAwardRows[r]);
-            }
-        }
-        mAwardRows.Clear();
+        GameObjectOperator.DestroyAll(mAwardRows);
 
         for (int i = 0; i < mHelpInfo.AwardTypes.Length; ++i)
         {

@@ -140,21 +140,9 @@ public class PvSRankAward : MonoBehaviour {
 
     }
 
-    private void DestroyAll(List<GameObject> objs)
-    {
-        foreach (var o in objs)
-        {
-            if (o != null)
-            {
-                Destroy(o);
-            }
-        }
-        objs.Clear();
-    }
-
     void RefreshRankList(List<net_protocol.PBWorldRankAward> awards, List<net_protocol.PBWorldRankPointParam> points)
     {
-        DestroyAll(m_RankCells);
+        GameObjectOperator.DestroyAll(m_RankCells);
         int index = 0;
         Vector3 position = Vector3.zero;
         foreach (var award in awards)
@@ -180,7 +168,7 @@ public class PvSRankAward : MonoBehaviour {
     /// </summary>
     void RefreshMyAwardList(int rank, List<net_protocol.PBWorldRankAward> awards)
     {
-        DestroyAll(m_MyAwardItems);
+        GameObjectOperator.DestroyAll(m_MyAwardItems);
         if (rank > 0)
         {
             foreach (var award in awards)
