@@ -94,6 +94,14 @@ public class GrowthLastJobsTests
         }
     }
 
+    static int RubyStacks(Role role)
+    {
+        lock (role)
+        {
+            return role.Items.Count(i => i.item_data.item_index == 60001);
+        }
+    }
+
     [Fact]
     public void TheDungeonMapsBoxButtonOpensThePandoraBoxWhoseOrderMergesTheRubiesAndWhoseWeaponButtonLeadsBack()
     {
@@ -108,7 +116,8 @@ public class GrowthLastJobsTests
             game.Until(() => game.Label("MagicBoxUI/Bag/Pages/Page0/Cell0/Count") == "2" && game.Label("MagicBoxUI/Bag/Pages/Page0/Cell2/Count") == "2");
             Role role = run.Server.State.Roles()[0];
             game.Click("MagicBoxUI/TrimBtn");
-            game.Until(() => role.Items.Count(i => i.item_data.item_index == 60001) == 1 && game.Label("MagicBoxUI/Bag/Pages/Page0/Cell0/Count") == "4"
+            // the server sorts under the role's lock, so the items are counted under it too
+            game.Until(() => RubyStacks(role) == 1 && game.Label("MagicBoxUI/Bag/Pages/Page0/Cell0/Count") == "4"
                 && game.Label("MagicBoxUI/Bag/Pages/Page0/Cell2/Count") == "");
             game.Click("MagicBoxUI/GhostGemBtn");
             game.Until(() => !game.Shows("MagicBoxUI") && game.Shows("WeaponListUI/Weapons/Weapon(Clone)"));
