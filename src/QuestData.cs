@@ -173,7 +173,7 @@ public class QuestData
                     ParseDialog();
                 }
                 // Needs at least one part after splitting, or the index is out of range; empty
-                // parts are removed, so the order only holds when all three have text.
+                // parts are kept, so each part stays in its position.
                 m_AcceptDialog = ParseDialogList(m_Dialogs[0]);
                 // 加上奖励
                 if (m_AcceptDialog.Count >= 2)
@@ -467,7 +467,7 @@ public class QuestData
         String dialog = CDataMgr.Dialog.GetData<String>(m_DialogId, WDBDialogTableField.Content);
         // Newlines are removed before splitting, so table line breaks never reach the dialog text.
         dialog = dialog.Replace("\n", String.Empty);
-        m_Dialogs = dialog.Split(m_Separator, StringSplitOptions.RemoveEmptyEntries);
+        m_Dialogs = dialog.Split(m_Separator, StringSplitOptions.None);
     }
 
     public static List<QuestDialogItem> ParseDialogList(String strDialog)
