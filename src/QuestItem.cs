@@ -204,9 +204,9 @@ public class QuestItem : MonoBehaviour
     #region private methods
     void Update()
     {
-        // Runs only while Padding or Padded. It recomputes the height from the back's scaled size
-        // every frame, so the table can re-stack neighbours while the tween grows.
-        if (mCurrentState == ItemPaddingState.Padding || mCurrentState == ItemPaddingState.Padded)
+        // Runs only while Padding, Padded or Shrinking. It recomputes the height from the back's scaled size
+        // every frame, so the table can re-stack neighbours while the tween grows or shrinks.
+        if (mCurrentState == ItemPaddingState.Padding || mCurrentState == ItemPaddingState.Padded || mCurrentState == ItemPaddingState.Shrinking)
         {
             // change the tableView cell's height
             // update the collider's size and anchore point
@@ -420,6 +420,15 @@ public class QuestItem : MonoBehaviour
     {
         mCurrentState = ItemPaddingState.Shrinked;
         SetUIVisible(false);
+
+        float backSize = m_Back.relativeSize.y * mBackTransform.localScale.y;
+        mTableViewCell.cellSize.y = backSize;
+        m_Collider.size = new Vector3(m_Collider.size.x, backSize, m_Collider.size.z);
+        m_Collider.center = new Vector3(m_Collider.center.x, backSize * (-0.5f), m_Collider.center.z);
+        if (itemSizeChanging != null)
+        {
+            itemSizeChanging(mTableViewCell);
+        }
     }
 
     void SetUIVisible(bool bVisible)
