@@ -402,6 +402,10 @@ public class QuestManager
         foreach (PBQuestState state in quests)
         {
             Quest quest = GetQuest(state.quest_id);
+            if (quest == null)
+            {
+                continue;
+            }
             // Everyday quests bypass the state sets; only their State changes and the finishable
             // event is raised.
             if (quest.Type == QuestType.QT_Everyday)
