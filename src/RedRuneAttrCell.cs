@@ -64,6 +64,7 @@ public class RedRuneAttrCell : MonoBehaviour
             GameObjectOperator.SetGameObjectUnActive(mSecondAttrLbl);
             GameObjectOperator.SetGameObjectUnActive(mFirstAttrLbl);
             mNotChooseLbl.text = CDataMgr.GetText(47271);
+            GameObjectOperator.SetGameObjectActive(mNotChooseLbl);
             GameObjectOperator.SetGameObjectUnActive(mLockBtn);
         }
         else if(mRedRuneAttr != null)
