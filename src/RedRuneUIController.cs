@@ -24,7 +24,7 @@ public class RedRuneUIController : MonoBehaviour
         Singleton<Client>.Instance.RuneSwallow += RefreshStarPower;
         Client.RuneMgr.RedRunePickUpAttrEve += RedRunePickUpAttrEve;
         //创建attr cell
-        for (int i = 0; i < 3; i++)
+        for (int i = mAttrCells.Count; i < 3; i++)
         {
             GameObject obj = NGUITools.AddChild(mAttrParent.gameObject,mAttrCellPrefab);
             GameObjectOperator.SetGameObjectActive(obj);
