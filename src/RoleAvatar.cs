@@ -228,7 +228,7 @@ public class RoleAvatar : MonoBehaviour
         EquipAsset baseWeaponAsset = Singleton<Client>.Instance.BundleManager.LoadBundleResource(GetEquipWeaponPath(m_nProfession), "", true, typeof(UnityEngine.Object)) as EquipAsset;
         if (m_nProfession >= 0 && m_RenderClip != null)
         {
-            EquipAsset equipAsset = string.IsNullOrEmpty(sWeapon) ? baseWeaponAsset : Singleton<Client>.Instance.BundleManager.LoadBundleResource(path, "", true, typeof(UnityEngine.Object)) as EquipAsset;
+            EquipAsset equipAsset = (string.IsNullOrEmpty(sWeapon) || sWeapon == "0") ? baseWeaponAsset : Singleton<Client>.Instance.BundleManager.LoadBundleResource(path, "", true, typeof(UnityEngine.Object)) as EquipAsset;
             // The swap replaces the sprites of m_sOldWeapon. It is then updated so that the next
             // swap targets what is now shown.
             if (equipAsset != null && m_sOldWeapon != null)
@@ -314,7 +314,6 @@ public class RoleAvatar : MonoBehaviour
 
         if (this == null || gameObject == null)
         {
-            ShowAnimotion();
             return;
         }
 
@@ -444,6 +443,10 @@ public class RoleAvatar : MonoBehaviour
             paths,
             (System.Object userData) =>
             {
+                if (this == null || gameObject == null)
+                {
+                    return;
+                }
                 EasyMotion2D.SpriteAnimationClip animationClipTemplate = Singleton<Client>.Instance.BundleManager.LoadBundleResource(paths[0], "", true, typeof(UnityEngine.Object)) as EasyMotion2D.SpriteAnimationClip;
                 if (animationClipTemplate == null)
                 {
@@ -476,6 +479,10 @@ public class RoleAvatar : MonoBehaviour
                     PlayEquipGroupEffect(equipGroupId);
                 }
                 PlayParticleFloor();
+                if (mParticleEffectController == null)
+                {
+                    mParticleEffectController = new ParticleEffectController(target_animation);
+                }
                 mParticleEffectController.SetActorId(fashionData.Actor);
                 target_animation.CalculateData();
                 target_animation.Update();
