@@ -100,8 +100,20 @@ public class RoleEquipController : MonoBehaviour, IEquipPartOwner
     }
     #endregion
         
+    bool m_bStarted = false;
+
+    void OnEnable()
+    {
+        // Start runs only once, so a re-enabled panel repeats it to subscribe again.
+        if (m_bStarted)
+        {
+            Start();
+        }
+    }
+
     void Start()
     {
+        m_bStarted = true;
         m_Equip.Enable();
         Client.Instance.BattleAttrChanged += OnBattleAttrChanged;
         Client.Instance.ExpLevelChanged += OnExpLevelChanged;
