@@ -430,7 +430,10 @@ public class RoleSkillUI : MonoBehaviour
         m_SpNum.text = Client.RoleSkills.SkillCount.ToString();
 
         RoleSkillData sd = Client.RoleSkills.GetSkillDataById(Client.RoleSkills.SelectSkillID);
-        SetUpgradeBtnState(sd.CanIconDisplay());
+        if (sd != null)
+        {
+            SetUpgradeBtnState(sd.CanIconDisplay());
+        }
     }
 
     void SetUpgradeBtnState(bool canUp)
