@@ -311,9 +311,11 @@ public class RoomController : MonoBehaviour
                 m_CurrSeat.UIReadyImg.gameObject.SetActive(m_CurrSeat.Status == EStatus.E_STATUS_READY);
             }
             SetButtonLabel();
-            // m_CurrSeat is dereferenced here without a null check, so it relies on Display having
-            // found the local player.
-            CClientSendMessage.SendRoomReady(m_CurrSeat.Status);
+            // The ready status is only sent when Display has found the local player.
+            if (m_CurrSeat != null)
+            {
+                CClientSendMessage.SendRoomReady(m_CurrSeat.Status);
+            }
         }
     }
 
