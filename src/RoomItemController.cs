@@ -76,12 +76,8 @@ public class RoomItemController : MonoBehaviour
                 UINum.text = CDataMgr.GetText(EClientText.E_CT_4019);//"满员";
             }
             SetStatus(room.state);
-            // The limit sprite is only ever hidden here, never shown, so a reused item keeps it
-            // hidden.
-            if (Client.ClientRole != null && Client.ClientRole.level < SceneLevel)
-            {
-                UILimit.gameObject.SetActive(false);
-            }
+            // The limit sprite is shown when the player is below the scene's unlock level.
+            UILimit.gameObject.SetActive(Client.ClientRole != null && Client.ClientRole.level < SceneLevel);
         }
     }
 
