@@ -48,6 +48,8 @@ public class RoomSceneController : MonoBehaviour
 
     void OnEnable()
     {
+        Singleton<Client>.Instance.NetDisconnect -= CloseOnDisconnect;
+        Singleton<Client>.Instance.NetDisconnect += CloseOnDisconnect;
         // Falls back to the maximum when the day-count list has no entry for this tower. If there
         // are duplicate entries, the last match wins.
         int maxCount = NetCommon.MAX_PLAY_TOWER_COUNT;
