@@ -106,7 +106,7 @@ public class RuneHeriBagController : MonoBehaviour
         }
 
         /*未满的直接在中心位置显示,满的也只能显示10个*/
-        for (int index = 0; index < mItemLists.Count; index++)
+        for (int index = 0; index < mItemLists.Count && index < ItemCells.Length; index++)
         {
             ItemCells[index].SetItem((mItemLists[index] as CItem));
         }
@@ -243,9 +243,9 @@ public class RuneHeriBagController : MonoBehaviour
         }
         else if (dir == 1)
         {
-            // Caps forward paging at CurIndex 25, which SetTransForm's CurIndex + 2 read needs the
-            // cell array to cover.
-            if (CurIndex >= 0 && CurIndex < 25)
+            // Caps forward paging so SetTransForm's CurIndex + 2 read stays within the cell array
+            // and the centre stays on a listed rune.
+            if (CurIndex >= 0 && CurIndex < ItemCells.Length - 3 && CurIndex < mItemLists.Count - 2)
             {
                 CurIndex++;
                 Vector3 vec = gameObject.transform.localPosition;
