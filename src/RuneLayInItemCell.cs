@@ -256,6 +256,7 @@ public class RuneLayInItemCell : EquipBaseItemCell
             // Channels are bytes scaled to Unity's 0..1 range, for example 0x5E / 255 ≈ 0.37.
             TypeLabel.color = new Color(0x5E / 255.0f, 0x79 / 255.0f, 0xB2 / 255.0f);
             TypeLabel.gameObject.SetActive(true);
+            TypeSprite.gameObject.SetActive(true);
         }
         else if (type == 2)
         {
@@ -263,6 +264,7 @@ public class RuneLayInItemCell : EquipBaseItemCell
             TypeLabel.text = CDataMgr.GetText(12011);
             TypeLabel.color = new Color(0xA1 / 255.0f, 0x9A / 255.0f, 0x88 / 255.0f);
             TypeLabel.gameObject.SetActive(true);
+            TypeSprite.gameObject.SetActive(true);
         }
         else
         {
