@@ -1044,13 +1044,13 @@ public class RuneManagerSystem
             return;
         }
 
-        // Entries are matched by rune_id, not slot number, so every slot holding the same rune is
-        // replaced.
+        // Entries are matched by slot number, so only the updated slot is replaced.
         for (int i = 0; i < equip.Rune_slots.Count; i++)
         {
-            if (equip.Rune_slots[i].rune_id == slot.rune_slot.rune_id)
+            if (equip.Rune_slots[i].slot == slot.rune_slot.slot)
             {
                 equip.Rune_slots[i] = slot.rune_slot;
+                break;
             }
         }
     }
@@ -1297,6 +1297,11 @@ public class RuneManagerSystem
                 suit.Add(str);
                 str = string.Empty;
             }
+        }
+
+        if (rulelist.Count % 2 == 1)
+        {
+            suit.Add("   " + str);
         }
 
         return suit;
