@@ -474,9 +474,9 @@ public class SceneChooseUIController : MonoBehaviour
                                     if (haveItem.type == 1)
                                     {
                                         // Awards merge by type: only the first award of each type
-                                        // is kept, and for type 1 the stored amount is doubled
-                                        // before the new one is added, e.g. 100 then 50 gives 250.
-                                        haveItem.param1 = haveItem.param1 * 2 + itemAwardList[j].param1;
+                                        // is kept, and for type 1 the new amount is added to the
+                                        // stored one, e.g. 100 then 50 gives 150.
+                                        haveItem.param1 = haveItem.param1 + itemAwardList[j].param1;
 									}
                                     has = true;
                                     break;
