@@ -182,7 +182,8 @@ public partial class SceneControl : MonoBehaviour
                     m_dEnemyAllGamObjs.Add(actor, new List<ModelGameObject>());
                 }
             }
-            List<ModelGameObject> list = m_dEnemyAllGamObjs[actor];
+            List<ModelGameObject> list = null;
+            m_dEnemyAllGamObjs.TryGetValue(actor, out list);
             
             if (list!=null&&list.Count>0) {
                 ModelGameObject mgameObject = null;
@@ -212,7 +213,10 @@ public partial class SceneControl : MonoBehaviour
             }
             //如果没有直接创建
             ModelGameObject gameObject = CreateMonster(id);
-            list.Add(gameObject);
+            if (list != null)
+            {
+                list.Add(gameObject);
+            }
             return gameObject;
         }
         return null;
