@@ -603,7 +603,7 @@ public partial class SceneControl : MonoBehaviour {
                     {
                         CClientSendMessage.SendActivityBossSceneOut();
                     }
-                    if (Client.CurrentScene.PveOne_Type == 17)
+                    else if (Client.CurrentScene.PveOne_Type == 17)
                     {
                         CClientSendMessage.SendAchieveBattleEnd(Client.CurrentScene.ID, false);
                     }
