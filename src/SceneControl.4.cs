@@ -687,7 +687,7 @@ public partial class SceneControl : MonoBehaviour
             {
                 CClientSendMessage.SendWorldWarPvAiEnd(0);
             }
-            else
+            else if (!Client.CSMgr.EnterBattle)
             {
                 CClientSendMessage.SendArenaEnd(0);
             }
