@@ -318,6 +318,10 @@ public partial class SceneControl : MonoBehaviour
         if (Client.SoulManager != null)
         {
             ModelGameObject monsterMG = AddSole(monsterID, Client.SoulManager.GetSoulPos(false), Vector3.left, 1, false, mGO, power);
+            if (monsterMG == null)
+            {
+                return;
+            }
             monsterMG.GObject.transform.localPosition = new Vector3(monsterMG.GObject.transform.localPosition.x + 400, monsterMG.GObject.transform.localPosition.y, monsterMG.GObject.transform.localPosition.z);
             if (monsterMG != null && monsterMG.CInit != null)
             {
