@@ -827,7 +827,7 @@ public partial class SceneControl : MonoBehaviour
             mSceneControl.IsEnd = true;
             mSceneControl.m_bWinEnd = false;
             mSceneControl.LoadPVPSumeraUI();
-            mSceneControl.mPVPSummaryUIComp.ChallengeBossEnd(true);
+            mSceneControl.mPVPSummaryUIComp.ChallengeBossEnd(false);
             base.DoFailed();
         }
     }
