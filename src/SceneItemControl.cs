@@ -14,8 +14,7 @@ public class SceneItemControl : MonoBehaviour
     public UILabel UICount;
     public int SceneId;
     /// <summary>
-    /// -10 marks the total as not yet computed; DisplayCount fills it once and then reuses the
-    /// cached value for later refreshes.
+    /// -10 marks the total as not yet computed; DisplayCount recomputes it on every refresh.
     /// </summary>
     int m_iTotalCount = -10;
 
@@ -88,12 +87,8 @@ public class SceneItemControl : MonoBehaviour
 
     public void DisplayCount()
     {
-        if (m_iTotalCount == -10)
-        {
-            // The total is cached from the first SceneId seen; reusing this component with a
-            // different scene keeps the old total.
-            m_iTotalCount = GetSceneTotalCount(SceneId);
-        }
+        // The total is recomputed for the current SceneId so bought attempts are included.
+        m_iTotalCount = GetSceneTotalCount(SceneId);
         if (UICount != null)
         {
             UICount.text = "(" + GetSceneCount(SceneId) + "/" + m_iTotalCount + ")";
@@ -130,13 +125,16 @@ public class SceneItemControl : MonoBehaviour
     {
         int count = 0;
 
-        // Unlike GetSceneCount, this loop has no null check on the list or its entries.
-        foreach (PBCount pb in Client.Instance.m_HeroDayCountList)
+        // Like GetSceneCount, the list and its entries may be null before the data arrives.
+        if (null != Client.Instance.m_HeroDayCountList)
         {
-            if (pb.id == sceneId)
+            foreach (PBCount pb in Client.Instance.m_HeroDayCountList)
             {
-                count = pb.count2;
-                break;
+                if (pb != null && pb.id == sceneId)
+                {
+                    count = pb.count2;
+                    break;
+                }
             }
         }
 
