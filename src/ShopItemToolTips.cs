@@ -30,7 +30,9 @@ public class ShopItemToolTips : MonoBehaviour {
 	{
 		// Releases the icon material that setItemData acquired, keeping the texture manager's
 		// acquire and release paired.
-		TextureMgr.Instance.ReleaseMaterial (newitem.GetIcon ());
+		if (newitem != null) {
+			TextureMgr.Instance.ReleaseMaterial (newitem.GetIcon ());
+		}
 		m_Texture = null;
 	}
 
