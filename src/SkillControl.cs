@@ -157,7 +157,10 @@ public class SkillControl : ControlActionBase
         {
             for (int index = 0; index < mModelSkillArray.Length; ++index)
             {
-                mModelSkillArray[index].Valid = false;
+                if (mModelSkillArray[index] != null)
+                {
+                    mModelSkillArray[index].Valid = false;
+                }
             }
         }
 
@@ -761,7 +764,7 @@ public class SkillControl : ControlActionBase
             }
         }
 
-        if (mModelSkillArray != null && mModelSkillArray.Length > 0)
+        if (model == null && mModelSkillArray != null && mModelSkillArray.Length > 0)
         {
             for (int index = 0; index < mModelSkillArray.Length; ++index)
             {
@@ -915,7 +918,7 @@ public class SkillControl : ControlActionBase
                 if (mModelSkillArray[index] != null && (Time.time - mModelSkillArray[index].BeginTime > mModelSkillArray[index].ActualCD) && mModelSkillArray[index].Attack_Width > maxValue && mModelSkillArray[index].Valid == true)
                 {
                     model = mModelSkillArray[index];
-                    break;
+                    maxValue = (float)mModelSkillArray[index].Attack_Width;
                 }
             }
         }
