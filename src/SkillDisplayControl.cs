@@ -78,7 +78,7 @@ public class SkillDisplayControl : MonoBehaviour
 
     /// <summary>
     /// Only flashes when the newly opened skill's class is on the usable skill bar; otherwise
-    /// OpenNewSkill stays set and cb is not called here.
+    /// OpenNewSkill stays set and cb is called directly.
     /// </summary>
     private void FlashSkillIfNew(SkillOpenControl.FlashCallBack cb, object userdata)
     {
@@ -103,6 +103,10 @@ public class SkillDisplayControl : MonoBehaviour
                 control.SetAcitonCtrl(Client.Instance.OpenNewSkill, cb, userdata);
                 // Cleared after handing over so the same skill does not flash twice.
                 Client.Instance.OpenNewSkill = null;
+            }
+            else
+            {
+                cb(userdata);
             }
         }
     }
