@@ -729,7 +729,7 @@ public class SkillList
         for (int i = 0; i < skills.Count; ++i)
         {
             // 判断第一个技能是否已经有升过级，如果有，跳出
-            if (skills[i].skillClass == skillClass && (int)skills[i].subSkills[0].skill_level > 0)
+            if (skills[i].skillClass == skillClass && skills[i].subSkills.Count > 0 && (int)skills[i].subSkills[0].skill_level > 0)
             {
                 return true;
             }
