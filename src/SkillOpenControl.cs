@@ -46,6 +46,7 @@ public class SkillOpenControl : MonoBehaviour
         // animation are then never started.
         if (mTargetPos == Vector3.zero)
         {
+            Finish();
             return;
         }
         
@@ -67,7 +68,7 @@ public class SkillOpenControl : MonoBehaviour
         SkillControl skillCtrl = mSceneControl.RoleModelGo.CSkill;
         for (int i = 0; i < skillCtrl.SkillList.Length; i++)
         {
-            if (skillCtrl.SkillList[i].SkillClass == skillClass)
+            if (skillCtrl.SkillList[i] != null && skillCtrl.SkillList[i].SkillClass == skillClass)
             {
                 Attackstick stick = ctrl.GetAttackstick(skillCtrl.SkillList[i]);
                 if(stick != null)
