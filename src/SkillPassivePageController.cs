@@ -13,6 +13,7 @@ public class SkillPassivePageController : MonoBehaviour {
     public SkillPassiveCollectGroup[] skills;
     int mSkillsCount;
     float mStartPos;
+    bool mStartPosCaptured;
 
     public static Color arrow_disable_color = new Color(0.25f, 0.25f, 0.25f, 1.0f);
     public static Color arrow_normal_color = Color.white;
@@ -21,7 +22,11 @@ public class SkillPassivePageController : MonoBehaviour {
     {
         // The resting y of the icon parent is captured before any spring moves it, so scroll
         // targets are offsets from it.
-        mStartPos = iconsParent.transform.localPosition.y;
+        if (!mStartPosCaptured)
+        {
+            mStartPos = iconsParent.transform.localPosition.y;
+            mStartPosCaptured = true;
+        }
         OnEnterResp();
 
         Client.Instance.ExpLevelChanged += OnExpLevelChanged;
