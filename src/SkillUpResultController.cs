@@ -127,8 +127,9 @@ public class SkillUpResultController : MonoBehaviour {
         bool limit = skill_data.GotLimited();
 
         upgrade_btn.gameObject.GetComponent<UIImageButton>().enable = skill_data.CanIconDisplay() && !limit;
-        // This assumes studyTips is not null even though the next check allows for it.
-        studyTips.text = string.Empty;
+        // Clears any previous tip when the label is present.
+        if (studyTips != null)
+            studyTips.text = string.Empty;
         // The button starts hidden; only the branches below that allow learning or upgrading show
         // it.
         upgrade_btn.gameObject.SetActive(false);
