@@ -359,9 +359,10 @@ public class SmallMenuControler : MonoBehaviour
             if (CDataMgr.FlowerNum != null)
             {
                 int minLevel = CDataMgr.FlowerNum.GetData<int>(1, WDB_FlowerNum.FlowerLevel);
-                // The level text is parsed with Convert; an empty or non-numeric level would throw
-                // here.
-                if (Convert.ToInt32(CurFriendBasicInfo.Dengji) < minLevel)
+                // The level text is parsed with TryParse; an empty or non-numeric level (a chat
+                // menu's, which knows none) is not checked here.
+                int targetLevel;
+                if (int.TryParse(CurFriendBasicInfo.Dengji, out targetLevel) && targetLevel < minLevel)
                 {
                     Client.DoTishiCentre(0, string.Format(CDataMgr.GetText(7334), minLevel));
                 }
