@@ -26,14 +26,19 @@ public class SoulCollectPointController : MonoBehaviour
     }
 
     /// <summary>
-    /// Each enable builds a new cell list and three new cells.
+    /// The first enable builds the cell list and three cells; later enables reuse them.
     /// </summary>
     void OnEnable()
     {
+        Client.Instance.SoulCollectHoleOpen -= OpenHole;
+        Client.Instance.SoulSellectFinish -= StartSetItem;
         Client.Instance.SoulCollectHoleOpen += OpenHole;
         Client.Instance.SoulSellectFinish += StartSetItem;
-        mCurItemCellList = new List<SoulCollectItemCell>();
-        InitHole();
+        if (mCurItemCellList == null)
+        {
+            mCurItemCellList = new List<SoulCollectItemCell>();
+            InitHole();
+        }
     }
 
     /// <summary>
