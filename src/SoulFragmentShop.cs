@@ -87,12 +87,14 @@ public class SoulFragmentShop : MonoBehaviour
             }
             else
             {
+                float prevRetainTime = m_CurrRetainTime;
                 m_CurrRetainTime -= Time.deltaTime;
                 // Reaching zero only sets the flag. The automatic request, argument 1, goes out on
                 // the following frame.
                 if (m_CurrRetainTime <= 0)
                 {
-                    isFlush = true;
+                    if (prevRetainTime > 0)
+                        isFlush = true;
                     return;
                 }
                 //刷新时间
