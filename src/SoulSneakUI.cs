@@ -166,9 +166,9 @@ public class SoulSneakUI : MonoBehaviour
         colltList = new List<int>();
         foreach (var item in serverList)
         {
-            // Find returns 0 when nothing matches. All zeros gives 0. All -1, or a 0 before any
-            // other non -1 value, gives -1. Otherwise the result is 0. E.g. {-1,-1,-1} gives -1,
-            // {-1,0,5} gives -1, {0,0,0} gives 0 and {-1,7,0} gives 0.
+            // Find returns 0 when nothing matches. Only a group that is all -1 gives -1.
+            // Otherwise the result is 0. E.g. {-1,-1,-1} gives -1,
+            // {-1,0,5} gives 0, {0,0,0} gives 0 and {-1,7,0} gives 0.
             int eamon = item.Find(obj =>
             {
                 if (obj != -1)
@@ -185,7 +185,7 @@ public class SoulSneakUI : MonoBehaviour
             {
                 eamon = -2;
             }
-            if (eamon == 0)
+            if (item.TrueForAll(obj => obj == -1))
             {
                 colltList.Add(-1);
             }
