@@ -195,10 +195,9 @@ public class SoulSystemManager
     public void InitOtherMonster(int soulId)
     {
         string otherMonsterStr = CDataMgr.Ghost.GetData<string>(soulId, WDB_GhostField.OtherMonster);
-        // Format is "id:count;id:count" and count defaults to 1. Split always yields at least one
-        // element, so an empty entry, such as after a trailing ';', reaches Convert.ToInt32 and
-        // throws FormatException.
-        string[] monsters = otherMonsterStr.Split(';');
+        // Format is "id:count;id:count" and count defaults to 1. Empty entries, such as after a
+        // trailing ';' or from an empty field, are skipped.
+        string[] monsters = otherMonsterStr.Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
         MonsterList.Clear();
         for (int i = 0; i < monsters.Length; i++)
         {
