@@ -45,6 +45,11 @@ public class SoulUI : MonoBehaviour
         // SoulFragmentUpdate has two handlers. RefreshFragmentNum is added first, so the stored
         // count is updated before SetSignInfo runs, and SetSignInfo also takes the count from the
         // event itself.
+        Singleton<Client>.Instance.SoulGetContract -= new Client.OnSoulGetContract(OnSoulGetContract);
+        Singleton<Client>.Instance.SoulFragMentInfo -= new Client.OnSoulFragMentInfo(SetCurHasNum);
+        Singleton<Client>.Instance.SoulFragmentUpdate -= new Client.OnSoulFragmentUpdate(RefreshFragmentNum);
+        Singleton<Client>.Instance.SoulRefreshContract -= new Client.OnSoulRefreshContract(RefreshContract);
+        Singleton<Client>.Instance.SoulFragmentUpdate -= new Client.OnSoulFragmentUpdate(SetSignInfo);
         Singleton<Client>.Instance.SoulGetContract += new Client.OnSoulGetContract(OnSoulGetContract);
         Singleton<Client>.Instance.SoulFragMentInfo += new Client.OnSoulFragMentInfo(SetCurHasNum);
         Singleton<Client>.Instance.SoulFragmentUpdate += new Client.OnSoulFragmentUpdate(RefreshFragmentNum);
@@ -93,6 +98,8 @@ public class SoulUI : MonoBehaviour
     void RefreshFragmentNum(net_protocol.PBSoulFagment req)
     {
         // An item id not in the stored list is ignored.
+        if (SoulFragInfo == null)
+            return;
         for (int i = 0; i < SoulFragInfo.item.Count; i++)
         {
             if (SoulFragInfo.item[i].item_id == req.item_id)
@@ -156,19 +163,20 @@ public class SoulUI : MonoBehaviour
 
     void OnSoulGetContract()
     {
+        currentOpenPage = -1;
         Start();
     }
 
     void OnRadioBtnClick(object obj)
     {
-        curItemList.Clear();
-        curSoulItemCellList.Clear();
         
         int qualityType = (int)obj;
         // Reselecting the open quality does not rebuild the cells.
         if (currentOpenPage != qualityType)
         {
             currentOpenPage = qualityType;
+            curItemList.Clear();
+            curSoulItemCellList.Clear();
             List<CItem> items = new List<CItem>(Client.GhostMar.GetSoulsByQuality(qualityType));
 
             SoulCells.Clear();
@@ -347,8 +355,8 @@ public class SoulUI : MonoBehaviour
     }
     void SetSignInfoActive(int index, bool show)
     {
-        // Indices past the last tab are ignored, and markers are only switched on here.
-        if (signList.Count > index && !signList[index].active)
+        // Indices outside the tabs are ignored, and markers are only switched on here.
+        if (index >= 0 && signList.Count > index && !signList[index].active)
         {
             signList[index].SetActive(show);
         }
