@@ -80,12 +80,13 @@ public class SpeekInfo : MonoBehaviour
         }
         if (UIImg != null)
         {
-            Quaternion rotation = UIImg.transform.localRotation;
+            Vector3 rotation = UIImg.transform.localEulerAngles;
             rotation.y = 0;
             if (dir < 0)
             {
                 rotation.y = 180;
             }
+            UIImg.transform.localEulerAngles = rotation;
         }
         m_fTime = time;
         m_fBeginTime = Time.time;
