@@ -236,8 +236,8 @@ public class SummaryEncourageUI : MonoBehaviour
                      card.HintLabel.gameObject.SetActive(false);
                 }
 
-                // This leaves the whole loop on the first card unlocked by VIP level or combo
-                // grade. The cost is set to Undefined, so the next open sends with no charge
+                // A card unlocked by VIP level or combo grade skips the price and moves on to the
+                // next card. The cost is set to Undefined, so the next open sends with no charge
                 // check.
                 if ( (vipLevel>0 && Client.VipMgr.Vip.Level >= vipLevel) || (comboLevel > 0 && mComboLevel >= comboLevel) )
                 {
@@ -245,7 +245,7 @@ public class SummaryEncourageUI : MonoBehaviour
                     card.CostLabel.gameObject.SetActive(false);
                     card.DiamondSprite.gameObject.SetActive(false);
                     mDiamondCost.DiamondType = DiamondType.Undefined;
-                    return;
+                    continue;
                 }
                 else
                 {
