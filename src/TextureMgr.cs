@@ -131,18 +131,20 @@ public class TextureMgr : Singleton<TextureMgr>
                 matData.WaitCallBackList.Add(con);
 
                 // Hidden until loaded; SetPicCallback_Impl enables it again.
-                if (!needShowDefaultPic)
+                if (!needShowDefaultPic && uiTexture != null)
                 {
                     uiTexture.enabled = false;
                 }
 
                 // Sizes against the default icon for now, and sizes again once the real texture
                 // arrives.
-                ResizeUITexture(matData.Material, uiTexture, resizeType);
+                if (uiTexture != null)
+                    ResizeUITexture(matData.Material, uiTexture, resizeType);
             }
             else
             {
-                ResizeUITexture(matData.Material, uiTexture, resizeType);
+                if (uiTexture != null)
+                    ResizeUITexture(matData.Material, uiTexture, resizeType);
 
                 if( loadedCb != null )
                 {
@@ -172,9 +174,8 @@ public class TextureMgr : Singleton<TextureMgr>
 			matD.Material = mat;
             matD.HasLoaded = false;
 
-            // uiTexture is dereferenced here with no null check, although the later check allows
-            // null.
-            if (!needShowDefaultPic)
+            // uiTexture may be null here, as the later check also allows.
+            if (!needShowDefaultPic && uiTexture != null)
             {
                 uiTexture.enabled = false;
             }
