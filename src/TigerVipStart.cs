@@ -109,8 +109,13 @@ public class TigerVipStart : MonoBehaviour
         Target.UpdateAwardNew(type, count, maxAddCount);
         if (isContinue && playNum > 0)
         {
-            // Each continuing round counts one off playNum before the next spin.
-            StartCoroutine(WaitAndRoll(1, (param) => { playNum--; }));
+            // Each continuing round restarts the reels; playNum drops once all four have begun.
+            StartCoroutine(WaitAndRoll(1, (param) =>
+            {
+                stopCount = 0; beginCount = 0;
+                m_Block.enabled = true;
+                SetTigerUI(true);
+            }));
         }
         else
         {
