@@ -199,6 +199,10 @@ using UnityEngine;
                 pushTextFront(text);
             else
                 pushTextBack(text);
+
+            // A hidden box gets no LateUpdate, so it is made visible here to roll the queue.
+            if (!mTiShiShowing)
+                setvisible(true);
             
             return;
         }
