@@ -32,12 +32,15 @@ public class TitleMainUIController : MonoBehaviour
         else
             transform.parent.gameObject.SetActive(false);
     }
-    void Awake()
+    void OnEnable()
     {
         Singleton<Client>.Instance.TitleExpire += OnTitleExpire;
         Singleton<Client>.Instance.GetTitleData += OnGetTitleData;
         Singleton<Client>.Instance.TitleAdd += OnTitleAdd;
+    }
 
+    void Awake()
+    {
         // The list is requested once, on Awake. The countdown only starts after GetTitleData
         // arrives.
         CClientSendMessage.SendGetTitleList();
@@ -113,6 +116,7 @@ public class TitleMainUIController : MonoBehaviour
     void SetMaxTitle()
     {
         int count = CDataMgr.TitleSort.GetRecordCount();
+        System.Array.Clear(maxTitles, 0, maxTitles.Length);
         for (int i = 0; i < Singleton<Client>.Instance.TitleList.Count; i++)
         {
             TitleData data = mTitleMgr.GetTitleById(Singleton<Client>.Instance.TitleList[i].TitleInfo.title_id);
