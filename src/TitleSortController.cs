@@ -71,6 +71,7 @@ public class TitleSortController : MonoBehaviour
     {
         // Category table row j matches maxTitles[j] and PowerLbl[j]; the table must not have more
         // rows than there are power labels.
+        System.Array.Clear(TitleMainUIController.maxTitles, 0, TitleMainUIController.maxTitles.Length);
         int count = CDataMgr.TitleSort.GetRecordCount();
         for (int i = 0; i < Singleton<Client>.Instance.TitleList.Count; i++)
         {
@@ -125,15 +126,16 @@ public class TitleSortController : MonoBehaviour
     private void InitSortButton()
     {
         List<int> sortList = new List<int>();
+        List<int> showIdList = new List<int>();
 
         // Ids of 0 or below are empty slots and are skipped.
         for (int i = 0; i < Singleton<Client>.Instance.TitleShowId.Count; i++)
         {
             if (Singleton<Client>.Instance.TitleShowId[i] > 0)
             {
-                // sortList index j lines up with TitleShowId only while no id is skipped, because
-                // equipIndex is later used to index TitleShowId.
+                // showIdList keeps the shown id for each sortList entry, so equipIndex indexes both.
                 sortList.Add(mTitleMgr.GetTitleById(Singleton<Client>.Instance.TitleShowId[i]).GetSort());
+                showIdList.Add(Singleton<Client>.Instance.TitleShowId[i]);
             }
         }
 
@@ -158,8 +160,8 @@ public class TitleSortController : MonoBehaviour
             {
                 TitleSortButton[i].Title.gameObject.SetActive(true);
                 TitleSortButton[i].SetTitle
-                    (mTitleMgr.GetTitleByIdAndSort(Singleton<Client>.Instance.TitleShowId[equipIndex], sort),
-                     mTitleShowMgr.GetTitleShowDataById(Singleton<Client>.Instance.TitleShowId[equipIndex]),
+                    (mTitleMgr.GetTitleByIdAndSort(showIdList[equipIndex], sort),
+                     mTitleShowMgr.GetTitleShowDataById(showIdList[equipIndex]),
                      sort, sortName, true);
                 TitleSortButton[i].EquipOnTitleSign();
             }
