@@ -219,6 +219,21 @@ public class ToolTipsCtrl : MonoBehaviour
         {
             NGUITools.RemoveChild(m_Collector.transform);
         }
+        if (moveObj != null && m_Collector != null)
+        {
+            foreach (UIDragObject drag in moveObj.GetComponents<UIDragObject>())
+            {
+                if (drag.target == m_Collector.transform || (mScrollbar != null && drag.target != null && drag.target.IsChildOf(mScrollbar.transform)))
+                {
+                    Destroy(drag);
+                }
+            }
+        }
+        if (mScrollbar != null)
+        {
+            Destroy(mScrollbar);
+            mScrollbar = null;
+        }
         if (lableresultList != null)
         {
             // Each parser creates new lists before MakeToolTipsUI iterates them.
@@ -227,6 +242,13 @@ public class ToolTipsCtrl : MonoBehaviour
         }
         if (buttonList != null)
         {
+            foreach (GameObjectResult result in buttonList)
+            {
+                if (result.gameObject != null)
+                {
+                    Destroy(result.gameObject);
+                }
+            }
             buttonList.Clear();
             buttonList = null;
         }
@@ -704,21 +726,23 @@ public class ToolTipsCtrl : MonoBehaviour
             dragObj.backTop = true;
             dragObj.restrictWithinPanel = true;
 
-            if (m_ScrollBarPrefab == null) return;
-            //设置滚动条
-            mScrollbar = NGUITools.AddChild(m_Collector.transform.parent.parent.gameObject, this.m_ScrollBarPrefab);
-            mScrollbar.transform.localPosition = new Vector3(totalWidth * 0.5f + 124, 120, -1);
-            //设置为滚动条一个部分了变化等于整个滚动条变化
-            dragObj = moveObj.AddComponent<UIDragObject>();
-            // The same drag on the panel moves the scrollbar thumb opposite to the content.
-            dragObj.scale = new Vector3(0,-1,0);
-            dragObj.target = mScrollbar.transform.GetChild(0);
-            dragObj.backTop = true;
-            dragObj.restrictWithinPanel = true;
-            //设置滚动条的滚动值等于整个滚动值
-            dragObj = mScrollbar.transform.GetChild(0).gameObject.GetComponent<UIDragObject>();
-            dragObj.target = m_Collector.transform;
-            dragObj.scale = new Vector3(0, -1, 0);
+            if (m_ScrollBarPrefab != null)
+            {
+                //设置滚动条
+                mScrollbar = NGUITools.AddChild(m_Collector.transform.parent.parent.gameObject, this.m_ScrollBarPrefab);
+                mScrollbar.transform.localPosition = new Vector3(totalWidth * 0.5f + 124, 120, -1);
+                //设置为滚动条一个部分了变化等于整个滚动条变化
+                dragObj = moveObj.AddComponent<UIDragObject>();
+                // The same drag on the panel moves the scrollbar thumb opposite to the content.
+                dragObj.scale = new Vector3(0,-1,0);
+                dragObj.target = mScrollbar.transform.GetChild(0);
+                dragObj.backTop = true;
+                dragObj.restrictWithinPanel = true;
+                //设置滚动条的滚动值等于整个滚动值
+                dragObj = mScrollbar.transform.GetChild(0).gameObject.GetComponent<UIDragObject>();
+                dragObj.target = m_Collector.transform;
+                dragObj.scale = new Vector3(0, -1, 0);
+            }
         }
         else
         {
