@@ -199,10 +199,11 @@ public class TowerAward : MonoBehaviour {
         int count = req.room_award.Count;
 		for (int i = 0; i < count; i++)
 		{
-			// exp and item are reset for each player. exp defaults to "+0" when the player has no
+			// exp, gold and item are reset for each player. exp defaults to "+0" when the player has no
 			// exp award.
 			exp = "   " + CDataMgr.GetText(3003) + "[FF0000]+0[-]";
 			item = string.Empty;
+			gold = "0";
             for (int j = 0; j < req.room_award[i].awards.Count; j++)
 			{
 				BuildStrByAAward(req.room_award[i].awards[j], ref exp, ref gold, ref item);
