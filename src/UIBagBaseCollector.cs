@@ -16,6 +16,7 @@ public class UIBagBaseCollector : MonoBehaviour {
 	public string BagCellPrefabPath = "HeroCommon/HeroItemBaseCell";
 	public string TurnPagePrefabPath = "HeroCommon/HeroTurnPageBtn";
 	private bool m_IsFirst = true;
+	private bool m_OwnsPageController = false;
 
 	[SerializeField]
 	private List<GameObject> m_Pages = new List<GameObject>();
@@ -57,6 +58,7 @@ public class UIBagBaseCollector : MonoBehaviour {
 		InitUIPanel();
 		if(PageController == null){
 			PageController = NGUITools.AddChildWithName(gameObject, "BagPageController").AddComponent<UIPageController>();
+			m_OwnsPageController = true;
 		}
 		InitPages();
 		InitPageController();
@@ -103,7 +105,7 @@ public class UIBagBaseCollector : MonoBehaviour {
 		uiPanel.clipSoftness = new Vector2(1,1);
 	}
 	void ClearAll() {
-		if(PageController != null) {
+		if(PageController != null && m_OwnsPageController) {
 			DestroyImmediate(PageController);
 		}
 		if(BagCellPrefab != null) {
