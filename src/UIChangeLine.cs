@@ -67,7 +67,7 @@ public class UIChangeLine : MonoBehaviour
             mLineItemList.RemoveRange(newCount, oldCount - newCount);
         }
 
-        if (newCount != oldCount)
+        if (newCount > 0)
         {
             for (int i = 0; i < newCount; i++)
             {
