@@ -93,7 +93,8 @@ public class UIDialogPanel : MonoBehaviour
             if (Time.time - m_fBeginTime >= IntervalWord)
             {
 
-                m_sCurrDisSpeak += m_sCurrSpeak.Substring(m_iSubIndex++, 1);
+                if (m_iSubIndex < m_sCurrSpeak.Length)
+                    m_sCurrDisSpeak += m_sCurrSpeak.Substring(m_iSubIndex++, 1);
                 SetContent(m_sCurrDisSpeak);
                 Debug.Log("m_sCurrDisSpeak = " + m_sCurrDisSpeak);
                 if (m_iSubIndex >= m_sCurrSpeak.Length)
