@@ -293,7 +293,7 @@ public class UIPlayerInfo : MonoBehaviour
 		{
 			AutoFightButton.SetActive(true);
 			UISprite button = AutoFightButton.GetComponentInChildren<UISprite>();
-			button.name = "computer_on";
+			button.spriteName = "computer_on";
 			button.MakePixelPerfect();
 			AotuFightLabel.text = CDataMgr.GetText(500);
 		}
