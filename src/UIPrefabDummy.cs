@@ -88,17 +88,18 @@ public class XMLContent
         string itemString = string.Empty;
 
         // Groups are split on ';' and each group on ','; only two-field groups are read. Each such
-        // group overwrites the result, so "101,2;205,1" yields "205" and the count fields never
-        // appear.
+        // group adds one label holding its count and the item name.
         string[] strGroups = param.Split(new char[] { ';' });
         for (int i = 0; i < strGroups.Length; i++)
         {
             string[] strItems = strGroups[i].Split(new char[] { ',' });
             if (strItems.Length == 2)
             {
-                // The id goes through Convert.ToInt32 and back to text, so a non-numeric id throws
+                // The id goes through Convert.ToInt32, so a non-numeric id throws
                 // FormatException instead of being passed on.
-                itemString = Convert.ToInt32(strItems[0]).ToString();
+                int itemId = Convert.ToInt32(strItems[0]);
+                string itemName = CDataMgr.Item.GetData<string>(itemId, CItemTableField.ItemName);
+                itemString += MakeXMLLable(Color.white, 20, string.Format("{0} {1}", strItems[1], itemName));
             }
         }
 
@@ -239,12 +240,11 @@ public class AwardItem
 
     private void AddNormalItem(string param1, string icon, string count, int max = 3)
     {
-        // itemCount is never incremented here, so the max check only guards against earlier equip
-        // items; each call still takes the next slot, and more calls than slots run past the end
-        // of m_Items.
+        // Each added item counts toward max, together with earlier equip items.
         if (itemCount < max)
         {
             GameObject item = m_Items[index++];
+            itemCount++;
             item.SetActive(true);
 
             UILabel itemNum = item.GetComponentInChildren<UILabel>();
