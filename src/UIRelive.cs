@@ -38,6 +38,7 @@ public class UIRelive : MonoBehaviour {
     public void Display(OperateDHandler handler,bool auto)
     {
         m_iTime = CPlayerConfig.ReliveUITime;
+        m_iAutoReliveTime = 5.0f;
         // MoveLabel shifts the labels relative to where they are now, so it runs only when the
         // flag actually changes. Two calls with the same flag would move them 220 units instead of
         // 110.
