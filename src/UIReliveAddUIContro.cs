@@ -160,18 +160,16 @@ public class UIReliveAddUIContro : MonoBehaviour
         {
             mCurRoleProprety.mLife = attr.life;
             mCurRoleProprety.mDefence = new long[3];
-            // ward and tenacity terms are integer-divided unless those fields are floating point,
-            // in which case each term scales smoothly.
-            mCurRoleProprety.mDefence[(int)DefenceType.Arrt] = (int)((attr.physics_defence) * (1 + attr.ward / 20000) * (1.0f + 1.2f * attr.tenacity / 10000.0f) + attr.ward / 10000 * attr.ward_dam);
-            mCurRoleProprety.mDefence[(int)DefenceType.Magic] = (int)((attr.magic_defence) * (1 + attr.ward / 20000) * (1.0f + 1.2f * attr.tenacity / 10000.0f) + attr.ward / 10000 * attr.ward_dam);
+            mCurRoleProprety.mDefence[(int)DefenceType.Arrt] = (int)((attr.physics_defence) * (1 + attr.ward / 20000.0f) * (1.0f + 1.2f * attr.tenacity / 10000.0f) + attr.ward / 10000.0f * attr.ward_dam);
+            mCurRoleProprety.mDefence[(int)DefenceType.Magic] = (int)((attr.magic_defence) * (1 + attr.ward / 20000.0f) * (1.0f + 1.2f * attr.tenacity / 10000.0f) + attr.ward / 10000.0f * attr.ward_dam);
             // The class decides which attack stat counts as damage.
             if (Client.ClientRole.occupation == (int)WarriorType.Magic) //法师
             {
-                mCurRoleProprety.mDamage = attr.magic_attack * (1 + attr.crt / 10000) * (1 + attr.broken_armour / 10000) + attr.crt / 10000 * attr.crt_dam + attr.broken_armour / 10000 * attr.broken_dam;
+                mCurRoleProprety.mDamage = (long)(attr.magic_attack * (1 + attr.crt / 10000.0f) * (1 + attr.broken_armour / 10000.0f) + attr.crt / 10000.0f * attr.crt_dam + attr.broken_armour / 10000.0f * attr.broken_dam);
             }
             else
             {
-                mCurRoleProprety.mDamage = attr.physics_attack * (1 + attr.crt / 10000) * (1 + attr.broken_armour / 10000) + attr.crt / 10000 * attr.crt_dam + attr.broken_armour / 10000 * attr.broken_dam;
+                mCurRoleProprety.mDamage = (long)(attr.physics_attack * (1 + attr.crt / 10000.0f) * (1 + attr.broken_armour / 10000.0f) + attr.crt / 10000.0f * attr.crt_dam + attr.broken_armour / 10000.0f * attr.broken_dam);
             }
 
             return true;
