@@ -107,7 +107,7 @@ public class UISceneThroughController : MonoBehaviour
         mCheckedContentId = Mathf.Clamp(mCheckedContentId - deltaSteps, 0, SceneThroughContentList.Count - 1);
         SceneThroughContentList[mCheckedContentId].CheckBox.isChecked = true;
         
-        this.RefreshSceneContent(SceneThroughContentList[mCheckedContentId]);
+        this.RefreshCheckedContent();
     }
 
     void JumpToCurrentThroughScene(bool needUpdateCheckbox)
