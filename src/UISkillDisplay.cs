@@ -82,7 +82,8 @@ public class UISkillDisplay : MonoBehaviour
     /// <param name="skillIds"></param>
     private void InitSkillsCfg(List<int> skillIds)
     {
-        // Entries are written at index i, so this expects skills to be empty.
+        // Entries are written at index i, so the list is emptied first.
+        skills.Clear();
         for (int i = 0; i < skillIds.Count; i++)
         {
             skills.Add(new SkillCfg());
