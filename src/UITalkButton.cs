@@ -30,7 +30,7 @@ public class UITalkButton : MonoBehaviour{
 	{
 		gameObject.SetActive(true);
 		mRoomType = roomType;
-		string str = null;
+		string str = string.Empty;
 		if(roomType == 1)
 		{
 			str = CDataMgr.GetText(45501);
