@@ -179,11 +179,11 @@ public class UnderAttackControl : ControlActionBase
                 int hpToAdd = (int)((int)m_mData.Life * (int)m_mData.TickHpPre / 10000.0f + (int)m_mData.TickHp * m_mData.TickHpMultiple);
                 if (hpToAdd > 0)
                 {
-                    // This goes through AddLifeMsg as if from the server. Regen is never sent,
+                    // This is applied as if from the server. Regen is never sent,
                     // raises no OnLifeChanged, and changes nothing for server-authoritative
-                    // actors. Because the current Life is passed as currentLife, this can be the
-                    // call that performs the one-time seeding in FieldBoss, gang battle or 7v7.
-                    AddLifeMsg(hpToAdd, 0, false, Life);
+                    // actors. It bypasses AddLifeMsg, so it never performs the one-time seeding
+                    // in FieldBoss, gang battle or 7v7.
+                    AddLife_Impl(hpToAdd, 0, false, 0, true, DamageEffectType.Undefined);
                 }
                 mTimeGiveBack -= 3f;
             }
