@@ -129,11 +129,12 @@ public class VipAwardCell : BaseTableViewCell
             // Shows at most 3 items starting at reward column 1.
             mAwardItem.AddItem(data, items, 1, 3);
             m_DescLabel.text = string.Empty;
+            m_ObtainGiftBtn.gameObject.SetActive(true);
         }
         else
         {
-            // A level with no VipAward row hides the button; nothing here shows it again when the
-            // cell is reused for a level that has a row.
+            // A level with no VipAward row hides the button; the branch above shows it again when
+            // the cell is reused for a level that has a row.
             m_ObtainGiftBtn.GetComponent<UIImageButton>().gameObject.SetActive(false);
         }
     }
