@@ -178,6 +178,7 @@ public class VipPageUI : BasePageViewCell
         if (pLine != null)
         {
             m_Item.AddItem(pLine, items, 1, 3);
+            m_ObtainGiftBtn.gameObject.GetComponent<UIImageButton>().gameObject.SetActive(true);
         }
         else
         {
