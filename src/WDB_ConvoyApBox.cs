@@ -26,6 +26,7 @@ public class WDB_ConvoyApBox
 		{
 			convoyApBox.GetFieldByName("ID", out WDB_ConvoyApBox.ID);
 			convoyApBox.GetFieldByName("Name", out WDB_ConvoyApBox.Name);
+			convoyApBox.GetFieldByName("LimitBuy", out WDB_ConvoyApBox.LimitBuy);
 			convoyApBox.GetFieldByName("ApNum", out WDB_ConvoyApBox.ApNum);
 			for (int i = 0; i < WDB_ConvoyApBox.ItemNum; i++)
 			{
