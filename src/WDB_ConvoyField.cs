@@ -37,13 +37,13 @@ public class WDB_ConvoyField {
 		return result;
 	}
 	/// <summary>
-	/// Starts scanning at row 1, so row 0 is never checked. Gold is one column after the exp
+	/// Scans every row, starting at row 0, like GetExpByIndex. Gold is one column after the exp
 	/// column: index 1 reads column 8. Returns 0 when no range matches.
 	/// </summary>
 	public static int GetGoldByIndex(int index, int lv) {
 		int recordCount = CDataMgr.Convoy.GetRecordCount();
 		int result = 0;
-		for (int i = 1; i < recordCount; i++) {
+		for (int i = 0; i < recordCount; i++) {
 			WDBSheetLine dataByNumber = CDataMgr.Convoy.GetDataByNumber(i);
 			int data = dataByNumber.GetData<int>(WDB_ConvoyField.LevelUp);
 			int data2 = dataByNumber.GetData<int>(WDB_ConvoyField.LevelDown);
