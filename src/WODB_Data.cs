@@ -129,9 +129,12 @@ public class WDB_LaddersCost
     {
         WDBData dataT = CDataMgr.LadderCost;
 
-        dataT.GetFieldByName("Cost", out Cost);
-        dataT.GetFieldByName("CostType", out CostType);
-        dataT.GetFieldByName("Numbers", out Numbers);
+        if (null != dataT)
+        {
+            dataT.GetFieldByName("Cost", out Cost);
+            dataT.GetFieldByName("CostType", out CostType);
+            dataT.GetFieldByName("Numbers", out Numbers);
+        }
     }
 }
 
