@@ -38,7 +38,7 @@ public class WingBattleUI : MonoBehaviour {
 		if (itemId == -1) {
 			return;
 		}
-		GameObject item = (GameObject)Instantiate(ItemPrefab);
+		GameObject item = ItemPrefab;
 		GameObject itemobj = NGUITools.AddChild (ItemParent, item);
 		itemobj.transform.localScale = Vector3.one;
 		// Reward slots step 65 units to the right from x -260, keeping the slot index gap for
