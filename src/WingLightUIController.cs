@@ -251,6 +251,7 @@ public class WingLightUIController : MonoBehaviour {
         RefreshBtn.enable = false;
 
         bool CallBackFlag = false;
+        bool anyEffect = false;
         for (int i = 0; i < mLightList.Count; i++)
         {
             WingMapVirtue light = mLightList[i];
@@ -259,6 +260,7 @@ public class WingLightUIController : MonoBehaviour {
             if (light.gameObject.active && light.CurLight.Type == WingMapLightType.Big)
                 continue;
             light.gameObject.SetActive(false);
+            anyEffect = true;
             // All callbacks share one captured flag, so RefreshUI runs once, when the first effect
             // finishes, not once per light.
             LightEffect.PlayEffect(light.gameObject, 1.6f, () =>
@@ -270,6 +272,8 @@ public class WingLightUIController : MonoBehaviour {
                 }
             });
         }
+        if (!anyEffect)
+            RefreshUI();
                 
     }
 
