@@ -31,11 +31,15 @@ public class WingMapEvil : MonoBehaviour
         Sprite.transform.localScale = batt.Scale;
 
 
-        // Hidden stages drop their collider so clicks do not reach them; the collider is never
-        // turned back on here.
+        // Hidden stages drop their collider so clicks do not reach them; other states
+        // turn it back on.
         if (mCurEvil.State == WingMapBattState.Hide)
         {
             this.gameObject.GetComponent<BoxCollider>().enabled = false;
+        }
+        else
+        {
+            this.gameObject.GetComponent<BoxCollider>().enabled = true;
         }
     }
 
