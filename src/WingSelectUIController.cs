@@ -96,7 +96,7 @@ public class WingSelectUIController : MonoBehaviour {
                             }
                             else
                             {
-                                item.RefreshData(false,"e3bf8f");
+                                item.RefreshData(false, item.WingId > 0 ? "e3bf8f" : "686868");
                             }
                         }
                     });
