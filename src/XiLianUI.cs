@@ -224,8 +224,8 @@ public class XiLianUI : MonoBehaviour
     }
 
     /// <summary>
-    /// Returns false while free tries remain, after showing the free text; true means a cost must
-    /// be shown.
+    /// Returns false while free tries remain, after showing the free text and clearing the cost;
+    /// true means a cost must be shown.
     /// </summary>
     bool RefreshFreeCount()
     {
@@ -234,6 +234,7 @@ public class XiLianUI : MonoBehaviour
         {
             string tip = CDataMgr.GetText(EClientText.E_CT_8011);
             lbl_Remind.text = string.Format(tip, CPlayerConfig.RuneRefreshFreeCount);
+            CurDiamondCost = 0;
             return false;
         }
         return true;
@@ -242,7 +243,7 @@ public class XiLianUI : MonoBehaviour
     /// <summary>
     /// Finds the first cost row matching mode, quality and count. Premium always shows diamonds;
     /// normal uses rune stones if the player has enough, otherwise diamonds. CurDiamondCost is set
-    /// only in normal mode, and an empty string comes back if no row matches.
+    /// in both modes, and an empty string comes back if no row matches.
     /// </summary>
     string RefreshRemind(int lockCount, int itemQuality, int advance)
     {
@@ -262,6 +263,7 @@ public class XiLianUI : MonoBehaviour
                 if (advance == 1)
                 {
                     str = string.Format(CDataMgr.GetText(EClientText.E_CT_3091), diamond, money);
+                    CurDiamondCost = diamond;
                 }
                 else if (Client.ClientRole.rune_stone >= runeStone)
                 {
