@@ -100,7 +100,10 @@ public class PVPController : MonoBehaviour
 			m_PvpAsync.SetActive(true);
 		}
 	
+    }
 
+    void OnEnable()
+    {
         Singleton<Client>.Instance.NetDisconnect +=new Client.OnDisconnect(CloseOnDisconnect);
     }
 
