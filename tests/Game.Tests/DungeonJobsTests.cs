@@ -124,6 +124,9 @@ public class DungeonJobsTests
             HostGame game = run.InCity();
             Role me = run.Server.State.Roles().Find(r => !run.Server.State.ArenaRanking.Contains(r));
             OpenTowerRooms(game);
+            // the listed room is open to the role: no level limit marked on it
+            game.Until(() => game.Label("Hall/Grid/RoomPrefab/UINum") == "1/4");
+            Assert.False(game.Shows("Hall/Grid/RoomPrefab/UILimit"));
             game.Click("Room/Hall/FastEnterBtn");
             game.Until(() => game.Label("Seats/Seat1/UIName") == me.Name);
             Assert.Equal(brom.Name, game.Label("Seats/Seat0/UIName"));
