@@ -442,7 +442,7 @@ public class GrowthJobsTests
     [Fact]
     public void TheRamsRedRuneWakesOverItsStarRunesAndTakesPicksLocksAWashAndALevel()
     {
-        using (HostRun run = new HostRun("--new-role-items", StarRune + ":4", "--new-role-diamonds", "100", "--new-role-rune-star-power", "150"))
+        using (HostRun run = new HostRun("--new-role-items", StarRune + ":6", "--new-role-diamonds", "100", "--new-role-rune-star-power", "150"))
         {
             HostGame game = run.InCity();
             game.Click("StarBtn");
@@ -459,15 +459,15 @@ public class GrowthJobsTests
                 game.Click("TooltipsButton0");
                 game.Until(() => game.Shows("Pages/Page/Hole" + i + "/RuneForShortName"));
             }
-            // G03 inherit: the first laid rune's tooltip opens the inherit panel, the bag's first rune centred; the
-            // second's cell chooses it, and for GameConfig 163's 10 diamonds the two swap their lines
+            // G03 inherit: the first laid rune's tooltip opens the inherit panel, the bag's first rune centred (the bag
+            // holds four, more than the panel's cells after its empty first); the second's cell chooses it, and for GameConfig 163's 10 diamonds the two swap their lines
             Role role = run.Server.State.Roles()[0];
             List<PBRuneAttr> bagLines = role.Items.Where(i => i.item_data.item_index == StarRune).OrderBy(i => i.item_slot).ElementAt(1).item_data.rune_slots[0].rune_attrs;
             string lines = string.Join(",", bagLines.Select(a => a.value));
             game.Click("Pages/Page/Hole0");
             game.Until(() => game.Shows("TooltipsButton0"));
             game.Click("TooltipsButton0");
-            game.Until(() => game.Shows("Heritage/HeritageBtn"));
+            game.Until(() => game.Label("Heritage/Bag/SelectLbl") == "Rune of Stars");
             game.Click("Heritage/Bag/Cell2");
             game.Click("Heritage/HeritageBtn");
             game.Until(() => game.Shows("MessageBox/m_OkBtn"));
