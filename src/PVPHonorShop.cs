@@ -140,10 +140,12 @@ public class PVPHonorShop : MonoBehaviour
                 isFlush = false;
                 return;
             }
+            float prevRetainTime = m_CurrRetainTime;
             m_CurrRetainTime -= Time.deltaTime;
             if(m_CurrRetainTime <= 0)
             {
-                isFlush = true;
+                if(prevRetainTime > 0)
+                    isFlush = true;
                 return;
             }
             //剩余的刷新时间
