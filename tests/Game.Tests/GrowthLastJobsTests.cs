@@ -716,6 +716,8 @@ public class GrowthLastJobsTests
             run.Server.State.NewRoleItems.Add(new[] { GrowthJobsTests.GreyWisp, 1, InventoryFormula.MakeSlot(GhostArea.GhostBag, 0) });
             HostGame game = run.InCity();
             GameServer.Role other = run.Server.State.Roles().Find(r => r.Name != game.Label("role_name_lbl"));
+            // door 1: its first hole open and empty, its second holding the soul
+            other.SoulHolesOpen.Add(3);
             other.SoulHolesOpen.Add(4);
             other.SoulHoleSouls[4] = GrowthJobsTests.GreyWisp;
             game.Click("GhostBtn");
