@@ -422,6 +422,28 @@ public class ActivityJobsTests
     }
 
     /// <summary>
+    /// L03: the open line list follows its poll: a line's boss killed meanwhile is marked.
+    /// </summary>
+    [Fact]
+    public void TheOpenLineListMarksALineWhoseBossIsKilledMeanwhile()
+    {
+        using (HostRun run = new HostRun("--new-role-level", "20"))
+        {
+            HostGame game = PvpJobsTests.EnterActivity(run, "Activity_Item_Cell_8");
+            game.Until(() => game.Label("ChangeLineUI/ItemListContainer/LineItemTemplate/LineName") == "Line 1");
+            Assert.False(game.Shows("LineItemTemplate/BossStateImage"));
+            Role slayer = run.Server.State.CreateOtherRole("Slayer", 10);
+            slayer.FieldBossLine = 1;
+            slayer.FieldBossDamage = 1500;
+            lock (run.Server.State)
+            {
+                run.Server.State.FieldBossRooms[1] = new List<Role>() { slayer };
+            }
+            game.Until(() => game.Shows("LineItemTemplate/BossStateImage") && !game.Shows("LineItemTemplate/BossStateImage#1"));
+        }
+    }
+
+    /// <summary>
     /// Whether the screen shows the label of that name with that text.
     /// </summary>
     static bool Says(HostGame game, string name, string text)
