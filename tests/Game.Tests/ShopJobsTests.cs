@@ -87,6 +87,29 @@ public class ShopJobsTests
     }
 
     [Fact]
+    public void M07ALevelsPageShownAgainAfterTheLastLevelsStillHasItsGiftButton()
+    {
+        using (HostRun run = new HostRun("--new-role-vip", "3"))
+        {
+            HostGame game = run.InCity();
+            OpenVip(game);
+            // VIP 5 has no VipAward row: its page hides the button, and level 3 comes back on that page
+            while (game.Label("Pages/Cell0/m_LeftTitle") != "VIP 5 privileges")
+            {
+                game.Click("VipUI/VipUI/NextBtn");
+                game.Do("wait 1");
+            }
+            while (game.Label("Pages/Cell0/m_LeftTitle") != "VIP 3 privileges")
+            {
+                game.Click("VipUI/VipUI/PreBtn");
+                game.Do("wait 1");
+            }
+            game.Click("VipUI/Pages/Cell0/GiftBtn");
+            game.Until(() => BagArea.CountItems(Me(run), 10001) == 10);
+        }
+    }
+
+    [Fact]
     public void M05AChargePackAndTheMonthCardGetTheServersOrdersAndStayUnpaidAsTheChannelAnswers()
     {
         using (HostRun run = new HostRun("--new-role-diamonds", "50"))
