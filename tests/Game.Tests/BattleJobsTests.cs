@@ -443,6 +443,25 @@ public class BattleJobsTests
     }
 
     [Fact]
+    public void D06_AFloorCheckedAtTheEdgeThatAnArrowMovesIsTheOneContinueEnters()
+    {
+        using (HostRun run = new HostRun())
+        {
+            HostGame game = run.InCity();
+            ActivityJobsTests.Me(run).ThroughFloor = 3;
+            OpenTower(game);
+            game.Until(() => game.Level == "SceneThrough" && game.Label("Floor0/Label") == "Floor 2");
+            game.Click("Floor1");
+            game.Click("Floor2");
+            // floor 4 scrolls off: the edge box, still checked, now holds floor 3, the current one
+            game.Click("LeftSceneBtn");
+            game.Until(() => game.Label("Floor2/Label") == "Floor 3" && game.Shows("ContinueThroughButton"));
+            game.Click("ContinueThroughButton");
+            game.Until(() => game.Level == "PvPScene", 30f);
+        }
+    }
+
+    [Fact]
     public void D06_AFloorWhoseTimeRunsOutIsGivenUpAndEnteredAgainFromItsLoseWindow()
     {
         using (HostRun run = new HostRun("--new-role-diamonds", "20"))
