@@ -15,8 +15,10 @@ public class LightEffect : MonoBehaviour {
 	public static void PlayEffect(GameObject parent,float time,OnPlayEffectEnd handle)
 	{
 		GameObject effect = Resources.Load ("Prefab/UI/Wing/LightEffext")as GameObject;
-		GameObject item = NGUITools.AddChild (parent,effect);
-		item.transform.localPosition = Vector3.zero;
+		// Callers hide parent until the effect ends, so it plays beside parent, in its place: under
+		// the hidden parent its coroutine would never start.
+		GameObject item = NGUITools.AddChild (parent.transform.parent.gameObject,effect);
+		item.transform.localPosition = parent.transform.localPosition;
 		List<string> list = new List<string>();
 		// Frames treble_03 to treble_19, seventeen sprites, zero-padded to two digits.
 		for(int i=3;i<20;i++)
