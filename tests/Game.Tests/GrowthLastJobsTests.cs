@@ -348,12 +348,12 @@ public class GrowthLastJobsTests
             game.Until(() => game.Label("RuleUI/GiftUI/m_title") == "Rules" && game.Label("GiftUI/m_content").StartsWith("Each day a god light"));
             game.Click("Map/WingMapVirtue#0");
             game.Until(() => game.Label("Wing2/Light") == "10" && !game.Shows("Wing2/Times") && !game.Shows("Map/WingMapVirtue#2"));
-            // the refresh lights them all again for Wi_Config's LightCost diamonds (the screen waits on an effect
-            // it plays under a light it has just hidden, so it redraws nothing)
+            // the refresh lights them all again for Wi_Config's LightCost diamonds: once the effect played in each
+            // hidden light's place ends, the screen redraws them, marked treble
             game.Click("Wing2/RefreshBtn");
             GameServer.Role role = run.Server.State.Roles()[0];
             game.Until(() => role.Diamond == 0 && role.GodLights != null && role.GodLights.TrueForAll(l => l.status == WingArea.LightBurning) && !game.Shows("Map/WingMapVirtue"));
-            Assert.False(game.Shows("Wing2/Treble"));
+            game.Until(() => game.Shows("Wing2/Treble") && game.Shows("Map/WingMapVirtue#2"));
             // out to the hall and in again: the refreshed heaven shows its treble mark
             game.Click("Camera/CloseBtn");
             game.Until(() => game.Level == "GameHall" && game.Shows("WingBtn"));
