@@ -136,11 +136,9 @@ public class WingMapPageController : MonoBehaviour {
                 {
                     if (evil.CurEvil.BattId == mw.MapBattList[i].BattId) {
                         evil.RefresfData(mw.MapBattList[i]);
-                        // Only hides or disables, never re-enables, so a state change back cannot
-                        // show a hidden node again.
-                        if (mw.MapBattList[i].State == WingMapBattState.Hide) {
-                            evil.gameObject.SetActive(false);
-                        }
+                        // A hidden node goes and comes back once its stage opens; a passed one takes
+                        // no clicks.
+                        evil.gameObject.SetActive(mw.MapBattList[i].State != WingMapBattState.Hide);
                         if (mw.MapBattList[i].State == WingMapBattState.Pass)
                         {
                             evil.gameObject.GetComponent<BoxCollider>().enabled = false;
