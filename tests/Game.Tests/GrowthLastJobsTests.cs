@@ -624,6 +624,8 @@ public class GrowthLastJobsTests
             game.Until(() => game.Shows("WingOut/Pages/Page0/WingMapEvil(Clone)"));
             game.Click("WingOut/Pages/Page0/WingMapEvil(Clone)");
             game.Until(() => game.Label("Wing5/Lbl_Title") == "Ash Gate");
+            // its rewards are made in their row alone, no copy left at the scene's root
+            Assert.DoesNotContain("\nItemPrefab(Clone)", game.Do("dump"));
             game.Click("Wing5/EnterBtn");
             game.Until(() => game.Level == "PvPScene" && game.Shows("Attackstick") && !game.Shows("Camera2D/Ready"), 30f);
             game.Attack(() => !game.Shows("Attackstick"), 30);
