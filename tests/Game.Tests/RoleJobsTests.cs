@@ -98,8 +98,9 @@ public class RoleJobsTests
             game.Until(() => game.Shows("SkillClass0"));
             game.Click("RoleSkillUI/UpdateBtn");
             game.Until(() => game.ShowsText("Level up!"));
-            game.Click("Bar/Slot0");
-            game.Until(() => game.Label("SkillClass0/Key") == "1");
+            // the first key stays empty: the new skill's flash finds its button past it and the fight goes on
+            game.Click("Bar/Slot1");
+            game.Until(() => game.Label("SkillClass0/Key") == "2");
             game.Click("BattleBtn");
             game.Until(() => game.Shows("BattleMap/Pages/Page/Flags/Flag5"));
             game.Click("Flag5");
@@ -108,8 +109,10 @@ public class RoleJobsTests
             game.Until(() => game.Level == "PvPScene" && game.Shows("MainControl") && !game.Shows("Camera2D/Ready"), 30f);
             // the wolves come at the role; one tap on the skill's button as they reach it
             game.Do("wait 2");
-            game.Click("AttackSkill0");
+            game.Click("AttackSkill1");
             game.Until(() => WolvesHit(game) && game.Shows("DamageNum"));
+            game.Attack(() => !game.Shows("Attackstick"));
+            game.Until(() => game.Label("SummaryUI/Win/Panel/BattleKillNumLabel") == "2");
         }
     }
 
