@@ -202,10 +202,10 @@ public class RoleUIMainController : MonoBehaviour
     /// </summary>
     void RefreshRightPage()
     {   
-        DestroyPage(mBagUI);
-        DestroyPage(mDetailUI);
-        DestroyPage(m_EquipGroupUI);
-        DestroyPage(m_RedEuqipChangeUI);
+        DestroyPage(ref mBagUI);
+        DestroyPage(ref mDetailUI);
+        DestroyPage(ref m_EquipGroupUI);
+        DestroyPage(ref m_RedEuqipChangeUI);
         
         switch (mRightPageState)
         {
@@ -241,8 +241,8 @@ public class RoleUIMainController : MonoBehaviour
 
     void RefreshLeftPage()
     {
-        DestroyPage(mRoleUI);
-        DestroyPage(mResolveUI);
+        DestroyPage(ref mRoleUI);
+        DestroyPage(ref mResolveUI);
         switch (mLeftPageState)
         {
             case LeftPageState.RoleUI:
@@ -361,7 +361,7 @@ public class RoleUIMainController : MonoBehaviour
         RightPageTween(m_RedEuqipChangeUI);
     }
 
-    void DestroyPage(GameObject page)
+    void DestroyPage(ref GameObject page)
     {
         if (page == null)
             return;

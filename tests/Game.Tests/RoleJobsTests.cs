@@ -389,6 +389,9 @@ public class RoleJobsTests
 
             game.Click("CloseBtn");
             game.Until(() => !game.Shows("MainUIPanel/Role"));
+            // a reopened panel builds its pages again in place of the ones it destroys
+            game.Click("PersonBtn");
+            game.Until(() => game.Shows("RoleUI/RoleEquipPage/Equip0") && game.Shows("RoleUI/RoleDetailUI/Life"));
         }
     }
 
