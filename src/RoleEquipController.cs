@@ -121,6 +121,8 @@ public class RoleEquipController : MonoBehaviour, IEquipPartOwner
 		Client.Instance.RedEquipChangeEve += RedEquipChangeEve;
 		RefreshGemLevel();
 		MoonCard.SetActive (Client.Instance.bMoonCardState);
+		// A page destroyed in the frame this one was made hides the shared avatar as it goes, so it is shown again.
+		RefreshAvatar ();
 		SetResonateAndAvatarState ();
 		SetFashionPosition ();
 		SetRedChangeState ();

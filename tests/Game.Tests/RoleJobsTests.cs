@@ -391,7 +391,8 @@ public class RoleJobsTests
             game.Until(() => !game.Shows("MainUIPanel/Role"));
             // a reopened panel builds its pages again in place of the ones it destroys
             game.Click("PersonBtn");
-            game.Until(() => game.Shows("RoleUI/RoleEquipPage/Equip0") && game.Shows("RoleUI/RoleDetailUI/Life"));
+            game.Do("wait 1");
+            Assert.True(game.Shows("RoleUI/RoleEquipPage/Equip0") && game.Shows("RoleUI/RoleDetailUI/Life") && game.Shows("Role/RoleAvatar"));
         }
     }
 
