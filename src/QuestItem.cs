@@ -210,17 +210,25 @@ public class QuestItem : MonoBehaviour
         {
             // change the tableView cell's height
             // update the collider's size and anchore point
-            float backSize = m_Back.relativeSize.y * mBackTransform.localScale.y;
-            mTableViewCell.cellSize.y = backSize;
-            m_Collider.size = new Vector3(m_Collider.size.x, backSize, m_Collider.size.z);
-            m_Collider.center = new Vector3(m_Collider.center.x, backSize * (-0.5f), m_Collider.center.z);
-
-            if (itemSizeChanging != null)
-            {
-                itemSizeChanging(mTableViewCell);
-            }
+            FitCellToBack();
 
             UpdateUIState();
+        }
+    }
+
+    /// <summary>
+    /// Sets the cell height and the collider from the back's scaled size and tells the table.
+    /// </summary>
+    void FitCellToBack()
+    {
+        float backSize = m_Back.relativeSize.y * mBackTransform.localScale.y;
+        mTableViewCell.cellSize.y = backSize;
+        m_Collider.size = new Vector3(m_Collider.size.x, backSize, m_Collider.size.z);
+        m_Collider.center = new Vector3(m_Collider.center.x, backSize * (-0.5f), m_Collider.center.z);
+
+        if (itemSizeChanging != null)
+        {
+            itemSizeChanging(mTableViewCell);
         }
     }
 
@@ -420,15 +428,7 @@ public class QuestItem : MonoBehaviour
     {
         mCurrentState = ItemPaddingState.Shrinked;
         SetUIVisible(false);
-
-        float backSize = m_Back.relativeSize.y * mBackTransform.localScale.y;
-        mTableViewCell.cellSize.y = backSize;
-        m_Collider.size = new Vector3(m_Collider.size.x, backSize, m_Collider.size.z);
-        m_Collider.center = new Vector3(m_Collider.center.x, backSize * (-0.5f), m_Collider.center.z);
-        if (itemSizeChanging != null)
-        {
-            itemSizeChanging(mTableViewCell);
-        }
+        FitCellToBack();
     }
 
     void SetUIVisible(bool bVisible)
