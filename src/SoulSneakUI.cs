@@ -166,25 +166,8 @@ public class SoulSneakUI : MonoBehaviour
         colltList = new List<int>();
         foreach (var item in serverList)
         {
-            // Find returns 0 when nothing matches. Only a group that is all -1 gives -1.
-            // Otherwise the result is 0. E.g. {-1,-1,-1} gives -1,
-            // {-1,0,5} gives 0, {0,0,0} gives 0 and {-1,7,0} gives 0.
-            int eamon = item.Find(obj =>
-            {
-                if (obj != -1)
-                    return true;
-                return false;
-            });
-            int vid = item.Find(obj =>
-            {
-                if (obj != 0)
-                    return true;
-                return false;
-            });
-            if (vid == 0)
-            {
-                eamon = -2;
-            }
+            // Only a group that is all -1 gives -1. Otherwise the result is 0. E.g. {-1,-1,-1}
+            // gives -1, {-1,0,5} gives 0, {0,0,0} gives 0 and {-1,7,0} gives 0.
             if (item.TrueForAll(obj => obj == -1))
             {
                 colltList.Add(-1);
