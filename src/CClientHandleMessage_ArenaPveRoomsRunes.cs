@@ -571,7 +571,7 @@ public partial class CClientHandleMessage : ILogicHandleMessage
         }
         foreach (net_protocol.PlayerAttr net_player in protoMsg.players)
         {
-            Client.NetCityPlayerList.Add((net_protocol.PlayerAttr)net_player);
+            Client.NetCityPlayerList.Add(net_player);
         }
         Client.HideNetPlayer = 0;
         Client.DoCityHideNetPlayer(0);

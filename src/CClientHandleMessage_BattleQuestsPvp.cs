@@ -71,7 +71,7 @@ public partial class CClientHandleMessage:ILogicHandleMessage
         // looked up by Client.ClientRole.role_id, not by info.role_id.
         if (info.role_id > 0)
         {
-            ModelGameObject go = GetSceneControl().GetModelGo((long)(Client.ClientRole.role_id));
+            ModelGameObject go = GetSceneControl().GetModelGo(Client.ClientRole.role_id);
             if (go != null && go.CDamageRecord != null)
             {
                 go.CDamageRecord.GeDangDefend = info.defend;
@@ -864,7 +864,7 @@ public partial class CClientHandleMessage:ILogicHandleMessage
         // no scene control exists.
         if (Client.GangMgr.BattleState != ENUM_OWN_BATTLEINFO.ENUM_OWN_BATTLEINFO_NO)
         {
-            Client.GangMgr.WinType = (int)(WinTag_pb)WinTag_pb._TIE;
+            Client.GangMgr.WinType = (int)WinTag_pb._TIE;
         }
         if (GetSceneControl() == null)
         {

@@ -109,7 +109,7 @@ public partial class CClientHandleMessage : ILogicHandleMessage
   {
     PBInt cost = msg.DeSerializeProtocol<PBInt>();
     // The total is stored as an int on the VIP manager before listeners are told.
-    Client.VipMgr.CurCost = (int)cost.int_value;
+    Client.VipMgr.CurCost = cost.int_value;
     Client.DoTotalCharge();
   }
 
@@ -744,7 +744,7 @@ public partial class CClientHandleMessage : ILogicHandleMessage
     // Only the monster activity has extra state; the other listed ids just take the common steps.
     Client.ActivityMgr.AddRunActivity(ret);
     //更新状态
-    Client.DoAcitivityStart((int)ret.activity_id);
+    Client.DoAcitivityStart(ret.activity_id);
   }
 
   //活动结束
@@ -779,7 +779,7 @@ public partial class CClientHandleMessage : ILogicHandleMessage
     Client.ActivityMgr.RemoveRunActivity(ret);
 
     //更新状态
-    Client.DoActivityEnd((int)ret.activity_id);
+    Client.DoActivityEnd(ret.activity_id);
   }
 
   //活动进入场景
@@ -794,7 +794,7 @@ public partial class CClientHandleMessage : ILogicHandleMessage
     if (ret.activity_id == (int)EACTIVITY_ID.E_ACI_MONSTER_CPPE)
     {
       //请求切换场景
-      Client.CurrentScene.EnterMonsterAttack((int)ret.scene_id);
+      Client.CurrentScene.EnterMonsterAttack(ret.scene_id);
     }
   }
 

@@ -182,7 +182,7 @@ public partial class CClientHandleMessage : ILogicHandleMessage
 		Singleton<Client>.Instance.ClearLogicData();
 		
 		S2CEnterResp enterResp = (S2CEnterResp)msg.DeSerializeProtocol(typeof(S2CEnterResp));
-		net_protocol.S2CEnterData data = (net_protocol.S2CEnterData) enterResp.data;
+		net_protocol.S2CEnterData data = enterResp.data;
 
 		//Create role
 		Singleton<CClientConfig>.Instance.LastRoleID = data.role_attr.role_id;
