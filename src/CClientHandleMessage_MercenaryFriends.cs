@@ -271,7 +271,7 @@ public partial class CClientHandleMessage : ILogicHandleMessage
 
                 string mercenaryName = CDataMgr.Mercenary_Rorm.GetData<string>(mercenary.MercenaryID, WDB_Mercenary_Rorm.MercenaryName);
                 string exp = Helper.TransferNum(mess.exp);
-                string str = string.Format(CDataMgr.GetText((int)EClientText.E_CT_14009), mercenaryName, exp);
+                string str = string.Format(CDataMgr.GetText(EClientText.E_CT_14009), mercenaryName, exp);
                 Client.DoTishiCentre(0, str);
             }
         }
@@ -516,7 +516,7 @@ public partial class CClientHandleMessage : ILogicHandleMessage
         Client.FriendMgr.RemoveNearPlayer(message.long_value);
         Client.DoNearPlayerRefresh();
 
-        Client.DoTishiCentreSimple((int)EClientText.E_CT_8426, (int)ETipBoxType.ET_OK);
+        Client.DoTishiCentreSimple(EClientText.E_CT_8426, (int)ETipBoxType.ET_OK);
     }
 
     private void HandleFriendApplyQueryResult(CNetRecvMsg msg)
@@ -547,7 +547,7 @@ public partial class CClientHandleMessage : ILogicHandleMessage
         // The friend is added before the application is removed and the apply list refreshed.
         Client.FriendMgr.Addfriend(message);
         Client.FriendMgr.RemoveApply(message.roleId);
-        Client.DoTishiCentreSimple((int)EClientText.E_CT_3048, (int)ETipBoxType.ET_OK);
+        Client.DoTishiCentreSimple(EClientText.E_CT_3048, (int)ETipBoxType.ET_OK);
         Client.DoRefreshFriendApplyList();
     }
 
@@ -591,7 +591,7 @@ public partial class CClientHandleMessage : ILogicHandleMessage
 
     private void HandlePresentGift(CNetRecvMsg msg)
     {
-        Client.DoTishiCentreSimple((int)EClientText.E_CT_7325, (int)ETipBoxType.ET_OK);
+        Client.DoTishiCentreSimple(EClientText.E_CT_7325, (int)ETipBoxType.ET_OK);
     }
 
     public void HandlePresentStamina(CNetRecvMsg msg)
@@ -603,7 +603,7 @@ public partial class CClientHandleMessage : ILogicHandleMessage
 
     public void HandleStaminaBuySuccess(CNetRecvMsg msg)
     {
-        Client.DoTishiCentreSimple((int)EClientText.E_CT_41712, (int)ETipBoxType.ET_OK);
+        Client.DoTishiCentreSimple(EClientText.E_CT_41712, (int)ETipBoxType.ET_OK);
         ClientOperator.BuyStamina(false);
         Client.DoStaminaBuySuccess();
     }
@@ -659,11 +659,11 @@ public partial class CClientHandleMessage : ILogicHandleMessage
 
     public void HanldeGetGiftQuickly(CNetRecvMsg msg)
     {
-        Client.DoTishiCentreSimple((int)EClientText.E_CT_41508, (int)ETipBoxType.ET_OK);
+        Client.DoTishiCentreSimple(EClientText.E_CT_41508, (int)ETipBoxType.ET_OK);
     }
     public void HanldeSendStaminaQuickly(CNetRecvMsg msg)
     {
-        Client.DoTishiCentreSimple((int)EClientText.E_CT_41507, (int)ETipBoxType.ET_OK);
+        Client.DoTishiCentreSimple(EClientText.E_CT_41507, (int)ETipBoxType.ET_OK);
     }
     #endregion
 
