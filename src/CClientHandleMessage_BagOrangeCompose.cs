@@ -29,7 +29,7 @@ public partial class CClientHandleMessage : ILogicHandleMessage
     void HandleQuickBuy(CNetRecvMsg msg)
     {
         // Shows a success tip by text id, then notifies the quick-buy view.
-        Client.DoTishiCentreSimple(3046, (int)EnumNetError.RequestSucc);
+        Client.DoTishiCentreSimple(EClientText.E_CT_3046, (int)EnumNetError.RequestSucc);
         Client.DoQuickBuySuccessEve();
     }
     #endregion

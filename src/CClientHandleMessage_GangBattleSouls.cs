@@ -755,7 +755,7 @@ public partial class CClientHandleMessage : ILogicHandleMessage
                 // colour tag that [-] closes. Every count ends with a comma except the last, which
                 // ends with a space. For two awards with counts 2 and 5, the counts read " x2,"
                 // and " x5 ".
-                str += string.Format(i == 0 ? CDataMgr.GetText(7035) + " {0:s}{1:s}" : "{0:s}{1:s}", item.GetColorName(),
+                str += string.Format(i == 0 ? CDataMgr.GetText(EClientText.E_CT_7035) + " {0:s}{1:s}" : "{0:s}{1:s}", item.GetColorName(),
 					string.Format("[{0:s}]{1:s}{2:s}","6fff21"," x" + data.awards[i].param2.ToString() + string.Format("{0}", (i == data.awards.Count - 1)  ? " ": ","),"[-]"));
             }
 

@@ -9,7 +9,7 @@ public partial class CClientHandleMessage : ILogicHandleMessage
         S2CBossStatus pbBossStatus = msg.DeSerializeProtocol<S2CBossStatus>();
         // An empty caller name is replaced by a localized default text so the announcement always
         // shows a name.
-        if (string.IsNullOrEmpty(pbBossStatus.call_role_name)) pbBossStatus.call_role_name = CDataMgr.GetText(5003);
+        if (string.IsNullOrEmpty(pbBossStatus.call_role_name)) pbBossStatus.call_role_name = CDataMgr.GetText(EClientText.E_CT_5003);
         // Type 1 marks a guild boss in DoActivityBossCallSuccess, and the world boss path passes
         // 2.
         if (pbBossStatus != null) { Client.DoGangBossOpen(pbBossStatus.open, pbBossStatus.ndb_id, pbBossStatus.fight_cd_time, pbBossStatus.call_cd_time, pbBossStatus.awards, pbBossStatus.history, pbBossStatus.call_role_name); Client.DoActivityBossCallSuccess(pbBossStatus, 1); }

@@ -85,7 +85,7 @@ public partial class CClientHandleMessage : ILogicHandleMessage
                 // before its colored name is read.
                 item.Init((int)response.award[i].param1, 0, 0, string.Empty, null);
                 //--- 生成字符串
-                tmp = string.Format(i == 0 ? CDataMgr.GetText(7035)+" {0:s}{1:s}" : "{0:s}" + "{1:s}", item.GetColorName(),
+                tmp = string.Format(i == 0 ? CDataMgr.GetText(EClientText.E_CT_7035)+" {0:s}{1:s}" : "{0:s}" + "{1:s}", item.GetColorName(),
                                       string.Format("[{0:s}]{1:s}{2:s}", "6fff21", " x" + response.award[i].param2.ToString()
                                       + string.Format("{0}", i == response.award.Count - 1 ? " ":","), "[-]")
                                      );
