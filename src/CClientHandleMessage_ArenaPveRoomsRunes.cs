@@ -81,7 +81,7 @@ public partial class CClientHandleMessage : ILogicHandleMessage
             // The scene id and type must be set before AsyncLoadLevel starts, because the load
             // runs with these values. Async awards from a previous fight are cleared.
             Client.CurrentScene.ID = Singleton<Client>.Instance.GetPVPAsyncScene();
-            Client.CurrentScene.Type = 3;
+            Client.CurrentScene.Type = ESceneType.E_PVPAsync;
 			Singleton<Client>.Instance.AsyncLoadLevel("PvPScene", EClientState.E_CS_PVPAsync);	
             Client.Pvp.AsyncAwards = null;
         }
@@ -315,17 +315,17 @@ public partial class CClientHandleMessage : ILogicHandleMessage
                 }
                 // 删除血条
                 // 多人主城
-                if (SceneControl.mSelf.SceneType == 1 && Client.CurrentScene.PveMoreType == 2)
+                if (SceneControl.mSelf.SceneType == ESceneType.E_PVE_MORE && Client.CurrentScene.PveMoreType == 2)
                 {
                     SceneControl.mSelf.RemoveUIPlayerInfo(protoMsg.role_id);
                 }
                 //组队副本
-                else if (SceneControl.mSelf.SceneType == 1 && Client.CurrentScene.PveMoreType == 5)
+                else if (SceneControl.mSelf.SceneType == ESceneType.E_PVE_MORE && Client.CurrentScene.PveMoreType == 5)
                 {
 					SceneControl.mSelf.RemoveUIPlayerInfo(protoMsg.role_id);
                 }
                 // 野外Boss场景
-                else if (SceneControl.mSelf.SceneType == 1 && Client.CurrentScene.PveMoreType == 3)
+                else if (SceneControl.mSelf.SceneType == ESceneType.E_PVE_MORE && Client.CurrentScene.PveMoreType == 3)
                 {
                     SceneControl.mSelf.RemovePlayerInFieldBoss(protoMsg.role_id);
                 }

@@ -523,7 +523,7 @@ public partial class CClientHandleMessage : ILogicHandleMessage
 
     Client.PlayerList = ret.players;
     Client.CurrentScene.ID = (int)ret.scene_id;
-    Client.CurrentScene.Type = 2;
+    Client.CurrentScene.Type = ESceneType.E_PVP;
     Client.CurrentScene.PvpType = (int)EPVPTYPE.EPVP_GVG;
     Client.DoGangGvGEnter(ret);
   }

@@ -146,7 +146,7 @@ public partial class CClientHandleMessage : ILogicHandleMessage
         // The scene id, Type 2 and PvpType 3 are all set before AsyncLoadLevel, so the PvP scene
         // already sees them when it starts loading.
         Client.CurrentScene.ID = scene_id;
-        Client.CurrentScene.Type = 2;
+        Client.CurrentScene.Type = ESceneType.E_PVP;
         Client.CurrentScene.PvpType = 3;
         Singleton<Client>.Instance.AsyncLoadLevel("PvPScene", EClientState.E_CS_PVP);
     }

@@ -428,7 +428,7 @@ public partial class CClientHandleMessage : ILogicHandleMessage
         Client.PlayerList.Add(response.player_attr);
 
         Client.CurrentScene.ID = Client.Instance.GetPVPAsyncScene();
-        Client.CurrentScene.Type = 3;
+        Client.CurrentScene.Type = ESceneType.E_PVPAsync;
 
         Client.Instance.AsyncLoadLevel("PvPScene", EClientState.E_CS_PVPAsync);
 
