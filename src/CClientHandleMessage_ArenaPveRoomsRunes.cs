@@ -315,17 +315,17 @@ public partial class CClientHandleMessage : ILogicHandleMessage
                 }
                 // 删除血条
                 // 多人主城
-                if (SceneControl.mSelf.SceneType == ESceneType.E_PVE_MORE && Client.CurrentScene.PveMoreType == 2)
+                if (SceneControl.mSelf.SceneType == ESceneType.E_PVE_MORE && Client.CurrentScene.PveMoreType == EPveMoreType.E_PVE_MORE_PUSH_TOWER)
                 {
                     SceneControl.mSelf.RemoveUIPlayerInfo(protoMsg.role_id);
                 }
                 //组队副本
-                else if (SceneControl.mSelf.SceneType == ESceneType.E_PVE_MORE && Client.CurrentScene.PveMoreType == 5)
+                else if (SceneControl.mSelf.SceneType == ESceneType.E_PVE_MORE && Client.CurrentScene.PveMoreType == EPveMoreType.E_PVE_BALANCE_TOWER)
                 {
 					SceneControl.mSelf.RemoveUIPlayerInfo(protoMsg.role_id);
                 }
                 // 野外Boss场景
-                else if (SceneControl.mSelf.SceneType == ESceneType.E_PVE_MORE && Client.CurrentScene.PveMoreType == 3)
+                else if (SceneControl.mSelf.SceneType == ESceneType.E_PVE_MORE && Client.CurrentScene.PveMoreType == EPveMoreType.E_PVE_MORE_FIELD_BOSS)
                 {
                     SceneControl.mSelf.RemovePlayerInFieldBoss(protoMsg.role_id);
                 }
