@@ -147,7 +147,7 @@ public partial class CClientHandleMessage : ILogicHandleMessage
         // already sees them when it starts loading.
         Client.CurrentScene.ID = scene_id;
         Client.CurrentScene.Type = ESceneType.E_PVP;
-        Client.CurrentScene.PvpType = 3;
+        Client.CurrentScene.PvpType = EPvpType.E_PVP_GANGBATTLE;
         Singleton<Client>.Instance.AsyncLoadLevel("PvPScene", EClientState.E_CS_PVP);
     }
     private void HandleGangBattleState(CNetRecvMsg msg)
