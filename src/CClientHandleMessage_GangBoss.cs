@@ -35,7 +35,7 @@ public partial class CClientHandleMessage : ILogicHandleMessage
         Singleton<Client>.Instance.ActivityBossMgr.LeftCD = pbBossEnter.left_cd;
         Client.PlayerList = pbBossEnter.players;
         // EBossSceneType 1 is the guild boss scene. World boss entry sets 2.
-        Client.CurrentScene.EBossSceneType = 1;
+        Client.CurrentScene.EBossSceneType = ActivityBossSceneType.E_BOSS_SCENE_TYPE_GANG;
         Singleton<Client>.Instance.ActivityBossMgr.CurrentUniqueSkillTime = pbBossEnter.current_unique_skill_times;
 
         // PlayerList and the manager fields are set before entering so the scene can read them on

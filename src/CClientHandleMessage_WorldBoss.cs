@@ -19,7 +19,7 @@ public partial class CClientHandleMessage : ILogicHandleMessage
         Singleton<Client>.Instance.ActivityBossMgr.Reset();
         Singleton<Client>.Instance.ActivityBossMgr.LeftCD = pbBossEnter.left_cd;
         Client.PlayerList = pbBossEnter.players;
-        Client.CurrentScene.EBossSceneType = 2;
+        Client.CurrentScene.EBossSceneType = ActivityBossSceneType.E_BOSS_SCENE_TYPE_WORLD;
         Singleton<Client>.Instance.ActivityBossMgr.CurrentUniqueSkillTime = pbBossEnter.current_unique_skill_times;
         Client.CurrentScene.EnterActivityBossScene(pbBossEnter.scene_id);
         Client.UniqueSkillManager.InitInScene(pbBossEnter.current_unique_skill_times);
