@@ -305,7 +305,7 @@ public partial class CClientHandleMessage : ILogicHandleMessage
             if (Obj != null)
             {
                 // 删除登录时的敌人
-                if (Obj.GroupType == 1)
+                if (Obj.GroupType == SceneGroupType.EnemyGroup)
                 {
                     GetSceneControl().RemoveEnemy(protoMsg.role_id);
                 }
