@@ -301,11 +301,11 @@ public partial class CClientHandleMessage : ILogicHandleMessage
         // place.
         if (protoMsg.dead_type == 2)
         {
-            ModelGameObject Obj = GetSceneControl().GetModelGo(protoMsg.role_id);
-            if (Obj != null)
+            ModelGameObject go = GetSceneControl().GetModelGo(protoMsg.role_id);
+            if (go != null)
             {
                 // 删除登录时的敌人
-                if (Obj.GroupType == SceneGroupType.EnemyGroup)
+                if (go.GroupType == SceneGroupType.EnemyGroup)
                 {
                     GetSceneControl().RemoveEnemy(protoMsg.role_id);
                 }
@@ -523,10 +523,10 @@ public partial class CClientHandleMessage : ILogicHandleMessage
             CityControl CityCtrl = CityControl.GetCitySceneControl();
             if (CityCtrl != null)
             {
-                ModelGameObject Obj = CityControl.GetCitySceneControl().GetGameObject(protoMsg.role_id);
-                if (Obj != null)
+                ModelGameObject go = CityControl.GetCitySceneControl().GetGameObject(protoMsg.role_id);
+                if (go != null)
                 {
-                        Obj.CMove.BeginMoveMsg(new Vector3(protoMsg.position.x, protoMsg.position.y, protoMsg.position.z), Vector3.zero, new Vector3(protoMsg.position.x, protoMsg.position.y, protoMsg.position.z), 1, 0);
+                        go.CMove.BeginMoveMsg(new Vector3(protoMsg.position.x, protoMsg.position.y, protoMsg.position.z), Vector3.zero, new Vector3(protoMsg.position.x, protoMsg.position.y, protoMsg.position.z), 1, 0);
                 }
             }
         }

@@ -94,12 +94,12 @@ public partial class CClientHandleMessage : ILogicHandleMessage
             GangBattleControl con = GangBattleControl.GetGangBattleControl();
             if (con != null)
             {
-                ModelGameObject obj = con.GetGameObject(val.role_id);
-                if (obj != null && obj.CMove != null)
+                ModelGameObject go = con.GetGameObject(val.role_id);
+                if (go != null && go.CMove != null)
                 {
                     if (val != null)
                     {
-                        obj.CMove.BeginMoveMsg(new Vector3(val.position.x, val.position.y, val.position.z), Vector3.zero, new Vector3(val.position.x, val.position.y, val.position.z), 1, 0);
+                        go.CMove.BeginMoveMsg(new Vector3(val.position.x, val.position.y, val.position.z), Vector3.zero, new Vector3(val.position.x, val.position.y, val.position.z), 1, 0);
                     }
                 }
             }

@@ -768,12 +768,12 @@ public partial class CClientHandleMessage : ILogicHandleMessage
 		// all the movement and attack notifies below.
 		if ( notify.session > 0 )
 		{
-			ModelGameObject obj = GetSceneControl().GetModelGo( notify.session );
-			if ( obj != null && ( obj.IsDead == false ) )
+			ModelGameObject go = GetSceneControl().GetModelGo( notify.session );
+			if ( go != null && ( go.IsDead == false ) )
 			{
-				obj.CMove.Speed_Xdir = notify.Xspeed;
-				obj.CMove.Speed_Ydir = notify.Yspeed;
-				obj.CMove.BeginMoveMsg( new Vector3( notify.direction.x , notify.direction.y , notify.direction.z ) , new Vector3( notify.position.x , notify.position.y , notify.position.z ) , new Vector3( notify.stop_point.x , notify.stop_point.y , notify.stop_point.z ) , notify.moveType,notify.SelfHeight);
+				go.CMove.Speed_Xdir = notify.Xspeed;
+				go.CMove.Speed_Ydir = notify.Yspeed;
+				go.CMove.BeginMoveMsg( new Vector3( notify.direction.x , notify.direction.y , notify.direction.z ) , new Vector3( notify.position.x , notify.position.y , notify.position.z ) , new Vector3( notify.stop_point.x , notify.stop_point.y , notify.stop_point.z ) , notify.moveType,notify.SelfHeight);
 			}
 		}
 	}
@@ -787,15 +787,15 @@ public partial class CClientHandleMessage : ILogicHandleMessage
 
 		if ( interim.session > 0 )
 		{
-			ModelGameObject obj = GetSceneControl().GetModelGo( interim.session );
+			ModelGameObject go = GetSceneControl().GetModelGo( interim.session );
 			// Interim moves apply only to models that have a CMonsterAi component.
-			if ( obj != null && obj.CMonsterAi != null && ( obj.IsDead == false ) )
+			if ( go != null && go.CMonsterAi != null && ( go.IsDead == false ) )
 			{
 				Point p = null;
 				p = new Point();
 				p.x = interim.stop_point.x;
 				p.y = interim.stop_point.y;
-				obj.CMove.InterimMsg( interim.dir , interim.xSpeed , interim.ySpeed , p );
+				go.CMove.InterimMsg( interim.dir , interim.xSpeed , interim.ySpeed , p );
 			}
 		}
 	}
@@ -808,10 +808,10 @@ public partial class CClientHandleMessage : ILogicHandleMessage
 		UsSkillWalkNotify skillWalk = ( UsSkillWalkNotify )( UsStructTo.BytesToStuct( msg.m_DataMsg.GetBuffer() , typeof( UsSkillWalkNotify ) ) );
 		if ( skillWalk.session > 0 )
 		{
-			ModelGameObject obj = GetSceneControl().GetModelGo( skillWalk.session );
-			if ( obj != null && ( obj.IsDead == false ) )
+			ModelGameObject go = GetSceneControl().GetModelGo( skillWalk.session );
+			if ( go != null && ( go.IsDead == false ) )
 			{
-				obj.CMove.BeginSkillMoveMsg( skillWalk.xSpeed , skillWalk.ySpeed , 
+				go.CMove.BeginSkillMoveMsg( skillWalk.xSpeed , skillWalk.ySpeed , 
 				                            new Vector3( skillWalk.direction.x , skillWalk.direction.y , skillWalk.direction.z ) , 
 				                            new Vector3(skillWalk.position.x,skillWalk.position.y,skillWalk.position.z),skillWalk.SelfHeigh);
 			}
@@ -827,10 +827,10 @@ public partial class CClientHandleMessage : ILogicHandleMessage
 		
 		if ( stop.session > 0 )
 		{
-			ModelGameObject obj = GetSceneControl().GetModelGo( stop.session );
-			if ( obj != null && ( obj.IsDead == false ) )
+			ModelGameObject go = GetSceneControl().GetModelGo( stop.session );
+			if ( go != null && ( go.IsDead == false ) )
 			{	
-				obj.CMove.StopMoveMsg( new Vector3( stop.position.x , stop.position.y , stop.position.z ) , new Vector3( stop.direction.x , stop.direction.y , stop.direction.z ) , stop.moveType,stop.SelfHeight );
+				go.CMove.StopMoveMsg( new Vector3( stop.position.x , stop.position.y , stop.position.z ) , new Vector3( stop.direction.x , stop.direction.y , stop.direction.z ) , stop.moveType,stop.SelfHeight );
 			}	
 		}		
 		
@@ -845,11 +845,11 @@ public partial class CClientHandleMessage : ILogicHandleMessage
 
 		if ( skillStoped.session > 0 )
 		{
-			ModelGameObject obj = GetSceneControl().GetModelGo( skillStoped.session );
-			if ( obj != null && ( obj.IsDead == false ) )
+			ModelGameObject go = GetSceneControl().GetModelGo( skillStoped.session );
+			if ( go != null && ( go.IsDead == false ) )
 			{
 				Vector3 stop_point = new Vector3(skillStoped.position.x,skillStoped.position.y,skillStoped.position.z);
-				obj.CMove.SkillStopMoveMsg( stop_point , 
+				go.CMove.SkillStopMoveMsg( stop_point , 
 				                           new Vector3( skillStoped.direction.x , skillStoped.direction.y , skillStoped.direction.z ),
 										   skillStoped.SelfHeight);
 			}
@@ -865,15 +865,15 @@ public partial class CClientHandleMessage : ILogicHandleMessage
 
 		if ( notifyStart.session > 0 )
 		{
-			ModelGameObject obj = GetSceneControl().GetModelGo( notifyStart.session );
-			if ( obj != null && ( obj.IsDead == false ) )
+			ModelGameObject go = GetSceneControl().GetModelGo( notifyStart.session );
+			if ( go != null && ( go.IsDead == false ) )
 			{
 				Vector3 pos;
 				pos = new Vector3();
 				pos.x = notifyStart.position.x;
 				pos.y = notifyStart.position.y;
 				pos.z = notifyStart.position.z;
-				obj.CComAttack.CommonAttackBeginMsg( notifyStart.id , pos , notifyStart.direction ,notifyStart.SelfHeight);
+				go.CComAttack.CommonAttackBeginMsg( notifyStart.id , pos , notifyStart.direction ,notifyStart.SelfHeight);
 			}
 		}
 	}
@@ -886,15 +886,15 @@ public partial class CClientHandleMessage : ILogicHandleMessage
 
 		if ( notifyStart.session > 0 )
 		{
-			ModelGameObject obj = GetSceneControl().GetModelGo( notifyStart.session );
-			if ( obj != null && ( obj.IsDead == false ) )
+			ModelGameObject go = GetSceneControl().GetModelGo( notifyStart.session );
+			if ( go != null && ( go.IsDead == false ) )
 			{
 				Vector3 pos;
 				pos = new Vector3();
 				pos.x = notifyStart.position.x;
 				pos.y = notifyStart.position.y;
 				pos.z = notifyStart.position.z;
-				obj.CSkill.BeginSkillFromServer( notifyStart.skillId , pos , notifyStart.direction ,notifyStart.SelfHeight);
+				go.CSkill.BeginSkillFromServer( notifyStart.skillId , pos , notifyStart.direction ,notifyStart.SelfHeight);
 			}
 		}
 	}
@@ -908,8 +908,8 @@ public partial class CClientHandleMessage : ILogicHandleMessage
 
 		if ( attackStop.session > 0 )
 		{
-			ModelGameObject obj = GetSceneControl().GetModelGo( attackStop.session );
-			if ( obj != null && ( obj.IsDead == false ) )
+			ModelGameObject go = GetSceneControl().GetModelGo( attackStop.session );
+			if ( go != null && ( go.IsDead == false ) )
 			{
 				//设置玩家终点位置
 				Vector3 startpos;
@@ -924,7 +924,7 @@ public partial class CClientHandleMessage : ILogicHandleMessage
 				stoppos.y = attackStop.stop_point.y;
 				stoppos.z = attackStop.stop_point.z;
 				
-				obj.CComAttack.AttackStopPointMsg( attackStop.state, startpos, stoppos );
+				go.CComAttack.AttackStopPointMsg( attackStop.state, startpos, stoppos );
 			}
 		}
 	}
