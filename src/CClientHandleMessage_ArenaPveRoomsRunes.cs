@@ -893,12 +893,12 @@ public partial class CClientHandleMessage : ILogicHandleMessage
 		if (tempMsg.m_nMsgID < 0 || tempMsg.m_nMsgID >= m_HandleMap.Length)
 			return;
 
-		OnHandleOneMessage pAct = m_HandleMap[tempMsg.m_nMsgID];
-		if (pAct != null)
+		OnHandleOneMessage handler = m_HandleMap[tempMsg.m_nMsgID];
+		if (handler != null)
 		{
 			// The inner message goes through the same handler table as a direct message, so it
 			// gets identical handling.
-			pAct(tempMsg);
+			handler(tempMsg);
 		}
 		else
 		{

@@ -16,10 +16,10 @@ public partial class CClientHandleMessage : ILogicHandleMessage
 	{
 		if(msg.m_nMsgID >= 0 && msg.m_nMsgID < m_HandleMap.Length)
 		{
-			OnHandleOneMessage tmpHandler = m_HandleMap[msg.m_nMsgID];
-			if (tmpHandler != null)
+			OnHandleOneMessage handler = m_HandleMap[msg.m_nMsgID];
+			if (handler != null)
 			{
-				tmpHandler(msg);
+				handler(msg);
 			}
 			else
 			{
