@@ -873,32 +873,32 @@ public partial class CClientHandleMessage : ILogicHandleMessage
 		// The payload wraps another message: its first 4 bytes hold the inner message id, read by
 		// BitConverter in the machine's byte order, and the remaining bytes are the inner body.
 		// The stream is rewound first because earlier reads may have moved its position.
-		byte[] ss = new byte[4];
+		byte[] bytes = new byte[4];
 		msg.m_DataMsg.Position = 0;
-		msg.m_DataMsg.Read(ss, 0, 4);
+		msg.m_DataMsg.Read(bytes, 0, 4);
 
-		CNetRecvMsg tempMsg = new CNetRecvMsg();
-		tempMsg.m_nMsgID = BitConverter.ToInt32(ss, 0);
-		tempMsg.m_DataMsg = new MemoryStream();
+		CNetRecvMsg innerMsg = new CNetRecvMsg();
+		innerMsg.m_nMsgID = BitConverter.ToInt32(bytes, 0);
+		innerMsg.m_DataMsg = new MemoryStream();
 		
 		// The inner body is copied into a fresh stream so the inner handler sees only its own
 		// data. For example, a 10-byte payload gives an id from bytes 0 to 3 and a 6-byte inner
 		// body.
-		ss = new byte[msg.m_DataMsg.Length - 4];
-		msg.m_DataMsg.Read(ss, 0, ss.Length);
-		tempMsg.m_DataMsg.Write(ss, 0, ss.Length);
+		bytes = new byte[msg.m_DataMsg.Length - 4];
+		msg.m_DataMsg.Read(bytes, 0, bytes.Length);
+		innerMsg.m_DataMsg.Write(bytes, 0, bytes.Length);
 
 		// Ids outside the handler map are dropped silently before indexing, so a stray id cannot
 		// throw here.
-		if (tempMsg.m_nMsgID < 0 || tempMsg.m_nMsgID >= m_HandleMap.Length)
+		if (innerMsg.m_nMsgID < 0 || innerMsg.m_nMsgID >= m_HandleMap.Length)
 			return;
 
-		OnHandleOneMessage handler = m_HandleMap[tempMsg.m_nMsgID];
+		OnHandleOneMessage handler = m_HandleMap[innerMsg.m_nMsgID];
 		if (handler != null)
 		{
 			// The inner message goes through the same handler table as a direct message, so it
 			// gets identical handling.
-			handler(tempMsg);
+			handler(innerMsg);
 		}
 		else
 		{
