@@ -487,9 +487,9 @@ public partial class CClientHandleMessage:ILogicHandleMessage
     /// </summary>
     private void HandleDailyQuestFinished(CNetRecvMsg msg)
     {
-        net_protocol.PBInt _int = msg.DeSerializeProtocol<net_protocol.PBInt>();
+        net_protocol.PBInt questId = msg.DeSerializeProtocol<net_protocol.PBInt>();
         Client.DoTishiCentreSimple(40358, 1);
-        Client.QuestMgr.OnFinishedDailyQuest(_int.int_value);
+        Client.QuestMgr.OnFinishedDailyQuest(questId.int_value);
         Client.DoQuestChange();
     }
 
@@ -499,8 +499,8 @@ public partial class CClientHandleMessage:ILogicHandleMessage
     private void HandleDailyQuestRefreshed(CNetRecvMsg msg)
     {
 
-        net_protocol.PBQuestState _int = msg.DeSerializeProtocol<net_protocol.PBQuestState>();
-        Client.QuestMgr.OnRefreshDailyQuest(_int.quest_id, _int.state, _int.level);
+        net_protocol.PBQuestState questState = msg.DeSerializeProtocol<net_protocol.PBQuestState>();
+        Client.QuestMgr.OnRefreshDailyQuest(questState.quest_id, questState.state, questState.level);
         Client.DoQuestChange();
     }
 
@@ -509,8 +509,8 @@ public partial class CClientHandleMessage:ILogicHandleMessage
     /// </summary>
     private void HandleDailyQuestAccepted(CNetRecvMsg msg)
     {
-        net_protocol.PBQuestState _int = msg.DeSerializeProtocol<net_protocol.PBQuestState>();
-        Client.QuestMgr.OnAcceptedDailyQuest(_int.quest_id, _int.state, _int.level);
+        net_protocol.PBQuestState questState = msg.DeSerializeProtocol<net_protocol.PBQuestState>();
+        Client.QuestMgr.OnAcceptedDailyQuest(questState.quest_id, questState.state, questState.level);
         Client.DoQuestChange();
     }
 
@@ -519,8 +519,8 @@ public partial class CClientHandleMessage:ILogicHandleMessage
     /// </summary>
     private void HandleGetDailyQuest(CNetRecvMsg msg)
     {
-        net_protocol.S2CDailyQuest _int = msg.DeSerializeProtocol<net_protocol.S2CDailyQuest>();
-        Client.QuestMgr.OnGetDailyQuest(_int.quest);
+        net_protocol.S2CDailyQuest dailyQuest = msg.DeSerializeProtocol<net_protocol.S2CDailyQuest>();
+        Client.QuestMgr.OnGetDailyQuest(dailyQuest.quest);
         Client.DoQuestChange();
     }
     /// <summary>
@@ -528,9 +528,9 @@ public partial class CClientHandleMessage:ILogicHandleMessage
     /// </summary>
     private void HandleGetAccumulativePay(CNetRecvMsg msg)
     {
-        net_protocol.S2CActivityTotalChargeInfo _int = msg.DeSerializeProtocol<net_protocol.S2CActivityTotalChargeInfo>();
-        int pay = _int.amount;
-        int left_time = _int.left_time;
+        net_protocol.S2CActivityTotalChargeInfo chargeInfo = msg.DeSerializeProtocol<net_protocol.S2CActivityTotalChargeInfo>();
+        int pay = chargeInfo.amount;
+        int left_time = chargeInfo.left_time;
         Client.DoGetAccumulativePay(left_time, pay);
     }
 
@@ -539,8 +539,8 @@ public partial class CClientHandleMessage:ILogicHandleMessage
     /// </summary>
     private void HandleChargeInfoRefresh(CNetRecvMsg msg)
     {
-        net_protocol.S2CActivityChargeInfo _i = msg.DeSerializeProtocol<net_protocol.S2CActivityChargeInfo>();
-        Client.DoChargeInfoRefresh(_i);
+        net_protocol.S2CActivityChargeInfo chargeInfo = msg.DeSerializeProtocol<net_protocol.S2CActivityChargeInfo>();
+        Client.DoChargeInfoRefresh(chargeInfo);
     }
 
 
@@ -594,8 +594,8 @@ public partial class CClientHandleMessage:ILogicHandleMessage
     /// </summary>
     private void HandleAuthSuccess(CNetRecvMsg msg)
     {
-        net_protocol.S2CPassport _info = msg.DeSerializeProtocol<net_protocol.S2CPassport>();
-        Singleton<CreatePassport>.Instance.OnCreateResp(_info.user_name, _info.password, _info.user_type, _info.user_id,_info.bind,_info.isGM);
+        net_protocol.S2CPassport passport = msg.DeSerializeProtocol<net_protocol.S2CPassport>();
+        Singleton<CreatePassport>.Instance.OnCreateResp(passport.user_name, passport.password, passport.user_type, passport.user_id,passport.bind,passport.isGM);
         Debug.Log("HandleAuthSuccess msg= " + msg);
 
         Client.DoLoginSuccess();
@@ -606,39 +606,39 @@ public partial class CClientHandleMessage:ILogicHandleMessage
     /// </summary>
     private void HandleErrorCode(CNetRecvMsg msg)
     {
-        net_protocol.S2CErrorCode _info = msg.DeSerializeProtocol<net_protocol.S2CErrorCode>();
+        net_protocol.S2CErrorCode serverError = msg.DeSerializeProtocol<net_protocol.S2CErrorCode>();
         // The server error event fires before any prompt, and for every code.
-        Client.Instance.DoServerError(_info.error_code);
+        Client.Instance.DoServerError(serverError.error_code);
 
         //Info的翻译
-        string backInfor = CDataMgr.GetText(_info.error_code);
+        string backInfor = CDataMgr.GetText(serverError.error_code);
         //Info未翻译
         if (backInfor == null)
         {
-            backInfor = string.Format("{0}", (Constants)_info.error_code);
+            backInfor = string.Format("{0}", (Constants)serverError.error_code);
             //提示
             Client.DoTishiCentre(0, backInfor ,2);
             Client.ShowUniqueSystemText(backInfor, 2);
         }
         else
         {
-            Debug.Log("error_code=" + _info.error_code);
-            Client.ShowSystemText((EClientText)_info.error_code);
+            Debug.Log("error_code=" + serverError.error_code);
+            Client.ShowSystemText((EClientText)serverError.error_code);
         }
         
         
         // The special codes below add an extra action on top of the text prompt already shown.
-        if (_info.error_code == -21007)
+        if (serverError.error_code == -21007)
         {
             Client.DoOpenUI(null, "Dymond2Money");
         }
         //体力消耗完
-        if (_info.error_code == -25200)
+        if (serverError.error_code == -25200)
         {
             ClientOperator.BuyStamina(false, false);
         }
 
-        if(_info.error_code == -25510)
+        if(serverError.error_code == -25510)
         {
 			// The tip comes from the last GemPhysics record, at index count − 1. For example, 12
 			// records read index 11.
@@ -738,10 +738,10 @@ public partial class CClientHandleMessage:ILogicHandleMessage
             Client.PlayerList.Add(p.m_Attr);
         }
 
-        net_protocol.PBInt _i = msg.DeSerializeProtocol<net_protocol.PBInt>();
+        net_protocol.PBInt sceneId = msg.DeSerializeProtocol<net_protocol.PBInt>();
         // Scene id, type and PVP type are all set before AsyncLoadLevel, so the new level starts
         // with the practice settings.
-        Client.CurrentScene.ID = _i.int_value;
+        Client.CurrentScene.ID = sceneId.int_value;
         Client.CurrentScene.Type = (int)WGType_pb.E_WEGAME_SCENE_PVP;
         Client.CurrentScene.PvpType = (int)ENUM_PVP_TYPE.Norm_PVP_Old;
         Singleton<Client>.Instance.AsyncLoadLevel("PvPScene", EClientState.E_CS_PVP);
@@ -753,9 +753,9 @@ public partial class CClientHandleMessage:ILogicHandleMessage
         if (Client.NetCityPlayerList.Count > 0)
             Client.NetCityPlayerList.Clear();
 
-        net_protocol.S2CCityEnter _i = msg.DeSerializeProtocol<net_protocol.S2CCityEnter>();
-        Client.CurrentMapID = _i.city_id;
-        Client.ClientPos = new Vector3(_i.position.x, _i.position.y, _i.position.z);
+        net_protocol.S2CCityEnter cityEnter = msg.DeSerializeProtocol<net_protocol.S2CCityEnter>();
+        Client.CurrentMapID = cityEnter.city_id;
+        Client.ClientPos = new Vector3(cityEnter.position.x, cityEnter.position.y, cityEnter.position.z);
 
         //判断是否是通过新手副本
         if(Client.BattleMgr.IsPassedNewbieScenes)
@@ -767,15 +767,15 @@ public partial class CClientHandleMessage:ILogicHandleMessage
     ///返回同一个城市玩家进入的消息
     private void HandleEnterNotify(CNetRecvMsg msg)
     {
-        net_protocol.S2CCityEnterNotify _info = msg.DeSerializeProtocol<net_protocol.S2CCityEnterNotify>();
-        Client.NetCityPlayerList.Add(_info.player_attr);
+        net_protocol.S2CCityEnterNotify enterNotify = msg.DeSerializeProtocol<net_protocol.S2CCityEnterNotify>();
+        Client.NetCityPlayerList.Add(enterNotify.player_attr);
         Client.DoCityEnterNotify();
     }
     //返回同一个城市玩家注销的消息。
     private void HandleQuitNotify(CNetRecvMsg msg)
     {
-        net_protocol.S2CCityQuitNotify _info = msg.DeSerializeProtocol<net_protocol.S2CCityQuitNotify>();
-       Client.DoCityQuit(_info.role_id);
+        net_protocol.S2CCityQuitNotify quitNotify = msg.DeSerializeProtocol<net_protocol.S2CCityQuitNotify>();
+       Client.DoCityQuit(quitNotify.role_id);
     }
     //返回房间列表
     private void HandlePvpRoomList(CNetRecvMsg msg)
@@ -819,8 +819,8 @@ public partial class CClientHandleMessage:ILogicHandleMessage
         {
             return;
         }
-        net_protocol.PBInt _int = msg.DeSerializeProtocol<net_protocol.PBInt>();
-        GetSceneControl().PlayPvp(_int.int_value);
+        net_protocol.PBInt time = msg.DeSerializeProtocol<net_protocol.PBInt>();
+        GetSceneControl().PlayPvp(time.int_value);
         Client.DoEnterPVP();
     }
     /// <summary>
@@ -968,13 +968,13 @@ public partial class CClientHandleMessage:ILogicHandleMessage
     private void HandlePveEnterScene(CNetRecvMsg msg)
     {
 
-        net_protocol.PBInt _int = msg.DeSerializeProtocol<net_protocol.PBInt>();
+        net_protocol.PBInt sceneId = msg.DeSerializeProtocol<net_protocol.PBInt>();
 
         // Tower scenes use the id from the message. Other scenes ignore the message and enter with
         // the room and scene ids already stored in PveMoreSceneMgr.
         if (Client.CurrentScene.IsTower)
         {
-            Client.CurrentScene.EnterPveTower(_int.int_value);
+            Client.CurrentScene.EnterPveTower(sceneId.int_value);
         }
         else
         {
@@ -1001,8 +1001,8 @@ public partial class CClientHandleMessage:ILogicHandleMessage
 
     private void HandlePvpCount(CNetRecvMsg msg)
     {
-        net_protocol.PBInt _int = msg.DeSerializeProtocol<net_protocol.PBInt>();
-        Client.Pvp.DoPvpCountChanged(_int.int_value);
+        net_protocol.PBInt count = msg.DeSerializeProtocol<net_protocol.PBInt>();
+        Client.Pvp.DoPvpCountChanged(count.int_value);
     }
     #endregion
 
@@ -1011,8 +1011,8 @@ public partial class CClientHandleMessage:ILogicHandleMessage
     /// </summary>
     private void HandleArenaOpened(CNetRecvMsg msg)
     {
-        net_protocol.S2CArenaOpened _int = msg.DeSerializeProtocol<net_protocol.S2CArenaOpened>();
-        Client.Pvp.DoArenaOpened(_int.adversarys);
+        net_protocol.S2CArenaOpened arenaOpened = msg.DeSerializeProtocol<net_protocol.S2CArenaOpened>();
+        Client.Pvp.DoArenaOpened(arenaOpened.adversarys);
     }
 
     /// <summary>
@@ -1027,7 +1027,7 @@ public partial class CClientHandleMessage:ILogicHandleMessage
     /// </summary>
     private void HandleArenaRecord(CNetRecvMsg msg)
     {
-        net_protocol.S2CArenaRecord _int = msg.DeSerializeProtocol<net_protocol.S2CArenaRecord>();
-        Client.Pvp.DoArenaRecord(_int.arenaRecords);
+        net_protocol.S2CArenaRecord arenaRecord = msg.DeSerializeProtocol<net_protocol.S2CArenaRecord>();
+        Client.Pvp.DoArenaRecord(arenaRecord.arenaRecords);
     }
 }
