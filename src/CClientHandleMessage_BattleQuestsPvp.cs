@@ -642,8 +642,8 @@ public partial class CClientHandleMessage:ILogicHandleMessage
         {
 			// The tip comes from the last GemPhysics record, at index count − 1. For example, 12
 			// records read index 11.
-			int ret = CDataMgr.GemPhysics.GetRecordCount();
-			string tip = CDataMgr.GemPhysics.GetDataByNumber<string>(ret-1 ,CEquipGem_Physics.Desc);
+			int recordCount = CDataMgr.GemPhysics.GetRecordCount();
+			string tip = CDataMgr.GemPhysics.GetDataByNumber<string>(recordCount-1 ,CEquipGem_Physics.Desc);
 			MessageBox messagebox = new MessageBox();
 			messagebox.ShowSingleBtn(tip, null);
         }
