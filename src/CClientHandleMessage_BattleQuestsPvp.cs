@@ -301,9 +301,8 @@ public partial class CClientHandleMessage:ILogicHandleMessage
         }
         
         UsPvePlayerReliveNotify req = (UsPvePlayerReliveNotify)UsStructTo.BytesToStuct(msg.m_DataMsg.GetBuffer(),typeof(UsPvePlayerReliveNotify));
-        long bos = 0;
 		Debug.Log("req.session: " + req.session);
-        if (req.session > bos)
+        if (req.session > 0)
         {
             ModelGameObject go = GetSceneControl().GetModelGo(req.session);
             // Unlike the other handlers, this one has no IsDead check, because reviving has to act
