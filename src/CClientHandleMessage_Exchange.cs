@@ -20,47 +20,47 @@ public partial class CClientHandleMessage : ILogicHandleMessage
     #region 购买交易物品成功
     void HandleExchangeBuyItem(CNetRecvMsg msg)
     {
-        PBLong tls = msg.DeSerializeProtocol<PBLong>();
+        PBLong listingKey = msg.DeSerializeProtocol<PBLong>();
         // The long value is the key of the bought listing.
-        Client.ExchangeMgr.BuySellingItemSuccess(tls.long_value);
+        Client.ExchangeMgr.BuySellingItemSuccess(listingKey.long_value);
     }
     #endregion
     #region 出售物品成功
     void HandleExchangeSellItem(CNetRecvMsg msg)
     {
-        PBExchangeGoods tls = msg.DeSerializeProtocol<PBExchangeGoods>();
-        Client.ExchangeMgr.AddMySellingItem(tls);
+        PBExchangeGoods goods = msg.DeSerializeProtocol<PBExchangeGoods>();
+        Client.ExchangeMgr.AddMySellingItem(goods);
     }
     #endregion
     #region 取消出售物品成功
     void HandleExchangeCancleSellItem(CNetRecvMsg msg)
     {
-        PBLong tls = msg.DeSerializeProtocol<PBLong>();
-        Client.ExchangeMgr.RemoveMySellingItem(tls.long_value);
+        PBLong listingKey = msg.DeSerializeProtocol<PBLong>();
+        Client.ExchangeMgr.RemoveMySellingItem(listingKey.long_value);
     }
     #endregion
     #region 获取已上架物品列表
     void HandleExchangeGetMySellingItemList(CNetRecvMsg msg)
     {
-        S2CExchangeSellList tls = msg.DeSerializeProtocol<S2CExchangeSellList>();
-        Client.ExchangeMgr.InitMySellingItems(tls);
+        S2CExchangeSellList sellList = msg.DeSerializeProtocol<S2CExchangeSellList>();
+        Client.ExchangeMgr.InitMySellingItems(sellList);
     }
     #endregion
     #region 已出售的历史记录
     void HandleExchangeGetMySellingHistory(CNetRecvMsg msg)
     {
-        S2CExchangeSellHistory tls = msg.DeSerializeProtocol<S2CExchangeSellHistory>();
+        S2CExchangeSellHistory sellHistory = msg.DeSerializeProtocol<S2CExchangeSellHistory>();
         // The history is assigned before the event fires so listeners read the new records.
-        Client.ExchangeMgr.MySellingHistory = tls.sell_history;
+        Client.ExchangeMgr.MySellingHistory = sellHistory.sell_history;
         Client.ExchangeMgr.DoGetMySellingHistoryEve();
     }
     #endregion
     #region 购买历史记录
     void HandleExchangeGetMyBuyHistory(CNetRecvMsg msg)
     {
-        S2CExchangeBuyHistory tls = msg.DeSerializeProtocol<S2CExchangeBuyHistory>();
+        S2CExchangeBuyHistory buyHistory = msg.DeSerializeProtocol<S2CExchangeBuyHistory>();
         // Same order as the sale history: store first, then notify.
-        Client.ExchangeMgr.MyBuyHistory = tls.buy_history;
+        Client.ExchangeMgr.MyBuyHistory = buyHistory.buy_history;
         Client.ExchangeMgr.DoGetMyBuyHistoryEve();
     }
     #endregion
