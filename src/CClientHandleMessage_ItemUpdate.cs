@@ -12,12 +12,12 @@ public partial class CClientHandleMessage : ILogicHandleMessage
     {
         // Only items already in the bag are updated. An unknown item_id changes nothing and raises
         // no change event.
-        S2CInventoryAddItem ms = msg.DeSerializeProtocol<S2CInventoryAddItem>();
+        S2CInventoryAddItem addItem = msg.DeSerializeProtocol<S2CInventoryAddItem>();
         CItem item = null;
-        Client.ItemCollector.FindItem(ms.item_id, out item);
+        Client.ItemCollector.FindItem(addItem.item_id, out item);
         if (item != null)
         {
-            item.UpdateData(ms.item_data);
+            item.UpdateData(addItem.item_data);
             Client.DoItemDataChange(item);
         }
     }
