@@ -441,12 +441,12 @@ public partial class CClientHandleMessage : ILogicHandleMessage
     {
         net_protocol.S2CEquipWashAddEffect equipW = msg.DeSerializeProtocol<net_protocol.S2CEquipWashAddEffect>();
 
-        CItem _item = null;
-        Client.ItemCollector.FindItem(equipW.item_id, out _item);
+        CItem foundItem = null;
+        Client.ItemCollector.FindItem(equipW.item_id, out foundItem);
         // The save event fires only when the item is found in the local collection.
-        if (_item != null)
+        if (foundItem != null)
         {
-            CEquipItem item = _item as CEquipItem;
+            CEquipItem item = foundItem as CEquipItem;
             item.mExtraEffectId = equipW.pro_id;
             // The cached effects are cleared so they are rebuilt from the new pro_id the next time
             // they are read.

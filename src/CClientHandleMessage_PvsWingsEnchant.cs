@@ -77,7 +77,7 @@ public partial class CClientHandleMessage : ILogicHandleMessage
         if (response != null && response.award != null && response.award.Count > 0)
         {
             string str = "";
-            string tmp = "";
+            string awardText = "";
             CItem item = new CItem();
             for (int i = 0; i < response.award.Count; i++)
             {
@@ -85,14 +85,14 @@ public partial class CClientHandleMessage : ILogicHandleMessage
                 // before its colored name is read.
                 item.Init((int)response.award[i].param1, 0, 0, string.Empty, null);
                 //--- 生成字符串
-                tmp = string.Format(i == 0 ? CDataMgr.GetText(EClientText.E_CT_7035)+" {0:s}{1:s}" : "{0:s}" + "{1:s}", item.GetColorName(),
+                awardText = string.Format(i == 0 ? CDataMgr.GetText(EClientText.E_CT_7035)+" {0:s}{1:s}" : "{0:s}" + "{1:s}", item.GetColorName(),
                                       string.Format("[{0:s}]{1:s}{2:s}", "6fff21", " x" + response.award[i].param2.ToString()
                                       + string.Format("{0}", i == response.award.Count - 1 ? " ":","), "[-]")
                                      );
                 // Pieces join into one line. Two awards with counts 2 and 5 give "<text 7035>
                 // <name A>[6fff21] x2,[-]<name B>[6fff21] x5 [-]". Only the first entry carries
                 // the prefix text, and the last ends with a space instead of a comma.
-                str += tmp;
+                str += awardText;
             }
             Client.DoTishiCentre(0, str, 1);
         }
