@@ -743,8 +743,7 @@ public partial class CClientHandleMessage : ILogicHandleMessage
 	private void HandleFriendInfoDetail(CNetRecvMsg msg)
 	{
 		net_protocol.S2CFriendInfo attr = (net_protocol.S2CFriendInfo)msg.DeSerializeProtocol(typeof(net_protocol.S2CFriendInfo));
-		long id = attr.role_id;
-		Client.DoGetFriendDetail(id, attr.battleAttr);
+		Client.DoGetFriendDetail(attr.role_id, attr.battleAttr);
 	}
 	
 	private void HandlePlayerInfo(CNetRecvMsg msg)

@@ -730,15 +730,13 @@ public class FServerTime
     /// </summary>
     public long GetServerTimeTicks1970()
     {
-        long l = GetServerTimeTicks();
         // Subtracts the ticks of 1970-01-01, so the result counts from the Unix epoch, still in
         // 100 ns ticks.
-        return l - time197011.Ticks;
+        return GetServerTimeTicks() - time197011.Ticks;
     }
     public DateTime GetServerTime()
     {
-        DateTime t = new DateTime(GetServerTimeTicks());
-        return t;
+        return new DateTime(GetServerTimeTicks());
     }
 
     /// <summary>
