@@ -920,29 +920,29 @@ public partial class CClientHandleMessage:ILogicHandleMessage
         // once, the last param1 wins.
         if (roomPvpGameEndedNetInfo.awards != null)
         {
-            foreach (net_protocol.PBAward temInfo in roomPvpGameEndedNetInfo.awards)
+            foreach (net_protocol.PBAward award in roomPvpGameEndedNetInfo.awards)
             {
-                if (temInfo != null)
+                if (award != null)
                 {
                     //决斗场场采金币
-                    if (temInfo.type == (int)EnumAwardType.AT_PVP_OLD)
+                    if (award.type == (int)EnumAwardType.AT_PVP_OLD)
                     {
-                        contributionTem = temInfo.param1;
+                        contributionTem = award.param1;
                     }
                     //pvp金币
-                    else if (temInfo.type == (int)EnumAwardType.AT_GOLD)
+                    else if (award.type == (int)EnumAwardType.AT_GOLD)
                     {
-                        moneyTem = temInfo.param1;
+                        moneyTem = award.param1;
                     }
                     //世界争霸积分
-                    else if (temInfo.type == (int)EnumAwardType.AT_WORLDWAR_SCORE)
+                    else if (award.type == (int)EnumAwardType.AT_WORLDWAR_SCORE)
                     {
-                        pvsScoreTem = temInfo.param1;
+                        pvsScoreTem = award.param1;
                     }
                     //PVS击杀玩家数目
-                    else if (temInfo.type == (int)EnumAwardType.AT_WORLDWAR_KILL_COUNT)
+                    else if (award.type == (int)EnumAwardType.AT_WORLDWAR_KILL_COUNT)
                     {
-                        pvsKillPlayerNumTem = temInfo.param1;
+                        pvsKillPlayerNumTem = award.param1;
                     }
                 }
             }

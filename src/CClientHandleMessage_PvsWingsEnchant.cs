@@ -37,9 +37,9 @@ public partial class CClientHandleMessage : ILogicHandleMessage
         // The list is replaced in full: old entries are cleared and every response entry is copied
         // in, so an empty response leaves it empty.
         Client.CurPlayerBattleAttr.gem_resonance.Clear();
-        foreach (PBGemResonance tmp in response.gem_resonance)
+        foreach (PBGemResonance gemResonance in response.gem_resonance)
         {
-            Client.CurPlayerBattleAttr.gem_resonance.Add(tmp);
+            Client.CurPlayerBattleAttr.gem_resonance.Add(gemResonance);
         }
         Client.DoGemResonance(response);
     }

@@ -121,12 +121,12 @@ public partial class CClientHandleMessage : ILogicHandleMessage
             {
                 if (pbPlayer.role_id == Client.ClientRole.role_id)
                 {
-                    foreach (int tmp in pbPlayer.equip_title_list)
+                    foreach (int titleId in pbPlayer.equip_title_list)
                     {
                         // Skips ids already shown so TitleShowId holds no duplicates.
-                        if (!Singleton<Client>.Instance.TitleShowId.Contains(tmp))
+                        if (!Singleton<Client>.Instance.TitleShowId.Contains(titleId))
                         {
-                            Singleton<Client>.Instance.TitleShowId.Add(tmp);
+                            Singleton<Client>.Instance.TitleShowId.Add(titleId);
                         }
                     }
                 }
