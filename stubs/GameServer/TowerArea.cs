@@ -176,8 +176,7 @@ namespace GameServer
             role.InTower = role.TowerFoe.InTower = false;
             role.TowerFoe = null;
             role.InScene = 0;
-            S2CHeroTowerBattleEnd resp = new S2CHeroTowerBattleEnd();
-            session.Send(role.InBalance ? NetOpcodes_S2CEnum.S2C_BALANCE_TOWER_END_BATTLE : NetOpcodes_S2CEnum.S2C_PUSH_TOWER_END_BATTLE, resp);
+            session.Send(role.InBalance ? NetOpcodes_S2CEnum.S2C_BALANCE_TOWER_END_BATTLE : NetOpcodes_S2CEnum.S2C_PUSH_TOWER_END_BATTLE, new S2CHeroTowerBattleEnd());
             if (role.InBalance)
             {
                 PBLong quit = new PBLong();
