@@ -341,7 +341,7 @@ namespace GameServer
                         }
                         BagArea.GiveItem(session, got, count);
                         PBAward award = new PBAward();
-                        award.type = 3;
+                        award.type = AwardArea.AwardItem;
                         award.param1 = got;
                         award.param2 = count;
                         answer.awards.Add(award);
@@ -353,7 +353,7 @@ namespace GameServer
                 }
                 BagArea.SetMoney(session, role.Money + gold);
                 PBAward money = new PBAward();
-                money.type = 2;
+                money.type = AwardArea.AwardMoney;
                 money.param1 = gold;
                 answer.awards.Insert(0, money);
                 session.Send(NetOpcodes_S2CEnum.S2C_EQUIP_RESOLVE_RESULT, answer);

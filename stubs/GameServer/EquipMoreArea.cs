@@ -272,7 +272,7 @@ namespace GameServer
                 S2CEnchantRefine answer = new S2CEnchantRefine();
                 answer.process = role.EnchantProcess;
                 answer.isSuc = 1;
-                answer.awards.Add(new PBAward() { type = 2, param1 = power });
+                answer.awards.Add(new PBAward() { type = AwardArea.AwardMoney, param1 = power });
                 session.Send(answerOpcode, answer);
             }
         }
