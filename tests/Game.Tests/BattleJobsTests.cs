@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.Loader;
+using GameServer;
 using Xunit;
 
 /// <summary>
@@ -239,7 +240,7 @@ public class BattleJobsTests
             }
             Assert.Equal("(0/3)", game.Label("SceneUI/m_Count"));
             game.Click("SceneUI/m_EnterButton");
-            game.Until(() => game.ShowsText(HostRun.Text(-103004)));
+            game.Until(() => game.ShowsText(HostRun.Text(SceneArea.ErrorNoDayCount)));
             Assert.Equal("GameHall", game.Level);
             // VIP 1 buys one a day, for GameConfig 74's 20 diamonds
             game.Click("SceneUI/m_BuyScene");
@@ -495,7 +496,7 @@ public class BattleJobsTests
             OpenTower(game);
             game.Until(() => game.Level == "SceneThrough" && game.Shows("FastThroughButton"));
             game.Click("FastThroughButton");
-            game.Until(() => game.ShowsText(HostRun.Text(-105002)));
+            game.Until(() => game.ShowsText(HostRun.Text(DungeonArea.ErrorNothingToSweep)));
             Assert.Equal(1, ActivityJobsTests.Me(run).ThroughFloor);
             game.Click("CloseBtn");
             game.Until(() => game.Level == "GameHall" && game.Shows("role_name_lbl"), 40f);
@@ -527,7 +528,7 @@ public class BattleJobsTests
             game.Until(() => game.Shows("Center/Dialog") && game.Shows("UICreteRoleNameGo/RandomBtn"), 30f);
             game.Type("UICreteRoleNameGo/NameInput", taken);
             game.Click("UICreteRoleNameGo/ConfirmBtn");
-            game.Until(() => game.ShowsText(HostRun.Text(-100105)));
+            game.Until(() => game.ShowsText(HostRun.Text(LoginHandler.ErrorRoleNameTaken)));
             game.Type("UICreteRoleNameGo/NameInput", "Aldric");
             game.Click("UICreteRoleNameGo/ConfirmBtn");
             game.Until(() => !game.Shows("Center/Dialog") && !game.Shows("UICreteRoleNameGo"));

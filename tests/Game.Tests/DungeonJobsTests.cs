@@ -69,7 +69,7 @@ public class DungeonJobsTests
 
         // the scene panel's fight button, as ZodiacItem sends it, for a closed and the first scene
         CClientSendMessage.SendEnterZodiacScene(2002);
-        Player.Pump(() => tips.Contains(CDataMgr.GetText(-105011)));
+        Player.Pump(() => tips.Contains(CDataMgr.GetText(DungeonArea.ErrorZodiacClosed)));
         Client.CurrentScene.ID = 2001;
         CClientSendMessage.SendEnterZodiacScene(2001);
         Player.Pump(() => Singleton<Client>.Instance.CurrentState == EClientState.E_CS_PVP);
@@ -91,9 +91,9 @@ public class DungeonJobsTests
         Player.Pump(() => Client.Inventory.GetMainBag().GetItemCountByItemId(10001) == 2);
         Assert.Equal(10001, Client.CurrentScene.Award[0].param1);
         CClientSendMessage.SendConstellationMopUp(2001, 1);
-        Player.Pump(() => tips.Contains(CDataMgr.GetText(-105012)));
+        Player.Pump(() => tips.Contains(CDataMgr.GetText(DungeonArea.ErrorNoAttemptLeft)));
         CClientSendMessage.SendAddConstollationDayCount(1);
-        Player.Pump(() => tips.Contains(CDataMgr.GetText(-105013)));
+        Player.Pump(() => tips.Contains(CDataMgr.GetText(DungeonArea.ErrorNoBuyLeft)));
     }
 
     const int WolfTower = 7;

@@ -56,7 +56,7 @@ public class GrowthLastJobsTests
             game.Click("Page0/Cell0");
             game.Until(() => game.Shows("TooltipsButton227"));
             game.Click("TooltipsButton227");
-            game.Until(() => game.ShowsText(HostRun.Text(-107931)));
+            game.Until(() => game.ShowsText(HostRun.Text(GodWeaponArea.ErrorHolesFull)));
             // the hole's soul offers its unload, which takes it back to the bag
             game.Click("Souls/Soul(Clone)");
             game.Until(() => game.Shows("TooltipsButton230"));
@@ -82,7 +82,7 @@ public class GrowthLastJobsTests
             game.Click("MagicBoxUI/ComposeBtn");
             game.Until(() => game.Shows("MessageBox/m_OkBtn"));
             game.Click("MessageBox/m_OkBtn");
-            game.Until(() => game.ShowsText(HostRun.Text(-107911)));
+            game.Until(() => game.ShowsText(HostRun.Text(PandoraArea.ErrorSmeltShort)));
             game.Click("MagicBoxUI/Bag/Pages/Page0/Cell0");
             game.Until(() => game.Shows("TooltipsButton228"));
             game.Click("TooltipsButton228");
@@ -169,7 +169,7 @@ public class GrowthLastJobsTests
             game.Click("Skills/UpdateBtn");
             game.Until(() => game.Label("Skills/Level") == "2/1" && game.Label("Skills/Cost") == "[ff0000]6/1[-]");
             game.Click("Skills/UpdateBtn");
-            game.Until(() => game.ShowsText(HostRun.Text(-107104)));
+            game.Until(() => game.ShowsText(HostRun.Text(MercenaryArea.ErrorPotentialPoints)));
         }
     }
 

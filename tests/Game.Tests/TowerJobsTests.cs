@@ -96,7 +96,7 @@ public class TowerJobsTests
             game.Until(() => game.Level == "ChallengeBoss" && game.Label("Camera/Power") == "150", 30f);
             // no fight yet: no box
             game.Click("BoxBtn");
-            game.Until(() => game.ShowsText(HostRun.Text(-105033)));
+            game.Until(() => game.ShowsText(HostRun.Text(TowerArea.ErrorNoChallengeBox)));
             game.Click("BeginBtn");
             // the boss (the shadow wolf) waits mid-field; the role's taps fell it: the last boss counted off, the win with the damage
             game.Until(() => game.Level == "PvPScene" && game.Shows("Attackstick"), 30f);
@@ -112,7 +112,7 @@ public class TowerJobsTests
             game.Click("BoxBtn");
             game.Until(() => game.Label("BoxRewards/Reward0") == " +3  Healing Potion");
             game.Click("BeginBtn");
-            game.Until(() => game.ShowsText(HostRun.Text(-105032)));
+            game.Until(() => game.ShowsText(HostRun.Text(TowerArea.ErrorNoChallengeLeft)));
         }
     }
 
@@ -139,7 +139,7 @@ public class TowerJobsTests
             game.Until(() => game.Shows("PushTower/Panel/LoseTitle") && game.Label("PushTower/Panel/Kill") == "0");
             game.Until(() => game.Level == "PushTowerUIScene" && game.Shows("MatchBtn"), 30f);
             game.Click("MatchBtn");
-            game.Until(() => game.ShowsText(HostRun.Text(-105034)));
+            game.Until(() => game.ShowsText(HostRun.Text(TowerArea.ErrorNoTowerLeft)));
         }
     }
 
@@ -160,7 +160,7 @@ public class TowerJobsTests
             game.Click("ExitBtn");
             game.Until(() => game.Level == "BalanceTowerUIScene" && game.Shows("MatchBtn") && run.Server.State.Roles().Exists(r => r.BalanceFought == 1), 30f);
             game.Click("MatchBtn");
-            game.Until(() => game.ShowsText(HostRun.Text(-105034)));
+            game.Until(() => game.ShowsText(HostRun.Text(TowerArea.ErrorNoTowerLeft)));
         }
     }
 
@@ -178,7 +178,7 @@ public class TowerJobsTests
             game.Until(() => game.Level == "SoulCollect" && game.Label("Camera/State") == "NotStart" && game.Shows("Door2/Holes/Hole8/LockSprite"), 30f);
             // no hole open: nothing to collect in
             game.Click("StartBtn");
-            game.Until(() => game.ShowsText(HostRun.Text(-105035)));
+            game.Until(() => game.ShowsText(HostRun.Text(TowerArea.ErrorNoOpenHole)));
             game.Click("Doors/Door1");
             game.Click("MessageBox/m_OkBtn");
             game.Until(() => game.Shows("Door1/Holes/Hole3") && !game.Shows("Door1/Holes/Hole3/LockSprite") && run.Server.State.Roles().Single().Diamond == 0);
