@@ -88,8 +88,8 @@ public class DungeonJobsTests
         CClientSendMessage.SendConstellationMopUp(2001, 2);
         Player.Pump(() => Client.QueryDayCountByType(DayCountEnum.ZODIAC_DAY_COUNT) == 0);
         Player.Pump(() => swept.Count == 2);
-        Player.Pump(() => Client.Inventory.GetMainBag().GetItemCountByItemId(10001) == 2);
-        Assert.Equal(10001, Client.CurrentScene.Award[0].param1);
+        Player.Pump(() => Client.Inventory.GetMainBag().GetItemCountByItemId(BagJobsTests.Potion) == 2);
+        Assert.Equal(BagJobsTests.Potion, Client.CurrentScene.Award[0].param1);
         CClientSendMessage.SendConstellationMopUp(2001, 1);
         Player.Pump(() => tips.Contains(CDataMgr.GetText(DungeonArea.ErrorNoAttemptLeft)));
         CClientSendMessage.SendAddConstollationDayCount(1);

@@ -518,7 +518,7 @@ public class GangJobsTests
             Assert.Equal("5", game.Label("GangCityUI/Awards/Award0/Count"));
             game.Click("GangCityUI/BidBtn");
             game.Click("Occupy/AwardBtn");
-            game.Until(() => game.Shows("Occupy/CheckSpr") && me.Items.Exists(i => i.item_data.item_index == 10005 && i.item_data.quantity == 5));
+            game.Until(() => game.Shows("Occupy/CheckSpr") && me.Items.Exists(i => i.item_data.item_index == EquipJobsTests.StarDust && i.item_data.quantity == 5));
         }
     }
 

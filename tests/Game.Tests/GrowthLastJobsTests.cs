@@ -98,7 +98,7 @@ public class GrowthLastJobsTests
     {
         lock (role)
         {
-            return role.Items.Count(i => i.item_data.item_index == 60001);
+            return role.Items.Count(i => i.item_data.item_index == GrowthJobsTests.Ruby);
         }
     }
 
@@ -386,7 +386,7 @@ public class GrowthLastJobsTests
             game.Until(() => game.Label("DiamondBreakUI/Elite") == string.Format(HostRun.Text(47566), 8));
             game.Click("DiamondBreakUI/ChangeBtn");
             game.Until(() => game.ShowsText(string.Format(HostRun.Text(47564), 8)) && BagArea.CountItems(run.Server.State.Roles()[0], 60401) == 8);
-            Assert.Equal(0, BagArea.CountItems(run.Server.State.Roles()[0], 60001));
+            Assert.Equal(0, BagArea.CountItems(run.Server.State.Roles()[0], GrowthJobsTests.Ruby));
             // a Fine Ruby, Anima 6
             game.Click("DiamondBreakUI/BaseBag/Table/BaseRowCell/Cell0#0");
             game.Until(() => game.Shows("TooltipsButton0"));
@@ -581,7 +581,7 @@ public class GrowthLastJobsTests
             // a gem laid in closes the bag, as one laid by its tooltip does
             game.Click("GemBagUI/EmbedAllBtn");
             game.Until(() => !game.Shows("GemBagUI"));
-            Assert.Equal(60001, GemArea.GemsOf(run.Server.State.Roles()[0], -1).gem_part[0].gem_slot[0].gem_id);
+            Assert.Equal(GrowthJobsTests.Ruby, GemArea.GemsOf(run.Server.State.Roles()[0], -1).gem_part[0].gem_slot[0].gem_id);
             game.Click("Role/UnloadAllBtn");
             game.Until(() => game.Shows("MessageBox/m_OkBtn"));
             game.Click("MessageBox/m_OkBtn");
@@ -683,7 +683,7 @@ public class GrowthLastJobsTests
             Assert.Equal("300", game.Label("Page0/ShopItemCell/Price"));
             game.Click("RuneShop/ShopUI/Pages/Page0/ShopItemCell(Clone)");
             game.Click("TooltipsButton231");
-            game.Until(() => BagArea.CountItems(run.Server.State.Roles()[0], 80001) == 1);
+            game.Until(() => BagArea.CountItems(run.Server.State.Roles()[0], GrowthJobsTests.FireRune) == 1);
         }
     }
 

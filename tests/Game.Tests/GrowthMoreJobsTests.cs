@@ -494,7 +494,7 @@ public class GrowthMoreJobsTests
             game.Click("Page1/OneKeyEquipBtn");
             game.Until(() => !game.Shows("MercenaryBagUI(Clone)"));
             game.Until(() => game.Label("Page1/Equip0/m_EquipCellInfo/m_UseLbl") == "[ffffff]Lv.1[-]");
-            Assert.Equal(BagArea.Slot(MercenaryArea.MercenaryBagBase, 0), role.Items.Find(i => i.item_data.item_index == 30001).item_slot);
+            Assert.Equal(BagArea.Slot(MercenaryArea.MercenaryBagBase, 0), role.Items.Find(i => i.item_data.item_index == BagJobsTests.IronSword).item_slot);
         }
     }
 

@@ -49,7 +49,7 @@ public class ShopJobsTests
             game.Until(() => game.Label("VipAwardCell/btn/Label") == HostRun.Text(30062));
             game.Click("VipAwardCell(Clone)/btn#0");
             game.Until(() => game.Label("VipAwardCell/btn/Label") == HostRun.Text(3029));
-            Assert.Equal(5, BagArea.CountItems(Me(run), 10001));
+            Assert.Equal(5, BagArea.CountItems(Me(run), BagJobsTests.Potion));
         }
     }
 
@@ -70,13 +70,13 @@ public class ShopJobsTests
             game.Click("VipUI/Pages/Cell0/GiftBtn");
             game.Until(() => game.Label("Cell0/GiftBtn") == HostRun.Text(3029));
             Role role = Me(run);
-            Assert.Equal(5, BagArea.CountItems(role, 10001));
+            Assert.Equal(5, BagArea.CountItems(role, BagJobsTests.Potion));
             // claimed: the button no longer answers; the next level's is closed below it
             game.Click("VipUI/Pages/Cell0/GiftBtn");
             game.Click("VipUI/Pages/Cell1/GiftBtn");
             game.Do("wait 1");
-            Assert.Equal(5, BagArea.CountItems(role, 10001));
-            Assert.Equal(0, BagArea.CountItems(role, 30002));
+            Assert.Equal(5, BagArea.CountItems(role, BagJobsTests.Potion));
+            Assert.Equal(0, BagArea.CountItems(role, BagJobsTests.SteelSword));
 
             // the VIP channel: the hall's icon a VIP role is shown brings the server's notice
             game.Click("VipUI/CloseBtn");
@@ -105,7 +105,7 @@ public class ShopJobsTests
                 game.Do("wait 1");
             }
             game.Click("VipUI/Pages/Cell0/GiftBtn");
-            game.Until(() => BagArea.CountItems(Me(run), 10001) == 10);
+            game.Until(() => BagArea.CountItems(Me(run), BagJobsTests.Potion) == 10);
         }
     }
 
@@ -206,7 +206,7 @@ public class ShopJobsTests
             game.Do("wait 2");
             game.Until(() => game.Label("BoughtPage/ExchangeBuyHistoryUI/Table/Bought/BuyHintLbl") == "You bought [0070dd]Great Star Rune[-].");
             game.Click("Table/Bought/DrawBtn");
-            game.Until(() => BagArea.CountItems(Me(run), 10004) > 0);
+            game.Until(() => BagArea.CountItems(Me(run), EquipJobsTests.GreatStarRune) > 0);
             // goods drawn come unbound: the sell page's cell opens the common bag, whose tooltip puts one in to list
             game.Click("ExchangeMainUI/SellTab");
             game.Click("ExchangeSellUI/SellBtn");
@@ -222,7 +222,7 @@ public class ShopJobsTests
             game.Click("MessageBox/m_OkBtn");
             game.Until(() => game.Label("Selling/Goods/RedDiamondLbl") == "30");
             // another's buy of it: the fourth tab lists what the role's goods sold for
-            Me(run).Sold.Add(new net_protocol.PBExchangeHistory { item_index = 10004, price = 30 });
+            Me(run).Sold.Add(new net_protocol.PBExchangeHistory { item_index = EquipJobsTests.GreatStarRune, price = 30 });
             game.Click("ExchangeMainUI/SoldTab");
             game.Until(() => game.Label("Table/Sold/mHintLbl") == "You sold [0070dd]Great Star Rune[-].");
             Assert.Equal("30", game.Label("Table/Sold/mGetDiamondLbl"));
@@ -267,7 +267,7 @@ public class ShopJobsTests
             game.Until(() => game.Label("Offers/Offer/Lbl_LimitNum") == "[ff0000]You may buy 0 of 1[-]");
             Assert.Equal("9", game.Label("Offers/Offer/Lbl_RemainNum"));
             Assert.Equal(5, Me(run).Diamond);
-            Assert.Equal(1, BagArea.CountItems(Me(run), 10001));
+            Assert.Equal(1, BagArea.CountItems(Me(run), BagJobsTests.Potion));
             Assert.EndsWith(" bought [ffffff]Healing Potion[-]", game.Label("LimitMsgCell/MsgLabel"));
             // another's buy shows once the refresh button asks the list again
             run.Server.State.OffShopSold[new System.Collections.Generic.List<int>(run.Server.State.OffShopSold.Keys)[0]]++;
@@ -292,7 +292,7 @@ public class ShopJobsTests
             game.Click("TooltipsButton220");
             Role role = Me(run);
             game.Until(() => role.Diamond == 20);
-            Assert.Contains(role.Items, i => i.item_data.item_index == 10001);
+            Assert.Contains(role.Items, i => i.item_data.item_index == BagJobsTests.Potion);
         }
     }
     [Fact]
@@ -455,7 +455,7 @@ public class ShopJobsTests
             game.Until(() => game.Shows("MessageBox/m_OkBtn"));
             game.Click("MessageBox/m_OkBtn");
             game.Until(() => game.Label("SoulFragmentShop/m_SoulMoneyCountLbl") == "Soul fragments: 20");
-            Assert.Equal(2, BagArea.CountItems(Me(run), 10001));
+            Assert.Equal(2, BagArea.CountItems(Me(run), BagJobsTests.Potion));
 
             game.Click("SoulFragmentShop/FlushBtn");
             game.Until(() => game.Shows("MessageBox/m_OkBtn"));
