@@ -186,7 +186,7 @@ public sealed class HostGame : IDisposable
     /// </summary>
     public void Until(Func<bool> done, float seconds = 20f)
     {
-        for (float t = 0f; t < seconds && !done(); t += 1f / 30f)
+        for (float t = 0f; t < seconds && !done(); t += Host.GameHost.FrameTime)
         {
             Call("Host.GameHost", "Frame");
             if (Levels.Count == 0 || Levels[Levels.Count - 1] != Level) Levels.Add(Level);
