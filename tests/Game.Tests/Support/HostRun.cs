@@ -162,8 +162,7 @@ public sealed class HostGame : IDisposable
 
     public object Call(string type, string method, params object[] args)
     {
-        Type t = GameType(type);
-        return t.GetMethod(method, args.Select(a => a.GetType()).ToArray()).Invoke(null, args);
+        return GameType(type).GetMethod(method, args.Select(a => a.GetType()).ToArray()).Invoke(null, args);
     }
 
     public string Do(string command)
