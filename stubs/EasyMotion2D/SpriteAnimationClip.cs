@@ -39,19 +39,19 @@ namespace EasyMotion2D
         // includeRefClips the clips the key frames refer to are copied too.
         public static SpriteAnimationClip Duplicate(SpriteAnimationClip clip, bool includeRefClips)
         {
-            SpriteAnimationClip ret = ScriptableObject.CreateInstance<SpriteAnimationClip>();
-            ret.name = clip.name;
-            ret.length = clip.length;
-            ret.wrapMode = clip.wrapMode;
-            ret.root = clip.root.Copy();
-            ret.subComponents = new SpriteAnimationComponent[clip.subComponents.Length];
+            SpriteAnimationClip copy = ScriptableObject.CreateInstance<SpriteAnimationClip>();
+            copy.name = clip.name;
+            copy.length = clip.length;
+            copy.wrapMode = clip.wrapMode;
+            copy.root = clip.root.Copy();
+            copy.subComponents = new SpriteAnimationComponent[clip.subComponents.Length];
             for (int i = 0; i < clip.subComponents.Length; i++)
             {
-                ret.subComponents[i] = clip.subComponents[i].Copy();
+                copy.subComponents[i] = clip.subComponents[i].Copy();
             }
             if (includeRefClips)
             {
-                SpriteAnimationClipUtility.EnumComponent(ret, com =>
+                SpriteAnimationClipUtility.EnumComponent(copy, com =>
                 {
                     foreach (SpriteAnimationKeyFrame kf in com.keyFrames)
                     {
@@ -63,9 +63,9 @@ namespace EasyMotion2D
                     return true;
                 }, false);
             }
-            ret.events = (SpriteAnimationEvent[])clip.events.Clone();
-            ret.particleKeyFrames = (SpriteAnimationParticleKeyFrame[])clip.particleKeyFrames.Clone();
-            return ret;
+            copy.events = (SpriteAnimationEvent[])clip.events.Clone();
+            copy.particleKeyFrames = (SpriteAnimationParticleKeyFrame[])clip.particleKeyFrames.Clone();
+            return copy;
         }
     }
 }
