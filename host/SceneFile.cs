@@ -149,19 +149,19 @@ namespace Host
             bool list = type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>);
             if ((type.IsArray || list) && value.StartsWith("["))
             {
-                Type e = list ? type.GetGenericArguments()[0] : type.GetElementType();
+                Type elementType = list ? type.GetGenericArguments()[0] : type.GetElementType();
                 if (value.StartsWith("[{"))
                 {
                     // [{field=VALUE;field=VALUE},{...}]: entries of a serializable class, their fields set as a component's
                     string[] entries = value.Substring(2, value.Length - 4).Split(new[] { "},{" }, StringSplitOptions.None);
-                    Array made = Array.CreateInstance(e, entries.Length);
+                    Array made = Array.CreateInstance(elementType, entries.Length);
                     for (int i = 0; i < entries.Length; i++)
                     {
-                        object entry = e.GetConstructor(Type.EmptyTypes) != null ? Activator.CreateInstance(e) : RuntimeHelpers.GetUninitializedObject(e);
+                        object entry = elementType.GetConstructor(Type.EmptyTypes) != null ? Activator.CreateInstance(elementType) : RuntimeHelpers.GetUninitializedObject(elementType);
                         foreach (string pair in entries[i].Split(';'))
                         {
                             int eq = pair.IndexOf('=');
-                            FieldInfo f = e.GetField(pair.Substring(0, eq));
+                            FieldInfo f = elementType.GetField(pair.Substring(0, eq));
                             f.SetValue(entry, Value(root, owner, f.FieldType, f.Name, pair.Substring(eq + 1)));
                         }
                         made.SetValue(entry, i);
@@ -172,10 +172,10 @@ namespace Host
                 int n;
                 bool blank = int.TryParse(value.Trim('[', ']'), NumberStyles.None, CultureInfo.InvariantCulture, out n);
                 if (!blank) n = paths.Length;
-                Array a = Array.CreateInstance(e, n);
+                Array a = Array.CreateInstance(elementType, n);
                 for (int i = 0; i < n; i++)
-                    a.SetValue(e == typeof(string) ? "" : e.IsValueType ? Activator.CreateInstance(e)
-                        : Blank(blank ? owner.transform.Find(name + i).gameObject : At(root, paths[i]), e), i);
+                    a.SetValue(elementType == typeof(string) ? "" : elementType.IsValueType ? Activator.CreateInstance(elementType)
+                        : Blank(blank ? owner.transform.Find(name + i).gameObject : At(root, paths[i]), elementType), i);
                 return list ? Activator.CreateInstance(type, a) : a;
             }
             if (typeof(Object).IsAssignableFrom(type) && type != typeof(GameObject) && !typeof(Component).IsAssignableFrom(type) && value.StartsWith("@"))
