@@ -355,16 +355,16 @@ namespace GameServer
             session.Send(NetOpcodes_S2CEnum.S2C_FLOWER, resp);
         }
 
-        private void FlowerForbid(GameSession session, int flag)
+        private void FlowerForbid(GameSession session, int forbid)
         {
             Role role = Online(session);
             if (role == null)
             {
                 return;
             }
-            role.FlowerForbid = flag;
+            role.FlowerForbid = forbid;
             PBInt resp = new PBInt();
-            resp.int_value = flag;
+            resp.int_value = forbid;
             session.Send(NetOpcodes_S2CEnum.S2C_REFRESH_FLOWER_SEL, resp);
         }
 
