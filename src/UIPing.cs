@@ -31,7 +31,7 @@ public class UIPing : MonoBehaviour
     /// </summary>
     public void SetNetWorkState(int time)
     {
-        string str = CDataMgr.GetText((int)46403);
+        string str = CDataMgr.GetText(46403);
         // Game config entries 191 and 192 are the green and yellow limits; a value below 191's
         // limit is green, below 192's is yellow, anything else red.
         if (time < CDataMgr.GameConfig.GetData<int>(191, WDB_GameConfig.Param))
