@@ -165,7 +165,7 @@ public class UnderAttackControl : ControlActionBase
         UpdateUnderAttackColor();
 
         //in battle, update every 3 seconds
-        if (Working && m_aActionControl.CurrStatus != (int)ActionStatus.Death)
+        if (Working && m_aActionControl.CurrStatus != ActionStatus.Death)
         {
             mTimeGiveBack += Time.deltaTime;
             // A while rather than an if, so a frame longer than 3 s pays out every whole tick it
@@ -331,7 +331,7 @@ public class UnderAttackControl : ControlActionBase
                 }
             }
         }
-        if (m_aActionControl.CurrStatus == (int)ActionStatus.Death)
+        if (m_aActionControl.CurrStatus == ActionStatus.Death)
         {
             return;
         }
@@ -512,7 +512,7 @@ public class UnderAttackControl : ControlActionBase
     public void UnderAttackMsg(long attackSession, int damage, int dir, int underEffectId, int attackBulletId
         , int currentLife)
     {
-        if (m_aActionControl.CurrStatus == (int)ActionStatus.Death)
+        if (m_aActionControl.CurrStatus == ActionStatus.Death)
         {
             return;
         }
@@ -919,8 +919,8 @@ public class UnderAttackControl : ControlActionBase
     {
         // Refused while dead, while squatting, or once the fly combo cap is reached. The cap is
         // checked here by the sender, not in UnderAttackMoveMsg.
-        if (m_aActionControl.CurrStatus == (int)ActionStatus.Death ||
-                    m_aActionControl.CurrStatus == (int)ActionStatus.Squat ||
+        if (m_aActionControl.CurrStatus == ActionStatus.Death ||
+                    m_aActionControl.CurrStatus == ActionStatus.Squat ||
                     !CanContinueCombo)
         {//forbid ground when death or squating
             return;
@@ -940,8 +940,8 @@ public class UnderAttackControl : ControlActionBase
         // Ignored while this character plays its unique skill.
         if (mSkillControl.IsPlayingUniqueSkill()) return;
 
-        if (m_aActionControl.CurrStatus == (int)ActionStatus.Death ||
-                    m_aActionControl.CurrStatus == (int)ActionStatus.Squat)
+        if (m_aActionControl.CurrStatus == ActionStatus.Death ||
+                    m_aActionControl.CurrStatus == ActionStatus.Squat)
         {//forbid ground when death or squating
             return;
         }
@@ -987,7 +987,7 @@ public class UnderAttackControl : ControlActionBase
         // Juggle happens only when already Flying and the bullet sets Is_FlyYSpeed. The pause is
         // the smaller of PauseTime and ComboTime, and the fly gets the rest: PauseTime 0.1 with
         // ComboTime 0.5 gives 0.1 and 0.4, while PauseTime 0.6 gives 0.5 and 0.
-        if (m_aActionControl.CurrStatus == (int)ActionStatus.Flying && modelBullet.Is_FlyYSpeed != 0)
+        if (m_aActionControl.CurrStatus == ActionStatus.Flying && modelBullet.Is_FlyYSpeed != 0)
         {
             IncreaseFlyComboCount();
             if (modelBullet.PauseTime >= modelBullet.ComboTime)
@@ -1006,7 +1006,7 @@ public class UnderAttackControl : ControlActionBase
                 mMonsterAIControl.SpeekDisvisible();
             }
         }
-        else if (!m_aActionControl.IsInAir && m_aActionControl.CurrStatus != (int)ActionStatus.Flying)
+        else if (!m_aActionControl.IsInAir && m_aActionControl.CurrStatus != ActionStatus.Flying)
         {
             // Ground hits use the same split against WoundTime. A character in the air but not in
             // Flying status gets no movement from this call.
@@ -1026,7 +1026,7 @@ public class UnderAttackControl : ControlActionBase
 
     public void UnderAttackFly(float flyXSpeed, float flyYSpeed, int attackDir, float attackBulletHeight)
     {
-        if (m_aActionControl.CurrStatus == (int)ActionStatus.Death
+        if (m_aActionControl.CurrStatus == ActionStatus.Death
                     || !CanContinueCombo)
         {
             return;
@@ -1047,7 +1047,7 @@ public class UnderAttackControl : ControlActionBase
         float attackBulletHeight, float selfHeight)
     {
         // No combo cap check here; UnderAttackFly enforces it on the sending side.
-        if (m_aActionControl.CurrStatus == (int)ActionStatus.Death
+        if (m_aActionControl.CurrStatus == ActionStatus.Death
                     || mSkillControl.IsPlayingUniqueSkill())
         {
             return;
@@ -1111,7 +1111,7 @@ public class UnderAttackControl : ControlActionBase
         get
         {
             bool can = true;
-            if (m_aActionControl.CurrStatus == (int)ActionStatus.Flying && mFlyComboCount >= Singleton<CPlayerConfig>.Instance.FlyComboMaxTimes)
+            if (m_aActionControl.CurrStatus == ActionStatus.Flying && mFlyComboCount >= Singleton<CPlayerConfig>.Instance.FlyComboMaxTimes)
             {//forbid fly combo more than the configured times, for safe
                 can = false;
             }
@@ -1121,7 +1121,7 @@ public class UnderAttackControl : ControlActionBase
 
     void IncreaseFlyComboCount()
     {
-        if (m_aActionControl.CurrStatus == (int)ActionStatus.Flying)
+        if (m_aActionControl.CurrStatus == ActionStatus.Flying)
         {
             if (mFlyComboCount < Singleton<CPlayerConfig>.Instance.FlyComboMaxTimes)
             {
@@ -1174,7 +1174,7 @@ public class UnderAttackControl : ControlActionBase
     {
         // A second call, or a call while dying in the air, does nothing, so death side effects run
         // once.
-        if (m_aActionControl.CurrStatus == (int)ActionStatus.Death ||
+        if (m_aActionControl.CurrStatus == ActionStatus.Death ||
             m_aActionControl.IsDeadInUnderAttackFly == true)
         {
             return;
@@ -1495,7 +1495,7 @@ public class UnderAttackControl : ControlActionBase
     {
         // A server-reported death, with the same guard as Death. Since no local damage reached 0,
         // it sets life to 0 and refreshes the bars itself.
-        if (m_aActionControl.CurrStatus == (int)ActionStatus.Death ||
+        if (m_aActionControl.CurrStatus == ActionStatus.Death ||
             m_aActionControl.IsDeadInUnderAttackFly == true)
         {
             return;
@@ -1871,7 +1871,7 @@ public class UnderAttackControl : ControlActionBase
         }
         // Removal happens only if the character is still dead, so a revive during the clear clip
         // keeps it in the scene.
-        if (m_aActionControl.CurrStatus == (int)ActionStatus.Death)
+        if (m_aActionControl.CurrStatus == ActionStatus.Death)
         {
             m_aActionControl.tree.ForceStopAllEffects();
 
@@ -1949,7 +1949,7 @@ public class UnderAttackControl : ControlActionBase
 
     public void AddLife(int life, int effectId, bool show_number, int type, DamageEffectType damageEffectType = DamageEffectType.Undefined, long attackerSessionId = 0)
     {
-        if (m_aActionControl.CurrStatus == (int)ActionStatus.Death ||
+        if (m_aActionControl.CurrStatus == ActionStatus.Death ||
                     m_aActionControl.IsDeadInUnderAttackFly)
         {
             return;
@@ -2320,7 +2320,7 @@ public class UnderAttackControl : ControlActionBase
     private void MyMers(long sessionID)
     {
         ModelGameObject MyMercenaryBattlePeard = global::SceneControl.mSelf.GetModelGo(sessionID);
-        if (MyMercenaryBattlePeard != null && MyMercenaryBattlePeard.CAction.CurrStatus == (int)ActionStatus.Death)
+        if (MyMercenaryBattlePeard != null && MyMercenaryBattlePeard.CAction.CurrStatus == ActionStatus.Death)
         {
             Vector3 position = Vector3.zero;
             if (!m_sSceneControl.MercenaryBattleMgr.IsFakeDead)
@@ -2395,7 +2395,7 @@ public class UnderAttackControl : ControlActionBase
     {
         ModelGameObject fakeKillMyBattlePeard = global::SceneControl.mSelf.GetModelGo(sessionId);
         // Mercenaries already dead are skipped, so the cache is not overwritten with a dead state.
-        if (fakeKillMyBattlePeard != null && fakeKillMyBattlePeard.CAction.CurrStatus != (int)ActionStatus.Death)
+        if (fakeKillMyBattlePeard != null && fakeKillMyBattlePeard.CAction.CurrStatus != ActionStatus.Death)
         {
             if (isMyMercenary)
             {
@@ -2478,7 +2478,7 @@ public class UnderAttackControl : ControlActionBase
 
     private void RandomPlayUnderAttackSound()
     {
-        if (m_aActionControl.CurrStatus != (int)ActionStatus.Death)
+        if (m_aActionControl.CurrStatus != ActionStatus.Death)
         {
             if (mUnderAttackSoundList.Count > 0)
             {
