@@ -1081,7 +1081,7 @@ public class RuneManagerSystem
     public int GetSuitID(int slotid)
     {
         int suitid = -1;
-        WDBSheetLine line = CDataMgr.Rune.GetData((int)slotid);
+        WDBSheetLine line = CDataMgr.Rune.GetData(slotid);
         if (line != null)
         {
             suitid = (int)line.GetData(CRuneTableField.SuitID);
@@ -1097,7 +1097,7 @@ public class RuneManagerSystem
     public string GetSuitShortName(int slotid)
     {
         string name = string.Empty;
-        WDBSheetLine line = CDataMgr.Rune.GetData((int)slotid);
+        WDBSheetLine line = CDataMgr.Rune.GetData(slotid);
         if (line != null)
         {
             name = (string)line.GetData(CRuneTableField.SuitShortName);
@@ -1171,7 +1171,7 @@ public class RuneManagerSystem
     /// <returns></returns>
     public string GetEffectStringByLevel(int level, PBRuneAttr attr)
     {
-        string retval = CDataMgr.GetPublicEffectString((int)attr.effect) + "+" + attr.value;
+        string retval = CDataMgr.GetPublicEffectString(attr.effect) + "+" + attr.value;
         return GetEffectColorByLevel(level, retval);
     }
 
@@ -1351,7 +1351,7 @@ public class RuneManagerSystem
             for (int i = 0; i < slots.Count; i++)
             {
                 PBRuneSlot slot = slots[i];
-                WDBSheetLine tmpLine = CDataMgr.Rune.GetData((int)slot.rune_id);
+                WDBSheetLine tmpLine = CDataMgr.Rune.GetData(slot.rune_id);
                 if (tmpLine != null)
                 {
                     int runeid = (int)tmpLine.GetData(CRuneTableField.ID);
