@@ -489,7 +489,7 @@ public class SkillControl : ControlActionBase
             {
                 if (buffs[i] != null)
                 {
-                    buffs[i].Level = (int)model.Level;
+                    buffs[i].Level = model.Level;
                     //这里要判断，如果不是主角而是其他玩家，则认为是来自服务端加给他的技能。
                     buffs[i].IsFromServer = NeedHandleBuffersAsFromServer();
                 }
@@ -537,7 +537,7 @@ public class SkillControl : ControlActionBase
             {
                 if (buffs[i] != null)
                 {
-                    buffs[i].Level = (int)model.Level;
+                    buffs[i].Level = model.Level;
                     buffs[i].IsFromServer = true;
                 }
             }
@@ -622,7 +622,7 @@ public class SkillControl : ControlActionBase
             {
                 if (buffs[i] != null)
                 {
-                    buffs[i].Level = (int)model.Level;
+                    buffs[i].Level = model.Level;
                     buffs[i].IsFromServer = NeedHandleBuffersAsFromServer();
                 }
             }
@@ -918,7 +918,7 @@ public class SkillControl : ControlActionBase
                 if (mModelSkillArray[index] != null && (Time.time - mModelSkillArray[index].BeginTime > mModelSkillArray[index].ActualCD) && mModelSkillArray[index].Attack_Width > maxValue && mModelSkillArray[index].Valid == true)
                 {
                     model = mModelSkillArray[index];
-                    maxValue = (float)mModelSkillArray[index].Attack_Width;
+                    maxValue = mModelSkillArray[index].Attack_Width;
                 }
             }
         }
