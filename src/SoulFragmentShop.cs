@@ -66,9 +66,9 @@ public class SoulFragmentShop : MonoBehaviour
         m_SoulMoneyCountLbl.text = string.Format(CDataMgr.GetText(47486), Client.ClientRole.soul_fragment_money);
         m_ProofLbl.text = string.Format(CDataMgr.GetText(47544), Client.Inventory.GetMainBag().GetItemCountByItemId(proofId));
         //刷新时间
-        int hour = (int)((float)m_CurrRetainTime / 3600f);
-        int minute = (int)((float)m_CurrRetainTime % 3600f / 60f);
-        int sec = (int)((float)m_CurrRetainTime % 60f);
+        int hour = (int)(m_CurrRetainTime / 3600f);
+        int minute = (int)(m_CurrRetainTime % 3600f / 60f);
+        int sec = (int)(m_CurrRetainTime % 60f);
         m_FlushTimeLbl.text = string.Format(CDataMgr.GetText(30080), hour, minute, sec);
     }
 
@@ -98,9 +98,9 @@ public class SoulFragmentShop : MonoBehaviour
                     return;
                 }
                 //刷新时间
-                int hour = (int)((float)m_CurrRetainTime / 3600f);
-                int minute = (int)((float)m_CurrRetainTime % 3600f / 60f);
-                int sec = (int)((float)m_CurrRetainTime % 60f);
+                int hour = (int)(m_CurrRetainTime / 3600f);
+                int minute = (int)(m_CurrRetainTime % 3600f / 60f);
+                int sec = (int)(m_CurrRetainTime % 60f);
                 m_FlushTimeLbl.text = string.Format(CDataMgr.GetText(30080), hour, minute, sec);
             }
         }
