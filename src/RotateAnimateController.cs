@@ -465,7 +465,7 @@ public class RotateAnimateController : MonoBehaviour
         }
 
         string aPath = Client.MagicRingMgr.mCurSelectRingPath;
-        motherRingTex.material = (Material)Singleton<TextureMgr>.Instance.GetMaterialPath(aPath, motherRingTex,
+        motherRingTex.material = Singleton<TextureMgr>.Instance.GetMaterialPath(aPath, motherRingTex,
             TextureMgr.TextureResizeType.ResizeBasedOnHeight, false);
 
         if (index < attributeCtrlList.Count)

@@ -19,7 +19,7 @@ public class SceneBtnControl : MonoBehaviour
     /// </summary>
     void OnSceneStart(params int[] sceneTypes)
     {
-        if (sceneTypes[(int)GlobalSceneParamIndex.SceneType] == (int)SceneType.FieldBossScene)
+        if (sceneTypes[(int)GlobalSceneParamIndex.SceneType] == SceneType.FieldBossScene)
         {
             FieldBossBtn.SetActive(true);
         }

@@ -53,7 +53,7 @@ public class SceneTipUI : MonoBehaviour
 		}
 		else if (SceneTipType == ESceneTipType.KillCount)
 		{
-			int DeathMonsterCount = (int)SceneControl.mSelf.DeathMonsterCount;
+			int DeathMonsterCount = SceneControl.mSelf.DeathMonsterCount;
             
 			int totalCount = SceneControl.mSelf.TotalMonsterCurScene;
             

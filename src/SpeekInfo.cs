@@ -116,7 +116,7 @@ public class SpeekInfo : MonoBehaviour
         if (AttachedMoveControl != null)
         {
             //以下为向上移动 + 建议框1 + 建议框2 的数值
-            Vector3 position = (Vector3)AttachedMoveControl.transform.position;
+            Vector3 position = AttachedMoveControl.transform.position;
             position.y += (AttachedMoveControl.ActionControl.ObjectHeight + (int)AttachedMoveControl.Data.Collider_Height);//对怪物的碰撞宽高判断
             
             // Depth maps into a z value, e.g. depth 500 with RangeTo 1000 and far plane 1000 gives

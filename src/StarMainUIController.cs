@@ -431,7 +431,7 @@ public class StarMainUIController : MonoBehaviour
         item.Rune_slots = runeslots; 
         item.MutableRune.TooltipType = EnumRune_ToolTip.EnmRune_ToolTip_Equip;
         item.MutableRune.RuneType = 1;
-        cell.SetItemProto((CItemProto)item);
+        cell.SetItemProto(item);
         cell.SetStar(Client.RuneMgr.CurSelectCons);
         cell.gameObject.GetComponent<RuneFlowTween>().DesPos = new Vector3(cell.transform.position.x, cell.transform.position.y - 10, cell.transform.position.z);
     }

@@ -117,7 +117,7 @@ public class StrEquipResultController : MonoBehaviour {
                         {
                             if (Client.ClientRole.coin >= minite)
                             {
-                                CClientSendMessage.SendUnfreezeSysCD((int)SystemCDGroup.equip_str);
+                                CClientSendMessage.SendUnfreezeSysCD(SystemCDGroup.equip_str);
                             }
                             else
                             {

@@ -178,7 +178,7 @@ public class TigerMachine : MonoBehaviour
         }
         else
         {
-            mCurGroupPos = (EGroupPos)EGroupPos.E_First;
+            mCurGroupPos = EGroupPos.E_First;
             ChangeHandleState(false);
             TriangleStopPsiotion((int)mCurGroupPos);
             StartBtnController.SetEnable(true);

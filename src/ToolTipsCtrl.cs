@@ -276,7 +276,7 @@ public class ToolTipsCtrl : MonoBehaviour
     private GameObjectResult AddSeparator()
     {
         GameObject item = (GameObject)UnityEngine.Resources.Load("Prefab/UI/Spr_Separator");
-        GameObject go = (GameObject)UnityEngine.Object.Instantiate(item) as GameObject;
+        GameObject go = (GameObject)UnityEngine.Object.Instantiate(item);
         go.transform.parent = m_Collector.transform;
         go.transform.localScale = new Vector3(150, 2, 1);
         // It is drawn 150 × 2 but reported as 100 × 3 for layout. bSepator 1 lets MakeToolTipsUI
@@ -286,7 +286,7 @@ public class ToolTipsCtrl : MonoBehaviour
     private GameObjectResult AddComposeLabel(Color color, float fontSize, string content,int pivot)
     {
         GameObject item = (GameObject)UnityEngine.Resources.Load("Prefab/UI/CompseLabel");
-        GameObject go = (GameObject)UnityEngine.Object.Instantiate(item) as GameObject;
+        GameObject go = (GameObject)UnityEngine.Object.Instantiate(item);
         go.transform.parent = m_Collector.transform;
         go.transform.localScale = new UnityEngine.Vector3(1f, 1f, 1f);
         go.transform.localPosition = new UnityEngine.Vector3(0f, 0f, 0f);

@@ -43,7 +43,7 @@ public class TowerUI : MonoBehaviour
         }
 
         //设置背景底图贴图
-        Texture2D tex = (Texture2D)Back_tex.AysnLoadTex("Textures/UITexture/Tower/tower_back",".jpg");
+        Texture2D tex = Back_tex.AysnLoadTex("Textures/UITexture/Tower/tower_back",".jpg");
         if(tex != null)
         {
             Back_tex.material.mainTexture = tex;

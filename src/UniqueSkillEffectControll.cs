@@ -30,7 +30,7 @@ public class UniqueSkillEffectControll : MonoBehaviour
             SceneControl.mSelf.MainUI.SetActive(false);
         }
         SceneControl.mSelf.HideScene();
-        Camera sceneCam = SceneControl.mSelf.SceneMainCamera as Camera;
+        Camera sceneCam = SceneControl.mSelf.SceneMainCamera;
 
         List<string> effectList = StringParser.ParseCommaSymbol(effectStr);
 
@@ -42,7 +42,7 @@ public class UniqueSkillEffectControll : MonoBehaviour
             // count.
             if (int.TryParse(item, out id))
             {
-                GameObject effectGo = GameObjectOperator.AddChild(sceneCam.gameObject, effectsgo) as GameObject;
+                GameObject effectGo = GameObjectOperator.AddChild(sceneCam.gameObject, effectsgo);
                 // The counter is never reset, so names stay unique across plays.
                 effectGo.name = GameObjectPrefix + (mEffectGoNameId++);
                 mGoList.Add(effectGo);

@@ -16,7 +16,7 @@ public class WDB_Mercenary_Encourage
     {
         // If the cast fails the constructor throws, so a wrong table type shows up as a type
         // initializer error.
-        WDBData data = (WDBData)CDataMgr.Mercenary_Encourage;
+        WDBData data = CDataMgr.Mercenary_Encourage;
         if (data == null)
             return;
         data.GetFieldByName("ID", out ID);

@@ -8,7 +8,7 @@ public class WDB_Mercenary_Exp
 
     static WDB_Mercenary_Exp()
     {
-        WDBData data = (WDBData)CDataMgr.Mercenary_Exp;
+        WDBData data = CDataMgr.Mercenary_Exp;
         if (data == null)
             return;
         data.GetFieldByName("Grade", out Grade);

@@ -15,7 +15,7 @@ public class WDB_Mercenary_Level
 
     static WDB_Mercenary_Level()
     {
-        WDBData data = (WDBData)CDataMgr.Mercenary_Level;
+        WDBData data = CDataMgr.Mercenary_Level;
         if (data == null)
             return;
         data.GetFieldByName("ID", out ID);

@@ -262,7 +262,7 @@ public class WorldBossUIController : MonoBehaviour {
             case AwardType.AT_Item:
 
                 int itemId = (int)award.param1;
-                int param2 = (int)award.param2;
+                int param2 = award.param2;
                 lbl = string.Format(CDataMgr.GetText(101), CDataMgr.Item.GetData(itemId, CItemTableField.ItemName), param2);
                 break;
             case AwardType.AT_EXP:
