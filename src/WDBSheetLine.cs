@@ -11,7 +11,7 @@ public class WDBSheetLine
   {
     if (field >= 0 && field < this.m_Line.Length)
       return this.m_Line[field];
-    return (object) null;
+    return null;
   }
 
   /// <summary>
@@ -22,7 +22,7 @@ public class WDBSheetLine
   {
     if (field >= 0 && field < this.m_Line.Length)
       return (T) this.m_Line[field];
-    Debug.LogWarning((object) ("lineData.GetData:" + (object) field + " error!"));
+    Debug.LogWarning("lineData.GetData:" + field + " error!");
     return WDBData.createInstance<T>();
   }
 }

@@ -33,7 +33,7 @@ public class WDB_WingVirtue
     int num = -1;
     WDBData wingVirtue = CDataMgr.WingVirtue;
     if (wingVirtue != null)
-      num = wingVirtue.GetData<int>(index, string.Format("Role_{0}_{1}", (object) occuption, (object) type));
+      num = wingVirtue.GetData<int>(index, string.Format("Role_{0}_{1}", occuption, type));
     return num;
   }
 }

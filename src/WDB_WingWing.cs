@@ -127,7 +127,7 @@ public class WDB_WingWing
   {
     WDBData wingWing = CDataMgr.WingWing;
     if (wingWing == null)
-      return (string) null;
+      return null;
     string str = string.Empty;
     switch (tp)
     {
@@ -153,7 +153,7 @@ public class WDB_WingWing
     WDBData wingWing = CDataMgr.WingWing;
     if (wingWing != null)
     {
-      string[] strArray = wingWing.GetData<string>(level, string.Format("Wing_{0}_{1}", (object) occupation, (object) (int) type)).Split(',');
+      string[] strArray = wingWing.GetData<string>(level, string.Format("Wing_{0}_{1}", occupation, (int) type)).Split(',');
       zero = new Vector2((float) int.Parse(strArray[0]), (float) int.Parse(strArray[1]));
     }
     return zero;
