@@ -101,8 +101,7 @@ public class ServerlistRight : MonoBehaviour
                 // AddNode leaves no gap: the 5th added node goes to row 2, column 0.
                 int row = num / 2;
                 int col = num % 2;
-                bool flag = this.AddNode(row, col, node, this.m_RecommendNode);
-                if (flag)
+                if (this.AddNode(row, col, node, this.m_RecommendNode))
                 {
                     num++;
                 }
@@ -179,8 +178,7 @@ public class ServerlistRight : MonoBehaviour
                 SubServerNode node2 = this.mList.serverList[i] as SubServerNode;
                 int row = num / 2;
                 int col = num % 2;
-                bool flag = this.AddNode(row, col, node2, this.m_NormalNode);
-                if (flag)
+                if (this.AddNode(row, col, node2, this.m_NormalNode))
                 {
                     num++;
                 }
