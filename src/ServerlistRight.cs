@@ -89,7 +89,7 @@ public class ServerlistRight : MonoBehaviour
         this.m_NormalNode.SetActive(false);
         this.m_MyServerNode.Show(false);
         this.m_RecommendNode.SendMessage("RemoveChildren", SendMessageOptions.DontRequireReceiver);
-        int num = 0;
+        int slot = 0;
         for (int i = 0; i < this.mList.serverList.Count; i++)
         {
             SubServerNode node = this.mList.serverList[i] as SubServerNode;
@@ -99,11 +99,11 @@ public class ServerlistRight : MonoBehaviour
             {
                 // The slot counter only advances when a node was really created, so a failed
                 // AddNode leaves no gap: the 5th added node goes to row 2, column 0.
-                int row = num / 2;
-                int col = num % 2;
+                int row = slot / 2;
+                int col = slot % 2;
                 if (this.AddNode(row, col, node, this.m_RecommendNode))
                 {
-                    num++;
+                    slot++;
                 }
             }
         }
@@ -172,15 +172,15 @@ public class ServerlistRight : MonoBehaviour
             {
                 this.m_NormalNode.SendMessage("RemoveChildren");
             }
-            int num = 0;
+            int slot = 0;
             for (int i = node.start; i < node.end; i++)
             {
                 SubServerNode node2 = this.mList.serverList[i] as SubServerNode;
-                int row = num / 2;
-                int col = num % 2;
+                int row = slot / 2;
+                int col = slot % 2;
                 if (this.AddNode(row, col, node2, this.m_NormalNode))
                 {
-                    num++;
+                    slot++;
                 }
             }
         }
