@@ -175,10 +175,10 @@ public class ServerlistRight : MonoBehaviour
             int slot = 0;
             for (int i = node.start; i < node.end; i++)
             {
-                SubServerNode node2 = this.mList.serverList[i] as SubServerNode;
+                SubServerNode subNode = this.mList.serverList[i] as SubServerNode;
                 int row = slot / 2;
                 int col = slot % 2;
-                if (this.AddNode(row, col, node2, this.m_NormalNode))
+                if (this.AddNode(row, col, subNode, this.m_NormalNode))
                 {
                     slot++;
                 }
