@@ -119,26 +119,26 @@ public class ServerlistRight : MonoBehaviour
         bool result;
         if (parentNode != null && this.m_NodePrefab != null)
         {
-            GameObject gameObject = NGUITools.AddChild(parentNode, this.m_NodePrefab);
+            GameObject button = NGUITools.AddChild(parentNode, this.m_NodePrefab);
             // With the defaults, column 1 sits at x = 270 (260 + 10) and row 2 at y = -2 * 62 - 36
             // = -160.
-            gameObject.transform.localPosition = new Vector3((float)col * (this.width + this.hSpace), -(float)row * (this.height + this.vSpace) + this.startY);
-            UIDragObject component = gameObject.GetComponent<UIDragObject>();
-            component.target = parentNode.transform;
-            UILabel componentInChildren = gameObject.GetComponentInChildren<UILabel>();
-            if (componentInChildren != null)
+            button.transform.localPosition = new Vector3((float)col * (this.width + this.hSpace), -(float)row * (this.height + this.vSpace) + this.startY);
+            UIDragObject drag = button.GetComponent<UIDragObject>();
+            drag.target = parentNode.transform;
+            UILabel label = button.GetComponentInChildren<UILabel>();
+            if (label != null)
             {
-                componentInChildren.text = this.loginUI.serverText(node);
+                label.text = this.loginUI.serverText(node);
             }
-            UIRadioButton component2 = gameObject.GetComponent<UIRadioButton>();
+            UIRadioButton radio = button.GetComponent<UIRadioButton>();
             // Clicks are delivered by message name, so renaming OnChooseServer would silently
             // break selection.
-            component2.user_data_recvs = new GameObject[]
+            radio.user_data_recvs = new GameObject[]
             {
                 base.gameObject
             };
-            component2.user_data_send_name = "OnChooseServer";
-            component2.user_data = node;
+            radio.user_data_send_name = "OnChooseServer";
+            radio.user_data = node;
             result = true;
         }
         else
