@@ -30,8 +30,7 @@ public class WDB_WingTimeCost : MonoBehaviour
       WDBSheetLine dataByNumber = CDataMgr.WingTimeCost.GetDataByNumber(number);
       if (dataByNumber != null)
       {
-        int num2 = dataByNumber.GetData<int>(WDB_WingTimeCost.ID);
-        if (num2 == times)
+        if (dataByNumber.GetData<int>(WDB_WingTimeCost.ID) == times)
           num1 = dataByNumber.GetData<int>(WDB_WingTimeCost.TimeCost);
       }
     }
