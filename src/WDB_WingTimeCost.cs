@@ -24,16 +24,16 @@ public class WDB_WingTimeCost : MonoBehaviour
   /// </summary>
   public static int GetRedDymondCost(int times)
   {
-    int num1 = -1;
+    int timeCost = -1;
     for (int number = 0; number < CDataMgr.WingTimeCost.GetRecordCount(); ++number)
     {
       WDBSheetLine dataByNumber = CDataMgr.WingTimeCost.GetDataByNumber(number);
       if (dataByNumber != null)
       {
         if (dataByNumber.GetData<int>(WDB_WingTimeCost.ID) == times)
-          num1 = dataByNumber.GetData<int>(WDB_WingTimeCost.TimeCost);
+          timeCost = dataByNumber.GetData<int>(WDB_WingTimeCost.TimeCost);
       }
     }
-    return num1;
+    return timeCost;
   }
 }
