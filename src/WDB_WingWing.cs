@@ -39,11 +39,11 @@ public class WDB_WingWing
   {
     if (level <= 0)
       level = 1;
-    string empty = string.Empty;
+    string artName = string.Empty;
     WDBData wingWing = CDataMgr.WingWing;
     if (wingWing != null)
-      empty = wingWing.GetData<string>(level, WDB_WingWing.WingPhoto).Split(',')[0];
-    return empty;
+      artName = wingWing.GetData<string>(level, WDB_WingWing.WingPhoto).Split(',')[0];
+    return artName;
   }
 
   /// <summary>
@@ -54,14 +54,14 @@ public class WDB_WingWing
   {
     if (level <= 0)
       level = 1;
-    Vector3 zero = Vector3.zero;
+    Vector3 pos = Vector3.zero;
     WDBData wingWing = CDataMgr.WingWing;
     if (wingWing != null)
     {
       string[] strArray = wingWing.GetData<string>(level, WDB_WingWing.WingPhoto).Split(',');
-      zero = new Vector3((float) int.Parse(strArray[1]), (float) int.Parse(strArray[2]), 0.0f);
+      pos = new Vector3((float) int.Parse(strArray[1]), (float) int.Parse(strArray[2]), 0.0f);
     }
-    return zero;
+    return pos;
   }
 
   /// <summary>
@@ -71,14 +71,14 @@ public class WDB_WingWing
   {
     if (level <= 0)
       level = 1;
-    Vector3 one = Vector3.one;
+    Vector3 scale = Vector3.one;
     WDBData wingWing = CDataMgr.WingWing;
     if (wingWing != null)
     {
       string[] strArray = wingWing.GetData<string>(level, WDB_WingWing.WingPhoto).Split(',');
-      one = new Vector3((float) int.Parse(strArray[3]), (float) int.Parse(strArray[4]), 1f);
+      scale = new Vector3((float) int.Parse(strArray[3]), (float) int.Parse(strArray[4]), 1f);
     }
-    return one;
+    return scale;
   }
 
   /// <summary>
@@ -86,17 +86,17 @@ public class WDB_WingWing
   /// </summary>
   public static string GetWingTitle(int level)
   {
-    string empty = string.Empty;
+    string title = string.Empty;
     for (int number = 0; number < CDataMgr.WingWing.GetRecordCount(); ++number)
     {
       WDBSheetLine dataByNumber = CDataMgr.WingWing.GetDataByNumber(number);
       if (dataByNumber != null && dataByNumber.GetData<int>(WDB_WingWing.ID) == level)
       {
-        empty = dataByNumber.GetData<string>(WDB_WingWing.WingName);
+        title = dataByNumber.GetData<string>(WDB_WingWing.WingName);
         break;
       }
     }
-    return empty;
+    return title;
   }
 
   /// <summary>
@@ -104,20 +104,20 @@ public class WDB_WingWing
   /// </summary>
   public static string GetWingAttr(int level)
   {
-    string empty = string.Empty;
+    string attr = string.Empty;
     WDBData wingWing = CDataMgr.WingWing;
     if (wingWing != null)
-      empty = (wingWing.GetData<int>(level, WDB_WingWing.WingAttr) / 100).ToString() + "%";
-    return empty;
+      attr = (wingWing.GetData<int>(level, WDB_WingWing.WingAttr) / 100).ToString() + "%";
+    return attr;
   }
 
   public static int GetWingAttrNum(int level)
   {
-    int num = 0;
+    int attrNum = 0;
     WDBData wingWing = CDataMgr.WingWing;
     if (wingWing != null)
-      num = wingWing.GetData<int>(level, WDB_WingWing.WingAttr);
-    return num;
+      attrNum = wingWing.GetData<int>(level, WDB_WingWing.WingAttr);
+    return attrNum;
   }
 
   /// <summary>
@@ -128,20 +128,20 @@ public class WDB_WingWing
     WDBData wingWing = CDataMgr.WingWing;
     if (wingWing == null)
       return null;
-    string str = string.Empty;
+    string column = string.Empty;
     switch (tp)
     {
       case WingEffectType.HallStand:
-        str = "StandEffect";
+        column = "StandEffect";
         break;
       case WingEffectType.HallRun:
-        str = "RunEffect";
+        column = "RunEffect";
         break;
       case WingEffectType.WingAway:
-        str = "WingAway";
+        column = "WingAway";
         break;
     }
-    return wingWing.GetData<string>(level, str);
+    return wingWing.GetData<string>(level, column);
   }
 
   /// <summary>
@@ -149,13 +149,13 @@ public class WDB_WingWing
   /// </summary>
   public static Vector2 GetWingOffset(int occupation, int level, WingActionState type)
   {
-    Vector2 zero = Vector2.zero;
+    Vector2 offset = Vector2.zero;
     WDBData wingWing = CDataMgr.WingWing;
     if (wingWing != null)
     {
       string[] strArray = wingWing.GetData<string>(level, string.Format("Wing_{0}_{1}", occupation, (int) type)).Split(',');
-      zero = new Vector2((float) int.Parse(strArray[0]), (float) int.Parse(strArray[1]));
+      offset = new Vector2((float) int.Parse(strArray[0]), (float) int.Parse(strArray[1]));
     }
-    return zero;
+    return offset;
   }
 }
