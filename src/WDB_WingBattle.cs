@@ -61,7 +61,7 @@ public class WDB_WingBattle
     /// <returns></returns>
     public static bool IsBossFlag(int sceneId)
     {
-        bool flag = false;
+        bool isBoss = false;
         int nRecordNumber = CDataMgr.WingBattle.GetRecordCount();
         for (int i = 0; i < nRecordNumber; i++)
         {
@@ -71,12 +71,12 @@ public class WDB_WingBattle
                 int curId = line.GetData<int>(SceneID);
                 if (curId == sceneId)
                 {
-                    flag = line.GetData<int>(Boss) == 1;
+                    isBoss = line.GetData<int>(Boss) == 1;
                     break;
                 }
             }
         }
-        return flag;
+        return isBoss;
     }
     /// <summary>
     /// Returns the HellLv of the first row matching the scene with Boss equal to 1, or -1 when no

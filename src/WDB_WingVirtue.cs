@@ -30,10 +30,10 @@ public class WDB_WingVirtue
   /// </summary>
   public static int GetVirtueAttr(int index, int occuption, int type)
   {
-    int num = -1;
+    int attr = -1;
     WDBData wingVirtue = CDataMgr.WingVirtue;
     if (wingVirtue != null)
-      num = wingVirtue.GetData<int>(index, string.Format("Role_{0}_{1}", occuption, type));
-    return num;
+      attr = wingVirtue.GetData<int>(index, string.Format("Role_{0}_{1}", occuption, type));
+    return attr;
   }
 }
