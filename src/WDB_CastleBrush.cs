@@ -29,15 +29,15 @@ public class WDB_CastleBrush {
 	/// </summary>
 	public static int GetMaxBrushCount(int scene, int group, int pos) {
 		int result = 0;
-		int num = -1;
-		CDataMgr.CastleBrushDB.GetFieldByName(string.Format("Pos{0}Num", pos), out num);
-		// A value of -1 means the lookup left num unchanged, which is taken to mean the column was
+		int column = -1;
+		CDataMgr.CastleBrushDB.GetFieldByName(string.Format("Pos{0}Num", pos), out column);
+		// A value of -1 means the lookup left column unchanged, which is taken to mean the column was
 		// not found. In that case the row scan is skipped.
-		if (num != -1) {
+		if (column != -1) {
 			for (int i = 0; i < CDataMgr.CastleBrushDB.GetRecordCount(); i++) {
 				WDBSheetLine dataByNumber = CDataMgr.CastleBrushDB.GetDataByNumber(i);
 				if (dataByNumber != null && dataByNumber.GetData<int>(WDB_CastleBrush.SceneID) == scene && dataByNumber.GetData<int>(WDB_CastleBrush.GroupNum) == group) {
-					result = dataByNumber.GetData<int>(num);
+					result = dataByNumber.GetData<int>(column);
 					break;
 				}
 			}
@@ -50,13 +50,13 @@ public class WDB_CastleBrush {
 	/// </summary>
 	public static float GetBrushTime(int scene, int group, int pos) {
 		float result = 0f;
-		int num = -1;
-		CDataMgr.CastleBrushDB.GetFieldByName(string.Format("Pos{0}FreshTime", pos), out num);
-		if (num != -1) {
+		int column = -1;
+		CDataMgr.CastleBrushDB.GetFieldByName(string.Format("Pos{0}FreshTime", pos), out column);
+		if (column != -1) {
 			for (int i = 0; i < CDataMgr.CastleBrushDB.GetRecordCount(); i++) {
 				WDBSheetLine dataByNumber = CDataMgr.CastleBrushDB.GetDataByNumber(i);
 				if (dataByNumber != null && dataByNumber.GetData<int>(WDB_CastleBrush.SceneID) == scene && dataByNumber.GetData<int>(WDB_CastleBrush.GroupNum) == group) {
-					result = dataByNumber.GetData<float>(num);
+					result = dataByNumber.GetData<float>(column);
 					break;
 				}
 			}
@@ -69,13 +69,13 @@ public class WDB_CastleBrush {
 	/// </summary>
 	public static int GetBrushMonsterGroup(int scene, int group, int pos) {
 		int result = -1;
-		int num = -1;
-		CDataMgr.CastleBrushDB.GetFieldByName(string.Format("Pos{0}GroupID", pos), out num);
-		if (num != -1) {
+		int column = -1;
+		CDataMgr.CastleBrushDB.GetFieldByName(string.Format("Pos{0}GroupID", pos), out column);
+		if (column != -1) {
 			for (int i = 0; i < CDataMgr.CastleBrushDB.GetRecordCount(); i++) {
 				WDBSheetLine dataByNumber = CDataMgr.CastleBrushDB.GetDataByNumber(i);
 				if (dataByNumber != null && dataByNumber.GetData<int>(WDB_CastleBrush.SceneID) == scene && dataByNumber.GetData<int>(WDB_CastleBrush.GroupNum) == group) {
-					result = dataByNumber.GetData<int>(num);
+					result = dataByNumber.GetData<int>(column);
 					break;
 				}
 			}
