@@ -101,10 +101,10 @@ public class UpgradeVirtueUIController : MonoBehaviour
             {
                 // The wing bonus is in ten-thousandths and truncates. For example, 200 with 1500
                 // gives 30. Zero is not shown.
-                int attrNum2 = attrNum * WDB_WingWing.GetWingAttrNum(Client.WingMgr.CurWing.Level) / 10000;
-                if (attrNum2 > 0)
+                int wingAttrNum = attrNum * WDB_WingWing.GetWingAttrNum(Client.WingMgr.CurWing.Level) / 10000;
+                if (wingAttrNum > 0)
                 {
-                    attrStr += string.Format("[{0:s}]{1:s}{2:s}", "ffff00", " (+" + attrNum2.ToString() + ")", "[-]");
+                    attrStr += string.Format("[{0:s}]{1:s}{2:s}", "ffff00", " (+" + wingAttrNum.ToString() + ")", "[-]");
                 }
             }
         }
@@ -117,14 +117,14 @@ public class UpgradeVirtueUIController : MonoBehaviour
         string successStr = string.Empty;
         // The rate is the base plus the rest, scaled by GodPoint fill. For example, base 0.3 with
         // 50 of 100 gives floor(35) + 30 = 65 percent.
-        float num3 = (1 - redNum) * mCurVirtue.GodPoint / WDB_VirtueLevel.GetVirtueGodPointMaxValue(mCurVirtue.Level);
-        num3 = Mathf.Floor(num3 * 100);
-        int num4 = Mathf.RoundToInt(num3);
-        num4 = num4 + (int)(redNum * 100);
+        float godPointRate = (1 - redNum) * mCurVirtue.GodPoint / WDB_VirtueLevel.GetVirtueGodPointMaxValue(mCurVirtue.Level);
+        godPointRate = Mathf.Floor(godPointRate * 100);
+        int percent = Mathf.RoundToInt(godPointRate);
+        percent = percent + (int)(redNum * 100);
         string successNum = string.Empty;
         string percentColor = string.Empty;
         // The table maps the whole percent to display text and color.
-        WDB_WingPercent.GetWingUpdatePercent(num4, ref successNum, ref percentColor);
+        WDB_WingPercent.GetWingUpdatePercent(percent, ref successNum, ref percentColor);
         successStr = string.Format("[{0:s}]{1:s}{2:s}", percentColor, successNum, "[-]");
         return successStr;
     }
