@@ -977,7 +977,7 @@ public class RuneManagerSystem
         PBRuneSlot retslot = null;
         CItem item = null;
         Client.ItemCollector.FindItem(equipid, out item);
-        bool flag = false;
+        bool found = false;
         if (item != null)
         {
             for (int i = 0; i < item.Rune_slots.Count; i++)
@@ -985,12 +985,12 @@ public class RuneManagerSystem
                 if (item.Rune_slots[i].slot == slot)
                 {
                     retslot = item.Rune_slots[i];
-                    flag = true;
+                    found = true;
                     break;
                 }
             }
         }
-        if (!flag)
+        if (!found)
         {
             List<PBRuneSlot> slots = null;
             RuneDataMap.TryGetValue(CurSelectCons, out slots);
@@ -1225,7 +1225,7 @@ public class RuneManagerSystem
 
     public bool isEquip(int itemid, int consId)
     {
-        bool flag = false;
+        bool equipped = false;
         List<PBRuneSlot> slots = null;
         RuneDataMap.TryGetValue(consId, out slots);
 
@@ -1236,12 +1236,12 @@ public class RuneManagerSystem
             // True when any slot of this sign holds the given rune id.
             if (slots[i].rune_id == itemid)
             {
-                flag = true;
+                equipped = true;
                 break;
             }
         }
 
-        return flag;
+        return equipped;
     }
 
     /// <summary>
@@ -1409,7 +1409,7 @@ public class RuneManagerSystem
 
     public bool isGold(long itemid, int effect, int val)
     {
-        bool flag = false;
+        bool gold = false;
         CItem item = GetItem(itemid);
 
         WDBSheetLine line = item != null ? GetRuneEffecLine(effect, item.GetQuality()) : null;
@@ -1430,15 +1430,15 @@ public class RuneManagerSystem
             // Only grade 6 counts as gold.
             if (col == 6)
             {
-                flag = true;
+                gold = true;
             }
         }
-        return flag;
+        return gold;
     }
 
     public bool isGold(int quanlity, int effect, int val)
     {
-        bool flag = false;
+        bool gold = false;
         WDBSheetLine line = GetRuneEffecLine(effect, quanlity);
         if (line != null)
         {
@@ -1456,10 +1456,10 @@ public class RuneManagerSystem
             }
             if (col == 6)
             {
-                flag = true;
+                gold = true;
             }
         }
-        return flag;
+        return gold;
     }
 
     /// <summary>
