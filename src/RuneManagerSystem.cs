@@ -191,18 +191,18 @@ public class RuneManagerSystem
     /// <returns></returns>
     public int GetMaxConsNum()
     {
-        int num = 0;
+        int maxSid = 0;
         for (int i = 0; i < CDataMgr.StarSoul.GetRecordCount(); i++)
         {
             WDBSheetLine line = CDataMgr.StarSoul.GetData(i);
             // Returns the largest SID in the table, or 0 when the table is empty.
-            if (line != null && line.GetData<int>(CStarSoul.SID) >= num)
+            if (line != null && line.GetData<int>(CStarSoul.SID) >= maxSid)
             {
-                num = line.GetData<int>(CStarSoul.SID);
+                maxSid = line.GetData<int>(CStarSoul.SID);
             }
         }
 
-        return num;
+        return maxSid;
     }
 
     /// <summary>
@@ -210,17 +210,17 @@ public class RuneManagerSystem
     /// </summary>
     public int GetSidNum(int sid)
     {
-        int num = 0;
+        int levelCount = 0;
         for (int i = 0; i < CDataMgr.StarSoul.GetRecordCount(); i++)
         {
             WDBSheetLine line = CDataMgr.StarSoul.GetData(i);
             if (line != null && line.GetData<int>(CStarSoul.SID) == sid)
             {
-                num++;
+                levelCount++;
             }
         }
 
-        return num;
+        return levelCount;
     }
 
     public PBConstellationLevel GetSidPBdata(int sid)
@@ -1336,7 +1336,7 @@ public class RuneManagerSystem
     {
         // Counts distinct rune ids in the sign that share this rune's suit. It returns -1 when the
         // sign has no slot list and 0 when slotid has no Rune row.
-        int num = -1;
+        int suitCount = -1;
         ArrayList suitList = new ArrayList();
 
         WDBSheetLine line = CDataMgr.Rune.GetData(slotid);
@@ -1364,9 +1364,9 @@ public class RuneManagerSystem
             }
         }
 
-        num = suitList.Count;
+        suitCount = suitList.Count;
 
-        return num;
+        return suitCount;
     }
 
     public CItem GetItem(long itemid)
