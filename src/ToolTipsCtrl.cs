@@ -57,8 +57,7 @@ public class ToolTipsCtrl : MonoBehaviour
         Vector3 point = UIRoot.mSelf.mCamera.WorldToScreenPoint(moveObj.transform.position);
         // This is true only when the panel centre is at least half its size from every screen
         // edge.
-        bool flag = point.x < (Screen.width - size.x / 2) && point.x >= size.x / 2 && point.y < (Screen.height - size.y / 2) && point.y >= size.y / 2;
-        return flag;
+        return point.x < (Screen.width - size.x / 2) && point.x >= size.x / 2 && point.y < (Screen.height - size.y / 2) && point.y >= size.y / 2;
     }
     /// <summary>
     /// 设置背景位置
