@@ -129,15 +129,15 @@ public class RuneRoleEquip : MonoBehaviour
         if (tmpWeapon != null)
         {
             // Builds a one-slot item just for display, with equip tooltips and rune type 1.
-            CItem temp1 = new CItem();
-            temp1.Init(Runeslot.rune_id, 0, 0, string.Empty, null);
+            CItem runeItem = new CItem();
+            runeItem.Init(Runeslot.rune_id, 0, 0, string.Empty, null);
             List<net_protocol.PBRuneSlot> Runes = new List<net_protocol.PBRuneSlot>();
             Runes.Add(Runeslot);
-            temp1.Rune_slots = Runes;
-            temp1.MutableRune.TooltipType = EnumRune_ToolTip.EnmRune_ToolTip_Equip;
-            temp1.MutableRune.RuneType = 1;
+            runeItem.Rune_slots = Runes;
+            runeItem.MutableRune.TooltipType = EnumRune_ToolTip.EnmRune_ToolTip_Equip;
+            runeItem.MutableRune.RuneType = 1;
 
-            tmpWeapon.SetItemProto(temp1);
+            tmpWeapon.SetItemProto(runeItem);
         }
     }
 
