@@ -152,10 +152,10 @@ public class VipPageUI : BasePageViewCell
                 {
                     m_RedDiamondObj.SetActive(false);
 
-                    string[] temp = CDataMgr.GetText(30157).Split(',');
-                    string temp1 = vipLevel == 1 ? temp[0] : temp[1];
+                    string[] costTexts = CDataMgr.GetText(30157).Split(',');
+                    string costText = vipLevel == 1 ? costTexts[0] : costTexts[1];
 
-                    m_CostLabel.text = string.Format(CDataMgr.GetText(30156), temp1);
+                    m_CostLabel.text = string.Format(CDataMgr.GetText(30156), costText);
                 }
                 else
                 {
