@@ -40,8 +40,7 @@ public class SoulItemCell : MonoBehaviour
     {
         if(fragmentId == req.item_id)
         {
-            string temp = GetHasNumStr(req.item_count);
-            mHasNum.text = temp;
+            mHasNum.text = GetHasNumStr(req.item_count);
             HeadIcon.color = Color.white;
             if(SoulShowPage != null && curHasChoose)
                 SoulShowPage.SetActiveBtnState(mShowBtn, mIsEnough);
