@@ -547,8 +547,8 @@ public class StoreHouseUI : MonoBehaviour
             else if (buffAward > 0)
             {
                 // With a buff the text shows the product, e.g. 10X3=30.
-                string num = string.Format("{0}X{1}={2}", awardValue, buffAward, awardValue * buffAward);
-                giftContent = string.Format(line.GetData<string>(WDB_TreasureField.Add_a), num);
+                string product = string.Format("{0}X{1}={2}", awardValue, buffAward, awardValue * buffAward);
+                giftContent = string.Format(line.GetData<string>(WDB_TreasureField.Add_a), product);
             }
             else
             {
