@@ -574,19 +574,19 @@ public class SceneChooseUIController : MonoBehaviour
 
                     if (Client.Instance.CurrActivityFbTp == E_ACTIVITY_FB_TYPE.E_EXP)
                     {
-                        Client.CurrentScene.PveOne_Type = 3;//精英试炼
+                        Client.CurrentScene.PveOne_Type = EPveOneType.E_PVE_ONE_EXP;//精英试炼
                     }
                     if (Client.Instance.CurrActivityFbTp == E_ACTIVITY_FB_TYPE.E_MONEY)
                     {
-                        Client.CurrentScene.PveOne_Type = 4;//银币副本
+                        Client.CurrentScene.PveOne_Type = EPveOneType.E_PVE_ONE_MONEY;//银币副本
                     }
                     if (Client.Instance.CurrActivityFbTp == E_ACTIVITY_FB_TYPE.E_FAME)
                     {
-                        Client.CurrentScene.PveOne_Type = 15;//神仙府
+                        Client.CurrentScene.PveOne_Type = EPveOneType.E_PVE_ONE_FAME;//神仙府
                     }
 					if (Client.Instance.CurrActivityFbTp == E_ACTIVITY_FB_TYPE.E_LADDER)
 					{
-						Client.CurrentScene.PveOne_Type = 16;//天梯
+						Client.CurrentScene.PveOne_Type = EPveOneType.E_PVE_ONE_LADDER;//天梯
                     }
 
                     CClientSendMessage.SendEnterScene(Client.CurrentScene.ID);
@@ -596,12 +596,12 @@ public class SceneChooseUIController : MonoBehaviour
                 {
                     if (Client.PveMoreSceneMgr.CurrBattleTp == BattleTypes.BT_CASTLE)
                     {
-                        Client.CurrentScene.PveMoreType = 4;
+                        Client.CurrentScene.PveMoreType = EPveMoreType.E_PVE_MORE_CASTLE;
 						CClientSendMessage.SendPveCreateRoom(mCurrScene.SceneID, Client.CurrentScene.PveMoreType);
                     }
                     else
                     {
-                        Client.CurrentScene.PveMoreType = 1;
+                        Client.CurrentScene.PveMoreType = EPveMoreType.E_PVE_MORE_DEFAULT;
                         CClientSendMessage.SendPveMoreCreateRoom(mCurrScene.SceneID);
                     }
 

@@ -339,7 +339,7 @@ public class SceneUI : MonoBehaviour
             return;
         }
 
-        Client.CurrentScene.PveOne_Type = 0;
+        Client.CurrentScene.PveOne_Type = EPveOneType.E_PVE_ONE_NORMAL;
         int needTiLi = CDataMgr.GameScene.GetData<int>(Client.CurrentScene.ID, WDB_GameSceneField.CostTili);
         if (Client.BattleMgr.CostTili != -1 && this.mCurScene.Difficulty == GameScene.ESceneDifficulty.E_SD_Hero)
         {
@@ -354,7 +354,7 @@ public class SceneUI : MonoBehaviour
 
     private void AutoPlay()
     {
-        Client.CurrentScene.PveOne_Type = 0;
+        Client.CurrentScene.PveOne_Type = EPveOneType.E_PVE_ONE_NORMAL;
         CClientSendMessage.SendEnterScene(Client.CurrentScene.ID);
     }
 

@@ -368,7 +368,7 @@ public class SummaryUIWin : SummaryUIWinBase
         {
             // Cleared before routing, so the checks below see -1 instead of these two battle
             // types.
-            Client.CurrentScene.PveOne_Type = -1;
+            Client.CurrentScene.PveOne_Type = EPveOneType.E_Undefined;
         }
 
         if (SceneControl.mSelf.SceneType == (int)EScenePveType.E_SCENE_PVE_1)

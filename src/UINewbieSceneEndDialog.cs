@@ -43,7 +43,7 @@ public class UINewbieSceneEndDialog : MonoBehaviour
 
             // SendEnterScene sends this ID, so it must be set first. PveOne_Type is reset to 0.
             Client.CurrentScene.ID = CPlayerConfig.DefaultScene;
-            Client.CurrentScene.PveOne_Type = 0;
+            Client.CurrentScene.PveOne_Type = EPveOneType.E_PVE_ONE_NORMAL;
             CClientSendMessage.SendEnterScene(Client.CurrentScene.ID);
         }
     }

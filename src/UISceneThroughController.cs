@@ -264,7 +264,7 @@ public class UISceneThroughController : MonoBehaviour
         else
         {
             Client.CurrentScene.ID = (int)mSelectedSceneId;
-            Client.CurrentScene.PveOne_Type = 5;
+            Client.CurrentScene.PveOne_Type = EPveOneType.E_PVE_ONE_SceneThrough;
             CClientSendMessage.SendEnterSceneThroughBattle((int)Client.SceneThroughManager.CurrentSelectSceneThroughIndex);
         }
     }

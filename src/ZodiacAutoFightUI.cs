@@ -35,7 +35,7 @@ public class ZodiacAutoFightUI : MonoBehaviour
     void OnDestroy()
     {
         // Undoes the type set in Start so later scenes do not see this mode.
-        Client.CurrentScene.PveOne_Type = 0;
+        Client.CurrentScene.PveOne_Type = EPveOneType.E_PVE_ONE_NORMAL;
         Singleton<Client>.Instance.FreshSweepAwards -= FreshSweepAward;
         Singleton<Client>.Instance.InventoryChange -= RefreshItem;
     }
@@ -58,13 +58,13 @@ public class ZodiacAutoFightUI : MonoBehaviour
 
     void Start()
     {
-        if (Client.CurrentScene.Type != 0)
+        if (Client.CurrentScene.Type != ESceneType.E_PVE_ONE)
         {
-            Client.CurrentScene.Type = 0;
+            Client.CurrentScene.Type = ESceneType.E_PVE_ONE;
         }
         // Marks the current scene as this mode while the panel exists; OnDestroy sets it back to
         // 0.
-        Client.CurrentScene.PveOne_Type = 14;
+        Client.CurrentScene.PveOne_Type = EPveOneType.E_PVE_ONE_ZODIAC;
 
         Button.SetDelegateToButton(m_AutoOnceFightBtn, () => {
             CheckSweepCost(1, () => {

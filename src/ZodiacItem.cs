@@ -105,7 +105,7 @@ public class ZodiacItem : MonoBehaviour
 			{
 				if (Client.RuneMgr.CheckSceneOpened(id))
 				{
-					Client.CurrentScene.PveOne_Type = 14;
+					Client.CurrentScene.PveOne_Type = EPveOneType.E_PVE_ONE_ZODIAC;
 					Client.CurrentScene.ID = id;
 					int data = CDataMgr.GameScene.GetData<int>(Client.CurrentScene.ID, WDB_GameSceneField.CostTili);
 					// If stamina is short, the purchase prompt opens instead of entering battle.
