@@ -66,8 +66,8 @@ public class SummaryEncourageUI : MonoBehaviour
         // flips remain.
         if (SceneControl.mSelf.SceneType == (int)GameSceneType.GSC_PVE_MORE)
         {
-            if (Client.CurrentScene.PveMoreType == 2 || 
-                Client.CurrentScene.PveMoreType == 5)
+            if (Client.CurrentScene.PveMoreType == EPveMoreType.E_PVE_MORE_PUSH_TOWER || 
+                Client.CurrentScene.PveMoreType == EPveMoreType.E_PVE_BALANCE_TOWER)
             {
                 //push tower
                 if (mTotalFreeTimes > 0)
@@ -418,15 +418,15 @@ public class SummaryEncourageUI : MonoBehaviour
     {
         if (SceneControl.mSelf.SceneType == (int)GameSceneType.GSC_PVE_MORE)
         {
-            if (Client.CurrentScene.PveMoreType == 2)
+            if (Client.CurrentScene.PveMoreType == EPveMoreType.E_PVE_MORE_PUSH_TOWER)
             {
                 //push tower
-                Client.CurrentScene.PveMoreType = 2;
+                Client.CurrentScene.PveMoreType = EPveMoreType.E_PVE_MORE_PUSH_TOWER;
                 Singleton<Client>.Instance.AsyncLoadLevel("PushTowerUIScene", EClientState.E_CS_PushTower);
             }
-            if (Client.CurrentScene.PveMoreType == 5)
+            if (Client.CurrentScene.PveMoreType == EPveMoreType.E_PVE_BALANCE_TOWER)
             {
-                Client.CurrentScene.PveMoreType = 5;
+                Client.CurrentScene.PveMoreType = EPveMoreType.E_PVE_BALANCE_TOWER;
                 Singleton<Client>.Instance.AsyncLoadLevel("BalanceTowerUIScene", EClientState.E_CS_BalanceTower);
             }
         }

@@ -18,21 +18,21 @@ public class UIExitButton : MonoBehaviour
 			{
 				// 七星竞技切磋离开逻辑特别
 				if (SceneControl.mSelf.SceneType == (int)SceneInfo.SceneType.PVP
-					&& Client.CurrentScene.PvpType == 5)
+					&& Client.CurrentScene.PvpType == EPvpType.E_PVP_SEVENPK)
 				{
 					enabled = true;
 
 					SevenPKExit();
 				}
 				else if(SceneControl.mSelf.SceneType == (int)SceneInfo.SceneType.PVP
-					&& Client.CurrentScene.PvpType == 6)
+					&& Client.CurrentScene.PvpType == EPvpType.E_PVP_GANG_GVGPK)
 				{
 					enabled = true;
 
 					GVGExit();
 				}
 				else if(SceneControl.mSelf.SceneType == (int)SceneInfo.SceneType.PVE_One
-					&& Client.CurrentScene.PveOne_Type == 18)
+					&& Client.CurrentScene.PveOne_Type == EPveOneType.E_PVE_CHALLENGE)
 				{
 					enabled = true;
 					

@@ -117,7 +117,7 @@ public class UIPlayerInfo : MonoBehaviour
         }
 
 		// Buff icons are not refreshed when PvpType is 5.
-		if ( Client.CurrentScene.PvpType != 5 )
+		if ( Client.CurrentScene.PvpType != EPvpType.E_PVP_SEVENPK )
         UpdateBufferEffectIcon();
 	}
 
@@ -139,9 +139,9 @@ public class UIPlayerInfo : MonoBehaviour
 			// The level prefix is left out when the level is 0 or less, and in the listed scene
 			// modes.
 			if (level <= 0
-				|| (SceneControl.mSelf != null && SceneControl.mSelf.SceneType == (int)SceneInfo.SceneType.PVE_One && Client.CurrentScene.PveOne_Type == 8)
-			   || (SceneControl.mSelf != null && SceneControl.mSelf.SceneType == (int)SceneInfo.SceneType.PVP && Client.CurrentScene.PvpType == 2)
-			   || (SceneControl.mSelf != null && SceneControl.mSelf.SceneType == (int)SceneInfo.SceneType.PVP && Client.CurrentScene.PvpType == 5))
+				|| (SceneControl.mSelf != null && SceneControl.mSelf.SceneType == (int)SceneInfo.SceneType.PVE_One && Client.CurrentScene.PveOne_Type == EPveOneType.E_PVE_ONE_Soul)
+			   || (SceneControl.mSelf != null && SceneControl.mSelf.SceneType == (int)SceneInfo.SceneType.PVP && Client.CurrentScene.PvpType == EPvpType.E_PVP_LADDER)
+			   || (SceneControl.mSelf != null && SceneControl.mSelf.SceneType == (int)SceneInfo.SceneType.PVP && Client.CurrentScene.PvpType == EPvpType.E_PVP_SEVENPK))
 			{
 				NameText.text = name;
 			}
