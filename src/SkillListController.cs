@@ -33,7 +33,7 @@ public class SkillListController : MonoBehaviour
 	
 	private void OnSkillLoaded()
 	{
-		UIDragObject temp;
+		UIDragObject drag;
 		NGUITools.RemoveChildImmediate(m_RoleSkillList.transform);
 		// SelectSkillClassID is 1-based and indexes Skills directly.
 		List<RoleSkillData> mRoleSkillData=Client.RoleSkills.Skills[Client.RoleSkills.SelectSkillClassID-1].subSkills;
@@ -45,13 +45,13 @@ public class SkillListController : MonoBehaviour
 			
 			// The prefab's own drag moves the list; the added second drag moves ScrollBtn in the
 			// opposite y direction, limited to its panel.
-			temp=obj.GetComponent<UIDragObject>();
-			temp.target=m_RoleSkillList.transform;
+			drag=obj.GetComponent<UIDragObject>();
+			drag.target=m_RoleSkillList.transform;
 			
-			temp=obj.AddComponent<UIDragObject>();
-			temp.target=ScrollBtn.transform;
-			temp.restrictWithinPanel=true;
-			temp.scale=new Vector3(0,-1,0);
+			drag=obj.AddComponent<UIDragObject>();
+			drag.target=ScrollBtn.transform;
+			drag.restrictWithinPanel=true;
+			drag.scale=new Vector3(0,-1,0);
 		}
 
 		// Three or fewer skills fit without scrolling, so every drag and the scroll button's
