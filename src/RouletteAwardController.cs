@@ -46,10 +46,10 @@ public class RouletteAwardController : MonoBehaviour {
         }
         for (int i = 0; i < maxLevel; i++)
         {
-            GameObject tmp = NGUITools.AddChild(m_LevelParent, m_LevelPrefab);
-            if (tmp != null)
+            GameObject levelGo = NGUITools.AddChild(m_LevelParent, m_LevelPrefab);
+            if (levelGo != null)
             {
-                UIDragObject dragObj = tmp.GetComponent<UIDragObject>();
+                UIDragObject dragObj = levelGo.GetComponent<UIDragObject>();
                 dragObj.target = m_LevelParent.transform;
             }
         }

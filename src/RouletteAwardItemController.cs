@@ -95,8 +95,8 @@ public class RouletteAwardItemController : MonoBehaviour {
         // count.
         if (itemId > 0)
         {
-            GameObject tmp = NGUITools.AddChild(m_awardParent, m_awardPrefab);
-            ItemCellProto cell = tmp.GetComponent<ItemCellProto>();
+            GameObject awardGo = NGUITools.AddChild(m_awardParent, m_awardPrefab);
+            ItemCellProto cell = awardGo.GetComponent<ItemCellProto>();
             cell.SetItemProto(itemId);
             if (count > 0)
             {

@@ -59,10 +59,10 @@ public class SceneUI : MonoBehaviour
     {
         this.isCanAutoFight = true;
         this.m_AutoPlayButton.SetActive(true);
-        BoxCollider component = this.m_AutoPlayButton.GetComponent<BoxCollider>();
-        if (component != null)
+        BoxCollider boxCollider = this.m_AutoPlayButton.GetComponent<BoxCollider>();
+        if (boxCollider != null)
         {
-            component.enabled = true;
+            boxCollider.enabled = true;
         }
 
         this.SetEnterButtomPos(true);
@@ -393,10 +393,10 @@ public class SceneUI : MonoBehaviour
     public void SetAutoFight()
     {
         this.m_AutoPlayButton.SetActive(true);
-        BoxCollider component = this.m_AutoPlayButton.GetComponent<BoxCollider>();
-        if (component != null)
+        BoxCollider boxCollider = this.m_AutoPlayButton.GetComponent<BoxCollider>();
+        if (boxCollider != null)
         {
-            component.enabled = true;
+            boxCollider.enabled = true;
         }
 
         this.SetEnterButtomPos(true);
@@ -423,16 +423,16 @@ public class SceneUI : MonoBehaviour
 
     void SetEnterButtomPos(bool isShowAutoButton)
     {
-        Vector3 tmp = m_EnterButton.transform.localPosition;
+        Vector3 pos = m_EnterButton.transform.localPosition;
         if (!isShowAutoButton)
         {
             // Fixed position used when the auto button is hidden.
-            tmp.x = -6.5F;
+            pos.x = -6.5F;
         }
         else
         {
-            tmp.x = this.mEnterButtonOriginPosX;
+            pos.x = this.mEnterButtonOriginPosX;
         }
-        m_EnterButton.transform.localPosition = tmp;
+        m_EnterButton.transform.localPosition = pos;
     }
 }

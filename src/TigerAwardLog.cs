@@ -49,8 +49,8 @@ public class TigerAwardLog : MonoBehaviour
             }
             script.SetData(BuildStrByAward(award.awardType), award.award, extent, 1);
 
-            UIDragObject obj = _newCell.GetComponent<UIDragObject>();
-            obj.target = m_CellList.transform;
+            UIDragObject drag = _newCell.GetComponent<UIDragObject>();
+            drag.target = m_CellList.transform;
 
             Vector3 scale = _newCell.transform.localScale;
             scale.Set(1f, 1f, 1f);
