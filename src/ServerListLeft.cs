@@ -125,18 +125,18 @@ public class ServerListLeft : MonoBehaviour
 					HiddenMyServerBtn ();
 					return;
 				}
-				LKJsonObj jsonObj1 = obj ["lastLogin"];
-				if (!string.IsNullOrEmpty (System.Convert.ToString (jsonObj1.data))) {
-					int lastLogin = int.Parse ((string)jsonObj1);
-					LKJsonObj jsonObj2 = obj ["userInfo"];
+				LKJsonObj lastLoginObj = obj ["lastLogin"];
+				if (!string.IsNullOrEmpty (System.Convert.ToString (lastLoginObj.data))) {
+					int lastLogin = int.Parse ((string)lastLoginObj);
+					LKJsonObj userInfos = obj ["userInfo"];
 					// Only entries whose gatewayId matches a known server are kept; unknown
 					// gateways are dropped silently.
-					for (int i = 0; i < jsonObj2.Length; i++) {
-						LKJsonObj jsonObj3 = jsonObj2 [i];
-						int gatewayId = int.Parse ((string)jsonObj3 ["gatewayId"]);
-						string maxRoleLevel = jsonObj3 ["maxRoleLevel"].ToString ();
-						string roleCount = jsonObj3 ["roleCount"].ToString ();
-						string roleName = jsonObj3 ["roleName"].ToString ();
+					for (int i = 0; i < userInfos.Length; i++) {
+						LKJsonObj userInfo = userInfos [i];
+						int gatewayId = int.Parse ((string)userInfo ["gatewayId"]);
+						string maxRoleLevel = userInfo ["maxRoleLevel"].ToString ();
+						string roleCount = userInfo ["roleCount"].ToString ();
+						string roleName = userInfo ["roleName"].ToString ();
 						for (int j = 0; j < mList.serverList.Count; j++) {
 							SubServerNode subServer = mList.serverList [j] as SubServerNode;
 							if (subServer.server_ID == gatewayId) {
