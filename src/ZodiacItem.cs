@@ -75,12 +75,12 @@ public class ZodiacItem : MonoBehaviour
 			else
 			{
 				this.m_Guide = NGUITools.AddChild(base.gameObject, Resources.Load(UIPrefabDummy.GetUIPrefabPath(this.battleGuide)) as GameObject);
-				TweenPosition component = this.m_Guide.GetComponent<TweenPosition>();
-				Transform transform = this.m_Tex.transform;
+				TweenPosition tween = this.m_Guide.GetComponent<TweenPosition>();
+				Transform texTrans = this.m_Tex.transform;
 				// The arrow bobs from the texture's top edge up 40 units. For example, y=0 and
 				// scale 100 give 50 to 90. z-2 keeps it in front.
-				component.from = new Vector3(transform.localPosition.x, transform.localPosition.y + transform.localScale.y / 2f, transform.localPosition.z - 2f);
-				component.to = new Vector3(transform.localPosition.x, transform.localPosition.y + transform.localScale.y / 2f + 40f, transform.localPosition.z - 2f);
+				tween.from = new Vector3(texTrans.localPosition.x, texTrans.localPosition.y + texTrans.localScale.y / 2f, texTrans.localPosition.z - 2f);
+				tween.to = new Vector3(texTrans.localPosition.x, texTrans.localPosition.y + texTrans.localScale.y / 2f + 40f, texTrans.localPosition.z - 2f);
 			}
 		}
 	}
@@ -100,16 +100,16 @@ public class ZodiacItem : MonoBehaviour
 		{
 			this.m_SceneUIObject = NGUITools.AddChild(HeroZodiacUI.mSelf.gameObject, this.m_SceneUI);
 			this.m_SceneUIObject.transform.localPosition = new Vector3(0f, 35f, -10f);
-			SceneUI component = this.m_SceneUIObject.GetComponent<SceneUI>();
-			component.SetZodiacClick(this.Scene.Desc, delegate(int id)
+			SceneUI sceneUI = this.m_SceneUIObject.GetComponent<SceneUI>();
+			sceneUI.SetZodiacClick(this.Scene.Desc, delegate(int id)
 			{
 				if (Client.RuneMgr.CheckSceneOpened(id))
 				{
 					Client.CurrentScene.PveOne_Type = EPveOneType.E_PVE_ONE_ZODIAC;
 					Client.CurrentScene.ID = id;
-					int data = CDataMgr.GameScene.GetData<int>(Client.CurrentScene.ID, WDB_GameSceneField.CostTili);
+					int staminaCost = CDataMgr.GameScene.GetData<int>(Client.CurrentScene.ID, WDB_GameSceneField.CostTili);
 					// If stamina is short, the purchase prompt opens instead of entering battle.
-					if (Client.ClientRole.stamina.CompareTo(data) < 0)
+					if (Client.ClientRole.stamina.CompareTo(staminaCost) < 0)
 					{
 						ClientOperator.BuyStamina(true, false);
 					}
@@ -128,7 +128,7 @@ public class ZodiacItem : MonoBehaviour
 			// MaxSceneId is -1.
 			if (Client.CurrentScene.ID < Client.RuneMgr.MaxSceneId || Client.RuneMgr.MaxSceneId == -1)
 			{
-				component.SetAutoFightDelegate(delegate(int id)
+				sceneUI.SetAutoFightDelegate(delegate(int id)
 				{
 					HeroZodiacUI.mSelf.AutoFight.Open<ZodiacAutoFightUI>(delegate(ZodiacAutoFightUI fightUI)
 					{
