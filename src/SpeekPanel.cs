@@ -119,8 +119,8 @@ public class SpeekPanel : MonoBehaviour
     {
         if (Prefab != null)
         {
-            Transform transform = Prefab.transform;
-            GameObject target = GameObject.Instantiate(Prefab, transform.position, transform.rotation) as GameObject;
+            Transform prefabTrans = Prefab.transform;
+            GameObject target = GameObject.Instantiate(Prefab, prefabTrans.position, prefabTrans.rotation) as GameObject;
 
             if (m_ParentTransform == null)
             {

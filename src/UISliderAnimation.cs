@@ -43,17 +43,17 @@ public class UISliderAnimation : MonoBehaviour
 			mSprite.pivot = UIWidget.Pivot.TopLeft;
 			fval = mSlider.fullSize.x* oldval;
 			new_x = mSlider.fullSize.x* newval;
-			Transform transform = mSprite.transform;
-			Vector3 pos = transform.localPosition;
+			Transform spriteTrans = mSprite.transform;
+			Vector3 pos = spriteTrans.localPosition;
 			pos.x= mSliderSprite.transform.localPosition.x+new_x;
 			pos.y = mSliderSprite.transform.localPosition.y;
-			transform.localPosition = pos;
-			Vector3 scale = transform.localScale;
+			spriteTrans.localPosition = pos;
+			Vector3 scale = spriteTrans.localScale;
 			// The strip covers the lost span and then shrinks linearly to zero width over
 			// TweenSpeed seconds.
 			scale.x = fval-new_x;
 			scale.y = mSliderSprite.transform.localScale.y;
-			transform.localScale = scale;
+			spriteTrans.localScale = scale;
 			var scaleValue = TweenScale.Begin(changeforeground.gameObject, TweenSpeed, new Vector3(0, scale.y, 1));
 			scaleValue.method = UITweener.Method.Linear;
 		}
@@ -62,16 +62,16 @@ public class UISliderAnimation : MonoBehaviour
 			mSprite.pivot = UIWidget.Pivot.TopRight;
 			fval = mSlider.fullSize.x* oldval;
 			new_x = mSlider.fullSize.x* newval;
-			Transform transform = mSprite.transform;
-			Vector3 pos = transform.localPosition;
+			Transform spriteTrans = mSprite.transform;
+			Vector3 pos = spriteTrans.localPosition;
 			// For a leftward fill, the new edge sits fullSize.x*(1-newval) from the bar's origin.
 			pos.x= mSliderSprite.transform.localPosition.x+mSlider.fullSize.x*(1-newval);
 			pos.y = mSliderSprite.transform.localPosition.y;
-			transform.localPosition = pos;
-			Vector3 scale = transform.localScale;
+			spriteTrans.localPosition = pos;
+			Vector3 scale = spriteTrans.localScale;
 			scale.x = fval-new_x;
 			scale.y = mSliderSprite.transform.localScale.y;
-			transform.localScale = scale;
+			spriteTrans.localScale = scale;
 			var scaleValue = TweenScale.Begin(changeforeground.gameObject, TweenSpeed, new Vector3(0, scale.y, 1));
 			scaleValue.method = UITweener.Method.Linear;
 		}
