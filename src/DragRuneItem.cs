@@ -32,15 +32,15 @@ public class DragRuneItem : MonoBehaviour
         }
         else
         {
-            float num = this.target.transform.localPosition.x - this.lastLocalPostionX;
-            float num2 = Time.timeSinceLevelLoad - this.pressLastTime;
+            float moveX = this.target.transform.localPosition.x - this.lastLocalPostionX;
+            float pressSeconds = Time.timeSinceLevelLoad - this.pressLastTime;
             // Speed in local units per second; e.g. 30 units over 0.2 s gives 150, which turns a
             // page. A release in the same frame as the press divides by zero.
-            float num3 = num / num2;
-            if (Mathf.Abs(num3) > 50f)
+            float speed = moveX / pressSeconds;
+            if (Mathf.Abs(speed) > 50f)
             {
                 // Rightward swipe sends page argument 0, leftward sends 1.
-                if (num3 > 0f)
+                if (speed > 0f)
                 {
                     this.BagController.SendMessage("OnTurnPage", 0, SendMessageOptions.DontRequireReceiver);
                 }
@@ -59,21 +59,21 @@ public class DragRuneItem : MonoBehaviour
             return;
         }
         Ray ray = UICamera.lastCamera.ScreenPointToRay(UICamera.lastTouchPosition);
-        float num = 0f;
-        if (this.mPlane.Raycast(ray, out num))
+        float distance = 0f;
+        if (this.mPlane.Raycast(ray, out distance))
         {
-            Vector3 point = ray.GetPoint(num);
-            Vector3 b = point - this.mLastPos;
+            Vector3 point = ray.GetPoint(distance);
+            Vector3 step = point - this.mLastPos;
             this.mLastPos = point;
             // Only the x and y of the step decide whether to rescale it; a pure z step is applied
             // unchanged.
-            if (b.x != 0f || b.y != 0f)
+            if (step.x != 0f || step.y != 0f)
             {
-                b = this.target.InverseTransformDirection(b);
-                b.Scale(Vector3.one);
-                b = this.target.TransformDirection(b);
+                step = this.target.InverseTransformDirection(step);
+                step.Scale(Vector3.one);
+                step = this.target.TransformDirection(step);
             }
-            this.target.position += b;
+            this.target.position += step;
         }
     }
 }
