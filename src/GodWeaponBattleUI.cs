@@ -175,11 +175,11 @@ public class GodWeaponBattleUI : MonoBehaviour
         // 960 + 2 ≈ 1139.8. Narrower screens get 962, the same value the formula gives at exactly
         // 1.5.
         var clipRange = BattlePagePanel.clipRange;
-        var num = 1.5f;
-        var num2 = Screen.width / (float) Screen.height;
-        if (num2 >= num)
+        var baseAspect = 1.5f;
+        var aspect = Screen.width / (float) Screen.height;
+        if (aspect >= baseAspect)
         {
-            clipRange.z = 960f * (num2 / num) + 2f;
+            clipRange.z = 960f * (aspect / baseAspect) + 2f;
         }
         else
         {
@@ -295,13 +295,13 @@ public class GodWeaponBattleUI : MonoBehaviour
         var messageBox = new MessageBox();
         // Price is 10 per purchase already made, plus 10. None bought gives 10 and three bought
         // gives 40. It reaches 100 at nine and is capped there.
-        var num = m_GWBuySceneCount * 10 + 10;
-        if (num > 100)
+        var price = m_GWBuySceneCount * 10 + 10;
+        if (price > 100)
         {
-            num = 100;
+            price = 100;
         }
 
-        messageBox.Show(string.Format(CDataMgr.GetText(EClientText.E_CT_10415), num), gameObject, delegate
+        messageBox.Show(string.Format(CDataMgr.GetText(EClientText.E_CT_10415), price), gameObject, delegate
         {
             // The local count rises before the request is sent. The dialog then reopens with the
             // next price, so purchases chain until declined.
