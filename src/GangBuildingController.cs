@@ -41,7 +41,7 @@ public class GangBuildingController : MonoBehaviour
         }
         this.category = buildInfo.building_category;
         // The old level is kept so that only parts added by this refresh get the pop tween.
-        int num = this.level;
+        int oldLevel = this.level;
         this.level = buildInfo.building_level;
         for (int i = 0; i < this.building_parts.Length; i++)
         {
@@ -52,7 +52,7 @@ public class GangBuildingController : MonoBehaviour
             {
                 disable.DoEnable();
                 disable.gameObject.SetActive(true);
-                if (upgrade && (i >= num))
+                if (upgrade && (i >= oldLevel))
                 {
                     // Ping-pong between the current scale and 1.5 times it, in 0.5 second legs.
                     TweenScale scale = TweenScale.Begin(disable.gameObject, 0.5f, disable.gameObject.transform.localScale * 1.5f);
@@ -133,7 +133,7 @@ public class GangBuildingController : MonoBehaviour
         {
             this.result.levelMax.color = Color.white;
         }
-        int num2 = 0;
+        int cost = 0;
         if (!CDataMgr.GangBuild.GetFieldByName("money", out fieldIdx))
         {
             return;
@@ -142,16 +142,16 @@ public class GangBuildingController : MonoBehaviour
         // it stays 0 and shows "--".
         if (CDataMgr.GangBuild.GetData(this.level + 1) != null)
         {
-            num2 = CDataMgr.GangBuild.GetData<int>(this.level + 1, fieldIdx);
+            cost = CDataMgr.GangBuild.GetData<int>(this.level + 1, fieldIdx);
         }
-        this.result.requestMoney.text = num2.ToString();
-        if (num2 == 0)
+        this.result.requestMoney.text = cost.ToString();
+        if (cost == 0)
         {
             this.result.requestMoney.text = "--";
             this.result.requestMoney.color = Color.white;
             enable = false;
         }
-        else if (GangSenceController.mSelf.GangMgr.CurGang.gang_exp < num2)
+        else if (GangSenceController.mSelf.GangMgr.CurGang.gang_exp < cost)
         {
             this.result.requestMoney.color = Color.red;
             enable = false;
