@@ -56,11 +56,11 @@ public class GoddessAwardController : MonoBehaviour
     {
         // Opens the first goddess, in order 1, 2, 3, that has award data; with none, no tab is
         // selected.
-        bool flag = RefreshAward(1);
-        if (!flag)
-            flag = RefreshAward(2);
-        if (!flag)
-            flag = RefreshAward(3);
+        bool opened = RefreshAward(1);
+        if (!opened)
+            opened = RefreshAward(2);
+        if (!opened)
+            opened = RefreshAward(3);
 
         for (int i = 0; i < Tabs.Length; ++i)
         {
