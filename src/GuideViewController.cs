@@ -178,7 +178,7 @@ public class GuideViewController : MonoBehaviour
         {
             if (Client.BattleMgr.ContainsOpenedScene(sceneId))
             {
-                bool flag = true;
+                bool noMainSceneOpened = true;
                 foreach (int item in Client.QuestMgr.AcceptedQuests)
                 {
                     Quest quest = Client.QuestMgr.GetQuest(item);
@@ -187,12 +187,12 @@ public class GuideViewController : MonoBehaviour
                         int buffSecne = Client.BattleMgr.GetFirstOpenedScene(quest.Direct);
                         if (buffSecne != -1)
                         {
-                            flag = false;
+                            noMainSceneOpened = false;
                             break;
                         }
                     }
                 }
-                if (flag)
+                if (noMainSceneOpened)
                 {
                     foreach (int item in Client.QuestMgr.FinishableQuests)
                     {
@@ -202,13 +202,13 @@ public class GuideViewController : MonoBehaviour
                             int buffSecne = Client.BattleMgr.GetFirstOpenedScene(quest.Direct);
                             if (buffSecne != -1)
                             {
-                                flag = false;
+                                noMainSceneOpened = false;
                                 break;
                             }
                         }
                     }
                 }
-                if (flag)
+                if (noMainSceneOpened)
                 {
                     return false;
                 }
