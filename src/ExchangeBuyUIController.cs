@@ -371,8 +371,8 @@ public class ExchangeBuyUIController : UnityEngine.MonoBehaviour
             {
                 for (int i = 1; i < parent.childrens.Count; i++)
                 {
-                    GameObject obj22 = parent.childrens[i].tran.gameObject;
-                    obj22.SetActive(!(obj22.activeSelf && obj22.activeInHierarchy));
+                    GameObject subLabel = parent.childrens[i].tran.gameObject;
+                    subLabel.SetActive(!(subLabel.activeSelf && subLabel.activeInHierarchy));
                 }
                 LeftRadioBtnParent.mRefreshCount += 5;
             }
