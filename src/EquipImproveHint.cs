@@ -40,11 +40,11 @@ public class EquipImproveHint : MonoBehaviour
         mEquip = equip;
         EquipCell.SetItem(mEquip);
         int cmb = 0;
-        int num0 = 0;
-        int num1 = 0;
+        int wornValue0 = 0;
+        int wornValue1 = 0;
         CEquipItem orgEquip;
-        // If nothing is worn in that part, cmb, num0 and num1 stay 0, so the gains equal the new
-        // item's full values. With combat 1200 over a worn 1000, it shows +200.
+        // If nothing is worn in that part, cmb, wornValue0 and wornValue1 stay 0, so the gains equal
+        // the new item's full values. With combat 1200 over a worn 1000, it shows +200.
         CItem tempEquip = Client.Inventory.GetEquipBag().LookItem(equip.GetPartId());
 
         if (tempEquip != null)
@@ -52,15 +52,15 @@ public class EquipImproveHint : MonoBehaviour
             orgEquip = tempEquip as CEquipItem;
             cmb = orgEquip.CombatPower;
             ConstantEquipAttribOne tempOne = orgEquip.GetConstEffect0();
-            num0 = tempOne == null ? 0 : tempOne.Value;
+            wornValue0 = tempOne == null ? 0 : tempOne.Value;
             tempOne = orgEquip.GetConstEffect1();
-            num1 = tempOne == null ? 0 : tempOne.Value;
+            wornValue1 = tempOne == null ? 0 : tempOne.Value;
         }
         EquipMaskLbl.text = ColorOperation.MakeYellowColor(CDataMgr.GetText(40004) + " +" + (mEquip.CombatPower - cmb));
         ConstantEquipAttribOne effect = mEquip.GetConstEffect0();
         if (effect != null)
         {
-            Effect1Lbl.text = CDataMgr.GetPublicEffectString(effect.Effect) + ColorOperation.MakeGreenColor(": " + effect.Value + "(+" + (effect.Value - num0) + ")");
+            Effect1Lbl.text = CDataMgr.GetPublicEffectString(effect.Effect) + ColorOperation.MakeGreenColor(": " + effect.Value + "(+" + (effect.Value - wornValue0) + ")");
         }
         else 
         {
@@ -71,7 +71,7 @@ public class EquipImproveHint : MonoBehaviour
         effect = mEquip.GetConstEffect1();
         if (effect != null)
         {
-            Effect2Lbl.text = CDataMgr.GetPublicEffectString(effect.Effect) + ColorOperation.MakeGreenColor(": " + effect.Value + "(+" + (effect.Value - num1) + ")");
+            Effect2Lbl.text = CDataMgr.GetPublicEffectString(effect.Effect) + ColorOperation.MakeGreenColor(": " + effect.Value + "(+" + (effect.Value - wornValue1) + ")");
         }
         else 
         {
