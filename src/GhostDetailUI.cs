@@ -153,14 +153,14 @@ public class GhostDetailUI : MonoBehaviour
 				}
 			}
 
-			int num = 0;
+			int advancedCount = 0;
 			//七种属性各自做一下判断
 			for (int i = 0; i < m_PowerUps.Length; i++)
 			{
 				if (Client.GhostMar.IsAttrAdvanced(i, mSelfAbilityID))
 				{
 					m_PowerUps[i].SetActive(true);
-					num++;
+					advancedCount++;
 				}
 				else
 				{
@@ -169,7 +169,7 @@ public class GhostDetailUI : MonoBehaviour
 			}
 
 			// With no advanced attribute, the block moves to a fixed local position.
-			if (num == 0)
+			if (advancedCount == 0)
 			{
 				AttrParent.transform.localPosition = new Vector3(-45.5f, 12, 0);
 			}
@@ -213,8 +213,8 @@ public class GhostDetailUI : MonoBehaviour
 	{
 		// Tests bit i of status. For i=2 and status 5 (binary 101), 4 & 5 = 4 gives true. For i=1
 		// the result is 0, which gives false.
-		int flag = (1 << i);
-		int result = flag & status;
+		int bit = (1 << i);
+		int result = bit & status;
 		return result > 0;
 	}
 
