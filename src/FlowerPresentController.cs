@@ -62,20 +62,20 @@ public class FlowerPresentController : MonoBehaviour {
         UnityEngine.Debug.Log("OnUpdateTimes_daycount = " + daycount);
         if (daycount == DayCountEnum.FLOWER_PER_DAY_GET)
         {
-            int daycount1 = Client.QueryDayCountByType(DayCountEnum.FLOWER_PER_DAY_GET);
-            int num = 0;
+            int receivedToday = Client.QueryDayCountByType(DayCountEnum.FLOWER_PER_DAY_GET);
+            int receiveLimit = 0;
             if (CDataMgr.FlowerNum != null)
             {
                 // The daily receive limit is read from row 1 of the table; without the table it
                 // shows as 0.
-                num = CDataMgr.FlowerNum.GetData<int>(1, WDB_FlowerNum.AcceptNumber);
+                receiveLimit = CDataMgr.FlowerNum.GetData<int>(1, WDB_FlowerNum.AcceptNumber);
             }
-            Lbl_GetNum.text = string.Format("[{0}]{1}{2}", "00ff00", daycount1, "[-]") + "/" + num.ToString();
+            Lbl_GetNum.text = string.Format("[{0}]{1}{2}", "00ff00", receivedToday, "[-]") + "/" + receiveLimit.ToString();
         }
         if (daycount == DayCountEnum.FLOWER_PER_DAY_PRESENT)
         {
-            int daycount2 = Client.QueryDayCountByType(DayCountEnum.FLOWER_PER_DAY_PRESENT);
-            Lbl_PresentNum.text = string.Format("[{0}]{1}{2}", "00ff00", daycount2, "[-]") + "/" + FlowerManager.GetGrantFlowerNumber().ToString();
+            int presentedToday = Client.QueryDayCountByType(DayCountEnum.FLOWER_PER_DAY_PRESENT);
+            Lbl_PresentNum.text = string.Format("[{0}]{1}{2}", "00ff00", presentedToday, "[-]") + "/" + FlowerManager.GetGrantFlowerNumber().ToString();
         }
     }
 

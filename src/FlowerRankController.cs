@@ -88,18 +88,18 @@ public class FlowerRankController : MonoBehaviour {
     {
         if (daycount == DayCountEnum.FLOWER_PER_DAY_GET)
         {
-            int daycount1 = Client.QueryDayCountByType(DayCountEnum.FLOWER_PER_DAY_GET);
-            int num = 0;
+            int receivedToday = Client.QueryDayCountByType(DayCountEnum.FLOWER_PER_DAY_GET);
+            int receiveLimit = 0;
             if (CDataMgr.FlowerNum != null)
             {
-                num = CDataMgr.FlowerNum.GetData<int>(1, WDB_FlowerNum.AcceptNumber);
+                receiveLimit = CDataMgr.FlowerNum.GetData<int>(1, WDB_FlowerNum.AcceptNumber);
             }
-            Lbl_GetNum.text = string.Format("[00ff00]{0}[-]/{1}", daycount1, num);
+            Lbl_GetNum.text = string.Format("[00ff00]{0}[-]/{1}", receivedToday, receiveLimit);
         }
         if (daycount == DayCountEnum.FLOWER_PER_DAY_PRESENT)
         {
-            int daycount2 = Client.QueryDayCountByType(DayCountEnum.FLOWER_PER_DAY_PRESENT);
-            Lbl_PresentNum.text = string.Format("[00ff00]{0}[-]/{1}", daycount2, FlowerManager.GetGrantFlowerNumber());
+            int presentedToday = Client.QueryDayCountByType(DayCountEnum.FLOWER_PER_DAY_PRESENT);
+            Lbl_PresentNum.text = string.Format("[00ff00]{0}[-]/{1}", presentedToday, FlowerManager.GetGrantFlowerNumber());
         }
     }
 
