@@ -63,15 +63,15 @@ public class FriendMainCell : FriendCommonCell
         //获得等级限制
         if (CDataMgr.FlowerNum != null)
         {
-            int num = CDataMgr.FlowerNum.GetData<int>(1, WDB_FlowerNum.FlowerLevel);
-            if (Convert.ToInt32(PbFriend.level) < num)
+            int needLevel = CDataMgr.FlowerNum.GetData<int>(1, WDB_FlowerNum.FlowerLevel);
+            if (Convert.ToInt32(PbFriend.level) < needLevel)
             {
-                Client.DoTishiCentre(0, string.Format(CDataMgr.GetText(7334), num), 1); //对方 等级不足。
+                Client.DoTishiCentre(0, string.Format(CDataMgr.GetText(7334), needLevel), 1); //对方 等级不足。
                 return;
             }
-            if (Client.ClientRole.level < num)
+            if (Client.ClientRole.level < needLevel)
             {
-                Client.DoTishiCentre(0, string.Format(CDataMgr.GetText(7333), num), 1); //你  等级不足。
+                Client.DoTishiCentre(0, string.Format(CDataMgr.GetText(7333), needLevel), 1); //你  等级不足。
                 return;
 
             }
@@ -80,10 +80,10 @@ public class FriendMainCell : FriendCommonCell
             // knows who receives the flowers.
             Singleton<Client>.Instance.CurFlowerPresentRole = PbFriend.roleId;
             Singleton<Client>.Instance.CurFlowerPresentName = PbFriend.role_name;
-            net_protocol.PBInt temp = new net_protocol.PBInt();
-            temp.int_value = 0;
+            net_protocol.PBInt request = new net_protocol.PBInt();
+            request.int_value = 0;
 
-            Client.NetWork.SendNetMessage<net_protocol.PBInt>(net_protocol.NetOpcodes_C2SEnum.C2S_FLOWER_LIST, temp);
+            Client.NetWork.SendNetMessage<net_protocol.PBInt>(net_protocol.NetOpcodes_C2SEnum.C2S_FLOWER_LIST, request);
             Client.DoUINodeShow("FlowerUI", true);
         }
     }
