@@ -278,22 +278,22 @@ public class GangAuction : MonoBehaviour
         }
         if (mBidList != null && mBidList.Count > 0)
         {
-            int num = mBidList.Count;
+            int bidCount = mBidList.Count;
 
             // The first fill builds one row per bid; later refreshes reuse the existing rows,
             // cutting or adding so the row count matches the bid count.
             if(ParentTrans.childCount == 0)
             {
-                for (int i = 0; i < num; i++ )
+                for (int i = 0; i < bidCount; i++ )
                 {
                     AddAuctionRanking(i + 1, mBidList[i].bidding_price,mBidList[i].gang.gang_name);
                 } 
             }
             else
             {
-                if (num <= mBidGoList.Count)                                                   //服务器数据少于现有
+                if (bidCount <= mBidGoList.Count)                                                   //服务器数据少于现有
                 {
-                    for (int i = 0; i < num;i++ )
+                    for (int i = 0; i < bidCount;i++ )
                     {
                         AuctionRanking arank = mBidGoList[i].GetComponent<AuctionRanking>();
                         if(arank != null)
@@ -302,18 +302,18 @@ public class GangAuction : MonoBehaviour
                         }
                     }
 
-                    if (mBidGoList.Count - num > 0)
+                    if (mBidGoList.Count - bidCount > 0)
                     {
                         // Rows are removed from the end backwards so RemoveAt does not shift
                         // indexes still to be visited.
-                        for (int i = mBidGoList.Count - 1; i >= num; i--)
+                        for (int i = mBidGoList.Count - 1; i >= bidCount; i--)
                         {
                             Destroy(mBidGoList[i]);
                             mBidGoList.RemoveAt(i);
                         }
                     }
                 }
-                else if (num > mBidGoList.Count)
+                else if (bidCount > mBidGoList.Count)
                 {
                     for (int i = 0; i < mBidGoList.Count; i++)
                     {
@@ -323,7 +323,7 @@ public class GangAuction : MonoBehaviour
                             arank.SetRankData(i + 1, mBidList[i].bidding_price, mBidList[i].gang.gang_name);
                         }
                     }
-                    for (int i = mBidGoList.Count; i < num; i++)
+                    for (int i = mBidGoList.Count; i < bidCount; i++)
                     {
                         AddAuctionRanking(i + 1, mBidList[i].bidding_price, mBidList[i].gang.gang_name);
                     }
