@@ -48,18 +48,18 @@ public class GangBuildingSkillUI : MonoBehaviour
 
 	protected int GetSkillLength()
 	{
-		int num = 0;
+		int skillCount = 0;
 		int ColNum = 0;
 		// Probes columns Skill0, Skill1, ... until one is not found; a column index of 0 counts as
 		// not found. If Skill0 to Skill2 exist and Skill3 does not, this returns 3.
-		CDataMgr.BuildDescSkill.GetFieldByName($"Skill{num:d}", out ColNum);
+		CDataMgr.BuildDescSkill.GetFieldByName($"Skill{skillCount:d}", out ColNum);
 		while (ColNum > 0)
 		{
-			num++;
+			skillCount++;
 			ColNum = 0;
-			CDataMgr.BuildDescSkill.GetFieldByName($"Skill{num:d}", out ColNum);
+			CDataMgr.BuildDescSkill.GetFieldByName($"Skill{skillCount:d}", out ColNum);
 		}
-		return num;
+		return skillCount;
 	}
 
 	public void InitUI()
@@ -104,7 +104,7 @@ public class GangBuildingSkillUI : MonoBehaviour
 		// panel is not redrawn.
 		m_CurskillID = skillID;
 		// Stays 0 if the player's building list has no entry for this skill.
-		int num = 0;
+		int skillLevel = 0;
 		if ((UnityEngine.Object)GangSenceController.mSelf == (UnityEngine.Object)null || GangSenceController.mSelf.GangMgr == null || GangSenceController.mSelf.GangMgr.BuildingList == null || GangSenceController.mSelf.GangMgr.BuildingList.skills == null)
 		{
 			return;
@@ -114,31 +114,31 @@ public class GangBuildingSkillUI : MonoBehaviour
 		{
 			if (GangSenceController.mSelf.GangMgr.BuildingList.skills[i].skill_id == skillID)
 			{
-				num = GangSenceController.mSelf.GangMgr.BuildingList.skills[i].level;
+				skillLevel = GangSenceController.mSelf.GangMgr.BuildingList.skills[i].level;
 			}
 		}
 		// The level cap grows with the building: at building level 3 it is 3 * 10 = 30.
-		CurSkillName.text = CDataMgr.Skills.GetData<string>(skillID, WDB_SkillTableField.Skill_Name) + " " + $"[6fff21]{num:d}[-]/{buildingLevel * maxLevel:d}";
+		CurSkillName.text = CDataMgr.Skills.GetData<string>(skillID, WDB_SkillTableField.Skill_Name) + " " + $"[6fff21]{skillLevel:d}[-]/{buildingLevel * maxLevel:d}";
 		CurSkillLevel.text = string.Empty;
-		string data = CDataMgr.Skills.GetData<string>(skillID, WDB_SkillTableField.Desc);
+		string desc = CDataMgr.Skills.GetData<string>(skillID, WDB_SkillTableField.Desc);
 		// The description must contain a '#'; the text before it is the attribute line and the
 		// text after it is the description.
-		string[] array = data.Split('#');
-		CurSkillAttr.text = array[0];
-		CurSkillDesc.text = array[1];
+		string[] descParts = desc.Split('#');
+		CurSkillAttr.text = descParts[0];
+		CurSkillDesc.text = descParts[1];
 		int contribution = GangSenceController.mSelf.GangMgr.Me.gang_contribution;
-		int data2 = CDataMgr.Skills.GetData<int>(skillID, WDB_SkillTableField.UnLock);
-		int data3 = CDataMgr.Skills.GetData<int>(skillID, WDB_SkillTableField.Level_V);
+		int unlockLevel = CDataMgr.Skills.GetData<int>(skillID, WDB_SkillTableField.UnLock);
+		int levelStep = CDataMgr.Skills.GetData<int>(skillID, WDB_SkillTableField.Level_V);
 		// The required player level rises per skill level. With UnLock 5, Level_V 2 and level 3,
 		// this gives 5 + 3*2 = 11.
-		NeedLevel.text = $"{data2 + num * data3}";
-		int data4 = CDataMgr.Skills.GetData<int>(skillID, WDB_SkillTableField.Honor);
+		NeedLevel.text = $"{unlockLevel + skillLevel * levelStep}";
+		int honorType = CDataMgr.Skills.GetData<int>(skillID, WDB_SkillTableField.Honor);
 		int ColNum = -1;
-		CDataMgr.Cost.GetFieldByName("Honor_" + data4, out ColNum);
-		int data5 = CDataMgr.Skills.GetData<int>(skillID, WDB_SkillTableField.Contribution);
-		CDataMgr.Cost.GetFieldByName("Contribution_" + data5, out ColNum);
-		// Row num + 1 holds the cost of the next level.
-		NeedProffer.text = TextColor(CDataMgr.Cost.GetData<int>(num + 1, ColNum), contribution) + "/" + contribution;
+		CDataMgr.Cost.GetFieldByName("Honor_" + honorType, out ColNum);
+		int contributionType = CDataMgr.Skills.GetData<int>(skillID, WDB_SkillTableField.Contribution);
+		CDataMgr.Cost.GetFieldByName("Contribution_" + contributionType, out ColNum);
+		// Row skillLevel + 1 holds the cost of the next level.
+		NeedProffer.text = TextColor(CDataMgr.Cost.GetData<int>(skillLevel + 1, ColNum), contribution) + "/" + contribution;
 	}
 
 	private string TextColor(int num, int judgeNum)
