@@ -105,7 +105,7 @@ public class GangBuildingSkillUI : MonoBehaviour
 		m_CurskillID = skillID;
 		// Stays 0 if the player's building list has no entry for this skill.
 		int skillLevel = 0;
-		if ((UnityEngine.Object)GangSenceController.mSelf == (UnityEngine.Object)null || GangSenceController.mSelf.GangMgr == null || GangSenceController.mSelf.GangMgr.BuildingList == null || GangSenceController.mSelf.GangMgr.BuildingList.skills == null)
+		if (GangSenceController.mSelf == null || GangSenceController.mSelf.GangMgr == null || GangSenceController.mSelf.GangMgr.BuildingList == null || GangSenceController.mSelf.GangMgr.BuildingList.skills == null)
 		{
 			return;
 		}
