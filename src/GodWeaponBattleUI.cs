@@ -51,19 +51,19 @@ public class GodWeaponBattleUI : MonoBehaviour
     private void RefreshBack()
     {
         Back.material.mainTexture = Back.AysnLoadTex("Textures/UITexture/GodWeapon/backgodarm", ".png");
-        var component = Back.GetComponent<AutoSize>();
-        if (component == null)
+        var autoSize = Back.GetComponent<AutoSize>();
+        if (autoSize == null)
         {
-            component = Back.gameObject.AddComponent<AutoSize>();
+            autoSize = Back.gameObject.AddComponent<AutoSize>();
         }
 
-        if (component != null)
+        if (autoSize != null)
         {
             // A UIRoot and a UICamera must exist in the scene, or this throws.
             var uiroot = FindObjectOfType(typeof(UIRoot)) as UIRoot;
             var uicamera = FindObjectOfType(typeof(UICamera)) as UICamera;
-            component.cam = uicamera.camera;
-            component.root = uiroot.gameObject.transform;
+            autoSize.cam = uicamera.camera;
+            autoSize.root = uiroot.gameObject.transform;
         }
     }
 
@@ -80,21 +80,21 @@ public class GodWeaponBattleUI : MonoBehaviour
     // Token: 0x06003C2E RID: 15406 RVA: 0x002815B0 File Offset: 0x0027F9B0
     public void AddBar(Barrier bar, GameObject parent)
     {
-        var original =
+        var flagPrefab =
             (GameObject) Resources.Load("Prefab/UI/GodWeaponBattle/GodWeaponFlag", typeof(GameObject));
-        var gameObject =
-            (GameObject) Instantiate(original, original.transform.position, original.transform.rotation);
-        if (gameObject != null)
+        var flagGo =
+            (GameObject) Instantiate(flagPrefab, flagPrefab.transform.position, flagPrefab.transform.rotation);
+        if (flagGo != null)
         {
-            gameObject.transform.parent = parent.transform;
+            flagGo.transform.parent = parent.transform;
             // The flag sits at the bar's Xsitz/Ysitz at z -5. Arrows for the bar's scene are added
             // after it.
-            gameObject.transform.localPosition = new Vector3(bar.Xsitz, bar.Ysitz, -5f);
-            gameObject.transform.localScale = new Vector3(1f, 1f, 0f);
-            var component = gameObject.GetComponent<GodWeaponFlag>();
-            if (component != null)
+            flagGo.transform.localPosition = new Vector3(bar.Xsitz, bar.Ysitz, -5f);
+            flagGo.transform.localScale = new Vector3(1f, 1f, 0f);
+            var weaponFlag = flagGo.GetComponent<GodWeaponFlag>();
+            if (weaponFlag != null)
             {
-                component.Init(this.gameObject, bar);
+                weaponFlag.Init(this.gameObject, bar);
             }
 
             AddArrow(bar.SceneID, parent);
@@ -104,29 +104,29 @@ public class GodWeaponBattleUI : MonoBehaviour
     // Token: 0x06003C2F RID: 15407 RVA: 0x002816B4 File Offset: 0x0027FAB4
     public void AddArrow(BarrierArrow arr, GameObject parent)
     {
-        var original =
+        var arrowPrefab =
             (GameObject) Resources.Load("Prefab/UI/GodWeaponBattle/GodWeaponArrow", typeof(GameObject));
-        var gameObject =
-            (GameObject) Instantiate(original, original.transform.position, original.transform.rotation);
-        if (gameObject != null)
+        var arrow =
+            (GameObject) Instantiate(arrowPrefab, arrowPrefab.transform.position, arrowPrefab.transform.rotation);
+        if (arrow != null)
         {
-            gameObject.transform.parent = parent.transform;
-            gameObject.transform.localPosition = new Vector3(arr.Arrow.x, arr.Arrow.y, 0f);
-            gameObject.transform.localScale = new Vector3(1f, 1f, 0f);
+            arrow.transform.parent = parent.transform;
+            arrow.transform.localPosition = new Vector3(arr.Arrow.x, arr.Arrow.y, 0f);
+            arrow.transform.localScale = new Vector3(1f, 1f, 0f);
             // The arrow is rotated by X1sitz degrees about z. Turn multiplies the x scale, so Turn
             // -1 gives x scale -1, a horizontal mirror.
-            gameObject.transform.localEulerAngles = new Vector3(0f, 0f, arr.X1sitz);
-            var x = gameObject.transform.localScale.x * arr.Turn;
-            var y = gameObject.transform.localScale.y;
-            var z = gameObject.transform.localScale.z;
-            gameObject.transform.localScale = new Vector3(x, y, z);
+            arrow.transform.localEulerAngles = new Vector3(0f, 0f, arr.X1sitz);
+            var x = arrow.transform.localScale.x * arr.Turn;
+            var y = arrow.transform.localScale.y;
+            var z = arrow.transform.localScale.z;
+            arrow.transform.localScale = new Vector3(x, y, z);
             // Arrows with State 0 use the "arrow_card_no" sprite.
             if (arr.State == 0)
             {
-                var componentInChildren = gameObject.GetComponentInChildren<UISprite>();
-                if (componentInChildren != null)
+                var sprite = arrow.GetComponentInChildren<UISprite>();
+                if (sprite != null)
                 {
-                    componentInChildren.spriteName = "arrow_card_no";
+                    sprite.spriteName = "arrow_card_no";
                 }
             }
         }
@@ -138,12 +138,12 @@ public class GodWeaponBattleUI : MonoBehaviour
         // With no map or no entry for the scene, no arrows are added.
         if (Client.GWBattleMgr.BarierArr != null && Client.GWBattleMgr.BarierArr.ContainsKey(SceneID))
         {
-            var arrayList = (ArrayList) Client.GWBattleMgr.BarierArr[SceneID];
-            if (arrayList != null)
+            var arrows = (ArrayList) Client.GWBattleMgr.BarierArr[SceneID];
+            if (arrows != null)
             {
-                for (var i = 0; i < arrayList.Count; i++)
+                for (var i = 0; i < arrows.Count; i++)
                 {
-                    AddArrow((BarrierArrow) arrayList[i], parent);
+                    AddArrow((BarrierArrow) arrows[i], parent);
                 }
             }
         }
@@ -152,17 +152,17 @@ public class GodWeaponBattleUI : MonoBehaviour
     // Token: 0x06003C31 RID: 15409 RVA: 0x002818F0 File Offset: 0x0027FCF0
     public void AddPage(int BattleType, int pageSize)
     {
-        var gameObject = UIAddPage.AddOnePage(PageController, BattleUIPrefab, pageSize);
-        var component = gameObject.GetComponent<GodWeaponBattlePage>();
-        if (component != null && Client.GWBattleMgr.BarierDic != null &&
+        var page = UIAddPage.AddOnePage(PageController, BattleUIPrefab, pageSize);
+        var battlePage = page.GetComponent<GodWeaponBattlePage>();
+        if (battlePage != null && Client.GWBattleMgr.BarierDic != null &&
             Client.GWBattleMgr.BarierDic.ContainsKey(BattleType))
         {
-            var arrayList = (ArrayList) Client.GWBattleMgr.BarierDic[BattleType];
-            if (arrayList != null)
+            var bars = (ArrayList) Client.GWBattleMgr.BarierDic[BattleType];
+            if (bars != null)
             {
-                for (var i = 0; i < arrayList.Count; i++)
+                for (var i = 0; i < bars.Count; i++)
                 {
-                    AddBar((Barrier) arrayList[i], component.BarrierParent);
+                    AddBar((Barrier) bars[i], battlePage.BarrierParent);
                 }
             }
         }
@@ -266,13 +266,13 @@ public class GodWeaponBattleUI : MonoBehaviour
     {
         // The node is shown first so the lookup by name can find it.
         Client.DoUINodeShow("ThroneSceneUI", true);
-        var gameObject = GameObject.Find("ThroneSceneUI");
-        if (gameObject != null)
+        var throneUI = GameObject.Find("ThroneSceneUI");
+        if (throneUI != null)
         {
-            var componentInChildren = gameObject.GetComponentInChildren<GodWeaponSceneInfo>();
-            if (componentInChildren != null)
+            var sceneInfo = throneUI.GetComponentInChildren<GodWeaponSceneInfo>();
+            if (sceneInfo != null)
             {
-                componentInChildren.Init(bar);
+                sceneInfo.Init(bar);
             }
         }
     }
