@@ -64,10 +64,10 @@ public class ItemCellProto : MonoBehaviour
 		if (this.m_LableItemCount == null)
 		{
 			// The first UILabel found, including inactive children, is cached as the count label.
-			UILabel[] componentsInChildren = base.GetComponentsInChildren<UILabel>(true);
-			if (componentsInChildren.Length > 0)
+			UILabel[] labels = base.GetComponentsInChildren<UILabel>(true);
+			if (labels.Length > 0)
 			{
-				this.m_LableItemCount = componentsInChildren[0];
+				this.m_LableItemCount = labels[0];
 			}
 		}
 		if (this.m_LableItemCount != null)
@@ -135,30 +135,30 @@ public class ItemCellProto : MonoBehaviour
 
 	public void SetItemBackSpriteColor()
 	{
-		UISprite[] componentsInChildren = base.gameObject.GetComponentsInChildren<UISprite>();
+		UISprite[] sprites = base.gameObject.GetComponentsInChildren<UISprite>();
 		// Only the last sprite is tinted, and only when the cell has more than one sprite. With no
 		// proto, quality colour index 2 is used.
-		if (componentsInChildren != null && componentsInChildren.Length > 1)
+		if (sprites != null && sprites.Length > 1)
 		{
 			if (this.wk == null)
 			{
-				componentsInChildren[componentsInChildren.Length - 1].color = CItemProto.QualityColor[2];
+				sprites[sprites.Length - 1].color = CItemProto.QualityColor[2];
 			}
 			else
 			{
-				componentsInChildren[componentsInChildren.Length - 1].color = this.wk.GetQuatityColor();
+				sprites[sprites.Length - 1].color = this.wk.GetQuatityColor();
 			}
 		}
 	}
 
 	public void DisPlayCell(bool bEnable)
 	{
-		BoxCollider component = base.gameObject.GetComponent<BoxCollider>();
-		if (component != null)
+		BoxCollider boxCollider = base.gameObject.GetComponent<BoxCollider>();
+		if (boxCollider != null)
 		{
 			// NGUI sends OnClick only to objects with an enabled collider, so disabling it stops
 			// tooltips from this cell.
-			component.enabled = bEnable;
+			boxCollider.enabled = bEnable;
 		}
 	}
 
@@ -190,8 +190,8 @@ public class ItemCellProto : MonoBehaviour
 				Vector3 position = base.transform.position;
 				// Half the cell's x scale is passed along with its position to place the shop
 				// tooltip.
-				float d = base.transform.localScale.x / 2f;
-				Client.DoShopItemTooltips(this.wk, position, d);
+				float halfScaleX = base.transform.localScale.x / 2f;
+				Client.DoShopItemTooltips(this.wk, position, halfScaleX);
 			}
 			else
 			{
@@ -213,11 +213,11 @@ public class ItemCellProto : MonoBehaviour
 				{
 					return true;
 				}
-				UISprite component = this.m_Image.gameObject.GetComponent<UISprite>();
+				UISprite sprite = this.m_Image.gameObject.GetComponent<UISprite>();
 				UITexture tex = null;
-				if (component != null)
+				if (sprite != null)
 				{
-					Client.DoItemTooltips(this.wk, component.gameObject);
+					Client.DoItemTooltips(this.wk, sprite.gameObject);
 				}
 				else
 				{
@@ -279,8 +279,8 @@ public class ItemCellProto : MonoBehaviour
 		{
 			return false;
 		}
-		UISprite component = base.gameObject.GetComponentsInChildren<UISprite>()[0];
-		Client.DoCustomItemToolTips(this.wk, component.gameObject, this.DoAddDiamondDistillToolTipsBtn());
+		UISprite sprite = base.gameObject.GetComponentsInChildren<UISprite>()[0];
+		Client.DoCustomItemToolTips(this.wk, sprite.gameObject, this.DoAddDiamondDistillToolTipsBtn());
 		return true;
 	}
 
@@ -295,8 +295,8 @@ public class ItemCellProto : MonoBehaviour
 		{
 			return false;
 		}
-		UISprite component = base.gameObject.GetComponentsInChildren<UISprite>()[0];
-		Client.DoCustomItemToolTips(cItem, component.gameObject, this.DoAddEquipRefactorTipsBtn());
+		UISprite sprite = base.gameObject.GetComponentsInChildren<UISprite>()[0];
+		Client.DoCustomItemToolTips(cItem, sprite.gameObject, this.DoAddEquipRefactorTipsBtn());
 		return true;
 	}
 
@@ -321,8 +321,8 @@ public class ItemCellProto : MonoBehaviour
 		{
 			return false;
 		}
-		UISprite component = base.gameObject.GetComponentsInChildren<UISprite>()[0];
-		Client.DoCustomItemToolTips(cItem, component.gameObject, this.DoAddEquipToolTipsBtn());
+		UISprite sprite = base.gameObject.GetComponentsInChildren<UISprite>()[0];
+		Client.DoCustomItemToolTips(cItem, sprite.gameObject, this.DoAddEquipToolTipsBtn());
 		return true;
 	}
 
@@ -344,8 +344,8 @@ public class ItemCellProto : MonoBehaviour
 	{
 		if (this.wk.GetFunction() == 523)
 		{
-			UISprite component = base.gameObject.GetComponentsInChildren<UISprite>()[0];
-			Client.DoCustomItemToolTips(this.wk, component.gameObject, this.DoAddTransferToolTips());
+			UISprite sprite = base.gameObject.GetComponentsInChildren<UISprite>()[0];
+			Client.DoCustomItemToolTips(this.wk, sprite.gameObject, this.DoAddTransferToolTips());
 			return true;
 		}
 		return false;
@@ -440,11 +440,11 @@ public class ItemCellProto : MonoBehaviour
 	{
 		if (this.wk != null)
 		{
-			UISprite component = this.m_Image.gameObject.GetComponent<UISprite>();
+			UISprite sprite = this.m_Image.gameObject.GetComponent<UISprite>();
 			UITexture tex = null;
-			if (component != null)
+			if (sprite != null)
 			{
-				Client.DoCustomItemToolTips(this.wk, component.gameObject, tipsBtns);
+				Client.DoCustomItemToolTips(this.wk, sprite.gameObject, tipsBtns);
 			}
 			else
 			{
