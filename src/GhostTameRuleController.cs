@@ -44,8 +44,8 @@ public class GhostTameRuleController : MonoBehaviour
 		GameObject go_CellPrefab = Resources.Load("Prefab/UI/Ghost/GhostTameRuleCell", typeof(GameObject)) as GameObject;
 		if (go_CellPrefab != null)
 		{
-			Transform transform = go_CellPrefab.transform;
-			GameObject go_Child = (GameObject)GameObject.Instantiate(go_CellPrefab, transform.position,transform.rotation);
+			Transform prefabTrans = go_CellPrefab.transform;
+			GameObject go_Child = (GameObject)GameObject.Instantiate(go_CellPrefab, prefabTrans.position,prefabTrans.rotation);
 			if (go_Child != null)
 			{
 				go_Child.transform.parent = ParentGo.transform;
