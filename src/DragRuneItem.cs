@@ -25,10 +25,10 @@ public class DragRuneItem : MonoBehaviour
             this.mLastPos = UICamera.lastHit.point;
             this.pressLastTime = Time.timeSinceLevelLoad;
             this.lastLocalPostionX = this.target.transform.localPosition.x;
-            Transform transform = UICamera.lastCamera.transform;
+            Transform camTrans = UICamera.lastCamera.transform;
             // Plane through the hit point facing the camera, so later drag rays land at the same
             // depth as the press.
-            this.mPlane = new Plane(transform.rotation * Vector3.back, this.mLastPos);
+            this.mPlane = new Plane(camTrans.rotation * Vector3.back, this.mLastPos);
         }
         else
         {
