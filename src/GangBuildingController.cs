@@ -171,15 +171,15 @@ public class GangBuildingController : MonoBehaviour
         // is enabled and wired to send the upgrade.
         if (!enable)
         {
-            UIImageButton component = this.result.ok_btn.gameObject.GetComponent<UIImageButton>();
-            component.enable = false;
+            UIImageButton okButton = this.result.ok_btn.gameObject.GetComponent<UIImageButton>();
+            okButton.enable = false;
             Button.SetDelegateToButton(this.result.ok_btn.gameObject, delegate {
             });
         }
         else
         {
-            UIImageButton button2 = this.result.ok_btn.gameObject.GetComponent<UIImageButton>();
-            button2.enable = true;
+            UIImageButton okButton = this.result.ok_btn.gameObject.GetComponent<UIImageButton>();
+            okButton.enable = true;
             Button.SetDelegateToButton(this.result.ok_btn.gameObject, delegate {
                 this.SendUpgradeBuinding();
             });
