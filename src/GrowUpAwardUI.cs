@@ -53,7 +53,7 @@ public class GrowUpAwardUI : MonoBehaviour
             if (line == null)
                 continue;
 
-            int id = line.GetData<int>((int)WDB_GrowUpField.ID);
+            int id = line.GetData<int>(WDB_GrowUpField.ID);
             // The status list holds claimed reward IDs. Those rows are left out here, so a claimed
             // row only shows as claimed while it stays listed after its gain.
             if (status.Contains(id))

@@ -39,9 +39,9 @@ public class GrowUpCell : BaseTableViewCell
 
 	public void SetItemData(WDBSheetLine line, int flag)
 	{
-		desc.text = line.GetData<string>((int)WDB_BattleReward.Desc);
+		desc.text = line.GetData<string>(WDB_BattleReward.Desc);
 
-        id = line.GetData<int>((int)WDB_BattleReward.ID);
+        id = line.GetData<int>(WDB_BattleReward.ID);
 		m_AwardItem.AddItem(line, items, 2, 3);
 		// The shared claimed list overrides the flag, so a row claimed after the list was built
 		// still shows as claimed.
