@@ -10,11 +10,11 @@ public class EffectNode
   public float fLength = 0.0f;
   public int EffectId = 0;
   public string strAnimationName = string.Empty;
-  public SpriteRenderer renderer = (SpriteRenderer) null;
-  public string BindAnimCompName = (string) null;
+  public SpriteRenderer renderer = null;
+  public string BindAnimCompName = null;
   public float fOffsetX = 0.0f;
   public float fOffsetY = 0.0f;
-  public SpriteAnimation animation = (SpriteAnimation) null;
-  public EffectControl CEffect = (EffectControl) null;
+  public SpriteAnimation animation = null;
+  public EffectControl CEffect = null;
   public bool Working = false;
 }

@@ -236,7 +236,7 @@ public class GhostMergeUI : MonoBehaviour {
                 {
                     // The send runs only on confirm and uses the ids held at that moment.
                     CClientSendMessage.SendSoulMerge(m_ItemIDs, Client.GhostMar.ViewItemID);
-                }, (MessageBox.OnCancel)null);
+                }, null);
             }
             else
             {
