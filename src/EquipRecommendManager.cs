@@ -10,7 +10,7 @@ public static class EquipRecommendManager
    public static bool IsThereEquipCanRecommend()
    {
        CContainer equipBag = Client.Inventory.GetEquipBag();
-       for (int partId = 0; partId < (int)EquipSlot.MAX; partId++)
+       for (int partId = 0; partId < EquipSlot.MAX; partId++)
        {
            CItem ItemData = equipBag.LookItem(partId);
 

@@ -88,7 +88,7 @@ public class ExchangeItemCell : UnityEngine.MonoBehaviour
     {
         TimeSpan ts = new TimeSpan(0, 0, timeLeft);
         // Days are folded into hours, so 90000 seconds gives 25:0:0.
-        return string.Format(mTimeFormate, (ts.Days*24+ts.Hours).ToString(), ts.Minutes.ToString(), ((int)ts.Seconds).ToString());
+        return string.Format(mTimeFormate, (ts.Days*24+ts.Hours).ToString(), ts.Minutes.ToString(), ts.Seconds.ToString());
     }
     /// <summary>
     /// Counts down from the value set with the data; updates start after the first second and stop

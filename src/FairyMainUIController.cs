@@ -47,7 +47,7 @@ public class FairyMainUIController : MonoBehaviour
             GameObject fairyGo = NGUITools.AddChild(m_FairyParent, m_FairyPrefab);
             // Three columns, 298 apart, rows 181 down; e.g. index 4 sits at (0, 0, 0).
             Vector3 pos = m_FirstCellPos + 
-                new Vector3(298 * (i % 3),-181 * (int)(i/3),0);
+                new Vector3(298 * (i % 3),-181 * (i/3),0);
             fairyGo.transform.localPosition = pos;
             GameObjectOperator.SetGameObjectActive(fairyGo);
             fairyGo.GetComponent<FairyInfoCell>().SetFairyInfo(fairy);

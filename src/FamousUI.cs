@@ -35,7 +35,7 @@ public class FamousUI : MonoBehaviour {
         foreach(PBStatue item in Client.CityStatus)
         {
             GameObject page = null;
-            int season = (int )item.season;
+            int season = item.season;
             if(mPageDic.ContainsKey(season))
             {
                 mPageDic.TryGetValue(season, out page);
@@ -67,7 +67,7 @@ public class FamousUI : MonoBehaviour {
                 cell.transform.localPosition = new Vector3(-280 + cells.Length * 280, 0, 0);
 
                 AreaCellUI areaCell = cell.GetComponent<AreaCellUI>();
-                areaCell.SetData((int)item.area, item.gateway_name, item.role_name, item.occupation);
+                areaCell.SetData(item.area, item.gateway_name, item.role_name, item.occupation);
   
            }
         }

@@ -242,7 +242,7 @@ public class GWBattleManager
             bool isOk = true;
             for (int i = 0; i < bar.ParentNum.Count; ++i)
             {
-                int id = (int)bar.ParentNum[i];
+                int id = bar.ParentNum[i];
                 if (!mGodWeaponList.pass_scene.Contains(id))
                 {
                     isOk = false;

@@ -158,7 +158,7 @@ public class GangGvGConroller : MonoBehaviour
         curReq = req;
         // Order matters. The member list sorts req.item by status, then the rank list sorts the
         // same list by kills. curReq shares that list, so it ends up in kill order.
-        SetRemainTime(req.on, req.room_close, (int)req.ready_left_second);
+        SetRemainTime(req.on, req.room_close, req.ready_left_second);
         RefreshMemberList(req);
         RefreshRankList(req);
     }

@@ -33,7 +33,7 @@ public class GangInfoController : MonoBehaviour
     public void SetData(net_protocol.PBGang gang, bool isApplied, bool isSelected)
     {
         // Kept so ChangedToApplied can match the gang id broadcast by the parent controller.
-        mCurrGangId = (long)gang.gang_id;
+        mCurrGangId = gang.gang_id;
         //排名
         labelSort.text = (index + 1).ToString();
         //名称

@@ -164,7 +164,7 @@ public class GangInfoGetControler : MonoBehaviour, ILKUITableViewDataSourceInter
             //判断是否是已申请状态
             bool isAppliedStatu = GangSenceController.mSelf.GangMgr.HaveApplyThisGang(gangItemData.gang_id) ? true : false;
             //判断是否为选中状态
-            bool isSelected = this.mCurrGangID == (long)gangItemData.gang_id ? true : false;
+            bool isSelected = this.mCurrGangID == gangItemData.gang_id ? true : false;
             gangCon.SetData(gangItemData, isAppliedStatu, isSelected);
             gangCon.ParentController = this;
         }

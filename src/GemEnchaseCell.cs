@@ -60,7 +60,7 @@ public class GemEnchaseCell : ItemCell
 			int cost = CDataMgr.Gem_Open.GetData<int>(unuserIndex + 1, WDB_Gem_Open.CostItem);
 			// The cost item may sit in several stacks, so quantities are summed over the whole
 			// normal bag.
-			for (int i = 0; i < (int)(bag.GetCapability()); i++)
+			for (int i = 0; i < bag.GetCapability(); i++)
 			{
 				if (bag.LookItem(i) == null)///若该格没有物品，则不执行下面内容
 				{

@@ -216,7 +216,7 @@ public class GhostAccretaAwardUIController : MonoBehaviour
         {
             // Only item awards show the count (value2). The other types show the amount (value1).
             retStr +=(string)CDataMgr.Item.GetData(((int)value1), CItemTableField.ItemName) +
-            string.Format("[{0:s}]{1:d}{2:s}", "6fff21", (" +" + ((int)value2).ToString()), "[-]");
+            string.Format("[{0:s}]{1:d}{2:s}", "6fff21", (" +" + value2.ToString()), "[-]");
         }
         else if (type == (int)EAwardType.E_AWARD_SOUL)
         {

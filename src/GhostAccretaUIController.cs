@@ -91,9 +91,9 @@ public class GhostAccretaUIController : MonoBehaviour
                 int CurCount = 3;
                 foreach (PBCount getPBDayCount in (Singleton<Client>.Instance.m_HeroDayCountList))
                 {
-                    if (((int)getPBDayCount.id) == line.GetData<int>(WDB_GhostAttachesField.AttachesSence))
+                    if (getPBDayCount.id == line.GetData<int>(WDB_GhostAttachesField.AttachesSence))
                     {
-                        CurCount = (getPBDayCount == null) ? 3 : (int)getPBDayCount.count;
+                        CurCount = (getPBDayCount == null) ? 3 : getPBDayCount.count;
                     }
                 }
 
@@ -163,11 +163,11 @@ public class GhostAccretaUIController : MonoBehaviour
         mCurTotleTimes = 0;
         foreach (PBDayCount getpbDayCount in (Singleton<Client>.Instance.m_DayCountList))
         {
-            if (((int)getpbDayCount.type) == ((int)EDayPlayType.E_DAYPLAY_SOUL_POSSESS))
+            if (getpbDayCount.type == ((int)EDayPlayType.E_DAYPLAY_SOUL_POSSESS))
             {
                 // The possession day count holds tries already used. The remaining count is
                 // computed below.
-                mCurTotleTimes = getpbDayCount == null ? mCurTotleTimes : (int)getpbDayCount.count;
+                mCurTotleTimes = getpbDayCount == null ? mCurTotleTimes : getpbDayCount.count;
                 break;
             }
         }

@@ -268,7 +268,7 @@ public class GodWeaponSceneInfo : MonoBehaviour {
         if (type == (int)net_protocol.EAwardType.EAT_GODWEAPON_ITEM)
         {
             // For item rewards, value1 is the item id and value2 is the count.
-            RetVal1 += ((string)CDataMgr.Item.GetData(((int)value1), CItemTableField.ItemName) + string.Format("[{0:s}]{1:d}{2:s}", "6fff21", " +" + ((int)value2).ToString(), "[-]"));
+            RetVal1 += ((string)CDataMgr.Item.GetData(((int)value1), CItemTableField.ItemName) + string.Format("[{0:s}]{1:d}{2:s}", "6fff21", " +" + value2.ToString(), "[-]"));
         }
 
         if (type == (int)net_protocol.EAwardType.EAT_PLAYER_MONEY)

@@ -207,7 +207,7 @@ public class HelpInfoCellNew : MonoBehaviour
         // Lines hold exactly WordsPerLine characters; any remainder becomes a shorter last line.
         // Example: 19 characters gives 8, 8 and 3, so lineCount is 3.
         int lastLineWords = strDesc.Length % WordsPerLine;
-        int lineCount = (int)strDesc.Length / WordsPerLine + (lastLineWords == 0 ? 0 : 1);
+        int lineCount = strDesc.Length / WordsPerLine + (lastLineWords == 0 ? 0 : 1);
         StringBuilder sb = new StringBuilder();
         for (int i = 0; i < lineCount; ++i)
         {
