@@ -17,7 +17,7 @@ public class DiamondBreakBagController : EquipBaseBagController
     {
         List<int> gemTypes = GetGemTypesCanChange();
         List<CItem> onlyCanChanableItems = new List<CItem>();
-        CContainer gemBag = (CContainer)Client.Inventory.GetGemBag();
+        CContainer gemBag = Client.Inventory.GetGemBag();
         for (int i = 0; i < gemBag.Items.Count; i++)
         {
             // Empty bag slots are skipped.

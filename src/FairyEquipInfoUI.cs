@@ -71,20 +71,20 @@ public class FairyEquipInfoUI : MonoBehaviour
         // If the fairy already has something in this slot the button just closes.
         if (Singleton<Client>.Instance.FairyMgr.GetFairy(mFairyId).EquipPoss.Contains(mPos))
         {
-            ((UILabel)m_MessageBtn.GetComponentInChildren<UILabel>()).text = CDataMgr.GetText(4);
+            m_MessageBtn.GetComponentInChildren<UILabel>().text = CDataMgr.GetText(4);
             m_MessageBtn.functionName = "OnClose";
             yield break;
         }
         // With any copies owned the button equips, and with none it leads to obtaining the item.
         if (countHave > 0)
         {
-            ((UILabel)m_MessageBtn.GetComponentInChildren<UILabel>()).text = CDataMgr.GetText(201);
+            m_MessageBtn.GetComponentInChildren<UILabel>().text = CDataMgr.GetText(201);
             m_MessageBtn.functionName = "OnEquipBtn";
 
         }
         else
         {
-            ((UILabel)m_MessageBtn.GetComponentInChildren<UILabel>()).text = CDataMgr.GetText(47114);
+            m_MessageBtn.GetComponentInChildren<UILabel>().text = CDataMgr.GetText(47114);
             m_MessageBtn.functionName = "OnGetBtn";
         }
     }

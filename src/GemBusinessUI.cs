@@ -76,7 +76,7 @@ public class GemBusinessUI : MonoBehaviour
         m_NeedDiamond.text = string.Format(CDataMgr.GetText(EClientText.E_CT_3038), CPlayerConfig.GemBusinessRefreshNum);
         foreach (var item in Client.GangShopList)
         {
-            GameObject efSlotItem = NGUITools.AddChild(gameObject, m_ShopCellPrefab) as GameObject;
+            GameObject efSlotItem = NGUITools.AddChild(gameObject, m_ShopCellPrefab);
             // shop_pos is 1-based in a three-column grid: pos 5 gives column 1, row 1, so x = posX
             // + offsetX and y = posY - offsetY.
             efSlotItem.transform.localPosition = new Vector3(posX + (offsetX * ((item.shop_pos - 1) % 3)), posY - (offsetY * ((item.shop_pos - 1) / 3)), 0);

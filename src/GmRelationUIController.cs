@@ -208,7 +208,7 @@ public class GmRelationUIController : MonoBehaviour
             LKJson json = new LKJson();
             try
             {
-                LKJsonObj o = (LKJsonObj) json.DeSerializer(text);
+                LKJsonObj o = json.DeSerializer(text);
                 if (o != null && o[type] != null)
                 {
                     result = o[type].ToString();

@@ -177,7 +177,7 @@ public class HeroMoreHallController : MonoBehaviour, ILKUITableViewDataSourceInt
         LKUITableViewCell cell = tableView.GetUnactivedCell("RoomItem");
         if (cell == null)
         {
-            GameObject obj = (GameObject)GameObject.Instantiate(RoomPrefab) as GameObject;
+            GameObject obj = (GameObject)GameObject.Instantiate(RoomPrefab);
             cell = obj.GetComponent<LKUITableViewCell>();
             if (cell == null)
             {

@@ -39,7 +39,7 @@ public class ItemCell : ItemCellData
         }
         if (item.m_lItemID == curitem.m_lItemID)
         {
-            SetItem(item as CItem);
+            SetItem(item);
         }
     }
 
