@@ -142,11 +142,11 @@ public class GhostAccretaAwardUIController : MonoBehaviour
             // maddy keeps its value until a later cell has more than three lines, so
             // ModifyAwardPos reuses it for shorter cells too.
             maddy = (count - 3) * 20;
-            offsety += (float)(-100f - maddy);
+            offsety += -100f - maddy;
         }
         else
         {
-            offsety += (float)(-100f);
+            offsety += -100f;
         }
 
         tmpgo.transform.localPosition = new Vector3(tmpgo.transform.localPosition.x, offsety, -1.0f);
