@@ -254,8 +254,7 @@ public class DrawStick : MonoBehaviour {
 	/// </summary>
 	public Vector3 GetSkillPosRelativeToCamera2D(int skillIdx)
 	{
-		Vector3 ret = new Vector3(mBtnMatrixArray[skillIdx].m03, mBtnMatrixArray[skillIdx].m13, mBtnMatrixArray[skillIdx].m23);
-		return ret;
+		return new Vector3(mBtnMatrixArray[skillIdx].m03, mBtnMatrixArray[skillIdx].m13, mBtnMatrixArray[skillIdx].m23);
 	}
 
 

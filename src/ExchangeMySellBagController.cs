@@ -5,8 +5,7 @@ public class ExchangeMySellBagController : EquipBaseBagController
     protected override List<CItem> GetAllNeedItemFromBag()
     {
         // Only unbound items in the main bag can be listed.
-        List<CItem> vet = Client.Inventory.GetMainBag().GetGetUnBindItem();
-        return vet;
+        return Client.Inventory.GetMainBag().GetGetUnBindItem();
     }
 
     protected override Type GetItemCellComponentType()

@@ -466,8 +466,7 @@ public class GangSystemManager
     public string GetFreeTime()
     {
         TimeSpan span = EndTime - DateTime.UtcNow;
-        string rs = string.Format("{0:D2}:{1:D2}:{2:D2}", span.Hours, span.Minutes, span.Seconds);
-        return rs;
+        return string.Format("{0:D2}:{1:D2}:{2:D2}", span.Hours, span.Minutes, span.Seconds);
     }
 
     public double GetLeftTime()

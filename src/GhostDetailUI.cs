@@ -214,8 +214,7 @@ public class GhostDetailUI : MonoBehaviour
 		// Tests bit i of status. For i=2 and status 5 (binary 101), 4 & 5 = 4 gives true. For i=1
 		// the result is 0, which gives false.
 		int bit = (1 << i);
-		int result = bit & status;
-		return result > 0;
+		return (bit & status) > 0;
 	}
 
 	void clearUI()

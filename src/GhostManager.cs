@@ -209,8 +209,7 @@ public class GhostManager
 	public int GetSoulFrageNumInBag()
 	{
         CContainer bag = Client.Inventory.GetMainBag();
-        int num = bag.GetItemCountByItemId(240000);
-		return num;
+        return bag.GetItemCountByItemId(240000);
 	}
 	
 	/// <summary>
