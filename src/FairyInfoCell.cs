@@ -106,9 +106,9 @@ public class FairyInfoCell:MonoBehaviour
             else
             {
                 m_EquipList.childrens[i].tran.GetComponent<ItemCellImageData>().SetImageDataWithMask(icon);
-                var num = Client.Inventory.GetFairyBag().GetItemCountByItemId(needList[i]);
+                var heldCount = Client.Inventory.GetFairyBag().GetItemCountByItemId(needList[i]);
                 // A missing item pulses only when the fairy bag holds at least one.
-                if(num > 0)
+                if(heldCount > 0)
                     SetCellState(m_EquipList.childrens[i].tran.gameObject, true);
                 else
                     SetCellState(m_EquipList.childrens[i].tran.gameObject, false);

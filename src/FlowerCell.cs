@@ -119,16 +119,16 @@ public class FlowerCell : MonoBehaviour
     void SetFlowerCount()
     {
         CContainer bag = Client.Inventory.GetMainBag();
-        int num = bag.GetItemCountByItemId(91000);
+        int flowerCount = bag.GetItemCountByItemId(91000);
 
         string str = string.Empty;
         // Green when the bag holds at least the needed count, red otherwise; 3 held against 5
         // needed shows red "3/5".
-        if (num >= mNum)
+        if (flowerCount >= mNum)
             str = "[00ff00]{0:d}/{1:d}[-]";
         else
             str = "[ff0000]{0:d}/{1:d}[-]";
 
-        Lbl_FlowerCount.text = string.Format(str, num, mNum);
+        Lbl_FlowerCount.text = string.Format(str, flowerCount, mNum);
     }
 }

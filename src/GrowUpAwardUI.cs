@@ -38,7 +38,7 @@ public class GrowUpAwardUI : MonoBehaviour
 
     void InitUI(List<int> status)
     {
-        int num = CDataMgr.BattleReward.GetRecordCount();
+        int rewardCount = CDataMgr.BattleReward.GetRecordCount();
         mTableViewController = GameObjectOperator.GetOrAddComponent<TableViewController>(itemlist);
         mTableViewController.ClipPanel = transform.parent.parent.GetComponent<UIPanel>();
         mTableViewController.CellPrefab = itemPrefab;
@@ -47,7 +47,7 @@ public class GrowUpAwardUI : MonoBehaviour
         mTableViewController.Init();
         List<GrowUpCellData> list = new List<GrowUpCellData>();
         List<int> passedStages = Client.BattleMgr.GetPassedBattles();
-        for (int i = 0; i < num; i++)
+        for (int i = 0; i < rewardCount; i++)
         {
             WDBSheetLine line = CDataMgr.BattleReward.GetDataByNumber(i);
             if (line == null)

@@ -274,8 +274,8 @@ public class HeroFriendManager
     }
     public void RenameFriend(long roleID, string newName)
     {
-        int num = mFriendList.Count;
-        for (int index = 0; index < num; index++)
+        int friendCount = mFriendList.Count;
+        for (int index = 0; index < friendCount; index++)
         {
             PBFriend frd = mFriendList[index];
             if (frd.roleId == roleID)

@@ -68,8 +68,8 @@ public class HeroPveMoreMgr
     {
         if (CDataMgr.GameScene != null)
         {
-            int num = CDataMgr.GameScene.GetRecordCount();
-            if (num > 0)
+            int sceneCount = CDataMgr.GameScene.GetRecordCount();
+            if (sceneCount > 0)
             {
                 int index = 0;
                 // Without a BattleType column the list stays empty.
@@ -77,7 +77,7 @@ public class HeroPveMoreMgr
                 {
                     bool hasResult = false;
                     int resultNum = 0;
-                    for (int i = 0; i < num; i++)
+                    for (int i = 0; i < sceneCount; i++)
                     {
                         int result = CDataMgr.GameScene.GetDataByNumber<int>(i, index);
                         if (result == (int)mCurrBattleTp)
