@@ -326,7 +326,7 @@ public class GhostBreakUI : MonoBehaviour
         // Builds the help text. SoulBreak rows are expected to be grouped by quality, and a header
         // is written each time a row's quality differs from the previous row's. tempQuality starts
         // at 0, so the first row gets a header unless its quality is 0.
-        string temp = string.Empty;
+        string helpText = string.Empty;
 
         //这里等级由低的开始拼接的
         int count = CDataMgr.SoulBreak.GetRecordCount();
@@ -363,8 +363,8 @@ public class GhostBreakUI : MonoBehaviour
                 }
 
                 string title = ColorOperation.GetColorStringByQuality(tempTitle, tempQuality);
-                temp += title;
-                temp += "\n";
+                helpText += title;
+                helpText += "\n";
             }
 
             // Rows of level 11 and above are listed only for qualities 7 and 10.
@@ -374,17 +374,17 @@ public class GhostBreakUI : MonoBehaviour
             {
                 if (Quality == redQuailty || Quality == specialRedQuality)
                 {
-                    temp += CDataMgr.SoulBreak.GetDataByNumber<string>(i, WDB_SoulBreak.EffectDesc);
-                    temp += "\n";
+                    helpText += CDataMgr.SoulBreak.GetDataByNumber<string>(i, WDB_SoulBreak.EffectDesc);
+                    helpText += "\n";
                 }
             }
             else
             {
-                temp += CDataMgr.SoulBreak.GetDataByNumber<string>(i, WDB_SoulBreak.EffectDesc);
-                temp += "\n";
+                helpText += CDataMgr.SoulBreak.GetDataByNumber<string>(i, WDB_SoulBreak.EffectDesc);
+                helpText += "\n";
             }
         }
-        Client.DoOpenQuestionTextTips(47239, temp);
+        Client.DoOpenQuestionTextTips(47239, helpText);
     }
 
     public void SetGhostItem(CItem item)
