@@ -538,16 +538,16 @@ public class GangSystemManager
             rangestr = CDataMgr.GangTower.GetData<string>(Client.GangMgr.GangID, WDB_GangTower.Real_Range);
         }
 
-        string[] temp = rangestr.Split('T');
-        int r = Convert.ToInt32(temp[0]);
-        int p = Convert.ToInt32(temp[1]);
+        string[] rangeParts = rangestr.Split('T');
+        int r = Convert.ToInt32(rangeParts[0]);
+        int p = Convert.ToInt32(rangeParts[1]);
 
         mNewRange = new Range(r, p);
 
         rangestr = CDataMgr.GangTower.GetData<string>(Client.GangMgr.GangID, WDB_GangTower.Real_Range);
-        temp = rangestr.Split('T');
-        r = Convert.ToInt32(temp[0]);
-        p = Convert.ToInt32(temp[1]);
+        rangeParts = rangestr.Split('T');
+        r = Convert.ToInt32(rangeParts[0]);
+        p = Convert.ToInt32(rangeParts[1]);
 
         mOldRange = new Range(r, p);
     }
