@@ -48,11 +48,11 @@ public class InnerLocalization : Singleton<InnerLocalization>
     /// </summary>
     public string GetLocalizationText(string textKey, string defaultValue = null)
     {
-        string temp = null;
+        string text = null;
         if (mLocalizationTextsDic != null)
         {
-            if (mLocalizationTextsDic.TryGetValue(textKey, out temp))
-                return temp;
+            if (mLocalizationTextsDic.TryGetValue(textKey, out text))
+                return text;
         }
 
         return defaultValue;
