@@ -323,18 +323,18 @@ public class EquipPartStarRightUIController : MonoBehaviour
     void Refresh()
     {
         int id = Singleton<Client>.Instance.EquipPartStarMgr.CurPartSelect;
-        CItem tmp = Singleton<Client>.Instance.EquipPartStarMgr.GetEquipByPartId(id);
-        if (tmp == null)
+        CItem partEquip = Singleton<Client>.Instance.EquipPartStarMgr.GetEquipByPartId(id);
+        if (partEquip == null)
         {
             m_PartEquipName.text = CDataMgr.EquipMasterICON.GetData(id, WDB_MasterIconField.PartName).ToString();
         }
         else
         {
-            CEquipItem equip = tmp as CEquipItem;
-            float a = equip.GetPartStarAddRate();
+            CEquipItem equip = partEquip as CEquipItem;
+            float addRate = equip.GetPartStarAddRate();
             // The add rate is shown as a rounded-up percent, e.g. 0.125 becomes 13.
-            m_PartEquipName.text = tmp.GetColorName() +
-                string.Format(CDataMgr.GetText(47229), (int)Mathf.Ceil(a*100));
+            m_PartEquipName.text = partEquip.GetColorName() +
+                string.Format(CDataMgr.GetText(47229), (int)Mathf.Ceil(addRate*100));
         }
 
         m_Desc.text = Singleton<Client>.Instance.EquipPartStarMgr.GetCurPartAddDesc();
@@ -457,15 +457,15 @@ public class EquipPartStartAttr : MonoBehaviour
         if (item != null && item is CEquipItem)
         {
             CEquipItem equip = item as CEquipItem;
-            float a = equip.GetPartStarAddRate(level);
+            float addRate = equip.GetPartStarAddRate(level);
             List<EffectAndNum> attrlist = equip.GetBaseAttr();
             AddAttrLabel(ColorOperation.MakeOrangeColor(CDataMgr.GetText(12064)));
             for (int i = 0; i < attrlist.Count; i++)
             {
                 // Each value is scaled by the level's add rate and truncated, e.g. rate 0.5 on 133
                 // gives 199.
-                EffectAndNum tmp = new EffectAndNum(attrlist[i].EffectId, (int)((1f + a) * attrlist[i].EffectNum));
-                AddAttrLabel(tmp.PackEffectColorEasyString());
+                EffectAndNum scaledAttr = new EffectAndNum(attrlist[i].EffectId, (int)((1f + addRate) * attrlist[i].EffectNum));
+                AddAttrLabel(scaledAttr.PackEffectColorEasyString());
             }
 
             attrlist = equip.ExtraEffects;
@@ -474,8 +474,8 @@ public class EquipPartStartAttr : MonoBehaviour
                 AddAttrLabel(ColorOperation.MakeOrangeColor(CDataMgr.GetText(40307)));
                 for (int i = 0; i < attrlist.Count; i++)
                 {
-                    EffectAndNum tmp = new EffectAndNum(attrlist[i].EffectId, (int)((1f + a) * attrlist[i].EffectNum));
-                    AddAttrLabel(tmp.PackEffectColorEasyString());
+                    EffectAndNum scaledAttr = new EffectAndNum(attrlist[i].EffectId, (int)((1f + addRate) * attrlist[i].EffectNum));
+                    AddAttrLabel(scaledAttr.PackEffectColorEasyString());
                 }
             }
             attrlist = equip.GetRandomAttrs();
@@ -484,8 +484,8 @@ public class EquipPartStartAttr : MonoBehaviour
                 AddAttrLabel(ColorOperation.MakeOrangeColor(CDataMgr.GetText(20001)));
                 for (int i = 0; i < attrlist.Count; i++)
                 {
-                    EffectAndNum tmp = new EffectAndNum(attrlist[i].EffectId, (int)((1f + a) * attrlist[i].EffectNum));
-                    AddAttrLabel(tmp.PackEffectColorEasyString());
+                    EffectAndNum scaledAttr = new EffectAndNum(attrlist[i].EffectId, (int)((1f + addRate) * attrlist[i].EffectNum));
+                    AddAttrLabel(scaledAttr.PackEffectColorEasyString());
                 }
             }
             mCellParent.mRefreshCount++;
