@@ -67,18 +67,18 @@ public class GhostBreakManager
     {
         if(!isBreakPoint)
         {
-            WDBSheetLine temp = CDataMgr.GetMatchTwoConditionLine(CDataMgr.SoulBreak, WDB_SoulBreak.Level, mSoul.MutableGhost.BreakLevel + 1,
+            WDBSheetLine nextLine = CDataMgr.GetMatchTwoConditionLine(CDataMgr.SoulBreak, WDB_SoulBreak.Level, mSoul.MutableGhost.BreakLevel + 1,
                                 WDB_SoulBreak.Quality, mSoul.ConstGhost.GetQualityLevel());
 
             // At quality 6 or below, break level 10 is the last tier even when the table has a
             // level-11 row, so the next step jumps to the next quality.
-            if (temp == null || (mSoul.ConstGhost.GetQualityLevel() <= 6 && mSoul.MutableGhost.BreakLevel == 10))
+            if (nextLine == null || (mSoul.ConstGhost.GetQualityLevel() <= 6 && mSoul.MutableGhost.BreakLevel == 10))
             {
                 // The true branch never recurses, so this call ends after one extra lookup.
                 return GetSoulNextRightLine(true);
             }
 
-            return temp;
+            return nextLine;
         }
         else
         {
