@@ -628,9 +628,9 @@ public class GangManager {
     {
         if (!HaveApplyThisGang(gang_id))
         {
-            S2CAppliedGangDataRow temp = new S2CAppliedGangDataRow();
-            temp.gang_id = gang_id;
-            mGangApplyedList.Add(temp);
+            S2CAppliedGangDataRow appliedRow = new S2CAppliedGangDataRow();
+            appliedRow.gang_id = gang_id;
+            mGangApplyedList.Add(appliedRow);
         }
     }
 
@@ -639,12 +639,12 @@ public class GangManager {
         int count = mGangApplyedList.Count;
         for (int i = 0; i < count; ++i)
         {
-            S2CAppliedGangDataRow temp = mGangApplyedList[i];
-            if (temp.gang_id == gang_id)
+            S2CAppliedGangDataRow appliedRow = mGangApplyedList[i];
+            if (appliedRow.gang_id == gang_id)
             {
                 // Breaks right after Remove, so the cached count is never read past the shortened
                 // list.
-                mGangApplyedList.Remove(temp);
+                mGangApplyedList.Remove(appliedRow);
                 break;
             }
         }
