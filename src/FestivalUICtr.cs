@@ -75,8 +75,8 @@ public class FestivalUICtr : MonoBehaviour
 					break;
 				case ((int)PBAwardType.PB_AWARD_ITEM)://道具
 					int id = (int)award.param1;
-					CItem tmp = new CItem(id);
-					str += tmp.GetColorName();
+					CItem item = new CItem(id);
+					str += item.GetColorName();
 					str += "*";
 					str += award.param2.ToString();
 					str += " ,";
