@@ -106,15 +106,15 @@ public class AngelSystemManger
     {
         // Adds a quality each time it differs from the previous row, so rows must be grouped by
         // quality. For qualities 1,1,2,2,1 the result is [1,2,1]. A quality of 0 is never added
-        // because tempo starts at 0.
+        // because lastQuality starts at 0.
         List<int> kindList = new List<int>();
-        int tempo = 0;
+        int lastQuality = 0;
         for (int i = 0; i < CDataMgr.GodCraft.GetRecordCount(); i++)
         {
-            if (tempo != CDataMgr.GodCraft.GetDataByNumber<int>(i, WDB_GodCraft.Quality))
+            if (lastQuality != CDataMgr.GodCraft.GetDataByNumber<int>(i, WDB_GodCraft.Quality))
             {
-                tempo = CDataMgr.GodCraft.GetDataByNumber<int>(i, WDB_GodCraft.Quality);
-                kindList.Add(tempo);
+                lastQuality = CDataMgr.GodCraft.GetDataByNumber<int>(i, WDB_GodCraft.Quality);
+                kindList.Add(lastQuality);
             }
         }
         return kindList;
