@@ -114,24 +114,24 @@ public class GuideIcon : MonoBehaviour
                 m_TargetTrans = null;
                 return;
             }
-            Vector3 tmp = m_TargetTrans.position;
+            Vector3 pos = m_TargetTrans.position;
             // Copy in world space, then read back as local space so the offsets are in the
             // parent's UI units, e.g. OffsetX 20 moves the arrow 20 local units right.
-            m_Trans.position = tmp;
-            tmp = m_Trans.localPosition;
+            m_Trans.position = pos;
+            pos = m_Trans.localPosition;
             if (DebugGuide)
             {
-                tmp.x += offX;
-                tmp.y += offY;
+                pos.x += offX;
+                pos.y += offY;
             }
             else
             {
-                tmp.x += m_PopUp.OffsetX;
-                tmp.y += m_PopUp.OffsetY;
+                pos.x += m_PopUp.OffsetX;
+                pos.y += m_PopUp.OffsetY;
             }
             // Z is zeroed so the arrow stays on the UI plane.
-            tmp.z = 0;
-            m_Trans.localPosition = tmp;
+            pos.z = 0;
+            m_Trans.localPosition = pos;
         }
     }
 
