@@ -246,20 +246,20 @@ public class GiftAwardUI : MonoBehaviour
             }
             else
             {
-                List<GiftCellData> temp = ActivityToGiftItem(lists);
-                for (int i = 0; i < temp.Count; i++)
+                List<GiftCellData> gifts = ActivityToGiftItem(lists);
+                for (int i = 0; i < gifts.Count; i++)
                 {
-                    AwardUI.mSelf.m_CrashResult.Add(temp[i]);
+                    AwardUI.mSelf.m_CrashResult.Add(gifts[i]);
                 }
             }
             if (results != null)
             {
                 if (results != AwardUI.mSelf.m_CrashResult)
                 {
-                    List<GiftCellData> temp = ActivityToGiftItem(lists);
-                    for (int i = 0; i < temp.Count; i++)
+                    List<GiftCellData> gifts = ActivityToGiftItem(lists);
+                    for (int i = 0; i < gifts.Count; i++)
                     {
-                        results.Add(temp[i]);
+                        results.Add(gifts[i]);
                     }
                 }
             }
@@ -283,20 +283,20 @@ public class GiftAwardUI : MonoBehaviour
         }
         else
         {
-            List<GiftCellData> temp = ChargeToGiftItem(lists);
-            for (int i = 0; i < temp.Count; i++)
+            List<GiftCellData> gifts = ChargeToGiftItem(lists);
+            for (int i = 0; i < gifts.Count; i++)
             {
-                AwardUI.mSelf.m_CrashResult.Add(temp[i]);
+                AwardUI.mSelf.m_CrashResult.Add(gifts[i]);
             }
         }
         if (results != null)
         {
             if (results != AwardUI.mSelf.m_CrashResult)
             {
-                List<GiftCellData> temp = ChargeToGiftItem(lists);
-                for (int i = 0; i < temp.Count; i++)
+                List<GiftCellData> gifts = ChargeToGiftItem(lists);
+                for (int i = 0; i < gifts.Count; i++)
                 {
-                    results.Add(temp[i]);
+                    results.Add(gifts[i]);
                 }
             }
         }
