@@ -14,7 +14,7 @@ public class FriendInviteAwardCell : MonoBehaviour
 
 
     private FriendsInviteData m_Data;
-    int num;
+    int inviteCount;
     bool isFinish;
     /// <summary>
     /// The reward counts as finished once the invite count reaches the required friend count. For
@@ -23,8 +23,8 @@ public class FriendInviteAwardCell : MonoBehaviour
     public void SetData(FriendsInviteData data, int inviteCodeNumber)
     {
         m_Data = data;
-        num = inviteCodeNumber;
-        isFinish = num >= data.FriendsNum;
+        inviteCount = inviteCodeNumber;
+        isFinish = inviteCount >= data.FriendsNum;
         CItem citem = new CItem(data.ItemId, 0);
         CItemData item = new CItemData();
         item.Init(data.ItemId);
@@ -48,8 +48,8 @@ public class FriendInviteAwardCell : MonoBehaviour
     /// </summary>
     public void RefreshInviteCodeNum(int inviteCodeNumber)
     {
-        num = inviteCodeNumber;
-        isFinish = num >= m_Data.FriendsNum;
+        inviteCount = inviteCodeNumber;
+        isFinish = inviteCount >= m_Data.FriendsNum;
         FinishFlag.text = isFinish ? "[6fff21]" + CDataMgr.GetText(5200) + "[-]" : "[909090]" + CDataMgr.GetText(5201) + "[-]";
     }
 
