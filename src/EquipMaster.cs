@@ -4,7 +4,7 @@ using System.Collections.Generic;
 public class EquipMaster : MonoBehaviour 
 {
 	public string prefabName;
-    private GameObject obj;
+    private GameObject masterPanel;
 	public static EquipMaster mSelf = null;
 
 	private MasterDataMgr m_MasterMgr;
@@ -37,7 +37,7 @@ public class EquipMaster : MonoBehaviour
         MasterMgr.Clear ();
         // A fresh delegate still unsubscribes, since delegates compare equal by target and method.
         Singleton<Client>.Instance.EquipMasterShow -= new Client.OnEquipMasterShow(ShowEquipMaster);
-        Destroy(obj);
+        Destroy(masterPanel);
         mSelf = null;
 	}
 
@@ -56,6 +56,6 @@ public class EquipMaster : MonoBehaviour
     //adding master panel prefab
     void InitMasterUI()
     {
-        obj = NGUITools.AddChild(gameObject, Resources.Load(UIPrefabDummy.GetUIPrefabPath(prefabName)) as GameObject);
+        masterPanel = NGUITools.AddChild(gameObject, Resources.Load(UIPrefabDummy.GetUIPrefabPath(prefabName)) as GameObject);
     }
 }
