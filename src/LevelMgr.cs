@@ -226,7 +226,7 @@ public class LevelMgr
         GameObject go = GameObject.Find("Camera2D");
         if (go != null)
         {
-            Camera2D c2d = (Camera2D)go.GetComponent<Camera2D>();
+            Camera2D c2d = go.GetComponent<Camera2D>();
             Vector3 v3 = c2d.transform.position;
 
             GameObject goNear = GameObject.Find("Near");
