@@ -566,7 +566,7 @@ public class LoginUIController : MonoBehaviour {
             }
 
             GameObject prefab = Resources.Load("Prefab/UI/LoginInputPrefab") as GameObject;
-            Login = (GameObject)NGUITools.AddChild(this.gameObject, prefab);
+            Login = NGUITools.AddChild(this.gameObject, prefab);
             Vector3 temp = Login.transform.localPosition;
             Login.transform.localPosition = new Vector3(temp.x, temp.y, -10);
         }
@@ -635,7 +635,7 @@ public class LoginUIController : MonoBehaviour {
         if (m_serverUIPrefeb == null)
         {
             GameObject prefab = Resources.Load("Prefab/UI/HeroLogin/ServerUI") as GameObject;
-            m_serverUIPrefeb = (GameObject)NGUITools.AddChild(this.gameObject, prefab);
+            m_serverUIPrefeb = NGUITools.AddChild(this.gameObject, prefab);
             Vector3 temp = m_serverUIPrefeb.transform.localPosition;
             m_serverUIPrefeb.transform.localPosition = new Vector3(temp.x, temp.y, -12);
 
@@ -770,7 +770,7 @@ public class LoginUIController : MonoBehaviour {
     private void ShowLoginPanelForTencent(string param)
     {
         GameObject prefab = Resources.Load("Prefab/UI/Platform/LoginPanelForTencent") as GameObject;
-        GameObject tencentLiginPanel = (GameObject)NGUITools.AddChild(this.gameObject, prefab);
+        GameObject tencentLiginPanel = NGUITools.AddChild(this.gameObject, prefab);
         Vector3 temp = tencentLiginPanel.transform.localPosition;
         tencentLiginPanel.transform.localPosition = new Vector3(temp.x, temp.y, -10);
     }
