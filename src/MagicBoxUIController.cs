@@ -55,7 +55,7 @@ public class MagicBoxUIController : MonoBehaviour {
         AddInputBtn.SetActive(false);
         CancleBtn.SetActive(true);
         RuleGo.SetActive( false );
-        backGround.material.mainTexture = (Texture)backGround.AysnLoadTex("Textures/UITexture/MagicMox/magicbox", ".png");
+        backGround.material.mainTexture = backGround.AysnLoadTex("Textures/UITexture/MagicMox/magicbox", ".png");
     }
 
     void RefreshUI()
