@@ -22,7 +22,7 @@ public class MarketItemCell : MonoBehaviour
     public void SetCellData(int itemId, int costType, int cost, int store, int hasBuy = 0, int limitBuy = 0)
     {
         mItem = new CItem();
-        mItem.Init((int)itemId, 0, 0, string.Empty);
+        mItem.Init(itemId, 0, 0, string.Empty);
         // Every cell here tags its item with shop type 13, whatever the costType.
         mItem.m_shopType = 13;
 
