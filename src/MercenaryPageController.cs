@@ -60,7 +60,7 @@ public class MercenaryPageController : MonoBehaviour {
     IEnumerator Refresh()
     {
         yield return new WaitForSeconds(time);
-        MercenaryStudySkillUI cell = target.GetComponent<MercenaryStudySkillUI>() as MercenaryStudySkillUI;
+        MercenaryStudySkillUI cell = target.GetComponent<MercenaryStudySkillUI>();
         cell.CurItemSlotID = CurIndex;
         target.SendMessage("RefreshUI", SendMessageOptions.DontRequireReceiver);
     }
