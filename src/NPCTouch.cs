@@ -33,7 +33,7 @@ public class NPCTouch : MonoBehaviour
         {
             if (!Btns[i].Enable)
             {
-                Npc npc = (Npc)Btns[i].Target.GetComponent<Npc>();
+                Npc npc = Btns[i].Target.GetComponent<Npc>();
                 if (npc != null)
                 {
                     int iLevel = (int)CDataMgr.NPC.GetData(npc.ID, WDB_NpcField.Unlock);
@@ -166,7 +166,7 @@ public class NPCTouch : MonoBehaviour
             {
                 if (!Btns[i].Enable)
                 {
-                    Npc npc = (Npc)Btns[i].Target.GetComponent<Npc>();
+                    Npc npc = Btns[i].Target.GetComponent<Npc>();
                     if (npc != null)
                     {
                         int iLevel = (int)CDataMgr.NPC.GetData(npc.ID, WDB_NpcField.Unlock);
