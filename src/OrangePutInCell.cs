@@ -149,7 +149,7 @@ public class OrangePutInCell : EquipBaseItemCell
 
         string prefabPath = "Prefab/UI/Orange/OrangeBackCloseBag";
         GameObject t = (GameObject)Resources.Load(prefabPath, typeof(GameObject));
-        GameObject tmp = NGUITools.AddChild(Anchor, t) as GameObject;
+        GameObject tmp = NGUITools.AddChild(Anchor, t);
         // Each call adds a new bag, and mBag keeps only the latest one, so CloseBag removes only
         // that one.
         tmp.transform.localPosition = BagPos;
