@@ -181,7 +181,7 @@ public class PlayerAutoAIControl : ControlActionBase
 		float hPPer = m_CUnderAttack.GetHPPer();
 		// Heals only below 0.9, while HealProcess gives up only above 0.9, so a value of exactly
 		// 0.9 keeps an ongoing heal going.
-		if ((double)hPPer < 0.9 && ((UnityEngine.Object)GetHealBucket() != (UnityEngine.Object)null || (UnityEngine.Object)GetHealBlood() != (UnityEngine.Object)null))
+		if (hPPer < 0.9 && (GetHealBucket() != null || GetHealBlood() != null))
 		{
 			HealProcess();
 			return true;
