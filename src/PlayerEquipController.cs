@@ -122,7 +122,7 @@ public class PlayerEquipController : MonoBehaviour
 		// This call runs LoadPlayer synchronously, so the avatar's render texture exists before
 		// RenderTex is read below.
 		role_avatar.PLayPlayerAnimation(info.Occupation,info.WeaponId, info.BodyId, info.FashionId, info.GroupId, 1);
-        ((Component)role_avatar).gameObject.SetActive(true);
+        role_avatar.gameObject.SetActive(true);
         // The material is created once and reused; only its texture is repointed on each call.
         if (m_ShowTex.material == null)
         {
