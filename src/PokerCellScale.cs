@@ -169,7 +169,7 @@ public class PokerCellScale :IgnoreTimeScale
         // The card's local position is rotated by the last wheel angle about a pivot 1250 units
         // below. Within 2 degrees of vertical, the card counts as centred.
         float angle = (float)(lastRotationZ * System.Math.PI / 180d);
-        float y = (float)(gameObject.transform.localPosition.x);
+        float y = gameObject.transform.localPosition.x;
         float x = (float)((gameObject.transform.localPosition.y) + (-1250));
         float y1 = 0f;
         float x1 = -1250f;
