@@ -71,7 +71,7 @@ public class PvPstrideAwardCell : MonoBehaviour
                     // A count is shown only when param2 is above zero.
                     if (award.param2 > 0)
                     {
-                        cell.SetItemCountAdColor_ab((int)award.param2);
+                        cell.SetItemCountAdColor_ab(award.param2);
                     }
 
                     index++;
