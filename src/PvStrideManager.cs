@@ -221,7 +221,7 @@ public class PvStrideManager
             pathPic.SetData(node.bVertical, node.Scal);
         }
         //根据data来显示
-        if( (int)node.RankOrder == (int)Client.PvStrideMgr.CurPvsRankBattOrder)
+        if( node.RankOrder == (int)Client.PvStrideMgr.CurPvsRankBattOrder)
         {
             go.SetActive(true);
         }
@@ -241,7 +241,7 @@ public class PvStrideManager
 
         go.transform.localPosition = node.Pos;
         //根据data来显示
-        if ((int)node.RankOrder == (int)Client.PvStrideMgr.CurPvsRankBattOrder)
+        if (node.RankOrder == (int)Client.PvStrideMgr.CurPvsRankBattOrder)
         {
             go.SetActive(true);
         }
@@ -288,16 +288,16 @@ public class PvStrideManager
                 if (!bFinal)
                 {
                     if (Client.PvStrideMgr.Pvs_RankBattleData.worldwar_attr[i].ranking_game_group == Group && 
-                        (int)Client.PvStrideMgr.Pvs_RankBattleData.worldwar_attr[i].ranking_game_order >= (int)Client.PvStrideMgr.CurPvsRankBattOrder &&
-                        (int)Client.PvStrideMgr.Pvs_RankBattleData.worldwar_attr[i].ranking_game_status == 1)
+                        Client.PvStrideMgr.Pvs_RankBattleData.worldwar_attr[i].ranking_game_order >= (int)Client.PvStrideMgr.CurPvsRankBattOrder &&
+                        Client.PvStrideMgr.Pvs_RankBattleData.worldwar_attr[i].ranking_game_status == 1)
                     {
                         tmpSet.Add(Client.PvStrideMgr.Pvs_RankBattleData.worldwar_attr[i].ranking_game_position);
                     }
                 }
                 else
                 {
-                    if ((int)Client.PvStrideMgr.Pvs_RankBattleData.worldwar_attr[i].ranking_game_order >= (int)Client.PvStrideMgr.CurPvsRankBattOrder &&
-                         (int)Client.PvStrideMgr.Pvs_RankBattleData.worldwar_attr[i].ranking_game_status == 1)
+                    if (Client.PvStrideMgr.Pvs_RankBattleData.worldwar_attr[i].ranking_game_order >= (int)Client.PvStrideMgr.CurPvsRankBattOrder &&
+                         Client.PvStrideMgr.Pvs_RankBattleData.worldwar_attr[i].ranking_game_status == 1)
                     {
                         tmpSet.Add(Client.PvStrideMgr.Pvs_RankBattleData.worldwar_attr[i].ranking_game_group);
                     }
