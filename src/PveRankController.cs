@@ -505,7 +505,7 @@ public class PveRankController : MonoBehaviour
         }
         else
         {
-            cell = (GameObject)ItemParent.transform.GetChild(idx).gameObject;
+            cell = ItemParent.transform.GetChild(idx).gameObject;
             if (!cell.activeSelf)
             {
                 cell.SetActive(true);
@@ -542,9 +542,9 @@ public class PveRankController : MonoBehaviour
         {
             if (mRankDataNUmCache.Contains(rankIdx))
             {
-                if (RankDataDic.ContainsKey((RankID)rankIdx))
+                if (RankDataDic.ContainsKey(rankIdx))
                 {
-                    return RankDataDic[(RankID)rankIdx];
+                    return RankDataDic[rankIdx];
                 }
             }
             else
