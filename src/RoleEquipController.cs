@@ -240,7 +240,7 @@ public class RoleEquipController : MonoBehaviour, IEquipPartOwner
             // This is the fill fraction of the current level, e.g. 300 exp of a 1200 threshold
             // gives 0.25.
             expBar.sliderValue = (float)exp / (float)lvUpExp;
-            expLable.text = string.Format(CDataMgr.GetText(EClientText.E_CT_1004), (long)exp, (long)lvUpExp);
+            expLable.text = string.Format(CDataMgr.GetText(EClientText.E_CT_1004), exp, lvUpExp);
             levelLable.text = string.Format(CDataMgr.GetText(EClientText.E_CT_1005), lv);
         }
     }
