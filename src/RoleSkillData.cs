@@ -137,7 +137,7 @@ public class RoleSkillData : DBProtoBase
     // 检查技能是否可自行解锁
     public bool CanSelfUnlock()
     {
-        return (int)Client.ClientRole.level >= GetUnLockLevel();
+        return Client.ClientRole.level >= GetUnLockLevel();
     }
 
     public int GetUseProfession()
