@@ -190,8 +190,7 @@ public class ItemCombineData
 
         // Integer division, so holding 7 at 3 each gives 2. A Num of 0 throws
         // DivideByZeroException.
-        int num = item_count / cost_count;
-        return num;
+        return item_count / cost_count;
     }
 
     /// <summary>
