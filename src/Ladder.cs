@@ -181,8 +181,7 @@ public class LadderLineData
             {
                 if (mPrivileges[i].Type == 3)
                 {
-                    int temp = mPrivileges[i].BoardID;
-                    return temp;
+                    return mPrivileges[i].BoardID;
                 }
             }
             return -1;
@@ -240,8 +239,7 @@ public class LadderLineData
             int type = CDataMgr.Privilege.GetData<int>(id, WDB_Privilege.Type);
             if (type == 3)
             {
-                int temp = CDataMgr.Privilege.GetData<int>(id, WDB_Privilege.BoardID);
-                return temp;
+                return CDataMgr.Privilege.GetData<int>(id, WDB_Privilege.BoardID);
             }
         }
         return -1;
