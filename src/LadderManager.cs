@@ -52,14 +52,14 @@ public class LadderManager
 	{
 		get
 		{
-			int num = 9;
+			int topLevel = 9;
 			if (this.CurLadder == 0)
 			{
-				num = 0;
+				topLevel = 0;
 			}
 			// A promotion match is due only when the score sits exactly on the top of the current
 			// range, at level 9, or at level 0 while in ladder 0.
-			if (this.CurLevel == num && this.CurPoint == this.CurLevelMaxPoint)
+			if (this.CurLevel == topLevel && this.CurPoint == this.CurLevelMaxPoint)
 			{
 				return LadderState.JingJie;
 			}
@@ -89,20 +89,20 @@ public class LadderManager
 	{
 		int recordCount = CDataMgr.Ladders.GetRecordCount();
 		LadderManager.NameAndLevel result = new LadderManager.NameAndLevel(string.Empty, 0, 0);
-		bool flag = false;
+		bool found = false;
 		for (int i = 0; i < recordCount; i++)
 		{
-			int dataByNumber = CDataMgr.Ladders.GetDataByNumber<int>(i, WDB_Ladders.MinNeedPoints);
-			int dataByNumber2 = CDataMgr.Ladders.GetDataByNumber<int>(i, WDB_Ladders.MaxNeedPoints);
-			if (point >= dataByNumber && point <= dataByNumber2)
+			int minPoints = CDataMgr.Ladders.GetDataByNumber<int>(i, WDB_Ladders.MinNeedPoints);
+			int maxPoints = CDataMgr.Ladders.GetDataByNumber<int>(i, WDB_Ladders.MaxNeedPoints);
+			if (point >= minPoints && point <= maxPoints)
 			{
 				LadderLineData ladderLineData = new LadderLineData(CDataMgr.Ladders.GetDataByNumber(i));
 				result = new LadderManager.NameAndLevel(ladderLineData.LadderName, ladderLineData.LadderLevel, ladderLineData.Ladder);
-				flag = true;
+				found = true;
 			}
 		}
 		// A score outside every range falls back to table row 0.
-		if (!flag)
+		if (!found)
 		{
 			LadderLineData ladderLineData2 = new LadderLineData(CDataMgr.Ladders.GetDataByNumber(0));
 			result = new LadderManager.NameAndLevel(ladderLineData2.LadderName, ladderLineData2.LadderLevel, ladderLineData2.Ladder);
@@ -121,16 +121,16 @@ public class LadderManager
 		{
 			this.ChangedPoint = curPoint - this.CurPoint;
 			this.CurPoint = curPoint;
-			int num = 0;
-			int num2 = 0;
+			int minPoints = 0;
+			int maxPoints = 0;
 			int recordCount = CDataMgr.Ladders.GetRecordCount();
 			for (int i = 0; i < recordCount; i++)
 			{
-				num = CDataMgr.Ladders.GetDataByNumber<int>(i, WDB_Ladders.MinNeedPoints);
-				num2 = CDataMgr.Ladders.GetDataByNumber<int>(i, WDB_Ladders.MaxNeedPoints);
+				minPoints = CDataMgr.Ladders.GetDataByNumber<int>(i, WDB_Ladders.MinNeedPoints);
+				maxPoints = CDataMgr.Ladders.GetDataByNumber<int>(i, WDB_Ladders.MaxNeedPoints);
 				// The first row whose inclusive range holds the score wins. GetNameByPoint keeps
 				// scanning and takes the last match instead.
-				if (this.CurPoint >= num && this.CurPoint <= num2)
+				if (this.CurPoint >= minPoints && this.CurPoint <= maxPoints)
 				{
 					this.CurLadderLine = new LadderLineData(CDataMgr.Ladders.GetDataByNumber(i));
 					this.CurLadder = this.CurLadderLine.Ladder;
@@ -149,8 +149,8 @@ public class LadderManager
 						this.mLastLevel = this.CurLevel;
 					}
 					this.CurLadderName = this.CurLadderLine.LadderName;
-					this.CurLevelMinPoint = num;
-					this.CurLevelMaxPoint = num2;
+					this.CurLevelMinPoint = minPoints;
+					this.CurLevelMaxPoint = maxPoints;
 					break;
 				}
 			}
