@@ -163,8 +163,8 @@ public class LadderManager
 		int recordCount = CDataMgr.Ladders.GetRecordCount();
 		for (int i = 0; i < recordCount; i++)
 		{
-			int dataByNumber = CDataMgr.Ladders.GetDataByNumber<int>(i, WDB_Ladders.LadderLevel);
-			if (dataByNumber == 1)
+			int ladderLevel = CDataMgr.Ladders.GetDataByNumber<int>(i, WDB_Ladders.LadderLevel);
+			if (ladderLevel == 1)
 			{
 				this.mLadderPageDatas.Add(new LadderLineData(CDataMgr.Ladders.GetDataByNumber(i)));
 			}
@@ -193,9 +193,9 @@ public class LadderManager
 		int recordCount = CDataMgr.Ladders.GetRecordCount();
 		for (int i = 0; i < recordCount; i++)
 		{
-			int dataByNumber = CDataMgr.Ladders.GetDataByNumber<int>(i, WDB_Ladders.MinNeedPoints);
-			int dataByNumber2 = CDataMgr.Ladders.GetDataByNumber<int>(i, WDB_Ladders.MaxNeedPoints);
-			if (point >= dataByNumber && point <= dataByNumber2)
+			int minPoints = CDataMgr.Ladders.GetDataByNumber<int>(i, WDB_Ladders.MinNeedPoints);
+			int maxPoints = CDataMgr.Ladders.GetDataByNumber<int>(i, WDB_Ladders.MaxNeedPoints);
+			if (point >= minPoints && point <= maxPoints)
 			{
 				T dataByNumber3 = CDataMgr.Ladders.GetDataByNumber<T>(i, field);
 				return dataByNumber3;
@@ -210,9 +210,9 @@ public class LadderManager
 		int recordCount = CDataMgr.Ladders.GetRecordCount();
 		for (int i = 0; i < recordCount; i++)
 		{
-			int dataByNumber = CDataMgr.Ladders.GetDataByNumber<int>(i, WDB_Ladders.Type);
-			int dataByNumber2 = CDataMgr.Ladders.GetDataByNumber<int>(i, WDB_Ladders.LadderLevel);
-			if (dataByNumber == ladder && dataByNumber2 == level)
+			int ladderType = CDataMgr.Ladders.GetDataByNumber<int>(i, WDB_Ladders.Type);
+			int ladderLevel = CDataMgr.Ladders.GetDataByNumber<int>(i, WDB_Ladders.LadderLevel);
+			if (ladderType == ladder && ladderLevel == level)
 			{
 				T dataByNumber3 = CDataMgr.Ladders.GetDataByNumber<T>(i, field);
 				return dataByNumber3;
@@ -227,12 +227,12 @@ public class LadderManager
 		int recordCount = CDataMgr.Board.GetRecordCount();
 		for (int i = 0; i < recordCount; i++)
 		{
-			int dataByNumber = CDataMgr.Board.GetDataByNumber<int>(i, WDB_Board.MinLadderPoint);
+			int minLadderPoint = CDataMgr.Board.GetDataByNumber<int>(i, WDB_Board.MinLadderPoint);
 			// This expects Board rows in ascending MinLadderPoint order. It returns the last row
 			// whose minimum is strictly below the score. With minimums 0 and 500, a score of 500
 			// gives the first row and 501 the second. A score at or below the first minimum gives
 			// -1.
-			if (ladderPoint <= dataByNumber)
+			if (ladderPoint <= minLadderPoint)
 			{
 				break;
 			}
