@@ -197,8 +197,7 @@ public class LadderManager
 			int maxPoints = CDataMgr.Ladders.GetDataByNumber<int>(i, WDB_Ladders.MaxNeedPoints);
 			if (point >= minPoints && point <= maxPoints)
 			{
-				T dataByNumber3 = CDataMgr.Ladders.GetDataByNumber<T>(i, field);
-				return dataByNumber3;
+				return CDataMgr.Ladders.GetDataByNumber<T>(i, field);
 			}
 		}
 		// When no row matches, a fresh default instance is returned.
@@ -214,8 +213,7 @@ public class LadderManager
 			int ladderLevel = CDataMgr.Ladders.GetDataByNumber<int>(i, WDB_Ladders.LadderLevel);
 			if (ladderType == ladder && ladderLevel == level)
 			{
-				T dataByNumber3 = CDataMgr.Ladders.GetDataByNumber<T>(i, field);
-				return dataByNumber3;
+				return CDataMgr.Ladders.GetDataByNumber<T>(i, field);
 			}
 		}
 		return WDBData.createInstance<T>();
