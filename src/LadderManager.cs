@@ -104,8 +104,8 @@ public class LadderManager
 		// A score outside every range falls back to table row 0.
 		if (!found)
 		{
-			LadderLineData ladderLineData2 = new LadderLineData(CDataMgr.Ladders.GetDataByNumber(0));
-			result = new LadderManager.NameAndLevel(ladderLineData2.LadderName, ladderLineData2.LadderLevel, ladderLineData2.Ladder);
+			LadderLineData firstLine = new LadderLineData(CDataMgr.Ladders.GetDataByNumber(0));
+			result = new LadderManager.NameAndLevel(firstLine.LadderName, firstLine.LadderLevel, firstLine.Ladder);
 		}
 		return result;
 	}
