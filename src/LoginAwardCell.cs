@@ -64,8 +64,8 @@ public class LoginAwardCell : MonoBehaviour
                         CItemData itemQuality = new CItemData();
                         itemQuality.Init(type_id);
                         icd.SetItemQuality(itemQuality);
-                        string num = string.Format("{0}", wSheet.GetData(i + 2));
-                        l.text = string.Format("{0}", num);
+                        string countText = string.Format("{0}", wSheet.GetData(i + 2));
+                        l.text = string.Format("{0}", countText);
                         count++;
                     }
                     else
@@ -135,8 +135,8 @@ public class LoginAwardCell : MonoBehaviour
                     CItemData itemQuality = new CItemData();
                     itemQuality.Init(type_id);
                     icd.SetItemQuality(itemQuality);
-                    string num = string.Format("{0}", wSheet.GetData(i + 2));
-                    l.text = string.Format("{0}", num);
+                    string countText = string.Format("{0}", wSheet.GetData(i + 2));
+                    l.text = string.Format("{0}", countText);
                 }
                 else
                 {
