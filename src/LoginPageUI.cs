@@ -29,14 +29,14 @@ public class LoginPageUI : MonoBehaviour
 
     void OnEnable()
     {
-        bool flag = false;
-        m_managerLabel.SetActive(flag);
-        m_managerList.SetActive(flag);
+        bool showManager = false;
+        m_managerLabel.SetActive(showManager);
+        m_managerList.SetActive(showManager);
     }
 
-    public void SetManagerFlag(bool flag)
+    public void SetManagerFlag(bool isManager)
     {
-        IsManager = flag;
+        IsManager = isManager;
         m_managerLabel.SetActive(IsManager);
         m_managerList.SetActive(IsManager);
     }
