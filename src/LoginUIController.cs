@@ -180,11 +180,11 @@ public class LoginUIController : MonoBehaviour {
         OldLogin.gameObject.SetActive(accountBtnVisibleState);
         if (!accountBtnVisibleState)
         {
-            Vector3 temp = this.enterBtn.gameObject.transform.localPosition;
+            Vector3 enterBtnPos = this.enterBtn.gameObject.transform.localPosition;
             // Moves the enter button into the hidden account button's place. The shift is relative
             // and adds 80 on every call.
-            temp +=new Vector3(0,80,0);
-            this.enterBtn.gameObject.transform.localPosition = temp;
+            enterBtnPos +=new Vector3(0,80,0);
+            this.enterBtn.gameObject.transform.localPosition = enterBtnPos;
         }
 
         enterBtnVisibleState = true;
@@ -567,8 +567,8 @@ public class LoginUIController : MonoBehaviour {
 
             GameObject prefab = Resources.Load("Prefab/UI/LoginInputPrefab") as GameObject;
             Login = NGUITools.AddChild(this.gameObject, prefab);
-            Vector3 temp = Login.transform.localPosition;
-            Login.transform.localPosition = new Vector3(temp.x, temp.y, -10);
+            Vector3 pos = Login.transform.localPosition;
+            Login.transform.localPosition = new Vector3(pos.x, pos.y, -10);
         }
         else
         {
@@ -636,8 +636,8 @@ public class LoginUIController : MonoBehaviour {
         {
             GameObject prefab = Resources.Load("Prefab/UI/HeroLogin/ServerUI") as GameObject;
             m_serverUIPrefeb = NGUITools.AddChild(this.gameObject, prefab);
-            Vector3 temp = m_serverUIPrefeb.transform.localPosition;
-            m_serverUIPrefeb.transform.localPosition = new Vector3(temp.x, temp.y, -12);
+            Vector3 pos = m_serverUIPrefeb.transform.localPosition;
+            m_serverUIPrefeb.transform.localPosition = new Vector3(pos.x, pos.y, -12);
 
             isOpenServerUI = true;
 
@@ -771,8 +771,8 @@ public class LoginUIController : MonoBehaviour {
     {
         GameObject prefab = Resources.Load("Prefab/UI/Platform/LoginPanelForTencent") as GameObject;
         GameObject tencentLiginPanel = NGUITools.AddChild(this.gameObject, prefab);
-        Vector3 temp = tencentLiginPanel.transform.localPosition;
-        tencentLiginPanel.transform.localPosition = new Vector3(temp.x, temp.y, -10);
+        Vector3 pos = tencentLiginPanel.transform.localPosition;
+        tencentLiginPanel.transform.localPosition = new Vector3(pos.x, pos.y, -10);
     }
 
     private GameObject prefab;
