@@ -342,8 +342,7 @@ public class LoginUIController : MonoBehaviour {
 
     void initServerButton(int index, SubServerNode node)
     {
-        string temp = serverText(node);
-        serverlist.GetComponentInChildren<UILabel>().text = temp;
+        serverlist.GetComponentInChildren<UILabel>().text = serverText(node);
     }
 
     public string serverText(SubServerNode node)
