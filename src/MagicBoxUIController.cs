@@ -63,13 +63,13 @@ public class MagicBoxUIController : MonoBehaviour {
         for ( int i = 0 ; i < Client.MagicBoxManager.ItemCount ; ++i )
         {
             int pos = Client.MagicBoxManager.MagicData[ i ].pos;
-            int num = Client.MagicBoxManager.MagicData[ i ].count;
+            int count = Client.MagicBoxManager.MagicData[ i ].count;
             // An itemId of 0 or less means an empty slot. The drag callback records which slot was
             // dragged.
             if ( Client.MagicBoxManager.MagicData[ i ].itemId <= 0 )
             {
                 Items[i].GetComponent<MagicBoxItemCell>().SetData(pos,
-                   null, num, (pos2) =>
+                   null, count, (pos2) =>
                    {
                        Client.MagicBoxManager.CurDragPos = pos2;
                    });
@@ -80,7 +80,7 @@ public class MagicBoxUIController : MonoBehaviour {
                 CItem item = new CItem();
                 item.Init( Client.MagicBoxManager.MagicData[ i ].itemId , 0 , 0 , Client.MagicBoxManager.MagicData[ i ].itemStr , null );
                 Items[ i ].GetComponent<MagicBoxItemCell>().SetData(pos,
-                    item, num, (pos2) =>
+                    item, count, (pos2) =>
                         {
                             Client.MagicBoxManager.CurDragPos = pos2;
                         } );
