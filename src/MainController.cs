@@ -134,10 +134,10 @@ public class MainController : MonoBehaviour
 	public void InitTips()
 	{
 		//第一次进入清掉Tips的信息
-		int flag = PlayerPrefs.GetInt("ReadTips");
+		int readTips = PlayerPrefs.GetInt("ReadTips");
 		// Any stored value other than 1, including the 0 returned for a missing key, is reset to
 		// 0.
-		if(flag != 1)//清空
+		if(readTips != 1)//清空
 		{
 			PlayerPrefs.SetInt("ReadTips", 0);
 		}
