@@ -129,8 +129,8 @@ public class MainFunctionButtonController : MonoBehaviour
     private void SortHorizontal()
     {
 
-        int num = CDataMgr.ButtonOpen.GetRecordCount();
-        for (int indexRecord = 0; indexRecord < num; indexRecord++)
+        int recordCount = CDataMgr.ButtonOpen.GetRecordCount();
+        for (int indexRecord = 0; indexRecord < recordCount; indexRecord++)
         {
             string functionName = CDataMgr.ButtonOpen.GetDataByNumber<string>(indexRecord, WDB_ButtonOpen.FuctionName);
             if (!string.IsNullOrEmpty(functionName))
@@ -180,8 +180,8 @@ public class MainFunctionButtonController : MonoBehaviour
     void SortVertical()
     {
        
-        int num = CDataMgr.ButtonOpen.GetRecordCount();
-        for (int indexRecord = 0; indexRecord < num; indexRecord++)
+        int recordCount = CDataMgr.ButtonOpen.GetRecordCount();
+        for (int indexRecord = 0; indexRecord < recordCount; indexRecord++)
         {
             string functionName = CDataMgr.ButtonOpen.GetDataByNumber<string>(indexRecord, WDB_ButtonOpen.FuctionName);
             if (!string.IsNullOrEmpty(functionName))
