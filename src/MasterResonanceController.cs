@@ -53,15 +53,15 @@ public class MasterResonanceController : MonoBehaviour
             curResonanceLbl.gameObject.SetActive(true);
             curResonanceLbl.text = string.Format(CDataMgr.GetText(EClientText.E_CT_30006), EquipMaster.mSelf.MasterMgr.ResonanceLevel);
             int attrIndex = 0;
-            WDBSheetLine obj = CDataMgr.EquipMasterExtra.GetData(curLev);
-            if (obj != null)
+            WDBSheetLine extraLine = CDataMgr.EquipMasterExtra.GetData(curLev);
+            if (extraLine != null)
             {
                 // Each effect id is resolved to its description text; an empty text leaves that
                 // bonus line out.
-                string statement0 = CDataMgr.MBuffers.GetData<string>(obj.GetData<int>(WDB_MasterExtraField.Effect0), 1);
+                string statement0 = CDataMgr.MBuffers.GetData<string>(extraLine.GetData<int>(WDB_MasterExtraField.Effect0), 1);
                 if (!string.IsNullOrEmpty(statement0))
                 {
-                    int number0 = obj.GetData<int>(WDB_MasterExtraField.Num0);
+                    int number0 = extraLine.GetData<int>(WDB_MasterExtraField.Num0);
                     attr[attrIndex].SetActive(true);
                     // NGUI colour tags: the description in a light tone, then the amount in green,
                     // e.g. "+15".
@@ -69,19 +69,19 @@ public class MasterResonanceController : MonoBehaviour
                     attrIndex++;
                 }
 
-                string statement1 = CDataMgr.MBuffers.GetData<string>(obj.GetData<int>(WDB_MasterExtraField.Effect1), 1);
+                string statement1 = CDataMgr.MBuffers.GetData<string>(extraLine.GetData<int>(WDB_MasterExtraField.Effect1), 1);
                 if (!string.IsNullOrEmpty(statement1))
                 {
-                    int number1 = obj.GetData<int>(WDB_MasterExtraField.Num1);
+                    int number1 = extraLine.GetData<int>(WDB_MasterExtraField.Num1);
                     attr[attrIndex].SetActive(true);
                     attr[attrIndex].GetComponentInChildren<UILabel>().text = string.Format("[fff8e7]{0}[-]", statement1) + string.Format(" [03cf0b]+{0}[-]", number1);
                     attrIndex++;
                 }
 
-                string statement2 = CDataMgr.MBuffers.GetData<string>(obj.GetData<int>(WDB_MasterExtraField.Effect2), 1);
+                string statement2 = CDataMgr.MBuffers.GetData<string>(extraLine.GetData<int>(WDB_MasterExtraField.Effect2), 1);
                 if (!string.IsNullOrEmpty(statement2))
                 {
-                    int number2 = obj.GetData<int>(WDB_MasterExtraField.Num2);
+                    int number2 = extraLine.GetData<int>(WDB_MasterExtraField.Num2);
                     attr[attrIndex].SetActive(true);
                     attr[attrIndex].GetComponentInChildren<UILabel>().text = string.Format("[fff8e7]{0}[-]", statement2) + string.Format(" [03cf0b]+{0}[-]", number2);
                     attrIndex++;
