@@ -369,12 +369,12 @@ public class MercenaryManager
         {
             return 0;
         }
-        var num = 0;
+        var battleCount = 0;
         for (int i = 0; i < m_MercenaryList.Count; i++)
         {
             if (m_MercenaryList[i].Selected == 1)
-                num++;
+                battleCount++;
         }
-        return num;
+        return battleCount;
     }
 }
