@@ -82,7 +82,7 @@ public class MercenarySkillUI : MonoBehaviour
 		{
 			this.mer = mercenaryBySlotID;
 		}
-		int num = 0;
+		int lockedCount = 0;
 		for (int i = 0; i < this.merSkillNum; i++)
 		{
 			// Assumes m_Skills has at least as many cells as the companion has skills, otherwise
@@ -90,7 +90,7 @@ public class MercenarySkillUI : MonoBehaviour
 			this.m_Skills[i].SetSkill(this.mer.Skill[i]);
 			if (this.mer.Skill[i].@lock)
 			{
-				num++;
+				lockedCount++;
 			}
 		}
 		for (int i = this.merSkillNum; i < this.m_Skills.Length; i++)
@@ -106,7 +106,7 @@ public class MercenarySkillUI : MonoBehaviour
 		// The lock limit is two less than the open slots, e.g. 5 slots gives "n/3".
 		this.m_LockNum.text = string.Concat(new object[]
 		{
-			num,
+			lockedCount,
 			"/",
 			skillSlot - 2
 		});
@@ -181,10 +181,10 @@ public class MercenarySkillUI : MonoBehaviour
 		if (this.mWidget == null)
 		{
 			string path = "Prefab/UI/MercenaryStudySkillUI";
-			GameObject original2 = (GameObject)Resources.Load(path, typeof(GameObject));
+			GameObject prefab = (GameObject)Resources.Load(path, typeof(GameObject));
 			// Parented two levels up so the study screen sits beside this panel rather than inside
 			// it; mWidget stops a second copy being opened.
-			this.mWidget = NGUITools.AddChild(base.transform.parent.parent.gameObject, original2);
+			this.mWidget = NGUITools.AddChild(base.transform.parent.parent.gameObject, prefab);
 		}
 	}
 
@@ -217,8 +217,8 @@ public class MercenarySkillUI : MonoBehaviour
 	{
 		this.isTurnTable = true;
 		List<MercenarySkillCell> posList = this.CalculatePath(0, slot);
-		int num = this.m_Skills.Length;
-		for (int i = 0; i < num; i++)
+		int skillCount = this.m_Skills.Length;
+		for (int i = 0; i < skillCount; i++)
 		{
 			for (int j = 0; j < 4; j++)
 			{
