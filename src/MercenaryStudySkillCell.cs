@@ -25,14 +25,14 @@ public class MercenaryStudySkillCell : MonoBehaviour
 		{
 			// Swipe speed is horizontal travel of the target per second since press; above 50
 			// units/s it turns a page, rightward sending 0 and leftward 1.
-			float num = this.target.transform.localPosition.x - this.lastLocalPostionX;
-			float num2 = Time.timeSinceLevelLoad - this.pressLastTime;
+			float travel = this.target.transform.localPosition.x - this.lastLocalPostionX;
+			float elapsed = Time.timeSinceLevelLoad - this.pressLastTime;
 			// A press and release in the same frame gives a zero time and an infinite or NaN
 			// speed.
-			float num3 = num / num2;
-			if (Mathf.Abs(num3) > 50f)
+			float speed = travel / elapsed;
+			if (Mathf.Abs(speed) > 50f)
 			{
-				if (num3 > 0f)
+				if (speed > 0f)
 				{
 					this.BagController.SendMessage("OnTurnPage", 0, SendMessageOptions.DontRequireReceiver);
 				}
@@ -49,21 +49,21 @@ public class MercenaryStudySkillCell : MonoBehaviour
 		if (base.enabled && base.gameObject.activeInHierarchy && this.target != null)
 		{
 			Ray ray = UICamera.lastCamera.ScreenPointToRay(UICamera.lastTouchPosition);
-			float num = 0f;
-			if (this.mPlane.Raycast(ray, out num))
+			float dist = 0f;
+			if (this.mPlane.Raycast(ray, out dist))
 			{
-				Vector3 vector = ray.GetPoint(num);
-				Vector3 vector2 = vector - this.mLastPos;
-				this.mLastPos = vector;
-				if (vector2.x != 0f || vector2.y != 0f)
+				Vector3 currentPos = ray.GetPoint(dist);
+				Vector3 offset = currentPos - this.mLastPos;
+				this.mLastPos = currentPos;
+				if (offset.x != 0f || offset.y != 0f)
 				{
 					// Scaling by Vector3.one leaves the delta unchanged; the target simply follows
 					// the pointer.
-					vector2 = this.target.InverseTransformDirection(vector2);
-					vector2.Scale(Vector3.one);
-					vector2 = this.target.TransformDirection(vector2);
+					offset = this.target.InverseTransformDirection(offset);
+					offset.Scale(Vector3.one);
+					offset = this.target.TransformDirection(offset);
 				}
-				this.target.position += vector2;
+				this.target.position += offset;
 			}
 		}
 	}
