@@ -77,16 +77,16 @@ public class MercenaryStudySkillUI : MonoBehaviour
 				// id however many stacks exist.
 				if (cItem.GetFunction() == 2000 || cItem.GetFunction() == 2100 || cItem.GetFunction() == 2200 || cItem.GetFunction() == 2300)
 				{
-					bool flag = false;
+					bool listed = false;
 					foreach (CItem current in this.itemList)
 					{
 						if (current.GetID() == cItem.GetID())
 						{
-							flag = true;
+							listed = true;
 							break;
 						}
 					}
-					if (!flag)
+					if (!listed)
 					{
 						this.itemList.Add(cItem);
 					}
