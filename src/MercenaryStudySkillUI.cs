@@ -120,15 +120,15 @@ public class MercenaryStudySkillUI : MonoBehaviour
 		this.pageController.target = base.gameObject;
 		for (int i = 0; i < count; i++)
 		{
-			GameObject gameObject = NGUITools.AddChild(this.m_TurnPage, this.m_TurnPagePrefab);
+			GameObject cellObject = NGUITools.AddChild(this.m_TurnPage, this.m_TurnPagePrefab);
 			// Cells are 116 units apart, matching one page step.
-			gameObject.transform.localPosition = new Vector3(116f * (float)i, 0f, 0f);
-			ItemCell component = gameObject.GetComponent<ItemCell>();
-			component.SetItem(this.itemList[i]);
-			MercenaryStudySkillCell component2 = gameObject.GetComponent<MercenaryStudySkillCell>();
-			component2.target = this.m_Target;
-			component2.BagController = this.pageController;
-			this.pageController.ItemCells[i] = gameObject;
+			cellObject.transform.localPosition = new Vector3(116f * (float)i, 0f, 0f);
+			ItemCell itemCell = cellObject.GetComponent<ItemCell>();
+			itemCell.SetItem(this.itemList[i]);
+			MercenaryStudySkillCell studyCell = cellObject.GetComponent<MercenaryStudySkillCell>();
+			studyCell.target = this.m_Target;
+			studyCell.BagController = this.pageController;
+			this.pageController.ItemCells[i] = cellObject;
 		}
 	}
 
