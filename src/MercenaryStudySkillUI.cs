@@ -148,24 +148,24 @@ public class MercenaryStudySkillUI : MonoBehaviour
 		{
 			int skillSlot = mercenaryBySlotID.SkillSlot;
 			// The lock limit matches the skill screen: open slots minus two.
-			int num = skillSlot - 2;
-			int num2 = 0;
-			int i = mercenaryBySlotID.Skill.Count;
-			for (int j = 0; j < i; j++)
+			int lockLimit = skillSlot - 2;
+			int lockedCount = 0;
+			int skillCount = mercenaryBySlotID.Skill.Count;
+			for (int j = 0; j < skillCount; j++)
 			{
 				if (mercenaryBySlotID.Skill[j].@lock)
 				{
-					num2++;
+					lockedCount++;
 				}
 			}
-			this.m_LockNum.text = num2 + "/" + num;
-			if (num2 == 0)
+			this.m_LockNum.text = lockedCount + "/" + lockLimit;
+			if (lockedCount == 0)
 			{
 				this.m_ExtraCost.text = 0.ToString();
 			}
 			else
 			{
-				int data = CDataMgr.Mercenary_SkillLock.GetData<int>(num2, WDB_Mercenary_SkillLock.Num);
+				int data = CDataMgr.Mercenary_SkillLock.GetData<int>(lockedCount, WDB_Mercenary_SkillLock.Num);
 				// Costs of 10000 or more are shown in units of 10000 through a format text, e.g.
 				// 30000 becomes 3.
 				if (data < 10000)
