@@ -193,7 +193,7 @@ public class MercenaryStudySkillUI : MonoBehaviour
 		{
 			if (this.itemList[i] != null)
 			{
-				int num = 0;
+				int quantity = 0;
 				CContainer mainBag = Client.Inventory.GetMainBag();
 				for (int j = 0; j < mainBag.GetCapability(); j++)
 				{
@@ -203,14 +203,14 @@ public class MercenaryStudySkillUI : MonoBehaviour
 						if (cItem.GetID() == this.itemList[i].GetID())
 						{
 							// Quantities are summed over all bag stacks with the same item id.
-							num += cItem.m_nQuantity;
+							quantity += cItem.m_nQuantity;
 						}
 					}
 				}
-				UILabel componentInChildren = this.pageController.ItemCells[i].GetComponentInChildren<UILabel>();
-				componentInChildren.text = num.ToString();
+				UILabel countLabel = this.pageController.ItemCells[i].GetComponentInChildren<UILabel>();
+				countLabel.text = quantity.ToString();
 				// A centred book with none left is dimmed even though it stays selected.
-				if (i == this.CurItemSlotID && num == 0)
+				if (i == this.CurItemSlotID && quantity == 0)
 				{
 					this.RefreshCell(this.pageController.ItemCells[this.CurItemSlotID], false);
 				}
