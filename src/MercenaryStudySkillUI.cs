@@ -218,42 +218,42 @@ public class MercenaryStudySkillUI : MonoBehaviour
 		}
 	}
 
-	private void RefreshCell(GameObject obj, bool isActive)
+	private void RefreshCell(GameObject cell, bool isActive)
 	{
 		if (isActive)
 		{
-			UISlicedSprite componentInChildren = obj.GetComponentInChildren<UISlicedSprite>();
-			if (componentInChildren != null)
+			UISlicedSprite sprite = cell.GetComponentInChildren<UISlicedSprite>();
+			if (sprite != null)
 			{
-				componentInChildren.color = new Color(1f, 1f, 1f);
+				sprite.color = new Color(1f, 1f, 1f);
 			}
-			UITexture componentInChildren2 = obj.GetComponentInChildren<UITexture>();
-			if (componentInChildren2 != null)
+			UITexture texture = cell.GetComponentInChildren<UITexture>();
+			if (texture != null)
 			{
-				componentInChildren2.color = new Color(1f, 1f, 1f);
+				texture.color = new Color(1f, 1f, 1f);
 			}
-			UILabel componentInChildren3 = obj.GetComponentInChildren<UILabel>();
-			if (componentInChildren3 != null)
+			UILabel label = cell.GetComponentInChildren<UILabel>();
+			if (label != null)
 			{
-				componentInChildren3.color = new Color(1f, 1f, 1f);
+				label.color = new Color(1f, 1f, 1f);
 			}
 		}
 		else
 		{
-			UISlicedSprite componentInChildren4 = obj.GetComponentInChildren<UISlicedSprite>();
-			if (componentInChildren4 != null)
+			UISlicedSprite sprite = cell.GetComponentInChildren<UISlicedSprite>();
+			if (sprite != null)
 			{
-				componentInChildren4.color = new Color(0.4f, 0.4f, 0.4f);
+				sprite.color = new Color(0.4f, 0.4f, 0.4f);
 			}
-			UITexture componentInChildren5 = obj.GetComponentInChildren<UITexture>();
-			if (componentInChildren5 != null)
+			UITexture texture = cell.GetComponentInChildren<UITexture>();
+			if (texture != null)
 			{
-				componentInChildren5.color = new Color(0.4f, 0.4f, 0.4f);
+				texture.color = new Color(0.4f, 0.4f, 0.4f);
 			}
-			UILabel componentInChildren6 = obj.GetComponentInChildren<UILabel>();
-			if (componentInChildren6 != null)
+			UILabel label = cell.GetComponentInChildren<UILabel>();
+			if (label != null)
 			{
-				componentInChildren6.color = new Color(0.4f, 0.4f, 0.4f);
+				label.color = new Color(0.4f, 0.4f, 0.4f);
 			}
 		}
 	}
