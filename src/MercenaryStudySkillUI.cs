@@ -278,7 +278,7 @@ public class MercenaryStudySkillUI : MonoBehaviour
 		CItem cItem = this.itemList[this.CurItemSlotID];
 		if (cItem != null)
 		{
-			bool flag = false;
+			bool alreadyKnown = false;
 			int para = cItem.GetPara1();
 			Mercenary mercenaryBySlotID = Client.MercenaryMgr.GetMercenaryBySlotID(Client.MercenaryMgr.ViewMercenarySlotId);
 			if (mercenaryBySlotID != null)
@@ -290,11 +290,11 @@ public class MercenaryStudySkillUI : MonoBehaviour
 					// already has.
 					if (para == mercenaryBySlotID.Skill[i].skill_id)
 					{
-						flag = true;
+						alreadyKnown = true;
 					}
 				}
 			}
-			if (!flag)
+			if (!alreadyKnown)
 			{
 				CClientSendMessage.SendMercenarySkillUseItem(cItem.GetID());
 				// Use stays disabled until the skill screen's spin ends and raises
