@@ -639,8 +639,7 @@ public class ModelPlayer : ModelBase
         // Id i maps to bit (i - 1) of the mask. For example, rank type 3 tests mask 4, so it shows
         // only when status has bit value 4 set.
         var t = 1 << (i - 1);
-        var flag = t & status;
-        return flag > 0;
+        return (t & status) > 0;
     }
 
     private bool CheckTitleFlag(int i, long status)
@@ -648,8 +647,7 @@ public class ModelPlayer : ModelBase
         // Same bit test as CheckFlag, against a 64-bit title mask. The shifted mask is computed as
         // a long before the AND with the long.
         var t = 1L << (i - 1);
-        var flag = t & status;
-        return flag != 0;
+        return (t & status) != 0;
     }
 
     #endregion
