@@ -732,11 +732,11 @@ public class MonsterAIControl : ControlActionBase
         if (mModelAIList != null)
         {
             int current = UnityEngine.Random.Range(1, m_iFenMu);
-            int num = 0;
+            int sum = 0;
             foreach (ModelMonsterAI model in mModelAIList)
             {
-                num += model.Probability;
-                if (current <= num && model.Event == ModelMonsterAI.AI_DEFINE_TYPE_DEFAULT)
+                sum += model.Probability;
+                if (current <= sum && model.Event == ModelMonsterAI.AI_DEFINE_TYPE_DEFAULT)
                 {
                     return model;
                 }
@@ -761,11 +761,11 @@ public class MonsterAIControl : ControlActionBase
         if (list != null)
         {
             float current = UnityEngine.Random.Range(0f, fMu);
-            float num = 0.0f;
+            float sum = 0.0f;
             foreach (ModelSpeek model in list)
             {
-                num += model.Probability;
-                if (current <= num)
+                sum += model.Probability;
+                if (current <= sum)
                 {
                     return model;
                 }
