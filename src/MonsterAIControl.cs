@@ -1904,16 +1904,16 @@ public class MonsterAIControl : ControlActionBase
         // The expected format is "id,prob;id,prob". For example, "101,30;102,70" gives ids [101,
         // 102] and pros [30, 70]. Entries without exactly two parts are skipped, and int.Parse
         // throws on non-numeric text.
-        string[] strArray1 = ais.Split(';');
-        if (strArray1 != null && strArray1.Length > 0)
+        string[] entries = ais.Split(';');
+        if (entries != null && entries.Length > 0)
         {
-            for (int i = 0; i < strArray1.Length; i++)
+            for (int i = 0; i < entries.Length; i++)
             {
-                string[] strArray2 = strArray1[i].Split(',');
-                if (strArray2 != null && strArray2.Length == 2)
+                string[] parts = entries[i].Split(',');
+                if (parts != null && parts.Length == 2)
                 {
-                    aiIds.Add(int.Parse(strArray2[0]));
-                    pros.Add(int.Parse(strArray2[1]));
+                    aiIds.Add(int.Parse(parts[0]));
+                    pros.Add(int.Parse(parts[1]));
                 }
             }
         }
