@@ -29,16 +29,16 @@ public class PVPOpenZSZZRule : MonoBehaviour
 	    if (TransParent == null)
 	        return;
 
-	    GameObject obj = Resources.Load("Prefab/UI/PVP_ZSZZRuleTip", typeof (GameObject)) as GameObject;
-	    if (obj != null)
+	    GameObject prefab = Resources.Load("Prefab/UI/PVP_ZSZZRuleTip", typeof (GameObject)) as GameObject;
+	    if (prefab != null)
 	    {
 	        // The tip is parented under TransParent, and z is forced to -10 so it draws in front
 	        // of its siblings.
-	        GameObject anobj = NGUITools.AddChild(TransParent, obj);
-            Vector3 pos = anobj.transform.localPosition;
-            anobj.transform.localPosition = new Vector3(pos.x, pos.y, -10);
+	        GameObject tip = NGUITools.AddChild(TransParent, prefab);
+            Vector3 pos = tip.transform.localPosition;
+            tip.transform.localPosition = new Vector3(pos.x, pos.y, -10);
 
-            PVPZSZZTipController contro = anobj.GetComponent<PVPZSZZTipController>();
+            PVPZSZZTipController contro = tip.GetComponent<PVPZSZZTipController>();
 	        // Any callback type closes the tip; the argument is ignored.
 	        contro.DisPlay(delegate(int type)
 	            {
