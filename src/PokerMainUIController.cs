@@ -160,8 +160,8 @@ public class PokerMainUIController : MonoBehaviour
         // panel is loaded.
         if (RobUI == null)
         {
-            GameObject obj = Resources.Load(UIPrefabDummy.GetUIPrefabPath(PokerRobUIPath), typeof(GameObject)) as GameObject;
-            RobUI = NGUITools.AddChildNotLoseScale(gameObject, obj);
+            GameObject prefab = Resources.Load(UIPrefabDummy.GetUIPrefabPath(PokerRobUIPath), typeof(GameObject)) as GameObject;
+            RobUI = NGUITools.AddChildNotLoseScale(gameObject, prefab);
         }
         else
         {
@@ -437,8 +437,8 @@ public class PokerMainUIController : MonoBehaviour
             }
             if (CombineUI == null)
             {
-                GameObject obj2 = Resources.Load(UIPrefabDummy.GetUIPrefabPath(PokerCombineUIPath), typeof(GameObject)) as GameObject;
-                CombineUI = NGUITools.AddChildNotLoseScale(gameObject, obj2);
+                GameObject prefab = Resources.Load(UIPrefabDummy.GetUIPrefabPath(PokerCombineUIPath), typeof(GameObject)) as GameObject;
+                CombineUI = NGUITools.AddChildNotLoseScale(gameObject, prefab);
             }
             PokerCombineUIController combineCtrl = GameObjectOperator.GetOrAddComponent<PokerCombineUIController>(CombineUI);
             PokerModel pokerModel = pokerCell.PokerModel;
@@ -519,8 +519,8 @@ public class PokerMainUIController : MonoBehaviour
     void RobInfoQueryResult(S2CRoleRelicsSeizeMessage robInfo)
     {
         // Each result loads a new list panel.
-        GameObject obj = Resources.Load(UIPrefabDummy.GetUIPrefabPath(PokerRobInfoUIPath), typeof(GameObject)) as GameObject;
-        RobInfoUI = NGUITools.AddChildNotLoseScale(gameObject, obj);
+        GameObject prefab = Resources.Load(UIPrefabDummy.GetUIPrefabPath(PokerRobInfoUIPath), typeof(GameObject)) as GameObject;
+        RobInfoUI = NGUITools.AddChildNotLoseScale(gameObject, prefab);
         PokerRobInfoUIController robInfoController = RobInfoUI.GetComponent<PokerRobInfoUIController>();
         robInfoController.SetRobInfoList(robInfo);
     }
@@ -534,8 +534,8 @@ public class PokerMainUIController : MonoBehaviour
             return ;
         }
 
-        GameObject obj = Resources.Load(UIPrefabDummy.GetUIPrefabPath(PokerUpGradeUIPath), typeof(GameObject)) as GameObject;
-        UpGradeUI = NGUITools.AddChildNotLoseScale(gameObject, obj);
+        GameObject prefab = Resources.Load(UIPrefabDummy.GetUIPrefabPath(PokerUpGradeUIPath), typeof(GameObject)) as GameObject;
+        UpGradeUI = NGUITools.AddChildNotLoseScale(gameObject, prefab);
         PokerUpGradeUIController upGradeCtrl = UpGradeUI.GetComponent<PokerUpGradeUIController>();
         upGradeCtrl.SetUpGradePoker(mCurrentSelectPoker.PokerId);
     }
