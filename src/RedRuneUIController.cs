@@ -154,9 +154,9 @@ public class RedRuneUIController : MonoBehaviour
     void OnSwallowBtn()
     {
         string path = "NewUI/NewUIPrefabs/Rune/RuneEatUI";
-		GameObject obj = Resources.Load(path, typeof(GameObject)) as GameObject;
-		GameObject temp = NGUITools.AddChild(transform.parent.parent.gameObject, obj);
-        temp.transform.localPosition = new Vector3(0, -33.8f, -50);
+		GameObject prefab = Resources.Load(path, typeof(GameObject)) as GameObject;
+		GameObject eatUI = NGUITools.AddChild(transform.parent.parent.gameObject, prefab);
+        eatUI.transform.localPosition = new Vector3(0, -33.8f, -50);
     }
 
     void OnLevelUpBtn()
