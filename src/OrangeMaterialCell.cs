@@ -18,12 +18,12 @@ public class OrangeMaterialCell : EquipBaseItemCell
         {
             // The lambda captures a copy of i; capturing i itself would make every button read
             // ways at the loop's final count.
-            int temp = i;
+            int wayIndex = i;
             AddTipsCustomBtn(ref buttons, textIds[i], (item) =>
                 {                    
                     // The lambda reads the field ways, not a local, so it sees whatever the last
                     // DoAddCustomToolTipsBtn call stored there.
-                    WDBSheetLine line = CDataMgr.GetRightMatchLine(CDataMgr.ItemGain, WDB_ItemGain.ID, ways[temp]);
+                    WDBSheetLine line = CDataMgr.GetRightMatchLine(CDataMgr.ItemGain, WDB_ItemGain.ID, ways[wayIndex]);
                     if (line == null)
                         return;
                     int type = (int)(line.GetData(WDB_ItemGain.Type));

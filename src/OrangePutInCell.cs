@@ -93,10 +93,10 @@ public class OrangePutInCell : EquipBaseItemCell
                 List<int> textIds = MaterialRecommendManager.GetTextId(GetItem().GetID());
                 for (int i = 0; i < ways.Count; ++i)
                 {
-                    int temp = i;
+                    int wayIndex = i;
                     AddTipsCustomBtn(ref buttons, textIds[i], (item) =>
                     {
-                        WDBSheetLine line = CDataMgr.GetRightMatchLine(CDataMgr.ItemGain, WDB_ItemGain.ID, ways[temp]);
+                        WDBSheetLine line = CDataMgr.GetRightMatchLine(CDataMgr.ItemGain, WDB_ItemGain.ID, ways[wayIndex]);
                         if (line == null)
                             return;
                         int type = (int)(line.GetData(WDB_ItemGain.Type));
