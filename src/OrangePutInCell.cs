@@ -148,12 +148,12 @@ public class OrangePutInCell : EquipBaseItemCell
         }
 
         string prefabPath = "Prefab/UI/Orange/OrangeBackCloseBag";
-        GameObject t = (GameObject)Resources.Load(prefabPath, typeof(GameObject));
-        GameObject tmp = NGUITools.AddChild(Anchor, t);
+        GameObject prefab = (GameObject)Resources.Load(prefabPath, typeof(GameObject));
+        GameObject bag = NGUITools.AddChild(Anchor, prefab);
         // Each call adds a new bag, and mBag keeps only the latest one, so CloseBag removes only
         // that one.
-        tmp.transform.localPosition = BagPos;
-        mBag = tmp;
+        bag.transform.localPosition = BagPos;
+        mBag = bag;
     }
 
     public override void SetUseMask(CItemData item)
