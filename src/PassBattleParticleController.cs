@@ -33,9 +33,9 @@ public class PassBattleParticleController : MonoBehaviour
     {
         // The flight target is the first RefObject of the parent's UIParentMessageContainer; the
         // parent must carry one.
-        GameObject temp = transform.parent.gameObject.GetComponent<UIParentMessageContainer>().RefObject[0];
+        GameObject flyTarget = transform.parent.gameObject.GetComponent<UIParentMessageContainer>().RefObject[0];
         particle.SetActive(true);
-       TweenWorldPosition tween1 = TweenWorldPosition.Begin(Bag, 0.65f , temp.transform.position , false);
+       TweenWorldPosition tween1 = TweenWorldPosition.Begin(Bag, 0.65f , flyTarget.transform.position , false);
        tween1.method = UITweener.Method.Acceler;
         TweenScale tween2 = TweenScale.Begin(Background, 0.8f, new Vector3(1600, 0, 0));
        
