@@ -225,10 +225,10 @@ public class PeopleFlagController : MonoBehaviour {
 					{
 						if (var.pos.x >= src.x) // 需要不小于当前x轴坐标
 						{
-							int tmp = (int)Mathf.Abs(var.pos.x - src.x);
-							if (len == 0 || tmp < len)
+							int dist = (int)Mathf.Abs(var.pos.x - src.x);
+							if (len == 0 || dist < len)
 							{
-								len = tmp;
+								len = dist;
 								result = var.pos;
 							}
 						}
@@ -241,10 +241,10 @@ public class PeopleFlagController : MonoBehaviour {
 					{
 						if (var.pos.x >= src.x)
 						{
-							int tmp = (int)Mathf.Abs(var.pos.x - src.x);
-							if (len == 0 || tmp < len)
+							int dist = (int)Mathf.Abs(var.pos.x - src.x);
+							if (len == 0 || dist < len)
 							{
-								len = tmp;
+								len = dist;
 								result = var.pos;
 							}
 						}
