@@ -565,8 +565,7 @@ public class PlayerAIControl : ControlActionBase
 				{
 					m_CComAttack = GetComponent<ComAttackControl>();
 				}
-				bool flag = m_CComAttack.CommonAttackBegin(digest, mAttackObject.GObject.transform.position);
-				if(flag)
+				if(m_CComAttack.CommonAttackBegin(digest, mAttackObject.GObject.transform.position))
 				{
 					m_iCurrState = 1;
 					m_iAttackState = 2;
