@@ -337,24 +337,24 @@ public class PlayerAIControl : ControlActionBase
 		if(m_lModelAI != null)
 		{
 			int i = 0;
-			ModelMonsterAI temp;
+			ModelMonsterAI minModel;
 			for(i = 0 ; i < m_lModelAI.Count; i++)
 			{
-				int indexTemp = i;
-				temp = m_lModelAI[indexTemp];
+				int minIndex = i;
+				minModel = m_lModelAI[minIndex];
  
 				for(int j = i + 1 ; j < m_lModelAI.Count; j++)
 				{
-					if(temp.Probability > m_lModelAI[j].Probability)
+					if(minModel.Probability > m_lModelAI[j].Probability)
 					{
-						temp = m_lModelAI[j];
-						indexTemp = j;
+						minModel = m_lModelAI[j];
+						minIndex = j;
 					}
 				}
-				if(indexTemp != i)
+				if(minIndex != i)
 				{
-					m_lModelAI[indexTemp] = m_lModelAI[i];
-					m_lModelAI[i] = temp;
+					m_lModelAI[minIndex] = m_lModelAI[i];
+					m_lModelAI[i] = minModel;
 				}
 				// Selection sort puts behaviours in ascending Probability order and adds up the
 				// total weight as it goes. For example, weights 60, 10, 30 become 10, 30, 60 with
