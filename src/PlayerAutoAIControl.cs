@@ -294,8 +294,7 @@ public class PlayerAutoAIControl : ControlActionBase
 		ModelAttack validModel = m_CComAttack.GetValidModel(vector);
 		if (validModel != null)
 		{
-			bool num = m_CComAttack.CommonAttackBegin(validModel, vector);
-			if (num)
+			if (m_CComAttack.CommonAttackBegin(validModel, vector))
 			{
 				return true;
 			}
@@ -422,8 +421,7 @@ public class PlayerAutoAIControl : ControlActionBase
 				ModelAttack validModel = m_CComAttack.GetValidModel(healBucket.transform.position);
 				if (validModel != null)
 				{
-					bool num = m_CComAttack.CommonAttackBegin(validModel, healBucket.transform.position);
-					return num;
+					return m_CComAttack.CommonAttackBegin(validModel, healBucket.transform.position);
 				}
 			}
 			else
