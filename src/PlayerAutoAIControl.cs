@@ -274,27 +274,27 @@ public class PlayerAutoAIControl : ControlActionBase
 		{
 			return false;
 		}
-		Vector3 vector = new Vector3(m_mAttackObject.GObject.transform.position.x, m_mAttackObject.GObject.transform.position.y, m_mAttackObject.GObject.transform.position.z);
+		Vector3 targetPos = new Vector3(m_mAttackObject.GObject.transform.position.x, m_mAttackObject.GObject.transform.position.y, m_mAttackObject.GObject.transform.position.z);
 		if (m_aActionControl.m_fDirX > 0f)
 		{
-			vector.x -= (int)m_mAttackObject.CUnderAttack.Data.Collider_Width / 2;
-			if (vector.x < base.transform.position.x + commonRangeMin)
+			targetPos.x -= (int)m_mAttackObject.CUnderAttack.Data.Collider_Width / 2;
+			if (targetPos.x < base.transform.position.x + commonRangeMin)
 			{
-				vector.x = base.transform.position.x + commonRangeMin;
+				targetPos.x = base.transform.position.x + commonRangeMin;
 			}
 		}
 		else
 		{
-			vector.x += (int)m_mAttackObject.CUnderAttack.Data.Collider_Width / 2;
-			if (vector.x > base.transform.position.x - commonRangeMin)
+			targetPos.x += (int)m_mAttackObject.CUnderAttack.Data.Collider_Width / 2;
+			if (targetPos.x > base.transform.position.x - commonRangeMin)
 			{
-				vector.x = base.transform.position.x - commonRangeMin;
+				targetPos.x = base.transform.position.x - commonRangeMin;
 			}
 		}
-		ModelAttack validModel = m_CComAttack.GetValidModel(vector);
+		ModelAttack validModel = m_CComAttack.GetValidModel(targetPos);
 		if (validModel != null)
 		{
-			if (m_CComAttack.CommonAttackBegin(validModel, vector))
+			if (m_CComAttack.CommonAttackBegin(validModel, targetPos))
 			{
 				return true;
 			}
@@ -451,8 +451,8 @@ public class PlayerAutoAIControl : ControlActionBase
 		{
 			return false;
 		}
-		Vector3 vector = new Vector3(m_mAttackObject.GObject.transform.position.x, m_mAttackObject.GObject.transform.position.y, m_mAttackObject.GObject.transform.position.z);
-		if (m_aActionControl.m_fDirX * (base.transform.position.x - vector.x) > 0f)
+		Vector3 targetPos = new Vector3(m_mAttackObject.GObject.transform.position.x, m_mAttackObject.GObject.transform.position.y, m_mAttackObject.GObject.transform.position.z);
+		if (m_aActionControl.m_fDirX * (base.transform.position.x - targetPos.x) > 0f)
 		{
 			m_aActionControl.SetDir((0f - m_aActionControl.m_fDirX), m_aActionControl.m_fDirY, true);
 			m_aActionControl.StopPoint = null;
@@ -462,23 +462,23 @@ public class PlayerAutoAIControl : ControlActionBase
 		// The width is cut to an int before halving, e.g. 25.6 gives 12.
 		if (m_aActionControl.m_fDirX > 0f)
 		{
-			vector.x -= (int)m_mAttackObject.CUnderAttack.Data.Collider_Width / 2;
-			if (vector.x < base.transform.position.x + commonRangeMin)
+			targetPos.x -= (int)m_mAttackObject.CUnderAttack.Data.Collider_Width / 2;
+			if (targetPos.x < base.transform.position.x + commonRangeMin)
 			{
-				vector.x = base.transform.position.x + commonRangeMin;
+				targetPos.x = base.transform.position.x + commonRangeMin;
 			}
 		}
 		else
 		{
-			vector.x += (int)m_mAttackObject.CUnderAttack.Data.Collider_Width / 2;
-			if (vector.x > base.transform.position.x - commonRangeMin)
+			targetPos.x += (int)m_mAttackObject.CUnderAttack.Data.Collider_Width / 2;
+			if (targetPos.x > base.transform.position.x - commonRangeMin)
 			{
-				vector.x = base.transform.position.x - commonRangeMin;
+				targetPos.x = base.transform.position.x - commonRangeMin;
 			}
 		}
 		if (m_PlayerCon.AutoUseSkill)
 		{
-			ModelSkill validSkillForAI = m_CSkill.GetValidSkillForAI(vector);
+			ModelSkill validSkillForAI = m_CSkill.GetValidSkillForAI(targetPos);
 			if (validSkillForAI != null)
 			{
 				Attackstick attackstick = m_PlayerCon.GetAttackstick(validSkillForAI);
@@ -503,8 +503,8 @@ public class PlayerAutoAIControl : ControlActionBase
 		{
 			return false;
 		}
-		Vector3 vector = new Vector3(m_mAttackObject.GObject.transform.position.x, m_mAttackObject.GObject.transform.position.y, m_mAttackObject.GObject.transform.position.z);
-		if (m_aActionControl.m_fDirX * (base.transform.position.x - vector.x) > 0f)
+		Vector3 targetPos = new Vector3(m_mAttackObject.GObject.transform.position.x, m_mAttackObject.GObject.transform.position.y, m_mAttackObject.GObject.transform.position.z);
+		if (m_aActionControl.m_fDirX * (base.transform.position.x - targetPos.x) > 0f)
 		{
 			m_aActionControl.SetDir((0f - m_aActionControl.m_fDirX), m_aActionControl.m_fDirY, true);
 			m_aActionControl.StopPoint = null;
@@ -512,7 +512,7 @@ public class PlayerAutoAIControl : ControlActionBase
 		}
 		if (m_PlayerCon.AutoUseSkill)
 		{
-			ModelSkill validSkillForAI = m_CSkill.GetValidSkillForAI(vector);
+			ModelSkill validSkillForAI = m_CSkill.GetValidSkillForAI(targetPos);
 			if (validSkillForAI != null)
 			{
 				Attackstick attackstick = m_PlayerCon.GetAttackstick(validSkillForAI);
