@@ -530,11 +530,11 @@ public class PlayerAutoAIControl : ControlActionBase
 	private CrossControl GetHealBucket()
 	{
 		List<CrossControl> crossControlList = m_sSceneControl.CrossControlList;
-		for (int num = 0; num < crossControlList.Count; num++)
+		for (int i = 0; i < crossControlList.Count; i++)
 		{
-			if (crossControlList[num].Data.CrossType == 3 && crossControlList[num].SceneOrderId == m_sSceneControl.CurrAttackOrder && crossControlList[num].Visible)
+			if (crossControlList[i].Data.CrossType == 3 && crossControlList[i].SceneOrderId == m_sSceneControl.CurrAttackOrder && crossControlList[i].Visible)
 			{
-				return crossControlList[num];
+				return crossControlList[i];
 			}
 		}
 		return null;
@@ -543,11 +543,11 @@ public class PlayerAutoAIControl : ControlActionBase
 	private CrossControl GetHealBlood()
 	{
 		List<CrossControl> crossControlList = m_sSceneControl.CrossControlList;
-		for (int num = 0; num < crossControlList.Count; num++)
+		for (int i = 0; i < crossControlList.Count; i++)
 		{
-			if (crossControlList[num].Data.CrossType == 2 && crossControlList[num].SceneOrderId == m_sSceneControl.CurrAttackOrder && crossControlList[num].Visible)
+			if (crossControlList[i].Data.CrossType == 2 && crossControlList[i].SceneOrderId == m_sSceneControl.CurrAttackOrder && crossControlList[i].Visible)
 			{
-				return crossControlList[num];
+				return crossControlList[i];
 			}
 		}
 		return null;
