@@ -700,15 +700,15 @@ public class PlayerAutoAIControl : ControlActionBase
 		Vector3 position = obj.GObject.transform.position;
 		float x = base.transform.position.x;
 		float y = base.transform.position.y;
-		float num = position.x - (int)obj.CUnderAttack.Data.Collider_Width / 2;
-		float num2 = position.x + (int)obj.CUnderAttack.Data.Collider_Width / 2;
+		float left = position.x - (int)obj.CUnderAttack.Data.Collider_Width / 2;
+		float right = position.x + (int)obj.CUnderAttack.Data.Collider_Width / 2;
 		// True when the enemy's collider span overlaps the band commonRangeMin..commonRangeMax on
 		// either side and its centre lies within half commonRangeHight vertically.
-		if (num2 > x - commonRangeMax && num < x - commonRangeMin && position.y > y - commonRangeHight / 2f && position.y < y + commonRangeHight / 2f)
+		if (right > x - commonRangeMax && left < x - commonRangeMin && position.y > y - commonRangeHight / 2f && position.y < y + commonRangeHight / 2f)
 		{
 			return true;
 		}
-		if (num < x + commonRangeMax && num2 > x + commonRangeMin && position.y > y - commonRangeHight / 2f && position.y < y + commonRangeHight / 2f)
+		if (left < x + commonRangeMax && right > x + commonRangeMin && position.y > y - commonRangeHight / 2f && position.y < y + commonRangeHight / 2f)
 		{
 			return true;
 		}
