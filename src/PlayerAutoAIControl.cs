@@ -754,10 +754,10 @@ public class PlayerAutoAIControl : ControlActionBase
 		{
 			return false;
 		}
-		float num = Mathf.Abs(from.x - to.x);
-		float num2 = Mathf.Abs(from.y - to.y);
+		float dx = Mathf.Abs(from.x - to.x);
+		float dy = Mathf.Abs(from.y - to.y);
 		// Within 5 units on both axes counts as the same spot; a null point never matches.
-		if (num2 < 5f && num < 5f)
+		if (dy < 5f && dx < 5f)
 		{
 			return true;
 		}
@@ -788,9 +788,9 @@ public class PlayerAutoAIControl : ControlActionBase
 
 	private float Distance(Point p)
 	{
-		float num = p.x - base.transform.position.x;
-		float num2 = p.y - base.transform.position.y;
-		return Mathf.Sqrt(num * num + num2 * num2);
+		float dx = p.x - base.transform.position.x;
+		float dy = p.y - base.transform.position.y;
+		return Mathf.Sqrt(dx * dx + dy * dy);
 	}
 
 	private bool InRange(Vector3 pos, float rightMargin)
