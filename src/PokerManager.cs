@@ -274,20 +274,20 @@ public class PokerManager
 
     public int GetRelicNum(int relicId)
     {
-        int num = 0;
-        if (mAllPokerRelics.TryGetValue(relicId, out num))
+        int count = 0;
+        if (mAllPokerRelics.TryGetValue(relicId, out count))
         {
-            return num;
+            return count;
         }
         return 0;
     }
 
     public int GetPokerNum(int pokerId)
     {
-        int num = 0;
-        if (mAllPokers.TryGetValue(pokerId, out num))
+        int count = 0;
+        if (mAllPokers.TryGetValue(pokerId, out count))
         {
-            return num;
+            return count;
         }
         return 0;
     }
