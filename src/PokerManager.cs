@@ -233,8 +233,8 @@ public class PokerManager
         {
             // Each relic is mapped to its card through the item's Para1. Listing stops at the
             // first card that can be combined at least once.
-            CItem temp = new CItem(relicId, 0);
-            PokerModel pokerTemp = new PokerModel(temp.GetPara1());
+            CItem relic = new CItem(relicId, 0);
+            PokerModel pokerTemp = new PokerModel(relic.GetPara1());
             if (pokerTemp.GetHowMuchPokerCanBeCombine() > 0)
             {
                 return true;
