@@ -58,7 +58,7 @@ public class PokerModel : DBProtoBase
 
     public int GetRelicNum()
     {
-        int num = 0;
+        int relicCount = 0;
 
         PokerCombineManager pokerCombineTemp = new PokerCombineManager(PokerId);
 
@@ -66,10 +66,10 @@ public class PokerModel : DBProtoBase
 
         for (int i = 0; i < pokerNeedList.Count; i++)
         {
-            num += Client.PokerMgr.GetRelicNum(pokerNeedList[i].ItemId);
+            relicCount += Client.PokerMgr.GetRelicNum(pokerNeedList[i].ItemId);
         }
 
-        return num;
+        return relicCount;
     }
 
     public float GetRelicProgress()
