@@ -118,11 +118,11 @@ public class PokerModel : DBProtoBase
         List<ItemIdAndCount> pokerCombineCostList = pokerCombineTemp.GetPokerCombineCost();
         for (int i = 0; i < pokerCombineCostList.Count; i++)
         {
-            int temp = Client.PokerMgr.GetRelicNum(pokerCombineCostList[i].ItemId) /
+            int times = Client.PokerMgr.GetRelicNum(pokerCombineCostList[i].ItemId) /
                        pokerCombineCostList[i].ItemCount;
-            if (temp < howMuch)
+            if (times < howMuch)
             {
-                howMuch = temp;
+                howMuch = times;
             }
         }
 
