@@ -196,8 +196,7 @@ public class PokerCell : MonoBehaviour
             return;
         }
 
-        int num = Client.PokerMgr.GetPokerNum(m_PokerModel.PokerId);
-        if (num > 0)
+        if (Client.PokerMgr.GetPokerNum(m_PokerModel.PokerId) > 0)
         {
             mPokerPiece.SetGameObjectUnActive();
         }
