@@ -6,8 +6,7 @@ public class PokerGroupManager
 
     public void Init()
     {
-        WDBData temp = CDataMgr.PokerGroup;
-        int allGroupNumber = temp.GetRecordCount();
+        int allGroupNumber = CDataMgr.PokerGroup.GetRecordCount();
 
         // Assumes group ids run from 1 to the record count with no gaps.
         for (int pokerGroupId = 1; pokerGroupId <= allGroupNumber; pokerGroupId++)
