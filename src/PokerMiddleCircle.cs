@@ -103,11 +103,11 @@ public class PokerMiddleCircle : MonoBehaviour
 			
 			if (angle % borderAngle != 0) {
 
-				// Rounds down to a whole step. For example, z = 20 gives num = 3, so the arrow
+				// Rounds down to a whole step. For example, z = 20 gives steps = 3, so the arrow
 				// goes to 18.6.
-				int num = (int)(zAngle * 10 / (border * 10));
+				int steps = (int)(zAngle * 10 / (border * 10));
 				
-				float newZAngle = num * border;
+				float newZAngle = steps * border;
                 
                 if (Offset.x < 0)
                 {
