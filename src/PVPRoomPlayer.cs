@@ -126,18 +126,18 @@ public class PVPRoomPlayer : MonoBehaviour
 		}
 		else
 		{
-			int num = attr.pvp_lose + attr.pvp_win;
+			int gameCount = attr.pvp_lose + attr.pvp_win;
 			string text = CDataMgr.GetText(EClientText.E_CT_6003);
 			// With no games played, 0% is shown to avoid dividing by zero.
-			if (num == 0)
+			if (gameCount == 0)
 			{
 				m_LabelWinPercent.text = text + ":" + $"[fff8e7]0%[-]";
 			}
 			else
 			{
 				// The result is truncated. For example, 2 wins and 1 loss gives 66%.
-				int num2 = (int)((float)m_Attr.pvp_win / (float)num * 100f);
-				m_LabelWinPercent.text = text + ":" + $"[fff8e7]{num2 + "%"}[-]";
+				int winPercent = (int)((float)m_Attr.pvp_win / (float)gameCount * 100f);
+				m_LabelWinPercent.text = text + ":" + $"[fff8e7]{winPercent + "%"}[-]";
 			}
 		}
 		SetHead(attr.occupation);
