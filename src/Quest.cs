@@ -91,14 +91,14 @@ public class Quest : QuestData
     private string PaseDailyQuestTarget(string target)
     {
         string result = target;
-        int num = target.Length;
-        int num2 = -1;
+        int length = target.Length;
+        int digitPos = -1;
         string param = null;
-        for (int i = 0; i < num; i++)
+        for (int i = 0; i < length; i++)
         {
             if (target[i] == '{')
             {
-                num2 = i + 1;
+                digitPos = i + 1;
                 // Keeps exactly three characters from the first '{', such as "{1}", so the whole
                 // placeholder is what gets replaced; fewer than three characters left after '{'
                 // makes Remove throw.
@@ -106,11 +106,11 @@ public class Quest : QuestData
                 break;
             }
         }
-        if (num2 != -1)
+        if (digitPos != -1)
         {
             // Only one digit is read: '1' gives 1 and picks m_FinishConditions[0]. A digit 0 or a
             // second digit is not supported; "{10}" still reads as condition 1.
-            int index = Convert.ToInt32(target[num2]) - 48;
+            int index = Convert.ToInt32(target[digitPos]) - 48;
             QuestCondition questCondition = m_FinishConditions[index - 1];
             PBCondition conditionByIdAndType = Client.QuestMgr.ConditionMgr.GetConditionByIdAndType(ID, questCondition.m_ConditionType);
             if (conditionByIdAndType == null)
@@ -153,21 +153,21 @@ public class Quest : QuestData
             return string.Empty;
         }
         string result = target;
-        int num = target.Length;
-        int num2 = -1;
+        int length = target.Length;
+        int digitPos = -1;
         string param = null;
-        for (int i = 0; i < num; i++)
+        for (int i = 0; i < length; i++)
         {
             if (target[i] == '{')
             {
-                num2 = i + 1;
+                digitPos = i + 1;
                 param = target.Substring(i).Remove(3);
                 break;
             }
         }
-        if (num2 != -1)
+        if (digitPos != -1)
         {
-            int index = Convert.ToInt32(target[num2]) - 48;
+            int index = Convert.ToInt32(target[digitPos]) - 48;
             QuestCondition questCondition = m_FinishConditions[index - 1];
             PBCondition conditionByIdAndType = Client.QuestMgr.ConditionMgr.GetConditionByIdAndType(ID, questCondition.m_ConditionType);
             string propName = null;
