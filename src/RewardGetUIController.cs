@@ -110,14 +110,14 @@ public class RewardGetUIController : MonoBehaviour
             if (groupType == type && lvOrGrade >= maxlevel && lvOrGrade <= minlevel)
             {
                 string str = line.GetData<string>(WDB_ArenaAward.Win_Param1[0]);
-                int temp;
-                if (!int.TryParse(str, out temp))
+                int score;
+                if (!int.TryParse(str, out score))
                 {
                     return 0;
                 }
                 else
                 {
-                    return temp;
+                    return score;
                 }
             }
         }
