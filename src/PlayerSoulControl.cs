@@ -620,10 +620,10 @@ public class PlayerSoulControl : MonoBehaviour
         {
             // Clips are registered and played under the last path segment; for example, "a/b/run"
             // becomes "run".
-            string[] temp = name.Split(m_cSpilt);
-            if (temp != null && temp.Length > 0)
+            string[] segments = name.Split(m_cSpilt);
+            if (segments != null && segments.Length > 0)
             {
-                return temp[temp.Length - 1];
+                return segments[segments.Length - 1];
             }
         }
         return null;
