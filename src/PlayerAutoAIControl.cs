@@ -173,7 +173,7 @@ public class PlayerAutoAIControl : ControlActionBase
 		case 0:
 			break;
 		}
-		if (m_aActionControl.CurrStatus == 6)
+		if (m_aActionControl.CurrStatus == ActionControl.STATE_UNDERATTACK)
 		{
 			EscapeProcess();
 			return true;
@@ -210,7 +210,7 @@ public class PlayerAutoAIControl : ControlActionBase
 		case 1:
 			break;
 		}
-		if (m_aActionControl.CurrStatus == 6)
+		if (m_aActionControl.CurrStatus == ActionControl.STATE_UNDERATTACK)
 		{
 			EscapeProcess();
 			return true;
@@ -221,7 +221,7 @@ public class PlayerAutoAIControl : ControlActionBase
 			return false;
 		}
 		// In status 5 the character only follows the target and does not attack.
-		if (m_aActionControl.CurrStatus == 5)
+		if (m_aActionControl.CurrStatus == ActionControl.STATE_SKILL)
 		{
 			Walk(m_mAttackObject.GObject.transform.position);
 			return true;
@@ -266,7 +266,7 @@ public class PlayerAutoAIControl : ControlActionBase
 			}
 			break;
 		}
-		if (m_aActionControl.CurrStatus == 6 || m_aActionControl.CurrStatus == 7 || m_aActionControl.CurrStatus == 8 || m_aActionControl.CurrStatus == 5)
+		if (m_aActionControl.CurrStatus == ActionControl.STATE_UNDERATTACK || m_aActionControl.CurrStatus == ActionControl.STATE_DROPMOVE || m_aActionControl.CurrStatus == ActionControl.STATE_DEAD || m_aActionControl.CurrStatus == ActionControl.STATE_SKILL)
 		{
 			return false;
 		}
@@ -377,7 +377,7 @@ public class PlayerAutoAIControl : ControlActionBase
 		{
 			m_pStopPoint = GetRangeRightPoint();
 		}
-		if (m_aActionControl.CurrStatus == 6)
+		if (m_aActionControl.CurrStatus == ActionControl.STATE_UNDERATTACK)
 		{
 			EscapeProcess();
 			return true;
@@ -443,7 +443,7 @@ public class PlayerAutoAIControl : ControlActionBase
 
 	private bool Attack(bool log)
 	{
-		if (m_aActionControl.CurrStatus == 6 || m_aActionControl.CurrStatus == 7 || m_aActionControl.CurrStatus == 8 || m_aActionControl.CurrStatus == 5)
+		if (m_aActionControl.CurrStatus == ActionControl.STATE_UNDERATTACK || m_aActionControl.CurrStatus == ActionControl.STATE_DROPMOVE || m_aActionControl.CurrStatus == ActionControl.STATE_DEAD || m_aActionControl.CurrStatus == ActionControl.STATE_SKILL)
 		{
 			return false;
 		}
@@ -495,7 +495,7 @@ public class PlayerAutoAIControl : ControlActionBase
 
 	private bool AttackSkill()
 	{
-		if (m_aActionControl.CurrStatus == 6 || m_aActionControl.CurrStatus == 7 || m_aActionControl.CurrStatus == 8 || m_aActionControl.CurrStatus == 5)
+		if (m_aActionControl.CurrStatus == ActionControl.STATE_UNDERATTACK || m_aActionControl.CurrStatus == ActionControl.STATE_DROPMOVE || m_aActionControl.CurrStatus == ActionControl.STATE_DEAD || m_aActionControl.CurrStatus == ActionControl.STATE_SKILL)
 		{
 			return false;
 		}
@@ -854,7 +854,7 @@ public class PlayerAutoAIControl : ControlActionBase
 	private bool CanMove()
 	{
 		// Status 4 blocks moving but not attacking.
-		if (m_aActionControl.CurrStatus == 6 || m_aActionControl.CurrStatus == 7 || m_aActionControl.CurrStatus == 8 || m_aActionControl.CurrStatus == 5 || m_aActionControl.CurrStatus == 4)
+		if (m_aActionControl.CurrStatus == ActionControl.STATE_UNDERATTACK || m_aActionControl.CurrStatus == ActionControl.STATE_DROPMOVE || m_aActionControl.CurrStatus == ActionControl.STATE_DEAD || m_aActionControl.CurrStatus == ActionControl.STATE_SKILL || m_aActionControl.CurrStatus == ActionControl.STATE_ATTACK)
 		{
 			return false;
 		}
