@@ -532,7 +532,7 @@ public class PlayerAutoAIControl : ControlActionBase
 		List<CrossControl> crossControlList = m_sSceneControl.CrossControlList;
 		for (int i = 0; i < crossControlList.Count; i++)
 		{
-			if (crossControlList[i].Data.CrossType == 3 && crossControlList[i].SceneOrderId == m_sSceneControl.CurrAttackOrder && crossControlList[i].Visible)
+			if (crossControlList[i].Data.CrossType == ECrossType.E_BUILD && crossControlList[i].SceneOrderId == m_sSceneControl.CurrAttackOrder && crossControlList[i].Visible)
 			{
 				return crossControlList[i];
 			}
@@ -545,7 +545,7 @@ public class PlayerAutoAIControl : ControlActionBase
 		List<CrossControl> crossControlList = m_sSceneControl.CrossControlList;
 		for (int i = 0; i < crossControlList.Count; i++)
 		{
-			if (crossControlList[i].Data.CrossType == 2 && crossControlList[i].SceneOrderId == m_sSceneControl.CurrAttackOrder && crossControlList[i].Visible)
+			if (crossControlList[i].Data.CrossType == ECrossType.E_BLOOD && crossControlList[i].SceneOrderId == m_sSceneControl.CurrAttackOrder && crossControlList[i].Visible)
 			{
 				return crossControlList[i];
 			}
@@ -843,7 +843,7 @@ public class PlayerAutoAIControl : ControlActionBase
 		List<CrossControl> crossControlList = m_sSceneControl.CrossControlList;
 		for (int i = 0; i < crossControlList.Count; i++)
 		{
-			if (crossControlList[i].Visible && crossControlList[i].Data.CrossType == 5)
+			if (crossControlList[i].Visible && crossControlList[i].Data.CrossType == ECrossType.E_CHUANSONG)
 			{
 				return true;
 			}
