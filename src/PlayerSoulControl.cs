@@ -250,12 +250,12 @@ public class PlayerSoulControl : MonoBehaviour
         {
             // Status 1 is left out here; it is the hero state in which the spirit idles or acts
             // through Process instead of following.
-            if (m_CTargetAction.CurrStatus == 4 ||
-                m_CTargetAction.CurrStatus == 7 ||
-                m_CTargetAction.CurrStatus == 6 ||
-                m_CTargetAction.CurrStatus == 3 ||
-                m_CTargetAction.CurrStatus == 5 ||
-                m_CTargetAction.CurrStatus == 2)
+            if (m_CTargetAction.CurrStatus == ActionControl.STATE_ATTACK ||
+                m_CTargetAction.CurrStatus == ActionControl.STATE_DROPMOVE ||
+                m_CTargetAction.CurrStatus == ActionControl.STATE_UNDERATTACK ||
+                m_CTargetAction.CurrStatus == ActionControl.STATE_BACKRUN ||
+                m_CTargetAction.CurrStatus == ActionControl.STATE_SKILL ||
+                m_CTargetAction.CurrStatus == ActionControl.STATE_RUN)
             {
                 FollowMove();
             }
@@ -312,7 +312,7 @@ public class PlayerSoulControl : MonoBehaviour
             {
                 // While the hero runs in status 2 or 3, a spirit already ahead of the stop point
                 // in the hero's facing direction holds still and loses its speed.
-                if (m_CTargetAction.CurrStatus == 3 || m_CTargetAction.CurrStatus == 2)
+                if (m_CTargetAction.CurrStatus == ActionControl.STATE_BACKRUN || m_CTargetAction.CurrStatus == ActionControl.STATE_RUN)
                 {
                     if (m_CTargetAction.CurrDir().x > 0)
                     {
@@ -352,7 +352,7 @@ public class PlayerSoulControl : MonoBehaviour
         }
         // This dereferences the target without a null check, so a working spirit must have an
         // ActionControl assigned.
-        if (!m_bProcessing && m_CTargetAction.CurrStatus == 1) Process();
+        if (!m_bProcessing && m_CTargetAction.CurrStatus == ActionControl.STATE_STAND) Process();
 
     }
 
