@@ -32,32 +32,32 @@ public class LoaderTool
         string sceneType = Client.NextScene.ToLower();
         if (sceneType == "pvpscene")
         {
-            if (Client.CurrentScene.Type == 0)
+            if (Client.CurrentScene.Type == ESceneType.E_PVE_ONE)
             {
-                if (Client.CurrentScene.PveOne_Type == 13)
+                if (Client.CurrentScene.PveOne_Type == EPveOneType.E_PVE_ONE_ACTIVITY_BOSS)
                     LoadActivityBossSceneAsset();
-                else if (Client.CurrentScene.PveOne_Type == 8)
+                else if (Client.CurrentScene.PveOne_Type == EPveOneType.E_PVE_ONE_Soul)
                     LoadSoulSceneAsset();
-                else if (Client.CurrentScene.PveOne_Type == 18)
+                else if (Client.CurrentScene.PveOne_Type == EPveOneType.E_PVE_CHALLENGE)
                     LoadChallengeBossAsset();
                 else
                     LoadAssetPveOne();
             }
-            else if (Client.CurrentScene.Type == 1)
+            else if (Client.CurrentScene.Type == ESceneType.E_PVE_MORE)
             {
                 LoadAssetPveMore();
             }
-            else if (Client.CurrentScene.Type == 2)
+            else if (Client.CurrentScene.Type == ESceneType.E_PVP)
                 {
-                    if (Client.CurrentScene.PvpType == 7)
+                    if (Client.CurrentScene.PvpType == EPvpType.E_PVP_GHOST)
                         LoadGhostGoAsset();
-                    else if (Client.CurrentScene.PvpType == 8)
+                    else if (Client.CurrentScene.PvpType == EPvpType.E_PVP_CONVOY)
                         LoadConvoyAsset();
                     else
                         LoadAssetPvp();
                    
                 }
-            else if (Client.CurrentScene.Type == 3)
+            else if (Client.CurrentScene.Type == ESceneType.E_PVPAsync)
             {
                 LoadAssetPVPAsync();
             }
@@ -478,16 +478,16 @@ public class LoaderTool
         }
 
 
-        if (Client.CurrentScene.PveMoreType == 4)
+        if (Client.CurrentScene.PveMoreType == EPveMoreType.E_PVE_MORE_CASTLE)
         {
             if (Client.PveCastle.CurrCastleScene != null)
                 LoadPveCastleMonster();
         }
-        else if (Client.CurrentScene.PveMoreType == 2)
+        else if (Client.CurrentScene.PveMoreType == EPveMoreType.E_PVE_MORE_PUSH_TOWER)
         {
             LoadPushTowerAsset();
         }
-        else if (Client.CurrentScene.PveMoreType == 5)
+        else if (Client.CurrentScene.PveMoreType == EPveMoreType.E_PVE_BALANCE_TOWER)
         {
 
             Debug.Log("LoadMercenaryRes");
@@ -525,7 +525,7 @@ public class LoaderTool
                 }
             }
         }
-        else if (Client.CurrentScene.PveMoreType == 3)
+        else if (Client.CurrentScene.PveMoreType == EPveMoreType.E_PVE_MORE_FIELD_BOSS)
         {
             LoadFieldBossAsset();
         }
@@ -572,7 +572,7 @@ public class LoaderTool
                 }
             }
 
-            if (Client.CurrentScene.Type == 2 && Client.PlayerList.Count == 2)
+            if (Client.CurrentScene.Type == ESceneType.E_PVP && Client.PlayerList.Count == 2)
             {
                 // Mercenaries count only from the level read from GameConfig row 73, Param. Each
                 // side is checked separately.
