@@ -169,7 +169,7 @@ public class ItemGetHintCell : MonoBehaviour
                             MessageBox.JustShow(confirmStr, () =>
                             {
                                 Client.CurrentScene.ID = battleId;
-                                Client.CurrentScene.PveOne_Type = 0;
+                                Client.CurrentScene.PveOne_Type = EPveOneType.E_PVE_ONE_NORMAL;
                                 int gameSceneType = CDataMgr.GameScene.GetData<int>(Client.CurrentScene.ID, WDB_GameSceneField.Difficulty);
                                 // Difficulty 2 sets Level 2. Every other value sets Level 1.
                                 if (gameSceneType == 2)//全民超神会用到这个设置：1:普通，2：精英
