@@ -290,7 +290,7 @@ public class MercenaryTrialUI : MonoBehaviour
 		// run on this screen.
 		endRandom = true;
 		Client.CurrentScene.ID = Singleton<Client>.Instance.GetPVPAsyncScene();
-		Client.CurrentScene.Type = 3; // 3~竞技场
+		Client.CurrentScene.Type = ESceneType.E_PVPAsync; // 3~竞技场
 		Singleton<Client>.Instance.AsyncLoadLevel("PvPScene", EClientState.E_CS_PVPAsync);
 		Client.Pvp.AsyncAwards = null;
 		
