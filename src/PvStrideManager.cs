@@ -455,7 +455,7 @@ public class PvStrideManager
             Client.CurrentScene.ID = pvroom.scene;
             //pvs设置
             Client.CurrentScene.Type = SceneType.ST_PVP;
-            Client.CurrentScene.PvpType = 4;
+            Client.CurrentScene.PvpType = EPvpType.E_PVP_STRIDE;
             Singleton<Client>.Instance.AsyncLoadLevel("PvPScene", EClientState.E_CS_PVP);
 
             if (Client.PvStrideMgr.CurPvsState == PVS_State.Pvs_IntegralBattle)
