@@ -139,7 +139,7 @@ public class MercenaryBattleManager
                             // A full death (Death(0f)) is shown only when the own role is also
                             // dead and PveMoreType is not 5. Otherwise DeathCha is shown with the
                             // last health fraction.
-                            if (SceneControl.mSelf.RoleModelGo != null && SceneControl.mSelf.RoleModelGo.CUnderAttack.GetHPPer() <= 0f && Client.CurrentScene.PveMoreType != 5)
+                            if (SceneControl.mSelf.RoleModelGo != null && SceneControl.mSelf.RoleModelGo.CUnderAttack.GetHPPer() <= 0f && Client.CurrentScene.PveMoreType != EPveMoreType.E_PVE_BALANCE_TOWER)
                             {
                                 pInfo.Death(0f);
                             }
@@ -183,7 +183,7 @@ public class MercenaryBattleManager
                             }
                             else
                             {
-                                if (SceneControl.mSelf.RoleModelGo != null && SceneControl.mSelf.RoleModelGo.CUnderAttack.GetHPPer() <= 0f && Client.CurrentScene.PveMoreType != 5)
+                                if (SceneControl.mSelf.RoleModelGo != null && SceneControl.mSelf.RoleModelGo.CUnderAttack.GetHPPer() <= 0f && Client.CurrentScene.PveMoreType != EPveMoreType.E_PVE_BALANCE_TOWER)
                                 {
                                     pInfo.Death(0f);
                                 }
