@@ -472,7 +472,7 @@ public class MonsterAIControl : ControlActionBase
             if (m_iCurrState == (int)MonsterMoveState.MOVE_STATE_STAND || m_iCurrState ==(int)MonsterMoveState.MOVE_STATE_WALK)
             {
                 // Scenes whose PveMoreType is 4 never get the forced attack.
-                if (Client.CurrentScene.PveMoreType != 4)
+                if (Client.CurrentScene.PveMoreType != EPveMoreType.E_PVE_MORE_CASTLE)
                 {
                     if (m_aActionControl.CurrStatus != (int)Status.PLAYER_FLEE_STATUS
                         && m_aActionControl.CurrStatus != (int)Status.PLAYER_FLY_STATUS 
