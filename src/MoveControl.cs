@@ -1184,7 +1184,7 @@ public class MoveControl : ControlActionBase
     private void PassPveCastle()
     {
         // Only in siege scenes, where PveMoreType is 4.
-        if (Client.CurrentScene.PveMoreType == 4)//占城战
+        if (Client.CurrentScene.PveMoreType == EPveMoreType.E_PVE_MORE_CASTLE)//占城战
         {
             if (mCastleStopPos != null)
             {
