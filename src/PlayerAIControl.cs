@@ -288,7 +288,7 @@ public class PlayerAIControl : ControlActionBase
 			Debug.Log("mCacheSearchedAttackGoList.Count: " + mCacheSearchedAttackGoList.Count);
 			// In this cave mode, the first attackable type 6 target is preferred, then type 7, and
 			// otherwise a random hostile is picked.
-			if(SceneControl.mSelf.SceneType == SceneStage.Cave && Client.CurrentScene.PveMoreType == 5)
+			if(SceneControl.mSelf.SceneType == SceneStage.Cave && Client.CurrentScene.PveMoreType == EPveMoreType.E_PVE_BALANCE_TOWER)
 			{
 				bool hasFind = false;
 				for(int i=0; i<mCacheSearchedAttackGoList.Count; i++)
@@ -636,7 +636,7 @@ public class PlayerAIControl : ControlActionBase
 		
 		// In that cave mode, the target is re-picked every 0.5 s even when the current one is
 		// still valid. Both checks share one timer, so at most one search runs per frame.
-		if(SceneControl.mSelf.SceneType == SceneStage.Cave && Client.CurrentScene.PveMoreType == 5)
+		if(SceneControl.mSelf.SceneType == SceneStage.Cave && Client.CurrentScene.PveMoreType == EPveMoreType.E_PVE_BALANCE_TOWER)
 		{
 			if(IsTimeToCheckAttackGo())
 			{
