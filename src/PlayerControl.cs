@@ -156,7 +156,7 @@ public class PlayerControl : MonoBehaviour
                 // SceneType 2 is PVP: seven-player arena sends a load-done message, other PVP
                 // finishes locally. Type 1 and type 0 finish their PVE setups, and type 3 finishes
                 // only during a PvS battle.
-                if (sc.SceneType == 2)
+                if (sc.SceneType == ESceneType.E_PVP)
                 {
                     if (Client.CurrentScene.PvpType != EPvpType.E_PVP_SEVENPK)
                     {
@@ -167,11 +167,11 @@ public class PlayerControl : MonoBehaviour
                         CClientSendMessage.SendSevenPVPLoadDone();
                     }
                 }
-                else if (sc.SceneType == 1)
+                else if (sc.SceneType == ESceneType.E_PVE_MORE)
                 {
                     sc.InitPVEMoreEnd();
                 }
-                else if(sc.SceneType == 0)
+                else if(sc.SceneType == ESceneType.E_PVE_ONE)
                 {
                     if (Client.CurrentScene.PveOne_Type == (int)PVEOneType.PVEROBRANDODM_GOLD)
                     {
@@ -182,7 +182,7 @@ public class PlayerControl : MonoBehaviour
                         sc.InitPVEOneEnd();
                     }
                 }
-                else if (sc.SceneType == 3)
+                else if (sc.SceneType == ESceneType.E_PVPAsync)
                 {
                     if (Client.PvStrideMgr.bPvsBattle)
                     {
