@@ -100,16 +100,16 @@ public class PVPRoom : MonoBehaviour
 		pScale.z = 1f;
 		trans.localScale = pScale;
 		trans.localPosition = vPos;
-		PVPRoomPlayer component = gObj.GetComponent<PVPRoomPlayer>();
-		PVPController.mSelf.PvpMgr.Players.Add(component);
+		PVPRoomPlayer roomPlayer = gObj.GetComponent<PVPRoomPlayer>();
+		PVPController.mSelf.PvpMgr.Players.Add(roomPlayer);
 		// The seat number is the list index just added: 0 for the first call, 1 for the second,
 		// and so on.
-		component.seat = PVPController.mSelf.PvpMgr.Players.Count - 1;
-		Transform transform = component.m_SpriteRole.transform;
+		roomPlayer.seat = PVPController.mSelf.PvpMgr.Players.Count - 1;
+		Transform transform = roomPlayer.m_SpriteRole.transform;
 		Quaternion localRotation = transform.localRotation;
 		localRotation.y = ((!left) ? 180 : 0);
 		transform.localRotation = localRotation;
-		component.Reset();
+		roomPlayer.Reset();
 	}
 
 	/// <summary>
@@ -142,7 +142,7 @@ public class PVPRoom : MonoBehaviour
 			gameObject.SetActive(true);
 		}
 		PVPController.mSelf.PvpMgr.IsMaster = true;
-		PVPRoomPlayer pVPRoomPlayer = PVPController.mSelf.PvpMgr.Players[0];
+		PVPRoomPlayer firstSeat = PVPController.mSelf.PvpMgr.Players[0];
 		net_protocol.PlayerAttr attr = new net_protocol.PlayerAttr();
 		attr.role_id = Client.ClientRole.role_id;
 		attr.name = Client.ClientRole.name;
@@ -185,7 +185,7 @@ public class PVPRoom : MonoBehaviour
 			attr.body = Singleton<Client>.Instance.RedEquipView.body_item_id;
 			attr.weapon = Singleton<Client>.Instance.RedEquipView.weapon_item_id;
 		}
-		pVPRoomPlayer.Init(attr, true, true);
+		firstSeat.Init(attr, true, true);
 		m_RoomName.text = CDataMgr.GetText(EClientText.E_CT_8715) + roomId;
 		m_PvpReady.text = CDataMgr.GetText(EClientText.E_CT_30031);
 		Singleton<Client>.Instance.openPvpType = ENUM_OPENPVP_TYPE.ENUM_OPENPVP_PRACTICE;
@@ -228,9 +228,9 @@ public class PVPRoom : MonoBehaviour
 		foreach (net_protocol.PBRoomPlayer player in players)
 		{
 			// player.seat indexes the list directly, so it must be below the seat count.
-			PVPRoomPlayer pVPRoomPlayer = PVPController.mSelf.PvpMgr.Players[player.seat];
+			PVPRoomPlayer seatPlayer = PVPController.mSelf.PvpMgr.Players[player.seat];
 			// Any nonzero flag counts as true.
-			pVPRoomPlayer.Init(player.player, (player.isMaster == 0) ? false : true, (player.isReday == 0) ? false : true);
+			seatPlayer.Init(player.player, (player.isMaster == 0) ? false : true, (player.isReday == 0) ? false : true);
 		}
 		Singleton<Client>.Instance.openPvpType = ENUM_OPENPVP_TYPE.ENUM_OPENPVP_PRACTICE;
 	}
