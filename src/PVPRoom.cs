@@ -168,15 +168,15 @@ public class PVPRoom : MonoBehaviour
 				attr.mercenary_attr_items.Add(bmerattr);
 			}
 		}
-		CItem cItem = Client.Inventory.GetEquipBag().LookItem(EquipSlot.BODY);
-		if (cItem != null)
+		CItem bodyItem = Client.Inventory.GetEquipBag().LookItem(EquipSlot.BODY);
+		if (bodyItem != null)
 		{
-			attr.body = cItem.GetID();
+			attr.body = bodyItem.GetID();
 		}
-		CItem cItem2 = Client.Inventory.GetEquipBag().LookItem(EquipSlot.WEAPON);
-		if (cItem2 != null)
+		CItem weaponItem = Client.Inventory.GetEquipBag().LookItem(EquipSlot.WEAPON);
+		if (weaponItem != null)
 		{
-			attr.weapon = cItem2.GetID();
+			attr.weapon = weaponItem.GetID();
 		}
 		FashionData fashionData = new FashionData(Client.ClientRole);
 		// A valid fashion overrides the body and weapon taken from the equip bag.
