@@ -363,8 +363,7 @@ public class PVPRoom : MonoBehaviour
 		GameObject hallObject = GameObject.Find("PVPHall");
 		if (hallObject != null)
 		{
-			PVPHall component = hallObject.GetComponent<PVPHall>();
-			component.ForceRequestRoomList();
+			hallObject.GetComponent<PVPHall>().ForceRequestRoomList();
 		}
 	}
 }
