@@ -44,15 +44,15 @@ public class MercenaryStudySkillUI : MonoBehaviour
 		// Slot 0 is a blank padding entry, so index 1 is the first real book.
 		this.CurItemSlotID = 1;
 		this.RefreshUI();
-		GameObject gameObject = GameObject.Find("MercenarySkillUI(Clone)");
-		if (gameObject != null)
+		GameObject skillUIObject = GameObject.Find("MercenarySkillUI(Clone)");
+		if (skillUIObject != null)
 		{
-			MercenarySkillUI component = gameObject.GetComponent<MercenarySkillUI>();
-			if (component != null)
+			MercenarySkillUI skillUI = skillUIObject.GetComponent<MercenarySkillUI>();
+			if (skillUI != null)
 			{
 				// Keeps Use disabled while the skill screen is still spinning, since its end
 				// re-enables it through ResetMercenaryBtn.
-				if (component.isTurnTable)
+				if (skillUI.isTurnTable)
 				{
 					this.m_UseBtn.collider.enabled = false;
 				}
