@@ -16,8 +16,8 @@ public class PageControlCollider : MonoBehaviour
     /// </summary>
     private void Update()
     {
-        SpringPosition component = base.gameObject.GetComponent<SpringPosition>();
-        if (component != null && component.enabled)
+        SpringPosition spring = base.gameObject.GetComponent<SpringPosition>();
+        if (spring != null && spring.enabled)
         {
             this.Controller.SetActive(true);
         }
