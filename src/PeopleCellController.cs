@@ -42,13 +42,13 @@ public class PeopleCellController : MonoBehaviour
             m_buffLabel.text = string.Format(CDataMgr.GetText(EClientText.E_CT_3199), desc);
             m_costTime.text = pLine.GetData<string>(WDB_ConvoyPeopleField.CostTime);
             //花费类型和数量
-            WDBSheetLine pLine2 = CDataMgr.ConvoyExpend.GetData(Client.ClientRole.level);
-            if (null != pLine2)
+            WDBSheetLine costLine = CDataMgr.ConvoyExpend.GetData(Client.ClientRole.level);
+            if (null != costLine)
             {
                 // If there is no row for the level, the type and amount keep their previous
                 // values, which start at 0.
-                m_costType = pLine2.GetData<int>(2 * index + 1);
-                m_costNum = pLine2.GetData<int>(2 * index + 2);
+                m_costType = costLine.GetData<int>(2 * index + 1);
+                m_costNum = costLine.GetData<int>(2 * index + 2);
             }
 
             // Called here as well as in OnEnable, because Unity runs OnEnable before SetData has
