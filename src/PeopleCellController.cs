@@ -55,27 +55,27 @@ public class PeopleCellController : MonoBehaviour
             // filled in the price.
             RefreshUI();
 
-            string str1 = string.Empty;
+            string expText = string.Empty;
             int exp = WDB_ConvoyField.GetExpByIndex(index, Client.ClientRole.level);
             if(exp > 0)
             {
-                str1 = string.Format(CDataMgr.GetText(EClientText.E_CT_3216), exp);
+                expText = string.Format(CDataMgr.GetText(EClientText.E_CT_3216), exp);
             }
-            string str2 = string.Empty;
+            string goldText = string.Empty;
             int gold = WDB_ConvoyField.GetGoldByIndex(index, Client.ClientRole.level);
             if (gold > 0)
             {
-                str2 = string.Format(CDataMgr.GetText(EClientText.E_CT_3217), gold);
+                goldText = string.Format(CDataMgr.GetText(EClientText.E_CT_3217), gold);
             }
             // A newline is added only when both the experience and gold texts are present; a zero
             // reward drops its line.
-            if ((string.IsNullOrEmpty(str1) || string.IsNullOrEmpty(str2)))
+            if ((string.IsNullOrEmpty(expText) || string.IsNullOrEmpty(goldText)))
             {                
-                m_expLabel.text = str1 + str2;
+                m_expLabel.text = expText + goldText;
             }
             else
             {                
-                m_expLabel.text = string.Format("{0}\n{1}", str1, str2);
+                m_expLabel.text = string.Format("{0}\n{1}", expText, goldText);
             }
         }
 	}
