@@ -589,30 +589,30 @@ public class PveRankController : MonoBehaviour
     /// </summary>
     public static string GetKnight(int prestigeNum)
     {
-        int iField = 0, iField2 = 0;
+        int knightField = 0, prestigeField = 0;
         WDBData data = CDataMgr.Knight;
         if (data != null)
         {
-            data.GetFieldByName("Knight", out iField);
-            data.GetFieldByName("Prestige", out iField2);
+            data.GetFieldByName("Knight", out knightField);
+            data.GetFieldByName("Prestige", out prestigeField);
         }
         for (int i = 0; i < CDataMgr.Knight.GetRecordCount(); i++)
         {
-            int mNum = CDataMgr.Knight.GetDataByNumber<int>(i, iField2);
+            int mNum = CDataMgr.Knight.GetDataByNumber<int>(i, prestigeField);
             if (prestigeNum < mNum )
             {
                 if (i == 0)
                 {
-                    return CDataMgr.Knight.GetDataByNumber<string>(i, iField);
+                    return CDataMgr.Knight.GetDataByNumber<string>(i, knightField);
                 }
                 else
                 {
-                    return CDataMgr.Knight.GetDataByNumber<string>(i - 1, iField);
+                    return CDataMgr.Knight.GetDataByNumber<string>(i - 1, knightField);
                 }
             }
         }
 
-        return CDataMgr.Knight.GetDataByNumber<string>(CDataMgr.Knight.GetRecordCount() - 1, iField);
+        return CDataMgr.Knight.GetDataByNumber<string>(CDataMgr.Knight.GetRecordCount() - 1, knightField);
     }    
     /// <summary>
     /// Hides the rows and shows the warning first. The warning stays visible until data for the
