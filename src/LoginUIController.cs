@@ -453,10 +453,10 @@ public class LoginUIController : MonoBehaviour {
         // connecting waits for its close callback.
         if (isFirstSelectServer && (m_CurrNotice != null || m_CurrPreserve != null))
         {
-            GameObject tempobj = NGUITools.AddChild(this.gameObject
+            GameObject notice = NGUITools.AddChild(this.gameObject
                                                     , Resources.Load(UIPrefabDummy.GetUIPrefabPath("HeroLogin/GameNotice")) as GameObject);
-            tempobj.transform.localPosition = new Vector3(0, 10.0f, -10);
-            GameNoticeController controller = tempobj.GetComponent<GameNoticeController>();
+            notice.transform.localPosition = new Vector3(0, 10.0f, -10);
+            GameNoticeController controller = notice.GetComponent<GameNoticeController>();
             // DoAutoConnect runs only from the notice's callback, so without this component no
             // connection is started here.
             if (controller != null)
