@@ -29,10 +29,10 @@ public class MainBagController : MonoBehaviour
 		// enables.
 		if (m_BagObj == null)
 		{
-			GameObject tmpObj = NGUITools.AddChild(gameObject, m_BagPrefab);
-			tmpObj.AddComponent<MainBag>();
-			tmpObj.transform.localPosition = new Vector3(0, 5, -1);
-			m_BagObj = tmpObj;
+			GameObject bag = NGUITools.AddChild(gameObject, m_BagPrefab);
+			bag.AddComponent<MainBag>();
+			bag.transform.localPosition = new Vector3(0, 5, -1);
+			m_BagObj = bag;
 		}
 
 		Singleton<Client>.Instance.InventoryChange += SetCountLbl;
