@@ -866,12 +866,12 @@ public class LoaderTool
     /// </summary>
     private void LoadMonsterAsset()
     {
-        List<MonsterInfo> list1 = null, list2 = null;
-        // list1 holds plain monsters. list2 holds MCross ids, whose rows can chain to further
-        // crosses and monsters.
-        if (Client.FetchMonsterListBySceneID(Client.CurrentScene.ID, Client.CurrentScene.ID, ref list1, ref list2))
+        List<MonsterInfo> monsterList = null, crossList = null;
+        // monsterList holds plain monsters. crossList holds MCross ids, whose rows can chain to
+        // further crosses and monsters.
+        if (Client.FetchMonsterListBySceneID(Client.CurrentScene.ID, Client.CurrentScene.ID, ref monsterList, ref crossList))
         {
-            foreach (MonsterInfo monsterInfo in list1)
+            foreach (MonsterInfo monsterInfo in monsterList)
             {
                 if (monsterInfo != null)
                 {
@@ -879,9 +879,9 @@ public class LoaderTool
                 }
             }
 
-            if (list2 != null)
+            if (crossList != null)
             {
-                foreach (MonsterInfo monsterInfo in list2)
+                foreach (MonsterInfo monsterInfo in crossList)
                 {
                     if (monsterInfo != null)
                     {
