@@ -9,8 +9,7 @@ public class PVPPing
 	
 		public static string PingTime(int time)
 		{
-			string str = CDataMgr.GetText(320)+string.Format("[fff8e7]{0}[-]", time); ;
-			return str;
+			return CDataMgr.GetText(320)+string.Format("[fff8e7]{0}[-]", time);
 		}
 	
 		/// <summary>
