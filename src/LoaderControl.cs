@@ -174,15 +174,15 @@ public class LoaderControl : MonoBehaviour
 
             if (((curw == null) || (curw.progress == 1)))
             {
-                float temp = 1.0f;
+                float minProgress = 1.0f;
                 foreach (WWW w in prow)
                 {
                     if (w != null)
                     {
-                        if (w.progress < temp)
+                        if (w.progress < minProgress)
                         {
                             curw = w;
-                            temp = w.progress;
+                            minProgress = w.progress;
                         }
                     }
                 }
