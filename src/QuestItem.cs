@@ -296,10 +296,10 @@ public class QuestItem : MonoBehaviour
 
     private void CloseBattleMap()
     {
-        GameObject obj = GameObject.Find("BattleMapExit");
-        if (obj != null)
+        GameObject exitObject = GameObject.Find("BattleMapExit");
+        if (exitObject != null)
         {
-            OpenMultiUI openMul = obj.GetComponent<OpenMultiUI>();
+            OpenMultiUI openMul = exitObject.GetComponent<OpenMultiUI>();
 
             // Simulates a click on the battle map exit. Nothing happens if no object named
             // BattleMapExit exists.
