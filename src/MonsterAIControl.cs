@@ -1047,21 +1047,21 @@ public class MonsterAIControl : ControlActionBase
         Vector3 sp = m_mAttackObject.GObject.transform.position;
         // The default side is the monster's own side of the target. It flips near either end of
         // m_Range, using the OrderCheckRangeShifting margin, so the full offset still fits.
-        float i = (sp.x > transform.position.x) ? -1.0f : 1.0f;
+        float side = (sp.x > transform.position.x) ? -1.0f : 1.0f;
         float dis = model.RoundXOffset + model.RoundXDistance;
         if (sp.x + dis  > m_aActionControl.m_Range.right - Singleton<CPlayerConfig>.Instance.OrderCheckRangeShifting)
         {
-            i = -1.0f;
+            side = -1.0f;
         }
         else if (sp.x - dis < m_aActionControl.m_Range.left + Singleton<CPlayerConfig>.Instance.OrderCheckRangeShifting)
         {
-            i = 1.0f;
+            side = 1.0f;
         }
 
         // The x offset runs from RoundXOffset to RoundXOffset + RoundXDistance, and y from
         // -RoundYDistance/2 to +RoundYDistance/2. For example, offset 50 and distance 100 give
         // 50-150 from the target.
-        float x = (model.RoundXOffset + UnityEngine.Random.Range(0f, 1f) * model.RoundXDistance) * i;
+        float x = (model.RoundXOffset + UnityEngine.Random.Range(0f, 1f) * model.RoundXDistance) * side;
         float y = UnityEngine.Random.Range(-1f, 1f) * model.RoundYDistance * 0.5f;
 
         Point p = new Point();
