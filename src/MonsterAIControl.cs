@@ -1653,9 +1653,7 @@ public class MonsterAIControl : ControlActionBase
                     m_CComAttack = GetComponent<ComAttackControl>();
                 }
 
-                bool b = m_CComAttack.CommonAttackBegin(model, m_mAttackObject.GObject.transform.position);
-
-                if (b)
+                if (m_CComAttack.CommonAttackBegin(model, m_mAttackObject.GObject.transform.position))
                 {
                     m_iAttackCount++;
 
