@@ -65,12 +65,12 @@ public class MercenaryClubCell : MonoBehaviour
         {
             if (mAllDataCountList[i].id == (int)PBLoginCountType.PB_LOGIN_MERCENARY_TAVERN_MERCENARYS)
             {
-                int a = mAllDataCountList[i].count;
+                int recruitedMask = mAllDataCountList[i].count;
 
                 // Bit (MercenaryTypeID - 1) of the count marks this type as recruited, so type 3
                 // reads bit 2: a count of 5 (binary 101) means types 1 and 3 are recruited. Types
                 // above 32 would shift past the int width.
-                if (((a >> (MercenaryTypeID - 1)) & 1) == 1)
+                if (((recruitedMask >> (MercenaryTypeID - 1)) & 1) == 1)
                 {
                     RecruitBtn.SetActive(false);
                     Recruit.enabled = true;
