@@ -173,8 +173,8 @@ public class MercenaryClubCell : MonoBehaviour
 
     void PlayMercenarySkill(int skillClass)
     {
-        GameObject o = Client.DoUINodeShow("SkillDisplayUI", true);
-        UISkillDisplay ss = o.GetComponentInChildren<UISkillDisplay>();
+        GameObject displayUI = Client.DoUINodeShow("SkillDisplayUI", true);
+        UISkillDisplay skillDisplay = displayUI.GetComponentInChildren<UISkillDisplay>();
 
         List<int> skills = new List<int>();
         int skillShowCount = CDataMgr.SkillShow.GetRecordCount();
@@ -190,6 +190,6 @@ public class MercenaryClubCell : MonoBehaviour
                 }
             }
         }
-        ss.PlayMultiSkill(skills);
+        skillDisplay.PlayMultiSkill(skills);
     }
 }
