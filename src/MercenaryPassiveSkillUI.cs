@@ -190,21 +190,21 @@ public class MercenaryPassiveSkillUI : MonoBehaviour
     {        
         Vector3 pos = UpdateBtn.transform.localPosition;
 
-        GameObject obj = (GameObject)GameObject.Instantiate(PrefabLblUpdate, pos, Quaternion.identity);
-        Transform transform = obj.transform;
+        GameObject updateLblObject = (GameObject)GameObject.Instantiate(PrefabLblUpdate, pos, Quaternion.identity);
+        Transform transform = updateLblObject.transform;
         transform.parent = UpdateBtn.transform.parent;
         // Instantiate takes a world position, but pos is local to the button's parent, so the
         // position is set again after reparenting.
         transform.localPosition = pos;
         transform.localScale = 20 * Vector3.one;
 
-        UpdateLbl updateLbl = obj.GetComponent<UpdateLbl>();
+        UpdateLbl updateLbl = updateLblObject.GetComponent<UpdateLbl>();
         Vector3 from = new Vector3(pos.x, pos.y, pos.z);
         // The label floats 80 units straight up from the upgrade button.
         Vector3 to = new Vector3(from.x, from.y + 80, from.z);
         updateLbl.Init(from, to);
 
-        UILabel label = obj.GetComponent<UILabel>();
+        UILabel label = updateLblObject.GetComponent<UILabel>();
         label.text = string.Format(CDataMgr.GetText(EClientText.E_CT_312));
 
     }
@@ -219,10 +219,10 @@ public class MercenaryPassiveSkillUI : MonoBehaviour
             string path = "Prefab/UI/MercenaryTrialUI";
             GameObject pefab = (GameObject)Resources.Load(path, typeof(GameObject));
 
-            GameObject obj = NGUITools.AddChild(transform.parent.parent.gameObject, pefab);
-            obj.transform.localPosition = new Vector3(0, 40, 0);
+            GameObject trialUI = NGUITools.AddChild(transform.parent.parent.gameObject, pefab);
+            trialUI.transform.localPosition = new Vector3(0, 40, 0);
 
-            MercenaryTrialUI ui = obj.GetComponent<MercenaryTrialUI>();
+            MercenaryTrialUI ui = trialUI.GetComponent<MercenaryTrialUI>();
             // false opens the trial window for a passive skill.
             ui.IsGeniusSkill = false;
         }
@@ -239,8 +239,8 @@ public class MercenaryPassiveSkillUI : MonoBehaviour
 
     private void ShowSkillWindow()
     {
-        GameObject obj = Client.DoUINodeShow("SkillDisplayUI", true);
-        UISkillDisplay diplay = obj.GetComponentInChildren<UISkillDisplay>();
+        GameObject displayUI = Client.DoUINodeShow("SkillDisplayUI", true);
+        UISkillDisplay diplay = displayUI.GetComponentInChildren<UISkillDisplay>();
         diplay.DisplaySkill(m_SkillId);
     }
 }
