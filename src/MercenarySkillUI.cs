@@ -139,12 +139,12 @@ public class MercenarySkillUI : MonoBehaviour
 			int skill_id = skill.skill_id;
 			if (skill_id > 0)
 			{
-				int data = CDataMgr.Skills.GetData<int>(skill_id, WDB_SkillTableField.Skill_Quality);
+				int quality = CDataMgr.Skills.GetData<int>(skill_id, WDB_SkillTableField.Skill_Quality);
 				// Quality from the skill table indexes the colour list, so it must be within its
 				// range.
-				string str = CItemProto.QuanlityColorString[data];
-				this.m_SkillName.text = string.Format("[{0}]{1}[-]", str, CDataMgr.Skills.GetData<string>(skill_id, WDB_SkillTableField.Skill_Name));
-				this.m_SkillQual.text = string.Format("[{0}]{1}[-]", str, CDataMgr.Skills.GetData<string>(skill_id, WDB_SkillTableField.Skill_QualityDesc));
+				string colour = CItemProto.QuanlityColorString[quality];
+				this.m_SkillName.text = string.Format("[{0}]{1}[-]", colour, CDataMgr.Skills.GetData<string>(skill_id, WDB_SkillTableField.Skill_Name));
+				this.m_SkillQual.text = string.Format("[{0}]{1}[-]", colour, CDataMgr.Skills.GetData<string>(skill_id, WDB_SkillTableField.Skill_QualityDesc));
 				this.m_SkillAttr.text = CDataMgr.Skills.GetData<string>(skill_id, WDB_SkillTableField.Desc);
 				string filename = "Textures/UI/SkillIcon/" + CDataMgr.Skills.GetData<string>(skill_id, WDB_SkillTableField.Icon);
 				this.m_CurTex.material = Singleton<TextureMgr>.Instance.GetMaterialPath(filename, this.m_CurTex, TextureMgr.TextureResizeType.NotResize, false, ".png", null);
