@@ -165,17 +165,17 @@ public class MercenaryStudySkillUI : MonoBehaviour
 			}
 			else
 			{
-				int data = CDataMgr.Mercenary_SkillLock.GetData<int>(lockedCount, WDB_Mercenary_SkillLock.Num);
+				int lockCost = CDataMgr.Mercenary_SkillLock.GetData<int>(lockedCount, WDB_Mercenary_SkillLock.Num);
 				// Costs of 10000 or more are shown in units of 10000 through a format text, e.g.
 				// 30000 becomes 3.
-				if (data < 10000)
+				if (lockCost < 10000)
 				{
-					this.m_ExtraCost.text = data.ToString();
+					this.m_ExtraCost.text = lockCost.ToString();
 				}
 				else
 				{
 					string text = CDataMgr.GetText(EClientText.E_CT_5208);
-					this.m_ExtraCost.text = string.Format(text, data / 10000);
+					this.m_ExtraCost.text = string.Format(text, lockCost / 10000);
 				}
 			}
 		}
