@@ -198,18 +198,18 @@ public partial class SceneControl : MonoBehaviour
 				if (HaveCCamera(modelGo))
 				{
 					int field = 0;
-					string text = string.Empty;
-					string text2 = string.Empty;
+					string mapName = string.Empty;
+					string sceneName = string.Empty;
 					WDBSheetLine data = CDataMgr.GameScene.GetData(sceneId);
 					if (data != null && CDataMgr.GameScene.GetFieldByName("UseSence", out field))
 					{
-						text2 = data.GetData(field).ToString();
+						sceneName = data.GetData(field).ToString();
 					}
 					if (data != null && CDataMgr.GameScene.GetFieldByName("Map", out field))
 					{
-						text = data.GetData(field).ToString();
+						mapName = data.GetData(field).ToString();
 					}
-					ChuanSong(text, text2);
+					ChuanSong(mapName, sceneName);
 					modelGo.Visible = true;
 				}
 			}
