@@ -258,7 +258,7 @@ public partial class SceneControl : MonoBehaviour
 		GC.Collect();
 		// Slot index for party members. It starts at 1 and counts every group-16 model, not only
 		// the local role.
-		int num = 1;
+		int slot = 1;
 		Dictionary<long, ModelGameObject>.Enumerator modelGoDicEnumerator = ModelGoDicEnumerator;
 		while (modelGoDicEnumerator.MoveNext())
 		{
@@ -267,11 +267,11 @@ public partial class SceneControl : MonoBehaviour
 			{
 				continue;
 			}
-			CameraControl component = value.GObject.GetComponent<CameraControl>();
-			if (component != null)
+			CameraControl cameraControl = value.GObject.GetComponent<CameraControl>();
+			if (cameraControl != null)
 			{
-				component.InitMapDate();
-				component.InitCamera();
+				cameraControl.InitMapDate();
+				cameraControl.InitCamera();
 			}
 			value.CAction.InitRange();
 			if (value.SessionId == Client.ClientRole.role_id)
@@ -282,14 +282,14 @@ public partial class SceneControl : MonoBehaviour
 				{
 					groupCount = 4;
 				}
-				value.GObject.transform.position = GetFriendInitPosition(groupCount, num, -1, mRoleBeginXPos);
+				value.GObject.transform.position = GetFriendInitPosition(groupCount, slot, -1, mRoleBeginXPos);
 				if (value.Valid)
 				{
-					PlayerControl component2 = value.GObject.GetComponent<PlayerControl>();
-					if (component2 != null)
+					PlayerControl playerControl = value.GObject.GetComponent<PlayerControl>();
+					if (playerControl != null)
 					{
-						component2.enabled = true;
-						component2.DisplayOperate = true;
+						playerControl.enabled = true;
+						playerControl.DisplayOperate = true;
 					}
 					value.Working = true;
 					value.CAction.UpdateDepth();
@@ -315,15 +315,15 @@ public partial class SceneControl : MonoBehaviour
 				Vector3 vector2 = GetFriendInitPosition(4, 0, -1, mRoleBeginXPos);
 				value.GObject.transform.position = vector2;
 			}
-			num++;
+			slot++;
 			value.CAction.UpdateDepth();
 			if (value.CFairy != null)
 			{
 				value.CFairy.FollowDirect();
 			}
-			if (component != null)
+			if (cameraControl != null)
 			{
-				component.RedressCamera();
+				cameraControl.RedressCamera();
 			}
 			value.CAction.SetDir(1f, 0f, true);
 		}
