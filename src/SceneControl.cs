@@ -301,8 +301,7 @@ public partial class SceneControl : MonoBehaviour
 			}
 			else if (value.SessionId == mMercenaryBattleMgr.MyMercenarySessionId)
 			{
-				Vector3 vector = GetFriendInitPosition(4, 0, -1, mRoleBeginXPos);
-				value.GObject.transform.position = vector;
+				value.GObject.transform.position = GetFriendInitPosition(4, 0, -1, mRoleBeginXPos);
 			}
 			else if (value.Valid)
 			{
@@ -312,8 +311,7 @@ public partial class SceneControl : MonoBehaviour
 			// four-slot layout.
 			if (value.SessionId != Client.ClientRole.role_id)
 			{
-				Vector3 vector2 = GetFriendInitPosition(4, 0, -1, mRoleBeginXPos);
-				value.GObject.transform.position = vector2;
+				value.GObject.transform.position = GetFriendInitPosition(4, 0, -1, mRoleBeginXPos);
 			}
 			slot++;
 			value.CAction.UpdateDepth();
