@@ -427,13 +427,13 @@ public partial class SceneControl : MonoBehaviour
 			else
 			{
 				RoleModelGo.Working = true;
-				PlayerControl component = RoleModelGo.GObject.GetComponent<PlayerControl>();
+				PlayerControl playerControl = RoleModelGo.GObject.GetComponent<PlayerControl>();
 				// Operation display is turned on but input stays disabled. Input is re-enabled
 				// below only if the control is Waiting.
-				if (component != null && !component.DisplayOperate)
+				if (playerControl != null && !playerControl.DisplayOperate)
 				{
-					component.DisplayOperate = true;
-					component.enabled = false;
+					playerControl.DisplayOperate = true;
+					playerControl.enabled = false;
 				}
 			}
 		}
@@ -456,12 +456,12 @@ public partial class SceneControl : MonoBehaviour
 		}
 		if (RoleModelGo != null)
 		{
-			PlayerControl component2 = RoleModelGo.GObject.GetComponent<PlayerControl>();
-			if (component2 != null && component2.Waiting)
+			PlayerControl playerControl = RoleModelGo.GObject.GetComponent<PlayerControl>();
+			if (playerControl != null && playerControl.Waiting)
 			{
-				component2.DisplayOperate = true;
-				component2.enabled = true;
-				component2.Waiting = false;
+				playerControl.DisplayOperate = true;
+				playerControl.enabled = true;
+				playerControl.Waiting = false;
 			}
 		}
 	}
