@@ -589,9 +589,8 @@ public partial class SceneControl : MonoBehaviour
 		{
 			for (int i = 0; i < mMonsterContentList.Length; i++)
 			{
-				LKJsonObj obj = mMonsterContentList[i];
 				ModelSceneMonster modelSceneMonster = new ModelSceneMonster();
-				modelSceneMonster.ParseJSON(obj);
+				modelSceneMonster.ParseJSON(mMonsterContentList[i]);
 				// Only the first cross with enter_scene 4 is used. The tower-pass message is sent
 				// before that cross is added.
 				if (modelSceneMonster.type == "cross" && modelSceneMonster.enter_scene == 4)
