@@ -801,36 +801,36 @@ public partial class SceneControl : MonoBehaviour
 		{
 			return;
 		}
-		int num = 0;
-		int num2 = 0;
-		int num3 = 0;
-		// Counts non-null players up to and including the local role. An odd position gives (0,
+		int playerCount = 0;
+		int friendBeginIndex = 0;
+		int enemyBeginIndex = 0;
+		// Counts non-null players up to and including the local role. An odd playerCount gives (0,
 		// 1), an even one (1, 0), and if the role is absent both stay 0 and no lists are built.
 		foreach (PlayerAttr player in Client.PlayerList)
 		{
 			if (player != null)
 			{
-				num++;
+				playerCount++;
 				if (player.role_id == Client.ClientRole.role_id)
 				{
-					if (num % 2 == 0)
+					if (playerCount % 2 == 0)
 					{
-						num2 = 1;
-						num3 = 0;
+						friendBeginIndex = 1;
+						enemyBeginIndex = 0;
 					}
 					else
 					{
-						num2 = 0;
-						num3 = 1;
+						friendBeginIndex = 0;
+						enemyBeginIndex = 1;
 					}
 					break;
 				}
 			}
 		}
-		if (num2 != 0 || num3 != 0)
+		if (friendBeginIndex != 0 || enemyBeginIndex != 0)
 		{
-			CreatPlayerListInPVP(num2);
-			CreatPlayerListInPVP(num3, 1);
+			CreatPlayerListInPVP(friendBeginIndex);
+			CreatPlayerListInPVP(enemyBeginIndex, 1);
 			SceneStatue = 1;
 		}
 		if (Client.PlayerList.Count == 2)
