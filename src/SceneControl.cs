@@ -870,13 +870,13 @@ public partial class SceneControl : MonoBehaviour
 	{
 		string path = "Prefab/UI/PVPSeven/BufferTips";
 		// Each call loads the prefab and adds another tips child.
-		GameObject gameObject = (GameObject)Resources.Load(path, typeof(GameObject));
-		if (gameObject != null)
+		GameObject prefab = (GameObject)Resources.Load(path, typeof(GameObject));
+		if (prefab != null)
 		{
-			GameObject gameObject2 = NGUITools.AddChild(CenterObj.gameObject, gameObject);
-			BufferTipsUI component = gameObject2.GetComponent<BufferTipsUI>();
-			component.Init(Client.GangGvGMgr.mBufferList);
-			component.PlayAnima();
+			GameObject bufferTips = NGUITools.AddChild(CenterObj.gameObject, prefab);
+			BufferTipsUI bufferTipsUI = bufferTips.GetComponent<BufferTipsUI>();
+			bufferTipsUI.Init(Client.GangGvGMgr.mBufferList);
+			bufferTipsUI.PlayAnima();
 		}
 	}
 
