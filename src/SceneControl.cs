@@ -1060,7 +1060,7 @@ public partial class SceneControl : MonoBehaviour
 		mRoleBeginXPos = ((Client.PveCastle.CurrCastleScene.BeginXPos <= 0) ? 0 : Client.PveCastle.CurrCastleScene.BeginXPos);
 		if (Client.PlayerList != null && Client.PlayerList.Count > 0)
 		{
-			int num6 = 0;
+			int slotIndex = 0;
 			foreach (PlayerAttr player in Client.PlayerList)
 			{
 				if (player != null)
@@ -1087,14 +1087,14 @@ public partial class SceneControl : MonoBehaviour
 							}
 							modelPlayer.After = GetEquipName(player.body);
 							modelPlayer.NewWeapon = GetEquipName(player.weapon);
-							InitFriendGamObj(Client.PlayerList.Count, -1, player.role_id, modelPlayer, num6, modelPlayer.After, modelPlayer.NewWeapon);
+							InitFriendGamObj(Client.PlayerList.Count, -1, player.role_id, modelPlayer, slotIndex, modelPlayer.After, modelPlayer.NewWeapon);
 							if (player.role_id != Client.ClientRole.role_id)
 							{
 								CreateUIPlayerInfo(UILPlayerPanel, 1, player.role_id, modelPlayer);
 							}
 							// The slot index grows only when a model is created, so skipped
 							// players leave no gap.
-							num6++;
+							slotIndex++;
 						}
 					}
 				}
