@@ -24,19 +24,19 @@ public partial class SceneControl : MonoBehaviour
 			}
 			for (int j = 0; j < Client.PlayerList.Count; j++)
 			{
-				PlayerAttr playerAttr2 = Client.PlayerList[j];
-				if (playerAttr2 != null)
+				PlayerAttr player = Client.PlayerList[j];
+				if (player != null)
 				{
 					// The displayed name is cleared for every member shown here.
-					playerAttr2.name = string.Empty;
-					mBattleCacheContainer.AddBattleModelsContainer(playerAttr2.role_id, playerAttr2.specialIdArray);
-					int playerByProfession = Client.GetPlayerByProfession(playerAttr2.occupation);
+					player.name = string.Empty;
+					mBattleCacheContainer.AddBattleModelsContainer(player.role_id, player.specialIdArray);
+					int playerByProfession = Client.GetPlayerByProfession(player.occupation);
 					if (playerByProfession > 0)
 					{
 						ModelPlayer modelPlayer = CreatePlayerModel(playerByProfession);
 						if (modelPlayer != null)
 						{
-							if (playerAttr2.role_id == Client.ClientRole.role_id)
+							if (player.role_id == Client.ClientRole.role_id)
 							{
 								modelPlayer.ParsePlayer(Client.ClientRole);
 								modelPlayer.ParseAttribute(Client.CurPlayerBattleAttr);
@@ -45,22 +45,22 @@ public partial class SceneControl : MonoBehaviour
 							}
 							else
 							{
-								modelPlayer.ParsePlayer(playerAttr2);
-								modelPlayer.ParseAttribute(playerAttr2.battleAttr);
-								modelPlayer.ParseSkills(playerAttr2.skills);
+								modelPlayer.ParsePlayer(player);
+								modelPlayer.ParseAttribute(player.battleAttr);
+								modelPlayer.ParseSkills(player.skills);
 							}
-							modelPlayer.After = GetEquipName(playerAttr2.body);
-							modelPlayer.NewWeapon = GetEquipName(playerAttr2.weapon);
-							ModelGameObject modelGameObject = InitFriendGamObj(Client.PlayerList.Count, -1, playerAttr2.role_id, modelPlayer, 0, modelPlayer.After, modelPlayer.NewWeapon);
+							modelPlayer.After = GetEquipName(player.body);
+							modelPlayer.NewWeapon = GetEquipName(player.weapon);
+							ModelGameObject modelGameObject = InitFriendGamObj(Client.PlayerList.Count, -1, player.role_id, modelPlayer, 0, modelPlayer.After, modelPlayer.NewWeapon);
 							Vector3 position = modelGameObject.GObject.transform.position;
 							// Each member shifts left by config 180 times its index. For example,
 							// a value of 80 puts index 2 at 160 units left of the spawn point.
 							position.x -= CDataMgr.GameConfig.GetData<int>(180, WDB_GameConfig.Param) * j;
 							modelGameObject.GObject.transform.position = position;
 							modelGameObject.CAction.UpdateDepth();
-							if (playerAttr2.role_id != Client.ClientRole.role_id)
+							if (player.role_id != Client.ClientRole.role_id)
 							{
-								CreateUIPlayerInfo(UILPlayerPanel, 1, playerAttr2.role_id, modelPlayer);
+								CreateUIPlayerInfo(UILPlayerPanel, 1, player.role_id, modelPlayer);
 							}
 						}
 					}
