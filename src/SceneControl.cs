@@ -525,41 +525,41 @@ public partial class SceneControl : MonoBehaviour
 		{
 			return;
 		}
-		LKJsonObj lKJsonObj = mSceneSegmentContentList[orderId - 1];
-		if (lKJsonObj == null)
+		LKJsonObj segmentContent = mSceneSegmentContentList[orderId - 1];
+		if (segmentContent == null)
 		{
 			return;
 		}
 		float len = 0f;
 		// Column width is the order's length divided by column_count. For example, 1200 / 6 gives
 		// 200 per column.
-		len = Client.CurrentScene.GetCurrOrderSceneLength(orderId) / Convert.ToInt32((string)lKJsonObj["column_count"]);
+		len = Client.CurrentScene.GetCurrOrderSceneLength(orderId) / Convert.ToInt32((string)segmentContent["column_count"]);
 		float gridRowLen = 0f;
 		// Row height is the range height divided by row_count. For example, (400 - 100) / 3 gives
 		// 100.
-		gridRowLen = (m_Range.top - m_Range.bottom) / Convert.ToInt32((string)lKJsonObj["row_count"]);
-		LKJsonObj lKJsonObj2 = lKJsonObj["monsters"];
-		if (lKJsonObj2 == null)
+		gridRowLen = (m_Range.top - m_Range.bottom) / Convert.ToInt32((string)segmentContent["row_count"]);
+		LKJsonObj monsters = segmentContent["monsters"];
+		if (monsters == null)
 		{
 			return;
 		}
-		int length = lKJsonObj2.Length;
+		int length = monsters.Length;
 		for (int i = 0; i < length; i++)
 		{
-			LKJsonObj lKJsonObj3 = lKJsonObj2[i];
-			if (lKJsonObj3 == null)
+			LKJsonObj monsterContent = monsters[i];
+			if (monsterContent == null)
 			{
 				continue;
 			}
 			ModelSceneMonster modelSceneMonster = new ModelSceneMonster();
-			modelSceneMonster.ParseJSON(lKJsonObj3);
-			int num = 1;
+			modelSceneMonster.ParseJSON(monsterContent);
+			int spawnCount = 1;
 			// A count of zero or less still spawns one entry.
 			if (modelSceneMonster.num > 0)
 			{
-				num = modelSceneMonster.num;
+				spawnCount = modelSceneMonster.num;
 			}
-			for (int j = 0; j < num; j++)
+			for (int j = 0; j < spawnCount; j++)
 			{
 				if (modelSceneMonster.type == "cross")
 				{
