@@ -962,8 +962,8 @@ public partial class SceneControl : MonoBehaviour
 				{
 					// The life ratio uses float division. For example, 300 / 1200 gives 0.25, and
 					// a maxLife of 0 yields NaN or infinity rather than an exception.
-					float num = (float)roomPlayer.life / (float)roomPlayer.maxLife;
-					UIRoleInfo.SetLife(num, num);
+					float percent = (float)roomPlayer.life / (float)roomPlayer.maxLife;
+					UIRoleInfo.SetLife(percent, percent);
 					// Current life comes from the battle attr, while the maximum comes from the
 					// room player.
 					RoleModelGo.CUnderAttack.Life = playerBattleAttr.life;
