@@ -955,7 +955,7 @@ public partial class SceneControl : MonoBehaviour
 			RoleModelGo.CUnderAttack.Data.ParseAttribute(playerBattleAttr);
 			RoleModelGo.CUnderAttack.InitLife();
 			RefreshRoleLevelUI();
-			if (Client.GangMgr.BattleState != 0 && UIRoleInfo != null)
+			if (Client.GangMgr.BattleState != ENUM_BATTLE_STATE.ENUM_BATTLE_STATE_NONE && UIRoleInfo != null)
 			{
 				PBRoomPlayer roomPlayer = Client.GangMgr.GetRoomPlayer(Client.ClientRole.role_id);
 				if (roomPlayer != null)
