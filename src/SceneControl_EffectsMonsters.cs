@@ -691,20 +691,20 @@ public partial class SceneControl : MonoBehaviour
                     cross.SceneOrderId = CurrAttackOrder;
                     cross.OutType = m_mSceneMonModel.out_scene;
 
-                    int flag = 0;
+                    int closeType = 0;
                     if (m_mSceneMonModel.dialog > 0)
                     {
-                        flag = (int)ECloseCrossType.BeforeDialog;
+                        closeType = (int)ECloseCrossType.BeforeDialog;
                         // A dialog on the last config entry closes with the end flag instead of
                         // the normal one.
                         if (mSceneConfigMonsterIndex >= mMonsterContentList.Length - 1)
                         {
-                            flag = (int)ECloseCrossType.BeforeDialogEnd;
+                            closeType = (int)ECloseCrossType.BeforeDialogEnd;
                         }
                     }
                     if (m_mSceneMonModel.enter_scene == (int)ECrossInitType.POSTstart)
                     {
-                        cross.Enter((int)ECrossInitType.CPend, m_mSceneMonModel.row_count, m_mSceneMonModel.column_count, 1, m_mSceneMonModel.dialog, flag, ShowChatDialog);
+                        cross.Enter((int)ECrossInitType.CPend, m_mSceneMonModel.row_count, m_mSceneMonModel.column_count, 1, m_mSceneMonModel.dialog, closeType, ShowChatDialog);
                     }
                     else if (m_mSceneMonModel.enter_scene == (int)ECrossInitType.LAST)
                     {
@@ -712,7 +712,7 @@ public partial class SceneControl : MonoBehaviour
                         {
                             // The battle is paused before a LAST cross starts its dialog.
                             Pause();
-                            cross.Enter(m_mSceneMonModel.dis, RoleModelGo.GObject.transform.position, m_mSceneMonModel.dialog, flag, ShowChatDialog);
+                            cross.Enter(m_mSceneMonModel.dis, RoleModelGo.GObject.transform.position, m_mSceneMonModel.dialog, closeType, ShowChatDialog);
                         }
                     }
                     // Only the main client tells the server about the cross, so the other clients
