@@ -602,11 +602,11 @@ public partial class SceneControl : MonoBehaviour
     {
         if (obj != null)
         {
-            PlayerControl tempPlayerControl = obj.GObject.GetComponent<PlayerControl>();
-            if (tempPlayerControl != null)
+            PlayerControl playerControl = obj.GObject.GetComponent<PlayerControl>();
+            if (playerControl != null)
             {
-                tempPlayerControl.enabled = true;
-                tempPlayerControl.DisplayOperate = true;
+                playerControl.enabled = true;
+                playerControl.DisplayOperate = true;
             }
             obj.CMove.StopAll();
         }
