@@ -186,38 +186,38 @@ public partial class SceneControl : MonoBehaviour
             m_dEnemyAllGamObjs.TryGetValue(actor, out list);
             
             if (list!=null&&list.Count>0) {
-                ModelGameObject mgameObject = null;
-                foreach (ModelGameObject obj in list) {
-                    // An object with Valid false is idle. Its attack target, protection, buffers,
+                ModelGameObject reused = null;
+                foreach (ModelGameObject pooled in list) {
+                    // An object with Valid false is pooled. Its attack target, protection, buffers,
                     // effects and speed are reset before reuse so nothing carries over from its
                     // last life.
-                    if (obj!=null&&!obj.Valid) {
-                        obj.CMonsterAi.ClearAttackObject();
-                        obj.CUnderAttack.IsAnyProtecting = false;
-                        obj.CBuffer.ClearAllBuffers();
-                        if (obj.CMove != null)
+                    if (pooled!=null&&!pooled.Valid) {
+                        pooled.CMonsterAi.ClearAttackObject();
+                        pooled.CUnderAttack.IsAnyProtecting = false;
+                        pooled.CBuffer.ClearAllBuffers();
+                        if (pooled.CMove != null)
                         {
-                            obj.CBuffer.StopAllEffects();
-                            obj.CMove.ResumeSpeed();
+                            pooled.CBuffer.StopAllEffects();
+                            pooled.CMove.ResumeSpeed();
                         }
-                        mgameObject = obj;
+                        reused = pooled;
                         break;
                     }
                 }
-                if (mgameObject != null) {
+                if (reused != null) {
                     // The reused object is re-initialised for the requested id, because a pooled
                     // object may have belonged to another monster id with the same actor.
-                    mgameObject = RefreshModelGameObject(mgameObject, id);
-                    return mgameObject;
+                    reused = RefreshModelGameObject(reused, id);
+                    return reused;
                 }
             }
             //如果没有直接创建
-            ModelGameObject gameObject = CreateMonster(id);
+            ModelGameObject monster = CreateMonster(id);
             if (list != null)
             {
-                list.Add(gameObject);
+                list.Add(monster);
             }
-            return gameObject;
+            return monster;
         }
         return null;
     }
