@@ -168,22 +168,22 @@ public partial class SceneControl : MonoBehaviour {
     // 移除朋友
     public void RemoveFriend(long sessionId, bool isClear = false)
     {
-        ModelGameObject obj = this.GetModelGo(sessionId);
-        if (obj != null)
+        ModelGameObject friend = this.GetModelGo(sessionId);
+        if (friend != null)
         {
             // 停掉Buffer特效
-            obj.CBuffer.StopAllEffects();
+            friend.CBuffer.StopAllEffects();
             // 标记此模型为非激活状态
-            obj.Valid = false;
+            friend.Valid = false;
             // 隐藏名字
-            if (obj.CName != null)
+            if (friend.CName != null)
             {
-                obj.CName.Visible = false;
+                friend.CName.Visible = false;
             }
             // 隐藏神兽
-            if (obj.CFairy != null)
+            if (friend.CFairy != null)
             {
-                obj.CFairy.Visible = false;
+                friend.CFairy.Visible = false;
             }
 
             // Camera ownership is only reassigned in non-arena multi-player PVE and PvpType 5.
@@ -191,20 +191,20 @@ public partial class SceneControl : MonoBehaviour {
                 ) || (SceneType == SceneType_PVP && Client.CurrentScene.PvpType == 5))
             {
                 bool flag = false;
-                if (obj.SessionId == Client.ClientRole.role_id)
+                if (friend.SessionId == Client.ClientRole.role_id)
                 {
                     flag = true;
                 }
-                else if (RoleModelGo == null || (!RoleModelGo.Valid && HaveCCamera(obj)))
+                else if (RoleModelGo == null || (!RoleModelGo.Valid && HaveCCamera(friend)))
                 {
                     flag = true;
                 }
 
                 if (flag)
                 {
-                    RemoveCCamera(obj);
+                    RemoveCCamera(friend);
 
-                    // obj was marked invalid above, so it cannot be picked here. If no valid role
+                    // friend was marked invalid above, so it cannot be picked here. If no valid role
                     // remains, AddCCamera(null) leaves SceneCameraControl null.
                     ModelGameObject obj1 = RandomGObj();
                     AddCCamera(obj1);
@@ -214,7 +214,7 @@ public partial class SceneControl : MonoBehaviour {
             if (isClear)
             {
                 // Without isClear the model stays in the dictionary as an invalid entry.
-                this.mAllModelGoDic.Remove(obj.SessionId);
+                this.mAllModelGoDic.Remove(friend.SessionId);
             }
         }
     }
