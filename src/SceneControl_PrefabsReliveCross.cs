@@ -190,17 +190,17 @@ public partial class SceneControl : MonoBehaviour {
             if ((SceneType == SceneType_PVEMORE && Client.CurrentScene.PveMoreType != SceneType_PVEMOREARENA
                 ) || (SceneType == SceneType_PVP && Client.CurrentScene.PvpType == 5))
             {
-                bool flag = false;
+                bool passCamera = false;
                 if (friend.SessionId == Client.ClientRole.role_id)
                 {
-                    flag = true;
+                    passCamera = true;
                 }
                 else if (RoleModelGo == null || (!RoleModelGo.Valid && HaveCCamera(friend)))
                 {
-                    flag = true;
+                    passCamera = true;
                 }
 
-                if (flag)
+                if (passCamera)
                 {
                     RemoveCCamera(friend);
 
