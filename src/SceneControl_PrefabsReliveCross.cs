@@ -206,8 +206,7 @@ public partial class SceneControl : MonoBehaviour {
 
                     // friend was marked invalid above, so it cannot be picked here. If no valid role
                     // remains, AddCCamera(null) leaves SceneCameraControl null.
-                    ModelGameObject obj1 = RandomGObj();
-                    AddCCamera(obj1);
+                    AddCCamera(RandomGObj());
                 }
             }
 
