@@ -266,9 +266,9 @@ public partial class SceneControl : MonoBehaviour {
     {
         if (obj != null)
         {
-            CameraControl component = obj.GObject.GetComponent<CameraControl>();
+            CameraControl cameraControl = obj.GObject.GetComponent<CameraControl>();
 
-            if (component != null)
+            if (cameraControl != null)
             {
                 return true;
             }
@@ -282,12 +282,12 @@ public partial class SceneControl : MonoBehaviour {
     {
         if (mr != null)
         {
-            CameraControl component = mr.GObject.GetComponent<CameraControl>();
-            if (component != null)
+            CameraControl cameraControl = mr.GObject.GetComponent<CameraControl>();
+            if (cameraControl != null)
             {
                 // Destroy takes effect at the end of the frame. Until then GetComponent on this
-                // object still returns the component.
-                UnityEngine.Object.Destroy(component);
+                // object still returns the cameraControl.
+                UnityEngine.Object.Destroy(cameraControl);
             }
         }
     }
