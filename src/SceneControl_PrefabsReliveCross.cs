@@ -358,10 +358,10 @@ public partial class SceneControl : MonoBehaviour {
             }
         }
 
-        PBMonsterCount tmp = new PBMonsterCount();
-        tmp.count = 1;
-        tmp.monster_id = modelId;
-        mMonsterDeathInfoListForServer.Add(tmp);
+        PBMonsterCount monsterCount = new PBMonsterCount();
+        monsterCount.count = 1;
+        monsterCount.monster_id = modelId;
+        mMonsterDeathInfoListForServer.Add(monsterCount);
     }
 
     public void PlayGoAndSetSceneOrder(int sceneOrder)
