@@ -464,12 +464,12 @@ public partial class SceneControl : MonoBehaviour {
     private void InitUIDialog(int dialogID)
     {
         GameObject prefab = (GameObject)(Resources.Load("Prefab/Scene/" + DialogPrefabName, typeof(GameObject)));
-        GameObject obj = NGUITools.AddChild(CenterObj, prefab);
-        UIDialogPanel dialog = obj.GetComponent<UIDialogPanel>();
+        GameObject dialogObject = NGUITools.AddChild(CenterObj, prefab);
+        UIDialogPanel dialog = dialogObject.GetComponent<UIDialogPanel>();
 
         // The true argument includes inactive children, so hidden anchors are also bound to the
         // scene UI camera.
-        UIAnchor[] uis = obj.GetComponentsInChildren<UIAnchor>(true);
+        UIAnchor[] uis = dialogObject.GetComponentsInChildren<UIAnchor>(true);
         if (uis.Length > 0)
         {
             for (int i = 0; i < uis.Length; i++)
@@ -478,7 +478,7 @@ public partial class SceneControl : MonoBehaviour {
             }
         }
 
-        AutoSize[] autos = obj.GetComponentsInChildren<AutoSize>(true);
+        AutoSize[] autos = dialogObject.GetComponentsInChildren<AutoSize>(true);
         if (autos.Length > 0)
         {
             for (int i = 0; i < autos.Length; i++)
