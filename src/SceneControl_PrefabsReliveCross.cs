@@ -503,16 +503,16 @@ public partial class SceneControl : MonoBehaviour {
             StopAllTrap();
             m_iDialogType = type;
 
-            LKJsonObj obj = GetDialogObj(id);
-            if (obj != null)
+            LKJsonObj dialogContent = GetDialogObj(id);
+            if (dialogContent != null)
             {
                 // The dialog id is chosen per occupation. For example, occupation 2 reads key
                 // "dialog_2". An id of 0 or below shows nothing and returns false.
                 string key = "dialog_" + Client.ClientRole.occupation;
-                if (obj.ContainsKey(key))
+                if (dialogContent.ContainsKey(key))
                 {
                     // Convert.ToInt32 throws on a non-numeric string.
-                    int dialogID = Convert.ToInt32((string)obj[key]);
+                    int dialogID = Convert.ToInt32((string)dialogContent[key]);
                     if (dialogID > 0)
                     {
                         if (UIExitButton != null)
