@@ -688,14 +688,14 @@ public partial class SceneControl : MonoBehaviour {
         {
             // In co-op the camera followed a teammate while dead. The role is moved to that
             // teammate's position and takes the camera back.
-            ModelGameObject obj = GetHaveCCameraObj();
-            RemoveCCamera(obj);
+            ModelGameObject cameraHolder = GetHaveCCameraObj();
+            RemoveCCamera(cameraHolder);
 
             if (RoleModelGo != null)
             {
-                if (obj != null)
+                if (cameraHolder != null)
                 {
-                    RoleModelGo.GObject.transform.position = obj.GObject.transform.position;
+                    RoleModelGo.GObject.transform.position = cameraHolder.GObject.transform.position;
                     RoleModelGo.Working = true;
                     if (RoleModelGo.CName != null)
                     {
