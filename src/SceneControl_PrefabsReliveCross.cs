@@ -753,8 +753,8 @@ public partial class SceneControl : MonoBehaviour {
         }
 
         m_ReliveHandler = handler;
-        GameObject obj = GameObject.Find("LeftInfo");
-        if (obj != null)
+        GameObject leftInfo = GameObject.Find("LeftInfo");
+        if (leftInfo != null)
         {
             GameObject prefab = GetPrefab("Prefab/Scene/ReliveSmall");
             if (prefab != null)
@@ -765,7 +765,7 @@ public partial class SceneControl : MonoBehaviour {
                 GameObject temp = (GameObject)UnityEngine.Object.Instantiate(prefab, transform.position, transform.rotation);
                 if (temp != null)
                 {
-                    temp.transform.parent = obj.transform;
+                    temp.transform.parent = leftInfo.transform;
                     temp.transform.localPosition = transform.position;
                     temp.transform.localRotation = transform.rotation;
                     temp.transform.localScale = transform.localScale;
