@@ -762,15 +762,15 @@ public partial class SceneControl : MonoBehaviour {
                 Transform transform = prefab.transform;
                 // The prefab's world position, rotation and scale are reused as local values after
                 // reparenting under LeftInfo.
-                GameObject temp = (GameObject)UnityEngine.Object.Instantiate(prefab, transform.position, transform.rotation);
-                if (temp != null)
+                GameObject reliveSmall = (GameObject)UnityEngine.Object.Instantiate(prefab, transform.position, transform.rotation);
+                if (reliveSmall != null)
                 {
-                    temp.transform.parent = leftInfo.transform;
-                    temp.transform.localPosition = transform.position;
-                    temp.transform.localRotation = transform.rotation;
-                    temp.transform.localScale = transform.localScale;
+                    reliveSmall.transform.parent = leftInfo.transform;
+                    reliveSmall.transform.localPosition = transform.position;
+                    reliveSmall.transform.localRotation = transform.rotation;
+                    reliveSmall.transform.localScale = transform.localScale;
 
-                    mUISmallReliveComp = temp.GetComponent<UISmallRelive>();
+                    mUISmallReliveComp = reliveSmall.GetComponent<UISmallRelive>();
                     mUISmallReliveComp.Display(m_iTotalReLiveCount, m_iCurrReLiveCount, UIReliveSmallHandler, auto);
                     DisplayMainRoleOperate(false);
 
@@ -780,16 +780,16 @@ public partial class SceneControl : MonoBehaviour {
                     {
                         float x = 434f;
                         float y = -17f;
-                        float z = temp.transform.localPosition.z;
-                        temp.transform.localPosition = new Vector3(x, y, z);
+                        float z = reliveSmall.transform.localPosition.z;
+                        reliveSmall.transform.localPosition = new Vector3(x, y, z);
                     }
                     else if (SceneType == SceneType_PVE && Client.CurrentScene.PveOne_Type == 8)
                     {
-                        temp.transform.parent = CenterObj.transform;
+                        reliveSmall.transform.parent = CenterObj.transform;
                         float x = -35f;
                         float y = 230f;
-                        float z = temp.transform.localPosition.z;
-                        temp.transform.localPosition = new Vector3(x, y, z);
+                        float z = reliveSmall.transform.localPosition.z;
+                        reliveSmall.transform.localPosition = new Vector3(x, y, z);
                     }
                 }
             }
