@@ -759,16 +759,16 @@ public partial class SceneControl : MonoBehaviour {
             GameObject prefab = GetPrefab("Prefab/Scene/ReliveSmall");
             if (prefab != null)
             {
-                Transform transform = prefab.transform;
+                Transform prefabTransform = prefab.transform;
                 // The prefab's world position, rotation and scale are reused as local values after
                 // reparenting under LeftInfo.
-                GameObject reliveSmall = (GameObject)UnityEngine.Object.Instantiate(prefab, transform.position, transform.rotation);
+                GameObject reliveSmall = (GameObject)UnityEngine.Object.Instantiate(prefab, prefabTransform.position, prefabTransform.rotation);
                 if (reliveSmall != null)
                 {
                     reliveSmall.transform.parent = leftInfo.transform;
-                    reliveSmall.transform.localPosition = transform.position;
-                    reliveSmall.transform.localRotation = transform.rotation;
-                    reliveSmall.transform.localScale = transform.localScale;
+                    reliveSmall.transform.localPosition = prefabTransform.position;
+                    reliveSmall.transform.localRotation = prefabTransform.rotation;
+                    reliveSmall.transform.localScale = prefabTransform.localScale;
 
                     mUISmallReliveComp = reliveSmall.GetComponent<UISmallRelive>();
                     mUISmallReliveComp.Display(m_iTotalReLiveCount, m_iCurrReLiveCount, UIReliveSmallHandler, auto);
