@@ -805,12 +805,12 @@ public partial class SceneControl : MonoBehaviour {
         {
             for (int i = 0; i < mSceneDialogContentList.Length; i++)
             {
-                LKJsonObj obj = mSceneDialogContentList[i];
-                if (obj != null)
+                LKJsonObj dialogContent = mSceneDialogContentList[i];
+                if (dialogContent != null)
                 {
-                    if (Convert.ToInt32((string)obj["id"]) == id)
+                    if (Convert.ToInt32((string)dialogContent["id"]) == id)
                     {
-                        return obj;
+                        return dialogContent;
                     }
                 }
             }
