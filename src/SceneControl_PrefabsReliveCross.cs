@@ -893,12 +893,12 @@ public partial class SceneControl : MonoBehaviour {
                 }
             }
 
-            GameObject obj2 = GetCrossPrefab();
-            Transform trans = obj2.transform;
-            GameObject temp = (GameObject)Instantiate(obj2, trans.position, trans.rotation);
-            if (temp != null)
+            GameObject crossPrefab = GetCrossPrefab();
+            Transform trans = crossPrefab.transform;
+            GameObject crossObject = (GameObject)Instantiate(crossPrefab, trans.position, trans.rotation);
+            if (crossObject != null)
             {
-                CrossControl ccControl = temp.GetComponent<CrossControl>();
+                CrossControl ccControl = crossObject.GetComponent<CrossControl>();
                 ccControl.Init(id);
 
                 ccControl.SessionId = GetCrossSession(bLocal, bLoad);
