@@ -995,10 +995,10 @@ public partial class SceneControl : MonoBehaviour {
         {
             Vector3 v = mDropMoneyStructQueue.Dequeue();
             // Rounds back to an int, because the count was stored in a float component.
-            int num = Mathf.RoundToInt(v.z);
+            int count = Mathf.RoundToInt(v.z);
             v.z = 0;
 
-            addMoneyEffect.Play(num, v);
+            addMoneyEffect.Play(count, v);
         }
     }
 
