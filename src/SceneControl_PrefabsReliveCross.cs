@@ -1180,14 +1180,14 @@ public partial class SceneControl : MonoBehaviour {
     {
         if (name != null)
         {
-            object obj = DataLoader.Instance.LoadData("Data/Scenes/" + name);
-            if (obj == null)
+            object sceneData = DataLoader.Instance.LoadData("Data/Scenes/" + name);
+            if (sceneData == null)
             {
                 UnityEngine.LKDebug.LogError("obj is null, when load " + "Data/Scenes/" + name);
                 return;
             }
             // UTF-8
-            string strUTF8 = obj.ToString();
+            string strUTF8 = sceneData.ToString();
 
             if (strUTF8 != null)
             {
@@ -1195,32 +1195,32 @@ public partial class SceneControl : MonoBehaviour {
                 strUTF8 = System.Text.Encoding.UTF8.GetString(data, 0, data.Length);
 
                 LKJson json = new LKJson();
-                LKJsonObj obj1 = json.DeSerializer(strUTF8);
-                if (obj1 != null)
+                LKJsonObj sceneConfig = json.DeSerializer(strUTF8);
+                if (sceneConfig != null)
                 {
                     // Fields are read as strings and converted. A non-numeric value throws.
-                    mCurrentSceneTaskId = Convert.ToInt32((string)obj1["has_task"]);
-                    mCurrentSceneId = Convert.ToInt32((string)obj1["scene_id"]);
+                    mCurrentSceneTaskId = Convert.ToInt32((string)sceneConfig["has_task"]);
+                    mCurrentSceneId = Convert.ToInt32((string)sceneConfig["scene_id"]);
                     // 如果是初次读取本场景，则设置场景ID和类型
                     if (m_sSceneConfigNameOne == m_sSceneConfigName)
                     {
                         m_iSceneId = mCurrentSceneId;
                         m_iTotalReLiveCount = CDataMgr.GameScene.GetData<int>(m_iSceneId, WDB_GameSceneField.Relive);
-                        mScenePlayType = Convert.ToInt32((string)obj1["type"]);
+                        mScenePlayType = Convert.ToInt32((string)sceneConfig["type"]);
                         // 副本限定时间
-                        m_fTotalTime = Convert.ToInt32((string)obj1["time"]) / 1000.0f;
-                        m_iTotalMonster = Convert.ToInt32((string)obj1["total_monster"]);
+                        m_fTotalTime = Convert.ToInt32((string)sceneConfig["time"]) / 1000.0f;
+                        m_iTotalMonster = Convert.ToInt32((string)sceneConfig["total_monster"]);
                     }
 
-                    mOrderBeginXPos = Convert.ToInt32((string)obj1["order_begin_x_position"]);
-                    mRoleBeginXPos = Convert.ToInt32((string)obj1["role_begin_x_position"]);
-                    mSceneSegmentContentList = obj1["scene_segments"];
+                    mOrderBeginXPos = Convert.ToInt32((string)sceneConfig["order_begin_x_position"]);
+                    mRoleBeginXPos = Convert.ToInt32((string)sceneConfig["role_begin_x_position"]);
+                    mSceneSegmentContentList = sceneConfig["scene_segments"];
                     // 如果有对话
-                    if (obj1.ContainsKey("scene_dialogs"))
+                    if (sceneConfig.ContainsKey("scene_dialogs"))
                     {
                         // With no "scene_dialogs" key, the dialogs from the previous config stay
                         // in place.
-                        mSceneDialogContentList = obj1["scene_dialogs"];
+                        mSceneDialogContentList = sceneConfig["scene_dialogs"];
                     }
 
                     // Each scene segment is one attack order.
