@@ -529,9 +529,9 @@ public partial class SceneControl : MonoBehaviour
             // entry 165.
             if (Client.CurrentScene.Type == (int)ESceneType.E_PVP && Client.CurrentScene.PvpType == EPvpType.E_PVP_LADDER) //天梯
             {
-                float num = CDataMgr.GetGameConfig(165);
+                float multiple = CDataMgr.GetGameConfig(165);
                 mSceneControl.mPVPSummaryUIComp.PvpOpen(bWin, mSceneControl.mShengWang, mSceneControl.mRongYu, mSceneControl.mJiFen, mSceneControl.mXunZhang);
-                mSceneControl.mPVPSummaryUIComp.LadderOpen(bWin, num);
+                mSceneControl.mPVPSummaryUIComp.LadderOpen(bWin, multiple);
             }
             else
             {
