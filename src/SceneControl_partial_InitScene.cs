@@ -663,7 +663,7 @@ public partial class SceneControl : MonoBehaviour
             {
                 go.Valid = true;
                 go.Working = false;
-                go.GroupType = (int)(int)EntityType.ENTITY_TYPE_PLAYER;
+                go.GroupType = (int)EntityType.ENTITY_TYPE_PLAYER;
                 #region 初始化NPC的初始位置
                 Vector3 pos;
                 // PvpType 6 uses the fixed guild GvG point for the side, so dir picks the point
@@ -937,7 +937,7 @@ public partial class SceneControl : MonoBehaviour
                 mHasTrapStartedSkill = false;
                 if (!isDialog)
                 {
-                    if (SceneType == (int)FightType.PVE || (SceneType == (int)FightType.PVE_More && GetGroupCount((int)(int)EntityType.ENTITY_TYPE_PLAYER, 0) == 1))
+                    if (SceneType == (int)FightType.PVE || (SceneType == (int)FightType.PVE_More && GetGroupCount((int)EntityType.ENTITY_TYPE_PLAYER, 0) == 1))
                     {
                         mHasTrapStartedSkill = true;
                         PlayTrapSkill();
