@@ -120,8 +120,8 @@ public partial class SceneControl : MonoBehaviour
     private EffectControl CreateCEffect()
     {
         // 如果是野外BOSS，则限制特效数量
-        if (SceneType == (int)ESceneType.E_PVE_MORE && 
-            Client.CurrentScene.PveMoreType == (int)EPveMoreType.E_PVE_MORE_FIELD_BOSS && 
+        if (SceneType == ESceneType.E_PVE_MORE && 
+            Client.CurrentScene.PveMoreType == EPveMoreType.E_PVE_MORE_FIELD_BOSS && 
             mCEffectList.Count >= Client.PerformanceManager.MaxEffectCountInFieldBoss)
         {
             return null;
@@ -344,8 +344,8 @@ public partial class SceneControl : MonoBehaviour
         bool isMainAi = mainAi == 1;
 
         // 如果是pvemore场景，并且是主客户端 并且主角已死亡
-        if (SceneType == (int)ESceneType.E_PVE_MORE && 
-            Client.CurrentScene.PveMoreType == (int)EPveMoreType.E_PVE_MORE_DEFAULT && 
+        if (SceneType == ESceneType.E_PVE_MORE && 
+            Client.CurrentScene.PveMoreType == EPveMoreType.E_PVE_MORE_DEFAULT && 
             isMainAi && RoleModelGo != null && RoleModelGo.IsDead)
             {
             return;
@@ -393,7 +393,7 @@ public partial class SceneControl : MonoBehaviour
         // 防止在改变波数下多次触发GoEffect.Play()
         if (this.GoEffect != null && this.GoEffect.Working) return;
         // 服务器主ai客户端，并且是pve和pvemore
-        if (SceneType == (int)ESceneType.E_PVE_ONE || SceneType == (int)ESceneType.E_PVE_MORE)
+        if (SceneType == ESceneType.E_PVE_ONE || SceneType == ESceneType.E_PVE_MORE)
         {
             // 如果当前场景，活怪数量=0, 出怪数量<=总出怪数
             if (ExistMonsterCount <= 0 && m_iDisplayedMonster >= m_iMonsterTotalNum && GetBeforeMonsterCount(m_iCurrOrder-1) <= 0)
@@ -401,7 +401,7 @@ public partial class SceneControl : MonoBehaviour
                 m_bSceneBegin = false;
                 mNeedCheckBrushMonster = false;
                 // Evaluated as PVE or (PVEMORE and server), because && binds tighter than ||.
-                if (SceneType == (int)ESceneType.E_PVE_ONE || SceneType == (int)ESceneType.E_PVE_MORE && Client.CurrentScene.IsPveMoreServer)
+                if (SceneType == ESceneType.E_PVE_ONE || SceneType == ESceneType.E_PVE_MORE && Client.CurrentScene.IsPveMoreServer)
                 {
                     SetRightRange(m_iCurrOrder);//根据场景模型更新战场范围
                     GoEffect.Play();
@@ -409,7 +409,7 @@ public partial class SceneControl : MonoBehaviour
 
                     // The count is of client-group players in the Die move state. The step happens
                     // only when more than one exists.
-                    if (SceneType == (int)ESceneType.E_PVE_MORE
+                    if (SceneType == ESceneType.E_PVE_MORE
                         && GetGroupCount((int)EPlayerGroup.Client, (int)EMoveState.Die) > 1
                         ) // 本地角色不是唯一活人
                     {
@@ -530,11 +530,11 @@ public partial class SceneControl : MonoBehaviour
                 }
                 monsterModelGo.GroupType = (int)EPlayerGroup.Enemy;
                 monsterModelGo.CUnderAttack.InitLife();
-                if (SceneType == (int)ESceneType.E_PVE_ONE)
+                if (SceneType == ESceneType.E_PVE_ONE)
                 {
                     monsterModelGo.SetSendMsg(false);
                 }
-                else if (SceneType == (int)ESceneType.E_PVE_MORE)
+                else if (SceneType == ESceneType.E_PVE_MORE)
                 {
                     monsterModelGo.SetSendMsg(NeedSendMessageInPveMore);
                 }
@@ -546,7 +546,7 @@ public partial class SceneControl : MonoBehaviour
                 MonsterAIControl monsterAI = monsterModelGo.GObject.GetComponent<MonsterAIControl>();
                 if (monsterAI != null)
                 {
-                    if (SceneType == (int)ESceneType.E_PVE_MORE)
+                    if (SceneType == ESceneType.E_PVE_MORE)
                     {
                         monsterAI.IsMainClientAi = Client.CurrentScene.IsPveMoreServer;
                     }
@@ -628,11 +628,11 @@ public partial class SceneControl : MonoBehaviour
                 }
                 monsterModelGo.GroupType = (int)EPlayerGroup.Enemy;
                 monsterModelGo.CUnderAttack.InitLife();
-                if (SceneType == (int)ESceneType.E_PVE_ONE)
+                if (SceneType == ESceneType.E_PVE_ONE)
                 {
                     monsterModelGo.SetSendMsg(false);
                 }
-                else if (SceneType == (int)ESceneType.E_PVE_MORE)
+                else if (SceneType == ESceneType.E_PVE_MORE)
                 {
                     monsterModelGo.SetSendMsg(NeedSendMessageInPveMore);
                 }
@@ -644,7 +644,7 @@ public partial class SceneControl : MonoBehaviour
                 MonsterAIControl monsterAI = monsterModelGo.GObject.GetComponent<MonsterAIControl>();
                 if (monsterAI != null)
                 {
-                    if (SceneType == (int)ESceneType.E_PVE_MORE)
+                    if (SceneType == ESceneType.E_PVE_MORE)
                     {
                         monsterAI.IsMainClientAi = Client.CurrentScene.IsPveMoreServer;
                     }
@@ -717,7 +717,7 @@ public partial class SceneControl : MonoBehaviour
                     }
                     // Only the main client tells the server about the cross, so the other clients
                     // create it from the message.
-                    if (SceneType == (int)ESceneType.E_PVE_MORE && Client.CurrentScene.IsPveMoreServer && NeedSendMessageInPveMore)
+                    if (SceneType == ESceneType.E_PVE_MORE && Client.CurrentScene.IsPveMoreServer && NeedSendMessageInPveMore)
                     {
                         CClientSendMessage.SendPveBeforeInit((int)EModelType.EModelCross, id, cross.SessionId, cross.SceneOrderId, cross.transform.position, m_mSceneMonModel.out_scene, cross.Dir, 1f, m_mSceneMonModel.next_scene);
                     }
@@ -743,7 +743,7 @@ public partial class SceneControl : MonoBehaviour
                 cross.OutType = sceneModel.out_scene;
                 cross.mNextScene= sceneModel.next_scene;
                 cross.Enter((int)ECrossInitType.CPend, sceneModel.row_count, sceneModel.column_count, 1, sceneModel.dialog, (int)ECloseCrossType.Server, null);
-                if (SceneType == (int)ESceneType.E_PVE_MORE && Client.CurrentScene.IsPveMoreServer && NeedSendMessageInPveMore)
+                if (SceneType == ESceneType.E_PVE_MORE && Client.CurrentScene.IsPveMoreServer && NeedSendMessageInPveMore)
                 {
                     CClientSendMessage.SendPveBeforeInit((int)EModelType.EModelCross, id, cross.SessionId, cross.SceneOrderId, cross.transform.position, cross.OutType, cross.Dir, 1f, cross.mNextScene);
                 }
@@ -777,11 +777,11 @@ public partial class SceneControl : MonoBehaviour
                     }
                     monsterModelGo.GroupType = (int)EPlayerGroup.Enemy;
                     monsterModelGo.CUnderAttack.InitLife();
-                    if (SceneType == (int)ESceneType.E_PVE_ONE)
+                    if (SceneType == ESceneType.E_PVE_ONE)
                     {
                         monsterModelGo.SetSendMsg(false);
                     }
-                    else if (SceneType == (int)ESceneType.E_PVE_MORE)
+                    else if (SceneType == ESceneType.E_PVE_MORE)
                     {
                         monsterModelGo.SetSendMsg(NeedSendMessageInPveMore);
                     }
@@ -793,7 +793,7 @@ public partial class SceneControl : MonoBehaviour
                     MonsterAIControl monsterAI = monsterModelGo.GObject.GetComponent<MonsterAIControl>();
                     if (monsterAI != null)
                     {
-                        if (SceneType == (int)ESceneType.E_PVE_MORE)//获取服务器最大AI
+                        if (SceneType == ESceneType.E_PVE_MORE)//获取服务器最大AI
                         {//第ture里IsPveMoreServer是配置表与当前进入场景组合判断是不是真的最高服务器
                             monsterAI.IsMainClientAi = Client.CurrentScene.IsPveMoreServer;
                         }
@@ -809,7 +809,7 @@ public partial class SceneControl : MonoBehaviour
                             monsterModelGo.CInit.Data = monsterModelGo.CMove.Data;
                             monsterModelGo.CInit.SessionId = monsterModelGo.SessionId;
                             monsterModelGo.CInit.Init(m_mSceneMonModel.location, CurrAttackOrder, m_mSceneMonModel.row_count, m_mSceneMonModel.column_count,monsterModelGo.CMove.Data.Zoom);
-                            if (SceneType == (int)ESceneType.E_PVE_MORE && Client.CurrentScene.IsPveMoreServer)
+                            if (SceneType == ESceneType.E_PVE_MORE && Client.CurrentScene.IsPveMoreServer)
                             {
                                 monsterModelGo.CInit.NeedSendMsg = NeedSendMessageInPveMore;
                             }
@@ -863,11 +863,11 @@ public partial class SceneControl : MonoBehaviour
                 monsterModelGo.Batch = batch;
                 
                 
-                if (SceneType == (int)ESceneType.E_PVE_ONE)
+                if (SceneType == ESceneType.E_PVE_ONE)
                 {
                     monsterModelGo.SetSendMsg(false);
                 }
-                else if (SceneType == (int)ESceneType.E_PVE_MORE)
+                else if (SceneType == ESceneType.E_PVE_MORE)
                 {
                     monsterModelGo.SetSendMsg(NeedSendMessageInPveMore);
                 }
@@ -879,7 +879,7 @@ public partial class SceneControl : MonoBehaviour
                 MonsterAIControl monsterAI = monsterModelGo.GObject.GetComponent<MonsterAIControl>();
                 if (monsterAI != null)
                 {
-                    if (SceneType == (int)ESceneType.E_PVE_MORE)
+                    if (SceneType == ESceneType.E_PVE_MORE)
                     {
                         monsterAI.IsMainClientAi = Client.CurrentScene.IsPveMoreServer;
                     }
@@ -891,7 +891,7 @@ public partial class SceneControl : MonoBehaviour
                         monsterModelGo.CInit.SetInitData(monsterAI.GetAttackObject(), m_Range.top, m_Range.bottom, m_Range.left, m_Range.right, m_fCellWidth, m_fCellHeight);
                         monsterModelGo.CInit.SessionId = monsterModelGo.SessionId;
                         monsterModelGo.CInit.PositionEnter(position, -1);
-                        if (SceneType == (int)ESceneType.E_PVE_MORE && Client.CurrentScene.IsPveMoreServer)
+                        if (SceneType == ESceneType.E_PVE_MORE && Client.CurrentScene.IsPveMoreServer)
                         {
                             monsterModelGo.CInit.NeedSendMsg = NeedSendMessageInPveMore;
                         }
@@ -917,7 +917,7 @@ public partial class SceneControl : MonoBehaviour
                 // scene types the report is always sent when asked.
                 if (isSendMsg)
                 {
-                    if (SceneType == (int)ESceneType.E_PVE_MORE)
+                    if (SceneType == ESceneType.E_PVE_MORE)
                     {
                         if (Client.CurrentScene.IsPveMoreServer && NeedSendMessageInPveMore)
                         {
@@ -968,11 +968,11 @@ public partial class SceneControl : MonoBehaviour
                 monsterModelGo.SceneOrderId = order;
                 monsterModelGo.Batch = batch;
                 MonsterAIControl monsterAI = monsterModelGo.GObject.GetComponent<MonsterAIControl>();
-                if (SceneType == (int)ESceneType.E_PVE_ONE)
+                if (SceneType == ESceneType.E_PVE_ONE)
                 {
                     monsterModelGo.SetSendMsg(false);
                 }
-                else if (SceneType == (int)ESceneType.E_PVE_MORE)
+                else if (SceneType == ESceneType.E_PVE_MORE)
                 {
                     monsterModelGo.SetSendMsg(NeedSendMessageInPveMore);
                 }
@@ -999,7 +999,7 @@ public partial class SceneControl : MonoBehaviour
                         monsterModelGo.CInit.SetInitData(monsterAI.GetAttackObject(), m_Range.top, m_Range.bottom, m_Range.left, m_Range.right, m_fCellWidth, m_fCellHeight);
                         monsterModelGo.CInit.SessionId = monsterModelGo.SessionId;
                         monsterModelGo.CInit.InitPositionMsg(position, dir);
-                        if (SceneType == (int)ESceneType.E_PVE_MORE && Client.CurrentScene.IsPveMoreServer)
+                        if (SceneType == ESceneType.E_PVE_MORE && Client.CurrentScene.IsPveMoreServer)
                         {
                             monsterModelGo.CInit.NeedSendMsg = NeedSendMessageInPveMore;
                         }

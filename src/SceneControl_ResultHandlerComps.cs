@@ -20,14 +20,14 @@ public partial class SceneControl : MonoBehaviour
 
             //Pvp
             //七皇战
-            if (Client.CurrentScene.Type == (int)ESceneType.E_PVP && Client.CurrentScene.PvpType == EPvpType.E_PVP_SEVENPK)
+            if (Client.CurrentScene.Type == ESceneType.E_PVP && Client.CurrentScene.PvpType == EPvpType.E_PVP_SEVENPK)
             {
                 comp_container_.IniterComp = new SceneControl.SevenPVPSceneOperatorIniterComp();
                 comp_container_.CheckResultComp = new SceneControl.PVPSceneOperatorCheckResultComp();
                 comp_container_.ResultHandlerComp = new SceneControl.SevenPKResultHandler();
             }
             //英雄祭坛结算
-            else if (Client.CurrentScene.Type == (int)ESceneType.E_PVE_ONE && Client.CurrentScene.PveOne_Type == EPveOneType.E_PVE_CHALLENGE)
+            else if (Client.CurrentScene.Type == ESceneType.E_PVE_ONE && Client.CurrentScene.PveOne_Type == EPveOneType.E_PVE_CHALLENGE)
             {
                 comp_container_.IniterComp = new SceneControl.ChallengePVEOneOperatorIniterComp();
                 comp_container_.CheckResultComp = new SceneControl.ChallengePVEOneSceneOperatorCheckResultComp();
@@ -35,28 +35,28 @@ public partial class SceneControl : MonoBehaviour
             }
             //PVE
             //单人过关
-            else if (Client.CurrentScene.Type == (int)ESceneType.E_PVE_ONE && Client.CurrentScene.PveOne_Type == (int)PveOneType.SceneThrough)
+            else if (Client.CurrentScene.Type == ESceneType.E_PVE_ONE && Client.CurrentScene.PveOne_Type == (int)PveOneType.SceneThrough)
             {
                 comp_container_.IniterComp = new SceneControl.NormalSceneOperatorIniterComp();
                 comp_container_.CheckResultComp = new SceneControl.SceneThroughSceneOperatorCheckResultComp();
                 comp_container_.ResultHandlerComp = new SceneControl.SceneThroughSceneOperatorResultHandlerComp();
             }
             //封神BOSS
-            else if (Client.CurrentScene.Type == (int)ESceneType.E_PVE_ONE && Client.CurrentScene.PveOne_Type == (int)PveOneType.ActivityBoss)
+            else if (Client.CurrentScene.Type == ESceneType.E_PVE_ONE && Client.CurrentScene.PveOne_Type == (int)PveOneType.ActivityBoss)
             {
                 comp_container_.IniterComp = new SceneControl.NormalSceneOperatorIniterComp();
                 comp_container_.CheckResultComp = new SceneControl.ActivityBossSceneOperatorCheckResultComp();
                 comp_container_.ResultHandlerComp = new SceneControl.ActivityBossSceneOperatorResultHandlerComp();
             }
             //神灵PVE
-            else if (Client.CurrentScene.Type == (int)ESceneType.E_PVE_ONE && Client.CurrentScene.PveOne_Type == (int)PveOneType.Soul)
+            else if (Client.CurrentScene.Type == ESceneType.E_PVE_ONE && Client.CurrentScene.PveOne_Type == (int)PveOneType.Soul)
             {
                 comp_container_.IniterComp = new SceneControl.SoulSceneOperatorIniterComp();
                 comp_container_.CheckResultComp = new SceneControl.SoulSceneOperatorCheckResultComp();
                 comp_container_.ResultHandlerComp = new SceneControl.PVAISceneOperatorResultHandlerComp();
             }
             //其他
-            else if (Client.CurrentScene.Type == (int)ESceneType.E_PVE_ONE)
+            else if (Client.CurrentScene.Type == ESceneType.E_PVE_ONE)
             {
                 // Catch-all for Normal scenes. Any Normal sub-type that needs its own handling
                 // must be tested above this branch.
@@ -65,7 +65,7 @@ public partial class SceneControl : MonoBehaviour
                 comp_container_.ResultHandlerComp = new SceneControl.PVEOneNormalSceneOperatorResultHandlerComp();
             }
             //PVAI
-            else if (Client.CurrentScene.Type == (int)ESceneType.E_PVPAsync)
+            else if (Client.CurrentScene.Type == ESceneType.E_PVPAsync)
             {
                 comp_container_.IniterComp = new SceneControl.PVAISceneOperatorIniterComp();
                 comp_container_.CheckResultComp = new SceneControl.PVAISceneOperatorCheckResultComp();
@@ -73,21 +73,21 @@ public partial class SceneControl : MonoBehaviour
             }
             //PVE
             //弑天城
-            else if (Client.CurrentScene.Type == (int)ESceneType.E_PVE_MORE && Client.CurrentScene.PveMoreType == (int)PveMoreType.Castle)
+            else if (Client.CurrentScene.Type == ESceneType.E_PVE_MORE && Client.CurrentScene.PveMoreType == (int)PveMoreType.Castle)
             {
                 comp_container_.IniterComp = new SceneControl.NormalSceneOperatorIniterComp();
                 comp_container_.CheckResultComp = new SceneControl.CastleSceneOperatorCheckResultComp();
                 comp_container_.ResultHandlerComp = new SceneControl.CastleSceneOperatorResultHandlerComp();
             }
             //生死塔
-            else if (Client.CurrentScene.Type == (int)ESceneType.E_PVE_MORE && (Client.CurrentScene.PveMoreType == (int)PveMoreType.PushTower || Client.CurrentScene.PveMoreType == (int)PveMoreType.ENUM_PVE_MORE_BALANCE_TOWER))
+            else if (Client.CurrentScene.Type == ESceneType.E_PVE_MORE && (Client.CurrentScene.PveMoreType == (int)PveMoreType.PushTower || Client.CurrentScene.PveMoreType == (int)PveMoreType.ENUM_PVE_MORE_BALANCE_TOWER))
             {
                 comp_container_.IniterComp = new SceneControl.PushTowerSceneOperatorIniterComp();
                 comp_container_.CheckResultComp = new SceneControl.PushTowerSceneOperatorCheckResultComp();
                 comp_container_.ResultHandlerComp = new SceneControl.PushTowerSceneOperatorResultHandlerComp();
             }
             //锄魔
-            else if (Client.CurrentScene.Type == (int)ESceneType.E_PVE_MORE && Client.CurrentScene.PveMoreType == (int)PveMoreType.EradicationDevil)
+            else if (Client.CurrentScene.Type == ESceneType.E_PVE_MORE && Client.CurrentScene.PveMoreType == (int)PveMoreType.EradicationDevil)
             {
                 // Eradication reuses all three PushTower components unchanged.
                 comp_container_.IniterComp = new SceneControl.PushTowerSceneOperatorIniterComp();
@@ -95,14 +95,14 @@ public partial class SceneControl : MonoBehaviour
                 comp_container_.ResultHandlerComp = new SceneControl.PushTowerSceneOperatorResultHandlerComp();
             }
             //野外BOSS
-            else if (Client.CurrentScene.Type == (int)ESceneType.E_PVE_MORE && Client.CurrentScene.PveMoreType == (int)PveMoreType.FieldBoss)
+            else if (Client.CurrentScene.Type == ESceneType.E_PVE_MORE && Client.CurrentScene.PveMoreType == (int)PveMoreType.FieldBoss)
             {
                 comp_container_.IniterComp = new SceneControl.FieldBossSceneOperatorIniterComp();
                 comp_container_.CheckResultComp = new SceneControl.FieldBossSceneOperatorCheckResultComp();
                 comp_container_.ResultHandlerComp = new SceneControl.FieldBossSceneOperatorResultHandlerComp();
             }
             //其他
-            else if (Client.CurrentScene.Type == (int)ESceneType.E_PVE_MORE)
+            else if (Client.CurrentScene.Type == ESceneType.E_PVE_MORE)
             {
                 comp_container_.IniterComp = new SceneControl.NormalSceneOperatorIniterComp();
                 comp_container_.CheckResultComp = new SceneControl.PVEMoreNormalSceneOperatorCheckResultComp();
@@ -110,28 +110,28 @@ public partial class SceneControl : MonoBehaviour
             }
             //Pvp
             //家族占领战
-            else if (Client.CurrentScene.Type == (int)ESceneType.E_PVP && Client.CurrentScene.PvpType == EPvpType.E_PVP_GANG_GVGPK)
+            else if (Client.CurrentScene.Type == ESceneType.E_PVP && Client.CurrentScene.PvpType == EPvpType.E_PVP_GANG_GVGPK)
             {
                 comp_container_.IniterComp = new SceneControl.GangGvGSceneOperatorIniterComp();
                 comp_container_.CheckResultComp = new SceneControl.GangGvGSceneOperatorCheckResultComp();
                 comp_container_.ResultHandlerComp = new SceneControl.GangGvGSceneOperatorResultHandlerComp();
             }
             //幽灵战场
-            else if (Client.CurrentScene.Type == (int)ESceneType.E_PVP && Client.CurrentScene.PvpType == EPvpType.E_PVP_GHOST)
+            else if (Client.CurrentScene.Type == ESceneType.E_PVP && Client.CurrentScene.PvpType == EPvpType.E_PVP_GHOST)
             {
                 comp_container_.IniterComp = new SceneControl.GhostPVPSceneOperatorIniterComp();
                 comp_container_.CheckResultComp = new SceneControl.GhostPVPSceneOperatorCheckResultComp();
                 comp_container_.ResultHandlerComp = new SceneControl.GhostPVPResultHandler();
             }
             //护送妲姬
-            else if (Client.CurrentScene.Type == (int)ESceneType.E_PVP && Client.CurrentScene.PvpType == EPvpType.E_PVP_CONVOY)
+            else if (Client.CurrentScene.Type == ESceneType.E_PVP && Client.CurrentScene.PvpType == EPvpType.E_PVP_CONVOY)
             {
                 comp_container_.IniterComp = new SceneControl.ConvoySceneOperatorIniterComp();
                 comp_container_.CheckResultComp = new SceneControl.ConvoyPVPSceneOperatorCheckResultComp();
                 comp_container_.ResultHandlerComp = new SceneControl.ConvoyPVPResultHandler();
             }
             //其他
-            else if (Client.CurrentScene.Type == (int)ESceneType.E_PVP)
+            else if (Client.CurrentScene.Type == ESceneType.E_PVP)
             {
                 // Catch-all for Pvp scenes not matched by an earlier branch.
                 comp_container_.IniterComp = new SceneControl.NormalSceneOperatorIniterComp();
@@ -395,7 +395,7 @@ public partial class SceneControl : MonoBehaviour
             }
 
 			// Soul scenes send this message in addition to the one chosen above.
-			if ( mSceneControl.SceneType == (int)ESceneType.E_PVE_ONE
+			if ( mSceneControl.SceneType == ESceneType.E_PVE_ONE
 				&& Client.CurrentScene.PveOne_Type == (int)PveOneType.Soul )
 			{
                 CClientSendMessage.SendSoulChallengeEnd(0);
@@ -527,7 +527,7 @@ public partial class SceneControl : MonoBehaviour
 
             // Ladder opens the standard PvP summary and then the ladder panel with game config
             // entry 165.
-            if (Client.CurrentScene.Type == (int)ESceneType.E_PVP && Client.CurrentScene.PvpType == EPvpType.E_PVP_LADDER) //天梯
+            if (Client.CurrentScene.Type == ESceneType.E_PVP && Client.CurrentScene.PvpType == EPvpType.E_PVP_LADDER) //天梯
             {
                 float multiple = CDataMgr.GetGameConfig(165);
                 mSceneControl.mPVPSummaryUIComp.PvpOpen(bWin, mSceneControl.mShengWang, mSceneControl.mRongYu, mSceneControl.mJiFen, mSceneControl.mXunZhang);
