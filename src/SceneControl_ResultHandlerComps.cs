@@ -478,7 +478,7 @@ public partial class SceneControl : MonoBehaviour
             while (iter.MoveNext())
             {
                 ModelGameObject go = iter.Current.Value;
-                if ((int)go.GroupType == SceneConfig.MONSTER_BATTLE_GROUP && go.Valid && go.ActorType == (int)ActorType.Player)
+                if (go.GroupType == SceneConfig.MONSTER_BATTLE_GROUP && go.Valid && go.ActorType == (int)ActorType.Player)
                 {
                     if (go.CName != null)
                     {
@@ -497,7 +497,7 @@ public partial class SceneControl : MonoBehaviour
 
                 // Second pass: each valid non-pet member of MONSTER_BATTLE_GROUP gets a deferred
                 // win call.
-                if ((int)go.GroupType == SceneConfig.MONSTER_BATTLE_GROUP && go.ActorType != (int)ActorType.Pet)
+                if (go.GroupType == SceneConfig.MONSTER_BATTLE_GROUP && go.ActorType != (int)ActorType.Pet)
                 {
                     if (go.Valid)
                     {
@@ -591,7 +591,7 @@ public partial class SceneControl : MonoBehaviour
             {
                 ModelGameObject go = iter.Current.Value;
                 // Every valid non-pet member of MONSTER_BATTLE_GROUP gets a deferred win call.
-                if ((int)go.GroupType == SceneConfig.MONSTER_BATTLE_GROUP && go.ActorType != (int)ActorType.Pet && go.Valid)
+                if (go.GroupType == SceneConfig.MONSTER_BATTLE_GROUP && go.ActorType != (int)ActorType.Pet && go.Valid)
                 {
                     mSceneControl.DeferWinCall(go);
                 }
@@ -633,7 +633,7 @@ public partial class SceneControl : MonoBehaviour
             while (iter.MoveNext())
             {
                 ModelGameObject go = iter.Current.Value;
-                if ((int)go.GroupType == SceneConfig.MONSTER_BATTLE_GROUP && go.ActorType != (int)ActorType.Pet && go.Valid)
+                if (go.GroupType == SceneConfig.MONSTER_BATTLE_GROUP && go.ActorType != (int)ActorType.Pet && go.Valid)
                 {
                     mSceneControl.DeferWinCall(go);
                 }
@@ -676,7 +676,7 @@ public partial class SceneControl : MonoBehaviour
                 // members of MONSTER_BATTLE_GROUP get a deferred win call.
                 go.CUnderAttack.CommonProtecting = true;
                 go.CAction.SpriteRender.renderMode = RRenderModelAsset.RenderMode.m_Additive;
-                if ((int)go.GroupType == SceneConfig.MONSTER_BATTLE_GROUP && go.ActorType != (int)ActorType.Pet && go.Valid)
+                if (go.GroupType == SceneConfig.MONSTER_BATTLE_GROUP && go.ActorType != (int)ActorType.Pet && go.Valid)
                 {
                     mSceneControl.DeferWinCall(go);
                 }
