@@ -415,7 +415,7 @@ public partial class SceneControl : MonoBehaviour
             SwitchPlayerOperator(false);
             SendTowerScenePassed();
         }
-        else if (SceneType == (int)global::SceneType.SceneTypePVE || SceneType == (int)global::SceneType.SceneTypePVEMore)
+        else if (SceneType == global::SceneType.SceneTypePVE || SceneType == global::SceneType.SceneTypePVEMore)
         {
             WinSendMessage();
             // m_bWinEnd is cleared before WinOperate so the deferred Win can set it again where it
@@ -430,7 +430,7 @@ public partial class SceneControl : MonoBehaviour
         // Elapsed time is cast to int before it is sent, so 12.9 seconds is reported as 12.
         int starLevel = CalcStarLevelByCombo();
         int dropMoney = (RoleModelGo != null) ? RoleModelGo.GainedDropMoney : 0;
-        if (SceneType == (int)global::SceneType.SceneTypePVE)
+        if (SceneType == global::SceneType.SceneTypePVE)
         {
             if (Client.CurrentScene.PveOne_Type == (int)EPVEONE.LegendClash)
             {
@@ -463,7 +463,7 @@ public partial class SceneControl : MonoBehaviour
                 CClientSendMessage.SendScenePassed(Client.CurrentScene.ID, Client.CurrentScene.Type, (int)BattleResult.BATTLEWIN, (int)m_fUseTime, comboLevel, starLevel, mMonsterDeathInfoListForServer, dropMoney, m_iBossId);
             }
         }
-        else if (SceneType == (int)global::SceneType.SceneTypePVEMore)
+        else if (SceneType == global::SceneType.SceneTypePVEMore)
         {
             // Only the client acting as the PvE-more server sends SendPveEnd. Every client sends
             // SendPveServerEnd.
@@ -517,19 +517,19 @@ public partial class SceneControl : MonoBehaviour
     {
         DestoryOpenUIBefore();
 
-        if ((SceneType == (int)global::SceneType.SceneTypePVE && Client.CurrentScene.PveOne_Type != (int) EPVEONE.Soul) 
-            || SceneType == (int)global::SceneType.SceneTypePVEMore)
+        if ((SceneType == global::SceneType.SceneTypePVE && Client.CurrentScene.PveOne_Type != (int) EPVEONE.Soul) 
+            || SceneType == global::SceneType.SceneTypePVEMore)
         {
             DestoryPVPSummaryUI();
 
-            if (SceneType == (int)global::SceneType.SceneTypePVE && Client.CurrentScene.PveOne_Type == (int)EPVEONE.ActivityBoss)
+            if (SceneType == global::SceneType.SceneTypePVE && Client.CurrentScene.PveOne_Type == (int)EPVEONE.ActivityBoss)
             {
                 DoActivityBossWin();
                 return;
             }
             // Castle and PushTower both open the push-tower summary using
             // mPushTowerBattleControl's numbers.
-            if (SceneType == (int)global::SceneType.SceneTypePVEMore && (Client.CurrentScene.PveMoreType == (int)EPVEMore.Castle
+            if (SceneType == global::SceneType.SceneTypePVEMore && (Client.CurrentScene.PveMoreType == (int)EPVEMore.Castle
                 || Client.CurrentScene.PveMoreType == (int)EPVEMore.PushTower))
             {
                 LoadSummaryUI();
@@ -538,7 +538,7 @@ public partial class SceneControl : MonoBehaviour
             }
 
             //World Boss处理
-            if (SceneType == (int)global::SceneType.SceneTypePVEMore && Client.CurrentScene.PveMoreType == (int)EPVEMore.FieldBoss)
+            if (SceneType == global::SceneType.SceneTypePVEMore && Client.CurrentScene.PveMoreType == (int)EPVEMore.FieldBoss)
             {
                 LoadSummaryUI();
                 SummaryResultUI.OpenFieldBoss(mSceneFieldBossControl.IsKiller, mSceneFieldBossControl.KillerName);
@@ -548,12 +548,12 @@ public partial class SceneControl : MonoBehaviour
             LoadSummaryUI();
             if (SummaryResultUI != null)
             {
-                if (SceneType == (int)global::SceneType.SceneTypePVEMore && Client.CurrentScene.PveMoreType == (int)EPVEMore.WarcraftFight)
+                if (SceneType == global::SceneType.SceneTypePVEMore && Client.CurrentScene.PveMoreType == (int)EPVEMore.WarcraftFight)
                 {
                     SummaryResultUI.WinCastle(Client.PveCastle.CurrResoult, Client.PveCastle.DeathMonsterNum, Client.PveCastle.CurrBrushGroup, Client.PveCastle.PassMonsterNum, m_iMaxCombo);
                     return;
                 }
-                if (SceneType == (int)global::SceneType.SceneTypePVE && Client.CurrentScene.PveOne_Type == (int)EPVEONE.SceneThrough)
+                if (SceneType == global::SceneType.SceneTypePVE && Client.CurrentScene.PveOne_Type == (int)EPVEONE.SceneThrough)
                 {
                     SummaryResultUI.SceneThroughWin((int)Client.SceneThroughManager.CurrentSelectSceneThroughIndex, (int)m_fUseTime, m_iMaxCombo, DeathMonsterCount);
                     return;
@@ -561,7 +561,7 @@ public partial class SceneControl : MonoBehaviour
                 SummaryResultUI.Win((int)m_fUseTime, m_iMaxCombo, DeathMonsterCount, CalcStarLevelByCombo());
             }
         }
-        else if (SceneType == (int)global::SceneType.SceneTypePVP)
+        else if (SceneType == global::SceneType.SceneTypePVP)
         {
             DestorySummaryResultUI();
             // Each call uses up one own player. The summary opens only when the last deferred call
@@ -582,12 +582,12 @@ public partial class SceneControl : MonoBehaviour
                 }
             }
         }
-        else if (SceneType == (int)global::SceneType.SceneTypePVP3v3 || //三国赛，强盗，魂魄都可从这走到生死讽刺界面
-                (SceneType == (int)global::SceneType.SceneTypePVE && Client.CurrentScene.PveOne_Type == (int)EPVEONE.Soul) )
+        else if (SceneType == global::SceneType.SceneTypePVP3v3 || //三国赛，强盗，魂魄都可从这走到生死讽刺界面
+                (SceneType == global::SceneType.SceneTypePVE && Client.CurrentScene.PveOne_Type == (int)EPVEONE.Soul) )
         {
             DestorySummaryResultUI();
             LoadPVPSumeraUI();
-            if (SceneType == (int)global::SceneType.SceneTypePVP3v3)
+            if (SceneType == global::SceneType.SceneTypePVP3v3)
             {
                 // The first matching mode flag picks the end message. ArenaEnd is used only when
                 // none of them is set.
@@ -611,14 +611,14 @@ public partial class SceneControl : MonoBehaviour
                     CClientSendMessage.SendArenaEnd((int)BattleResult.BATTLEWIN);
                 }
             }
-            else if (SceneType == (int)global::SceneType.SceneTypePVE && Client.CurrentScene.PveOne_Type == (int)EPVEONE.Soul)
+            else if (SceneType == global::SceneType.SceneTypePVE && Client.CurrentScene.PveOne_Type == (int)EPVEONE.Soul)
             {
                  CClientSendMessage.SendSoulChallengeEnd((int)BattleResult.BATTLEWIN);
             }
 
             IsBegin = false;
             m_bWinEnd = true;
-            if (SceneType == (int)global::SceneType.SceneTypePVP3v3)
+            if (SceneType == global::SceneType.SceneTypePVP3v3)
             {
                 // Only 3v3 calls AsyncOpen. The Soul challenge loads the summary UI without it.
                 mPVPSummaryUIComp.AsyncOpen(true);
