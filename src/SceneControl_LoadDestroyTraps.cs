@@ -584,7 +584,7 @@ public partial class SceneControl : MonoBehaviour
             else if (Client.CurrentScene.PveOne_Type == (int)SP_SceneType.Star)
             {
                 int ComboLv = CalcStarLevelByCombo();
-                int levelByCombo = SummaryComboLevel.GetComboLevel((int)m_iMaxCombo);
+                int levelByCombo = SummaryComboLevel.GetComboLevel(m_iMaxCombo);
                 CClientSendMessage.SendConstellationPassed(Client.CurrentScene.ID, Client.CurrentScene.Type, 0, (int)m_fUseTime, levelByCombo, ComboLv, mMonsterDeathInfoListForServer, 0, m_iBossId);
             }
             else if (Client.CurrentScene.PveOne_Type == (int)SP_SceneType.Guide)
@@ -607,7 +607,7 @@ public partial class SceneControl : MonoBehaviour
             }
             else
             {
-                int levelByCombo = SummaryComboLevel.GetComboLevel((int)m_iMaxCombo);
+                int levelByCombo = SummaryComboLevel.GetComboLevel(m_iMaxCombo);
                 CClientSendMessage.SendScenePassed(Client.CurrentScene.ID, Client.CurrentScene.Type, 0, (int)m_fUseTime, levelByCombo, CalcStarLevelByCombo(), null, 0, m_iBossId);
             }
         }

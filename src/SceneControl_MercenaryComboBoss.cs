@@ -354,7 +354,7 @@ public partial class SceneControl : MonoBehaviour
     public void SendShowScenePassed()
     {
         // Use time is truncated to whole seconds before sending.
-        int nComboLevel = SummaryComboLevel.GetComboLevel((int)m_iMaxCombo);
+        int nComboLevel = SummaryComboLevel.GetComboLevel(m_iMaxCombo);
         CClientSendMessage.SendScenePassed(Client.CurrentScene.ID, Client.CurrentScene.Type, 1,
             (int)m_fUseTime, nComboLevel, 3, mMonsterDeathInfoListForServer, 0, m_iBossId);
     }
@@ -436,7 +436,7 @@ public partial class SceneControl : MonoBehaviour
         while (true)
         {
             yield return new WaitForSeconds(1.0f);
-            if ((int)m_iDisplayedMonster >= (int)m_iMonsterTotalNum)
+            if (m_iDisplayedMonster >= m_iMonsterTotalNum)
             {
                 if (mIsShowingNotChangeOrderGo == false)
                 {
@@ -665,11 +665,11 @@ public partial class SceneControl : MonoBehaviour
     {
         // The combo is reduced once the time since mBeginComboTime exceeds
         // CPlayerConfig.ComboTime.
-        if (((int)m_iCombo > 0) && ((Time.time - mBeginComboTime) > CPlayerConfig.ComboTime))
+        if ((m_iCombo > 0) && ((Time.time - mBeginComboTime) > CPlayerConfig.ComboTime))
         {
             ReduceCombo();
         }
-        else if ((int)m_iCombo > 0)
+        else if (m_iCombo > 0)
         {
             if (this.IsGoing() || mIsShowingDialog)
             {
@@ -753,7 +753,7 @@ public partial class SceneControl : MonoBehaviour
 		{
             if (CombEffect != null)
             {
-                CombEffect.Play((int)m_iCombo);
+                CombEffect.Play(m_iCombo);
             }
 			mHasComboChanged = false;
 		}

@@ -9,7 +9,7 @@ public partial class SceneControl : MonoBehaviour {
         // Drains every monster the scene has not yet shown, so the kill list sent to the server
         // matches a full clear. The loop ends when the displayed count reaches the total, or when
         // UpdateCurrSceneModel reports that no model is left.
-        while ((int)m_iDisplayedMonster < (int)m_iMonsterTotalNum)
+        while (m_iDisplayedMonster < m_iMonsterTotalNum)
         {
             if (m_mSceneMonModel.num <= 0)
             {
@@ -617,14 +617,14 @@ public partial class SceneControl : MonoBehaviour {
                         // The star level is computed first. This clamps m_fUseTime before it is
                         // cast and sent.
                         int starLevel = CalcStarLevelByCombo();
-                        int comboLevel = SummaryComboLevel.GetComboLevel((int)m_iMaxCombo);
+                        int comboLevel = SummaryComboLevel.GetComboLevel(m_iMaxCombo);
                         CClientSendMessage.SendConstellationPassed(Client.CurrentScene.ID, Client.CurrentScene.Type, 0,
                             (int)m_fUseTime, comboLevel, starLevel, mMonsterDeathInfoListForServer, 0, m_iBossId);
                     }
                     else
                     {
                         int starLevel = CalcStarLevelByCombo();
-                        int comboLevel = SummaryComboLevel.GetComboLevel((int)m_iMaxCombo);
+                        int comboLevel = SummaryComboLevel.GetComboLevel(m_iMaxCombo);
                         if (m_iSceneId == CPlayerConfig.DefaultScene)
                         {
                             CClientSendMessage.SendScenePassed(Client.CurrentScene.ID, Client.CurrentScene.Type, 1, (int)m_fUseTime, comboLevel, starLevel, mMonsterDeathInfoListForServer, 0, m_iBossId);
@@ -1125,7 +1125,7 @@ public partial class SceneControl : MonoBehaviour {
                 AddMonsterDeathList(model.CMove.Data.Id);
                 // The wave is clear when no monster is left in the current attack order or in
                 // m_iCurrOrder and every monster has been displayed.
-                if (ExistMonsterCount <= 0 && (int)m_iDisplayedMonster >= (int)m_iMonsterTotalNum && GetBeforeMonsterCount(m_iCurrOrder) <= 0)
+                if (ExistMonsterCount <= 0 && m_iDisplayedMonster >= m_iMonsterTotalNum && GetBeforeMonsterCount(m_iCurrOrder) <= 0)
                 {
                     m_bSceneBegin = false;
                     mNeedCheckBrushMonster = false;

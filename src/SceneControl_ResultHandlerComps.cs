@@ -235,7 +235,7 @@ public partial class SceneControl : MonoBehaviour
             }
             else
             {
-                int combo_level = SummaryComboLevel.GetComboLevel((int)mSceneControl.m_iMaxCombo);
+                int combo_level = SummaryComboLevel.GetComboLevel(mSceneControl.m_iMaxCombo);
                 if (Client.CurrentScene.PveOne_Type == (int)PveOneType.Constellation)
                 {
                     CClientSendMessage.SendConstellationPassed(Client.CurrentScene.ID, Client.CurrentScene.Type, 0, (int)mSceneControl.m_fUseTime, combo_level, star_level, mSceneControl.mMonsterDeathInfoListForServer, 0, mSceneControl.m_iBossId);

@@ -450,7 +450,7 @@ public partial class SceneControl : MonoBehaviour
             }
             else if(Client.CurrentScene.PveOne_Type == (int)EPVEONE.ConstellationCopy)
             {
-                int comboLevel = SummaryComboLevel.GetComboLevel((int)m_iMaxCombo);
+                int comboLevel = SummaryComboLevel.GetComboLevel(m_iMaxCombo);
                 CClientSendMessage.SendConstellationPassed(Client.CurrentScene.ID, Client.CurrentScene.Type, (int)BattleResult.BATTLEWIN, (int)m_fUseTime, comboLevel, starLevel, mMonsterDeathInfoListForServer, dropMoney, m_iBossId);
             }
             else if(Client.CurrentScene.PveOne_Type == (int)EPVEONE.ControlGhost)
@@ -459,7 +459,7 @@ public partial class SceneControl : MonoBehaviour
             }
             else
             {
-                int comboLevel = SummaryComboLevel.GetComboLevel((int)m_iMaxCombo);
+                int comboLevel = SummaryComboLevel.GetComboLevel(m_iMaxCombo);
                 CClientSendMessage.SendScenePassed(Client.CurrentScene.ID, Client.CurrentScene.Type, (int)BattleResult.BATTLEWIN, (int)m_fUseTime, comboLevel, starLevel, mMonsterDeathInfoListForServer, dropMoney, m_iBossId);
             }
         }
@@ -471,7 +471,7 @@ public partial class SceneControl : MonoBehaviour
             {
                 CClientSendMessage.SendPveEnd((int)BattleResult.BATTLEWIN);
             }
-            CClientSendMessage.SendPveServerEnd((int)BattleResult.BATTLEWIN, Client.CurrentScene.RoomId, dropMoney, SummaryComboLevel.GetComboLevel((int)m_iMaxCombo));
+            CClientSendMessage.SendPveServerEnd((int)BattleResult.BATTLEWIN, Client.CurrentScene.RoomId, dropMoney, SummaryComboLevel.GetComboLevel(m_iMaxCombo));
         }
     }
 
