@@ -72,7 +72,7 @@ public partial class SceneControl : MonoBehaviour
 		{
 			ModelGameObject value = modelGoDicEnumerator.Current.Value;
 			// Other party members (group 16) with AI follow the local role.
-			if (value.SessionId != Client.ClientRole.role_id && value.GroupType == 16 && value.PlayerAIController != null)
+			if (value.SessionId != Client.ClientRole.role_id && value.GroupType == SceneGroupType.FriendGroup && value.PlayerAIController != null)
 			{
 				value.PlayerAIController.FollowedGameObject = RoleModelGo;
 			}
@@ -263,7 +263,7 @@ public partial class SceneControl : MonoBehaviour
 		while (modelGoDicEnumerator.MoveNext())
 		{
 			ModelGameObject value = modelGoDicEnumerator.Current.Value;
-			if (value == null || value.GroupType != 16)
+			if (value == null || value.GroupType != SceneGroupType.FriendGroup)
 			{
 				continue;
 			}
@@ -276,7 +276,7 @@ public partial class SceneControl : MonoBehaviour
 			value.CAction.InitRange();
 			if (value.SessionId == Client.ClientRole.role_id)
 			{
-				int groupCount = GetGroupCount(16);
+				int groupCount = GetGroupCount(SceneGroupType.FriendGroup);
 				// SceneType 0 always lays out four slots, whatever the real group size.
 				if (SceneType == 0)
 				{
@@ -337,7 +337,7 @@ public partial class SceneControl : MonoBehaviour
 		IsEnd = false;
 		// In co-op with more than one player, everyone is stopped until the server sends the next
 		// order.
-		if (SceneType == 1 && GetGroupCount(16) > 1)
+		if (SceneType == 1 && GetGroupCount(SceneGroupType.FriendGroup) > 1)
 		{
 			ClientStopPauseInPveMore();
 			WaitingOtherPlayer();
@@ -441,7 +441,7 @@ public partial class SceneControl : MonoBehaviour
 		while (modelGoDicEnumerator.MoveNext())
 		{
 			ModelGameObject value = modelGoDicEnumerator.Current.Value;
-			if (value.GroupType == 1 || value.GroupType == 256)
+			if (value.GroupType == SceneGroupType.EnemyGroup || value.GroupType == SceneGroupType.HurtfulNeutralityGroup)
 			{
 				if (value.Valid)
 				{
@@ -473,7 +473,7 @@ public partial class SceneControl : MonoBehaviour
 		while (modelGoDicEnumerator.MoveNext())
 		{
 			ModelGameObject value = modelGoDicEnumerator.Current.Value;
-			if (value.GroupType == 1 || value.GroupType == 256)
+			if (value.GroupType == SceneGroupType.EnemyGroup || value.GroupType == SceneGroupType.HurtfulNeutralityGroup)
 			{
 				if (value.Valid)
 				{

@@ -53,7 +53,7 @@ public partial class SceneControl : MonoBehaviour
         while (enumerator.MoveNext())
         {
             var modelGo = enumerator.Current.Value;
-            if (modelGo.GroupType == 16 && modelGo.Valid)
+            if (modelGo.GroupType == SceneGroupType.FriendGroup && modelGo.Valid)
             {
                 modelGo.Working = false;
             }
@@ -66,7 +66,7 @@ public partial class SceneControl : MonoBehaviour
         while (enumerator.MoveNext())
         {
             var modelGo = enumerator.Current.Value;
-            if (modelGo.GroupType == 16 && modelGo.Valid)
+            if (modelGo.GroupType == SceneGroupType.FriendGroup && modelGo.Valid)
             {
                 modelGo.Working = true;
             }

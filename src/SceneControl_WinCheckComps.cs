@@ -70,7 +70,7 @@ public partial class SceneControl : MonoBehaviour
                     // last one.
                     this.CurrentSceneBossSessionId = modelGo.SessionId;
                 }
-                modelGo.GroupType = 1;
+                modelGo.GroupType = SceneGroupType.EnemyGroup;
                 modelGo.CUnderAttack.InitLife();
                 modelGo.SceneOrderId = orderId;
                 modelGo.SetSendMsg(false);
@@ -127,7 +127,7 @@ public partial class SceneControl : MonoBehaviour
                 {
                     this.CurrentSceneBossSessionId = modelGo.SessionId;
                 }
-                modelGo.GroupType = 1;
+                modelGo.GroupType = SceneGroupType.EnemyGroup;
                 modelGo.CUnderAttack.InitLife();
                 modelGo.SceneOrderId = orderId;
                 modelGo.SetSendMsg(false);
