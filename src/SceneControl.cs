@@ -278,7 +278,7 @@ public partial class SceneControl : MonoBehaviour
 			{
 				int groupCount = GetGroupCount(SceneGroupType.FriendGroup);
 				// SceneType 0 always lays out four slots, whatever the real group size.
-				if (SceneType == 0)
+				if (SceneType == SceneType_PVE)
 				{
 					groupCount = 4;
 				}
@@ -293,7 +293,7 @@ public partial class SceneControl : MonoBehaviour
 					}
 					value.Working = true;
 					value.CAction.UpdateDepth();
-					if (SceneType == 1 && NeedSendMessageInPveMore)
+					if (SceneType == SceneType_PVEMORE && NeedSendMessageInPveMore)
 					{
 						CClientSendMessage.SendPveGameNextScene(value.SessionId, mCurrentSceneId, value.GObject.transform.position);
 					}
@@ -329,7 +329,7 @@ public partial class SceneControl : MonoBehaviour
 		// InitBefore pauses after spawning all orders, and ResumePause then lifts that pause.
 		InitBefore();
 		ResumePause();
-		if (SceneType == 0 || SceneType == 1)
+		if (SceneType == SceneType_PVE || SceneType == SceneType_PVEMORE)
 		{
 			// InitSceneConfig has just reset m_iCurrOrder to 1, so this passes 0.
 			InitScene(m_iCurrOrder - 1);
@@ -337,7 +337,7 @@ public partial class SceneControl : MonoBehaviour
 		IsEnd = false;
 		// In co-op with more than one player, everyone is stopped until the server sends the next
 		// order.
-		if (SceneType == 1 && GetGroupCount(SceneGroupType.FriendGroup) > 1)
+		if (SceneType == SceneType_PVEMORE && GetGroupCount(SceneGroupType.FriendGroup) > 1)
 		{
 			ClientStopPauseInPveMore();
 			WaitingOtherPlayer();
@@ -506,11 +506,11 @@ public partial class SceneControl : MonoBehaviour
 			{
 				mUISceneMessageComp.Visible = false;
 			}
-			if (SceneType == 1 && Client.CurrentScene.PveMoreType != 3)
+			if (SceneType == SceneType_PVEMORE && Client.CurrentScene.PveMoreType != 3)
 			{
 				PlayReadEffect();
 			}
-			else if (SceneType == 1)
+			else if (SceneType == SceneType_PVEMORE)
 			{
 				PlayFieldBossWaitingCount();
 			}
@@ -580,7 +580,7 @@ public partial class SceneControl : MonoBehaviour
 	public bool EndAddCross(int orderId)
 	{
 		// Co-op that is not server-driven never adds the end cross.
-		if (SceneType == 1 && !Client.CurrentScene.IsPveMoreServer)
+		if (SceneType == SceneType_PVEMORE && !Client.CurrentScene.IsPveMoreServer)
 		{
 			return false;
 		}
@@ -707,7 +707,7 @@ public partial class SceneControl : MonoBehaviour
 			}
 		}
 		IsBegin = true;
-		if (SceneType == 2)
+		if (SceneType == SceneType_PVP)
 		{
 			ResumePause();
 		}
@@ -738,7 +738,7 @@ public partial class SceneControl : MonoBehaviour
 			}
 		}
 		IsBegin = true;
-		if (SceneType == 1 || SceneType == 0)
+		if (SceneType == SceneType_PVEMORE || SceneType == SceneType_PVE)
 		{
 			// A new death list is started on every play, so counts from earlier plays are dropped.
 			mMonsterDeathInfoListForServer = new List<PBMonsterCount>();
@@ -746,28 +746,28 @@ public partial class SceneControl : MonoBehaviour
 			ResumePause();
 			InitScene(m_iCurrOrder - 1);
 			// Monster-brush checks run only for solo and for server-driven co-op.
-			if ((SceneType == 1 && Client.CurrentScene.IsPveMoreServer) || SceneType == 0)
+			if ((SceneType == SceneType_PVEMORE && Client.CurrentScene.IsPveMoreServer) || SceneType == SceneType_PVE)
 			{
 				mNeedCheckBrushMonster = true;
 			}
-			if (SceneType == 1 && !Client.CurrentScene.IsPveMoreServer)
+			if (SceneType == SceneType_PVEMORE && !Client.CurrentScene.IsPveMoreServer)
 			{
 				mSceneConfigMonsterIndex = 0;
 			}
-			if (SceneType == 1 && Client.CurrentScene.PveMoreType == 4)
+			if (SceneType == SceneType_PVEMORE && Client.CurrentScene.PveMoreType == 4)
 			{
 				Client.PveCastle.BeginBrushMonster();
 			}
 		}
-		else if (SceneType == 3 && Client.MercenaryMgr.IsInTrialScene)
+		else if (SceneType == ESceneType.E_PVPAsync && Client.MercenaryMgr.IsInTrialScene)
 		{
 			ResumePause();
 		}
-		else if (SceneType == 3 && Client.PokerMgr.IsInPokerRob)
+		else if (SceneType == ESceneType.E_PVPAsync && Client.PokerMgr.IsInPokerRob)
 		{
 			ResumePause();
 		}
-		else if (SceneType == 2)
+		else if (SceneType == SceneType_PVP)
 		{
 			ResumePause();
 		}
@@ -783,7 +783,7 @@ public partial class SceneControl : MonoBehaviour
 	private void InitPVP()
 	{
 		// PvpType 6 and non-PvP scenes skip all PvP setup, including the Pause at the end.
-		if (SceneType != 2 || Client.CurrentScene.PvpType == 6)
+		if (SceneType != SceneType_PVP || Client.CurrentScene.PvpType == 6)
 		{
 			return;
 		}
@@ -900,7 +900,7 @@ public partial class SceneControl : MonoBehaviour
 
 	public void RefreshPlayerBattleAttrDone(PlayerBattleAttr playerBattleAttr)
 	{
-		if (SceneType == 0)
+		if (SceneType == SceneType_PVE)
 		{
 			if (Client.CurrentScene.PveOne_Type == 18)
 			{
@@ -911,15 +911,15 @@ public partial class SceneControl : MonoBehaviour
 				InitPVEOneEnd();
 			}
 		}
-		else if (SceneType == 1)
+		else if (SceneType == SceneType_PVEMORE)
 		{
 			StartPveMore();
 		}
-		else if (SceneType == 3)
+		else if (SceneType == ESceneType.E_PVPAsync)
 		{
 			InitPVPAsyncEnd();
 		}
-		else if (SceneType == 2 && Client.CurrentScene.PvpType == 5)
+		else if (SceneType == SceneType_PVP && Client.CurrentScene.PvpType == 5)
 		{
 			BattleViewBuffer();
 			SetBufferTips();
@@ -928,7 +928,7 @@ public partial class SceneControl : MonoBehaviour
 		}
 		else
 		{
-			if (SceneType == 2 && (Client.CurrentScene.PvpType == 7 || Client.CurrentScene.PvpType == 8))
+			if (SceneType == SceneType_PVP && (Client.CurrentScene.PvpType == 7 || Client.CurrentScene.PvpType == 8))
 			{
 				if (mUISceneMessageComp != null)
 				{
@@ -945,7 +945,7 @@ public partial class SceneControl : MonoBehaviour
 				PlayFight();
 				m_bCanBegin = true;
 			}
-			else if (SceneType == 2)
+			else if (SceneType == SceneType_PVP)
 			{
 				PlayPvp(-10);
 			}
