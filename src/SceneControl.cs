@@ -902,7 +902,7 @@ public partial class SceneControl : MonoBehaviour
 	{
 		if (SceneType == SceneType_PVE)
 		{
-			if (Client.CurrentScene.PveOne_Type == 18)
+			if (Client.CurrentScene.PveOne_Type == EPveOneType.E_PVE_CHALLENGE)
 			{
 				InitPVEChallenge();
 			}

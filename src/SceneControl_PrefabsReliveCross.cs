@@ -590,29 +590,29 @@ public partial class SceneControl : MonoBehaviour {
                 }
                 else
                 {
-                    if (Client.CurrentScene.PveOne_Type == 1)
+                    if (Client.CurrentScene.PveOne_Type == EPveOneType.E_PVE_ONE_GODPOWER)
                     {
                         CClientSendMessage.SendGodWeaponOutScene(Client.CurrentScene.ID, 0);
                     }
-                    else if (Client.CurrentScene.PveOne_Type == 2)
+                    else if (Client.CurrentScene.PveOne_Type == EPveOneType.E_PVE_ONE_WING)
                     {
                         CClientSendMessage.SendWingOutScene(false);
                     }
-                    else if (Client.CurrentScene.PveOne_Type == 13)
+                    else if (Client.CurrentScene.PveOne_Type == EPveOneType.E_PVE_ONE_ACTIVITY_BOSS)
                     {
                         CClientSendMessage.SendActivityBossSceneOut();
                     }
-                    else if (Client.CurrentScene.PveOne_Type == 17)
+                    else if (Client.CurrentScene.PveOne_Type == EPveOneType.E_PVE_ACHIEVE)
                     {
                         CClientSendMessage.SendAchieveBattleEnd(Client.CurrentScene.ID, false);
                     }
-                    else if (Client.CurrentScene.PveOne_Type == 5)
+                    else if (Client.CurrentScene.PveOne_Type == EPveOneType.E_PVE_ONE_SceneThrough)
                     {
                         CClientSendMessage.SendSceneThroughPassed(false,
                             (int)Client.SceneThroughManager.CurrentSelectSceneThroughIndex,
                             SummaryTimeLevel.GetTimeLevel((int)m_fUseTime));
                     }
-                    else if (Client.CurrentScene.PveOne_Type == 14)
+                    else if (Client.CurrentScene.PveOne_Type == EPveOneType.E_PVE_ONE_ZODIAC)
                     {
                         // The star level is computed first. This clamps m_fUseTime before it is
                         // cast and sent.
@@ -643,16 +643,16 @@ public partial class SceneControl : MonoBehaviour {
 
                 // This picks the level to load after failure. Type 2 loads nothing and requests
                 // wing data instead.
-                if (Client.CurrentScene.PveOne_Type == 1)
+                if (Client.CurrentScene.PveOne_Type == EPveOneType.E_PVE_ONE_GODPOWER)
                 {
                     Client.Instance.AsyncLoadLevel("GodWeapon", EClientState.E_CS_GodWeapon);
                     Client.Instance.IsOpenGwBattleMap = true;
                 }
-                else if (Client.CurrentScene.PveOne_Type == 2)
+                else if (Client.CurrentScene.PveOne_Type == EPveOneType.E_PVE_ONE_WING)
                 {
                     Client.NetWork.SendNetEmptyMessage(NetOpcodes_C2SEnum.C2S_WING_GET_DATA);
                 }
-                else if (Client.CurrentScene.PveOne_Type == 5)
+                else if (Client.CurrentScene.PveOne_Type == EPveOneType.E_PVE_ONE_SceneThrough)
                 {
                     Client.Instance.AsyncLoadLevel("SceneThrough", EClientState.E_CS_SceneThrough);
                 }
@@ -783,7 +783,7 @@ public partial class SceneControl : MonoBehaviour {
                         float z = reliveSmall.transform.localPosition.z;
                         reliveSmall.transform.localPosition = new Vector3(x, y, z);
                     }
-                    else if (SceneType == SceneType_PVE && Client.CurrentScene.PveOne_Type == 8)
+                    else if (SceneType == SceneType_PVE && Client.CurrentScene.PveOne_Type == EPveOneType.E_PVE_ONE_Soul)
                     {
                         reliveSmall.transform.parent = CenterObj.transform;
                         float x = -35f;
