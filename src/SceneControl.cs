@@ -783,7 +783,7 @@ public partial class SceneControl : MonoBehaviour
 	private void InitPVP()
 	{
 		// PvpType 6 and non-PvP scenes skip all PvP setup, including the Pause at the end.
-		if (SceneType != SceneType_PVP || Client.CurrentScene.PvpType == 6)
+		if (SceneType != SceneType_PVP || Client.CurrentScene.PvpType == EPvpType.E_PVP_GANG_GVGPK)
 		{
 			return;
 		}
@@ -919,7 +919,7 @@ public partial class SceneControl : MonoBehaviour
 		{
 			InitPVPAsyncEnd();
 		}
-		else if (SceneType == SceneType_PVP && Client.CurrentScene.PvpType == 5)
+		else if (SceneType == SceneType_PVP && Client.CurrentScene.PvpType == EPvpType.E_PVP_SEVENPK)
 		{
 			BattleViewBuffer();
 			SetBufferTips();
@@ -928,7 +928,7 @@ public partial class SceneControl : MonoBehaviour
 		}
 		else
 		{
-			if (SceneType == SceneType_PVP && (Client.CurrentScene.PvpType == 7 || Client.CurrentScene.PvpType == 8))
+			if (SceneType == SceneType_PVP && (Client.CurrentScene.PvpType == EPvpType.E_PVP_GHOST || Client.CurrentScene.PvpType == EPvpType.E_PVP_CONVOY))
 			{
 				if (mUISceneMessageComp != null)
 				{
@@ -975,7 +975,7 @@ public partial class SceneControl : MonoBehaviour
 
 	public void InitPVPEnd()
 	{
-		if (Client.CurrentScene.PvpType != 6)
+		if (Client.CurrentScene.PvpType != EPvpType.E_PVP_GANG_GVGPK)
 		{
 			WaitingOtherPlayer();
 		}

@@ -257,7 +257,7 @@ public partial class SceneControl : MonoBehaviour
                     UIExitButton.transform.localPosition = pos;
 
                     // In PvpType 8 the enemy mercenary is created but starts with Working off.
-                    if (Client.CurrentScene.PvpType == 8)
+                    if (Client.CurrentScene.PvpType == EPvpType.E_PVP_CONVOY)
                         modelGo.Working = false;
                     ShowMercenaryName(modelGo, Color.red, modelPlayer.Name);
                     mAllModelGoDic.Add(modelGo.SessionId, modelGo);

@@ -188,7 +188,7 @@ public partial class SceneControl : MonoBehaviour {
 
             // Camera ownership is only reassigned in non-arena multi-player PVE and PvpType 5.
             if ((SceneType == SceneType_PVEMORE && Client.CurrentScene.PveMoreType != SceneType_PVEMOREARENA
-                ) || (SceneType == SceneType_PVP && Client.CurrentScene.PvpType == 5))
+                ) || (SceneType == SceneType_PVP && Client.CurrentScene.PvpType == EPvpType.E_PVP_SEVENPK))
             {
                 bool passCamera = false;
                 if (friend.SessionId == Client.ClientRole.role_id)
@@ -1101,7 +1101,7 @@ public partial class SceneControl : MonoBehaviour {
             {
                 this.mAllModelGoDic.Remove(id);
             }
-            if (SceneType == SceneType_PVP && Client.CurrentScene != null && Client.CurrentScene.PvpType == 5)
+            if (SceneType == SceneType_PVP && Client.CurrentScene != null && Client.CurrentScene.PvpType == EPvpType.E_PVP_SEVENPK)
             {
                 if (this.mAllModelGoDic.ContainsKey(id))
                 {

@@ -512,7 +512,7 @@ public partial class SceneControl : MonoBehaviour
                     PlayerBloodDic = new Dictionary<long, GameObject>();
                 }
                 // The health bar under the name is shown only for PvpType 5 and 6.
-                if (Client.CurrentScene.PvpType == 5 || Client.CurrentScene.PvpType == 6)
+                if (Client.CurrentScene.PvpType == EPvpType.E_PVP_SEVENPK || Client.CurrentScene.PvpType == EPvpType.E_PVP_GANG_GVGPK)
                 {
                     dn.UIBlood.gameObject.SetActive(true);
                 }
@@ -668,7 +668,7 @@ public partial class SceneControl : MonoBehaviour
                 Vector3 pos;
                 // PvpType 6 uses the fixed guild GvG point for the side, so dir picks the point
                 // and index and totalCount are ignored.
-                if (Client.CurrentScene.PvpType == 6)
+                if (Client.CurrentScene.PvpType == EPvpType.E_PVP_GANG_GVGPK)
                 {
                     pos = GetGangGvGPosition(dir);
                 }
@@ -703,7 +703,7 @@ public partial class SceneControl : MonoBehaviour
                 // so it overrides it.
                 if (Client.CurrentScene != null)
                 {
-                    if (Client.CurrentScene.PvpType == 7 || Client.CurrentScene.PvpType == 8)
+                    if (Client.CurrentScene.PvpType == EPvpType.E_PVP_GHOST || Client.CurrentScene.PvpType == EPvpType.E_PVP_CONVOY)
                     {
                         go.SetSendMsg(false);
                     }
@@ -768,7 +768,7 @@ public partial class SceneControl : MonoBehaviour
                 go.GroupType = (int)EntityType.ENTITY_TYPE_MONSTER;
                 #region 初始化NPC的初始位置
                 Vector3 pos;
-                if (Client.CurrentScene.PvpType == 6)
+                if (Client.CurrentScene.PvpType == EPvpType.E_PVP_GANG_GVGPK)
                 {
                     pos = GetGangGvGPosition(dir);
                 }
@@ -807,8 +807,8 @@ public partial class SceneControl : MonoBehaviour
                 // Enemy AI runs in mercenary trials, in PVP with PvpType 7, and for PvpType 8 in
                 // any scene type.
                 if (SceneType == (int)FightType.PVP_MercenaryTrial ||
-                    (SceneType == (int)FightType.PVP && Client.CurrentScene.PvpType == 7) ||
-                    Client.CurrentScene.PvpType == 8)
+                    (SceneType == (int)FightType.PVP && Client.CurrentScene.PvpType == EPvpType.E_PVP_GHOST) ||
+                    Client.CurrentScene.PvpType == EPvpType.E_PVP_CONVOY)
                 {
                     go.PlayerAIController = go.GObject.AddComponent<PlayerAIControl>();
                     go.PlayerAIController.GroupType = go.GroupType;
