@@ -408,7 +408,7 @@ public partial class SceneControl : MonoBehaviour
 	public void StartOrderMsg(int order)
 	{
 		SceneStatue = -1;
-		if (Client.CurrentScene.PveMoreType == 4)
+		if (Client.CurrentScene.PveMoreType == EPveMoreType.E_PVE_MORE_CASTLE)
 		{
 			// PveMoreType 4 forces the order to 1. The chained assignment also overwrites the
 			// parameter used by SetLeftRange below.
@@ -506,7 +506,7 @@ public partial class SceneControl : MonoBehaviour
 			{
 				mUISceneMessageComp.Visible = false;
 			}
-			if (SceneType == SceneType_PVEMORE && Client.CurrentScene.PveMoreType != 3)
+			if (SceneType == SceneType_PVEMORE && Client.CurrentScene.PveMoreType != EPveMoreType.E_PVE_MORE_FIELD_BOSS)
 			{
 				PlayReadEffect();
 			}
@@ -754,7 +754,7 @@ public partial class SceneControl : MonoBehaviour
 			{
 				mSceneConfigMonsterIndex = 0;
 			}
-			if (SceneType == SceneType_PVEMORE && Client.CurrentScene.PveMoreType == 4)
+			if (SceneType == SceneType_PVEMORE && Client.CurrentScene.PveMoreType == EPveMoreType.E_PVE_MORE_CASTLE)
 			{
 				Client.PveCastle.BeginBrushMonster();
 			}
@@ -1014,7 +1014,7 @@ public partial class SceneControl : MonoBehaviour
 	public void InitPVEMoreEnd()
 	{
 		// PveMoreType 3 neither waits for others nor reports the scene as loaded.
-		if (Client.CurrentScene.PveMoreType != 3)
+		if (Client.CurrentScene.PveMoreType != EPveMoreType.E_PVE_MORE_FIELD_BOSS)
 		{
 			WaitingOtherPlayer();
 			SceneStatue = 1;

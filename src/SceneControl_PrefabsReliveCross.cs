@@ -1097,7 +1097,7 @@ public partial class SceneControl : MonoBehaviour {
 
             // The model is dropped from the dictionary only in PVE and in PVE-more types other
             // than 2, 5 and the arena.
-            if (SceneType == SceneType_PVE || (SceneType == SceneType_PVEMORE && Client.CurrentScene.PveMoreType != 2 && Client.CurrentScene.PveMoreType != 5 && Client.CurrentScene.PveMoreType != SceneType_PVEMOREARENA))
+            if (SceneType == SceneType_PVE || (SceneType == SceneType_PVEMORE && Client.CurrentScene.PveMoreType != EPveMoreType.E_PVE_MORE_PUSH_TOWER && Client.CurrentScene.PveMoreType != EPveMoreType.E_PVE_BALANCE_TOWER && Client.CurrentScene.PveMoreType != SceneType_PVEMOREARENA))
             {
                 this.mAllModelGoDic.Remove(id);
             }
@@ -1120,7 +1120,7 @@ public partial class SceneControl : MonoBehaviour {
                 ResumePause();
             }
 
-            if (SceneType == SceneType_PVE || (SceneType == SceneType_PVEMORE && Client.CurrentScene.PveMoreType == 1))
+            if (SceneType == SceneType_PVE || (SceneType == SceneType_PVEMORE && Client.CurrentScene.PveMoreType == EPveMoreType.E_PVE_MORE_DEFAULT))
             {
                 AddMonsterDeathList(model.CMove.Data.Id);
                 // The wave is clear when no monster is left in the current attack order or in
