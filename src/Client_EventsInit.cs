@@ -775,25 +775,25 @@ public partial class Client : Singleton<Client>
     /// </summary>
     public static int GetProfessionByPlayerID(int id)
     {
-        int playerID = 0;
+        int profession = 0;
         switch (id)
         {
             case (int)Player_select_GemType.Player_Life:
-                playerID = (int)Profession.Profession_lifeng;
+                profession = (int)Profession.Profession_lifeng;
                 break;
             case (int)Player_select_GemType.Player_Shaojiang:
-                playerID = (int)Profession.Profession_shaojiang;
+                profession = (int)Profession.Profession_shaojiang;
                 break;
             case (int)Player_select_GemType.Player_Zhanling:
-                playerID = (int)Profession.Profession_zhanling;
+                profession = (int)Profession.Profession_zhanling;
                 break;
             case (int)Player_select_GemType.Player_Mingjue:
-                playerID = (int)Profession.Profession_mingjue;
+                profession = (int)Profession.Profession_mingjue;
                 break;
             default:
                 break;
         }
-        return playerID;
+        return profession;
     }
     /// <summary>
     /// ClearLogicData must run first; the data and guide managers are then set up against the
