@@ -671,8 +671,7 @@ public partial class SceneControl : MonoBehaviour
 		c2SRoomScenePass.sceneId = mCurrentSceneId;
 		c2SRoomScenePass.result = result;
 		c2SRoomScenePass.combo_level = SummaryComboLevel.GetComboLevel(m_iMaxCombo);
-		C2SRoomScenePass data = c2SRoomScenePass;
-		Client.NetWork.SendNetMessage(NetOpcodes_C2SEnum.C2S_ROOOM_SCENE_PASSED, data);
+		Client.NetWork.SendNetMessage(NetOpcodes_C2SEnum.C2S_ROOOM_SCENE_PASSED, c2SRoomScenePass);
 		ResultState = result;
 		// Socket no-delay is turned off once the result is sent.
 		Client.NetWork.SetSocketSendNoDeley(false);
