@@ -91,8 +91,7 @@ public partial class SceneControl : MonoBehaviour
             }
 
             ModelGameObject monsterGameObject = new ModelGameObject();
-            GameObject modelGameObject = GameObjectOperator.AddChild(mSceneControl.mPlayersContainerGo, prefab);
-            monsterGameObject.GObject = modelGameObject;
+            monsterGameObject.GObject = GameObjectOperator.AddChild(mSceneControl.mPlayersContainerGo, prefab);
             // Post-increment, so every tower takes the next value of mPushedTowerSessionId as its
             // SessionId. The same id is later used as the key in mAllModelGoDic and is reported as
             // tower_id.

@@ -246,8 +246,7 @@ public partial class SceneControl : MonoBehaviour
         }
 
         ModelGameObject modelGo = new ModelGameObject();
-        GameObject go = GameObjectOperator.AddChild(mPlayersContainerGo, playerGo);
-        modelGo.GObject = go;
+        modelGo.GObject = GameObjectOperator.AddChild(mPlayersContainerGo, playerGo);
 
         // Unlike AddSole, the session id comes from FieldBossMgr rather than mMonsterSessionId, so
         // every client uses the same id for the boss.
