@@ -641,11 +641,11 @@ public partial class SceneControl : MonoBehaviour
                             // left and (1300, 200, 0) on the right.
                             if (camId == (int)PVPCamID.UserLeft)
                             {
-                                pos = new Vector3((float)(int.Parse(campPos[0]) - 500), (float)(int.Parse(campPos[1])), 0);
+                                pos = new Vector3(int.Parse(campPos[0]) - 500, int.Parse(campPos[1]), 0);
                             }
                             else
                             {
-                                pos = new Vector3((float)(int.Parse(campPos[0]) + 300), (float)(int.Parse(campPos[1])), 0);
+                                pos = new Vector3(int.Parse(campPos[0]) + 300, int.Parse(campPos[1]), 0);
                             }
                             // This overrides whatever position the object was given when it was
                             // created.
@@ -949,7 +949,7 @@ public partial class SceneControl : MonoBehaviour
                 LKDebug.LogError("Error format in FieldBossConfig's RelivePoint!");
             }
             List<string> campPos = StringParser.ParseCommaSymbol(campStrList[0]);
-            Vector3 pos = new Vector3((float)(int.Parse(campPos[0])), (float)(int.Parse(campPos[1])), 0);
+            Vector3 pos = new Vector3(int.Parse(campPos[0]), int.Parse(campPos[1]), 0);
             return pos;
         }
     }
