@@ -949,8 +949,7 @@ public partial class SceneControl : MonoBehaviour
                 LKDebug.LogError("Error format in FieldBossConfig's RelivePoint!");
             }
             List<string> campPos = StringParser.ParseCommaSymbol(campStrList[0]);
-            Vector3 pos = new Vector3(int.Parse(campPos[0]), int.Parse(campPos[1]), 0);
-            return pos;
+            return new Vector3(int.Parse(campPos[0]), int.Parse(campPos[1]), 0);
         }
     }
     #endregion

@@ -549,8 +549,7 @@ public partial class SceneControl : MonoBehaviour
             LKDebug.LogError("Error format in FieldBossConfig's RelivePoint!");
         }
         var pointCollection = StringParser.ParseCommaSymbol(points[0]);
-        Vector3 pos = new Vector3(int.Parse(pointCollection[0]), int.Parse(pointCollection[1]), 0);
-        return pos;
+        return new Vector3(int.Parse(pointCollection[0]), int.Parse(pointCollection[1]), 0);
     }
     /// <summary>
     /// x sits at the left or right bound, inset by twice OrderCheckRangeShifting. xOffSet -1 means
