@@ -490,9 +490,9 @@ public partial class CClientSendMessage
     /// </summary>
     public static bool SendWingOutScene(bool pass)
     {
-        PBBool flag = new PBBool();
-        flag.bool_value = pass;
-        return Client.NetWork.SendNetMessage<PBBool>(NetOpcodes_C2SEnum.C2S_WING_OUT_SCENE, flag);
+        PBBool msg = new PBBool();
+        msg.bool_value = pass;
+        return Client.NetWork.SendNetMessage<PBBool>(NetOpcodes_C2SEnum.C2S_WING_OUT_SCENE, msg);
     }
     #endregion
     #region 礼包系统
