@@ -391,7 +391,7 @@ public partial class SceneControl : MonoBehaviour {
         ResumePause();
         // Captures the order before dialog type 2 increments it, so the crosses belonging to the
         // order that just ended are the ones closed below.
-        int ss = m_iCurrOrder;
+        int endedOrder = m_iCurrOrder;
 
 
         if (m_iDialogType == 2)
@@ -419,7 +419,7 @@ public partial class SceneControl : MonoBehaviour {
         for (int i = 0; i < crossCount; i++)
         {
             CrossControl cross = CrossControlList[i];
-            if (cross != null && cross.Visible && cross.SceneOrderId == ss && cross.Data.CrossType == 1)
+            if (cross != null && cross.Visible && cross.SceneOrderId == endedOrder && cross.Data.CrossType == 1)
             {
                 cross.EndOperate();
             }
