@@ -151,12 +151,12 @@ public class CItem : CItemData
     {
         string returnStr = string.Empty;
         int bag = InventoryFormula.GetBag(m_nSlot);
-        if(bag == (int)ContainerDef.imnormal)
+        if(bag == ContainerDef.imnormal)
         {
             //背包
             returnStr = GetBtnStr(WDB_ItemFunction.Bag);
         }
-        else if(bag == (int)ContainerDef.imsuit)
+        else if(bag == ContainerDef.imsuit)
         {
             //装备
             if(  Mutable.LayInType == EquipEnumPos.EquipEnumPos_Equip )
@@ -199,7 +199,7 @@ public class CItem : CItemData
             //符文镶嵌
             returnStr = GetBtnStr(WDB_ItemFunction.RuneEquip);
         }
-        else if(bag == (int)ContainerDef.immaterial)
+        else if(bag == ContainerDef.immaterial)
         {
             //强化背包
             returnStr = GetBtnStr(WDB_ItemFunction.EnchantBag);
