@@ -280,9 +280,7 @@ public class CItem : CItemData
 
     protected override string ImplTooltipsBase()
     {
-        string returnValue = base.ImplTooltipsBase();
-
-        return returnValue;
+        return base.ImplTooltipsBase();
     }
 
     public virtual CItem Clone()
