@@ -866,7 +866,7 @@ public partial class Client : Singleton<Client>
         if (Client.Instance.IsDoOpenUIAfterItemSet)
         {
             int bag = InventoryFormula.GetBag(item.m_nSlot);
-            if (bag != 8)
+            if (bag != ContainerDef.imsuit)
             {
                 return;
             }
