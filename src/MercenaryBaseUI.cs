@@ -395,24 +395,24 @@ public class MercenaryBaseUI : MonoBehaviour, IEquipPartOwner
         }
 
         string name = "Prefab/UI/MercenaryBagUI";
-        var obj = (GameObject)Resources.Load(name, typeof(GameObject));
+        var prefab = (GameObject)Resources.Load(name, typeof(GameObject));
         // These fields are written on the loaded prefab, before AddChild creates the instance, and
         // not on the returned object.
-        MercenaryBagUI ui = obj.GetComponent<MercenaryBagUI>();
+        MercenaryBagUI ui = prefab.GetComponent<MercenaryBagUI>();
         List<int> functionIDList = new List<int>();
         functionIDList.Add(20);
         functionIDList.Add(2800);
         ui.functionList = functionIDList;
         ui.bagID = 1;
 
-        NGUITools.AddChild(this.gameObject, obj);
+        NGUITools.AddChild(this.gameObject, prefab);
     }
 
     public void OnOpenDetail()
     {
         string name = "Prefab/UI/MercenaryDetailUI";
-        var obj = (GameObject)Resources.Load(name, typeof(GameObject));
-        GameObject go = NGUITools.AddChild(this.gameObject, obj);
+        var prefab = (GameObject)Resources.Load(name, typeof(GameObject));
+        GameObject go = NGUITools.AddChild(this.gameObject, prefab);
         Vector3 position = go.transform.localPosition;
         // The same y offset is used for the detail, soul confirm and soul detail popups.
         position.y = 48.55f;
@@ -438,8 +438,8 @@ public class MercenaryBaseUI : MonoBehaviour, IEquipPartOwner
     void OnSoulBtn()
     {
         string name = "Prefab/UI/SoulActiveConfirmTip";
-        var obj = (GameObject)Resources.Load(name, typeof(GameObject));
-        GameObject go = NGUITools.AddChild(this.gameObject, obj);
+        var prefab = (GameObject)Resources.Load(name, typeof(GameObject));
+        GameObject go = NGUITools.AddChild(this.gameObject, prefab);
         Vector3 position = go.transform.localPosition;
         position.y = 48.55f;
         position.z = -50f;
@@ -459,8 +459,8 @@ public class MercenaryBaseUI : MonoBehaviour, IEquipPartOwner
         // The attribute is stored on the mercenary before the detail prefab is added.
         mer.MerSoulAttr = attr;
         string name = "Prefab/UI/MerSoulDetailUI";
-        var obj = (GameObject)Resources.Load(name, typeof(GameObject));
-        GameObject go = NGUITools.AddChild(this.gameObject, obj);
+        var prefab = (GameObject)Resources.Load(name, typeof(GameObject));
+        GameObject go = NGUITools.AddChild(this.gameObject, prefab);
         Vector3 position = go.transform.localPosition;
         position.y = 48.55f;
         position.z = -15f;
