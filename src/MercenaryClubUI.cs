@@ -21,13 +21,13 @@ public class MercenaryClubUI:MonoBehaviour
 		{
 			int MercenaryTypeID = CDataMgr.Mercenary_Tavern.GetDataByNumber<int>(i,WDB_Mercenary_Tavern.ID);
 			int MercenaryID = CDataMgr.Mercenary_Tavern.GetDataByNumber<int>(i,WDB_Mercenary_Tavern.MercenaryID);
-			GameObject obj = NGUITools.AddChild(Parent,MercenaryClubCellPrefab);
+			GameObject cellObject = NGUITools.AddChild(Parent,MercenaryClubCellPrefab);
 			
 			// Cells are laid out left to right 463 units apart, starting at x = -210; the third
 			// cell (i = 2) sits at 716.
-			obj.transform.localPosition = new Vector3(-210f + 463f*i, 0f, -1);
+			cellObject.transform.localPosition = new Vector3(-210f + 463f*i, 0f, -1);
 			
-			MercenaryClubCell cell = obj.GetComponent<MercenaryClubCell>();
+			MercenaryClubCell cell = cellObject.GetComponent<MercenaryClubCell>();
 			
 			cell.MercenaryTypeID = MercenaryTypeID;
 			cell.MercenaryID = MercenaryID;
