@@ -734,16 +734,16 @@ public class MercenaryCheerUI : MonoBehaviour
             for (int i = 1; i <= lines; i++)
             {
                 WDBSheetLine line = CDataMgr.Mercenary_Encourage.GetData(i);
-                int tempFightLv = line.GetData<int>(WDB_Mercenary_Encourage.FlghtLv);
-                int tempEncoourageType = line.GetData<int>(WDB_Mercenary_Encourage.Encourage);
+                int rowFightLv = line.GetData<int>(WDB_Mercenary_Encourage.FlghtLv);
+                int encourageType = line.GetData<int>(WDB_Mercenary_Encourage.Encourage);
                 //刷新提升属性
-                if (currentFightLv == tempFightLv)
+                if (currentFightLv == rowFightLv)
                 {
-                    if (tempEncoourageType == 1)
+                    if (encourageType == 1)
                     {
                         m_CheerCost_1.text = ParseIntToString(line.GetData<int>(WDB_Mercenary_Encourage.MoneyNum));
                     }
-                    if (tempEncoourageType == 2)
+                    if (encourageType == 2)
                     {
                         proCheerNum = line.GetData<int>(WDB_Mercenary_Encourage.MoneyNum);
                         m_CheerCost_2.text = ParseIntToString(proCheerNum);
