@@ -765,11 +765,11 @@ public class MercenaryCheerUI : MonoBehaviour
                 {
                     int EffectID = line.GetData<int>(WDB_Mercenary_fight.Effect[i]);
 
-                    string addEffect1 = string.Empty;
-                    addEffect1 = CDataMgr.GetPublicEffectString(EffectID);
+                    string effectName = string.Empty;
+                    effectName = CDataMgr.GetPublicEffectString(EffectID);
 
                     int resultEffect = line.GetData<int>(WDB_Mercenary_fight.num[i]);
-                    addEffect += resultEffect < 0 ? string.Empty : addEffect1 + "+" + resultEffect + "\n";
+                    addEffect += resultEffect < 0 ? string.Empty : effectName + "+" + resultEffect + "\n";
                 }
                 m_FightAdd.text = addEffect;
             }
