@@ -184,9 +184,9 @@ public class MercenaryBaseUI : MonoBehaviour, IEquipPartOwner
             {
                 // Matches by MercenaryID, not slot. Added combat is shown only for a mercenary
                 // found in the battle list; otherwise it shows 0.
-                Mercenary mercenary = Client.MercenaryMgr.CurBattleMercenary.Find(obj =>
+                Mercenary mercenary = Client.MercenaryMgr.CurBattleMercenary.Find(battleMercenary =>
                 {
-                    if (obj.MercenaryID == mer.MercenaryID)
+                    if (battleMercenary.MercenaryID == mer.MercenaryID)
                     {
                         return true;
                     }
