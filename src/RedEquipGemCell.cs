@@ -192,8 +192,8 @@ public class RedEuqipGemExchangeUIController : MonoBehaviour
     {
         // Costs always come from the row at number 0, so only the first gem's price is listed.
         var data = CDataMgr.RedEquipGemBuy.GetDataByNumber(0);
-        var data2 = data.GetData<int>(WDB_RedEquipGemBuy.ID);
-        var redEquipGemExchangeCost = GetRedEquipGemExchangeCost(data2);
+        var gemId = data.GetData<int>(WDB_RedEquipGemBuy.ID);
+        var redEquipGemExchangeCost = GetRedEquipGemExchangeCost(gemId);
         for (var i = 0; i < mCostItemParent.childrens.Count; i++)
         {
             if (i < redEquipGemExchangeCost.Count)
