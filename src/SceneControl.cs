@@ -86,16 +86,16 @@ public partial class SceneControl : MonoBehaviour
 			GameObject prefab = GetPrefab("Prefab/TextEffect/Fight");
 			if (prefab != null)
 			{
-				Transform transform = prefab.transform;
-				GameObject gameObject = UnityEngine.Object.Instantiate(prefab, transform.position, transform.rotation) as GameObject;
+				Transform prefabTransform = prefab.transform;
+				GameObject gameObject = UnityEngine.Object.Instantiate(prefab, prefabTransform.position, prefabTransform.rotation) as GameObject;
 				if (gameObject != null)
 				{
 					if (SceneCamera2D != null)
 					{
 						gameObject.transform.parent = SceneCamera2D.transform;
-						gameObject.transform.localPosition = transform.localPosition;
-						gameObject.transform.localRotation = transform.localRotation;
-						gameObject.transform.localScale = transform.transform.localScale;
+						gameObject.transform.localPosition = prefabTransform.localPosition;
+						gameObject.transform.localRotation = prefabTransform.localRotation;
+						gameObject.transform.localScale = prefabTransform.transform.localScale;
 					}
 					mFightUIComp = gameObject.GetComponent<FightUI>();
 				}
@@ -116,8 +116,8 @@ public partial class SceneControl : MonoBehaviour
 				GameObject prefab = GetPrefab("Prefab/TextEffect/Ready");
 				if (prefab != null)
 				{
-					Transform transform = prefab.transform;
-					GameObject gameObject = UnityEngine.Object.Instantiate(prefab, transform.position, transform.rotation) as GameObject;
+					Transform prefabTransform = prefab.transform;
+					GameObject gameObject = UnityEngine.Object.Instantiate(prefab, prefabTransform.position, prefabTransform.rotation) as GameObject;
 					if (gameObject != null)
 					{
 						// Stays inactive until it is parented and the receiver is set, then it is
@@ -126,9 +126,9 @@ public partial class SceneControl : MonoBehaviour
 						if (SceneCamera2D != null)
 						{
 							gameObject.transform.parent = SceneCamera2D.transform;
-							gameObject.transform.localPosition = transform.localPosition;
-							gameObject.transform.localRotation = transform.localRotation;
-							gameObject.transform.localScale = transform.transform.localScale;
+							gameObject.transform.localPosition = prefabTransform.localPosition;
+							gameObject.transform.localRotation = prefabTransform.localRotation;
+							gameObject.transform.localScale = prefabTransform.transform.localScale;
 						}
 						mReadyEffectUIComp = gameObject.GetComponent<ReadyEffect>();
 						// Arena info is sent only when the Ready banner is first created, not on
