@@ -87,17 +87,17 @@ public partial class SceneControl : MonoBehaviour
 			if (prefab != null)
 			{
 				Transform prefabTransform = prefab.transform;
-				GameObject gameObject = UnityEngine.Object.Instantiate(prefab, prefabTransform.position, prefabTransform.rotation) as GameObject;
-				if (gameObject != null)
+				GameObject fightBanner = UnityEngine.Object.Instantiate(prefab, prefabTransform.position, prefabTransform.rotation) as GameObject;
+				if (fightBanner != null)
 				{
 					if (SceneCamera2D != null)
 					{
-						gameObject.transform.parent = SceneCamera2D.transform;
-						gameObject.transform.localPosition = prefabTransform.localPosition;
-						gameObject.transform.localRotation = prefabTransform.localRotation;
-						gameObject.transform.localScale = prefabTransform.transform.localScale;
+						fightBanner.transform.parent = SceneCamera2D.transform;
+						fightBanner.transform.localPosition = prefabTransform.localPosition;
+						fightBanner.transform.localRotation = prefabTransform.localRotation;
+						fightBanner.transform.localScale = prefabTransform.transform.localScale;
 					}
-					mFightUIComp = gameObject.GetComponent<FightUI>();
+					mFightUIComp = fightBanner.GetComponent<FightUI>();
 				}
 			}
 		}
@@ -117,20 +117,20 @@ public partial class SceneControl : MonoBehaviour
 				if (prefab != null)
 				{
 					Transform prefabTransform = prefab.transform;
-					GameObject gameObject = UnityEngine.Object.Instantiate(prefab, prefabTransform.position, prefabTransform.rotation) as GameObject;
-					if (gameObject != null)
+					GameObject readyBanner = UnityEngine.Object.Instantiate(prefab, prefabTransform.position, prefabTransform.rotation) as GameObject;
+					if (readyBanner != null)
 					{
 						// Stays inactive until it is parented and the receiver is set, then it is
 						// shown just below.
-						gameObject.SetActive(false);
+						readyBanner.SetActive(false);
 						if (SceneCamera2D != null)
 						{
-							gameObject.transform.parent = SceneCamera2D.transform;
-							gameObject.transform.localPosition = prefabTransform.localPosition;
-							gameObject.transform.localRotation = prefabTransform.localRotation;
-							gameObject.transform.localScale = prefabTransform.transform.localScale;
+							readyBanner.transform.parent = SceneCamera2D.transform;
+							readyBanner.transform.localPosition = prefabTransform.localPosition;
+							readyBanner.transform.localRotation = prefabTransform.localRotation;
+							readyBanner.transform.localScale = prefabTransform.transform.localScale;
 						}
-						mReadyEffectUIComp = gameObject.GetComponent<ReadyEffect>();
+						mReadyEffectUIComp = readyBanner.GetComponent<ReadyEffect>();
 						// Arena info is sent only when the Ready banner is first created, not on
 						// later replays.
 						Client.NetWork.SendNetMessage(NetOpcodes_C2SEnum.C2S_ARENA_INFO, GetInfo());
