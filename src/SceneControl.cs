@@ -95,7 +95,7 @@ public partial class SceneControl : MonoBehaviour
 						fightBanner.transform.parent = SceneCamera2D.transform;
 						fightBanner.transform.localPosition = prefabTransform.localPosition;
 						fightBanner.transform.localRotation = prefabTransform.localRotation;
-						fightBanner.transform.localScale = prefabTransform.transform.localScale;
+						fightBanner.transform.localScale = prefabTransform.localScale;
 					}
 					mFightUIComp = fightBanner.GetComponent<FightUI>();
 				}
@@ -128,7 +128,7 @@ public partial class SceneControl : MonoBehaviour
 							readyBanner.transform.parent = SceneCamera2D.transform;
 							readyBanner.transform.localPosition = prefabTransform.localPosition;
 							readyBanner.transform.localRotation = prefabTransform.localRotation;
-							readyBanner.transform.localScale = prefabTransform.transform.localScale;
+							readyBanner.transform.localScale = prefabTransform.localScale;
 						}
 						mReadyEffectUIComp = readyBanner.GetComponent<ReadyEffect>();
 						// Arena info is sent only when the Ready banner is first created, not on
