@@ -282,8 +282,8 @@ public partial class SceneControl : MonoBehaviour
                 GameObject prefab = GetPrefab("Prefab/" + monsterModel.Prefab);
                 if (prefab != null)
                 {
-                    Transform transform = prefab.transform;
-                    GameObject monsterObj = (GameObject)Instantiate(prefab, transform.position, transform.rotation);
+                    Transform prefabTransform = prefab.transform;
+                    GameObject monsterObj = (GameObject)Instantiate(prefab, prefabTransform.position, prefabTransform.rotation);
                     monsterObj.transform.parent = mPlayersContainerGo.transform;
 
                     //缓存起来
