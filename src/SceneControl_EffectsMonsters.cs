@@ -287,15 +287,15 @@ public partial class SceneControl : MonoBehaviour
                     monsterObj.transform.parent = mPlayersContainerGo.transform;
 
                     //缓存起来
-                    ModelGameObject data = new ModelGameObject();
-                        data.SessionId = 0;
-                    data.GObject = monsterObj;
-                    data.InitTree(monsterModel, monsterModel.After, string.Empty);
+                    ModelGameObject monster = new ModelGameObject();
+                        monster.SessionId = 0;
+                    monster.GObject = monsterObj;
+                    monster.InitTree(monsterModel, monsterModel.After, string.Empty);
 
-                        data = RefreshModelGameObject(data, id);
+                        monster = RefreshModelGameObject(monster, id);
                         // New objects start idle. The spawn methods mark them valid.
-                        data.Valid = false;
-                    return data;
+                        monster.Valid = false;
+                    return monster;
                 }
             }
         }
