@@ -835,14 +835,14 @@ public partial class SceneControl : MonoBehaviour
 		if (Client.PlayerList.Count == 2)
 		{
 			// Config 73 is the minimum level for a player's mercenary to join a two-player match.
-			int data = CDataMgr.GameConfig.GetData<int>(73, WDB_GameConfig.Param);
+			int mercenaryMinLevel = CDataMgr.GameConfig.GetData<int>(73, WDB_GameConfig.Param);
 			if (Client.PlayerList[0].role_id == Client.ClientRole.role_id)
 			{
-				if (Client.PlayerList[0].level >= data)
+				if (Client.PlayerList[0].level >= mercenaryMinLevel)
 				{
 					InitRoleMercenary(true, false);
 				}
-				if (Client.PlayerList[1].level >= data)
+				if (Client.PlayerList[1].level >= mercenaryMinLevel)
 				{
 					InitEnemyMercenary(Client.PlayerList[1], true, false);
 				}
@@ -852,11 +852,11 @@ public partial class SceneControl : MonoBehaviour
 				// When the local role is second, the mercenary session ids are swapped before
 				// either mercenary is created.
 				mMercenaryBattleMgr.SwapMercenarySessionId();
-				if (Client.PlayerList[0].level >= data)
+				if (Client.PlayerList[0].level >= mercenaryMinLevel)
 				{
 					InitEnemyMercenary(Client.PlayerList[0], true, true);
 				}
-				if (Client.PlayerList[1].level >= data)
+				if (Client.PlayerList[1].level >= mercenaryMinLevel)
 				{
 					InitRoleMercenary(true, true);
 				}
