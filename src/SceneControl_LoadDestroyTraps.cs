@@ -988,9 +988,9 @@ public partial class SceneControl : MonoBehaviour
             }
             // When no entry is free, a new one is created and appended; unlike AddTrapObj, there
             // is no count limit here.
-            var data = CreateTrap(id);
-            ComList.Add(data);
-            return data;
+            var trap = CreateTrap(id);
+            ComList.Add(trap);
+            return trap;
         }
         return null;
     }
