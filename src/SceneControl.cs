@@ -181,7 +181,7 @@ public partial class SceneControl : MonoBehaviour
 		if (modelGo != null && modelGo.Valid)
 		{
 			// Movement is not force-stopped while CurrStatus is 1.
-			if (modelGo.CAction.CurrStatus != 1)
+			if (modelGo.CAction.CurrStatus != ActionControl.STATE_STAND)
 			{
 				modelGo.CMove.ForceStopMove();
 			}
@@ -478,7 +478,7 @@ public partial class SceneControl : MonoBehaviour
 				if (value.Valid)
 				{
 					// Models in status 9 are left moving; all the others are stopped.
-					if (value.CAction.CurrStatus != 9)
+					if (value.CAction.CurrStatus != ActionControl.STATE_SCENE_PLAY)
 					{
 						value.CMove.StopMove();
 					}
@@ -488,7 +488,7 @@ public partial class SceneControl : MonoBehaviour
 		}
 		if (RoleModelGo != null)
 		{
-			if (RoleModelGo.CAction.CurrStatus != 9)
+			if (RoleModelGo.CAction.CurrStatus != ActionControl.STATE_SCENE_PLAY)
 			{
 				RoleModelGo.CMove.StopMove();
 			}

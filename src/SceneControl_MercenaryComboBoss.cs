@@ -637,13 +637,13 @@ public partial class SceneControl : MonoBehaviour
         // The forced move starts only when the role is on the ground and not in any of the listed
         // action states. Otherwise nothing happens until this is called again.
         if (RoleModelGo != null && RoleModelGo.CAction != null && 
-            RoleModelGo.CAction.CurrStatus != 2 &&
-            RoleModelGo.CAction.CurrStatus != 8 &&
-            RoleModelGo.CAction.CurrStatus != 6 &&
-            RoleModelGo.CAction.CurrStatus != 7 &&
-            RoleModelGo.CAction.CurrStatus != 12 &&
-            RoleModelGo.CAction.CurrStatus != 10 &&
-            RoleModelGo.CAction.CurrStatus != 5 &&
+            RoleModelGo.CAction.CurrStatus != ActionControl.STATE_RUN &&
+            RoleModelGo.CAction.CurrStatus != ActionControl.STATE_DEAD &&
+            RoleModelGo.CAction.CurrStatus != ActionControl.STATE_UNDERATTACK &&
+            RoleModelGo.CAction.CurrStatus != ActionControl.STATE_DROPMOVE &&
+            RoleModelGo.CAction.CurrStatus != ActionControl.STATE_DIZZY &&
+            RoleModelGo.CAction.CurrStatus != ActionControl.STATE_WIN &&
+            RoleModelGo.CAction.CurrStatus != ActionControl.STATE_SKILL &&
             RoleModelGo.CAction.IsInAir == false)
         {
             Point pointToMove = new Point();
