@@ -411,7 +411,7 @@ public partial class CClientSendMessage
     {
         // A boss scene type of exactly 1 asks for the gang boss cooldown. Every other value,
         // including 0, asks for the world boss cooldown.
-        if (Client.CurrentScene.EBossSceneType == 1)
+        if (Client.CurrentScene.EBossSceneType == ActivityBossSceneType.E_BOSS_SCENE_TYPE_GANG)
         {
             return SendEmptyMessage(NetOpcodes_C2SEnum.C2S_GANG_BOSS_FIGHT_CD_TIME);
         }

@@ -457,7 +457,7 @@ public partial class SceneControl : MonoBehaviour
                             // button to the AI; every other scene passes null.
                             if (SceneType == (int)FightType.PVE &&
                                 Client.CurrentScene.PveOne_Type == (int)PveOne_BossSceneType.PVE13_Feixian &&
-                                Client.CurrentScene.EBossSceneType == 2)
+                                Client.CurrentScene.EBossSceneType == ActivityBossSceneType.E_BOSS_SCENE_TYPE_WORLD)
                             {
                                 UIRoleInfo.ResetAutoFight(mgo.PlayerAutoAIController.ChangeFightState);
                             }
