@@ -70,11 +70,11 @@ public partial class SceneControl : MonoBehaviour
 		Dictionary<long, ModelGameObject>.Enumerator modelGoDicEnumerator = ModelGoDicEnumerator;
 		while (modelGoDicEnumerator.MoveNext())
 		{
-			ModelGameObject value = modelGoDicEnumerator.Current.Value;
+			ModelGameObject modelGo = modelGoDicEnumerator.Current.Value;
 			// Other party members (group 16) with AI follow the local role.
-			if (value.SessionId != Client.ClientRole.role_id && value.GroupType == SceneGroupType.FriendGroup && value.PlayerAIController != null)
+			if (modelGo.SessionId != Client.ClientRole.role_id && modelGo.GroupType == SceneGroupType.FriendGroup && modelGo.PlayerAIController != null)
 			{
-				value.PlayerAIController.FollowedGameObject = RoleModelGo;
+				modelGo.PlayerAIController.FollowedGameObject = RoleModelGo;
 			}
 		}
 	}
@@ -262,19 +262,19 @@ public partial class SceneControl : MonoBehaviour
 		Dictionary<long, ModelGameObject>.Enumerator modelGoDicEnumerator = ModelGoDicEnumerator;
 		while (modelGoDicEnumerator.MoveNext())
 		{
-			ModelGameObject value = modelGoDicEnumerator.Current.Value;
-			if (value == null || value.GroupType != SceneGroupType.FriendGroup)
+			ModelGameObject modelGo = modelGoDicEnumerator.Current.Value;
+			if (modelGo == null || modelGo.GroupType != SceneGroupType.FriendGroup)
 			{
 				continue;
 			}
-			CameraControl cameraControl = value.GObject.GetComponent<CameraControl>();
+			CameraControl cameraControl = modelGo.GObject.GetComponent<CameraControl>();
 			if (cameraControl != null)
 			{
 				cameraControl.InitMapDate();
 				cameraControl.InitCamera();
 			}
-			value.CAction.InitRange();
-			if (value.SessionId == Client.ClientRole.role_id)
+			modelGo.CAction.InitRange();
+			if (modelGo.SessionId == Client.ClientRole.role_id)
 			{
 				int groupCount = GetGroupCount(SceneGroupType.FriendGroup);
 				// SceneType 0 always lays out four slots, whatever the real group size.
@@ -282,48 +282,48 @@ public partial class SceneControl : MonoBehaviour
 				{
 					groupCount = 4;
 				}
-				value.GObject.transform.position = GetFriendInitPosition(groupCount, slot, -1, mRoleBeginXPos);
-				if (value.Valid)
+				modelGo.GObject.transform.position = GetFriendInitPosition(groupCount, slot, -1, mRoleBeginXPos);
+				if (modelGo.Valid)
 				{
-					PlayerControl playerControl = value.GObject.GetComponent<PlayerControl>();
+					PlayerControl playerControl = modelGo.GObject.GetComponent<PlayerControl>();
 					if (playerControl != null)
 					{
 						playerControl.enabled = true;
 						playerControl.DisplayOperate = true;
 					}
-					value.Working = true;
-					value.CAction.UpdateDepth();
+					modelGo.Working = true;
+					modelGo.CAction.UpdateDepth();
 					if (SceneType == SceneType_PVEMORE && NeedSendMessageInPveMore)
 					{
-						CClientSendMessage.SendPveGameNextScene(value.SessionId, mCurrentSceneId, value.GObject.transform.position);
+						CClientSendMessage.SendPveGameNextScene(modelGo.SessionId, mCurrentSceneId, modelGo.GObject.transform.position);
 					}
 				}
 			}
-			else if (value.SessionId == mMercenaryBattleMgr.MyMercenarySessionId)
+			else if (modelGo.SessionId == mMercenaryBattleMgr.MyMercenarySessionId)
 			{
-				value.GObject.transform.position = GetFriendInitPosition(4, 0, -1, mRoleBeginXPos);
+				modelGo.GObject.transform.position = GetFriendInitPosition(4, 0, -1, mRoleBeginXPos);
 			}
-			else if (value.Valid)
+			else if (modelGo.Valid)
 			{
-				value.Visible = true;
+				modelGo.Visible = true;
 			}
 			// Every group-16 model except the local role, mercenary included, ends at slot 0 of a
 			// four-slot layout.
-			if (value.SessionId != Client.ClientRole.role_id)
+			if (modelGo.SessionId != Client.ClientRole.role_id)
 			{
-				value.GObject.transform.position = GetFriendInitPosition(4, 0, -1, mRoleBeginXPos);
+				modelGo.GObject.transform.position = GetFriendInitPosition(4, 0, -1, mRoleBeginXPos);
 			}
 			slot++;
-			value.CAction.UpdateDepth();
-			if (value.CFairy != null)
+			modelGo.CAction.UpdateDepth();
+			if (modelGo.CFairy != null)
 			{
-				value.CFairy.FollowDirect();
+				modelGo.CFairy.FollowDirect();
 			}
 			if (cameraControl != null)
 			{
 				cameraControl.RedressCamera();
 			}
-			value.CAction.SetDir(1f, 0f, true);
+			modelGo.CAction.SetDir(1f, 0f, true);
 		}
 		SetBulletRange();
 		// InitBefore pauses after spawning all orders, and ResumePause then lifts that pause.
@@ -440,12 +440,12 @@ public partial class SceneControl : MonoBehaviour
 		Dictionary<long, ModelGameObject>.Enumerator modelGoDicEnumerator = ModelGoDicEnumerator;
 		while (modelGoDicEnumerator.MoveNext())
 		{
-			ModelGameObject value = modelGoDicEnumerator.Current.Value;
-			if (value.GroupType == SceneGroupType.EnemyGroup || value.GroupType == SceneGroupType.HurtfulNeutralityGroup)
+			ModelGameObject modelGo = modelGoDicEnumerator.Current.Value;
+			if (modelGo.GroupType == SceneGroupType.EnemyGroup || modelGo.GroupType == SceneGroupType.HurtfulNeutralityGroup)
 			{
-				if (value.Valid)
+				if (modelGo.Valid)
 				{
-					value.Working = true;
+					modelGo.Working = true;
 				}
 			}
 		}
@@ -472,17 +472,17 @@ public partial class SceneControl : MonoBehaviour
 		Dictionary<long, ModelGameObject>.Enumerator modelGoDicEnumerator = ModelGoDicEnumerator;
 		while (modelGoDicEnumerator.MoveNext())
 		{
-			ModelGameObject value = modelGoDicEnumerator.Current.Value;
-			if (value.GroupType == SceneGroupType.EnemyGroup || value.GroupType == SceneGroupType.HurtfulNeutralityGroup)
+			ModelGameObject modelGo = modelGoDicEnumerator.Current.Value;
+			if (modelGo.GroupType == SceneGroupType.EnemyGroup || modelGo.GroupType == SceneGroupType.HurtfulNeutralityGroup)
 			{
-				if (value.Valid)
+				if (modelGo.Valid)
 				{
 					// Models in status 9 are left moving; all the others are stopped.
-					if (value.CAction.CurrStatus != ActionControl.STATE_SCENE_PLAY)
+					if (modelGo.CAction.CurrStatus != ActionControl.STATE_SCENE_PLAY)
 					{
-						value.CMove.StopMove();
+						modelGo.CMove.StopMove();
 					}
-					value.Working = false;
+					modelGo.Working = false;
 				}
 			}
 		}
@@ -698,11 +698,11 @@ public partial class SceneControl : MonoBehaviour
 		Dictionary<long, ModelGameObject>.Enumerator modelGoDicEnumerator = ModelGoDicEnumerator;
 		while (modelGoDicEnumerator.MoveNext())
 		{
-			ModelGameObject value = modelGoDicEnumerator.Current.Value;
-			value.Working = true;
-			if (value.CCamera != null)
+			ModelGameObject modelGo = modelGoDicEnumerator.Current.Value;
+			modelGo.Working = true;
+			if (modelGo.CCamera != null)
 			{
-				value.CCamera.Working = true;
+				modelGo.CCamera.Working = true;
 			}
 		}
 		IsBegin = true;
@@ -729,11 +729,11 @@ public partial class SceneControl : MonoBehaviour
 		Dictionary<long, ModelGameObject>.Enumerator modelGoDicEnumerator = ModelGoDicEnumerator;
 		while (modelGoDicEnumerator.MoveNext())
 		{
-			ModelGameObject value = modelGoDicEnumerator.Current.Value;
-			value.Working = true;
-			if (value.CCamera != null)
+			ModelGameObject modelGo = modelGoDicEnumerator.Current.Value;
+			modelGo.Working = true;
+			if (modelGo.CCamera != null)
 			{
-				value.CCamera.Working = true;
+				modelGo.CCamera.Working = true;
 			}
 		}
 		IsBegin = true;
