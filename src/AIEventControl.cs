@@ -41,7 +41,7 @@ public class AIEventControl : MonoBehaviour
         {
             // Events are processed only in Free scenes, or in Career scenes where IsPveMoreServer
             // is set.
-            if (m_sSceneControl.SceneType == (int)SceneType.Free || (m_sSceneControl.SceneType == (int)SceneType.Career && Client.CurrentScene.IsPveMoreServer))
+            if (m_sSceneControl.SceneType == SceneType.Free || (m_sSceneControl.SceneType == SceneType.Career && Client.CurrentScene.IsPveMoreServer))
             {
                 ProssEvent();
             }
@@ -145,7 +145,7 @@ public class AIEventControl : MonoBehaviour
                         ActionControl ac = model.CAction;
                         if (model.CAction != null)
                         {
-                            if (model.CAction.m_iCurrStatus == (int)ActionStatus.Normal || model.CAction.m_iCurrStatus == (int)ActionStatus.Skill)
+                            if (model.CAction.m_iCurrStatus == ActionStatus.Normal || model.CAction.m_iCurrStatus == ActionStatus.Skill)
                             {
                                 value += 1;
                             }

@@ -9,7 +9,7 @@ using System;
 /// </summary>
 public class AngelBlessBagControl : MonoBehaviour {
 	public static readonly int perPageSize = 16;
-    public static readonly int UIBagEnum = (int)InventoryFormula.BAG_GODPOWER;       // 天使赐福特一派.
+    public static readonly int UIBagEnum = InventoryFormula.BAG_GODPOWER;       // 天使赐福特一派.
 
 	public int page = 0;
 	public AngelBlessItemCell[] m_Items;
@@ -273,7 +273,7 @@ public class AngelBlessBagControl : MonoBehaviour {
             // Every cell starts locked with its bag slot as Index. Only slots within capacity are
             // unlocked by the loop below.
             cell.Lock();
-            cell.SetSlot(InventoryFormula.MakeSlot((int)InventoryFormula.BAG_GODPOWER,GetStartID()+index));            
+            cell.SetSlot(InventoryFormula.MakeSlot(InventoryFormula.BAG_GODPOWER,GetStartID()+index));            
             index++;
         }
 
@@ -318,7 +318,7 @@ public class AngelBlessBagControl : MonoBehaviour {
         foreach (AngelBlessItemCell cell in cells)
         {
             cell.Lock();
-            cell.SetSlot(InventoryFormula.MakeSlot((int)InventoryFormula.BAG_GODPOWER, GetStartID() + index));
+            cell.SetSlot(InventoryFormula.MakeSlot(InventoryFormula.BAG_GODPOWER, GetStartID() + index));
             index++;
         }
 

@@ -454,7 +454,7 @@ public class AngelBlessItemCell : MonoBehaviour
         {
 			foreach( net_protocol.PBCount data in Client.Instance.mDataCountList)
 			{
-				if( data.id == (int)InventoryFormula.BAG_GODPOWER)
+				if( data.id == InventoryFormula.BAG_GODPOWER)
 				{
 					count = data.count;
 					break;

@@ -529,8 +529,8 @@ public class AttackControl : ControlActionBase
             // Information_sync only PVP sends.
             if (Client.CurrentScene.PvpType != EPvpType.E_PVP_PRACTICE)
             {
-                if ((m_sSceneControl.SceneType == (int)SceneType.PVE && m_sSceneControl.NeedSendMessageInPveMore) || 
-                    m_sSceneControl.SceneType == (int)SceneType.PVP)
+                if ((m_sSceneControl.SceneType == SceneType.PVE && m_sSceneControl.NeedSendMessageInPveMore) || 
+                    m_sSceneControl.SceneType == SceneType.PVP)
                 {
                     if (m_bAttackCheck)
                     {
@@ -538,7 +538,7 @@ public class AttackControl : ControlActionBase
                     }
                 }
             }
-            else if (m_sSceneControl.SceneType == (int)SceneType.PVP && m_bAttackCheck)
+            else if (m_sSceneControl.SceneType == SceneType.PVP && m_bAttackCheck)
             {
                 CClientSendMessage.SendCreateBullet(SessionId, _bullet.SessionId, modelBullet.Id, bulletCreateId, bulletXPos, bulletYPos, _bullet.BulletHeight, dir, angle);
             }

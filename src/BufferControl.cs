@@ -819,7 +819,7 @@ public class BufferControl : ControlActionBase
                 {
                     ModelGameObject mgo = em.Current.Value;
                     // Only enemy-group objects carrying this buffer's batch number are killed.
-                    if (mgo.GroupType == (int)SceneGroupType.EnemyGroup
+                    if (mgo.GroupType == SceneGroupType.EnemyGroup
                         && mgo.Batch == mBatchId)
                     {
                         mgo.CUnderAttack.KillBatchEnemy();

@@ -671,9 +671,9 @@ public class CItemData : CItemProto
             // -1 or Bit(PROFESSION_MAX) - 1 take the no-restriction branches. Otherwise each set
             // bit adds the class name at text id 1030 + bit index, so those texts must stay
             // consecutive.
-            if (profession != (GemFormula.Bit((int) Def.PROFESSION_MAX) - 1) && profession != -1)
+            if (profession != (GemFormula.Bit(Def.PROFESSION_MAX) - 1) && profession != -1)
             {
-                for (int i = 0; i < (int) Def.PROFESSION_MAX; i++)
+                for (int i = 0; i < Def.PROFESSION_MAX; i++)
                 {
                     if (GemFormula.CheckBitFlag(GemFormula.Bit(i), profession) != 0)
                     {

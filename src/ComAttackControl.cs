@@ -151,7 +151,7 @@ public class ComAttackControl : ControlActionBase
                     }
                     m_CMove.Display();
                     this.mSkillControl.CurSkill = null;
-                    if (Data.Profession == (int)EPlayerProfession.E_ROBBER)
+                    if (Data.Profession == EPlayerProfession.E_ROBBER)
                     {
                         m_CAttack.Attack(AssassinAttackType, true, (int)ACTION_STATUS.ACT_ATTACK_N, AttackClip, vDir, -1, attack.Emitter_Id, CommonAttackBulletLevel, attack.MoveType, true, null, m_dAttackStartHandler, AttackEndHandler);
                     }
@@ -265,7 +265,7 @@ public class ComAttackControl : ControlActionBase
                 m_aActionControl.SetDir(fDir,1,true);
             }
             m_CMove.Display();
-            if (Data.Profession == (int)EPlayerProfession.E_ROBBER)
+            if (Data.Profession == EPlayerProfession.E_ROBBER)
             {
                 m_CAttack.Attack(AssassinAttackType, true, (int)ACTION_STATUS.ACT_ATTACK_N, AttackClip, m_aActionControl.CurrDir(), -1, model.Emitter_Id, CommonAttackBulletLevel, model.MoveType, true, null,m_dAttackStartHandler , AttackEndHandler);
             }
@@ -457,7 +457,7 @@ public class ComAttackControl : ControlActionBase
                         || m_aActionControl.CurrStatus == (int)ACTION_STATUS.STATUS_DEAD
                         || m_aActionControl.IsInAir)
                     {
-                        if (Data.Profession == (int)EPlayerProfession.E_ROBBER)
+                        if (Data.Profession == EPlayerProfession.E_ROBBER)
                         {
                             m_CAttack.AddAttackCommand((int)ACTION_STATUS.ACT_ATTACK_N, AttackClip, vdir, model.MoveType, true);
                         }
@@ -469,7 +469,7 @@ public class ComAttackControl : ControlActionBase
                     else
                     {
                         m_CMove.Display();
-                        if (Data.Profession == (int)EPlayerProfession.E_ROBBER)
+                        if (Data.Profession == EPlayerProfession.E_ROBBER)
                         {
                             // Passes false and no handlers, so a server-driven attack sends no
                             // start, stop point or walk stop messages of its own.
