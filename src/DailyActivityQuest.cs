@@ -38,7 +38,7 @@ public class DailyActivityQuest
             // Finished tasks drop to -1 so the comparer pushes them to the end.
             if (IsDone)
                 return -1;
-            return CDataMgr.DailyActivityQuest.GetData<int>(ID, (int)WDB_DailyActivityQuest.sort);
+            return CDataMgr.DailyActivityQuest.GetData<int>(ID, WDB_DailyActivityQuest.sort);
         }
     }
 
@@ -46,7 +46,7 @@ public class DailyActivityQuest
     {
         get
         {
-            string str = CDataMgr.DailyActivityQuest.GetData<string>(ID, (int)WDB_DailyActivityQuest.QuestName);
+            string str = CDataMgr.DailyActivityQuest.GetData<string>(ID, WDB_DailyActivityQuest.QuestName);
 
             return ColorOperation.MakeGreenColor(str + ActivityName) + ColorOperation.MakeYellowColor("(" + QuestShowStr + ")");
         }
@@ -56,7 +56,7 @@ public class DailyActivityQuest
     {
         get
         {
-            return CDataMgr.DailyActivityQuest.GetData<string>(ID, (int)WDB_DailyActivityQuest.ActivityName);
+            return CDataMgr.DailyActivityQuest.GetData<string>(ID, WDB_DailyActivityQuest.ActivityName);
         }
     }
     
@@ -64,7 +64,7 @@ public class DailyActivityQuest
     {
         get
         {
-            return CDataMgr.DailyActivityQuest.GetData<string>(ID, (int)WDB_DailyActivityQuest.Desc);
+            return CDataMgr.DailyActivityQuest.GetData<string>(ID, WDB_DailyActivityQuest.Desc);
         }
     }
 
@@ -75,7 +75,7 @@ public class DailyActivityQuest
     {
         get
         {
-            return CDataMgr.DailyActivityQuest.GetData<int>(ID, (int)WDB_DailyActivityQuest.Enum);
+            return CDataMgr.DailyActivityQuest.GetData<int>(ID, WDB_DailyActivityQuest.Enum);
         }
     }
 
