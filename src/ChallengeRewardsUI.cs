@@ -37,16 +37,16 @@ public class ChallengeRewardsUI : MonoBehaviour
 	public void InitRewardsUI (net_protocol.PBChallengePlayer clickData)
 	{
 		// name.
-		SetName (clickData.role_name, (int)clickData.level);
+		SetName (clickData.role_name, clickData.level);
 		
 		// rank.
-		SetRankScoreTime ((int)clickData.rank, (int)clickData.score, (int)clickData.use_time);
+		SetRankScoreTime (clickData.rank, clickData.score, clickData.use_time);
 		
 		// rewards.
-		SetRewards ((int)clickData.rank);
+		SetRewards (clickData.rank);
 		
 		// bg.
-		SetBG ((int)clickData.rank);
+		SetBG (clickData.rank);
 	}
 	
 	/// <summary>
