@@ -13,7 +13,7 @@ public class AngelBreakBtn : MonoBehaviour {
             BreakObj = Resources.Load(path, typeof(GameObject)) as GameObject;
         }
 
-        GameObject chlidObj = NGUITools.AddChild(gameObject.transform.parent.gameObject, BreakObj) as GameObject;
+        GameObject chlidObj = NGUITools.AddChild(gameObject.transform.parent.gameObject, BreakObj);
 
         if(chlidObj != null)
         {

@@ -87,7 +87,7 @@ public class AngelBreakUI : MonoBehaviour {
 
         for(int i = 0; i < GetBreakPowerItems().Count; i ++)
         {
-            GameObject chlidObj = NGUITools.AddChild(ParentObj, breakObj) as GameObject;
+            GameObject chlidObj = NGUITools.AddChild(ParentObj, breakObj);
             AngelBreakCell tempScript = chlidObj.GetComponent<AngelBreakCell>();
             if(tempScript != null)
             {

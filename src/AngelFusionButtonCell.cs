@@ -41,7 +41,7 @@ public class AngelFusionButtonCell : MonoBehaviour
             prefab = Resources.Load(path, typeof(GameObject)) as GameObject;
         }
 
-        GameObject chlidObj = NGUITools.AddChild(this.gameObject, prefab) as GameObject;
+        GameObject chlidObj = NGUITools.AddChild(this.gameObject, prefab);
         AngelFusionPowerCell script = chlidObj.GetComponent<AngelFusionPowerCell>();
         if (script != null)
         {
@@ -109,7 +109,7 @@ public class AngelFusionButtonCell : MonoBehaviour
             // the cells use rows 3 to 6.
             for (int i = 0; i < Client.AngelMgr.GetFusionKindNum(Quality); i++)
             {
-                GameObject chlidObj = NGUITools.AddChild(this.gameObject, prefab) as GameObject;
+                GameObject chlidObj = NGUITools.AddChild(this.gameObject, prefab);
 
                 UIDragObject[] dragObj = chlidObj.GetComponents<UIDragObject>();
                 // Only a prefab with exactly two drag components is changed: the first is aimed at

@@ -62,7 +62,7 @@ public class ConstellationUpActivUI : MonoBehaviour
         for (int i = 1;i <= Client.RuneMgr.GetMaxConsNum();i++)
         {
             GameObject obj
-                = NGUITools.AddChild(parentGo, prefab) as GameObject;
+                = NGUITools.AddChild(parentGo, prefab);
 
             UIDragObject dragOB = obj.GetComponent<UIDragObject>();
             if(dragOB != null)
