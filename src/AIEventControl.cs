@@ -82,7 +82,7 @@ public class AIEventControl : MonoBehaviour
             }
 
             // This uses the scene-wide dead monster count.
-            if (isValid && mEvent.Friend_Death > -1 && (int)m_sSceneControl.DeathMonsterCount < mEvent.Friend_Death)
+            if (isValid && mEvent.Friend_Death > -1 && m_sSceneControl.DeathMonsterCount < mEvent.Friend_Death)
             {
                 isValid = false;
             }
