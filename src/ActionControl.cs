@@ -190,8 +190,8 @@ public class ActionControl : MonoBehaviour
 			if (null != mShakeHitAsset[0] && null != mShakeHitAsset[1])
 			{
 				// Each shake lasts until the last key of its curve.
-				mShakeTimeArray[0] = (float)mShakeHitAsset[0].m_Curve.keys[mShakeHitAsset[0].m_Curve.length - 1].time;
-				mShakeTimeArray[1] = (float)mShakeHitAsset[1].m_Curve.keys[mShakeHitAsset[1].m_Curve.length - 1].time;
+				mShakeTimeArray[0] = mShakeHitAsset[0].m_Curve.keys[mShakeHitAsset[0].m_Curve.length - 1].time;
+				mShakeTimeArray[1] = mShakeHitAsset[1].m_Curve.keys[mShakeHitAsset[1].m_Curve.length - 1].time;
 				// Loop lets a time multiple above 1 replay the curve. For example, a 0.2 s curve
 				// with multiple 2 shakes for 0.4 s. Without both assets the durations stay 0 and a
 				// shake ends on its next update.
