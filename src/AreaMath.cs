@@ -275,7 +275,7 @@ public class AreaMath
             float targetX = target.x - center.x;
             float targetY = target.y - center.y;
 
-            if (targetX * targetX + targetY * targetY <= (float)modle.Radius * (float)(modle.Radius))
+            if (targetX * targetX + targetY * targetY <= modle.Radius * modle.Radius)
             {
                 // An angle of 360 or more makes the sector a full circle within the radius.
                 if (modle.Angle >= 360)
