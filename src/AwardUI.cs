@@ -308,7 +308,7 @@ public class AwardUI : MonoBehaviour
 
                         // The button prefab must carry AwardCountFlag; the result is used without
                         // a null check.
-                        AwardCountFlag flag = btn.GetComponent<AwardCountFlag>() as AwardCountFlag;
+                        AwardCountFlag flag = btn.GetComponent<AwardCountFlag>();
                         flag.m_MiniType = award.MinRewardType;
                         flag.m_ID = award.ID;
                         flag.RefreshCountFlag();
