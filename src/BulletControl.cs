@@ -944,7 +944,7 @@ public class BulletControl : ControlActionBase
 
         m_bIsCheck = isCheck;
 
-        m_fWaitMoveTime = (float)bullet.Stop_Time;
+        m_fWaitMoveTime = bullet.Stop_Time;
         // Both period and check times are moved later by the wait. Example: Stop_Time 0.2, Period
         // 1.0, Check_Time 0.1 gives a 1.2 s life (2.2 s when not checking) with checks from 0.3 s.
         m_fPeriod = bullet.Period + m_fWaitMoveTime;
@@ -1764,7 +1764,7 @@ public class BulletControl : ControlActionBase
     private void ProcessElementBuffer(BufferControl underAttackerBufferControl, ModelElementEffect model,
         int damage, long attackerSessionId, ref List<ModelBuffer> sendBufferList)
     {
-        ModelBuffer modelBuffer = SceneControl.mSelf.BattleCacheContainer.GetModelBuffer((int)model.BuffID);
+        ModelBuffer modelBuffer = SceneControl.mSelf.BattleCacheContainer.GetModelBuffer(model.BuffID);
 		
 		bool isFromServer = false;
         if (mAttackGamObj != null && mAttackGamObj.CSkill != null)
