@@ -25,7 +25,7 @@ public class WDB_GangGvGAssistItem
 	{
 		// Runs once, on first access to any field, so the tables must already be loaded by then; a
 		// later load does not refresh these positions.
-		WDBData wdbData = (WDBData)CDataMgr.GangGvGAssistItem;
+		WDBData wdbData = CDataMgr.GangGvGAssistItem;
 		// When the table is absent, every field keeps its default of 0 and points at the first
 		// column.
 		if(wdbData != null) {
@@ -81,7 +81,7 @@ public class WDB_GhostField
 	{
 		// Like the constructor above, this resolves only once, so reading a field before the Ghost
 		// table is loaded leaves every position at 0.
-		WDBData wdbData = (WDBData)CDataMgr.Ghost;
+		WDBData wdbData = CDataMgr.Ghost;
 		if(wdbData != null) {
 			wdbData.GetFieldByName("ID", out ID);	// 编号
 			wdbData.GetFieldByName("Name", out Name);	// 名字
