@@ -468,7 +468,7 @@ public class CEquipItem : CItem
             {
                 // The "as" cast gives null for any other collection type, and the list is shared,
                 // not copied.
-                SpecialEffects = itemData.specialIdArray as List<int>;
+                SpecialEffects = itemData.specialIdArray;
             }
         }
         // Must come last, because it needs the Mutable and Const created above.
