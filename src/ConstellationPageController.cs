@@ -213,7 +213,7 @@ public class ConstellationPageController : BasePageViewCell
         }
         else if (Client.RuneMgr.RedRuneDataMap.ContainsKey(mConstellationID))
         {
-            var data = ((PBRedRuneSlot) Client.RuneMgr.RedRuneDataMap[mConstellationID]);
+            var data = Client.RuneMgr.RedRuneDataMap[mConstellationID];
             // With three attributes cached, the panel opens without a server query. The slot
             // passed carries only the id.
             if (data.red_rune_attrs.Count == 3)
