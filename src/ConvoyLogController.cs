@@ -92,7 +92,7 @@ public class ConvoyLogController : MonoBehaviour, ILKUITableViewDataSourceInterf
 
 
         // Reuses a pooled cell by identifier before instantiating a new prefab copy.
-        cell = (LKUITableViewCell)tableView.GetUnactivedCell("ConvoyLogCell");
+        cell = tableView.GetUnactivedCell("ConvoyLogCell");
         if (cell == null)
         {
             GameObject go = Instantiate(m_cellPrefab) as GameObject;
