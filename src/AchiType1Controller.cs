@@ -186,7 +186,7 @@ public class AchiType1Controller : MonoBehaviour {
 							Bounds bound = NGUIMath.CalculateRelativeWidgetBounds(panel.cachedTransform,  ((GameObject)achi_type2[this.next_dis_type2]).transform);
 
 							Vector2 moveInfo = this.panel.CalculateConstrainOffset(bound.min, bound.max);
-							if(((Vector2)moveInfo).magnitude > 0){
+							if(moveInfo.magnitude > 0){
 								//we can't bove it so move
 								Vector3 move = movePanleObject.localPosition;
 								move.y -= this.type2_space;
