@@ -1520,7 +1520,7 @@ public class CityControl : MonoBehaviour
             // Dictionary.Add throws on a duplicate key, so NPC ids must be unique among this map's
             // rows.
             m_Npcs.Add(mo.SessionId, mo);
-            Singleton<Client>.Instance.BundleManager.DownLoadBundlesAndDependency(assets, InitNpcCallback, (object)line);
+            Singleton<Client>.Instance.BundleManager.DownLoadBundlesAndDependency(assets, InitNpcCallback, line);
         }
     }
 
@@ -1780,7 +1780,7 @@ public class CityControl : MonoBehaviour
             CityTrigger ct = btn.Target.GetComponent<CityTrigger>();
             if (ct.ID == triggerID)
             {
-                MoveTo((btn as GameHallBtn));
+                MoveTo(btn);
                 break;
             }
         }
@@ -1797,7 +1797,7 @@ public class CityControl : MonoBehaviour
                 int npcTypeId = npcType.ID;
                 if (npcTypeId == npcid)
                 {
-                    MoveTo((btn as GameHallBtn));
+                    MoveTo(btn);
                     break;
                 }
             }
@@ -1972,7 +1972,7 @@ public class CityControl : MonoBehaviour
                 int nTriggerType = line.GetData<int>(WDB_CityTriggerField.Type);
                 if (nTriggerType == (int)TriggerType.MapTrigger)
                 {
-                    MoveTo(btn as GameHallBtn);
+                    MoveTo(btn);
                     break;
                 }
                 else if (nTriggerType == (int)TriggerType.FuctionTrigger)
