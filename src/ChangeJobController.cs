@@ -161,7 +161,7 @@ public class ChangeJobController : MonoBehaviour {
 				string reachColor = "6FFF21";
 				// Green when the condition is met and red when it is not.
 				string color_lvl = Client.ClientRole.level >= needLevel ? reachColor : notReachColor;
-				string color_vip = (int)Client.VipMgr.Vip.Level >= needVip ? reachColor : notReachColor;
+				string color_vip = Client.VipMgr.Vip.Level >= needVip ? reachColor : notReachColor;
 				m_ConditionLbl.text = string.Format(CDataMgr.GetText(30189),color_lvl, needLevel, color_vip, needVip);
 				break;
 			}
