@@ -78,7 +78,7 @@ public class ConstantEquipAttrib : DBProtoBase
         string strAttributeCont = string.Empty;
         foreach (ConstantEquipAttribOne attrib in m_Atribute)
         {
-            strAttributeCont += string.Format("{0} +{1:d}", CDataMgr.GetPublicEffectString((int)attrib.Effect), attrib.Value);
+            strAttributeCont += string.Format("{0} +{1:d}", CDataMgr.GetPublicEffectString(attrib.Effect), attrib.Value);
         }
 
         return strAttributeCont;
