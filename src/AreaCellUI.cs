@@ -18,7 +18,7 @@ public class AreaCellUI : MonoBehaviour {
         m_server.text = serverName;
         // 原型策划们绞尽脑汁起了一些名字， 策划只能在客户端弄个映射表
 
-        m_area.text = string.Format(CDataMgr.GetText((int)EClientText.E_CT_3241), CDataMgr.PVPart.GetData<string>(area, 1));
+        m_area.text = string.Format(CDataMgr.GetText(EClientText.E_CT_3241), CDataMgr.PVPart.GetData<string>(area, 1));
 
 
         // 选择Logo
