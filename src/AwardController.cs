@@ -140,7 +140,7 @@ public class AwardController : MonoBehaviour
         GameObject gameObject = NGUITools.AddChild(this.awardlist, UnityEngine.Resources.Load(UIPrefabDummy.GetUIPrefabPath(this.m_AwardCellPrefab)) as GameObject);
         // index is only reset by LoginAwardStatus, so each call places the cell one slot lower
         // (cellHeight + offset = 120 per slot).
-        gameObject.transform.localPosition = new Vector3(0f, (float)(-(float)(this.cellHeight + this.offset) * this.index++), 0f);
+        gameObject.transform.localPosition = new Vector3(0f, -(float)(this.cellHeight + this.offset) * this.index++, 0f);
         UIDragObject uidragObject = gameObject.GetComponent<UIDragObject>();
         if (uidragObject == null)
         {
@@ -164,7 +164,7 @@ public class AwardController : MonoBehaviour
         uidragObject.scale = new Vector3(0f, 1f, 0f);
         Vector3 localPosition = gameObject.transform.localPosition;
         // Takes the next slot in the same index sequence as FirstCrashAward.
-        localPosition.y = (float)(-(float)(this.cellHeight + this.offset)) * (float)this.index;
+        localPosition.y = -(float)(this.cellHeight + this.offset) * this.index;
         gameObject.transform.localPosition = localPosition;
         this.index++;
     }
