@@ -43,7 +43,7 @@ public class ArenaAwardUI : MonoBehaviour
     /// </summary>
     private void InitUI()
     {
-        int num = CDataMgr.ArenaAward.GetRecordCount();
+        int recordCount = CDataMgr.ArenaAward.GetRecordCount();
         this.mTableViewController = GameObjectOperator.GetOrAddComponent<TableViewController>(this.itemlist);
         this.mTableViewController.ClipPanel = base.transform.parent.parent.GetComponent<UIPanel>();
         this.mTableViewController.CellPrefab = this.itemPrefab;
@@ -51,22 +51,22 @@ public class ArenaAwardUI : MonoBehaviour
         this.mTableViewController.m_CellScpace = this.offset;
         this.mTableViewController.Init();
         List<ArenaAwardData> list = new List<ArenaAwardData>();
-        for (int i = 0; i < num; i++)
+        for (int i = 0; i < recordCount; i++)
         {
             WDBSheetLine line = null;
-            int dataByNumber = CDataMgr.ArenaAward.GetDataByNumber<int>(i, WDB_ArenaAward.Type);
-            if (dataByNumber == 2 || dataByNumber == 11)
+            int awardType = CDataMgr.ArenaAward.GetDataByNumber<int>(i, WDB_ArenaAward.Type);
+            if (awardType == 2 || awardType == 11)
             {
-                int num2 = CDataMgr.ArenaAward.GetDataByNumber<int>(i, WDB_ArenaAward.Levelup);
-                int num3 = CDataMgr.ArenaAward.GetDataByNumber<int>(i, WDB_ArenaAward.Leveldown);
+                int minRank = CDataMgr.ArenaAward.GetDataByNumber<int>(i, WDB_ArenaAward.Levelup);
+                int leveldown = CDataMgr.ArenaAward.GetDataByNumber<int>(i, WDB_ArenaAward.Leveldown);
                 // A Leveldown of -1 means no upper bound, so int.MaxValue is used instead.
-                int num4 = (num3 == -1) ? 2147483647 : num3;
-                EArenaAwardType eArenaAwardType = (EArenaAwardType)dataByNumber;
+                int maxRank = (leveldown == -1) ? 2147483647 : leveldown;
+                EArenaAwardType eArenaAwardType = (EArenaAwardType)awardType;
                 // A type whose rank has not arrived yet shows no rows, so the first rebuild may
                 // list only one type.
                 if (AwardUI.mSelf.m_ArenaAwardTypes.ContainsKey(eArenaAwardType))
                 {
-                    if (AwardUI.mSelf.m_ArenaAwardTypes[eArenaAwardType] >= num2 && AwardUI.mSelf.m_ArenaAwardTypes[eArenaAwardType] <= num4)
+                    if (AwardUI.mSelf.m_ArenaAwardTypes[eArenaAwardType] >= minRank && AwardUI.mSelf.m_ArenaAwardTypes[eArenaAwardType] <= maxRank)
                     {
                         line = CDataMgr.ArenaAward.GetDataByNumber(i);
                     }
