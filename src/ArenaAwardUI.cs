@@ -60,7 +60,7 @@ public class ArenaAwardUI : MonoBehaviour
                 int minRank = CDataMgr.ArenaAward.GetDataByNumber<int>(i, WDB_ArenaAward.Levelup);
                 int leveldown = CDataMgr.ArenaAward.GetDataByNumber<int>(i, WDB_ArenaAward.Leveldown);
                 // A Leveldown of -1 means no upper bound, so int.MaxValue is used instead.
-                int maxRank = (leveldown == -1) ? 2147483647 : leveldown;
+                int maxRank = (leveldown == -1) ? int.MaxValue : leveldown;
                 EArenaAwardType eArenaAwardType = (EArenaAwardType)awardType;
                 // A type whose rank has not arrived yet shows no rows, so the first rebuild may
                 // list only one type.
