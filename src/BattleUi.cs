@@ -207,15 +207,15 @@ public class BattleUI : BasePageViewCell
     /// </summary>
     private bool IsGuideSceneHero(ref int battle)
     {
-        bool flag = false;
+        bool isHero = false;
 
         if (Client.BattleMgr.GuideScene != -1)
         {
-            flag = CDataMgr.GameScene.GetData<int>(Client.BattleMgr.GuideScene, WDB_GameSceneField.Difficulty) == 2;
+            isHero = CDataMgr.GameScene.GetData<int>(Client.BattleMgr.GuideScene, WDB_GameSceneField.Difficulty) == 2;
             battle = CDataMgr.GameScene.GetData<int>(Client.BattleMgr.GuideScene, WDB_GameSceneField.BattleType);
         }
 
-        return flag;
+        return isHero;
     }
 
     /// <summary>
