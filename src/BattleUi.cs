@@ -301,9 +301,7 @@ public class BattleUI : BasePageViewCell
 
     private GameObject CreateFlag(int sceneId)
     {
-        GameObject obj = null;
-        obj = NGUITools.AddChild(m_FlagObject, FlagPrefab);
-        return obj;
+        return NGUITools.AddChild(m_FlagObject, FlagPrefab);
     }
     #endregion
 
