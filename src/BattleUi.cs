@@ -544,9 +544,9 @@ public class BattleUI : BasePageViewCell
     private void AddFlagPos(Dictionary<int, GameObject> FlagList, St_PerBattleFalg data, int star, bool bFire, bool bNew, SceneGuideType guideType, bool needShowLevel)
     {
         mCurrentGetStarNum += star;
-        GameObject obj = FlagList[mPosIdx];
-        obj.name = "Flag" + data.SceneID.ToString();
-        Transform trans = obj.transform;
+        GameObject flagObj = FlagList[mPosIdx];
+        flagObj.name = "Flag" + data.SceneID.ToString();
+        Transform trans = flagObj.transform;
         trans.parent = m_FlagObject.transform;
         Vector3 pos = trans.localPosition;
         // Converts top-left map coordinates to centred ones on a 960x640 layout; e.g. (100, 40)
@@ -563,10 +563,10 @@ public class BattleUI : BasePageViewCell
 
         mPosIdx++;
 
-        SceneFlag obj2 = obj.GetComponent<SceneFlag>();
+        SceneFlag sceneFlag = flagObj.GetComponent<SceneFlag>();
         bool bHero = (bHeroMapState && bHaveHeroMap);
-        obj2.Init(m_GameBattleMap, data, m_GameBattleMap.m_SceneUI, star, bFire, bNew, guideType, bHero);
-        m_Flags.Add(data.SceneID, obj2);
+        sceneFlag.Init(m_GameBattleMap, data, m_GameBattleMap.m_SceneUI, star, bFire, bNew, guideType, bHero);
+        m_Flags.Add(data.SceneID, sceneFlag);
     }
 
     #endregion
