@@ -253,7 +253,7 @@ public class BundleManager : MonoBehaviour
             Dictionary<UIPanel, ArrayList> tmp = new Dictionary<UIPanel, ArrayList>();
             foreach (KeyValuePair<UIPanel, ArrayList> key in mPanelDic)
             {
-                bool flag = true;
+                bool allAtlasesLoaded = true;
                 Vector3 suc = Vector3.zero;
                 for (int i = 0; i < key.Value.Count; ++i)
                 {
@@ -263,12 +263,12 @@ public class BundleManager : MonoBehaviour
                         suc = scrp.PanelPos;
                         if (scrp.Atlas.IsNoLoaded())
                         {
-                            flag = false;
+                            allAtlasesLoaded = false;
                             break;
                         }
                     }
                 }
-                if (flag)
+                if (allAtlasesLoaded)
                 {
                     if (key.Key != null)
                         key.Key.cachedTransform.localPosition = suc;
