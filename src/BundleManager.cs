@@ -250,7 +250,7 @@ public class BundleManager : MonoBehaviour
 
         if (mPanelDic.Count > 0)
         {
-            Dictionary<UIPanel, ArrayList> tmp = new Dictionary<UIPanel, ArrayList>();
+            Dictionary<UIPanel, ArrayList> waitingPanels = new Dictionary<UIPanel, ArrayList>();
             foreach (KeyValuePair<UIPanel, ArrayList> key in mPanelDic)
             {
                 bool allAtlasesLoaded = true;
@@ -275,12 +275,12 @@ public class BundleManager : MonoBehaviour
                 }
                 else
                 {
-                    if (key.Key != null && !tmp.ContainsKey(key.Key))
-                        tmp.Add(key.Key, key.Value);
+                    if (key.Key != null && !waitingPanels.ContainsKey(key.Key))
+                        waitingPanels.Add(key.Key, key.Value);
                 }
             }
             mPanelDic.Clear();
-            mPanelDic = tmp;
+            mPanelDic = waitingPanels;
         }
     }
 
