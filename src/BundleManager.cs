@@ -567,9 +567,9 @@ public class BundleManager : MonoBehaviour
 
     
 
-    private void WriteNewVersion(bool flag, GameVersion version)
+    private void WriteNewVersion(bool writeCacheFile, GameVersion version)
     {
-        if (flag)
+        if (writeCacheFile)
         {
             BundleLocalIOManager.WriteCacheVersionFile(version.ToString());
         }
