@@ -707,7 +707,7 @@ public class BundleManager : MonoBehaviour
         int beginIndex = 0;
         int allMission = mission.Urls.Count;
         int DownLoadMissionCount = 0;
-        bool flag = false;
+        bool requestStarted = false;
         bool bError = false;
         for (int i = 0; i < mission.Urls.Count; i++)
         {
@@ -722,7 +722,7 @@ public class BundleManager : MonoBehaviour
                 continue;
             }
 
-            flag = true;
+            requestStarted = true;
             List<string> lstUrl = new List<string>();
             List<string> lstUrl2 = new List<string>();
             List<string> dependylist = new List<string>();
@@ -879,7 +879,7 @@ public class BundleManager : MonoBehaviour
 
         // No request was started. Either everything is already cached, so the mission finishes
         // now, or the rest is in flight elsewhere, so the mission is parked with bDowning.
-        if (!flag)
+        if (!requestStarted)
         {
             bool haveAllCache = true;
             for (int i = 0; i < mission.Urls.Count; i++)
