@@ -322,9 +322,9 @@ public static class BundleLocalIOManager
 
         string value;
         //从后面找
-        int flag = bundleName.LastIndexOf('.');
+        int dotIndex = bundleName.LastIndexOf('.');
         //找.左右边的字符串 例如：a.text 则获得 text.
-        string houZuiPiPeiString = bundleName.Substring(flag + 1);
+        string houZuiPiPeiString = bundleName.Substring(dotIndex + 1);
 
         // Example: "ui/main" has no '.', so LastIndexOf gives -1 and the whole name is tested and
         // becomes "ui/main.as". "bgm/a.mp3" stays as it is.
