@@ -84,9 +84,7 @@ public class CItemProto : DBProtoBase
 
         // The item's UseProfession is a bit mask, and the role passes only when the bit for its
         // occupation is set.
-        bool tmp = GemFormula.CheckBitFlag(GemFormula.Bit(Occupation), UseProfession) != 0;
-
-        return tmp;
+        return GemFormula.CheckBitFlag(GemFormula.Bit(Occupation), UseProfession) != 0;
     }
 
     public bool CheckRoleLevel()
