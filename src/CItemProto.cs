@@ -159,15 +159,15 @@ public class CItemProto : DBProtoBase
 
     public int GetFunction()
     {
-        object tmp = GetData(CItemTableField.Function);
+        object function = GetData(CItemTableField.Function);
         // A missing Function entry is logged and treated as 0. IsEquip and the other function
         // tests then report false.
-        if (null == tmp)
+        if (null == function)
         {
             UnityEngine.Debug.LogWarning("Null Function : " + GetID());
             return 0;
         }
-        return (int)tmp;
+        return (int)function;
     }
 
     public string GetGainStr()
