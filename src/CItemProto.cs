@@ -146,10 +146,10 @@ public class CItemProto : DBProtoBase
 	public string GetChatShowName()
 	{
         // Text 40330 is a format string that receives the item name as {0}.
-        string temp = string.Format(CDataMgr.GetText(40330),
+        string chatName = string.Format(CDataMgr.GetText(40330),
             GetName()
             );
-		return string.Format("[{0}]{1}[-]", QuanlityColorString[GetQuality()], temp);
+		return string.Format("[{0}]{1}[-]", QuanlityColorString[GetQuality()], chatName);
 	}
 	
     public string GetDesc()
