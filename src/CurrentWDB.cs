@@ -755,8 +755,8 @@ public class WDB_GhostColor
 		int recordCount = CDataMgr.GhostColor.GetRecordCount();
 		for (int i = 0; i < recordCount; i++)
 		{
-			int dataByNumber = CDataMgr.GhostColor.GetDataByNumber<int>(i, WDB_GhostColor.StarNum);
-			if (StarLv == dataByNumber)
+			int starNum = CDataMgr.GhostColor.GetDataByNumber<int>(i, WDB_GhostColor.StarNum);
+			if (StarLv == starNum)
 			{
 				return CDataMgr.GhostColor.GetDataByNumber<string>(i, WDB_GhostColor.SkillName);
 			}
@@ -773,8 +773,8 @@ public class WDB_GhostColor
 		int recordCount = CDataMgr.GhostColor.GetRecordCount();
 		for (int i = 0; i < recordCount; i++)
 		{
-			int dataByNumber = CDataMgr.GhostColor.GetDataByNumber<int>(i, WDB_GhostColor.StarNum);
-			if (StarLv == dataByNumber)
+			int starNum = CDataMgr.GhostColor.GetDataByNumber<int>(i, WDB_GhostColor.StarNum);
+			if (StarLv == starNum)
 			{
 				return CDataMgr.GhostColor.GetDataByNumber<int>(i, WDB_GhostColor.MinStar);
 			}
@@ -792,18 +792,18 @@ public class WDB_GhostColor
 		string result = "ffffff";
 		for (int i = 0; i < CDataMgr.GhostColor.GetRecordCount(); i++)
 		{
-			WDBSheetLine dataByNumber = CDataMgr.GhostColor.GetDataByNumber(i);
-			if (dataByNumber != null)
+			WDBSheetLine line = CDataMgr.GhostColor.GetDataByNumber(i);
+			if (line != null)
 			{
 				// This captures row 0's colour as the fallback before the match test. A match on
 				// row 0 itself then overwrites it with the same value.
 				if (i == 0)
 				{
-					result = dataByNumber.GetData<string>(WDB_GhostColor.Colour);
+					result = line.GetData<string>(WDB_GhostColor.Colour);
 				}
-				if (starNum == dataByNumber.GetData<int>(WDB_GhostColor.StarNum))
+				if (starNum == line.GetData<int>(WDB_GhostColor.StarNum))
 				{
-					result = dataByNumber.GetData<string>(WDB_GhostColor.Colour);
+					result = line.GetData<string>(WDB_GhostColor.Colour);
 					break;
 				}
 			}
@@ -820,12 +820,12 @@ public class WDB_GhostColor
 		int result = 0;
 		for (int i = 0; i < CDataMgr.GhostColor.GetRecordCount(); i++)
 		{
-			WDBSheetLine dataByNumber = CDataMgr.GhostColor.GetDataByNumber(i);
-			if (dataByNumber != null)
+			WDBSheetLine line = CDataMgr.GhostColor.GetDataByNumber(i);
+			if (line != null)
 			{
-				if (starNum == dataByNumber.GetData<int>(WDB_GhostColor.StarNum))
+				if (starNum == line.GetData<int>(WDB_GhostColor.StarNum))
 				{
-					result = dataByNumber.GetData<int>(WDB_GhostColor.StarNum);
+					result = line.GetData<int>(WDB_GhostColor.StarNum);
 					break;
 				}
 			}
@@ -886,19 +886,19 @@ public class WDB_GhostLevelField
 	/// </summary>
 	public static int GetLevel(int exp, int abilityID, int curLv)
 	{
-		int num = 0;
+		int totalExp = 0;
 		// CDataMgr.GhostLevel is used without a null check here, unlike in the static constructor.
 		int recordCount = CDataMgr.GhostLevel.GetRecordCount();
 		for (int i = 0; i < recordCount; i++)
 		{
-			int dataByNumber = CDataMgr.GhostLevel.GetDataByNumber<int>(i, WDB_GhostLevelField.Level);
-			if (dataByNumber >= curLv)
+			int level = CDataMgr.GhostLevel.GetDataByNumber<int>(i, WDB_GhostLevelField.Level);
+			if (level >= curLv)
 			{
-				int dataByNumber2 = CDataMgr.GhostLevel.GetDataByNumber<int>(i, WDB_GhostLevelField.Explvlup);
-				num += dataByNumber2;
-				if (exp < num)
+				int levelUpExp = CDataMgr.GhostLevel.GetDataByNumber<int>(i, WDB_GhostLevelField.Explvlup);
+				totalExp += levelUpExp;
+				if (exp < totalExp)
 				{
-					return dataByNumber - curLv;
+					return level - curLv;
 				}
 			}
 		}
