@@ -90,14 +90,14 @@ public class DailyActivityQuest
             if (CDataMgr.Activity.GetData(ID) == null)  return 0;
             int NMAX = CDataMgr.Activity.GetData<int>(ID, CActivityTableField.Number);  //该活动做的最大数量
 
-            int num = 0;
+            int doneCount = 0;
             switch ((DayCountEnum)Enum)
             {
                 case DayCountEnum.MONEY_ACTIVITY_DAY_COUNT:                               //点石成金
-                    num = Client.QueryDayCountByType(DayCountEnum.SCENE_TYPE_MONEY_USE);
+                    doneCount = Client.QueryDayCountByType(DayCountEnum.SCENE_TYPE_MONEY_USE);
                     break;
                 case DayCountEnum.PVE_GROUP:                               //业障
-                    num = Client.QueryDayCountByType(DayCountEnum.PVE_GROUP_USE);
+                    doneCount = Client.QueryDayCountByType(DayCountEnum.PVE_GROUP_USE);
                     break;
                 case DayCountEnum.EXP_ACTIVITY_DONE_DAY_COUNT:
                     return NUM;
@@ -108,10 +108,10 @@ public class DailyActivityQuest
 
                     // Progress is the maximum minus the stored count, e.g. NMAX 5 and NUM 2 gives
                     // 3.
-                    num = NMAX - NUM;
+                    doneCount = NMAX - NUM;
                     break;
             }
-            return num; ;
+            return doneCount; ;
         }
 
     }
@@ -120,10 +120,10 @@ public class DailyActivityQuest
     {
         get
         {
-            int num = DoneCount;
+            int shownCount = DoneCount;
             // Clamped only for display, so "7/5" shows as "5/5".
-            if (num > DailyCount) num = DailyCount;
-            return string.Format("{0:d}/{1:d}", num, DailyCount);
+            if (shownCount > DailyCount) shownCount = DailyCount;
+            return string.Format("{0:d}/{1:d}", shownCount, DailyCount);
         }
     }
 
