@@ -238,8 +238,8 @@ public class CameraControl : MonoBehaviour
         // Min/Max stop it overshooting. At zero speed y stays where it is.
         if (!Mathf.Approximately(m_vCurrentCameraPos.y, preCurrentPos_y))
         {
-            float flag = preCurrentPos_y > m_vCurrentCameraPos.y ? 1.0f : -1.0f;
-            float delta = flag * m_MoveControl.GetCurrentMoveModel().MoveY_Speed;
+            float direction = preCurrentPos_y > m_vCurrentCameraPos.y ? 1.0f : -1.0f;
+            float delta = direction * m_MoveControl.GetCurrentMoveModel().MoveY_Speed;
             float move_y_delta = delta * Time.deltaTime;
 
             if (preCurrentPos_y > m_vCurrentCameraPos.y)
