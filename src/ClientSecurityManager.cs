@@ -263,31 +263,31 @@ public class ClientSecurityManager
         {
             for (int i = 0; i < m_DataList.Count; ++i)
             {
-                bool flag = false;
+                bool matched = false;
                 switch (m_DataList[i].type)
                 {
                     case 1:
                         if (SystemInfo.graphicsDeviceVendor.ToLower().Contains(m_DataList[i].name.ToLower()))
                         {
-                            flag = true;
+                            matched = true;
                         }
                         break;
                     case 2:
                         if (SystemInfo.graphicsDeviceName.ToLower().Contains(m_DataList[i].name.ToLower()))
                         {
-                            flag = true;
+                            matched = true;
                         }
                         break;
                     case 3:
                         if (System.IO.File.Exists(m_DataList[i].name))
                         {
-                            flag = true;
+                            matched = true;
                         }
                         break;
                     default:
                         break;
                 }
-                if(flag)
+                if(matched)
                 {
                     ClientCheatController controller = Singleton<Client>.Instance.BundleManager.gameObject.GetComponent<ClientCheatController>();
                     if (null == controller)
