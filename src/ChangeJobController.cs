@@ -104,8 +104,8 @@ public class ChangeJobController : MonoBehaviour {
 	{
 		// Table row k is read with key k + 1, so the Players ids are expected to run 1, 2, 3...
 		// Rows beyond JobLists get no cell. Rows beyond m_Avatar get a cell with no avatar.
-		int num = CDataMgr.Players.GetRecordCount ();
-		for (int k = 0; k < num; k ++) {
+		int recordCount = CDataMgr.Players.GetRecordCount ();
+		for (int k = 0; k < recordCount; k ++) {
 			if(k < JobLists.Length)
 			{
 				JobCellData data =new JobCellData();
@@ -253,8 +253,8 @@ public class ChangeJobController : MonoBehaviour {
 	/// <param name="id">Identifier.</param>
 	bool isNewOccupation (int id)
 	{
-		int num = CDataMgr.TransferNew.GetRecordCount ();
-		for (int i = 0; i < num; i++) {
+		int recordCount = CDataMgr.TransferNew.GetRecordCount ();
+		for (int i = 0; i < recordCount; i++) {
 			int jobUid = Client.GetPlayerByProfession(CDataMgr.TransferNew.GetDataByNumber<int>(i,WDB_TransferNew.Job_1));
 			if (id == jobUid) {
 				return true;
