@@ -150,11 +150,11 @@ public class ChangeJobController : MonoBehaviour {
         m_CanActivateLbl.text = string.Format(CDataMgr.GetText(30188), numAll - numActive);
 		// Ordinal of the next activation, e.g. 2 activated looks for the row with Activate = 3. If
 		// no row matches, the condition label keeps its old text.
-		int temp = 1 + numActive;
+		int nextActivate = 1 + numActive;
         int totalZhiye = CDataMgr.Players.GetRecordCount();
         for (int i = 0; i < totalZhiye; i++){
 			int activate =CDataMgr.TransferActivate.GetDataByNumber<int>(i,WDB_TransferActivate.Activate);
-			if(temp == activate){
+			if(nextActivate == activate){
 				int needLevel = CDataMgr.TransferActivate.GetDataByNumber<int>(i,WDB_TransferActivate.Need_level);
 				int needVip = CDataMgr.TransferActivate.GetDataByNumber<int>(i,WDB_TransferActivate.Need_vip);
 				string notReachColor = "FF1E1E";
