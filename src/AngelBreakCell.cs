@@ -94,8 +94,6 @@ public class AngelBreakCell : MonoBehaviour {
 
     int GetOnePowerBreakNum(int id)
     {
-        int num = 0;
-        num = CDataMgr.GodPower.GetData<int>(id, CGodPowerTableField.TopExpNum);
-        return num;
+        return CDataMgr.GodPower.GetData<int>(id, CGodPowerTableField.TopExpNum);
     }
 }
