@@ -184,8 +184,7 @@ public class AngelBreakUI : MonoBehaviour {
 
     int GetPowerBreak(int id)
     {
-        int num = CDataMgr.GodPower.GetData<int>(id, CGodPowerTableField.BreakID);
-        return num;
+        return CDataMgr.GodPower.GetData<int>(id, CGodPowerTableField.BreakID);
     }
 
     void OnClose()
