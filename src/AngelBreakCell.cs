@@ -81,12 +81,12 @@ public class AngelBreakCell : MonoBehaviour {
         if (value.Equals(string.Empty))
             return -1;
 
-        string[] temp = value.Split(';');
-        for(int i = 0; i < temp.Length; i ++)
+        string[] entries = value.Split(';');
+        for(int i = 0; i < entries.Length; i ++)
         {
-            string[] tempValue = temp[i].Split(',');
-            if (int.Parse(tempValue[0]) == qua)
-                return int.Parse(tempValue[1]);
+            string[] fields = entries[i].Split(',');
+            if (int.Parse(fields[0]) == qua)
+                return int.Parse(fields[1]);
         }
 
         return -1;
