@@ -44,8 +44,8 @@ public class CrystalItemCell : ItemCellData
 
         if (m_bLock)
         {
-            int num = Singleton<Client>.Instance.QueryDataCountByEnum(DataCountEnum.OPEN_STONE_BAG);
-            int cost = CostNumber(num);
+            int openedCount = Singleton<Client>.Instance.QueryDataCountByEnum(DataCountEnum.OPEN_STONE_BAG);
+            int cost = CostNumber(openedCount);
             MessageBox msgBox = new MessageBox();
             msgBox.Show(string.Format(CDataMgr.GetText(EClientText.E_CT_309), cost), o as GameObject, () =>
             {
