@@ -30,11 +30,11 @@ public class ChatGMTween : MonoBehaviour
 		{
 			if (!this.comp.enabled || this.m_Message.text != this.mMessageText)
 			{
-				float num = this.m_Title.relativeSize.x * (float)this.m_Title.FontSize;
+				float titleWidth = this.m_Title.relativeSize.x * (float)this.m_Title.FontSize;
 				// Starts 800 units right of the title end and stops 50 units past the message
 				// width to the left.
-				this.comp.from = new Vector3(this.mTitleLocalPos.x + num + 800f, 3f, -5f);
-				this.comp.to = new Vector3(this.mTitleLocalPos.x + num - this.m_Message.relativeSize.x * (float)this.m_Message.FontSize - 50f, 3f, -5f);
+				this.comp.from = new Vector3(this.mTitleLocalPos.x + titleWidth + 800f, 3f, -5f);
+				this.comp.to = new Vector3(this.mTitleLocalPos.x + titleWidth - this.m_Message.relativeSize.x * (float)this.m_Message.FontSize - 50f, 3f, -5f);
 				// Moves at 100 units per second, so a 1500-unit path takes 15 seconds.
 				this.comp.duration = Mathf.Abs(this.comp.from.x - this.comp.to.x) / 100f;
 				this.comp.Reset();
