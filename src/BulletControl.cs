@@ -710,13 +710,13 @@ public class BulletControl : ControlActionBase
         if (UnityEngine.Random.Range(1, (int)G_VALUE.VALUE10000) < denomProbabilityReduceForCrt)//判断是否触发暴击
         {
             //减去基础伤害
-            int temp = damage;
+            int baseDamage = damage;
 
             // A crit gives 1.5x plus a flat CrtDam. BaoJiDamage keeps only the extra part.
             // Example: 1000 with CrtDam 100 gives 1600, recorded as 600.
             damage = (int)(damage * 1.5f + (int)mAttackGamObj.CAttack.Data.CrtDam);
 
-            mCacheDamageRecord.BaoJiDamage = (int)(temp * 0.5f + (int)mAttackGamObj.CAttack.Data.CrtDam);
+            mCacheDamageRecord.BaoJiDamage = (int)(baseDamage * 0.5f + (int)mAttackGamObj.CAttack.Data.CrtDam);
 
 
             PlayAttackEffect(mAttackGamObj, 2);//如果攻击者存在
