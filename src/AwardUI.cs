@@ -600,8 +600,8 @@ public class AwardUI : MonoBehaviour
                 {
                     if (param2 > 0)
                     {
-                        string tmp = (string)CDataMgr.Item.GetData(param2, CItemTableField.ItemName);
-                        retStr = string.Format("{0}{1}", param, tmp);
+                        string itemName = (string)CDataMgr.Item.GetData(param2, CItemTableField.ItemName);
+                        retStr = string.Format("{0}{1}", param, itemName);
                     }
                     break;
                 }
