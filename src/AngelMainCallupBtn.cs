@@ -11,7 +11,7 @@ public class AngelMainCallupBtn : MonoBehaviour {
 
     void OnClick()
     {
-        string temp = string.Empty;
+        string message = string.Empty;
         if (bFree == false)
         {
             // Too few coins opens the pay prompt instead of the confirm box.
@@ -20,15 +20,15 @@ public class AngelMainCallupBtn : MonoBehaviour {
                 ClientOperator.CheckToShowPayUI(CostMoney, delegate () { }, false);
                 return;
             }
-            temp = Client.GetText(5425);
-            temp = string.Format(temp, CostMoney);
+            message = Client.GetText(5425);
+            message = string.Format(message, CostMoney);
         }
         else
         {
-            temp = Client.GetText(7375);
+            message = Client.GetText(7375);
         }
         MessageBox mb = new MessageBox();
-        mb.Show(temp, gameObject.transform.parent.gameObject, gameObject, -100);
+        mb.Show(message, gameObject.transform.parent.gameObject, gameObject, -100);
     }
 
     /// <summary>
