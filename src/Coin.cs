@@ -31,8 +31,8 @@ public class Coin : MonoBehaviour {
         // shows as 12.
         if (mMoney >= MONEY)
         {
-            long temp = mMoney / 10000L;
-            Lbl_Coin.text = string.Format(Client.GetText(5208), temp); 
+            long tenThousands = mMoney / 10000L;
+            Lbl_Coin.text = string.Format(Client.GetText(5208), tenThousands); 
         }
         else {
             Lbl_Coin.text = mMoney.ToString();
