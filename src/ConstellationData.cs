@@ -72,9 +72,9 @@ public class ConstellationData
 
     public int GetAllCellCount()
     {
-        Vector3[] temp = GetHolePos();
+        Vector3[] holePositions = GetHolePos();
         int count = 0;
-        foreach (Vector3 a in temp)
+        foreach (Vector3 a in holePositions)
         {
             // Holes at the origin are treated as absent, so a hole actually placed at 0,0 is not
             // counted either.
