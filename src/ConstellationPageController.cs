@@ -310,8 +310,8 @@ public class ConstellationPageController : BasePageViewCell
         // level appears when above 0, otherwise a default text.
         if (!Client.RuneMgr.HaveGetThisCons(mConstellationID))
         {
-            ConstellationData temp = Client.RuneMgr.GetConsDataById(mConstellationID);
-            ResonateLbl.text = string.Format(CDataMgr.GetText(46019),temp.GetBattleName());
+            ConstellationData consData = Client.RuneMgr.GetConsDataById(mConstellationID);
+            ResonateLbl.text = string.Format(CDataMgr.GetText(46019),consData.GetBattleName());
             
         }
         else
