@@ -183,11 +183,11 @@ public class ChatSimpleUIController : MonoBehaviour
 				// list gets the main chat page and the button itself, so OpenMultiUI can toggle
 				// both.
 				GameObject go = Resources.Load("Prefab/UI/GMChatBtn", typeof(GameObject)) as GameObject;
-				Vector3 temp = go.transform.localPosition;
+				Vector3 pos = go.transform.localPosition;
 				GameObject m_obj = NGUITools.AddChild(gameObject, go);
-				temp.x = -20;
-				temp.y = 60;
-				m_obj.transform.localPosition = temp;
+				pos.x = -20;
+				pos.y = 60;
+				m_obj.transform.localPosition = pos;
 				OpenMultiUI chatui = m_obj.GetComponent<OpenMultiUI>();
 				chatui.m_Reverses = new GameObject[2];
 
@@ -251,11 +251,11 @@ public class ChatSimpleUIController : MonoBehaviour
 			// Uses the same prefab as the GM chat button. The click is routed to onGmMailBtnClick
 			// through UIButtonMessage.
 			GameObject go = Resources.Load("Prefab/UI/GMChatBtn", typeof(GameObject)) as GameObject;
-			Vector3 temp = go.transform.localPosition;
+			Vector3 pos = go.transform.localPosition;
 			GameObject m_obj = NGUITools.AddChild(gameObject, go);
-			temp.x = -20;
-			temp.y = 60;
-			m_obj.transform.localPosition = temp;
+			pos.x = -20;
+			pos.y = 60;
+			m_obj.transform.localPosition = pos;
 			UIButtonMessage gmBtn = m_obj.AddComponent<UIButtonMessage>();
 			gmBtn.target = gameObject;
 			gmBtn.functionName = "onGmMailBtnClick";
@@ -282,9 +282,9 @@ public class ChatSimpleUIController : MonoBehaviour
 	{
 		GMMailBtn.SetActive(false);
 		GameObject go = Resources.Load("Prefab/UI/GMMail", typeof(GameObject)) as GameObject;
-		Vector3 temp = go.transform.localPosition;
+		Vector3 pos = go.transform.localPosition;
 		GameObject m_obj = NGUITools.AddChild(gameObject, go);
-		m_obj.transform.localPosition = temp;
+		m_obj.transform.localPosition = pos;
 		GmMainUI = m_obj;
 		Destroy(GMMailBtn);
 		GMMailBtn = null;
