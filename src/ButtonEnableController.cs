@@ -42,17 +42,17 @@ public class ButtonEnableController : MonoBehaviour {
             if (btnList[j].enable == true)
             {
                 btnList[j].btn.SetActive(true);
-                Vector3 tmp = btnList[j].btn.transform.localPosition;
+                Vector3 pos = btnList[j].btn.transform.localPosition;
                 if (layout == LayoutStyle.Horizontal)
                 {
                     // Steps toward negative x: with the defaults, the third enabled button sits at
                     // 0 - 154 * 2 = -308.
-                    btnList[j].btn.transform.localPosition = new Vector3(startOffset - (width + offset) * index, tmp.y, tmp.z);
+                    btnList[j].btn.transform.localPosition = new Vector3(startOffset - (width + offset) * index, pos.y, pos.z);
                     index++;
                 }
                 else
                 {
-                    btnList[j].btn.transform.localPosition = new Vector3(tmp.x, startOffset - (height + offset) * index, tmp.z);
+                    btnList[j].btn.transform.localPosition = new Vector3(pos.x, startOffset - (height + offset) * index, pos.z);
                     index++;
                 }                
             }
