@@ -19,13 +19,13 @@ public class BossShowCameraUpdate : MonoBehaviour
         mOffset = offset;
         cameraTrans = trans;
         string cs = CDataMgr.Battle.GetData<string>(orderId, WDB_BattleField.Coordinates);
-        string[] temp = cs.Split(',');
+        string[] parts = cs.Split(',');
         // Anything but exactly two comma-separated parts leaves both offsets at zero; an
         // unparsable part also becomes zero.
-        if (temp.Length == 2)
+        if (parts.Length == 2)
         {
-            int.TryParse(temp[0], out xOffset);
-            int.TryParse(temp[1], out yOffset);
+            int.TryParse(parts[0], out xOffset);
+            int.TryParse(parts[1], out yOffset);
         }
         mStartTime = Time.time;
         mRender = render;
