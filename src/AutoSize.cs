@@ -28,7 +28,7 @@ public class AutoSize : MonoBehaviour
 			{
 				global::UnityEngine.Transform transform = base.transform;
 				global::UnityEngine.Vector3 localScale = transform.localScale;
-				global::UnityEngine.Vector3 vector2=localScale;
+				global::UnityEngine.Vector3 originalScale=localScale;
 				localScale.x *= this.root.localScale.x;
 				localScale.y *= this.root.localScale.y;
 				localScale.z = 0f;
@@ -39,19 +39,19 @@ public class AutoSize : MonoBehaviour
 				{
 					// The scale is set against a 960 by 640 layout. With x=1, Screen.width 1920
 					// and the projected x 1440, this gives 1/960*1920/480, about 0.0042.
-					localScale.x = vector2.x*vector2.x / 960f * (float)global::UnityEngine.Screen.width / (localScale.x - (float)global::UnityEngine.Screen.width * 0.5f);
+					localScale.x = originalScale.x*originalScale.x / 960f * (float)global::UnityEngine.Screen.width / (localScale.x - (float)global::UnityEngine.Screen.width * 0.5f);
 				}
 				else
 				{
-					localScale.x = vector2.x;
+					localScale.x = originalScale.x;
 				}
 				if (this.ScaleY)
 				{
-					localScale.y = vector2.y * vector2.y / 640f * (float)global::UnityEngine.Screen.height / (localScale.y - (float)global::UnityEngine.Screen.height * 0.5f);
+					localScale.y = originalScale.y * originalScale.y / 640f * (float)global::UnityEngine.Screen.height / (localScale.y - (float)global::UnityEngine.Screen.height * 0.5f);
 				}
 				else
 				{
-					localScale.y = vector2.y;
+					localScale.y = originalScale.y;
 				}
 				transform.localScale = localScale;
 				global::UnityEngine.Object.Destroy(this);
