@@ -220,14 +220,14 @@ public class CEquipItem : CItem
         }
         int result = 0;
         for (int i = 0; i < matchLines.Count; i++) {
-            var tempValue = matchLines[i].GetData<int>(WDB_EquipUpStarId.MaxUpStar);
-            var tempValue1 = matchLines[i].GetData<int>(WDB_EquipUpStarId.MinUpStar);
-            var tempValue2 = matchLines[i].GetData<int>(WDB_EquipUpStarId.Effect[tempAttrId]);
-            if (upgrade > tempValue) {
-                result += (tempValue - tempValue1 + 1) * tempValue2;
+            var maxUpStar = matchLines[i].GetData<int>(WDB_EquipUpStarId.MaxUpStar);
+            var minUpStar = matchLines[i].GetData<int>(WDB_EquipUpStarId.MinUpStar);
+            var effectAdd = matchLines[i].GetData<int>(WDB_EquipUpStarId.Effect[tempAttrId]);
+            if (upgrade > maxUpStar) {
+                result += (maxUpStar - minUpStar + 1) * effectAdd;
             }
             else {
-                result += (upgrade - tempValue1 + 1) * tempValue2;
+                result += (upgrade - minUpStar + 1) * effectAdd;
             }
         }
         return result;
