@@ -249,18 +249,18 @@ public class CEquipItem : CItem
     /// </summary>
     List<WDBSheetLine> GetUpStarRightLine() {
         List<WDBSheetLine> lines = new List<WDBSheetLine>();
-        var tempValue = GetUpStarId();
+        var upStarId = GetUpStarId();
         var db = CDataMgr.EquipUpStarId;
         var count = db.GetRecordCount();
-        var tempValue2 = Mutable.StrLevel;
+        var strLevel = Mutable.StrLevel;
         for (int i = 0; i < count; i++) {
-            var tempValue1 = db.GetDataByNumber<int>(i, WDB_EquipUpStarId.UpStarId);
-            if (tempValue1 != tempValue) {
+            var rowUpStarId = db.GetDataByNumber<int>(i, WDB_EquipUpStarId.UpStarId);
+            if (rowUpStarId != upStarId) {
                 continue;
             }
             var Max = db.GetDataByNumber<int>(i, WDB_EquipUpStarId.MaxUpStar);
             var Min = db.GetDataByNumber<int>(i, WDB_EquipUpStarId.MinUpStar);
-            if ((tempValue2 <= Max && tempValue2 >= Min) || tempValue2 > Max) {
+            if ((strLevel <= Max && strLevel >= Min) || strLevel > Max) {
                 lines.Add(db.GetDataByNumber(i));
             }
         }
