@@ -243,27 +243,27 @@ public class BattleCacheContainer
                     WDBSheetLine sheetLine = CDataMgr.Monsters.GetData(id);
                     if (sheetLine != null)
                     {
-                        ModelPlayer monster2 = new ModelPlayer();
-                        monster2.LoadConfig(CDataMgr.Monsters, sheetLine);
+                        ModelPlayer master = new ModelPlayer();
+                        master.LoadConfig(CDataMgr.Monsters, sheetLine);
 
                         // A TypeCode of -1 means no MonsterValue row. Otherwise that row is loaded
                         // onto the same model after the Monsters row.
-                        if (monster2.TypeCode != -1)
+                        if (master.TypeCode != -1)
                         {
-                            WDBSheetLine sheetLine2 = CDataMgr.MonsterValue.GetData(monster2.TypeCode);
-                            if (sheetLine2 != null)
+                            WDBSheetLine valueLine = CDataMgr.MonsterValue.GetData(master.TypeCode);
+                            if (valueLine != null)
                             {
-                                monster2.LoadConfig(CDataMgr.MonsterValue, sheetLine2);
+                                master.LoadConfig(CDataMgr.MonsterValue, valueLine);
                             }
                         }
 
                         // Set before caching so every clone starts with Body equal to Before.
-                        monster2.Body = monster2.Before;
+                        master.Body = master.Before;
 
                         // The cached master is never handed out. Callers only get shallow clones
                         // of it.
-                        mModelMonsterDic.Add(monster2.Id, monster2);
-                        monster = monster2.ShallowClone<ModelPlayer>();
+                        mModelMonsterDic.Add(master.Id, master);
+                        monster = master.ShallowClone<ModelPlayer>();
                     }
                 }
             }
