@@ -467,8 +467,7 @@ public class ClientInitController : MonoBehaviour
                 }
 
                 MainController.mSelf.OnConfigLoadSuccess();
-                string str2 = "InnerText";
-                StartCoroutine(LoadDefineText(str2, (gamiInfo) =>
+                StartCoroutine(LoadDefineText("InnerText", (gamiInfo) =>
                 {
                     Singleton<InnerLocalization>.Instance.ChangedLanguage(
                     Encoding.UTF8.GetBytes(gamiInfo)
