@@ -1120,8 +1120,8 @@ public class BundleManager : MonoBehaviour
 
         bool LocalHave = IsLocalNewVersion(url);
 
-        string url2 = GetWWWLoadPath(url);
-        StartCoroutine(WWWDownLoad(LocalHave ? null : begin, url2, delegate(WWW connect)
+        string loadPath = GetWWWLoadPath(url);
+        StartCoroutine(WWWDownLoad(LocalHave ? null : begin, loadPath, delegate(WWW connect)
         {
             bool bContainsKey = false;
 
@@ -1492,11 +1492,11 @@ public class BundleManager : MonoBehaviour
     {
         ForceDManager.IncThread();
         bool IsCache = IsLocalNewVersion(url.url);
-        string url2 = GetWWWLoadPath(url.url);
+        string loadPath = GetWWWLoadPath(url.url);
 
         // The cache map is consulted before the request starts, so a server copy is written only
         // when the file was not already local.
-        StartCoroutine(WWWDownLoad(null, url2, delegate(WWW connect)
+        StartCoroutine(WWWDownLoad(null, loadPath, delegate(WWW connect)
         {
             if (!IsCache)
             {
