@@ -24,14 +24,14 @@ public class AutoColliderSize : MonoBehaviour
     {
         m_Box = collider as BoxCollider;
         Vector3 s = m_Box.size;
-        Vector3 s1 = s;
+        Vector3 originalSize = s;
         s.x *= root.localScale.x;
         s.y *= root.localScale.y;
         s = cam.WorldToScreenPoint(s);
         // Scales from a 960x640 reference resolution. If the projected point lies at the screen
         // centre, the divisor is zero.
-        s.x = s1.x * s1.x / 960 * Screen.width / (s.x - Screen.width * 0.5f);
-        s.y = s1.y * s1.y / 640 * Screen.height / (s.y - Screen.height * 0.5f);
+        s.x = originalSize.x * originalSize.x / 960 * Screen.width / (s.x - Screen.width * 0.5f);
+        s.y = originalSize.y * originalSize.y / 640 * Screen.height / (s.y - Screen.height * 0.5f);
         m_Box.size = s;
         Destroy(this);
     }
