@@ -347,10 +347,10 @@ public class CityControl : MonoBehaviour
             sWeapon = item.Const.GetEquipModel();
         }
 
-        CItem item1 = Client.Inventory.GetEquipBag().LookItem(EquipSlot.BODY);
-        if (item1 != null && item1.Const != null)
+        CItem bodyItem = Client.Inventory.GetEquipBag().LookItem(EquipSlot.BODY);
+        if (bodyItem != null && bodyItem.Const != null)
         {
-            sBody = item1.Const.GetEquipModel();
+            sBody = bodyItem.Const.GetEquipModel();
         }
 
         // A valid fashion replaces both equipment models. InitLocalPlayer and
@@ -1043,10 +1043,10 @@ public class CityControl : MonoBehaviour
         {
             sWeapon = item.Const.GetEquipModel();
         }
-        CItem item1 = Client.Inventory.GetEquipBag().LookItem(EquipSlot.BODY);
-        if (item1 != null && item1.Const != null)
+        CItem bodyItem = Client.Inventory.GetEquipBag().LookItem(EquipSlot.BODY);
+        if (bodyItem != null && bodyItem.Const != null)
         {
-            sBody = item1.Const.GetEquipModel();
+            sBody = bodyItem.Const.GetEquipModel();
         }
 
         FashionData fashionData = new FashionData(Client.ClientRole);
@@ -2455,10 +2455,10 @@ public class CityControl : MonoBehaviour
             sWeapon = item.Const.GetEquipModel();
         }
         
-        CItem item1 = Client.Inventory.GetEquipBag().LookItem(EquipSlot.BODY);
-        if (item1 != null && item1.Const != null)
+        CItem bodyItem = Client.Inventory.GetEquipBag().LookItem(EquipSlot.BODY);
+        if (bodyItem != null && bodyItem.Const != null)
         {
-            sBody = item1.Const.GetEquipModel();
+            sBody = bodyItem.Const.GetEquipModel();
         }
 
         FashionData fashionData = new FashionData(Client.ClientRole);
