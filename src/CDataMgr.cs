@@ -776,12 +776,12 @@ public class CDataMgr : Singleton<CDataMgr>
         int recordCount = db.GetRecordCount();
         for (int i = 0; i < recordCount; i++)
         {
-            object data = db.GetDataByNumber(i, fieldOne);
-            if (!data.Equals(valOne))
+            object dataOne = db.GetDataByNumber(i, fieldOne);
+            if (!dataOne.Equals(valOne))
                 continue;
 
-            object data2 = db.GetDataByNumber(i, fieldTwo);
-            if (data2.Equals(valTwo))
+            object dataTwo = db.GetDataByNumber(i, fieldTwo);
+            if (dataTwo.Equals(valTwo))
             {
                 return db.GetDataByNumber(i);
             }
