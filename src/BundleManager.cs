@@ -1377,9 +1377,7 @@ public class BundleManager : MonoBehaviour
     private void ParseBundleDepend(AssetBundle ab)
     {
         TextAsset ta = ab.mainAsset as TextAsset;
-        string res = ta.text;
-
-        Singleton<BundleDependencyManager>.Instance.Start(false, res);
+        Singleton<BundleDependencyManager>.Instance.Start(false, ta.text);
 
         ab.Unload(true);
     }
