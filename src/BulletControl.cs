@@ -1727,9 +1727,7 @@ public class BulletControl : ControlActionBase
 
         // The percent factor ElePre is in parts of 10000 and is level-scaled like NormalDam. The
         // flat EleDam is added once to the summed element damage.
-        int ret = elementDamage <= 0 ? 0 : (int)(elementDamage * buffElePre + buffEleDam);
-
-        return ret;
+        return elementDamage <= 0 ? 0 : (int)(elementDamage * buffElePre + buffEleDam);
     }
 
     /// <summary>
