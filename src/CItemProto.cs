@@ -73,8 +73,7 @@ public class CItemProto : DBProtoBase
 
     public bool FitRole()
     {
-        bool ret = CheckRoleType() && CheckRoleLevel();
-        return ret;
+        return CheckRoleType() && CheckRoleLevel();
     }
 
     public bool CheckRoleType()
