@@ -312,8 +312,7 @@ public class Attackstick : MonoBehaviour
     }
 
     public Vector3 GetSkillPosRelativeToCamera2D(){
-        Vector3 p = GLDrawStick.GetSkillPosRelativeToCamera2D(this.mIdx);
-        return p;
+        return GLDrawStick.GetSkillPosRelativeToCamera2D(this.mIdx);
     }
 
     public void DestoryAll()
