@@ -630,8 +630,7 @@ public class BattleManager {
 		{
 			string tempT =  (string)param ;
 			string []tempSplit = tempT.Split(new char[]{','},StringSplitOptions.RemoveEmptyEntries) ;
-			int tg = int.Parse(tempSplit[0]);
-			return tg ;
+			return int.Parse(tempSplit[0]);
 		}
 		
 		return ret ;
