@@ -71,8 +71,7 @@ public class AngelMainUI : MonoBehaviour
 
 		private int GetPowerBreak (int id)
 		{
-				int pow = CDataMgr.GodPower.GetData<int> (id, CGodPowerTableField.BreakID);
-				return pow;
+				return CDataMgr.GodPower.GetData<int> (id, CGodPowerTableField.BreakID);
 		}
 
 		private void LoadBg ()
