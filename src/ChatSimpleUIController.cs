@@ -184,18 +184,18 @@ public class ChatSimpleUIController : MonoBehaviour
 				// both.
 				GameObject go = Resources.Load("Prefab/UI/GMChatBtn", typeof(GameObject)) as GameObject;
 				Vector3 pos = go.transform.localPosition;
-				GameObject m_obj = NGUITools.AddChild(gameObject, go);
+				GameObject chatBtn = NGUITools.AddChild(gameObject, go);
 				pos.x = -20;
 				pos.y = 60;
-				m_obj.transform.localPosition = pos;
-				OpenMultiUI chatui = m_obj.GetComponent<OpenMultiUI>();
+				chatBtn.transform.localPosition = pos;
+				OpenMultiUI chatui = chatBtn.GetComponent<OpenMultiUI>();
 				chatui.m_Reverses = new GameObject[2];
 
 				if (ChatMaiPage != null)
 				{
 					chatui.m_Reverses[0] = SetMainChatPage();
 				}
-				GMChatBtn = m_obj;
+				GMChatBtn = chatBtn;
 				chatui.m_Reverses[1] = GMChatBtn;
 			}
 			if (!GMChatBtn.active && !ChatMaiPage.active)
@@ -252,14 +252,14 @@ public class ChatSimpleUIController : MonoBehaviour
 			// through UIButtonMessage.
 			GameObject go = Resources.Load("Prefab/UI/GMChatBtn", typeof(GameObject)) as GameObject;
 			Vector3 pos = go.transform.localPosition;
-			GameObject m_obj = NGUITools.AddChild(gameObject, go);
+			GameObject mailBtn = NGUITools.AddChild(gameObject, go);
 			pos.x = -20;
 			pos.y = 60;
-			m_obj.transform.localPosition = pos;
-			UIButtonMessage gmBtn = m_obj.AddComponent<UIButtonMessage>();
+			mailBtn.transform.localPosition = pos;
+			UIButtonMessage gmBtn = mailBtn.AddComponent<UIButtonMessage>();
 			gmBtn.target = gameObject;
 			gmBtn.functionName = "onGmMailBtnClick";
-			GMMailBtn = m_obj;
+			GMMailBtn = mailBtn;
 
 		}
 		// If the chat button is showing, the mail button sits 67 units to its right so the two do
@@ -283,9 +283,9 @@ public class ChatSimpleUIController : MonoBehaviour
 		GMMailBtn.SetActive(false);
 		GameObject go = Resources.Load("Prefab/UI/GMMail", typeof(GameObject)) as GameObject;
 		Vector3 pos = go.transform.localPosition;
-		GameObject m_obj = NGUITools.AddChild(gameObject, go);
-		m_obj.transform.localPosition = pos;
-		GmMainUI = m_obj;
+		GameObject mailUI = NGUITools.AddChild(gameObject, go);
+		mailUI.transform.localPosition = pos;
+		GmMainUI = mailUI;
 		Destroy(GMMailBtn);
 		GMMailBtn = null;
 	}
