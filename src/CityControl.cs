@@ -201,10 +201,10 @@ public class CityControl : MonoBehaviour
         string backGround = CDataMgr.City.GetData<string>(Client.CurrentMapID, WDB_CityField.BackGround);
         string path = "Assets/Resources/" + backGround + ".prefab";
         GameObject scene = Singleton<Client>.Instance.BundleManager.GetAsset(path) as GameObject;
-        GameObject obj = LevelMgr.Load(string.Empty, scene);
+        GameObject sceneObj = LevelMgr.Load(string.Empty, scene);
         // If the scene prefab fails to load, nothing else is set up and m_inited stays false, so
         // Update never runs InitBaseAssest.
-        if (obj == null)
+        if (sceneObj == null)
         {
             return;
         }
@@ -1318,8 +1318,8 @@ public class CityControl : MonoBehaviour
             }
             else
             {
-                GameObject obj = (GameObject)UnityEngine.Object.Instantiate(RankVipPrefab, transPlayer.position, transPlayer.rotation);
-                displayRankAndVip = obj.GetComponent<DisplayRankAndVip>();
+                GameObject rankVipObj = (GameObject)UnityEngine.Object.Instantiate(RankVipPrefab, transPlayer.position, transPlayer.rotation);
+                displayRankAndVip = rankVipObj.GetComponent<DisplayRankAndVip>();
 
                 if (displayRankAndVip != null)
                 {
