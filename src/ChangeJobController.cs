@@ -89,11 +89,11 @@ public class ChangeJobController : MonoBehaviour {
 	void GetAvatarCam()
 	{
 		// Shows the avatar object held in the first RefObject slot. OnClose hides it again.
-		UIParentMessageContainer obj = transform.parent.GetComponent<UIParentMessageContainer>();
-		if(obj != null)
+		UIParentMessageContainer container = transform.parent.GetComponent<UIParentMessageContainer>();
+		if(container != null)
 		{
-			obj.RefObject[0].SetActive(true);
-			m_Ctrl = obj.RefObject[0].GetComponent<ChangeAvatarController>();
+			container.RefObject[0].SetActive(true);
+			m_Ctrl = container.RefObject[0].GetComponent<ChangeAvatarController>();
 		}
 	}
 
@@ -323,10 +323,10 @@ public class ChangeJobController : MonoBehaviour {
 
 	void OnClose()
 	{
-		UIParentMessageContainer obj = transform.parent.GetComponent<UIParentMessageContainer>();
-		if(obj != null)
+		UIParentMessageContainer container = transform.parent.GetComponent<UIParentMessageContainer>();
+		if(container != null)
 		{
-			obj.RefObject[0].SetActive(false);
+			container.RefObject[0].SetActive(false);
 		}
 		gameObject.SetActive(false);
 	}
