@@ -47,11 +47,11 @@ public class CityMonster : CityObject
 		}
         // The confirm box needs the main UI panel as parent; without it the click is dropped
         // silently.
-        GameObject obj = GameObject.Find("MainUIPanel");
-        if (obj != null)
+        GameObject mainPanel = GameObject.Find("MainUIPanel");
+        if (mainPanel != null)
         {
             MessageBox box = new MessageBox();
-            box.Show(string.Format(CDataMgr.GetText(EClientText.E_CT_10001), mMonsterInfo.Name), obj, delegate() 
+            box.Show(string.Format(CDataMgr.GetText(EClientText.E_CT_10001), mMonsterInfo.Name), mainPanel, delegate() 
             {
                 // Level is checked only after the player confirms, so the question is always shown
                 // first.

@@ -62,10 +62,10 @@ public class CityTrigger : CityObject
     //执行当前主线库引导
     void OpenBattle()
     {
-        var obj = GameObject.Find("MainUIPanel");
-        if (obj != null)
+        var mainPanel = GameObject.Find("MainUIPanel");
+        if (mainPanel != null)
         {
-            var guideCon = obj.GetComponent<GuideViewController>();
+            var guideCon = mainPanel.GetComponent<GuideViewController>();
             if (guideCon != null)
             {
                 var quest = Client.QuestMgr.GetQuest(Client.QuestMgr.BattleMapGuid);
