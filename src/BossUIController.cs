@@ -136,9 +136,9 @@ public class BossUIController : MonoBehaviour{
                 m_CallAward.SetItem(new CEquipItem(itemId));
             else
                 m_CallAward.SetItem(item);
-            UILabel num = m_CallAward.GetComponentInChildren<UILabel>();
-            if (num != null) {
-                num.text = Helper.GetBagItemNum(count);
+            UILabel numLbl = m_CallAward.GetComponentInChildren<UILabel>();
+            if (numLbl != null) {
+                numLbl.text = Helper.GetBagItemNum(count);
             }
         }
         SetCost(costType, cost);
@@ -191,9 +191,9 @@ public class BossUIController : MonoBehaviour{
                 m_FightAward[index].SetItem(new CEquipItem(itemId));
             else
                 m_FightAward[index].SetItem(item);
-            UILabel num = m_FightAward[index].GetComponentInChildren<UILabel>();
-            if (num != null) {
-                num.text = Helper.GetBagItemNum(itemNum);
+            UILabel numLbl = m_FightAward[index].GetComponentInChildren<UILabel>();
+            if (numLbl != null) {
+                numLbl.text = Helper.GetBagItemNum(itemNum);
             }
         }
         m_BtnGain.SetActive(false);
