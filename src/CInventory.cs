@@ -19,7 +19,7 @@ public class CInventory
             this.m_Bags.Add(container);
         }
 
-        ((CContainer)this.m_Bags[8]).IncreaseCapability(EquipSlot.MAX);
+        ((CContainer)this.m_Bags[ContainerTypes.TYPE_EQUIPS]).IncreaseCapability(EquipSlot.MAX);
 
         // One equipment bag per mercenary slot. Bag 24 + SlotID must stay within 24 to 29, so
         // SlotID ranges from 0 to 5.
@@ -41,7 +41,7 @@ public class CInventory
 
     public CContainer GetEquipBag()
     {
-        return (CContainer)this.m_Bags[8];
+        return (CContainer)this.m_Bags[ContainerTypes.TYPE_EQUIPS];
     }
 
     public CContainer GetFairyBag()
