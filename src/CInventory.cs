@@ -96,7 +96,7 @@ public class CInventory
 
     public CContainer GetAngleBag()
     {
-        return (CContainer)this.m_Bags[4];
+        return (CContainer)this.m_Bags[InventoryFormula.BAG_GODPOWER];
     }
 
     public CContainer GetGemBag()
