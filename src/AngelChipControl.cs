@@ -47,13 +47,13 @@ public class AngelChipControl : MonoBehaviour {
 
         mItemList.Clear();
 
-        int i = CDataMgr.GodExChange.GetRecordCount();
+        int recordCount = CDataMgr.GodExChange.GetRecordCount();
 
         // Shows the balance before any rows exist, so itemBtn is still empty here and only the
         // label updates.
         ChangeGodPower();
 
-        for (int j = 0; j < i; j++)
+        for (int j = 0; j < recordCount; j++)
         {
             // Column order in GodExChange is 0 id, 1 name, 2 quality, 3 explain, 4 cost.
             int id = CDataMgr.GodExChange.GetDataByNumber<int>(j, 0);
