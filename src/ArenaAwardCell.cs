@@ -77,8 +77,8 @@ public class ArenaAwardCell : BaseTableViewCell
         switch (type)
         {
             case 2:
-                int i = Singleton<Client>.Instance.QueryDataCountByEnum(DataCountEnum.ARENA_COUNT);
-                if (i > 0)
+                int arenaCount = Singleton<Client>.Instance.QueryDataCountByEnum(DataCountEnum.ARENA_COUNT);
+                if (arenaCount > 0)
                 {
                     status = Client.QueryDayCountByType(DayCountEnum.DC_ARENA_RANK_AWARD);
                 }
