@@ -169,12 +169,12 @@ public class ControlBase : MonoBehaviour {
 	{
         get
         {
-				int a = -1;
+				int actorType = -1;
 				if ( m_mData != null )
 				{
-					a = m_mData.Type;
+					actorType = m_mData.Type;
 				}
-                return a;
+                return actorType;
         }
 	}
 	
