@@ -511,7 +511,7 @@ public class CInventory
     /// </summary>
     public CItem FindEquip(int equipID)
     {
-        ArrayList equips = this.FindItem(8, equipID);
+        ArrayList equips = this.FindItem(ContainerTypes.TYPE_EQUIPS, equipID);
 
         if (equips != null && equips.Count > 0)
         {
