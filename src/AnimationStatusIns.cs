@@ -186,9 +186,9 @@ public class AnimationStatusIns
         {
             // The field is cleared before the call, so the trigger fires only once. Any start
             // trigger it installs is kept.
-            AnimationTrigger temp = mAnimTreeIns.m_AnimationStart;
+            AnimationTrigger startTrigger = mAnimTreeIns.m_AnimationStart;
             mAnimTreeIns.m_AnimationStart = null;
-            temp();
+            startTrigger();
         }
     }
 
@@ -554,9 +554,9 @@ public class AnimationStatusIns
                             // The end trigger is one-shot, as is the start trigger.
                             if (null != mAnimTreeIns.m_AnimationEnd)
                             {
-                                AnimationTrigger temp = mAnimTreeIns.m_AnimationEnd;
+                                AnimationTrigger endTrigger = mAnimTreeIns.m_AnimationEnd;
                                 mAnimTreeIns.m_AnimationEnd = null;
-                                temp();
+                                endTrigger();
                             }
                         }
                     }
