@@ -628,9 +628,9 @@ public class BattleManager {
 		object param = CDataMgr.GameScene.GetData(direct, WDB_GameSceneField.TurnOn);
 		if (param != null) 
 		{
-			string tempT =  (string)param ;
-			string []tempSplit = tempT.Split(new char[]{','},StringSplitOptions.RemoveEmptyEntries) ;
-			return int.Parse(tempSplit[0]);
+			string turnOn =  (string)param ;
+			string []turnOnIds = turnOn.Split(new char[]{','},StringSplitOptions.RemoveEmptyEntries) ;
+			return int.Parse(turnOnIds[0]);
 		}
 		
 		return ret ;
