@@ -156,7 +156,7 @@ public class AwardGuide : MonoBehaviour {
             // Each item is activated before SetDataWithID runs and hidden afterwards if it should
             // not show.
             item.gameObject.SetActive(true);
-            show = item.SetDataWithID(this.awardNode, -1);
+            show = item.SetDataWithID(this.awardNode, item.ID);
             if (item.ID != -1)
             {
                 int minType = CDataMgr.DB_Award.GetData<int>(item.ID, WDB_AwardTableField.MinRewardType);
