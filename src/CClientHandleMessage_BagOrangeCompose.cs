@@ -61,10 +61,10 @@ public partial class CClientHandleMessage : ILogicHandleMessage
         if (itemNew != null)
         {
             itemNew.Init(abpi.item_data, abpi.item_id);
-        }
-        itemNew.m_nSlot = abpi.item_slot;
+            itemNew.m_nSlot = abpi.item_slot;
 
-        Client.DoOrangeCombine(itemNew);
+            Client.DoOrangeCombine(itemNew);
+        }
     }
     #endregion
 
