@@ -381,8 +381,8 @@ public partial class CClientHandleMessage : ILogicHandleMessage
         if (SceneControl.mSelf != null)
         {
             SceneControl.mSelf.CenterObj.gameObject.SetActive(true);
+            SceneControl.mSelf.HandleActivityBossEnd(Client.SoulManager.IsBattleEnd);
         }
-        SceneControl.mSelf.HandleActivityBossEnd(Client.SoulManager.IsBattleEnd);
     }
 
     /// <summary> 
