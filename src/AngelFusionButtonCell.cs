@@ -54,9 +54,9 @@ public class AngelFusionButtonCell : MonoBehaviour
     }
 
     /// <summary>
-    /// Binds the cell to GodCraft row index and writes that recipe's two input IDs into the owner.
-    /// The last cell initialised therefore decides FrontID and BehindID. The fusion view is redrawn
-    /// only when isMove is false.
+    /// Binds the cell to GodCraft row index. Only when isMove is false does it write that recipe's
+    /// two input IDs into the owner and redraw the fusion view; the cells of an expanded group leave
+    /// the chosen recipe's FrontID and BehindID as they are.
     /// </summary>
     public void Init(AngelFusionPowerCell cell, int index, bool isMove = true)
     {
@@ -64,14 +64,14 @@ public class AngelFusionButtonCell : MonoBehaviour
         cell.Index = index;
         int id = CDataMgr.GodCraft.GetDataByNumber<int>(index, WDB_GodCraft.ID);
         ResItem = new CItem(id, 0);
-        Onwer.FrontID = CDataMgr.GodCraft.GetData<int>(id, WDB_GodCraft.Eff_1_1);
-        Onwer.BehindID = CDataMgr.GodCraft.GetData<int>(id, WDB_GodCraft.Eff_1_2);
         frontItem = new CItem(CDataMgr.GodCraft.GetData<int>(id, WDB_GodCraft.Eff_1_1), 0);
         BehindItem = new CItem(CDataMgr.GodCraft.GetData<int>(id, WDB_GodCraft.Eff_1_2), 0);
-        Onwer.FusionFrontItemCell.FusionPowerID = Onwer.FrontID;
-        Onwer.FusionBehindItemCell.FusionPowerID = Onwer.BehindID;
         if (!isMove)
         {
+            Onwer.FrontID = CDataMgr.GodCraft.GetData<int>(id, WDB_GodCraft.Eff_1_1);
+            Onwer.BehindID = CDataMgr.GodCraft.GetData<int>(id, WDB_GodCraft.Eff_1_2);
+            Onwer.FusionFrontItemCell.FusionPowerID = Onwer.FrontID;
+            Onwer.FusionBehindItemCell.FusionPowerID = Onwer.BehindID;
             Onwer.SetFusionView(frontItem, BehindItem, ResItem, true);
         }
         cell.ChooseNode.SetActive(false);
