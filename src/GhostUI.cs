@@ -128,9 +128,9 @@ public class GhostUI : MonoBehaviour
 
     void OpenGod()
     {
-        Client.AngelMgr.IsOpenGodBag = true;
         if ( Client.AngelMgr != null )
         {
+            Client.AngelMgr.IsOpenGodBag = true;
             Client.AngelMgr.AngelType = AngelType.BlessEnum;
         }
         else
