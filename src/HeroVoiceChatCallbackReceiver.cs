@@ -78,7 +78,7 @@ public class HeroVoiceChatCallbackReceiver : MonoBehaviour
         }
         RecordCellResponse.NowPlayRecord = null;
         Debug.LogWarning("onPlayerFinish : " + msg);
-        Singleton<HeroVoiceChat>.Instance.StopRecord();
+        Singleton<HeroVoiceChat>.Instance.StopPlay();
         BackMusic.Instance.SetSourseVol(Singleton<Client>.Instance.systemConfig.Backmusic);
     }
 }
