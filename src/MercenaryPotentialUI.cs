@@ -99,9 +99,9 @@ public class MercenaryPotentialUI: MonoBehaviour
 	void RefreshItem(int i, int potentialNum, int potentialLv) 
 	{
 		m_PotentialName.text = CDataMgr.Mercenary_PotentialType.GetDataByNumber<string>(i, WDB_Mercenary_PotentialType.PotentialTypeDesc);
-		// The cap shown after the slash is always read from the MagicDefencePotential column,
-		// whichever stat is selected.
-		int maxPotentialLv = CDataMgr.Mercenary_Level.GetDataByNumber<int>(potentialNum, WDB_Mercenary_Level.MagicDefencePotential);
+		// The cap shown after the slash is read from the selected stat's column of the level row.
+		int[] maxPotentialCols = { WDB_Mercenary_Level.LifePotential, WDB_Mercenary_Level.PhysicsAttackPotential, WDB_Mercenary_Level.MagicAttackPotential, WDB_Mercenary_Level.PhysicsDefencePotential, WDB_Mercenary_Level.MagicDefencePotential };
+		int maxPotentialLv = CDataMgr.Mercenary_Level.GetDataByNumber<int>(potentialNum, maxPotentialCols[i]);
 		m_PotentialNum.text = potentialLv.ToString()+"/"+maxPotentialLv.ToString();
 		
 		// Effect, bonus and cost rows are looked up by the stat's current level, so a stat at
