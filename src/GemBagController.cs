@@ -22,6 +22,9 @@ public class GemBagController : MonoBehaviour
             gemPageController.page = i;
             // Each page controller is given its page index and the owning bag collector.
             gemPageController.mBag = collector;
+            // Its OnEnable ran on the add, before the page was given: enabling it again fills this page.
+            gemPageController.enabled = false;
+            gemPageController.enabled = true;
         }
     }
 }
