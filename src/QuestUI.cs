@@ -255,7 +255,8 @@ public class QuestUI : MonoBehaviour, ILKUITableViewDataSourceInterface
     }
     /// <summary>
     /// Server reply for everyday tasks. The help text is kept for OnQuestionTip, and the daily page
-    /// is rebuilt if it is the one showing.
+    /// is rebuilt if it is the one showing. The Accepted page keeps its lists, which its rows and
+    /// padding states read.
     /// </summary>
     public void EverydayInfo(net_protocol.S2CTaskInfo req)
     {
@@ -268,8 +269,11 @@ public class QuestUI : MonoBehaviour, ILKUITableViewDataSourceInterface
             Debug.Log("Client.QuestMgr == null");
         
 
-        mCurrentQuestList.Clear();
-        mCurrentQuestItemPaddingStateList.Clear();
+        if (mCurrentPageTag != QuestPageTag.Accepted)
+        {
+            mCurrentQuestList.Clear();
+            mCurrentQuestItemPaddingStateList.Clear();
+        }
         if (mCurrentPageTag == QuestPageTag.Daily)
         {
             this.LoadDailyQuest();

@@ -107,6 +107,21 @@ public class QuestJobsTests
     }
 
     [Fact]
+    public void AQuestRowTappedAfterTheEverydayTasksCameOpensItsRequestAndAward()
+    {
+        using (HostRun run = new HostRun("--new-role-taken-quests", "1", "--new-role-level", "2"))
+        {
+            HostGame game = run.InCity();
+            game.Click("QuestBtn");
+            game.Until(() => game.ShowsText("[6fff21][Main] The Road[-]: Reach level 1"));
+            // the window's everyday request is answered while the taken quests show
+            game.Do("wait 2");
+            game.Click("QuestItem");
+            game.Until(() => game.Shows("QuestItem/m_Award") && game.ShowsText("[6fff21][Main] The Road[-]: Reach level 1"));
+        }
+    }
+
+    [Fact]
     public void TheAchievementWindowShowsThePointsAndTheBattleAchievementsDoneOrNot()
     {
         using (HostRun run = new HostRun())
