@@ -773,9 +773,9 @@ public partial class SceneControl : MonoBehaviour
                 }
                 else
                 {
-                    // Enemies use the same placement as friendly players; dir alone decides the
-                    // side.
-                    pos = GetFriendInitPosition(totalCount, index, dir, mRoleBeginXPos);
+                    // Enemies stand at the edge of the side dir names, not at the friendly
+                    // role's start x.
+                    pos = GetEnemyInitPosition(totalCount, index, dir);
                 }
                 go.GObject.transform.position = pos;
                 #endregion
