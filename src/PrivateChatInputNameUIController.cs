@@ -6,7 +6,8 @@ public class PrivateChatInputNameUIController : MonoBehaviour
 
 	/// <summary>
 	/// Rejects an empty name, the player's own name, and anyone already on the friend list. The
-	/// friend list is checked only once it has loaded.
+	/// friend list is checked only once it has loaded. Any other name is searched, as the friend
+	/// screens do; the result's cell sends the friend application.
 	/// </summary>
 	void OnAddFriendByName()
 	{
@@ -32,6 +33,7 @@ public class PrivateChatInputNameUIController : MonoBehaviour
 				}
 			}
 		}
+		CClientSendMessage.SendSearchFriend(name);
 		gameObject.SetActive(false);
 	}
 
