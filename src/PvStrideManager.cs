@@ -339,8 +339,7 @@ public class PvStrideManager
     }
 
     /// <summary>
-    /// If no id matches, this returns the last node checked and not null; an empty list does give
-    /// null.
+    /// The node of that id, or null when no node has it.
     /// </summary>
     public St_PvsRankNode GetRankNode(int nodeId)
     {
@@ -351,10 +350,10 @@ public class PvStrideManager
             node = mPvsRankNodeList[i] as St_PvsRankNode;
             if(node.Id == nodeId)
             {
-                break;
+                return node;
             }
         }
-        return node;
+        return null;
     }
 
     //读data
