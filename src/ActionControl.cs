@@ -437,7 +437,7 @@ public class ActionControl : MonoBehaviour
 			mEquipGroupRunTime = new EquipGroupRunTimeData(mAnimationTree.m_SpriteAnimation);
 		}
 		
-		mEquipGroupRunTime.SetEquipGroupId(equipGroupId, mAnimationTree.CallBackAfterChangeAnim);
+		mEquipGroupRunTime.SetEquipGroupId(equipGroupId, mAnimationTree);
     }
 
     public void LoadTree(ModelPlayer model, string sbody, string swepon, bool isBlackSprite, params string[] nodeNames)

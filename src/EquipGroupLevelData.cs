@@ -111,7 +111,7 @@ public class EquipGroupRunTimeData
         }
     }
 
-    public void SetEquipGroupId(int equipGroupId, AnimationTreeIns.VoidHandler changeAniCb = null)
+    public void SetEquipGroupId(int equipGroupId, AnimationTreeIns changeAniTree = null)
     {
         // Skips a repeat request for the same set while its particles are still attaching,
         // avoiding a second copy of each effect.
@@ -158,7 +158,7 @@ public class EquipGroupRunTimeData
         if (mSpriteColorGradient == null)
             mSpriteColorGradient = new SpriteColorGradient();
         
-        mSpriteColorGradient.PlayColorGradient(mAnimation,weaponColorGradient,"wuqi",groupData.IsWeaponLight(), changeAniCb);
+        mSpriteColorGradient.PlayColorGradient(mAnimation,weaponColorGradient,"wuqi",groupData.IsWeaponLight(), changeAniTree);
     }
     
     public void Clear()

@@ -20,7 +20,7 @@ public class SpriteColorGradient
 	/// false：底色+颜色，暗的那一面
 	/// </summary>
 	bool mIsWeaponLight;
-	AnimationTreeIns.VoidHandler mChangeAniCallBack;
+	AnimationTreeIns mAnimationTree;
 
 	public void PlayColorGradient( SpriteAnimation spriteAnimation, string gradientName, string spriteName, bool weaponLight )
 	{
@@ -33,8 +33,8 @@ public class SpriteColorGradient
 	/// <param name="spriteAnimation">Heroe's spr anim.</param>
 	/// <param name="spriteName">武器sprite名字.</param>
 	/// <param name="weaponLight">是否treid武器的亮面.</param>
-	/// <param name="changeAniCallBack">change状态的回调函数.</param>
-	public void PlayColorGradient( SpriteAnimation spriteAnimation, string gradientName, string spriteName, bool weaponLight, AnimationTreeIns.VoidHandler changeAniCallBack )
+	/// <param name="animationTree">whose CallBackAfterChangeAnim runs ChangeState, or null.</param>
+	public void PlayColorGradient( SpriteAnimation spriteAnimation, string gradientName, string spriteName, bool weaponLight, AnimationTreeIns animationTree )
 	{
 		if(spriteAnimation == null || spriteAnimation.spriteRenderer == null)	// 此时有可能武器已经被卸载
 			return;
@@ -48,12 +48,10 @@ public class SpriteColorGradient
 		// source changes.
 		mSpriteTrans = spriteAnimation.spriteRenderer.GetSpriteTransformsContainName(spriteName);
 		// 监听changeAni来换源
-		if(changeAniCallBack != null)
+		if(animationTree != null)
 		{
-			// Delegates are immutable, so this adds ChangeState to the local copy only; the
-			// caller's delegate is not changed.
-			changeAniCallBack += ChangeState;
-			mChangeAniCallBack = changeAniCallBack;
+			animationTree.CallBackAfterChangeAnim += ChangeState;
+			mAnimationTree = animationTree;
 		}
 		isInited = true;
 	}
@@ -67,10 +65,10 @@ public class SpriteColorGradient
 		mColorGradent = null;
 		mSpriteTrans = null;
 		mSpriteAnimation = null;
-		if(mChangeAniCallBack != null)
+		if(mAnimationTree != null)
 		{
-			mChangeAniCallBack -= ChangeState;
-			mChangeAniCallBack = null;
+			mAnimationTree.CallBackAfterChangeAnim -= ChangeState;
+			mAnimationTree = null;
 		}
 		mIsWeaponLight = false;
 		isInited = false;
