@@ -49,10 +49,8 @@ public class WDB_Mercenary_Rorm
 			data.GetFieldByName("QualityStarNum", out QualityStarNum);
 			data.GetFieldByName("Next", out Next);
 			data.GetFieldByName("InitialLv", out InitialLv);
-			// InitialSkill1 and InitialSkill2 are both resolved from the same "InitialSkill"
-			// column name, so they always hold the same index.
-			data.GetFieldByName("InitialSkill", out InitialSkill1);
-			data.GetFieldByName("InitialSkill", out InitialSkill2);
+			data.GetFieldByName("InitialSkill1", out InitialSkill1);
+			data.GetFieldByName("InitialSkill2", out InitialSkill2);
 			data.GetFieldByName("QuoteMonsterID", out QuoteMonsterID);
 			data.GetFieldByName("Effect_0", out Effect_0);
 			data.GetFieldByName("num_0", out num_0);
