@@ -122,12 +122,8 @@ public class ScenePlayEffect : MonoBehaviour {
                 sTime += TransNumToString(dwsec, m_TimeNums) + m_sFenGe3;
             }
 
-            // Values above 100 are cut to hundredths, so 456 becomes 45; exactly 100 stays at
-            // three digits.
-            if (dwms > 100)
-            {
-                dwms = dwms / 10;
-            }
+            // Cut to hundredths, so 456 becomes 45 and 50 becomes 05.
+            dwms = dwms / 10;
             if (dwms < 10)
             {
                 sTime += "0" + TransNumToString(dwms, m_TimeNums);
