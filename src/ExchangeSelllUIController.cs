@@ -79,16 +79,17 @@ public class ExchangeSelllUIController : MonoBehaviour {
 	{
 		if (mSelectItem != null) {
 			int realCount = GetItemRealCount(mSelectItem);
-			// TryParse writes into mSelectCount even on failure, so a bad entry leaves it at 0
-			// until the next selection resets it.
-			if(!int.TryParse(EnterCountLbl.text,out mSelectCount))
+			// The entry is parsed apart, so a rejected count leaves the listed item's count as it was.
+			int count;
+			if(!int.TryParse(EnterCountLbl.text,out count))
 			{
 				Client.DoTishiCentreSimple (-203004,1);
 				return;
 			}
 			// The count must be between 1 and the number of unbound units in the main bag.
-			if(mSelectCount <= realCount && mSelectCount > 0)
+			if(count <= realCount && count > 0)
 			{
+				mSelectCount = count;
 				GameObjectOperator.PlayGemCombineEffect(SellCell.gameObject, Vector2.one);
 				SellCell.SetItem(mSelectItem);
 				NameLbl.text = mSelectItem.GetColorName();

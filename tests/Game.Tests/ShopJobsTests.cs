@@ -230,6 +230,42 @@ public class ShopJobsTests
     }
 
     [Fact]
+    public void M04ACountTheCountPanelRejectsLeavesTheListedStacksCountToSell()
+    {
+        using (HostRun run = new HostRun())
+        {
+            HostGame game = run.InCity();
+            lock (Me(run))
+            {
+                BagArea.GiveItem(run.Server.State.SessionOf(Me(run)), EquipJobsTests.GreatStarRune, 3, "", 1);
+            }
+            game.Click("AuctionBtn");
+            game.Click("ExchangeMainUI/SellTab");
+            game.Click("ExchangeSellUI/SellBtn");
+            game.Until(() => game.Shows("CommonBackCloseBag/BaseRowCell/Cell0"));
+            game.Click("CommonBackCloseBag/BaseRowCell/Cell0#0");
+            game.Click("TooltipsButton0");
+            game.Type("Count/Input", "2");
+            game.Click("Count/OkBtn");
+            Assert.Equal("2", game.Label("ExchangeSellUI/ItemCount"));
+            // the cell's change, the same stack, a count above the three the bag holds: refused
+            game.Click("ExchangeSellUI/SellCell");
+            game.Click("TooltipsButton0");
+            game.Until(() => game.Shows("CommonBackCloseBag/BaseRowCell/Cell0"));
+            game.Click("CommonBackCloseBag/BaseRowCell/Cell0#0");
+            game.Click("TooltipsButton0");
+            game.Type("Count/Input", "9");
+            game.Click("Count/OkBtn");
+            game.Type("ExchangeSellUI/Price", "30");
+            game.Click("ExchangeSellUI/SellBtn");
+            game.Until(() => game.Shows("MessageBox/m_OkBtn"));
+            game.Click("MessageBox/m_OkBtn");
+            game.Until(() => game.Label("Selling/Goods/RedDiamondLbl") == "30");
+            Assert.Equal(1, BagArea.CountItems(Me(run), EquipJobsTests.GreatStarRune));
+        }
+    }
+
+    [Fact]
     public void M04ABuyerShortOfDiamondsIsToldSoAndSentToTheVipScreenAndTheGoodsStay()
     {
         using (HostRun run = new HostRun("--other-roles", "1", "--new-role-diamonds", "10"))
