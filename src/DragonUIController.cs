@@ -193,11 +193,11 @@ public class DragonUIController : MonoBehaviour
 			{
 				scaleCell.SetDragonBallColor(cell.DragonRowId);
 			}
+			TweenScale tweenScale = TweenScale.Begin(cell.gameObject,0.3f,cell.transform.localScale * 2);
+			tweenScale.eventReceiver = this.gameObject;
+			tweenScale.callWhenFinished = "PlayOneDotScaleEnd";
+			tweenScale.method = UITweener.Method.Acceler;
 		}
-		TweenScale tweenScale = TweenScale.Begin(cell.gameObject,0.3f,cell.transform.localScale * 2);
-		tweenScale.eventReceiver = this.gameObject;
-		tweenScale.callWhenFinished = "PlayOneDotScaleEnd";
-		tweenScale.method = UITweener.Method.Acceler;
 
 		StartCoroutine(WaitToRefreshUI());
 	}
