@@ -183,11 +183,11 @@ public class DamageEffect : MonoBehaviour
         StringBuilder builder = new StringBuilder();
 
         // damgeNum must not be negative, or the remainder indexes outside m_Nums. Digits are
-        // appended lowest first: 120 gives m_Nums[0], m_Nums[2], m_Nums[1].
+        // taken lowest first and each put in front: 120 gives m_Nums[1], m_Nums[2], m_Nums[0].
         builder.Append(m_Nums[damgeNum % 10]);
         for (int i = damgeNum / 10; i != 0; i /= 10)
         {
-            builder.Append(m_Nums[i % 10]);
+            builder.Insert(0, m_Nums[i % 10]);
         }
 
         return builder.ToString();

@@ -88,6 +88,9 @@ public class BattleJobsTests
             game.Click("Attackstick");
             game.Until(() => Lives(game).All(life => life < 300) && game.Shows("DamageNum"));
             Assert.True(game.ShowsText("Lv1 Forest Wolf"));
+            // the number's glyphs, a to j for 0 to 9, read the life a wolf lost, highest digit first
+            string glyphs = ((dynamic)game.Call("Host.GameHost", "Find", "DamageNum")).GetComponent(game.GameType("EasyMotion2D.BitmapFontTextRenderer")).text;
+            Assert.Contains(300 - int.Parse(string.Concat(glyphs.Select(c => (char)(c - 'a' + '0')))), Lives(game));
         }
     }
 
