@@ -6,6 +6,13 @@ public class EasyFollowTarget : MonoBehaviour
 
     private UILabel mLabel;
 
+    private float mOriPosY;
+
+    void Awake()
+    {
+        mOriPosY = transform.position.y;
+    }
+
     void OnEnable()
     {
         // Needs a UILabel on this object, or LateUpdate throws.
@@ -23,12 +30,11 @@ public class EasyFollowTarget : MonoBehaviour
         mLabel.MarkAsChanged();
 	    if (Target != null)
 	    {
-	        // Adds this object's current y to the target's y each frame: label 1 and target 2 give
-	        // 3, then 5.
-	        float oriPos = transform.position.y;
+	        // Adds this object's y from when it was made to the target's y: label 1 and target 2
+	        // give 3 every frame.
 	        Vector3 pos = Target.transform.position;
             pos.z = 1;
-	        pos.y += oriPos;
+	        pos.y += mOriPosY;
             transform.position = pos;
 	    }
 	}
