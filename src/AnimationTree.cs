@@ -320,6 +320,9 @@ public class AnimationStatus : AnimationNode
     {
         textWriter.WriteAttributeString("loop", m_bLoop ? "1" : "0");
         textWriter.WriteAttributeString("custime", m_fCustomTime.ToString());
+        if (m_AnimationName != null)
+            textWriter.WriteAttributeString("anim", m_AnimationName);
+        textWriter.WriteAttributeString("beforewait", m_fBeforeWaitTime.ToString());
         textWriter.WriteAttributeString("waittime", m_fWaitTime.ToString());
         textWriter.WriteAttributeString("fade", ((int)m_eFadeColorMode).ToString());
         textWriter.WriteAttributeString("smooth", m_bSmooth ? "1" : "0");
@@ -336,6 +339,8 @@ public class AnimationStatus : AnimationNode
         // Any value other than "1", or a missing attribute, reads as false.
         m_bLoop = reader.GetAttribute("loop") == "1" ? true : false;
         m_fCustomTime = float.Parse(reader.GetAttribute("custime"));
+        m_AnimationName = reader.GetAttribute("anim");
+        m_fBeforeWaitTime = float.Parse(reader.GetAttribute("beforewait"));
         m_fWaitTime = float.Parse(reader.GetAttribute("waittime"));
         m_eFadeColorMode = (FadeColorMode)(int.Parse(reader.GetAttribute("fade")));
         m_bSmooth = reader.GetAttribute("smooth") == "1" ? true : false;

@@ -56,4 +56,27 @@ public class DataTests
         Assert.Equal(0, players.GetData<int>(1, missing));
         Assert.Equal(string.Empty, players.GetData<string>(99, 1));
     }
+
+    [Fact]
+    public void AShippedTreeSavedAndLoadedAgainKeepsEachStatesAnimationAndBeforeWait()
+    {
+        AnimationTree tree = new AnimationTree();
+        tree.LoadXML(System.Xml.XmlReader.Create(Path.Combine(AssetsRoot(), "data", "CommonData", "AnimationTree", "Fighter.xml")));
+        AnimationStatus stand = (AnimationStatus)tree.m_AnimationNodes[0];
+        stand.m_AnimationName = "Stand01";
+        stand.m_fBeforeWaitTime = 0.25f;
+
+        StringWriter text = new StringWriter();
+        using (System.Xml.XmlWriter writer = System.Xml.XmlWriter.Create(text))
+        {
+            tree.SaveXML(writer);
+        }
+        AnimationTree loaded = new AnimationTree();
+        loaded.LoadXML(System.Xml.XmlReader.Create(new StringReader(text.ToString())));
+
+        AnimationStatus again = (AnimationStatus)loaded.m_AnimationNodes[0];
+        Assert.Equal("Stand01", again.m_AnimationName);
+        Assert.Equal(0.25f, again.m_fBeforeWaitTime);
+        Assert.Equal(tree.m_AnimationNodes.Count, loaded.m_AnimationNodes.Count);
+    }
 }
