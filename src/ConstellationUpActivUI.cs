@@ -32,6 +32,13 @@ public class ConstellationUpActivUI : MonoBehaviour
 
         if (cellList != null)
         {
+            foreach (ConstellationUpCell cell in cellList)
+            {
+                if (cell != null)
+                {
+                    Destroy(cell.gameObject);
+                }
+            }
             cellList.Clear();
         }
     }

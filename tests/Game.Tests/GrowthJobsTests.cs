@@ -543,6 +543,24 @@ public class GrowthJobsTests
     }
 
     [Fact]
+    public void TheFormationListClosedAndOpenedAgainHoldsOneCellAFormation()
+    {
+        using (HostRun run = new HostRun())
+        {
+            HostGame game = run.InCity();
+            game.Click("StarBtn");
+            game.Until(() => game.Level == "Star" && game.Shows("ConsUpBtn"));
+            game.Click("ConsUpBtn");
+            game.Until(() => game.Label("ConstellationUpCell/Label_Name") == "The Ram");
+            game.Click("ConsUpBtn");
+            game.Do("wait 1");
+            game.Click("ConsUpBtn");
+            game.Until(() => game.Label("ConstellationUpCell/Label_Name") == "The Ram");
+            Assert.Single(game.Do("dump").Split('\n'), l => l.Trim() == "ConstellationUpCell(Clone)");
+        }
+    }
+
+    [Fact]
     public void ACardIsCombinedFromItsRelicsOnceAndNotAgainWithoutThem()
     {
         using (HostRun run = new HostRun("--new-role-poker-relics", "90101:3,90102:1"))
