@@ -55,6 +55,7 @@ public class RuneRoleEquip : MonoBehaviour
 
     private void OnEnable()
     {
+        SetCurEquip();
         // Without BundleManagerObj the slots are filled 0.1 seconds later by LateRefreshItem.
         GameObject gameObj = GameObject.Find("BundleManagerObj");
 
@@ -66,7 +67,6 @@ public class RuneRoleEquip : MonoBehaviour
         {
             StartCoroutine(LateRefreshItem());
         }
-        SetCurEquip();
         RefreshWeaponTex();
         Singleton<Client>.Instance.RuneUpdate += OnRuneUpdate;
         Singleton<Client>.Instance.ResonanceLevel += OnResonanceLevel;
