@@ -65,8 +65,8 @@ public class EquipWashManager
     public int GetGoldCostCount( int washType, int quality)
     {
         float count=0f;
-        // The multiplier comes from the second value of the first money pair, which
-        // CheckEquipCanWash reads as the currency type.
+        // The multiplier comes from the second value of the first money pair; the first is the
+        // currency type.
         float goldMul = m_RightLine.GetData<int>(CEquipWashTableField.MoneyCost[0,1])/10000f;
         float goldValue = m_Equip.GetPrice();
         float costMulNum = GetCostMulNum(washType,quality,true);
@@ -114,8 +114,8 @@ public class EquipWashManager
     public bool CheckEquipCanWash( int washType , int quality)
     {
         int itemId = GetCostItemId();
-        // The item check uses the scaled count from GetCostItemCount, but the money pairs below
-        // are checked as the row stores them, without the multiplier.
+        // The item check uses the scaled count from GetCostItemCount, and the money the scaled
+        // gold cost from GetGoldCostCount, the costs the page shows.
         if (itemId > 0 && !ItemIdAndCount.CheckItemIsEnough(itemId, GetCostItemCount(washType,quality)))
         {
             ClientOperator.DoItemQuickBuyUI(itemId);
@@ -124,12 +124,12 @@ public class EquipWashManager
 
         for (int i = 0; i < CEquipWashTableField.MAX_WASH_MONEY; ++i)
         {
-            int _count = m_RightLine.GetData<int>(CEquipWashTableField.MoneyCost[i, 0]);
+            int _count = GetGoldCostCount(washType, quality);
             if (_count <= 0)
             {
                 break;
             }
-            MoneyCostType _type = (MoneyCostType)m_RightLine.GetData<int>(CEquipWashTableField.MoneyCost[i, 1]);
+            MoneyCostType _type = (MoneyCostType)m_RightLine.GetData<int>(CEquipWashTableField.MoneyCost[i, 0]);
             if (!MoneyTypeAndCount.CheckMoneyIsEnough(_type, _count))
             {
                 return false;

@@ -258,6 +258,30 @@ public class EquipJobsTests
         }
     }
 
+    [Fact]
+    public void WashingShortOfTheGoldItShowsIsRefusedAtOnceAndTheButtonAnswersAgain()
+    {
+        // 10 gold against the page's 50: the client refuses without asking the server, so the
+        // page does not wait for a wash and a second tap is refused again
+        using (HostRun run = new HostRun("--new-role-quests", "1", "--new-role-gold", "10", "--new-role-items", StarRune + ":2," + RuneBlade + ":1:" + Weapon + ":10"))
+        {
+            HostGame game = run.InCity();
+            game.Click("PersonBtn");
+            game.Until(() => game.Shows("RoleEquipPage/Equip0"));
+            game.Do("wait 1");
+            game.Click("RoleEquipPage/Equip0");
+            game.Until(() => game.Label("TooltipsButton0/Label") == "Wash");
+            game.Click("TooltipsButton0");
+            game.Until(() => game.Label("EquipWashFunctionUI/GoldBox/Gold") == "50");
+            game.Click("WashBtn");
+            game.Until(() => game.ShowsText("Not enough gold."));
+            game.Until(() => !game.ShowsText("Not enough gold."));
+            game.Click("WashBtn");
+            game.Until(() => game.ShowsText("Not enough gold."));
+            Assert.Equal(10, run.Server.State.Roles()[0].Money);
+        }
+    }
+
     /// <summary>
     /// The plan's Use in the bag's tooltip brings the craft screen in with the plan's needs.
     /// </summary>
