@@ -59,9 +59,9 @@ public class BossUIController : MonoBehaviour{
     }
 
     //召唤成功，状态变为战斗
-    public void CallBossSuccess(string call_role_name,string boss_name) {
-        // The open scene becomes the one captured in SummonBoss, not the scene currently shown.
-        openScendId = callSceneId;
+    public void CallBossSuccess(string call_role_name,string boss_name,int sceneId) {
+        // The open scene is the summoned boss's scene, whoever summoned it.
+        openScendId = sceneId;
         // The join prompt appears only when another player summoned. Accepting sends the enter
         // request, and the other callback clears isMeCallWorldBoss.
         if(!Singleton<Client>.Instance.ActivityBossMgr.isMeCallWorldBoss){
@@ -78,7 +78,7 @@ public class BossUIController : MonoBehaviour{
             Client.DoTishiCentreSimple(30122, 1);
         }
         isOpened = true;
-        m_BtnFight.enable = true;
+        m_BtnFight.enable = temSceneId == openScendId;
         m_BtnSummon.enable = !isOpened;
     }
 
@@ -111,8 +111,8 @@ public class BossUIController : MonoBehaviour{
     //召唤Boss
     private void SummonBoss() {
         if (m_CallBossHandler != null) {
-            // Captures the scene shown when summon was pressed. CallBossSuccess later makes it the
-            // open scene, so SetCallAward must run before the summon button is used.
+            // Captures the scene shown when summon was pressed; the open scene comes from the
+            // server's call status in CallBossSuccess.
             callSceneId = temSceneId;
             m_CallBossHandler();
         } else {

@@ -186,7 +186,9 @@ public class WorldBossUIController : MonoBehaviour {
     {
         if (type == 2)
         {
-            m_BossUI.CallBossSuccess(status.call_role_name, CDataMgr.WorldBoss.GetData<string>(status.ndb_id, WorldBossField.Name));
+            openSceneId = CDataMgr.WorldBoss.GetData<int>(status.ndb_id, WorldBossField.SceneId);
+            roleName = status.call_role_name;
+            m_BossUI.CallBossSuccess(status.call_role_name, CDataMgr.WorldBoss.GetData<string>(status.ndb_id, WorldBossField.Name), openSceneId);
             canGainAward = false;
             SetFightAward();
 

@@ -332,6 +332,29 @@ public class ActivityJobsTests
     }
 
     [Fact]
+    public void AWorldBossAnotherPlayerSummonsWhileTheScreenIsOpenIsFoughtFromItsRow()
+    {
+        using (HostRun run = new HostRun())
+        {
+            HostGame game = run.InCity();
+            game.Click("ActiveBtn");
+            game.Until(() => game.Shows("ActivityUI/BtnList/Activity_Item_Cell_0"));
+            game.Click("ActivityUI/m_EnterBtn");
+            game.Until(() => game.Label("WorldBossUI/boss0/m_lblSceneName") == "Frost Giant(0/3)");
+            // another player summons it: the server tells every player (the stand-in tells only its caller)
+            run.Server.State.WorldBoss = 1;
+            run.Server.State.WorldBossCaller = "Rival";
+            run.Server.State.WorldBossCallTime = System.DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+            run.Server.State.SendTo(Me(run), NetOpcodes_S2CEnum.S2C_WORLD_BOSS_CALL, new S2CBossStatus() { open = 1, ndb_id = 1, call_role_name = "Rival" });
+            game.Until(() => game.Label("WorldBossUI/m_CallCDLbl") == "Summoned by Rival");
+            game.Click("WorldBossUI/boss0");
+            Assert.Equal("Summoned by Rival", game.Label("WorldBossUI/m_CallCDLbl"));
+            game.Click("WorldBossUI/m_BtnFight");
+            game.Until(() => game.Level == "PvPScene", 30f);
+        }
+    }
+
+    [Fact]
     public void TheWorldBossFightsAwardIsTakenOnceItsFightIsOver()
     {
         using (HostRun run = new HostRun())
