@@ -748,9 +748,9 @@ public class FServerTime
         double time = 8.0;
         try
         {
-            // Uses the device's own offset, whole hours only: a +5:30 zone adds 5. The 8 is used
-            // only if the lookup throws.
-            time = TimeZone.CurrentTimeZone.GetUtcOffset(DateTime.Now).Hours;
+            // China's own offset, whatever the device's zone. The 8 is used only if the lookup
+            // throws.
+            time = TimeZoneInfo.FindSystemTimeZoneById("China Standard Time").GetUtcOffset(DateTime.UtcNow).TotalHours;
         }
         catch (System.Exception e)
         {

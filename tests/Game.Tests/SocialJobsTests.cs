@@ -104,6 +104,33 @@ public class SocialJobsTests
     }
 
     [Fact]
+    public void AWorldChatLineIsStampedWithChinaTimeWhateverTheDevicesZone()
+    {
+        using (HostRun run = new HostRun())
+        {
+            HostGame game = run.InCity();
+            game.Click("ActiveBtn");
+            game.Until(() => game.Label("ActivityUI/BtnList/Activity_Item_Cell_14/mTitle") == "Castle Siege");
+            game.Click("ActivityUI/BtnList/Activity_Item_Cell_14");
+            game.Click("ActivityUI/m_EnterBtn");
+            game.Until(() => game.Level == "PVEMore" && game.Shows("Hall/CreateBtn"));
+            game.Click("Hall/CreateBtn");
+            game.Until(() => game.Shows("SceneChooseUI/Cells/Cell0"));
+            game.Click("SceneChooseUI/Cells/Cell0");
+            game.Click("SceneChooseUI/EnterBtn");
+            game.Until(() => game.Shows("Room/TalkButton"));
+            string before = DateTime.UtcNow.AddHours(8).ToString("HH:mm");
+            game.Click("Room/TalkButton");
+            System.Collections.ArrayList chats = (System.Collections.ArrayList)game.GameType("Client").GetProperty("Chats").GetValue(null);
+            game.Until(() => chats.Count > 0);
+            string after = DateTime.UtcNow.AddHours(8).ToString("HH:mm");
+            // the line's stamp (hh:mm:ss) is China time (UTC+8), the game's time
+            string stamp = ((dynamic)chats[chats.Count - 1]).time.Substring(0, 5);
+            Assert.Contains(stamp, new[] { before, after });
+        }
+    }
+
+    [Fact]
     public void AFriendsStaminaIsCollectedAndStaminaIsSentBack()
     {
         using (HostRun run = new HostRun("--new-role-diamonds", "10"))
