@@ -24,6 +24,7 @@ public class GhostItemCell : EquipBaseItemCell
     private GameObject mSoulCollectSign;
     private bool limitSpecialSoul;
     private List<int> limitIdList;
+    private static HashSet<long> mCountedGuardSoulIds = new HashSet<long>();
     float headScale;
 
     void Start()
@@ -271,9 +272,17 @@ public class GhostItemCell : EquipBaseItemCell
                 }
                 else if (!Client.GhostMar.SoulItemIdList.Contains(item.m_lItemID))
                 {
-                    // Counts each eligible card not in SoulItemIdList. It runs on every SetItem
-                    // call, refreshes included.
-                    Client.GhostMar.mTotalGuardSoulNum++;
+                    // Counts each eligible card not in SoulItemIdList once per list: redraws and
+                    // refills, the hidden template row's included, do not count it again. A door's
+                    // tap resets the count to 0, which starts a new list.
+                    if (Client.GhostMar.mTotalGuardSoulNum == 0)
+                    {
+                        mCountedGuardSoulIds.Clear();
+                    }
+                    if (mCountedGuardSoulIds.Add(item.m_lItemID))
+                    {
+                        Client.GhostMar.mTotalGuardSoulNum++;
+                    }
                 }
                 
             }

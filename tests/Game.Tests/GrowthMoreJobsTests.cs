@@ -541,4 +541,29 @@ public class GrowthMoreJobsTests
             Assert.Equal(90, role.Money);
         }
     }
+
+    [Fact]
+    public void ADoorsSoulListCountsEachSoulThatCanGuardOnceThoughItsCellsAreRedrawn()
+    {
+        using (HostRun run = new HostRun("--new-role-diamonds", "20", "--new-role-items", GrowthJobsTests.GreyWisp + ":1,70002:1"))
+        {
+            HostGame game = run.InCity();
+            game.Click("GhostBtn");
+            game.Until(() => game.Level == "Ghost" && game.Shows("Camera/SoulCollectBtn"));
+            game.Click("Camera/SoulCollectBtn");
+            game.Until(() => game.Level == "SoulCollect" && game.Label("Camera/State") == "NotStart", 30f);
+            game.Click("Doors/Door1");
+            game.Click("MessageBox/m_OkBtn");
+            game.Until(() => !game.Shows("Door1/Holes/Hole3/LockSprite"));
+            // the list opened twice from the door: its cells filled, refilled and redrawn on the second enable
+            for (int open = 0; open < 2; open++)
+            {
+                game.Click("Doors/Door1");
+                game.Until(() => game.ShowsText("Grey Wisp") && game.ShowsText("Pale Wisp"));
+                game.Do("wait 1");
+                Assert.Equal(2, (int)((dynamic)game.Call("Client", "get_GhostMar")).mTotalGuardSoulNum);
+                game.Click("SoulList/List/SureBtn");
+            }
+        }
+    }
 }
