@@ -188,6 +188,7 @@ public class PokerCell : MonoBehaviour
 
         if (!mIsShowPiece)
         {
+            mPokerPiece.SetGameObjectUnActive();
             return;
         }
 
