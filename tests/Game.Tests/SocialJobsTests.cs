@@ -94,39 +94,19 @@ public class SocialJobsTests
             game.Click("SceneChooseUI/EnterBtn");
             game.Until(() => game.Label("Room/Seat0/UIName") == me.Name && game.Shows("Room/BeginButton"));
             // the master's shout button calls the world chat to the room; the hall's preview shows the line
+            string before = DateTime.UtcNow.AddHours(8).ToString("HH:mm");
             game.Click("Room/TalkButton");
             game.Until(() => game.Label("Room/TalkButton") == "9");
+            System.Collections.ArrayList chats = (System.Collections.ArrayList)game.GameType("Client").GetProperty("Chats").GetValue(null);
+            game.Until(() => chats.Count > 0);
+            string after = DateTime.UtcNow.AddHours(8).ToString("HH:mm");
+            // the line's stamp (hh:mm:ss) is China time (UTC+8), the game's time, whatever the device's zone
+            string stamp = ((dynamic)chats[chats.Count - 1]).time.Substring(0, 5);
+            Assert.Contains(stamp, new[] { before, after });
             game.Click("Camera/CloseBtn");
             game.Until(() => game.Shows("Hall/CreateBtn"));
             game.Click("Camera/CloseBtn");
             game.Until(() => game.Level == "GameHall" && game.Do("dump").Contains("\"[World]" + me.Name + ": Level 1 Castle Gate, room 1: come and join me!\""), 30f);
-        }
-    }
-
-    [Fact]
-    public void AWorldChatLineIsStampedWithChinaTimeWhateverTheDevicesZone()
-    {
-        using (HostRun run = new HostRun())
-        {
-            HostGame game = run.InCity();
-            game.Click("ActiveBtn");
-            game.Until(() => game.Label("ActivityUI/BtnList/Activity_Item_Cell_14/mTitle") == "Castle Siege");
-            game.Click("ActivityUI/BtnList/Activity_Item_Cell_14");
-            game.Click("ActivityUI/m_EnterBtn");
-            game.Until(() => game.Level == "PVEMore" && game.Shows("Hall/CreateBtn"));
-            game.Click("Hall/CreateBtn");
-            game.Until(() => game.Shows("SceneChooseUI/Cells/Cell0"));
-            game.Click("SceneChooseUI/Cells/Cell0");
-            game.Click("SceneChooseUI/EnterBtn");
-            game.Until(() => game.Shows("Room/TalkButton"));
-            string before = DateTime.UtcNow.AddHours(8).ToString("HH:mm");
-            game.Click("Room/TalkButton");
-            System.Collections.ArrayList chats = (System.Collections.ArrayList)game.GameType("Client").GetProperty("Chats").GetValue(null);
-            game.Until(() => chats.Count > 0);
-            string after = DateTime.UtcNow.AddHours(8).ToString("HH:mm");
-            // the line's stamp (hh:mm:ss) is China time (UTC+8), the game's time
-            string stamp = ((dynamic)chats[chats.Count - 1]).time.Substring(0, 5);
-            Assert.Contains(stamp, new[] { before, after });
         }
     }
 
